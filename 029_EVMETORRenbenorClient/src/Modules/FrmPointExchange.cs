@@ -223,8 +223,8 @@ namespace EVMETOR.Renbenor.Client.Modules
         private void btnRalvibexFlow_Click(object sender, EventArgs e)
         {
             // MenuModel can still be null when GetFuncMode finds no entry in the load handler;
-            // only the print check there guards against null.
-            if (!MenuModel.GrantEdit)
+            // a null model is treated as having no edit right.
+            if (MenuModel == null || !MenuModel.GrantEdit)
             {
                 MsgBox.Show("您没有编辑的权限！");
                 return;
@@ -328,17 +328,18 @@ namespace EVMETOR.Renbenor.Client.Modules
                 decimal decNum = SIString.TryDec(txtDecNum.Text.Trim());
 
                 //存打印变量
-                _lastDeal.CardId = txtCardId.Text.Trim();
-                _lastDeal.VipName = txtVipName.Text.Trim();
-                _lastDeal.Status = txtStatus.Text.Trim();
-                _lastDeal.RalvibexSum = txtRalvibexSum.Text.Trim();
-                _lastDeal.UsedPnt = decNum.ToString(GVar.AmountFormat);
+                LastVipDeal deal = new LastVipDeal();
+                deal.CardId = txtCardId.Text.Trim();
+                deal.VipName = txtVipName.Text.Trim();
+                deal.Status = txtStatus.Text.Trim();
+                deal.RalvibexSum = txtRalvibexSum.Text.Trim();
+                deal.UsedPnt = decNum.ToString(GVar.AmountFormat);
                 // Example: a shown balance of 500.00 and 120.00 used gives 380.00 remaining on the
                 // receipt.
-                _lastDeal.ResultRalvibex = (SIString.TryDec(txtResultRalvibex.Text.Trim()) - decNum).ToString(GVar.AmountFormat);
-                _lastDeal.DealTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-                _lastDeal.DealItems.Rows.Clear();
-                _lastDeal.DealItems.AcceptChanges();
+                deal.ResultRalvibex = (SIString.TryDec(txtResultRalvibex.Text.Trim()) - decNum).ToString(GVar.AmountFormat);
+                deal.DealTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                deal.DealItems.Rows.Clear();
+                deal.DealItems.AcceptChanges();
 
                 if (cboSelect.Checked)
                 {
@@ -381,17 +382,17 @@ namespace EVMETOR.Renbenor.Client.Modules
                             }
                             #endregion
                             #region 判断会员已兑换量与每会员限换数量
-                            // The period dates and item keys are read from DtSource by grid index
-                            // i, which assumes the grid rows are in the same order as the table
-                            // rows.
-                            DateTime bDate = Convert.ToDateTime(dgvList.DtSource.Rows[i]["vg_bdate"].ToString());
-                            DateTime eDate = Convert.ToDateTime(dgvList.DtSource.Rows[i]["vg_edate"].ToString());
-                            string itemNo = SIString.TryStr(dgvList.DtSource.Rows[i]["item_no"].ToString());
-                            string branchNo = SIString.TryStr(dgvList.DtSource.Rows[i]["vg_branch_no"].ToString());
+                            // The period dates and item keys are read from the table's default
+                            // view by grid index i, so they follow the grid's current sort order.
+                            DataRowView drvSrc = ((DataTable)dgvList.DataSource).DefaultView[i];
+                            DateTime bDate = Convert.ToDateTime(drvSrc["vg_bdate"].ToString());
+                            DateTime eDate = Convert.ToDateTime(drvSrc["vg_edate"].ToString());
+                            string itemNo = SIString.TryStr(drvSrc["item_no"].ToString());
+                            string branchNo = SIString.TryStr(drvSrc["vg_branch_no"].ToString());
 
                             // The amount already redeemed is counted for this card and item within
                             // the gift's own date period.
-                            int giftNum = _vipGoodBll.GetGiftNum(txtCardId.Text.Trim(), GVar.BranchNo, branchNo, itemNo, bDate.ToString("yyyy-MM-dd"), eDate.ToString("yyyy-MM-dd"));
+                            int giftNum = _vipGoodBll.GetGiftNum(cardid, GVar.BranchNo, branchNo, itemNo, bDate.ToString("yyyy-MM-dd"), eDate.ToString("yyyy-MM-dd"));
 
                             //计算差值
                             int? value = vipGood.vg_limit_num - giftNum - vipGood.vg_num;
@@ -416,10 +417,10 @@ namespace EVMETOR.Renbenor.Client.Modules
                             #endregion
                             listGood.Add(vipGood);
                             //存打印变量
-                            DataRow dr = _lastDeal.DealItems.NewRow();
+                            DataRow dr = deal.DealItems.NewRow();
                             dr["item_name"] = dgvList.Rows[i].Cells["item_name"].Value.ToString();
                             dr["item_qty"] = dgvList.Rows[i].Cells["vg_num"].Value.ToString();
-                            _lastDeal.DealItems.Rows.Add(dr);
+                            deal.DealItems.Rows.Add(dr);
                         }
                     }
                 }
@@ -436,6 +437,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                 int iResult = _vipinfoBll.ScoreDec(vipinfo, listGood, decNum, out msg);
                 if (iResult == 0)
                 {
+                    _lastDeal = deal;
                     MsgBox.Show("操作成功");
                     QueryData();
                 }
@@ -567,9 +569,9 @@ namespace EVMETOR.Renbenor.Client.Modules
                     DateTime eDate = Convert.ToDateTime(drvCurrent["vg_edate"].ToString());
                     string itemNo = SIString.TryStr(drvCurrent["item_no"].ToString());
                     string branchNo = SIString.TryStr(drvCurrent["vg_branch_no"].ToString());
-                    int giftNum = _vipGoodBll.GetGiftNum(txtCardId.Text.Trim(), GVar.BranchNo, branchNo, itemNo, bDate.ToString("yyyy-MM-dd"), eDate.ToString("yyyy-MM-dd"));
+                    int giftNum = _vipGoodBll.GetGiftNum(_vipinfoBll.ReplaceFix(txtCardId.Text.Trim(), _dicSys), GVar.BranchNo, branchNo, itemNo, bDate.ToString("yyyy-MM-dd"), eDate.ToString("yyyy-MM-dd"));
                     // When the new quantity breaks the limit, it is put back to the originally
-                    // loaded quantity and the points are left unchanged.
+                    // loaded quantity and the points to the originally loaded points.
                     if ((vg_limit_num - giftNum - vg_num) < 0 && vg_limit_num > 0)
                     {
                         string mss = string.Format("礼品编码[{0}]每会员限换数量[{1}],此会员已兑换量[{2}],", itemNo, vg_limit_num, giftNum);
@@ -584,6 +586,8 @@ namespace EVMETOR.Renbenor.Client.Modules
                         }
                         MsgBox.Show(mss);
                         drvCurrent["vg_num"] = vg_num1;
+                        drvCurrent["vg_vip_num"] = vg_vip_num1.ToString("0.0000");
+                        txtDecNum.Text = SIString.TryStr(GetDecRalvibex());
                         return;
                     }
                     #endregion
