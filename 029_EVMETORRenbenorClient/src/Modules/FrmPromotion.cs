@@ -85,7 +85,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                 decimal sheetAmt = SIString.TryDec(dgvItem.Rows[selRow].Cells["sheet_amt"].Value); //总金额
                 // Times is the whole number of reach_val steps in sheet_amt, rounded down by the
                 // int cast. Example: sheet_amt 250 and reach_val 100 give Times 2.
-                int Times = (int)(sheetAmt / reachVal);   //计算倍数
+                int Times = reachVal == 0 ? 0 : (int)(sheetAmt / reachVal);   //计算倍数
                 // Continuing that example, add_val 15 gives 15 × 2 = 30 off. A sheet_amt below
                 // reach_val gives Times 0, so the discount is 0.
                 _PromoteAmt = addVal * Times;  //计算实际促销价格
