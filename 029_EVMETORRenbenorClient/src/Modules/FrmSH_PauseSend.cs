@@ -57,6 +57,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             // With no rows there is no cell to place the picker over.
             if (dgvMaster.Rows.Count == 0)
             {
+                dTimePicker.Visible = false;
                 return;
             }
             DataGridViewCell cell = dgvMaster.CurrentCell;
@@ -131,8 +132,8 @@ namespace EVMETOR.Renbenor.Client.Modules
         /// </summary>
         protected override void LoadToolBar()
         {
-            base.tlMain.Items.Add("全选(&A)", Properties.Resources.sheet_detail_select, new EventHandler(tlMain_SelectAll)).Name = "tliConfirm";
-            base.tlMain.Items.Add("反选(&D)", Properties.Resources.sheet_detail_select2, new EventHandler(tlMain_UnSelectAll)).Name = "tliConfirm";
+            base.tlMain.Items.Add("全选(&A)", Properties.Resources.sheet_detail_select, new EventHandler(tlMain_SelectAll)).Name = "tliSelectAll";
+            base.tlMain.Items.Add("反选(&D)", Properties.Resources.sheet_detail_select2, new EventHandler(tlMain_UnSelectAll)).Name = "tliUnSelectAll";
             base.tlMain.Items.Add("暂停(&C)", Properties.Resources.sheet_detail_item, new EventHandler(tlMain_Confirm)).Name = "tliConfirm";
 
             if (!MenuModel.GrantOpen)
