@@ -67,13 +67,13 @@ namespace EVMETOR.Renbenor.Client.Modules
         /// </summary>
         protected override void LoadToolBar()
         {
-            // All three toolbar items share the same Name, so each lookup by "tliConfirm" below
-            // resolves to one item by that key.
+            // Each toolbar item has its own Name, so the lookup by "tliConfirm" below
+            // resolves to the confirm item.
             ToolStripItem model = tlMain.Items.Add("全选(&A)", Resources.sheet_detail_select, tlMain_SelectAll);
-            model.Name = "tliConfirm";
+            model.Name = "tliSelectAll";
 
             model = tlMain.Items.Add("反选(&D)", Resources.sheet_detail_select2, tlMain_UnSelectAll);
-            model.Name = "tliConfirm";
+            model.Name = "tliUnSelectAll";
 
             model = tlMain.Items.Add("确认退瓶(&C)", Resources.sheet_detail_item, tlMain_Confirm);
             model.Name = "tliConfirm";
