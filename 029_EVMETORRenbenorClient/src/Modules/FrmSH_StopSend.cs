@@ -56,7 +56,7 @@ namespace EVMETOR.Renbenor.Client.Modules
 
         void dgvMaster_CurrentCellChanged(object sender, EventArgs e)
         {
-            if (dgvMaster.Rows.Count == 0) return;
+            if (dgvMaster.Rows.Count == 0) { dTimePicker.Visible = false; return; }
             DataGridViewCell currCell = dgvMaster.CurrentCell;
 
             // The shared picker is laid over the stop_date cell only; any other cell hides it.
@@ -129,15 +129,15 @@ namespace EVMETOR.Renbenor.Client.Modules
             tlsTemp = this.tlMain.Items.Add("反选(&D)", Properties.Resources.sheet_detail_select2, tlMain_UnSelectAll);
             tlsTemp.Name = "tliConfirm";
             tlsTemp = this.tlMain.Items.Add("终止(&C)", Properties.Resources.sheet_detail_item, tlMain_Confirm);
-            // All three buttons share one name, so the lookups below by that name act on a single
-            // item, not on each button.
+            // All three buttons share one name, so the rights checks below act on the stop button
+            // item directly rather than looking it up by that name.
             tlsTemp.Name = "tliConfirm";
 
             if (!MenuModel.GrantOpen)
-                this.tlMain.Items["tliConfirm"].Enabled = false;
+                tlsTemp.Enabled = false;
 
             if (!MenuModel.GrantEdit)
-                this.tlMain.Items["tliConfirm"].Enabled = false;
+                tlsTemp.Enabled = false;
         }
 
         protected override List<DataColumnParm> SetMasterSheetColumns()
