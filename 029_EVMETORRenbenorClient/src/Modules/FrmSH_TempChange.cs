@@ -60,6 +60,7 @@ namespace EVMETOR.Renbenor.Client.Modules
         {
             if (dgvMaster.Rows.Count == 0)
             {
+                dTimePicker.Visible = false;
                 return;
             }
             DataGridViewCell cell = dgvMaster.CurrentCell;
@@ -140,8 +141,8 @@ namespace EVMETOR.Renbenor.Client.Modules
             ToolStripItem tsi;
 
             tsi = tlMain.Items.Add("全选(&A)", Resources.sheet_detail_select, tlMain_SelectAll);
-            // Three buttons share the name "tliConfirm", so the grant checks below disable only
-            // the first one the lookup returns.
+            // Three buttons share the name "tliConfirm", and the grant checks below disable each
+            // of them.
             tsi.Name = "tliConfirm";
 
             tsi = tlMain.Items.Add("反选(&D)", Resources.sheet_detail_select2, tlMain_UnSelectAll);
@@ -152,10 +153,10 @@ namespace EVMETOR.Renbenor.Client.Modules
 
             tsi = tlMain.Items.Add("选择商品(&F)", Resources.sheet_detail_item, tlMain_SelectItem);
             tsi.Name = "tliSelectItem";
-            if (!MenuModel.GrantOpen)
-                tlMain.Items["tliConfirm"].Enabled = false;
-            if (!MenuModel.GrantEdit)
-                tlMain.Items["tliConfirm"].Enabled = false;
+            if (!MenuModel.GrantOpen || !MenuModel.GrantEdit)
+                foreach (ToolStripItem item in tlMain.Items)
+                    if (item.Name == "tliConfirm")
+                        item.Enabled = false;
         }
 
         protected override List<DataColumnParm> SetMasterSheetColumns()
