@@ -49,7 +49,7 @@ namespace EVMETOR.Renbenor.Client.Modules
         {
             ToolStripItem item = base.tlMain.Items.Add("全选(&A)", Resources.sheet_detail_select, new EventHandler(this.tlMain_SelectAll));
             // All three buttons share the name "tliConfirm", so Items["tliConfirm"] finds only the
-            // first one with that name; the enable checks below act on that item alone.
+            // first one with that name; the enable checks below also disable the confirm button directly.
             item.Name = "tliConfirm";
             item = base.tlMain.Items.Add("反选(&D)", Resources.sheet_detail_select2, new EventHandler(this.tlMain_UnSelectAll));
             item.Name = "tliConfirm";
@@ -58,10 +58,12 @@ namespace EVMETOR.Renbenor.Client.Modules
             if (!MenuModel.GrantOpen)
             {
                 base.tlMain.Items["tliConfirm"].Enabled = false;
+                item.Enabled = false;
             }
             if (!MenuModel.GrantEdit)
             {
                 base.tlMain.Items["tliConfirm"].Enabled = false;
+                item.Enabled = false;
             }
         }
 
