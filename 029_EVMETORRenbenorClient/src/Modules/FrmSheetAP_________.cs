@@ -198,7 +198,6 @@ namespace EVMETOR.Renbenor.Client.Modules
             {
                 int intTmp = SIString.TryInt(_htSysVar["sh_def_pay_date"]);
                 en.pay_date = System.DateTime.Today.AddDays(intTmp);
-                en.pay_date = System.DateTime.Today;
             }
             
 
