@@ -185,6 +185,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                 if (MsgBox.ShowYesNo(_Msg) == DialogResult.Yes)
                 {
                     dgvDetail.DtSource.DefaultView.Delete(dr2);
+                    txtSheetAmt.Text = ResetAmt().ToString("0.00");
                 }
                 else
                     return false;
@@ -389,6 +390,8 @@ namespace EVMETOR.Renbenor.Client.Modules
 
             foreach (DataRow dr in dgvDetail.DtSource.Rows)
             {
+                if (dr.RowState == DataRowState.Deleted)
+                    continue;
                 decimal v = SIString.TryDec(dr["num1"]);
                 d += v;
             }
