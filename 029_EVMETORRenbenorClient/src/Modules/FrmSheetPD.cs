@@ -399,7 +399,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             }
             if (string.IsNullOrEmpty(model.oper_range))
             {
-                ucOperRange.SelectedValue = 0;
+                ucOperRange.SelectedIndex = 0;
             }
             else
             {
