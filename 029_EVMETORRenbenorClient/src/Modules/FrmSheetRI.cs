@@ -121,9 +121,11 @@ namespace EVMETOR.Renbenor.Client.Modules
             if (string.IsNullOrEmpty(ucOrder.Value))
                 return;
 
-            // GetEntity may return null for a code that is not found. The fields below are read
-            // without a null check.
+            // GetEntity may return null for a code that is not found. In that case nothing is
+            // loaded.
             t_wm_sheet_master model = this._wMSheetMasterBll.GetEntity(ucOrder.Value) as t_wm_sheet_master;
+            if (model == null)
+                return;
             ucunSupcut.Value = model.supcust_no;
             ucunSupcut.ObjName = model.supcust_name;
             ucBranchNO.Value = model.branch_no;
@@ -345,7 +347,6 @@ namespace EVMETOR.Renbenor.Client.Modules
             {
                 int dayCount = SIString.TryInt(GCommonBll.GetSysParm(GVar.BranchNo, "sh_def_pay_date", "1"));
                 model.pay_date = System.DateTime.Today.AddDays(dayCount);
-                model.pay_date = System.DateTime.Today;
             }
 
             this.uctlSheetNo.Value = model.sheet_no;
@@ -931,12 +932,12 @@ namespace EVMETOR.Renbenor.Client.Modules
                                     if (exitRow != null && exitRow.Length > 0)
                                     {
                                         // A part that is already on the sheet as its own row is
-                                        // added to the removal list. Its existing real_qty is
-                                        // folded into the new part row, so the old row must go to
-                                        // avoid counting it twice. Only real_qty is merged here;
-                                        // the existing row's send_qty is not carried over.
+                                        // added to the removal list. Its existing real_qty and
+                                        // send_qty are folded into the new part row, so the old
+                                        // row must go to avoid counting it twice.
                                         lstCombNo.Add(tmpItemNo.ToLower());
                                         tempRealQty = SIString.TryDec(exitRow[0]["real_qty"]) + tempRealQty;//数量进行累加
+                                        tempSendQty = SIString.TryDec(exitRow[0]["send_qty"]) + tempSendQty;
                                     }
                                     DataRow tDr = tmpTbl.NewRow();
                                     tDr["item_no"] = newItemRow["item_no"];
@@ -1257,7 +1258,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                 // and its cases and amount are recomputed, instead of getting a second row.
                 if (_DtImprot.Columns.Contains("real_qty"))//计算已存在的那部分数量
                 {
-                    DataRow[] rows1 = _DtImprot.Select(string.Format("item_no='{0}'", strItemNo));
+                    DataRow[] rows1 = _DtImprot.Select(string.Format("item_no='{0}'", strItemNo.Replace("'", "''")));
                     if (rows1 != null && rows1.Length > 0)
                     {
                         rows1[0]["real_qty"] = SIString.TryDec(rows1[0]["real_qty"]) + dQty;
@@ -1270,7 +1271,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                     }
                 }
 
-                DataRow[] rows = _DtPreItem.Select(string.Format("item_no='{0}'", strItemNo));
+                DataRow[] rows = _DtPreItem.Select(string.Format("item_no='{0}'", strItemNo.Replace("'", "''")));
                 if (rows != null && rows.Length > 0)
                 {
                     if (SIString.TryDec(rows[0]["purchase_spec"]) != 0)
