@@ -702,7 +702,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                         }
                     }
                     //两种情况 1.不管理库存  2.捆绑商品 并且勾选出入库动态拆分而则不判断库存
-                    if (SIString.TryInt(currRow["combine_sta"]) != 1)
+                    if (SIString.TryInt(currRow["combine_sta"]) != 1 && SIString.TryStr(currRow["combine_sta"]) != "6")
                     {
                         decimal realQty = SIString.TryDec(currRow["real_qty"]);
                         string itemNo = SIString.TryStr(currRow["item_no"]);
@@ -1100,7 +1100,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                             // stock_check on, the user is warned and the save goes on.
                             if (_stockCtrl)
                             {
-                                if (realQty + sendqty > _itemInfoBll.GetItemStock(Global.GVar.BranchNo, itemTemp))
+                                if (realQty + sendqty > _itemInfoBll.GetItemStock(ucBranchNo.Value, itemTemp))
                                 {
                                     dgvDetail.CurrentCell = dgvDetail.Rows[i].Cells["real_qty"];
                                     MsgBox.Show("商品[" + itemTemp + "]库存量不足，不允许出库!");
@@ -1494,7 +1494,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                 //累加
                 if (_DtImprot.Columns.Contains("real_qty"))
                 {
-                    drsImport = _DtImprot.Select(string.Format("item_no='{0}'", strItemNo1));
+                    drsImport = _DtImprot.Select(string.Format("item_no='{0}'", strItemNo1.Replace("'", "''")));
                     if (drsImport != null && drsImport.Length > 0)
                     {
                         drsImport[0]["real_qty"] = SIString.TryDec(drsImport[0]["real_qty"]) + decQty1;
@@ -1509,7 +1509,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                 }
 
                 //新增
-                drsImport = _DtPreItem.Select(string.Format("item_no='{0}'", strItemNo1));
+                drsImport = _DtPreItem.Select(string.Format("item_no='{0}'", strItemNo1.Replace("'", "''")));
                 if (drsImport != null && drsImport.Length > 0)
                 {
                     string itenSupFlag = drsImport[0]["item_sup_flag"].ToString().Trim();
