@@ -261,7 +261,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                             if (!FindSameItemSubNo(strSubItemInput, e.RowIndex, ref _Msg))
                             {
                                 //backup一下
-                                drv[dgvCol.Name] = _backUpData.ToString();
+                                drv[dgvCol.Name] = (_backUpData ?? string.Empty).ToString();
 
                                 if (!string.IsNullOrEmpty(_Msg))
                                 {
@@ -376,6 +376,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                                 else
                                 {
                                     MsgBox.Show(string.Format("编码为[{0}]的商品已存在第[{1}]行，\r\n单据中不允许重复输入", strItemInput, intExist));
+                                    drv[dgvCol.Name] = this._backUpData.ToString();
                                     return;
                                 }
                             }
@@ -553,10 +554,10 @@ namespace EVMETOR.Renbenor.Client.Modules
                             {
                                 string fValue = SIString.TryStr(dr["item_no"]);
                                 decimal fValueQty = SIString.TryDec(dr["item_qty"]);
-                                // Components are looked up under GVar.BranchNo, not the branch in
-                                // ucSearchBranch. A component that this lookup does not return
+                                // Components are looked up under the branch in ucSearchBranch.
+                                // A component that this lookup does not return
                                 // gets no row, yet its bundle row is still removed.
-                                DataTable dt1 = _itemInfoBll.GetSingleInfoByBas(GVar.BranchNo, fValue, Common.GPubClass.GetItemWhereModel());
+                                DataTable dt1 = _itemInfoBll.GetSingleInfoByBas(this.ucSearchBranch.Value.Trim(), fValue, Common.GPubClass.GetItemWhereModel());
                                 if (dt1 != null && dt1.Rows.Count > 0)
                                 {
                                     DataRow rows1 = dt1.Rows[0];
@@ -568,6 +569,14 @@ namespace EVMETOR.Renbenor.Client.Modules
                                     // The quote is doubled so that an item number containing an
                                     // apostrophe does not break the filter expression. Only the
                                     // first matching row is merged.
+                                    DataRow[] merged = dt.Select(string.Format("item_no='{0}'", fValue.Replace("'", "''")));
+                                    if (merged.Length > 0)
+                                    {
+                                        merged[0]["c_qty"] = SIString.TryDec(merged[0]["c_qty"]) + cc_qty;
+                                        merged[0]["f_qty"] = SIString.TryDec(merged[0]["f_qty"]) + cf_qty;
+                                        merged[0]["m_qty"] = SIString.TryDec(merged[0]["m_qty"]) + cm_qty;
+                                        continue;
+                                    }
                                     DataRow[] ee = dgvDetail.DtSource.Select(string.Format("item_no='{0}'", fValue.Replace("'", "''")));
                                     if (ee != null && ee.Length > 0)
                                     {
