@@ -63,9 +63,11 @@ namespace EVMETOR.Renbenor.Client.Modules
             ProcessStartInfo startInfo = new ProcessStartInfo();
             startInfo.FileName = path;
             startInfo.Arguments = argument;
-            Process p = new Process();
-            p.StartInfo = startInfo;
-            p.Start();
+            using (Process p = new Process())
+            {
+                p.StartInfo = startInfo;
+                p.Start();
+            }
             Close();
         }
 
