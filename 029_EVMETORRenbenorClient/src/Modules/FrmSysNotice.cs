@@ -119,6 +119,7 @@ namespace EVMETOR.Renbenor.Client.Modules
         {
             FrmSysNoticeInput SysNoticeInput = new FrmSysNoticeInput();
             SysNoticeInput.ShowDialog();
+            SysNoticeInput.Dispose();
             // Refreshes after the dialog closes whatever its result, so the list also picks up
             // saves made inside the dialog.
             this.QueryData();
@@ -135,6 +136,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             string val = this.dgvDetails.SelectedRows[0].Cells["flow_id"].Value.ToString();
             FrmSysNoticeInput SysNoticeInput = new FrmSysNoticeInput(val);
             SysNoticeInput.ShowDialog();
+            SysNoticeInput.Dispose();
             this.QueryData();
         }
         protected void tlMain_Del(object sender, EventArgs e)
@@ -184,6 +186,10 @@ namespace EVMETOR.Renbenor.Client.Modules
                 if (msg_branch == "" || this.dgvDetails.SelectedRows[0].Cells["msg_from"].Value.ToString() == GVar.BranchName)
                 {
                     _sYSMailmsgLogBll.Delete(mailInfo);
+                }
+                else
+                {
+                    sysMsgBll.UpdateMailMsgInfo(new string[] { val }, GVar.BranchNo);
                 }
             }
 
