@@ -386,7 +386,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.buttonEx2.Name = "buttonEx2";
             this.buttonEx2.Size = new System.Drawing.Size(75, 23);
             this.buttonEx2.TabIndex = 14;
-            this.buttonEx2.Text = "退卡(&Q)";
+            this.buttonEx2.Text = "退卡(&T)";
             this.buttonEx2.UseVisualStyleBackColor = true;
             this.buttonEx2.Click += new System.EventHandler(this.btnbtnStatusChange_Click);
             // 
