@@ -125,7 +125,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Mft
             dbParams.Add(new SqlParameter("@p4", "1") { SqlDbType = SqlDbType.Char, Size = 1 });
             dbParams.Add(new SqlParameter("@p5", "0") { SqlDbType = SqlDbType.Char, Size = 1 });
             // The operator filter is a contains match: "%" + trimmed text + "%".
-            dbParams.Add(new SqlParameter("@p6", "%" + txtOperId.Text.Trim() + "%") { SqlDbType = SqlDbType.VarChar, Size = 10 });
+            dbParams.Add(new SqlParameter("@p6", "%" + txtOperId.Text.Trim() + "%") { SqlDbType = SqlDbType.VarChar, Size = txtOperId.Text.Trim().Length + 2 });
             dbParams.Add(new SqlParameter("@p7", sheetAmt) { SqlDbType = SqlDbType.Decimal, Size = 20 });
             // Limits the list to the current branch number and any branch whose number starts with
             // it.
