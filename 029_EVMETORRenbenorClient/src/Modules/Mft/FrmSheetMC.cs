@@ -116,7 +116,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Mft
                 }
                 if(string.IsNullOrEmpty(txtItemPrice.Text))
                 {
-                    txtItemPrice.Text = item.price.ToString(GVar.NumberFormat);
+                    txtItemPrice.Text = item.price.ToString(GVar.PriceFormat);
                 }
                 // The detail list is rebuilt from the product only while bIsChangedItem is set.
                 if(bIsChangedItem)
