@@ -125,12 +125,12 @@ namespace EVMETOR.Renbenor.Client.Modules.Mft
                 string input = _sheetData.Memo;
                 // Each character outside the single-byte range becomes two characters, so the
                 // length counts width units. For example, 25 Chinese characters plus 5 ASCII
-                // characters give 55 and pass, while 30 Chinese characters give 60 and are
+                // characters give 55 and pass, while 31 Chinese characters give 62 and are
                 // rejected.
                 input = reg.Replace(input, "Aa");//替换，Aa为自定义随便拿来的标识，用什么都行，只要不是替换"任何中文占两字符"
-                // The check rejects at 60 or more, so an accepted memo measures at most 59 width
+                // The check rejects above 60, so an accepted memo measures at most 60 width
                 // units.
-                if (input.Length >= 60)
+                if (input.Length > 60)
                 { MsgBox.Show("备注最多不能超过30个中文字符!"); return false; }
             }
             return true;
