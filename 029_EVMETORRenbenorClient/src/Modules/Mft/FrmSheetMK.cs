@@ -98,11 +98,11 @@ namespace EVMETOR.Renbenor.Client.Modules.Mft
 
             if (this._sheetData.Memo!=null){
                 // Each character above U+00FF is replaced by two, so it counts double. For
-                // example, 29 Chinese characters plus 1 letter gives 59 and passes, while 60
-                // letters fail. A null memo skips the check.
+                // example, 29 Chinese characters plus 1 letter gives 59 and passes, and 60
+                // letters pass while 61 letters fail. A null memo skips the check.
                 var reg = new Regex("[^\\x00-\\xff]", RegexOptions.IgnoreCase);//正则表达式计算长度
                 var name = reg.Replace(this._sheetData.Memo, "Aa");
-                if (name.Length>=60)
+                if (name.Length>60)
                 {
                     MsgBox.Show("备注最多不能超过30个中文字符!");
                     return false;
