@@ -115,11 +115,11 @@ namespace EVMETOR.Renbenor.Client.Modules.Mft
             if (_sheetData.Memo != null)
             {
                 // Each character outside 0x00-0xFF is replaced by two characters, so it counts
-                // double. For example, 29 Chinese characters count as 58 and pass, 30 count as 60
-                // and are rejected, and 60 ASCII characters are also rejected.
+                // double. For example, 30 Chinese characters count as 60 and pass, 31 count as 62
+                // and are rejected, and 61 ASCII characters are also rejected.
                 Regex reg = new Regex("[^\\x00-\\xff]", RegexOptions.IgnoreCase);
                 string o = reg.Replace(_sheetData.Memo, "Aa");
-                if (o.Length >= (10 * 6))
+                if (o.Length > (10 * 6))
                 {
                     MsgBox.Show("备注最多不能超过30个中文字符!");
                     return false;
