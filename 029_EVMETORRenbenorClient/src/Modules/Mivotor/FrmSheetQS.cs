@@ -71,7 +71,6 @@ namespace EVMETOR.Renbenor.Client.Modules.Mivotor
         public FrmSheetQS()
         {
             InitializeComponent();
-            InitializeComponent();
             _transNo = SheetTransNo.QS;
             _domainModel = new t_rm_gift_sheet_master();
             _baseSheetBll = _qSSheetMasterBll;
