@@ -34,7 +34,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.dgvSearch.Add("mo_qty", "调出数量", 80, AlignmentMethod.CenterItemAlignment, true, GlobalFormatType.Qty, PriceGrantType.General);
             this.dgvSearch.Add("mo_amt", "调出金额", 80, AlignmentMethod.CenterItemAlignment, true, GlobalFormatType.Qty, PriceGrantType.Cost);
             this.dgvSearch.Add("mi_qty", "调入数量", 80, AlignmentMethod.CenterItemAlignment, true, GlobalFormatType.Qty, PriceGrantType.General);
-            this.dgvSearch.Add("mi_amt", "调入金额", 80, AlignmentMethod.CenterItemAlignment, true, GlobalFormatType.Qty, PriceGrantType.AvgPrice);
+            this.dgvSearch.Add("mi_amt", "调入金额", 80, AlignmentMethod.CenterItemAlignment, true, GlobalFormatType.Qty, PriceGrantType.Cost);
             // Rows are grouped per sending and receiving branch pair, and the branch code and name
             // columns merge across each pair's category rows.
             base.GroupColumns = new[] { "branch_no", "d_branch_no" };
