@@ -514,6 +514,9 @@ namespace Microsoft.WinControls.Default.KeyBoard
                     else
                         SendKeys.Send("{Enter}");
                     break;
+                case "+":
+                    SendKeys.Send("{+}");
+                    break;
                 default:
                     SendKeys.Send(_key);
                     break;
@@ -894,8 +897,8 @@ namespace Microsoft.WinControls.Default.KeyBoard
             if (decimal.TryParse(_val, out val))
                 isNum = true;
 
-            // Command keys get their action here, but the switch below still runs for every key,
-            // so the command text is also written into the control.
+            // Command keys get their action here, but the switch below still runs for every key
+            // except Backspace, so the command text is also written into the control.
             switch (_val.ToLower())
             {
                 case "collapse":
@@ -910,10 +913,11 @@ namespace Microsoft.WinControls.Default.KeyBoard
                         break;
                     }
                 case "back":
+                case "backspace":
                     {
                         // In this mode Backspace clears the whole field instead of removing one
                         // character.
-                        c.Text = ""; break;
+                        c.Text = ""; return;
                     }
                 case "enter":
                 case "confirm":
@@ -926,7 +930,8 @@ namespace Microsoft.WinControls.Default.KeyBoard
             switch (c.GetType().Name)
             {
                 case "NumericUpDownUC":
-                    if (isNum) (c as Numeric.NumericUpDownUC).Value = val;
+                    decimal joined;
+                    if (isNum && decimal.TryParse((c as Numeric.NumericUpDownUC).Value.ToString() + _val, out joined) && joined <= (c as Numeric.NumericUpDownUC).NumericBox.Maximum) (c as Numeric.NumericUpDownUC).Value = joined;
 
                     break;
                 case "TextBoxUC":
