@@ -228,9 +228,9 @@ namespace Microsoft.WinControls.Default {
         }
 
         private void dtpCtl_focus(object sender, EventArgs e) {
-            // Keeps the caret at the start so the read-only text never looks selected; the cast
-            // assumes the read-only branch built a TextBox.
-            if (ReadOnly) {
+            // Keeps the caret at the start so the read-only text never looks selected; an editor
+            // that is not a TextBox is left as it is.
+            if (ReadOnly && dtpCtl is TextBox) {
                 ((dtpCtl as TextBox)).Select(0, 0);
             }
         }
@@ -409,6 +409,7 @@ namespace Microsoft.WinControls.Default {
                 mainContai.BorderStyle = BorderStyle.None;
                 mainContai.Width = dateWidth;
                 mainContai.Height = dateHeight;
+                mainContai.Visible = true;
                 if (dtpcc == null) {
                     dtpcc = mainContai;
                     this.container.Controls.Add(mainContai);
@@ -426,8 +427,9 @@ namespace Microsoft.WinControls.Default {
                 dtpctl.Format = DateTimePickerFormat.Custom;
                 dtpctl.CustomFormat = Format;
                 dtpctl.Value = Value;
-                // Subscribed on every call, unlike the handlers guarded by f, so repeated
-                // CreateFace calls raise ValueChanged more than once.
+                // Resubscribed on every call, unlike the handlers guarded by f; the earlier
+                // handler is removed first so ValueChanged is raised once.
+                dtpctl.ValueChanged -= new EventHandler(dtpCtl_valueChanged);
                 dtpctl.ValueChanged += new EventHandler(dtpCtl_valueChanged);
                 if (dtp == null) {
                     dtp = dtpctl;
@@ -439,9 +441,9 @@ namespace Microsoft.WinControls.Default {
             } else {
                 #region textbox
 
-                // Reuses dtpCtl as a TextBox; if it was earlier a DateTimePicker the as-cast
-                // yields null.
-                TextBox tb = ((dtpCtl == null) ? new TextBox() : dtpCtl as TextBox);
+                // Reuses dtpCtl as a TextBox; if it was earlier a DateTimePicker a new TextBox
+                // is made.
+                TextBox tb = ((dtpCtl as TextBox) ?? new TextBox());
                 tb.ReadOnly = true;
                 tb.AutoSize = false;
                 tb.BackColor = BackColor;
@@ -454,8 +456,11 @@ namespace Microsoft.WinControls.Default {
                 tb.HideSelection = true;
              
 
-                if (dtpCtl == null) {
+                if (dtpCtl != tb) {
                     f = true;
+                    if (dtpcc != null) {
+                        dtpcc.Visible = false;
+                    }
                     container.Controls.Add(tb);
                     dtpCtl = tb;
                 }
