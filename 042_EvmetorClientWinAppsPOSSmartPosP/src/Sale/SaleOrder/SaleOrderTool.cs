@@ -584,6 +584,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder
                         {
                             _saleItemData.DiscountType = DiscountType.None;
                             _saleItemData.DiscountReason = DiscountReason.None;
+                            _saleItemData.DiscountRate = _value;
                         }
 
                         break;
@@ -808,7 +809,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder
                 decimal vAmont = 0;
                 foreach (var f in vSaleOrderData.ItemList)
                 {
-                    vAmont += f.SaleRealAmount + f.AttachAmount + f.ChildAttachAmount + f.ChildddPriceAmount;
+                    if (f.ProgressState != SaleItemProgressStatus.Return && f.ProgressState != SaleItemProgressStatus.ReturnPrinted)
+                        vAmont += f.SaleRealAmount + f.AttachAmount + f.ChildAttachAmount + f.ChildddPriceAmount;
                 }
                 //保存折扣后的总额
                 vSaleOrderData.SaleAmount = vOldValue > 0 ? vOldValue : vAmont;
