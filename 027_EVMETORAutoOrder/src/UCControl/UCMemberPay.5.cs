@@ -382,9 +382,9 @@ namespace EVMETOR.AutoOrder.UCControl
                                 }
                                 else
                                 {
-                                    // Price1 plus one can never be the minimum, so Price1 is used
-                                    // whenever it is above zero.
-                                    allPirce[0] = dishSpecial.Price1 + Decimal.One; allPirce[1] = dishSpecial.Price1;
+                                    // The member slot is zero and counts as no price, so Price1 is
+                                    // used whenever it is above zero.
+                                    allPirce[0] = Decimal.Zero; allPirce[1] = dishSpecial.Price1;
                                 }
                                 decimal minPirce = allPirce.Min();
                                 t.ChSpecialflag = "Y";
