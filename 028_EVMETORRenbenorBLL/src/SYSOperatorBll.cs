@@ -224,7 +224,7 @@ namespace EVMETOR.Renbenor.BLL
             }
             catch
             {
-                return 0;
+                return 1;
             }
         }
 
