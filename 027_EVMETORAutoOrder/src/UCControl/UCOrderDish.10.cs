@@ -30,8 +30,9 @@ namespace EVMETOR.AutoOrder.UCControl
     {
         private void AliPaySubmit(Ali2ReturnToProduct rt, decimal dCurAmt, List<PayModeModel> _allPayMode, CheckoutMasterModel _checkout, OrderMasterModel currentOrder, PayModeModel zfbPayWay, List<OrderDishModel> SaleList)
         {
-            // If this check fails, the method returns before any pay row, log or save is made.
-            if (!PaySubmitCheck(currentOrder, SaleList)) return;
+            // If this check fails, the paid trade is only recorded for later handling, and no pay
+            // row, log or save is made.
+            if (!PaySubmitCheck(currentOrder, SaleList)) { MobliePayDataAction(rt.trade_no, zfbPayWay.Paymodeno, rt.receipt_amount); return; }
 
             string message = rt.trade_no;
             // The code treats receipt_amount below dCurAmt, but above zero, as a discount given at
@@ -564,8 +565,9 @@ namespace EVMETOR.AutoOrder.UCControl
             wxPayinfo.appid = _mobliePaySetting.Appid;
             wxPayinfo.EnableQueryOrderBtn = 1;
             wxPayinfo.lock_serial_no = ServerUtils.GetSerailNo();
-            // Amounts under 0.005 round to 0 cents and are rejected before the dialog is shown.
-            if (Convert.ToInt32(Math.Round(Math.Abs(_dCurAmt), 2, MidpointRounding.AwayFromZero) * 100) == 0) { MessageBoxEX.Show("支付金额为0，请使用其它支付方式！"); ClearDiscount(_checkout, _currentOrder); return; }
+            // Amounts under 0.005 round to 0 cents and are rejected before the dialog is shown, as
+            // are negative amounts.
+            if (_dCurAmt < 0 || Convert.ToInt32(Math.Round(Math.Abs(_dCurAmt), 2, MidpointRounding.AwayFromZero) * 100) == 0) { MessageBoxEX.Show("支付金额为0，请使用其它支付方式！"); ClearDiscount(_checkout, _currentOrder); return; }
             wxPayinfo.body = "扫码支付-" + (ClientConfig.Current.OwnerBranch == null ? ClientConfig.Current.BranchNo : ClientConfig.Current.OwnerBranch.VchCompany);
             wxPayinfo.interface_type = 2;
 
@@ -582,9 +584,12 @@ namespace EVMETOR.AutoOrder.UCControl
             if (FrmPayCodeShow.DialogResult != DialogResult.OK)
             {
                 _CurrentTradeStatus = TradeStatusEnum.NO_TRADE;
+                ClearDiscount(_checkout, _currentOrder);
+                FrmPayCodeShow.Dispose();
                 return;
             }
             DalreVo.WxReturnToProduct rt = FrmPayCodeShow._wxrtn;
+            FrmPayCodeShow.Dispose();
             //显示付款成功
             this.lbPayMsg.Text = "付款成功";
             // The pay mode and dish lists are passed as new lists made by ToList.
