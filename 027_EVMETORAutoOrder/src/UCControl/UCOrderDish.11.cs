@@ -342,6 +342,7 @@ namespace EVMETOR.AutoOrder.UCControl
         {
             if (!this.PaySubmitCheck(currentOrder, SaleList))
             {
+                MobliePayDataAction(rt.out_trade_no, wxPayWay.Paymodeno, dCurAmt);
                 return;
             }
             // The trade number is read before the try so the catch block can still record it.
