@@ -555,6 +555,7 @@ namespace EVMETOR.AutoOrder.UCControl
             if (frmPayShow.DialogResult != DialogResult.OK)
             {
                 _CurrentTradeStatus = TradeStatusEnum.NO_TRADE;
+                this.ClearDiscount(_checkout, _currentOrder);
                 frmPayShow.Dispose();
                 return;
             }
@@ -565,8 +566,8 @@ namespace EVMETOR.AutoOrder.UCControl
 
             GalriNex.PayReturnToProduct resultPay = frmPayShow._rt;
             frmPayShow.Dispose();
-            // The channel maps WX to ZW, ALI to ZA and anything else to ZN. The result is null if
-            // that mode is not configured.
+            // The channel maps WX to ZW, ALI to ZA and anything else to ZN. ZU is used if that
+            // mode is not configured.
             if (resultPay.mobile_pay_way == "WX")
             {
                 _zalreNoWay = _allPayMode.Where(p => p.Paymodeno.Equals("ZW")).SingleOrDefault();
@@ -579,6 +580,7 @@ namespace EVMETOR.AutoOrder.UCControl
             {
                 _zalreNoWay = _allPayMode.Where(p => p.Paymodeno.Equals("ZN")).SingleOrDefault();
             }
+            if (_zalreNoWay == null) { _zalreNoWay = _allPayMode.Where(p => p.Paymodeno.Equals("ZU")).SingleOrDefault(); }
             string strYHInfo = resultPay.tradeflag.ToString();
             // Submits the charged amount together with the unsplit dish list taken when the order
             // was built.
