@@ -56,5 +56,18 @@ namespace Enterprise.Tests.Bakery
                 }
             });
         }
+
+        // An operator who may open and edit an entry (grant0, grant3) gets no delete (grant7) or
+        // other right, read in the order open, edit, delete, print, setting, approve, price, excel.
+        [Fact]
+        public void AnOperatorsRightsOnAnEntryComeFromTheirOwnGrantColumns()
+        {
+            var menu = new System.Data.DataTable();
+            menu.Columns.Add("func_id");
+            for (int i = 0; i < 8; i++)
+                menu.Columns.Add("grant" + i);
+            menu.Rows.Add("4102", "1", "0", "0", "1", "0", "0", "0", "0");
+            Assert.Equal("11000000", EVMETOR.Renbenor.BLL.GCommonBll.GetOperatorFunctionGrant(menu, "4102"));
+        }
     }
 }
