@@ -615,13 +615,13 @@ namespace EVMETOR.Renbenor.Client.Common
             ws.Columns.EntireColumn.AutoFit(); //列宽自适应
 
             //保存工作簿
+            // Marking the workbook as saved before SaveAs keeps Quit from showing a save
+            // prompt. This matters when saveFileName is empty or SaveAs fails.
+            wb.Saved = true;
             if (saveFileName != "")
             {
                 try
                 {
-                    // Marking the workbook as saved before SaveAs keeps Quit from showing a save
-                    // prompt. This matters when saveFileName is empty or SaveAs fails.
-                    wb.Saved = true;
                     // xlExcel8 writes the .xls (97-2003) format, which matches the Jet "Excel 8.0"
                     // reader in GetXlsData.
                     wb.SaveAs(saveFileName, XlFileFormat.xlExcel8, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, XlSaveAsAccessMode.xlNoChange, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing);
