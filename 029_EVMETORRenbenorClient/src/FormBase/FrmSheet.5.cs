@@ -108,8 +108,8 @@ namespace EVMETOR.Renbenor.Client.FormBase
         /// <summary>
         /// Writes one line per detail row that has a non-empty item_no, with tab-separated fields,
         /// in UTF-8. This matches what ImportData_T reads back. With isQty false, each line is the
-        /// item number followed by a tab. Errors are only logged, so the user gets no message and
-        /// the file may be missing or partial.
+        /// item number followed by a tab. Errors are logged and shown to the user, and the file
+        /// may be missing or partial.
         /// </summary>
         private void ExportData(string saveFileName, bool isQty)
         {
@@ -226,6 +226,7 @@ namespace EVMETOR.Renbenor.Client.FormBase
             catch (Exception exception)
             {
                 Logger.Instance.Error(exception);
+                MsgBox.Show(exception.Message);
             }
         }
 
@@ -285,8 +286,9 @@ namespace EVMETOR.Renbenor.Client.FormBase
                                 num = isQty ? SIString.TryDec(strArray2[1]) : 0M;
                                 // Copy-check sheets expect four columns: item, c_qty, f_qty,
                                 // quantity. Here the quantity comes from the fourth column and
-                                // replaces the value read from the second.
-                                if (this._transNo.Equals(SheetTransNo.拷货盘点录入))
+                                // replaces the value read from the second; a shorter line keeps
+                                // the second.
+                                if (this._transNo.Equals(SheetTransNo.拷货盘点录入) && (strArray2.Length > 3))
                                 {
                                     num2 = isQty ? SIString.TryDec(strArray2[1]) : 0M;
                                     num3 = isQty ? SIString.TryDec(strArray2[2]) : 0M;
