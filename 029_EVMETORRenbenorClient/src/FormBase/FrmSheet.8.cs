@@ -243,13 +243,15 @@ namespace EVMETOR.Renbenor.Client.FormBase
                 FrmImport dia = new FrmImport(gridSource, _transNo);
                 if (dia.ShowDialog() == DialogResult.Cancel)
                 {
+                    dia.Dispose();
                     return;
                 }
                 _pdj_sheet = dia.SheetNo;
+                dia.Dispose();
 
                 // Only the rows of the chosen sheet are copied into a clone. That keeps the column
                 // layout the background reader expects.
-                DataRow[] dataRows = temptable.Select(string.Format(" sheet_no='{0}' ", dia.SheetNo));
+                DataRow[] dataRows = temptable.Select(string.Format(" sheet_no='{0}' ", _pdj_sheet));
                 DataTable dt = temptable.Clone();
                 foreach (DataRow p in dataRows)
                 {
@@ -527,6 +529,7 @@ namespace EVMETOR.Renbenor.Client.FormBase
             }
             dia.SelectItemsCallback += this.tlDetailList_SelectItemsCallback;
             dia.ShowDialog();
+            dia.Dispose();
         }
 
         protected class ScanModel
