@@ -210,11 +210,11 @@ namespace EVMETOR.Renbenor.Client.FormCommon
             }
             else if (this.rbeRangeCurRow.Checked)
             {
-                // Works on the grid's current row only; if the item is blank nothing changes and
-                // Apply reports false without refreshing the summary.
+                // Works on the grid's current row only; with no current row or a blank item nothing
+                // changes and Apply reports false without refreshing the summary.
                 DataGridViewRow dgvr2 = this._dgvMain.CurrentRow;
                 //商品为空不计算
-                if (_dgvMain.Columns.Contains("item_no") && string.IsNullOrEmpty(Convert.ToString(dgvr2.Cells["item_no"].Value).Trim()))
+                if (dgvr2 == null || (_dgvMain.Columns.Contains("item_no") && string.IsNullOrEmpty(Convert.ToString(dgvr2.Cells["item_no"].Value).Trim())))
                     return false;
                 decimal dValue = 0;
                 dValue = this.CalcResultWithExpr(dgvr2);
