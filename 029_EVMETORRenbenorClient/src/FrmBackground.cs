@@ -117,7 +117,7 @@ namespace EVMETOR.Renbenor.Client
       string branchNo = SIString.TryStr((object) AppInfo.BranchNo).Trim();
       if (branchNo.Length != 3 && branchNo.Length != 6)
       {
-        int num = (int) MsgBox.ShowError("分店[" + Global.GVar.BranchNo + "]信息不存在，请确认并修复！");
+        int num = (int) MsgBox.ShowError("分店[" + branchNo + "]信息不存在，请确认并修复！");
         return false;
       }
       DataTable branchInfo = new BDBranchInfoBll().GetBranchInfo(AppInfo.BranchNo);
