@@ -221,8 +221,11 @@ namespace EVMETOR.Renbenor.Client
             if (_curModel == string.Empty) _curModel = "4000";
 
             // The previous diagram is removed before the new one is built, so only one diagram is
-            // ever in plFlow.
+            // ever in plFlow; the removed one is disposed.
+            Control[] oldFlows = new Control[this.plFlow.Controls.Count];
+            this.plFlow.Controls.CopyTo(oldFlows, 0);
             this.plFlow.Controls.Clear();
+            foreach (Control oldFlow in oldFlows) oldFlow.Dispose();
 
             //功能groupbox
             Control flowDiagram = null;
@@ -264,6 +267,7 @@ namespace EVMETOR.Renbenor.Client
             }
             this.plFlow.Controls.Add(flowDiagram);
 
+            foreach (var func in this._dicCurFuncsList.Values) func.FuncType = "";
             string funcKey = string.Empty;
             foreach (Control ctl in flowDiagram.Controls)
             {
@@ -276,8 +280,8 @@ namespace EVMETOR.Renbenor.Client
                     if (this._dicCurFuncsList.ContainsKey(funcKey))
                     {
                         // "BROW" marks a function that is already shown as a diagram icon, so the
-                        // "more functions" list below skips it. The mark is never cleared, so a
-                        // function shown once stays out of that list on later module switches.
+                        // "more functions" list below skips it. The mark is cleared before each
+                        // diagram is built.
                         this._dicCurFuncsList[funcKey].FuncType = "BROW";
 
                         ctl.Tag = GetFuncMode((ctl as Client.UControl.FlowDiagram.UCFunctionICO).FuncID.TryStr());
@@ -549,6 +553,7 @@ namespace EVMETOR.Renbenor.Client
                     else
                     {
                         _windowObj.ShowDialog();
+                        _windowObj.Dispose();
                     }
                 }
             }
