@@ -195,8 +195,11 @@ namespace EVMETOR.FOOD.Client
                 _curModel = "4000";
             }
             // The old diagram is removed before the new one is added, so only one module diagram
-            // is hosted at a time.
+            // is hosted at a time; the removed one is disposed.
+            Control[] oldFlows = new Control[this.plFlow.Controls.Count];
+            this.plFlow.Controls.CopyTo(oldFlows, 0);
             this.plFlow.Controls.Clear();
+            foreach (Control oldFlow in oldFlows) oldFlow.Dispose();
             Control plMode = null;//模块流程图容器
 
             //模块名称
@@ -249,6 +252,7 @@ namespace EVMETOR.FOOD.Client
 
 
             //订阅流程图点击事件
+            foreach (var func in _dicCurFuncsList.Values) func.FuncType = "";
             string funid = string.Empty;
             foreach (Control c in plMode.Controls)
             {
@@ -258,8 +262,7 @@ namespace EVMETOR.FOOD.Client
                     if (_dicCurFuncsList.ContainsKey(funid))
                     {//有权限的功能
                         // Marking a function "BROW" keeps it out of the "more functions" list
-                        // below. The mark is never cleared, so a function drawn on one module's
-                        // diagram stays hidden from that list for the rest of the session.
+                        // below. The mark is cleared before each diagram is built.
                         _dicCurFuncsList[funid].FuncType = "BROW";
                         c.Tag = this.GetFuncMode((c as UCFunctionICO).FuncID.TryStr());
                         (c as UCFunctionICO).FuncName = _dicCurFuncsList[funid].FuncName.TryStr().Trim();
@@ -469,6 +472,7 @@ namespace EVMETOR.FOOD.Client
                     }
                     
                     frmDetail.ShowDialog();
+                    frmDetail.Dispose();
                 }
             }
         }
