@@ -76,7 +76,6 @@ namespace EVMETOR.FOOD.Client.FormBase
             // Clearing removes the previous arrow before the new direction is drawn.
             e.Graphics.Clear(this.pnlControl.BackColor);
             PaintImage(e.Graphics, _open, _act);
-            e.Graphics.Dispose();
         }
 
         private void SetCursor(Cursor cursor)
@@ -114,11 +113,11 @@ namespace EVMETOR.FOOD.Client.FormBase
 
             if (isAct)
             {
-                g.FillPolygon(new SolidBrush(Color.Black), p);
+                g.FillPolygon(Brushes.Black, p);
             }
             else
             {
-                g.FillPolygon(new SolidBrush(Color.Gray), p);
+                g.FillPolygon(Brushes.Gray, p);
             }
         }
 
