@@ -1446,8 +1446,7 @@ namespace EVMETOR.FOOD.Client.Pos
             if (GetPosValue("", "xp_pay_print", "1") == "1")
             {
                 sbuf = GetPosValue("", "xp_pay_len", "10");
-                // The configured default is "10", but an unparsable value falls back to 12.
-                Device.PrintInfo.PayAmtLen = EVMETOR.Renbenor.Util.SIString.TryInt(sbuf, 12);
+                Device.PrintInfo.PayAmtLen = EVMETOR.Renbenor.Util.SIString.TryInt(sbuf, 10);
             }
             else
             {
