@@ -245,7 +245,7 @@ namespace EVMETOR.FOOD.Client.Pos
                     sr.Close();
                     fs.Close();
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
                     if (sr != null)
                     {
@@ -255,6 +255,7 @@ namespace EVMETOR.FOOD.Client.Pos
                     {
                         fs.Close();
                     }
+                    throw new Exception("读取随机码文件失败！\r\n" + ex.Message);
                 }
 
                 //  比较号码头部
