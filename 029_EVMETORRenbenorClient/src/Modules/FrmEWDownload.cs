@@ -88,17 +88,22 @@ namespace EVMETOR.Renbenor.Client.Modules
         {
             DataRow dr = this.weighterSet.NewRow();
 
-            // With no rows nothing matches, so numbering starts at "0". Otherwise the new number
-            // is that mid plus one, e.g. 4 gives 5. int.Parse throws if that mid is not a whole
+            // With no numbered rows, numbering starts at "0". Otherwise the new number is the
+            // largest mid plus one, e.g. 4 gives 5. int.Parse throws if a mid is not a whole
             // number.
-            DataRow[] drs = this.weighterSet.Select("mid=max(mid)");
-            if (drs == null || drs.Length == 0)
+            int maxMid = -1;
+            foreach (DataRow row in this.weighterSet.Rows)
+            {
+                string mid = row["mid"].ToString();
+                if (mid != "" && int.Parse(mid) > maxMid) maxMid = int.Parse(mid);
+            }
+            if (maxMid < 0)
             {
                 dr[0] = "0";
             }
             else
             {
-                dr[0] = int.Parse(drs[0]["mid"].ToString()) + 1;
+                dr[0] = maxMid + 1;
             }
             dr[1] = "";
             dr[2] = "";
