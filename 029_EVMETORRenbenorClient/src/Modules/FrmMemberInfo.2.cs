@@ -142,7 +142,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.btnNew.Visible = false;
             this.ucVipId.txtEnabled = false;
             this.UpdateData = false;
-            ucAge.Value = (DateTime.Now.Year - ucBirthday.DateValue.Year).ToString();
+            ucAge.Value = (DateTime.Now.Year - Convert.ToDateTime(_model.birthday).Year).ToString();
 
         }
 
@@ -779,6 +779,8 @@ namespace EVMETOR.Renbenor.Client.Modules
             if (entity == null)
             {
                 InitSysVersion(this.tabHZYP);
+                this.rdoNoHavHZYP.Checked = true;
+                this.rdoNHospital.Checked = true;
             }
             else
             {
