@@ -680,7 +680,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                 return true;
             }
             //性别
-            s_VIP_SEX = radMale.Checked ? "男" : "女";
+            s_VIP_SEX = radMale.Checked ? "男" : radFemal.Checked ? "女" : "";
             if (vip.vip_sex.Trim() != s_VIP_SEX)
             {
                 return true;
