@@ -251,6 +251,7 @@ namespace EVMETOR.Renbenor.Client.Modules
 				}
 				catch(Exception ex)
 				{
+					PosPrinter.ClosePrinter();
 					MsgBox.Show("打印机异常，详细信息： \r\n" + ex.Message);
 				}
 				return;
