@@ -799,6 +799,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             FrmItemSelect frm1 = new FrmItemSelect(SheetTransNo.Mutex, model, FilterMode.Cls, string.Empty,false);
             frm1.SelectItemsCallback += new FrmItemSelect.SelectItemsCallbackHandler(frmItemSelect_SelectItemsCallback);
             frm1.ShowDialog();
+            frm1.Dispose();
         }
         /// <summary>
         /// 选择之后的回调
