@@ -330,7 +330,8 @@ namespace EVMETOR.Renbenor.Client.Modules
             switch (e.Node.Name)
             {
                 // The overview node shows several device pages together without running their Init
-                // methods. A page shown here keeps its designer values until its own node has been
+                // methods, except the second-screen page, which is loaded here if not yet loaded.
+                // Any other page shown here keeps its designer values until its own node has been
                 // chosen once.
                 case "tvDevice":
                     tcnMain.Controls.Clear();
@@ -342,6 +343,11 @@ namespace EVMETOR.Renbenor.Client.Modules
                     tcnMain.Controls.Add(this.tpDouble);
                     tcnMain.Controls.Add(this.tabPage1);
                     this.tcnMain.SelectedIndex = 0;
+                    if (!_lstLoaded.Contains("tvDouble"))
+                    {
+                        this.InitDouble();
+                        _lstLoaded.Add("tvDouble");
+                    }
                     break;
                 case "tvPrinter":
                     tcnMain.Controls.Clear();
@@ -506,22 +512,19 @@ namespace EVMETOR.Renbenor.Client.Modules
 
             this.cbxUsePicBox.Checked = this.GetParmValue("device", "use_picbox", "0") == "1" ? true : false;
 
-            // The colour channels are read with SIString.TryShort, so a stored value that is not a
-            // number gives 0. A value outside 0 to 255 throws in Color.FromArgb below.
+            // ResetColor reads the colour boxes as their Leave does, so a stored value that is not
+            // a number gives 0 and one outside 0 to 255 becomes 255.
             // With the defaults, the colour is (199, 219, 242).
             string sValue = GetParmValue("device", "color_red", "199");
             tbRed.Text = sValue;
-            int rd = SIString.TryShort(sValue);
 
             sValue = GetParmValue("device", "color_green", "219");
             tbGreen.Text = sValue;
-            int gn = SIString.TryShort(sValue);
 
             sValue = GetParmValue("device", "color_blue", "242");
             tbBlue.Text = sValue;
-            int bl = SIString.TryShort(sValue);
 
-            this.lbColor.BackColor = System.Drawing.Color.FromArgb(rd, gn, bl);
+            ResetColor();
 
             // Width and height are read only when custom size is on. Otherwise the boxes keep
             // their current text and are disabled.
