@@ -356,17 +356,13 @@ namespace EVMETOR.FOOD.Client.Modules
 
             string value = GetParmValue("device", "color_red", "199");
             this.tbRed.Text = value;
-            // A stored value that is not numeric is read through SIString.TryShort. Only ResetColor clamps
-            // values to 0..255, so an out-of-range stored colour reaches Color.FromArgb unchanged
-            // here.
-            short r = SIString.TryShort(value);
+            // ResetColor reads the colour boxes as their Leave does, so a stored value that is not
+            // numeric gives 0 and one outside 0..255 becomes 255.
             value = GetParmValue("device", "color_green", "219");
             this.tbGreen.Text = value;
-            short g = SIString.TryShort(value);
             value = GetParmValue("device", "color_blue", "242");
             this.tbBlue.Text = value;
-            short b = SIString.TryShort(value);
-            this.lbColor.BackColor = Color.FromArgb(r, g, b);
+            ResetColor();
             value = GetParmValue("device", "double_set_wh", "0");
             if (value == "1")
             {
