@@ -459,7 +459,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             else
             {
                 chk_pos_check_gwj_xj.Checked = false;
-                chk_pos_check_gwj_xj.Enabled = true;
+                chk_pos_check_gwj_xj.Enabled = chk_pos_check_gwj.Checked;
             }
         }
 
