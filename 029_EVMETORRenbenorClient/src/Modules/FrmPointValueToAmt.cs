@@ -308,9 +308,9 @@ namespace EVMETOR.Renbenor.Client.Modules
 
                 #region 余额计算
 
-                // The credited amount is read back from the display field rather than recomputed,
-                // so it reflects the last lookup or the last time the points field lost focus.
-                decimal resAmt = decimal.Parse(txtResAmt.Text.Trim());
+                // The credited amount is computed from the current rate and the points used, with
+                // the same rounding as the display field.
+                decimal resAmt = decimal.Parse(((amt / accum) * useAccum).ToString(GVar.AmountFormat));
                 // The stored balance is kept encrypted. It is decrypted, the new amount is added,
                 // and the result is encrypted again before it is written back to the model.
                 decimal oldResAmt = _vipInfoBll.Decrypt(model.residual_amt) + resAmt;
