@@ -358,6 +358,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 if (MsgBox.ShowYesNo(_Msg) == DialogResult.Yes)
                 {
                     dgvDetail.DtSource.DefaultView.Delete(intDelRow);
+                    txtSheetAmt.Text = ResetAmt().ToString("0.00");
                 }
                 else
                 {
@@ -579,6 +580,8 @@ namespace EVMETOR.FOOD.Client.Modules
             decimal result = 0;
             foreach (DataRow dataRow in dgvDetail.DtSource.Rows)
             {
+                if (dataRow.RowState == DataRowState.Deleted)
+                    continue;
                 decimal row_amt = SIString.TryDec(dataRow["num1"]);
                 result += row_amt;
             }
