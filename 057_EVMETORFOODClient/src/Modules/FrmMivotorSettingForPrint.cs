@@ -532,7 +532,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 default:
                     if (int.TryParse(_strValue, out prtLen))
                     {
-                        if (prtLen == 0)
+                        if (prtLen <= 0)
                         {
                             MsgBox.Show("小票打印纸行长必须大于零个字符,请重新录入！");
                             combPrtWidth.Focus();
@@ -902,7 +902,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 default:
                     if (int.TryParse(_strValue, out prtLen))
                     {
-                        if (prtLen == 0)
+                        if (prtLen <= 0)
                         {
                             MsgBox.Show("小票打印纸行长必须大于零个字符,请重新录入！");
                             combPrtWidth.Focus();
