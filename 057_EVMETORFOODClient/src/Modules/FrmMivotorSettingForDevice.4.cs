@@ -501,6 +501,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 frmExistsItem.ExistsItemSubno = this._DtExistsItemSubno;
                 frmExistsItem.LabelName = "已启用盘点使用自编码功能，下传到盘点机不允许自编码重复，请修改后再下传";
                 frmExistsItem.ShowDialog();
+                frmExistsItem.Dispose();
                 // Returns true after the dialog is closed, which makes every caller stop the send.
                 return true;
             }
