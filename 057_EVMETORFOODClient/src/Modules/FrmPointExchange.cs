@@ -356,16 +356,13 @@ namespace EVMETOR.FOOD.Client.Modules
             {
                 List<t_rm_vip_good> list_vip_good = new List<t_rm_vip_good>();
                 decimal outVipIntegral = SIString.TryDec(txtDecNum.Text.Trim());
-                // The printed "points used" is set here, before ScoreDec runs, so a failed or
-                // refused exchange still changes what the slip shows.
-                _prt_UsedPnt = outVipIntegral;
+                // The printed "points used" and slip rows are kept only when ScoreDec succeeds, so
+                // a failed or refused exchange does not change what the slip shows.
+                DataTable prtItems = _prt_Items;
                 if (cboSelect.Checked)
                 {
-                    // The slip rows are rebuilt on every confirmed exchange. If a later row fails
-                    // and returns, the earlier rows stay in the table even though nothing was
-                    // deducted.
-                    _prt_Items.Rows.Clear();
-                    _prt_Items.AcceptChanges();
+                    // The slip rows are rebuilt on every confirmed exchange.
+                    prtItems = _prt_Items.Clone();
                     t_rm_vip_good t_RMVipGood = null;
                     for (int i = 0; i < dgvList.RowCount; i++)
                     {
@@ -405,13 +402,14 @@ namespace EVMETOR.FOOD.Client.Modules
                                 }
                             }
 
-                            // These read DtSource by grid row index, so they assume the grid is
-                            // shown in the same order as its source table. A row with no date
-                            // makes Convert.ToDateTime throw.
-                            DateTime vgBDate = Convert.ToDateTime(this.dgvList.DtSource.Rows[i]["vg_bdate"].ToString());
-                            DateTime vgEDate = Convert.ToDateTime(this.dgvList.DtSource.Rows[i]["vg_edate"].ToString());
-                            string itemNo = SIString.TryStr(this.dgvList.DtSource.Rows[i]["item_no"].ToString());
-                            int giftNum = _vipGoodBll.GetGiftNum(txtCardId.Text.Trim(), GVar.BranchNo, itemNo, vgBDate.ToString("yyyy-MM-dd"), vgEDate.ToString("yyyy-MM-dd"));
+                            // These read the source table's default view by grid row index, so they
+                            // follow the grid's current sort order. A row with no date makes
+                            // Convert.ToDateTime throw.
+                            DataRowView drvSrc = this.dgvList.DtSource.DefaultView[i];
+                            DateTime vgBDate = Convert.ToDateTime(drvSrc["vg_bdate"].ToString());
+                            DateTime vgEDate = Convert.ToDateTime(drvSrc["vg_edate"].ToString());
+                            string itemNo = SIString.TryStr(drvSrc["item_no"].ToString());
+                            int giftNum = _vipGoodBll.GetGiftNum(mCardNo, GVar.BranchNo, itemNo, vgBDate.ToString("yyyy-MM-dd"), vgEDate.ToString("yyyy-MM-dd"));
                             // giftNum is how many of this item the card has already taken between
                             // vg_bdate and vg_edate. Example: limit 5, already taken 3, asking for
                             // 3 gives 5 - 3 - 3 = -1, so the row is refused. If either value is
@@ -431,10 +429,10 @@ namespace EVMETOR.FOOD.Client.Modules
                             }
                             list_vip_good.Add(t_RMVipGood);
 
-                            var row = _prt_Items.NewRow();
+                            var row = prtItems.NewRow();
                             row["item_name"] = dgvList.Rows[i].Cells["item_name"].Value.ToString();
                             row["item_qty"] = dgvList.Rows[i].Cells["vg_num"].Value.ToString();
-                            _prt_Items.Rows.Add(row);
+                            prtItems.Rows.Add(row);
                         }
                     }
                 }
@@ -452,6 +450,8 @@ namespace EVMETOR.FOOD.Client.Modules
                 // other value shows nothing.
                 if (flag == 0)
                 {
+                    _prt_UsedPnt = outVipIntegral;
+                    _prt_Items = prtItems;
                     MsgBox.Show("操作成功");
                     QueryData();
                 }
@@ -555,11 +555,13 @@ namespace EVMETOR.FOOD.Client.Modules
                     decimal oldIntegral = SIString.TryDec(row["vg_vip_num1"]);//对应积分
                     decimal limitNum = SIString.TryDec(row["vg_limit_num"]);
                     // A limit of 0 means no limit here. When the quantity is over the limit, the
-                    // old quantity goes back and the points are not worked out again.
+                    // old quantity and its points go back.
                     if (selNum > limitNum && limitNum != 0)
                     {
                         MsgBox.Show("兑换数量不能超出限换数量!");
                         row["vg_num"] = oldNum;
+                        row["vg_vip_num"] = oldIntegral.ToString("0.0000");
+                        txtDecNum.Text = SIString.TryStr(GetDecRalvibex());
                         return;
                     }
                     // vg_vip_num1 and vg_num1 hold the row's original points and quantity, so the
