@@ -732,7 +732,7 @@ namespace EVMETOR.FOOD.Client.Modules
             {
                 return true;
             }
-            string sex = radMale.Checked ? "男" : "女";
+            string sex = radMale.Checked ? "男" : radFemal.Checked ? "女" : "";
             if (vip.vip_sex.Trim() != sex)//性别
             {
                 return true;
