@@ -569,7 +569,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                         string comments = ((DataGridView)sender)["comments", e.RowIndex].Value.ToString();
                         if (SICommonFun.IsOverChar(comments, "", 40, ref errCharacter))
                         {
-                            ((DataGridView)sender)["comments", e.RowIndex].Value = comments.Substring(0, 19);
+                            ((DataGridView)sender)["comments", e.RowIndex].Value = comments.Substring(0, 20);
                         }
                         break;
                     }
