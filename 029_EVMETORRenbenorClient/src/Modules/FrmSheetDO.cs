@@ -469,7 +469,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                                 // edit. The message is shown only if the check filled one in.
                                 if (!FindSameItemSubNo(tmpSubNo, e.RowIndex, ref _Msg))
                                 {
-                                    drv[dgvBlock.Name] = _backUpData.ToString();
+                                    drv[dgvBlock.Name] = SIString.TryStr(_backUpData);
                                     if (!string.IsNullOrEmpty(_Msg))
                                     {
                                         MsgBox.Show(_Msg);
