@@ -376,14 +376,14 @@ namespace EVMETOR.Renbenor.Client.Modules
             this._model.discount = this.txtDiscount.Text.Trim().TryDec();
             this._model.oper_id = this.ucOperId.Value.Trim();
             this._model.region_no = this.cmbRegionNo.SelectedValue.TryStr();
-            // These casts expect each combo to have a selected item. ControlInit selects them for
-            // new records, and SetValue does so for loaded ones.
-            this._model.pay_flag = ((ListItem)this.cmbPayflag.SelectedItem).ID;
+            // A combo with no selected item leaves the model's value as it is. ControlInit selects
+            // them for new records, and SetValue does so for loaded ones.
+            if (this.cmbPayflag.SelectedItem != null) this._model.pay_flag = ((ListItem)this.cmbPayflag.SelectedItem).ID;
             this._model.cust_type = this.cmbSupCls.SelectedValue.TryStr();
-            this._model.order_flag = ((ListItem)this.cmbOrderFlag.SelectedItem).ID;
-            this._model.check_out_flag = ((ListItem)this.cmbCheckOutFlag.SelectedItem).ID;
+            if (this.cmbOrderFlag.SelectedItem != null) this._model.order_flag = ((ListItem)this.cmbOrderFlag.SelectedItem).ID;
+            if (this.cmbCheckOutFlag.SelectedItem != null) this._model.check_out_flag = ((ListItem)this.cmbCheckOutFlag.SelectedItem).ID;
             this._model.sup_acct_back = this.txtSupAcctBank.Text.Trim();
-            this._model.price_type = ((ListItem)this.cmbRalvibexFlag.SelectedItem).ID;
+            if (this.cmbRalvibexFlag.SelectedItem != null) this._model.price_type = ((ListItem)this.cmbRalvibexFlag.SelectedItem).ID;
             this._model.sup_acct_no = this.txtSupAcctNo.Text.Trim();
             this._model.check_out_day = this.txtCheckOutDay.Text.Trim().TryDec();
             this._model.shopcard = this.txtShopCard.Text.Trim();
@@ -440,16 +440,16 @@ namespace EVMETOR.Renbenor.Client.Modules
             if (model.region_no.TryStr() != this.cmbRegionNo.SelectedValue.TryStr())
                 return true;
 
-            if (model.pay_flag.TryStr() != ((ListItem)this.cmbPayflag.SelectedItem).ID)
+            if (this.cmbPayflag.SelectedItem != null && model.pay_flag.TryStr() != ((ListItem)this.cmbPayflag.SelectedItem).ID)
                 return true;
 
             if (model.cust_type.TryStr() != this.cmbSupCls.SelectedValue.TryStr())
                 return true;
 
-            if (model.order_flag.TryStr() != ((ListItem)this.cmbOrderFlag.SelectedItem).ID)
+            if (this.cmbOrderFlag.SelectedItem != null && model.order_flag.TryStr() != ((ListItem)this.cmbOrderFlag.SelectedItem).ID)
                 return true;
 
-            if (model.check_out_flag.TryStr() != ((ListItem)this.cmbCheckOutFlag.SelectedItem).ID)
+            if (this.cmbCheckOutFlag.SelectedItem != null && model.check_out_flag.TryStr() != ((ListItem)this.cmbCheckOutFlag.SelectedItem).ID)
                 return true;
 
             if (model.sup_acct_back.TryStr() != this.txtSupAcctBank.Text.Trim())
@@ -536,13 +536,13 @@ namespace EVMETOR.Renbenor.Client.Modules
             }
             // Settlement "1" needs a period, and "2" needs a monthly date. The other settlement
             // types need neither.
-            if (((ListItem)this.cmbCheckOutFlag.SelectedItem).ID == "1" && string.IsNullOrEmpty(this.txtCheckOutDay.Text.Trim()))
+            if (this.cmbCheckOutFlag.SelectedItem != null && ((ListItem)this.cmbCheckOutFlag.SelectedItem).ID == "1" && string.IsNullOrEmpty(this.txtCheckOutDay.Text.Trim()))
             {
                 MsgBox.Show("指定账期下，结账周期不允许为空!");
                 this.txtCheckOutDay.Focus();
                 return false;
             }
-            if (((ListItem)this.cmbCheckOutFlag.SelectedItem).ID == "2" && string.IsNullOrEmpty(this.txtCheckOutDate.Text.Trim()))
+            if (this.cmbCheckOutFlag.SelectedItem != null && ((ListItem)this.cmbCheckOutFlag.SelectedItem).ID == "2" && string.IsNullOrEmpty(this.txtCheckOutDate.Text.Trim()))
             {
                 MsgBox.Show("指定日期下，月结日期不允许为空!");
                 this.txtCheckOutDate.Focus();
@@ -966,6 +966,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             FrmItemSelect frmItemSelet = new FrmItemSelect(SheetTransNo.WSM_SearchCode, null, FilterMode.None, string.Empty, false);
             frmItemSelet.SelectItemsCallback += new FrmItemSelect.SelectItemsCallbackHandler(tlDetailList_SelectItemsCallback);
             frmItemSelet.ShowDialog();
+            frmItemSelet.Dispose();
         }
 
         private void btnSave2_Click(object sender, EventArgs e)
@@ -1536,7 +1537,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                     {
                         if (tmpStr.Length > 0) tmpStr.Append(",");
                         string formatStr = isAddQM ? "'{0}'" : "{0}";
-                        tmpStr.AppendFormat(formatStr, value);
+                        tmpStr.AppendFormat(formatStr, isAddQM ? value.Replace("'", "''") : value);
                     }
                 }
             }
