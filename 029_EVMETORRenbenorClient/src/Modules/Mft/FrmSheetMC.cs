@@ -226,8 +226,8 @@ namespace EVMETOR.Renbenor.Client.Modules.Mft
                 // plus 10 ASCII characters count as 50 and pass.
                 System.Text.RegularExpressions.Regex reg = new System.Text.RegularExpressions.Regex(@"[^\x00-\xff]", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 str = reg.Replace(str, "Aa");
-                // Any weighted length of 60 or more is rejected.
-                if (str.Length >= 60)
+                // Any weighted length above 60 is rejected.
+                if (str.Length > 60)
                 {
                     MsgBox.Show("主单据备注最多不能超过30个中文字符!");
                     return false;
