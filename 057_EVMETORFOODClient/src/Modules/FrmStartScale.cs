@@ -110,9 +110,11 @@ namespace EVMETOR.FOOD.Client.Modules
             ProcessStartInfo pInfo = new ProcessStartInfo();
             pInfo.FileName = program;
             pInfo.Arguments = args;
-            Process p = new Process();
-            p.StartInfo = pInfo;
-            p.Start();
+            using (Process p = new Process())
+            {
+                p.StartInfo = pInfo;
+                p.Start();
+            }
             // The form closes right after the launch and does not wait for the scale program to
             // exit.
             this.Close();
