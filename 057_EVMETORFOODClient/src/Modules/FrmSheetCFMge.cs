@@ -922,7 +922,7 @@ namespace EVMETOR.FOOD.Client.Modules
                         string val = dgvDetail["comments", e.RowIndex].Value.ToString();
                         if (SICommonFun.IsOverChar(val, "", 40, ref retVal))
                         {
-                            dgvDetail["comments", e.RowIndex].Value = val.Substring(0, 19);
+                            dgvDetail["comments", e.RowIndex].Value = val.Substring(0, 20);
                         }
                         break;
                     }
