@@ -574,7 +574,7 @@ namespace EVMETOR.FOOD.Client.Modules
                         {
                             if (!FindSameItemSubNo(itemSubNo, e.RowIndex, ref _Msg))
                             {
-                                row[colum.Name] = _backUpData.ToString();
+                                row[colum.Name] = SIString.TryStr(_backUpData);
                                 if (!string.IsNullOrEmpty(_Msg))
                                 {
                                     MsgBox.Show(_Msg);
