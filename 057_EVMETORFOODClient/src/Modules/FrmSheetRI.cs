@@ -490,11 +490,11 @@ namespace EVMETOR.FOOD.Client.Modules
             {
                 tWMSheetMaster.supcust_no = string.Empty;
             }
-            // A sheet without a pay date defaults to today.
+            // A sheet without a pay date defaults to today plus the configured day offset.
             if (!tWMSheetMaster.pay_date.HasValue)
             {
                 int day = GCommonBll.GetSysParm(GVar.BranchNo, "sh_def_pay_date", "1").TryInt();
-                tWMSheetMaster.pay_date = DateTime.Today;
+                tWMSheetMaster.pay_date = DateTime.Today.AddDays(day);
             }
 
             uctlSheetNo.Value = tWMSheetMaster.sheet_no;
@@ -1360,7 +1360,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 decimal qty = SIString.TryDec(drIn["qty"]);
                 if (this._DtImprot.Columns.Contains("real_qty"))
                 {
-                    DataRow[] existRows = this._DtImprot.Select(string.Format("item_no='{0}' OR item_unitcode='{0}'", itemNo));
+                    DataRow[] existRows = this._DtImprot.Select(string.Format("item_no='{0}' OR item_unitcode='{0}'", itemNo.Replace("'", "''")));
                     if (existRows != null && existRows.Length > 0)
                     {
                         // Large quantity and amount are recomputed from the accumulated quantity.
@@ -1372,7 +1372,7 @@ namespace EVMETOR.FOOD.Client.Modules
                     }
                 }
                 // When a code matches several rows, the one with the lowest code_order is used.
-                DataRow[] itemRows = this.av.Select(string.Format("item_no='{0}' OR item_unitcode='{0}'", itemNo), "code_order asc");
+                DataRow[] itemRows = this.av.Select(string.Format("item_no='{0}' OR item_unitcode='{0}'", itemNo.Replace("'", "''")), "code_order asc");
                 if (itemRows != null && itemRows.Length > 0)
                 {
                     string saleFlag = itemRows[0]["sale_flag"].ToString().Trim();
