@@ -875,9 +875,9 @@ namespace EVMETOR.FOOD.Client.Modules
                             }
                         }
                     }
-                    // In this path only bundles skip the stock warning. The larger-unit path below
-                    // also skips combine_sta 6.
-                    if (dr["combine_sta"].TryInt() != 1) {
+                    // Bundles and combine_sta 6 items skip the stock warning, as in the larger-unit
+                    // path below.
+                    if (dr["combine_sta"].TryInt() != 1 && dr["combine_sta"].TryStr() != "6") {
                         decimal realQty = dr["real_qty"].TryDec();
                         string itemNo = dr["item_no"].TryStr();
                         // Stock control takes precedence over stock checking. In the grid, both
@@ -1689,7 +1689,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 {
                     // An imported code already on the import sheet, whether as an item number or a
                     // unit barcode, adds to that line's quantity instead of creating a new line.
-                    var drFind = this._DtImprot.Select(string.Format("item_no='{0}' OR item_unitcode='{0}'", itemNo));
+                    var drFind = this._DtImprot.Select(string.Format("item_no='{0}' OR item_unitcode='{0}'", itemNo.Replace("'", "''")));
                     if (drFind != null && drFind.Length > 0)
                     {
                         drFind[0]["real_qty"] = drFind[0]["real_qty"].TryDec() + itemQty;
@@ -1703,7 +1703,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 #endregion
 
                 // When several rows match, the one with the lowest code_order is used.
-                var dr = av.Select(string.Format("item_no='{0}' OR item_unitcode='{0}'", itemNo), "code_order asc");
+                var dr = av.Select(string.Format("item_no='{0}' OR item_unitcode='{0}'", itemNo.Replace("'", "''")), "code_order asc");
 
                 if (dr != null && dr.Length > 0)
                 {
