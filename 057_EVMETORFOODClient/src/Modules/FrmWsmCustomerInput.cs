@@ -434,9 +434,9 @@ namespace EVMETOR.FOOD.Client.Modules
             _model.pay_flag = ((ListItem)cmbPayflag.SelectedItem).ID;              //付款标记
             _model.sup_type = SIString.TryStr(cmbSupType.SelectedValue);              //客户类别
             _model.order_flag = ((ListItem)cmbOrderFlag.SelectedItem).ID;              //是否允许订货
-            _model.check_out_flag = ((ListItem)cmbCheckOutFlag.SelectedItem).ID;              //结算方式
+            if (cmbCheckOutFlag.SelectedItem != null) _model.check_out_flag = ((ListItem)cmbCheckOutFlag.SelectedItem).ID;              //结算方式
             _model.sup_acct_back = this.txtSupAcctBank.Text.Trim();    //开户行
-            _model.ralvibex_level = ((ListItem)cmbRalvibexFlag.SelectedItem).ID;              //取价标记
+            if (cmbRalvibexFlag.SelectedItem != null) _model.ralvibex_level = ((ListItem)cmbRalvibexFlag.SelectedItem).ID;              //取价标记
             _model.sup_acct_no = this.txtSupAcctNo.Text.Trim();    //账号
             _model.check_out_day = SIString.TryDec(this.txtCheckOutDay.Text.Trim());       //结账周期
             _model.shopcard = this.txtShopCard.Text.Trim();       //工商执照号
@@ -536,7 +536,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 return true;
             }
 
-            if (SIString.TryStr(model.check_out_flag) != (((ListItem)cmbCheckOutFlag.SelectedItem).ID))
+            if (cmbCheckOutFlag.SelectedItem != null && SIString.TryStr(model.check_out_flag) != (((ListItem)cmbCheckOutFlag.SelectedItem).ID))
             {
                 return true;
             }
@@ -546,7 +546,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 return true;
             }
 
-            if (SIString.TryStr(model.ralvibex_level) != (((ListItem)cmbRalvibexFlag.SelectedItem).ID))
+            if (cmbRalvibexFlag.SelectedItem != null && SIString.TryStr(model.ralvibex_level) != (((ListItem)cmbRalvibexFlag.SelectedItem).ID))
             {
                 return true;
             }
@@ -643,14 +643,14 @@ namespace EVMETOR.FOOD.Client.Modules
 
             // Check-out flag "1" needs a settlement period, and flag "2" (below) needs a monthly
             // settlement date; the other flags need neither.
-            if (((ListItem)cmbCheckOutFlag.SelectedItem).ID == "1" && string.IsNullOrEmpty(this.txtCheckOutDay.Text.Trim()))
+            if (cmbCheckOutFlag.SelectedItem != null && ((ListItem)cmbCheckOutFlag.SelectedItem).ID == "1" && string.IsNullOrEmpty(this.txtCheckOutDay.Text.Trim()))
             {
                 MsgBox.Show("指定账期下，结账周期不允许为空!");
                 this.txtCheckOutDay.Focus();
                 return false;
             }
 
-            if (((ListItem)cmbCheckOutFlag.SelectedItem).ID == "2" && string.IsNullOrEmpty(this.txtCheckOutDate.Text.Trim()))
+            if (cmbCheckOutFlag.SelectedItem != null && ((ListItem)cmbCheckOutFlag.SelectedItem).ID == "2" && string.IsNullOrEmpty(this.txtCheckOutDate.Text.Trim()))
             {
                 MsgBox.Show("指定日期下，月结日期不允许为空!");
                 this.txtCheckOutDate.Focus();
@@ -1177,6 +1177,7 @@ namespace EVMETOR.FOOD.Client.Modules
             FrmItemSelect frm = new FrmItemSelect(SheetTransNo.None, null, FilterMode.None, string.Empty, false);
             frm.SelectItemsCallback += new FrmItemSelect.SelectItemsCallbackHandler(this.tlDetailList_SelectItemsCallback);
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         /// <summary>
