@@ -235,6 +235,16 @@ namespace Enterprise.Tests.Bakery
                 var customer = (t_bd_supcust_info)new BDSupcustInfoBll().GetEntity("C", "C001");
                 Assert.Equal("华夏公司", customer.sup_name);
                 Assert.Equal("01", customer.region_no);
+
+                // A stored customer without a settlement flag or default price opens and saves.
+                DBHelper.ExecuteSql("insert into t_bd_supcust_info (supcust_no, supcust_flag, sup_name, region_no, cust_type, pay_flag, order_flag, display_flag) values ('C002', 'C', N'老客户', '01', '01', '0', '0', '1')");
+                using (var form = new FrmWsmCustomerInput("", "C002", list.MenuModel))
+                {
+                    form.Show();
+                    Field<TextBox>(form, "txtSupName").Text = "新华公司";
+                    Assert.Equal("[保存成功！]", Save(form));
+                }
+                Assert.Equal("新华公司", ((t_bd_supcust_info)new BDSupcustInfoBll().GetEntity("C", "C002")).sup_name);
             });
         }
 
