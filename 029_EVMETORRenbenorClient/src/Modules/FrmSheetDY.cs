@@ -172,13 +172,11 @@ namespace EVMETOR.Renbenor.Client.Modules
                 entity.supcust_no = string.Empty;
             }
 
-            // The final value of pay_date is always today. The day-offset assignment on the line
-            // before is overwritten.
+            // A sheet with no pay date gets today plus the configured day offset.
             if (entity.pay_date == null)
             {
                 int vDays = SIString.TryInt(_htSysVar["sh_def_pay_date"]);
                 entity.pay_date = DateTime.Today.AddDays(vDays);
-                entity.pay_date = DateTime.Today;
             }
 
             uctlSheetNo.Value = entity.sheet_no;
