@@ -557,7 +557,6 @@ namespace EVMETOR.FOOD.Client.Modules
             {
                 int def_pay_date = EVMETOR.Renbenor.Util.SIString.TryInt(this._htSysVar["sh_def_pay_date"]);
                 masterModel.pay_date = DateTime.Today.AddDays(def_pay_date);
-                masterModel.pay_date = DateTime.Today;
             }
             
 
