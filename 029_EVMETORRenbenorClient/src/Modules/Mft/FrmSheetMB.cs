@@ -73,10 +73,10 @@ namespace EVMETOR.Renbenor.Client.Modules.Mft
             {
                 System.Text.RegularExpressions.Regex reg1 = new System.Text.RegularExpressions.Regex("[^\\x00-\\xff]", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 // Each character outside the single-byte range is replaced by two letters, so the
-                // check counts double-byte characters twice: 30 Chinese characters become 60 and
-                // are rejected, while 29 Chinese plus one ASCII letter give 59 and pass.
+                // check counts double-byte characters twice: 31 Chinese characters become 62 and
+                // are rejected, while 30 Chinese characters give 60 and pass.
                 str = reg1.Replace(str, "Aa");
-                if (str.Length >= 60)
+                if (str.Length > 60)
                 {
                     MsgBox.Show("备注最多不能超过30个中文字符!");
                     return false;
