@@ -418,10 +418,10 @@ namespace EVMETOR.FOOD.Client.FormBase
 			{
 				if (_thread != null)
 				{
-					dgvSearch.DtSource = model.DtSource;
-					SetPagingDataModelAfterExecute(model.DataModel, dgvSearch);
 					if (_isDispose)
 						return;
+					dgvSearch.DtSource = model.DtSource;
+					SetPagingDataModelAfterExecute(model.DataModel, dgvSearch);
 
 					dgvSearch.DataBind();
 					if (dgvSearch.RowCount > 0)
