@@ -312,8 +312,6 @@ namespace Microsoft.WinControls.Default.TabHeader
                 }
             }
             // 绘制文本
-            StringFormat format = new StringFormat();
-            format.Dispose();
             SizeF size = g.MeasureString(Text, Font);
             int iconWidth = Icon == null ? 0 : IconWidth;
             // Centres icon and text together: width 100, text 40 and icon 16 give x1 = 22, the
