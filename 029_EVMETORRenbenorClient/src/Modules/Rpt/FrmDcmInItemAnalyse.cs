@@ -52,7 +52,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             dgvSearch.Add("dh_pr", "到货率", 80, AlignmentMethod.Right, true, 
                 GlobalFormatType.PricePtF4, PriceGrantType.None);
             dgvSearch.Add("sale_price", "零售价", 80, AlignmentMethod.Right, true,
-                GlobalFormatType.QtyThreeInteger, PriceGrantType.StockPrice);
+                GlobalFormatType.PricePtF4, PriceGrantType.SalePrice);
             dgvSearch.Add("stock_qty", "配送库存", 80, AlignmentMethod.Right, true,
                 GlobalFormatType.QtyThreeInteger, PriceGrantType.None);
             dgvSearch.Add("confirm_man", "审核人", 100);
