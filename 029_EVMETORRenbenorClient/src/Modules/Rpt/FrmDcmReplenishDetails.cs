@@ -48,7 +48,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             dgvSearch.Add("dy_qty", "要货数量", 80, AlignmentMethod.Right, true,
                     GlobalFormatType.Money,PriceGrantType.Amount);
             dgvSearch.Add("dy_amt", "要货金额", 80, AlignmentMethod.Right, true,
-                    GlobalFormatType.Qty, PriceGrantType.StockPrice);
+                    GlobalFormatType.Money, PriceGrantType.RetailDetail);
             dgvSearch.Add("do_qty", "发货数量", 80, AlignmentMethod.Right, true,
                    GlobalFormatType.Money, PriceGrantType.Amount);
             dgvSearch.Add("do_amt", "发货金额", 80, AlignmentMethod.Right,true,
