@@ -73,7 +73,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             // eight.
             this.dgvSearch.Add("money1", "差额", 100, AlignmentMethod.RightCenter, false, GlobalFormatType.Money2Digits, PriceGrantType.Price);
             // 扩展价格
-            this.dgvSearch.Add("old_vip2", "原会员价2", 100, AlignmentMethod.RightCenter, false, GlobalFormatType.Money8Digits, PriceGrantType.Priceclublevel2);
+            this.dgvSearch.Add("old_vip2", "原会员价2", 100, AlignmentMethod.RightCenter, false, GlobalFormatType.Money8Digits, PriceGrantType.Priceclublevel2, false);
             this.dgvSearch.Add("new_vip2", "新会员价2", 100, AlignmentMethod.RightCenter, false, GlobalFormatType.Money8Digits, PriceGrantType.Priceclublevel2, false);
             this.dgvSearch.Add("old_vip3", "原会员价3", 100, AlignmentMethod.RightCenter, false, GlobalFormatType.Money8Digits, PriceGrantType.Priceclublevel2, false);
             this.dgvSearch.Add("new_vip3", "新会员价3", 100, AlignmentMethod.RightCenter, false, GlobalFormatType.Money8Digits, PriceGrantType.Priceclublevel2, false);
