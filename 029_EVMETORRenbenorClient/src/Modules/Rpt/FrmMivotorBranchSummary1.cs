@@ -92,6 +92,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
                     this.QueryData();
                 }
             }
+            frm.Dispose();
         }
 
         /// <summary>
@@ -112,6 +113,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
                         this.QueryData();
                     }
                 }
+                frm.Dispose();
             }
         }
 
