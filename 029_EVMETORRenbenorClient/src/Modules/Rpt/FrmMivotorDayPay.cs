@@ -228,14 +228,13 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
                     .AddMinutes(Convert.ToInt32(BeginTime.Substring(6, 2)))
                     .AddSeconds(Convert.ToInt32(BeginTime.Substring(9, 2)));
 
-                // End time fields are read at positions 2, 5 and 8, one less than the start, so
-                // EndTime is expected without the separator space that BeginTime keeps after its
-                // day digits.
+                // End time fields are read at positions 3, 6 and 9, the same as the start, so
+                // EndTime follows the same "dd HH:mm:ss" layout as BeginTime.
                 ucdtEnd.DateValue = DateTime.Today.Date
 
-                    .AddHours(Convert.ToInt32(EndTime.Substring(2, 2)))
-                    .AddMinutes(Convert.ToInt32(EndTime.Substring(5, 2)))
-                    .AddSeconds(Convert.ToInt32(EndTime.Substring(8, 2)));
+                    .AddHours(Convert.ToInt32(EndTime.Substring(3, 2)))
+                    .AddMinutes(Convert.ToInt32(EndTime.Substring(6, 2)))
+                    .AddSeconds(Convert.ToInt32(EndTime.Substring(9, 2)));
             }
             else
             {
