@@ -53,7 +53,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             dgvSearch.Add("pos_cost_amt", "POS成本", 100, AlignmentMethod.Right, true, GlobalFormatType.Money, PriceGrantType.Cost);
             dgvSearch.Add("pos_profit", "POS毛利", 100, AlignmentMethod.Right, true, GlobalFormatType.Money, PriceGrantType.Cost);
             dgvSearch.Add("pos_profit_rate", "POS毛利率", 100, AlignmentMethod.Right, false, GlobalFormatType.Int, PriceGrantType.Cost);
-            dgvSearch.Add("so_amt", "批发金额", 100, AlignmentMethod.Right, true, GlobalFormatType.Money, PriceGrantType.RetailPrice);
+            dgvSearch.Add("so_amt", "批发金额", 100, AlignmentMethod.Right, true, GlobalFormatType.Money, PriceGrantType.So);
             dgvSearch.Add("so_cost_amt", "批发成本 ", 100, AlignmentMethod.Right, true, GlobalFormatType.Money, PriceGrantType.Cost);
             dgvSearch.Add("so_profit", "批发毛利", 100, AlignmentMethod.Right, true, GlobalFormatType.Money, PriceGrantType.Cost);
             dgvSearch.Add("so_profit_rate", "批发毛利率", 100, AlignmentMethod.Right, false, GlobalFormatType.Int, PriceGrantType.Cost);
