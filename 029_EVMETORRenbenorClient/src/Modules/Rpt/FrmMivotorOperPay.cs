@@ -56,9 +56,9 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
               // yesterday.
               int day = System.Convert.ToInt32(dt1.Substring(0, 2)) - System.Convert.ToInt32(dt2.Substring(0, 2));
               this.ucdtStart.DateValue = DateTime.Today.Date.AddDays(day).AddHours(Convert.ToInt32(dt1.Substring(3, 2))).AddMinutes(Convert.ToInt32(dt1.Substring(6, 2))).AddSeconds(Convert.ToInt32(dt1.Substring(9, 2)));
-              // In the end part, the hour is read from index 2, while in the start part it is read
-              // from index 3.
-              this.ucdtEnd.DateValue = DateTime.Today.Date.AddHours(Convert.ToInt32(dt2.Substring(2, 2))).AddMinutes(Convert.ToInt32(dt2.Substring(5, 2))).AddSeconds(Convert.ToInt32(dt2.Substring(8, 2)));
+              // In the end part, the hour is read from index 3, the same position as in the start
+              // part.
+              this.ucdtEnd.DateValue = DateTime.Today.Date.AddHours(Convert.ToInt32(dt2.Substring(3, 2))).AddMinutes(Convert.ToInt32(dt2.Substring(6, 2))).AddSeconds(Convert.ToInt32(dt2.Substring(9, 2)));
           }
           else
           {
