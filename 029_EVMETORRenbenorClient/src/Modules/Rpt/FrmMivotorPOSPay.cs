@@ -58,12 +58,12 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
                     AddHours(System.Convert.ToInt32(startTIME.Substring(3, 2))).
                     AddMinutes(System.Convert.ToInt32(startTIME.Substring(6, 2))).
                     AddSeconds(System.Convert.ToInt32(startTIME.Substring(9, 2)));
-                // Start reads its time from index 3 but end reads from index 2, so the two parts
-                // must differ in layout by one character.
+                // Start and end both read their time from index 3, so the two parts share one
+                // layout.
                 ucdtEnd.DateValue = System.DateTime.Today.Date.
-                    AddHours(System.Convert.ToInt32(endTIME.Substring(2, 2))).
-                    AddMinutes(System.Convert.ToInt32(endTIME.Substring(5, 2))).
-                    AddSeconds(System.Convert.ToInt32(endTIME.Substring(8, 2)));
+                    AddHours(System.Convert.ToInt32(endTIME.Substring(3, 2))).
+                    AddMinutes(System.Convert.ToInt32(endTIME.Substring(6, 2))).
+                    AddSeconds(System.Convert.ToInt32(endTIME.Substring(9, 2)));
                 
             }
             else//根据系统参数设定查询条件的默认日期
