@@ -79,10 +79,10 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
                 // Each field must be two digits, or Convert.ToInt32 or Substring throws.
                 this.ucdtStart.DateValue  = DateTime.Today.Date.AddDays(days).AddHours(Convert.ToInt32(str1.Substring(3, 2)))
                         .AddMinutes(Convert.ToInt32(str1.Substring(6, 2))).AddSeconds(Convert.ToInt32(str1.Substring(9, 2)));
-                // The end part is read at offsets 2, 5 and 8, so its layout must match those
+                // The end part is read at offsets 3, 6 and 9, so its layout must match those
                 // positions exactly.
-                this.ucdtEnd.DateValue = DateTime.Today.Date.AddHours(Convert.ToInt32(str2.Substring(2, 2)))
-                        .AddMinutes(Convert.ToInt32(str2.Substring(5, 2))).AddSeconds(Convert.ToInt32(str2.Substring(8, 2)));
+                this.ucdtEnd.DateValue = DateTime.Today.Date.AddHours(Convert.ToInt32(str2.Substring(3, 2)))
+                        .AddMinutes(Convert.ToInt32(str2.Substring(6, 2))).AddSeconds(Convert.ToInt32(str2.Substring(9, 2)));
             }
             else
             {
