@@ -132,8 +132,10 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             int rowIndex = this.dgvSearch.CurrentRow.Index;
             // The column key "plan_no" must match the name given in InitGridViewColumns.
             string sPlanNo = SIString.TryStr(this.dgvSearch.Rows[rowIndex].Cells["plan_no"].Value);
-            FrmPromotePlan promotePlan = new FrmPromotePlan(sPlanNo);
-            promotePlan.ShowDialog();
+            using (FrmPromotePlan promotePlan = new FrmPromotePlan(sPlanNo))
+            {
+                promotePlan.ShowDialog();
+            }
         }
     }
 }
