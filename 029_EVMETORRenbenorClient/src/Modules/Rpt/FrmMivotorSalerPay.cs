@@ -84,10 +84,9 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
                 // two digits.
                 ucdtStart.DateValue = System.DateTime.Today.Date.AddDays(day).AddHours(Convert.ToInt32(begintime.Substring(3, 2)))
                     .AddMinutes(Convert.ToInt32(begintime.Substring(6, 2))).AddSeconds(Convert.ToInt32(begintime.Substring(9, 2)));
-                // The end time is read from positions 2, 5 and 8, one earlier than the start, so
-                // the end part is laid out without the separator after its day number.
-                ucdtEnd.DateValue = System.DateTime.Today.Date.AddHours(Convert.ToInt32(endtime.Substring(2, 2)))
-                    .AddMinutes(Convert.ToInt32(endtime.Substring(5, 2))).AddSeconds(Convert.ToInt32(endtime.Substring(8, 2)));
+                // The end time is read from positions 3, 6 and 9, the same layout as the start.
+                ucdtEnd.DateValue = System.DateTime.Today.Date.AddHours(Convert.ToInt32(endtime.Substring(3, 2)))
+                    .AddMinutes(Convert.ToInt32(endtime.Substring(6, 2))).AddSeconds(Convert.ToInt32(endtime.Substring(9, 2)));
             }
             else
             {
