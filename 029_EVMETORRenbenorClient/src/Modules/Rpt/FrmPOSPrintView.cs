@@ -165,16 +165,23 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             if (GDevice.PosPrinter == null) return;
             GDevice.PosPrinter.OpenPrinter(GDevice.PrinterName, GDevice.PrintPortInfo, GDevice.PrinterPort);
 
-            // The receipt is rebuilt against the opened printer rather than reusing the preview
-            // lines, so the output uses that printer's settings.
-            List<PrintString> listPrtStr = this.PrintSaleFlowInfos(GDevice.PosPrinter);
-            if (GLog.IsLogBillPrint)
+            try
             {
-                GLog.WritePrintInfo(listPrtStr);
+                // The receipt is rebuilt against the opened printer rather than reusing the
+                // preview lines, so the output uses that printer's settings.
+                List<PrintString> listPrtStr = this.PrintSaleFlowInfos(GDevice.PosPrinter);
+                if (GLog.IsLogBillPrint)
+                {
+                    GLog.WritePrintInfo(listPrtStr);
+                }
+                // The printer is opened before the lines are built and closed after PrintOut,
+                // also when building or printing throws.
+                GDevice.PosPrinter.PrintOut(listPrtStr);
             }
-            // The printer is opened before the lines are built and closed after PrintOut.
-            GDevice.PosPrinter.PrintOut(listPrtStr);
-            GDevice.PosPrinter.ClosePrinter();
+            finally
+            {
+                GDevice.PosPrinter.ClosePrinter();
+            }
         }
 
         /// <summary> // 移动数据集为实体
@@ -224,10 +231,10 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             DataTable saleFlowDT = this._printBll.GetSaleflowList(AppInfo.BranchNo, mSheetNo);//没有最新的门店和收银员信息
             DataTable payFlowDT = this._printBll.GetPayflowList(AppInfo.BranchNo, mSheetNo);//没有最新的门店和收银员信息
          
-            // With no item rows the method returns the shared listPrtStr as it stands, so the
-            // preview stays empty and nothing reaches the printer; every later listSaleFlow[0] and
-            // listPayFlow[0] read relies on this guard for items.
-            if (saleFlowDT.Rows.Count == 0)
+            // With no item rows or no payment rows the method returns the shared listPrtStr as it
+            // stands, so the preview stays empty and nothing reaches the printer; every later
+            // listSaleFlow[0] and listPayFlow[0] read relies on this guard.
+            if (saleFlowDT.Rows.Count == 0 || payFlowDT.Rows.Count == 0)
             {
                 return listPrtStr;
             }
