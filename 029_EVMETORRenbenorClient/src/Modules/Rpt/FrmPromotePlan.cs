@@ -338,6 +338,10 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             if (ruleNo.Equals("FI") || ruleNo.Equals("FG"))
             {
                 string planNo = txtPlanNo.Text;
+                if (dgvMain.CurrentRow == null)
+                {
+                    return;
+                }
                 // The key is read from cell index 1, so it depends on the column order that
                 // InitMainColumns and the grid base produce.
                 long rowId = SIString.TryLong(dgvMain.CurrentRow.Cells[1].Value);
@@ -347,11 +351,10 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
                 if (sel_index != rowId)
                 {
                     _sel_index = rowId;
-                    // The gift lookup row id is the row key taken modulo init_index, plus one. For
-                    // example, with init_index 5 a key of 7 gives 7 % 5 + 1 = 3, and the first
-                    // row's key 5 gives 1. init_index must be non-zero by this point, because a
-                    // long modulo by zero throws.
-                    int newRowId = (int)((rowId % init_index) + 1);
+                    // The gift lookup row id is the row key minus init_index, plus one. For
+                    // example, with init_index 5 a key of 7 gives 7 - 5 + 1 = 3, and the first
+                    // row's key 5 gives 1.
+                    int newRowId = (int)((rowId - init_index) + 1);
                     LoadDgDetail(planNo, newRowId);
                 }
             }
