@@ -118,7 +118,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(1021, 537);
-            this.Name = "FrmShWaitSendItemSum";
+            this.Name = "FrmShDeliveryFlow";
             this.Text = "FrmBacthStockSum";
             this.pnlCondition.ResumeLayout(false);
             this.pnlQuerry.ResumeLayout(false);
