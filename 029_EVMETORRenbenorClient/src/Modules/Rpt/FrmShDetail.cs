@@ -164,7 +164,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             dgvSearch.Add("sup_name", "客户名称", 120);
             dgvSearch.Add("sheet_no", "订单号", 140);
 
-            dgvSearch.Add("item_no", "品名", 100);
+            dgvSearch.Add("item_no", "货号", 100);
             dgvSearch.Add("item_name", "品名", 120);
 
             dgvSearch.Add("valid_price", "单价", 100, AlignmentMethod.Right, false, GlobalFormatType.Money, PriceGrantType.None);
