@@ -156,8 +156,8 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             string transName = SIString.TryStr(dgvSearch.Rows[index].Cells["trans_name"].Value).Trim();
             string sheetNo = SIString.TryStr(dgvSearch.Rows[index].Cells["sheet_no"].Value).Trim();
             // Takes the first two characters of the sheet number as the document prefix; a sheet
-            // number shorter than two characters makes Substring throw.
-            string sheetPrefix = sheetNo.Trim().Substring(0, 2);
+            // number shorter than two characters gives an empty prefix.
+            string sheetPrefix = sheetNo.Length >= 2 ? sheetNo.Substring(0, 2) : string.Empty;
             // Rows whose summary text matches none of these cases are ignored on double-click.
             switch (transName)
             {
