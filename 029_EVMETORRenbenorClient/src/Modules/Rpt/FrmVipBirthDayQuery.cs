@@ -135,9 +135,9 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
                 {
                     // For the days-from-today mode the lunar end is the lunar start plus the day
                     // count, not the lunar form of the solar end. The lunar year, month and day
-                    // are parsed back as if they were a solar date, so lunar day 30 in a 30-day
-                    // solar month, or 29/30 in February, makes Convert.ToDateTime throw.
-                    gedt = Convert.ToDateTime(dtBegin.ChineseYear + "-" + dtBegin.ChineseMonth.ToString("00") + "-" + dtBegin.ChineseDay.ToString("00"));
+                    // are used as if they were a solar date, and a day past the end of that solar
+                    // month carries into the next month.
+                    gedt = new DateTime(dtBegin.ChineseYear, dtBegin.ChineseMonth, 1).AddDays(dtBegin.ChineseDay - 1);
                     gedt = gedt.AddDays(Convert.ToInt32(txtComToday.Text.Trim()));
                     lendDate = gedt.ToString("MM-dd");
                 }
@@ -175,9 +175,9 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
                 else
                 {
                     ChineseCalendar dtToday = new ChineseCalendar(gsdt);
-                    // Only the lunar month and day are parsed. Convert.ToDateTime fills in the
-                    // current year, so lunar 02-30 throws, and so does 02-29 outside a leap year.
-                    gsdt = Convert.ToDateTime(dtToday.ChineseMonth.ToString("00") + "-" + dtToday.ChineseDay.ToString("00"));
+                    // Only the lunar month and day are used, in the current year. A day past the
+                    // end of that solar month carries into the next month.
+                    gsdt = new DateTime(DateTime.Now.Year, dtToday.ChineseMonth, 1).AddDays(dtToday.ChineseDay - 1);
                     gbeginDate = dtToday.Date.Month.ToString("00") + '-' + dtToday.Date.Day.ToString("00");
                     gedt = DateTime.Now.AddDays(Convert.ToInt32(txtComToday.Text.Trim()));
                     gendDate = gedt.ToString("MM-dd");
