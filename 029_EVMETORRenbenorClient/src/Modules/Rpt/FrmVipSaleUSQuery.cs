@@ -32,9 +32,9 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
         protected override void InitControls()
         {
             int date = SIString.TryInt(GCommonBll.GetSysParm("000", "Report_Query_day", "30")); //查询天数  
-            // Both pickers start on today, so the first search covers a single day until the user
-            // widens the range.
-            this.ucdtStart.DateValue =  DateTime.Today;
+            // The start picker goes back by the configured number of query days and the end picker
+            // starts on today.
+            this.ucdtStart.DateValue =  DateTime.Today.AddDays(-date);
             this.ucdtEnd.DateValue =  DateTime.Today;
         }
         #endregion
