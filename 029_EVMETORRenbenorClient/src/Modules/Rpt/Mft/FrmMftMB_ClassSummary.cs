@@ -76,7 +76,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt.Mft
             // This column is not read from the data but computed per row as mrin_money minus
             // tax_money; for 100.00 with tax 13.00 it shows 87.00.
             list.Add(new DataColumnParm { ColumnName = "NoTax_money", HeadText = "不含税入库金额", ColumnType = ColumnType.String, PriceGrant = PriceGrantType.NoTaxPrice, IsVisiable = true, IsReadonly = true, Direction = AlignmentMethod.LEFT, GlobalFormat = GlobalFormatType.Money, GlobalFormatString = GVar.AmountFormat, CalculateType = "mrin_money - tax_money", IsNewColumn = true, IsSum = true});
-            list.Add(new DataColumnParm { ColumnName = "msale_money", HeadText = "售价金额", ColumnType = ColumnType.String, PriceGrant = PriceGrantType.BuyPrice, IsVisiable = true, IsReadonly = true, Direction = AlignmentMethod.LEFT, GlobalFormat = GlobalFormatType.Money, GlobalFormatString = GVar.AmountFormat, IsSum = true });
+            list.Add(new DataColumnParm { ColumnName = "msale_money", HeadText = "售价金额", ColumnType = ColumnType.String, PriceGrant = PriceGrantType.SalePrice, IsVisiable = true, IsReadonly = true, Direction = AlignmentMethod.LEFT, GlobalFormat = GlobalFormatType.Money, GlobalFormatString = GVar.AmountFormat, IsSum = true });
             // Rows are grouped by category code, and code and name cells merge together, so both
             // must keep the same order as the sorted data.
             this.GroupColumns = new string[] { "item_clsno" };
