@@ -95,8 +95,8 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt.Mft
             // dtSheetStaus and shows its Text, so "0" and "1" appear as the two status captions.
             listColumnParm.Add(new DataColumnParm { ColumnName = "approve_flag", HeadText = "审批状态", ColumnType = ColumnType.Combox, DisplayName = "Text", DtData = dtSheetStaus, IsVisiable = true, IsReadonly = true, Direction = AlignmentMethod.far_alignment });
             listColumnParm.Add(new DataColumnParm { ColumnName = "sheet_no", HeadText = "单号", ColumnType = ColumnType.Text, IsVisiable = true, IsReadonly = true, Direction = AlignmentMethod.far_alignment });
-            listColumnParm.Add(new DataColumnParm { ColumnName = "dept_name", HeadText = "单号", ColumnType = ColumnType.Text, IsVisiable = true, IsReadonly = true, Direction = AlignmentMethod.far_alignment });
-            listColumnParm.Add(new DataColumnParm { ColumnName = "item_no", HeadText = "货号", ColumnType = ColumnType.Text, IsVisiable = true, IsReadonly = true, Direction = AlignmentMethod.far_alignment, GlobalFormat = GlobalFormatType.Date, GlobalFormatString = GVar.DateFormat });
+            listColumnParm.Add(new DataColumnParm { ColumnName = "dept_name", HeadText = "部门", ColumnType = ColumnType.Text, IsVisiable = true, IsReadonly = true, Direction = AlignmentMethod.far_alignment });
+            listColumnParm.Add(new DataColumnParm { ColumnName = "item_no", HeadText = "货号", ColumnType = ColumnType.Text, IsVisiable = true, IsReadonly = true, Direction = AlignmentMethod.far_alignment });
             listColumnParm.Add(new DataColumnParm { ColumnName = "item_name", HeadText = "商品名称", ColumnType = ColumnType.Text, IsVisiable = true, IsReadonly = true, Direction = AlignmentMethod.far_alignment });
             listColumnParm.Add(new DataColumnParm { ColumnName = "unit_no", HeadText = "单位", ColumnType = ColumnType.Text, IsVisiable = true, IsReadonly = true, Direction = AlignmentMethod.far_alignment });
             listColumnParm.Add(new DataColumnParm { ColumnName = "item_clsno", HeadText = "类别编码", ColumnType = ColumnType.Text, IsVisiable = true, IsReadonly = true, Direction = AlignmentMethod.far_alignment });
