@@ -187,7 +187,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt.Mft
                 Direction = AlignmentMethod.LeftAlign,
                 GlobalFormat = GlobalFormatType.Amount,
                 GlobalFormatString = GVar.AmountFormat,
-                IsSum = true,
+                IsSum = false,
             });
             // Amount is added as a computed column, filled as valid_price times real_qty per row
             // rather than read from the query; for example a price of 2.50 and a quantity of 4
