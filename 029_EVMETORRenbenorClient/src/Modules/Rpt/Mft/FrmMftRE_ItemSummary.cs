@@ -386,8 +386,8 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt.Mft
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(1021, 537);
-            this.Name = "FrmMftME_ItemSummary";
-            this.Text = "FrmMftME_ItemSummary";
+            this.Name = "FrmMftRE_ItemSummary";
+            this.Text = "FrmMftRE_ItemSummary";
             this.pnlCondition.ResumeLayout(false);
             this.pnlQuerry.ResumeLayout(false);
             this.pnlContent.ResumeLayout(false);
