@@ -62,7 +62,7 @@ namespace EVMETOR.Renbenor.Client.POS.Bll.Base
             DataTable dtInfo = null;
             // On the server path the procedure resolves codes and barcodes itself, and its result
             // already includes branch pricing. No existence check or separate price read is done.
-            if (GConn.IsConnectServer && !_isItemQLocal)
+            if (GConn.IsConnectServer && !_isItemQLocal && !AppInfo.IsTranferSale)
             {
                 dtInfo = this.GetItemInfoByProc(branchNo, itemNo); //价格策略部分单独从服务器取
             }
@@ -86,7 +86,7 @@ namespace EVMETOR.Renbenor.Client.POS.Bll.Base
             if (dtInfo != null && dtInfo.Rows.Count > 0)
             {
                 DataRow dr = dtInfo.Rows[0];
-                if (GConn.IsConnectServer && !_isItemQLocal)        //正式环境
+                if (GConn.IsConnectServer && !_isItemQLocal && !AppInfo.IsTranferSale)        //正式环境
                 {
                     // The server may match by barcode, so the code is taken from the returned row
                     // rather than from what was typed or scanned. Locally, itemNo has already been
@@ -173,7 +173,7 @@ namespace EVMETOR.Renbenor.Client.POS.Bll.Base
 
             // Offline or local-forced lookups overwrite the prices with the branch price row, if
             // there is one. This step runs after the row mapping, so the branch price wins.
-            if (!GConn.IsConnectServer || _isItemQLocal)
+            if (!GConn.IsConnectServer || _isItemQLocal || AppInfo.IsTranferSale)
             {
                 DataTable dtPrice = GetBranchPrice(branchNo, itemNo);      //取价格策略
                 if (dtPrice != null && dtPrice.Rows.Count > 0)
