@@ -345,15 +345,15 @@ namespace EVMETOR.Renbenor.Client.POS.Bll.Base
             DataTable dt = GetSaleFlowInfo(branchNo, sheetNo);
             List<t_rm_saleflow> list = new List<t_rm_saleflow>();
             t_rm_saleflow model;
-            // In transfer mode rows are always mapped with the offline layout. This holds even
-            // when the data came from the server fallback.
+            // In transfer mode rows are mapped with the offline layout, unless the table came
+            // from the server fallback and lacks the offline columns.
             if (AppInfo.IsTranferSale)
             {
                 // dt is not checked for null here; GetSaleFlowInfo can return null when the local
                 // store gives null and no server is connected.
                 foreach (DataRow row in dt.Rows)
                 {
-                    model = OfflineDataRowToIEntityForSale(row);
+                    model = dt.Columns.Contains("certificateno") ? OfflineDataRowToIEntityForSale(row) : DataRowToIEntityForSale(row);
                     list.Add(model);
                 }
             }
