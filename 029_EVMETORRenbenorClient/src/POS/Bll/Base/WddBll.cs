@@ -60,6 +60,7 @@ namespace EVMETOR.Renbenor.Client.POS.Bll.Base
             if (!GConn.IsConnectServer)
                 return false;
             IDbTransaction tran = CommBll.BeginSQLTrans();
+            IDbConnection conn = tran.Connection;
             string executeSql = "";
             try
             {
@@ -89,10 +90,10 @@ namespace EVMETOR.Renbenor.Client.POS.Bll.Base
             {
                 // The connection is closed here for every outcome, commit or rollback, so it never
                 // stays open.
-                if (tran.Connection != null && tran.Connection.State == ConnectionState.Open)
+                if (conn != null && conn.State == ConnectionState.Open)
                 {
-                    tran.Connection.Close();
-                    tran.Connection.Dispose();
+                    conn.Close();
+                    conn.Dispose();
                 }
             }
         }
