@@ -622,8 +622,8 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
         #endregion
         #region worker_DoWork
         /// <summary>
-        /// Runs on the background thread. A failed or throwing read yields "0.00" instead of an
-        /// error, so failures show up as a zero weight.
+        /// Runs on the background thread. A failed read yields "0.00", so it shows up as a zero
+        /// weight. A throwing read leaves no result, so the timeout message is shown.
         /// </summary>
         private void worker_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
@@ -642,12 +642,12 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
             catch (TimeoutException te)
             {
                 string m = te.Message;
-                e.Result = "0.00";
+                e.Result = null;
             }
             catch (Exception ex)
             {
                 string m = ex.Message;
-                e.Result = "0.00";
+                e.Result = null;
             }
         }
         #endregion
