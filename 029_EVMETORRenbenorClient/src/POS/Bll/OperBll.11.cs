@@ -111,6 +111,11 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
 
             ItemBll itemBll = new ItemBll(GParam.IsItemQLocal, GParam.IsShowColorSize);
             t_rm_saleflow flow = itemBll.GetItemInfo(GSale.BranchNo, GParam.BottleItemNo, qnty,GParam.IsShowItemFullName);
+            if (flow == null)
+            {
+                MsgBox.Show("瓶子货号不存在！");
+                return;
+            }
             // The configured deposit replaces the item's own price. With a deposit of 0.50 and 3
             // bottles, amt = 0.50 * -3 = -1.50, so the amount paid out is negative.
             flow.sale_price = GParam.BottleDeposit;
@@ -171,9 +176,21 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
                         
             // SavePosBill only builds the SQL into posSqlClassList, and SaveData runs it inside
             // trans. Both calls must come before Commit.
-            saleBillBll.SavePosBill(GConn.IsConnectServer, list_flowDetail, list_flow, posSqlClassList);
-            saleBillBll.SaveData(posSqlClassList, trans);
-            trans.Commit();
+            try
+            {
+                saleBillBll.SavePosBill(GConn.IsConnectServer, list_flowDetail, list_flow, posSqlClassList);
+                saleBillBll.SaveData(posSqlClassList, trans);
+                trans.Commit();
+            }
+            catch
+            {
+                trans.Rollback();
+                throw;
+            }
+            finally
+            {
+                trans.Dispose();
+            }
             // The flow number moves on only after a successful commit. An exception above leaves
             // it unchanged, so the next sale can reuse it.
             GFunc.SetFlowNo();
