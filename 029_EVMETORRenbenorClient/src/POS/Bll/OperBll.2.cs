@@ -24,6 +24,7 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
         public List<string> GetPRTDescription(List<t_rm_spec_price> lstSpecPrice, t_rm_saleflow curSale)
         {
             List<string> retGets = new List<string>();
+            HashSet<string> printedSheets = new HashSet<string>();
 
             if (lstSpecPrice != null)
             {
@@ -104,13 +105,15 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
                         // A combo promotion spans every entry with the same sheet_no, including
                         // ones for other items, so the whole input list is searched rather than
                         // the filtered one.
+                        if (!printedSheets.Add(specPrice.sheet_no))
+                            continue;
                         List<t_rm_spec_price> listSecPrice = lstSpecPrice.FindAll(sp => sp.sheet_no == specPrice.sheet_no);
 
                         msg = string.Format("{0}用户,满足以下每组一种商品条件可享受组合促销优惠:", vipType);
                         retGets.Add(msg);
 
-                        // A combo sheet matches only once per item, but a second matching entry
-                        // for the same sheet would print the group list again.
+                        // A combo sheet's group list is printed only once, even when several
+                        // entries of the same sheet match the item.
                         foreach (t_rm_spec_price sPrice in listSecPrice)
                         {
                             msg = string.Format("{3} {0}个{1}({2}),原价{4} 促销价{5}\n", sPrice.sale_qty.ToString("0.00"),
