@@ -59,6 +59,7 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
             DateTime dtOne = DateTime.Now;
 
             string sMatnr = SIString.TryStr(_frmMain.InputText).Trim();//商品码
+            int iInputLen = _frmMain.InputText.Length;//录入长度
             string sCertNo = string.Empty;//凭证号
             decimal dMatnrQty = _frmMain.DefaultItemQnty;//数量
             // A coupon gift code can replace the entered code with its item number and quantity.
@@ -931,10 +932,11 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
 
             DateTime dt3 = DateTime.Now;
 
-            // Money is recalculated from price times quantity before the line is added. For the
+            // Money is recalculated from price times quantity before the line is added, except on
+            // coupon lines, which keep zero money. For the
             // amount-mode fresh paths this replaces the barcode amount, and the promotion step
             // below is skipped for those paths.
-            vSaleFlow.sale_money = vSaleFlow.sale_price * vSaleFlow.sale_qnty;
+            vSaleFlow.sale_money = string.IsNullOrEmpty(vSaleFlow.CertNo) ? vSaleFlow.sale_price * vSaleFlow.sale_qnty : 0;
             _frmMain.ListSaleFlow.Add(vSaleFlow);
 
             #region 促销相关
@@ -942,7 +944,7 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
             // codes that are not 18 characters long. Amount-mode and 18-character codes keep their
             // barcode money.
             if (!IsFreshCode ||
-                (IsFreshCode && GParam.IsPluBarWght && _frmMain.InputText.Length != 18))
+                (IsFreshCode && GParam.IsPluBarWght && iInputLen != 18))
             {
                 if (GLog.IsRecordItemSLog)
                 {
@@ -1003,7 +1005,7 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
             // the promotion. Example: 1.5 at 8.00, with a source price of 10.00, gives money 12.00
             // and a discount of 3.00.
             if (IsFreshCode
-                && GParam.IsPluBarWght && _frmMain.InputText.Length != 18) 
+                && GParam.IsPluBarWght && iInputLen != 18) 
             {
                 if (vSaleFlow.sale_price == 0)
                 {
@@ -1050,15 +1052,16 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
                     // Lines carrying a certificate number are never merge targets, so coupon lines
                     // stay apart.
                     List<t_rm_saleflow> saleFlowNotCert = flow.Where(item => string.IsNullOrEmpty(item.CertNo)).ToList();
-                    // A merge needs the same item, price and salesperson, and must be another row
-                    // than the new one. The new row is removed after its quantity is added to the
-                    // match.
+                    // A merge needs the same item, price and salesperson, must be another row
+                    // than the new one, and is not done for serial-tracked items. The new row is
+                    // removed after its quantity is added to the match.
                     t_rm_saleflow curRow
                         = saleFlowNotCert.Find(o =>
                             o.item_no == vSaleFlow.item_no
                             && o.sale_price == vSaleFlow.sale_price
                             && o.sale_man == vSaleFlow.sale_man //营业员 
                             && o != vSaleFlow
+                            && vSaleFlow.allow_flag != "1"
                         );
                     if (curRow != null)
                     {
@@ -1093,8 +1096,8 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
             }
             #endregion
             #region 商品串号管理
-            // Serial entry happens after merging. On a merged line the serial goes on the removed
-            // row and not on the row that stays.
+            // Serial entry happens after merging. Serial-tracked lines are not merged, so the
+            // serial stays on its own row.
             if (vSaleFlow.allow_flag == "1") //调出序列号页面 
             {
                 FrmSerialInput frm = new FrmSerialInput();
