@@ -601,8 +601,12 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
                 PrintDepPick(lstSaleJc, 0);
 
             }
-            // The success message is also shown when the cashier closes the item dialog without
-            // choosing anything.
+            else
+            {
+                _frmMain.ShowMessage("取消寄存！");
+                return false;
+            }
+            // The success message is shown only after the chosen items have been saved.
             _frmMain.ShowMessage("寄存成功！");
             return true;
         }
