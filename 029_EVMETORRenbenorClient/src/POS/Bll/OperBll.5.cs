@@ -583,7 +583,7 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
 
                     //如果是已拆组商品，则把拆分的小计的情况拼入机动
                     if (saleJc.item_flag == "1")
-                        AddSplitItem(saleJc, lstSaleJc, retIsStock);
+                        AddSplitItem(saleJc, lstSaleJc, ref retIsStock);
                 }
 
                 // The connection is checked again right before saving, because it may have dropped

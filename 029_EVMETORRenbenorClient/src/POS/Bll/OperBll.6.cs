@@ -154,18 +154,18 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
                     //优惠金额计算  即为原售价-售价   打折和优惠应该要分开
                     jcInfo.pref_amt = SIString.TryDec(dr["take_qnty"]) * jcInfo.source_price.Value - jcInfo.sale_money.Value;
 
-                    // Lines with zero or no picked quantity are not saved, but combined items
-                    // still expand into children below even when the parent line is skipped.
+                    // Lines with zero or no picked quantity are not saved, and combined items
+                    // expand into children below only when the parent line is kept.
                     if (jcInfo.sale_qnty > 0 && jcInfo.sale_qnty != null)
                     {
                         listJC.Add(jcInfo);
                     }
                     // Combined items (flag "1") add their child items to the same list so stock
                     // for the children is also changed on save.
-                    if (jcInfo.item_flag == "1")
+                    if (jcInfo.item_flag == "1" && jcInfo.sale_qnty > 0)
                     {
                         //根据主商品号 取子商品
-                        AddSplitItem(jcInfo,listJC,isOO);
+                        AddSplitItem(jcInfo,listJC,ref isOO);
                     }
                 }
 
@@ -189,9 +189,13 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
                     this.PrintDepPick(listJC, sale_qntyCount);
                 }
             }
+            else
+            {
+                _frmMain.ShowMessage("取消！");
+                return false;
+            }
 
-            // Reached also when the pick dialog returns no rows, so closing it without choosing
-            // still reports success.
+            // Reached only after the picked rows have been saved.
             _frmMain.ShowMessage("取货成功！");
             return true;
         }
@@ -200,7 +204,7 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
         /// 拆分商品
         /// </summary>
         /// <param name="jc"></param>
-        private void AddSplitItem(t_rm_saleflow_jc jc, List<t_rm_saleflow_jc> list,bool OO)
+        private void AddSplitItem(t_rm_saleflow_jc jc, List<t_rm_saleflow_jc> list,ref bool OO)
         {
             SaleJcBll jcBll = new SaleJcBll();
             decimal sale_qnty = jc.sale_qnty.Value;//数量
@@ -255,14 +259,14 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
                         jcChild.item_flag = "2";//标识是子商品
                         jcChild.oper_id = GSale.Operator.oper_id;
                         jcChild.item_oo = SIString.TryStr(drItemInfo["item_stock"]) == "0" ? true : false;
-                        // The out-of-stock flag is a parameter passed by value, so setting it here
-                        // does not reach the caller's value.
-                        if (jc.item_oo) OO = true;
+                        // An out-of-stock child sets the caller's out-of-stock flag.
+                        if (jcChild.item_oo) OO = true;
 
                         jcChild.oper_date = jc.oper_date;
 
-                        // The child's source price is never set here, so this line reads the value
-                        // of a null nullable.
+                        // The child's source price splits the parent's source price like the sale
+                        // price above.
+                        jcChild.source_price = jc.source_price.Value / item_qty;
                         jcChild.pref_amt = jcChild.sale_qnty * jcChild.source_price.Value - jcChild.sale_money.Value;
 
                         // Children whose item record is not found for this store are left out
