@@ -127,7 +127,7 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
                      // the range check and before every later comparison.
                      newNum = -newNum;
                  }
-                 if (GParam.IsIntQuantity && ((newNum - Math.Truncate(newNum)) > 0))
+                 if (GParam.IsIntQuantity && ((newNum - Math.Truncate(newNum)) != 0))
                  {
                      _frmMain.ShowMessage("禁止输入带小数数量，前台POS设置中的[收银参数]可停止本功能！");
                      _frmMain.DefaultItemQnty = 1;
@@ -193,10 +193,10 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
                          return false;
                      }
                      decimal maxNum = 0;
-                     // inputNum starts from the current line's old quantity and then adds every
-                     // line of this item, the current one included, so the current line is counted
-                     // twice. Compare by absolute value because return quantities are negative.
-                     var inputNum = saleItem.sale_qnty;
+                     // inputNum starts from the change to the current line's quantity and then adds
+                     // every line of this item, the current one included, so it holds the total after
+                     // the change. Compare by absolute value because return quantities are negative.
+                     var inputNum = newNum - saleItem.sale_qnty;
                      foreach (DataRow row in rows)
                      {
                          maxNum += row["sale_qnty"].TryDec();
@@ -223,9 +223,12 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
                      DataRow[] rowsW = _frmMain.RetInfo.SaleDt.Select(" item_no = '" + saleItem.item_no + "'");
                      if (rowsW.Length > 0)
                      {
-                         // Only the first matching receipt row is compared here, whereas the check
-                         // above sums all matching rows.
-                         var maxNum = rowsW[0]["sale_qnty"].TryDec();
+                         // All matching receipt rows are summed here, as in the check above.
+                         decimal maxNum = 0;
+                         foreach (DataRow row in rowsW)
+                         {
+                             maxNum += row["sale_qnty"].TryDec();
+                         }
  
                          if (Math.Abs(newNum) > Math.Abs(maxNum))
                          {
