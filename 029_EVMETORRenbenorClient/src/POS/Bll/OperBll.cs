@@ -391,12 +391,19 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
 
 			if (_lstSpecPrice == null)
 				_lstSpecPrice = new List<t_rm_spec_price>();
-			// The whole-ticket rules of types 9, E, K, D and 3 are loaded only when the cache is
-			// empty, so they share the cache with rules already loaded for single items.
-			if (_lstSpecPrice.Count < 1)
+			// The whole-ticket rules of types 9, E, K, D and 3 are merged into the cache, which
+			// they share with rules already loaded for single items.
 			{
 				var ruleTypes = new string[] {"9","E","K", "D", "3" };
-				_lstSpecPrice = _promoteBll.GetSpecPriceOfSpecialType(GSale.BranchNo, ruleTypes);
+				var lstTot = _promoteBll.GetSpecPriceOfSpecialType(GSale.BranchNo, ruleTypes);
+				if (lstTot != null)
+				{
+					foreach (var specPrice in lstTot)
+					{
+						if (!_lstSpecPrice.Exists(a => a.flow_no.Equals(specPrice.flow_no) && a.sort_no.Equals(specPrice.sort_no)))
+							_lstSpecPrice.Add(specPrice);
+					}
+				}
 			}
 
 			//执行整个小票的K规则
