@@ -161,6 +161,8 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
                 // applied to amounts it wasn't worked out from.
                 if (v.sell_way == "C")
                     continue;
+                if (v.temp_dram_flag == "1")// [返种行不支持处理]
+                    continue;
                 if (!GParam.IsZbPrcItem)// [禁止议价的商品可整笔议价]
                     if (v.change_price == "0")
                         continue;
