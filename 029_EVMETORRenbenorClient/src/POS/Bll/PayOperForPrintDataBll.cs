@@ -141,14 +141,14 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
                         item.Change_name = "人民币现金";
                     }
                     // Only the first payment line that is a stored-value sale or has change is
-                    // used for change, since both branches break.
-                    if (item.sell_way == "D")//储值卡收款方式不打印找零,直接退出
+                    // used for change; the loop goes on so later cash lines are still summed.
+                    if (chgPay == null && item.sell_way == "D")//储值卡收款方式不打印找零,直接退出
                     {
                         chgPay = item;
-                        break;
+                        continue;
                     }
                     //不是储值卡的,判断是否有找零,特殊处理人民币等找零
-                    if (item.chg_amt != 0)
+                    if (chgPay == null && item.chg_amt != 0)
                     {
                         chgPay = (t_rm_payflow)item.Clone();
                         if (item.coin_rate <= 0)
@@ -160,7 +160,7 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
                         // change at rate 2 gives 5.
                         chgPay.pay_amount = item.chg_amt / item.coin_rate;
                         chgPay.convert_amt = item.chg_amt;
-                        break;
+                        continue;
 
                     }
 
@@ -390,6 +390,18 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
                 if (GParam.IsPosTmplPrt && GDevice.PosPrinter.IsWindowPrinter && !string.IsNullOrEmpty(GDevice.PrinterName))
                 {
                     PosTmplPrt(headModel, payModel, chgPay);
+                    if (GParam.DefaultPrinterName.Contains("托利多ISMART"))
+                    {
+                        TLDISMART.ClosePrinterEx_stdcall();
+                    }
+                    else if (GParam.DefaultPrinterName.Contains("寺冈DIGI-RM5800"))
+                    {
+                        DIGI5800.ClosePrinterEx();
+                    }
+                    else
+                    {
+                        GDevice.PosPrinter.ClosePrinter();
+                    }
                     return true;
                 }
 
