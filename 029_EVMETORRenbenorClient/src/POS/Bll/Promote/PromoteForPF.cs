@@ -91,6 +91,7 @@ namespace EVMETOR.Renbenor.Client.POS.Bll.Promote
             FrmSpecPF promotePF = new FrmSpecPF(dtP, false);
             promotePF.ShowDialog();
             List<t_rm_spec_price> listSpecPrice2 = promotePF.ListPromotePFSelected;
+            promotePF.Dispose();
             if (listSpecPrice2.Count < 1)
                 return false;
             foreach (t_rm_spec_price item in listSpecPrice2)
