@@ -162,10 +162,10 @@ namespace EVMETOR.Renbenor.Client.POS.Bll.Promote
                     };
                     // Rows sharing a sort_no are alternatives: keep the larger discount, and on a
                     // tie the larger multiple.
-                    if (lstCx.Exists(x => x.Sortno == plan.sort_no)) //如果相同分类级别存在符合条件的
+                    if (lstCx.Exists(x => x.Sortno == plan.sort_no.Trim())) //如果相同分类级别存在符合条件的
                     {
                         bCheck = true;
-                        var lasCl = lstCx.Find(x => x.Sortno == plan.sort_no);
+                        var lasCl = lstCx.Find(x => x.Sortno == plan.sort_no.Trim());
 
                         if (cl.CxMoney > lasCl.CxMoney)
                         {
@@ -232,13 +232,14 @@ namespace EVMETOR.Renbenor.Client.POS.Bll.Promote
 
             foreach (t_rm_spec_price plan in gp.Value)
             {
-                PGClass pgCl = lstCx.Find(x => x.Sortno == plan.sort_no);
+                PGClass pgCl = lstCx.Find(x => x.Sortno == plan.sort_no.Trim());
                 // Only the row chosen for its sort_no is applied, so a losing alternative row
                 // cannot reprice lines.
                 if (pgCl != null && pgCl.Spec_price.flow_no == plan.flow_no) //如果算出了倍数
                 {
                     decimal jfsale = plan.sale_qty * jifen;
                     t_rm_saleflow nitem = null;
+                    List<t_rm_saleflow> splitItems = new List<t_rm_saleflow>();
                     //需要赋值促销价
                     foreach (t_rm_saleflow flow in listSaleflow)
                     {
@@ -256,6 +257,7 @@ namespace EVMETOR.Renbenor.Client.POS.Bll.Promote
                             {
                                 nitem = flow.Clone() as t_rm_saleflow;
                                 nitem.sale_qnty = flow.sale_qnty - jfsale;
+                                splitItems.Add(nitem);
                                 flow.sale_qnty = jfsale;
                                 flow.Is_Select = true;
                                 // If the special price is not lower, the line is still marked
@@ -282,8 +284,11 @@ namespace EVMETOR.Renbenor.Client.POS.Bll.Promote
                     }
                     if (nitem != null)
                     {
-                        PromotionHelper.ResetSaleflow(nitem, false);
-                        listSaleflow.Add(nitem);
+                        foreach (t_rm_saleflow splitItem in splitItems)
+                        {
+                            PromotionHelper.ResetSaleflow(splitItem, false);
+                            listSaleflow.Add(splitItem);
+                        }
                     }
                 }
             }
