@@ -51,7 +51,7 @@ namespace EVMETOR.Renbenor.Client.POS.Bll.Promote
                 totalMoney += item.sale_money;
                 // Lines with an empty class or brand still add to the total but get no bucket of
                 // their own.
-                if (dictCls.Keys.Contains(item.item_clsno))
+                if (item.item_clsno != null && dictCls.Keys.Contains(item.item_clsno))
                 {
                     dictCls[item.item_clsno] = dictCls[item.item_clsno] + item.sale_money;
                 }
@@ -63,7 +63,7 @@ namespace EVMETOR.Renbenor.Client.POS.Bll.Promote
                     }
                 }
 
-                if (dictBrand.ContainsKey(item.item_brand))
+                if (item.item_brand != null && dictBrand.ContainsKey(item.item_brand))
                 {
                     dictBrand[item.item_brand] = dictBrand[item.item_brand] + item.sale_money;
                 }
