@@ -161,9 +161,9 @@ namespace EVMETOR.Renbenor.Client.POS.Bll.Promote
                             newSaleFlow = ps.Clone() as t_rm_saleflow;
 
                             // The excess is the line quantity minus the allowance left for it.
-                            // E.g. allowance 5, 3 already flagged "ps" elsewhere in the total and
-                            // this line at 4: the line keeps 5 - 3 + 4 = 6 special units.
-                            newSaleFlow.sale_qnty = ps.sale_qnty - (spePriceQnty - hasSpecQnty + ps.sale_qnty);
+                            // E.g. allowance 5, 3 already used by earlier "ps" lines and this
+                            // line at 4: the line keeps the remaining 2 special units.
+                            newSaleFlow.sale_qnty = ps.sale_qnty - spePriceQnty;
                             // The split-off line goes back to the source price and loses the "ps"
                             // flag, so it is charged as a normal sale.
                             newSaleFlow.sale_price = newSaleFlow.source_price;
@@ -171,7 +171,7 @@ namespace EVMETOR.Renbenor.Client.POS.Bll.Promote
                             if (curSpePrice.discount != 0) ps.dec_rate = curSpePrice.discount;
 
                             ////设置单品的价格和参与的促销号
-                            ps.sale_qnty = spePriceQnty - hasSpecQnty + ps.sale_qnty;
+                            ps.sale_qnty = spePriceQnty;
                             PromotionHelper.SetResultToSaleflow(ps, curSpePrice.spe_price, curSpePrice.sheet_no, "ps");
                             strMsg = "当前商品[ {0} ]特价超过促销特价限量数量！\r\n说明：商品[ {0} ]促销特价每单限量数量为{1},全场限量{2}!超出限量部分按原价销售！";
                             strMsg = string.Format(strMsg, ps.item_no.Trim(), spePriceQnty, limitedQnty);
