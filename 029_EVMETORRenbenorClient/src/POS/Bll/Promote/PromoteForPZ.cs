@@ -70,8 +70,7 @@ namespace EVMETOR.Renbenor.Client.POS.Bll.Promote
             {
                 bool isShow = false;
                 #region 判断会员验证
-                // Rules "0" and "1" only skip this promotion, while "N" and "Y" end the whole
-                // check with false, so one mismatched member rule hides all promotions.
+                // A member rule that does not match skips only this promotion.
                 if (!pro.vip_type.Equals(string.Empty))
                 {
                     switch (pro.vip_type)
@@ -83,10 +82,10 @@ namespace EVMETOR.Renbenor.Client.POS.Bll.Promote
                             if (vipInfo == null || !vipInfo.card_type.Equals("1")) { continue; }
                             break;
                         case "N":
-                            if (vipInfo != null && vipInfo.card_id.Trim().Length > 0) { return false; }
+                            if (vipInfo != null && vipInfo.card_id.Trim().Length > 0) { continue; }
                             break;
                         case "Y":
-                            if (vipInfo == null || string.IsNullOrEmpty(vipInfo.card_id.Trim())) { return false; }
+                            if (vipInfo == null || string.IsNullOrEmpty(vipInfo.card_id.Trim())) { continue; }
                             break;
                     }
                 }
@@ -117,6 +116,7 @@ namespace EVMETOR.Renbenor.Client.POS.Bll.Promote
             var frmPH = new POS.Promote.FrmSpecPH(showpromote, "E", false, 0M);
             frmPH.ShowDialog();
             var selPromote = frmPH.ListPromoteSelected;
+            frmPH.Dispose();
             if (selPromote.Count < 1)
             {
                 return false;
