@@ -65,6 +65,7 @@ namespace EVMETOR.Renbenor.Client.POS.Bll.Promote
 
             List<t_rm_protion_rule> protionRuleList = new List<t_rm_protion_rule>();
             protionRuleList = fhm.ResultProtionRuleList;
+            fhm.Dispose();
             if (protionRuleList.Count < 1)
             {
                 return false;
@@ -203,7 +204,7 @@ namespace EVMETOR.Renbenor.Client.POS.Bll.Promote
             if (isTotFlag)
             {
                 // The base is the total money of the lines the rule's filter covers. Gift lines
-                // are left out of it for whole-sale and brand rules.
+                // are left out of it.
                 decimal limitAmt = GetSaleAllAmount(listSaleFlow, curSaleFlow, protionRule, true);
 
                 // Equal is rejected too, so radio stays above zero and no line is priced at or
@@ -826,9 +827,9 @@ namespace EVMETOR.Renbenor.Client.POS.Bll.Promote
             {
                 foreach (t_rm_saleflow temp in listSaleFlow)
                 {
-                    // Category matching uses the same prefix rule as the pricing loops. This loop
-                    // adds every matching line without testing sell_way.
-                    if (temp.item_clsno.Trim().Length >= protionRule.item_clsno.Length && temp.item_clsno.Substring(0, protionRule.item_clsno.Length).Equals(protionRule.item_clsno.Trim()))
+                    // Category matching uses the same prefix rule as the pricing loops. Gift lines
+                    // are left out, as in the pricing loops.
+                    if (temp.sell_way != "C" && temp.item_clsno.Trim().Length >= protionRule.item_clsno.Length && temp.item_clsno.Substring(0, protionRule.item_clsno.Length).Equals(protionRule.item_clsno.Trim()))
                     {
                         retTotMoney += temp.sale_money;
                         if(!isAmt)
