@@ -469,13 +469,13 @@ namespace EVMETOR.Renbenor.Client.POS.Dal.SqlDal
         public List<t_bd_item_cls> GetItemClsInfo()
         {
             // A class is returned if any weighed item (measure_flag 1 or 2) sits in it directly or
-            // under its two-character prefix. Padding with four '*' and taking the left four
-            // characters gives a code such as "**01" when item_clsno is "01". A clsno with four or
+            // under its two- or four-character prefix. Appending four '*' and taking the left four
+            // characters gives a code such as "01**" when item_clsno is "01". A clsno with four or
             // more characters yields just its first four characters.
             string itemQurySTR = @" SELECT  item_clsno,item_clsname FROM t_bd_item_cls
                                  where item_clsno in (SELECT  item_clsno FROM t_bd_item_info where ( measure_flag = '1' or measure_flag = '2' )  )
                                 or item_clsno  in (SELECT  left(item_clsno,2) FROM t_bd_item_info where ( measure_flag = '1' or measure_flag = '2' ))
-                                or item_clsno  in (SELECT  left(('****'+item_clsno),4) FROM t_bd_item_info where ( measure_flag = '1' or measure_flag = '2' ))
+                                or item_clsno  in (SELECT  left((item_clsno+'****'),4) FROM t_bd_item_info where ( measure_flag = '1' or measure_flag = '2' ))
                                 ";
             DataTable currentDataTable = DBHelper.GetData(itemQurySTR);
             List<t_bd_item_cls> itemCls = new List<t_bd_item_cls>();
