@@ -157,7 +157,10 @@ namespace EVMETOR.Renbenor.Client.POS.Dal.SqlDal
                 });
             if (dt != null && dt.Rows.Count > 0)
             {
-                dhAmt = decimal.Parse(dt.Rows[0]["payAmount"].ToString());
+                foreach (DataRow dr in dt.Rows)
+                {
+                    dhAmt += decimal.Parse(dr["payAmount"].ToString());
+                }
             }
             return dhAmt;
         }
@@ -491,6 +494,7 @@ namespace EVMETOR.Renbenor.Client.POS.Dal.SqlDal
                     sqlTran.Connection.Dispose();
                     sqlTran.Dispose();
                 }
+                throw;
             }
         }
 
