@@ -45,7 +45,7 @@ namespace EVMETOR.Renbenor.Client.POS.Dal.SqlDal
                 string sqlCmd = @"select flow_id,msg_branch, msg_subject,msg_detail,oper_date from t_sys_mailmsg_info
                 where oper_date>=@oper_date 
                 and (msg_branch like @branchNo  or msg_branch ='*') 
-                and (CHARINDEX(@ibranchNo,delflag_branch)=0 OR delflag_branch IS NULL)
+                and (CHARINDEX(',' + @ibranchNo + ',', ',' + delflag_branch + ',')=0 OR delflag_branch IS NULL)
                 order by oper_date desc";
 
                 SqlParameter[] parameter = new SqlParameter[] { 
@@ -83,11 +83,10 @@ namespace EVMETOR.Renbenor.Client.POS.Dal.SqlDal
             // Only rows still at com_flag '0' are switched to '1', so a repeated call leaves
             // already-flagged rows as they are.
             string csom = @"update t_sys_mailmsg_info set com_flag='1' where com_flag='0' 
-                             and msg_branch like @branchNo";
+                             and msg_branch like @branchNo; select @@ROWCOUNT";
 
             object o = DBHelper.GetSingle(csom, new SqlParameter("@branchNo", "%" + branchNo.Trim() + "%"));
-            // An UPDATE returns no result set, so the value depends on what GetSingle gives back
-            // for a statement without rows.
+            // The trailing SELECT returns the number of updated rows as the scalar result.
             return SIString.TryInt(o) > 0;
         }
         #region 批量刷新邮件数据
