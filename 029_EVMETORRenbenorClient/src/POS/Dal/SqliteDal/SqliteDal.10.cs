@@ -273,7 +273,7 @@ namespace EVMETOR.Renbenor.Client.POS.Dal.SqliteDal
                                                 AND sell_way = @sellWay
                                                 AND oper_id = @cashierId
                                                 AND oper_date >= @start_time
-                                                AND oper_date <= @end_time and memo not in ('订金收取','订金返还')
+                                                AND oper_date <= @end_time and ifnull(memo,'') not in ('订金收取','订金返还')
                                                 AND (flow_no LIKE @posId or flow_no LIKE 'T' || @posId )";
             // Date bounds are formatted as text so they compare correctly against the stored
             // "yyyy-MM-dd HH:mm:ss" strings; the end bound is inclusive.
@@ -306,7 +306,7 @@ namespace EVMETOR.Renbenor.Client.POS.Dal.SqliteDal
             // This gives a net figure for the range: sales (A) and B flows are added and D flows
             // are subtracted. For example, 100 A plus 20 B minus 30 D gives 90.
             sb.AppendFormat(" SELECT Sum(CASE sell_way when 'A' THEN pay_amount when 'B' THEN (pay_amount) when 'D' THEN -(pay_amount) ELSE 0 END) FROM t_rm_cashier_payflow ");
-            sb.Append(" where trim(branch_no) like @branchNo and  memo not in ('订金收取','订金返还') and ifnull(com_flag,'0')!='1' and trim(oper_id)=@cashierId and oper_date >= @start_time and oper_date <=@end_time ");
+            sb.Append(" where trim(branch_no) like @branchNo and  ifnull(memo,'') not in ('订金收取','订金返还') and ifnull(com_flag,'0')!='1' and trim(oper_id)=@cashierId and oper_date >= @start_time and oper_date <=@end_time ");
             List<SQLiteParameter> pars = new List<SQLiteParameter>();
             // Unlike the other queries, this one matches on the trimmed branch_no and has no POS
             // filter, so it covers every till under the cashier.
