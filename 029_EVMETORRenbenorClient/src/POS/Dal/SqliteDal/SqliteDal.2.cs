@@ -179,9 +179,9 @@ namespace EVMETOR.Renbenor.Client.POS.Dal.SqliteDal
         public decimal GetRetItemNum(string branchNo, string flowNo, string itemNo)
         {
             // Sums return lines whose payment row has sell_way 'B' and points back to the original
-            // bill through voucher_no. The payment and sale rows are joined on flow_no only, so a
-            // sale line is counted once for each matching payment row of its flow.
-            string sql = @"SELECT SUM(T2.SALE_QNTY)  FROM T_RM_PAYFLOW T1,T_RM_SALEFLOW T2  WHERE T1.FLOW_NO=T2.FLOW_NO AND  T1.VOUCHER_NO=@VOUCHER_NO AND T1.SELL_WAY='B' AND T2.ITEM_NO =@ITEM_NO AND T1.BRANCH_NO LIKE @BRANCH_NO ";
+            // bill through voucher_no. Sale lines are matched to flows by flow_no, so each sale
+            // line is counted once however many payment rows its flow has.
+            string sql = @"SELECT SUM(T2.SALE_QNTY)  FROM T_RM_SALEFLOW T2  WHERE T2.ITEM_NO =@ITEM_NO AND T2.FLOW_NO IN (SELECT T1.FLOW_NO FROM T_RM_PAYFLOW T1 WHERE T1.VOUCHER_NO=@VOUCHER_NO AND T1.SELL_WAY='B' AND T1.BRANCH_NO LIKE @BRANCH_NO) ";
             // The branch filter is a prefix match. "01" also matches "010" and "0123", and an
             // empty branchNo matches every branch. Any '%' or '_' inside branchNo acts as a
             // wildcard.
