@@ -576,6 +576,16 @@ strftime('%H:%M:%S','now','localtime') between begin_time and end_time
             string weighing = "";
             try
             {
+                // tare and packweight are converted for every row first, so a bad value throws
+                // before the old rows are deleted.
+                foreach (DataRow row in dt.Rows)
+                {
+                    if (row.RowState != DataRowState.Deleted)
+                    {
+                        Convert.ToDecimal(row["tare"].ToString());
+                        Convert.ToDecimal(row["packweight"].ToString());
+                    }
+                }
                 // result starts with the number of deleted rows, so the returned total is deleted
                 // rows plus inserted rows, not the number saved.
                 result = _posItemHelper.ExecuteSql("DELETE FROM t_rm_balance");
@@ -604,8 +614,8 @@ strftime('%H:%M:%S','now','localtime') between begin_time and end_time
                         param[6] = new SQLiteParameter("@bartype", row["bartype"].ToString());
                         param[7] = new SQLiteParameter("@unit", row["unit"].ToString());
                         // tare and packweight go through Convert.ToDecimal. An empty or
-                        // non-numeric value throws here, after the old rows have already been
-                        // deleted.
+                        // non-numeric value has already thrown in the check above, before any
+                        // row was deleted.
                         param[8] = new SQLiteParameter("@tare", Convert.ToDecimal(row["tare"].ToString()));
                         param[9] = new SQLiteParameter("@packtype", row["packtype"].ToString());
                         param[10] = new SQLiteParameter("@packweight", Convert.ToDecimal(row["packweight"].ToString()));
