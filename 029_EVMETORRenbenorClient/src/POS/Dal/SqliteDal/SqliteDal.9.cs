@@ -253,7 +253,7 @@ namespace EVMETOR.Renbenor.Client.POS.Dal.SqliteDal
                                                     new SQLiteParameter("@sound_cmd2", displayer.sound_cmd2),
                                                     new SQLiteParameter("@sound_cmd3", displayer.sound_cmd3)                                            
                                                     );
-            return true;
+            return (retRows > 0);
         }
 
         /// <summary>
