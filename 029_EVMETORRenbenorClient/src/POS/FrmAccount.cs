@@ -124,7 +124,7 @@ namespace EVMETOR.Renbenor.Client.POS
                 // print unchanged.
                 if (iJe > -1 && GParam.Ispos_PrintAmt && rbRalvibex.Checked)
                 {
-                    lstPrtString.Add(new PrintString(l.Replace(l.Substring(iJe + 3), " ***")));
+                    lstPrtString.Add(new PrintString(l.Substring(0, iJe + 3) + " ***"));
                 }
                 else
                 {
