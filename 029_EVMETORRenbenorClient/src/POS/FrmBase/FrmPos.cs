@@ -155,10 +155,9 @@ namespace EVMETOR.Renbenor.Client.POS.FrmBase
                         if (!global::EVMETOR.Renbenor.Common.Global.GOper.PriceRight.Substring(3, 1).Equals("1"))
                             crrDataColumnParm.IsVisiable = false;
                         break;
-                    // Every column without a price grant is forced visible, overriding a hidden
-                    // setting loaded from the operator.
+                    // Every column without a price grant keeps its current visibility, including a
+                    // hidden setting loaded from the operator.
                     default:
-                        crrDataColumnParm.IsVisiable = true;
                         break;
                 }
 
@@ -231,6 +230,8 @@ namespace EVMETOR.Renbenor.Client.POS.FrmBase
                         if (w > 1000)
                             w = dataColumn.Width;
                     }
+                    else
+                        w = dataColumn.Width;
                     dataColumn.Width = w;
                     dataColumnListTemp.Add(dataColumn);
                 }
