@@ -114,6 +114,7 @@ namespace EVMETOR.Renbenor.Client.POS
                 {
                     MsgBox.Show("寄存数量不能大于原单销售数量!");
                     dgvItem[e.ColumnIndex, e.RowIndex].Value = SIString.TryDec(_sourceDt.Rows[e.RowIndex]["sale_qnty"]);
+                    dgvItem[e.ColumnIndex + 1, e.RowIndex].Value = SIString.TryDec(_sourceDt.Rows[e.RowIndex]["sale_qnty"]) * SIString.TryDec(_sourceDt.Rows[e.RowIndex]["sale_price"]);
                     return;
                 }
                 dgvItem[e.ColumnIndex + 1, e.RowIndex].Value = jcQnty * SIString.TryDec(_sourceDt.Rows[e.RowIndex]["sale_price"]);
