@@ -72,6 +72,8 @@ namespace EVMETOR.Renbenor.Client.POS
                 txtCusAddr.Enabled = false;
                 txtCusTel.Enabled = false;
                 txtAmount.Enabled = false;
+                txtMemo1.Enabled = false;
+                txtMemo2.Enabled = false;
             }
         }
         protected override void btnOK_Click(object sender, EventArgs e)
