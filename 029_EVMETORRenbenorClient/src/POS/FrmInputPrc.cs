@@ -63,10 +63,11 @@ namespace EVMETOR.Renbenor.Client.POS
                 _isRetType = 1;
 
             // The type and value are stored before the range check, so a rejected oversize entry
-            // still leaves them set until a valid entry or Escape.
+            // resets the type to -1 to mark it as not accepted.
             this._isRetValue = dec;
             if (Math.Abs(_isRetValue) > 9999999)
             {
+                _isRetType = -1;
                 MsgBox.Show("数值不能大于9999999！");
                 return false;
             }
