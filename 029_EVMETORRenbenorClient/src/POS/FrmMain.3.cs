@@ -321,9 +321,9 @@ namespace EVMETOR.Renbenor.Client.POS
             _vipSaleState = vipSaleState;
             _vipInfo = vipInfo;
 
-            // The second screen is updated only for an active member. When frmdouble is null, this
-            // path cannot be used with IsDouble on.
-            if (GParam.IsDouble && _vipSaleState && _vipInfo != null)
+            // The second screen is updated only for an active member and only when frmdouble
+            // exists.
+            if (GParam.IsDouble && frmdouble != null && _vipSaleState && _vipInfo != null)
             {
                 if (GParam.IsShowCardidAndName)
                 {
