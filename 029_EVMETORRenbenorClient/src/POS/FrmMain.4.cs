@@ -718,7 +718,7 @@ namespace EVMETOR.Renbenor.Client.POS
                 {
                     itemDt = _operBll.FilterRemItemData();
                     totalCounts = itemDt.Rows.Count;
-                    var itemDts = itemDt.Rows.OfType<DataRow>().Skip(flowNo - 1).Take(pageSize).ToList();
+                    var itemDts = itemDt.Rows.OfType<DataRow>().Skip(flowNo).Take(pageSize).ToList();
 
                     if (itemDts.Count > 0)
                         itemDt = itemDts.CopyToDataTable();
@@ -783,7 +783,7 @@ namespace EVMETOR.Renbenor.Client.POS
                     // The next-page limit uses the first-page size for every page, so the end test
                     // is approximate for later pages.
                     int pageSize = _xItemNum * _yItemNum - 1;
-                    if ((_curItemPageIndex + 1) * pageSize > _itemCount)
+                    if ((_curItemPageIndex + 1) * pageSize >= _itemCount)
                     {
                         return false;
                     }
