@@ -577,6 +577,7 @@ namespace EVMETOR.Renbenor.Client.POS
 
             if (BindingSaleFlow.Current != null && BindingSaleFlow.Position == e.RowIndex)
             {
+                backBrush.Dispose();
                 backBrush = new SolidBrush(_gridSelectRowColor);
             }
             // The whole row is filled first with the back colour, or the selected-row colour, so
@@ -732,7 +733,7 @@ namespace EVMETOR.Renbenor.Client.POS
             // room for it.
             if (theEntity.sell_way == "C")
             {
-                e.Graphics.DrawString("[赠]", _gridNameFont, new SolidBrush(Color.Red), nameRect, f);
+                e.Graphics.DrawString("[赠]", _gridNameFont, Brushes.Red, nameRect, f);
                 RectangleF NameRect2 = new RectangleF(85, e.RowBounds.Y + e.RowBounds.Height / 2, itemNameWidth, e.RowBounds.Height / 2);
                 e.Graphics.DrawString(itemNameStr, _gridNameFont, fontBrush, NameRect2, f);
             }
@@ -747,6 +748,13 @@ namespace EVMETOR.Renbenor.Client.POS
                 e.RowBounds.Y + e.RowBounds.Height - 1,
                 e.RowBounds.X + e.RowBounds.Width,
                 e.RowBounds.Y + e.RowBounds.Height - 1);
+            linePen.Dispose();
+            f.Dispose();
+            strFormatCenter.Dispose();
+            strFormatNear.Dispose();
+            strFormatFar.Dispose();
+            fontBrush.Dispose();
+            backBrush.Dispose();
 
             #endregion
         }
@@ -943,6 +951,11 @@ namespace EVMETOR.Renbenor.Client.POS
                 lbSaleTotalAmt.Location = new Point(theRectangle.Width - lbSaleTotalAmt.Width + 2,
                     lbSaleTotalQty.Location.Y);
             }
+
+            linePen.Dispose();
+            strFormatCenter.Dispose();
+            fontBrush.Dispose();
+            backBrush.Dispose();
 
             #endregion
         }
