@@ -148,6 +148,7 @@ namespace EVMETOR.Renbenor.Client.POS
                 dgvFlow.Rows.RemoveAt(this.dgvFlow.CurrentRow.Index);
                 if (dgvFlow.RowCount >= 1)
                 {
+                    dgvFlow.CurrentCell = dgvFlow.Rows[0].Cells["flow_no"];
                     dgvFlow.Rows[0].Selected = true;
                 }
 
