@@ -101,6 +101,7 @@ namespace EVMETOR.Renbenor.Client.POS
                                 if (keyStr2.Equals("."))
                                 {
                                     MsgBox.Show("小数点\".\"不允许允当功能键，请更改POS功能键设置。");
+                                    return;
                                 }
                                 if (keyStr2.Equals("."))
                                 {
@@ -374,11 +375,27 @@ namespace EVMETOR.Renbenor.Client.POS
                         {
                             //判断数据库是否在自动断线重连，如果是就提示
                             GConn.CheckDbConnect();
+                            foreach (t_rm_payflow payflow in _listPayFlow)
+                            {
+                                if (payflow.pay_way.ToUpper() == "ZFB")
+                                {
+                                    MsgBox.Show("当前付款存在支付宝付款，请先付款完毕！");
+                                    return;
+                                }
+                            }
                             PayWayForAllCan();
                             break;
                         }
                     case "payesc":
                         {
+                            foreach (t_rm_payflow payflow in _listPayFlow)
+                            {
+                                if (payflow.pay_way.ToUpper() == "ZFB")
+                                {
+                                    MsgBox.Show("当前付款存在支付宝付款，请先付款完毕！");
+                                    return;
+                                }
+                            }
                             bool isCancel = true;
                             // A partly paid GZH payment cannot be abandoned; the cashier must
                             // finish it.
