@@ -475,6 +475,7 @@ namespace EVMETOR.Renbenor.Client.POS
 
                     //等待返回结果
                     refundProcess.WaitForExit();
+                    refundProcess.Dispose();
                 }));
             }
             else
@@ -495,6 +496,7 @@ namespace EVMETOR.Renbenor.Client.POS
 
                 //等待返回结果
                 process.WaitForExit();
+                process.Dispose();
             }
 
             // A missing PayFlag defaults to "0", so a program that exits without writing a result
