@@ -589,12 +589,14 @@ namespace EVMETOR.Renbenor.Client.POS
             ProcessStartInfo startInfo = new ProcessStartInfo();
             startInfo.FileName = exePath;
             startInfo.Arguments = " " + args;
+            File.Delete(Path.Combine(Application.StartupPath, "WxpayResult.ini"));
             Process process = new Process();
             process.StartInfo = startInfo;
             process.Start();
             // The till blocks until the helper exits, so the result file below is read only after
             // the helper has finished.
             process.WaitForExit();
+            process.Dispose();
 
             // 读取支付结果
             string resultFile = Path.Combine(Application.StartupPath, "WxpayResult.ini");
