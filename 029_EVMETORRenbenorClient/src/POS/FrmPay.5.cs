@@ -255,7 +255,8 @@ namespace EVMETOR.Renbenor.Client.POS
                 {
                     // SAC keeps a single row with the change taken off its amount. The change is
                     // held in _sacReAmt for later use.
-                    payFlow.pay_amount = payFlow.pay_amount - deChg;
+                    payFlow.pay_amount = payFlow.pay_amount - Math.Sign(payFlow.pay_amount) * deChg;
+                    payFlow.convert_amt = payFlow.convert_amt - Math.Sign(payFlow.convert_amt) * deChg;
                     _sacReAmt = deChg;
                 }
                 else if (GParam.RecordGivChg)
@@ -595,6 +596,12 @@ namespace EVMETOR.Renbenor.Client.POS
                 catch (Exception)
                 {
                     //写入失败忽略
+                }
+
+                if (!ret)
+                {
+                    ShowMessage("保存流水失败！");
+                    return false;
                 }
 
                 // In study mode the sale is not marked as paid.
