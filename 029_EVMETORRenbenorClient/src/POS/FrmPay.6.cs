@@ -421,7 +421,7 @@ namespace EVMETOR.Renbenor.Client.POS
                 CodeHeight = 0,
             };
 
-            LabelPrinter Printer = new JB_GP_3120TLPrinter(ps);
+            LabelPrinter Printer = Activator.CreateInstance(PrinterType, ps) as LabelPrinter;
             if (Printer == null)
             {
                 throw new NotSupportedException("不支持的标签打印机型号:" + printerModel);
