@@ -534,7 +534,7 @@ namespace EVMETOR.Renbenor.Client.POS
                     row.vip_name = payInfo.VipName;
                     row.remain_amt = payInfo.remain_amt;
 
-                    row.flow_id = _bindingPayFlow.Count + 1;
+                    row.flow_id = lst.Count + 1;
                     row.Change_name = row.pay_name;
                     // A blank salesman id is stored as "9999".
                     row.sale_man = SIString.TryStr(GSale.SaleMan.sale_id).Trim() != string.Empty ? SIString.TryStr(GSale.SaleMan.sale_id).Trim() : "9999";
@@ -697,6 +697,10 @@ namespace EVMETOR.Renbenor.Client.POS
                         {
                             e.Value = "0.00";
                         }
+                        else
+                        {
+                            e.Value = SIString.TryDec(e.Value).ToString("0.00");
+                        }
                         e.FormattingApplied = true;
                     }
                 }
@@ -724,10 +728,11 @@ namespace EVMETOR.Renbenor.Client.POS
             sf.Alignment = StringAlignment.Center;
             sf.LineAlignment = StringAlignment.Center;
             Color color = Color.Silver;
+            Pen pen = new Pen(color);
             Font font = new Font("微软雅黑", 13, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
             Rectangle r = new Rectangle(0, 0, tblPanelBalance.Width - 2, 29);
             e.Graphics.FillRectangle(freshColor, r);
-            e.Graphics.DrawLine(new Pen(color), 0, 0, r.Width, 0);
+            e.Graphics.DrawLine(pen, 0, 0, r.Width, 0);
             List<PaintModel> ltm = new List<PaintModel>();
             // These widths (50 pixels, then 0.4, 0.10, 0.25 and 0.25) copy the grid column widths.
             // The painted header replaces the grid's own, so the two must change together.
@@ -787,7 +792,12 @@ namespace EVMETOR.Renbenor.Client.POS
             {
                 PaintFunc.RePaint(e.Graphics, r, ltm);
             }
-            e.Graphics.DrawLine(new Pen(color), 0, r.Height - 1, r.Width, r.Height - 1);
+            e.Graphics.DrawLine(pen, 0, r.Height - 1, r.Width, r.Height - 1);
+            pen.Dispose();
+            font.Dispose();
+            sf.Dispose();
+            freshColor.Dispose();
+            ie.Dispose();
         }
         #endregion
         #region 后台线程相关
