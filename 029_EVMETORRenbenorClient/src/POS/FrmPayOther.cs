@@ -31,9 +31,10 @@ namespace EVMETOR.Renbenor.Client.POS
             cbbPayWay.DisplayMember = "pay_name";
             cbbPayWay.DataSource = payBll.GetOtherPayWay();
 
-            // Preselects the first payment way. This needs GetOtherPayWay to return at least one
-            // row, since index 0 on an empty list is out of range.
-            cbbPayWay.SelectedIndex = 0;
+            // Preselects the first payment way when GetOtherPayWay returns at least one row,
+            // since index 0 on an empty list is out of range.
+            if (cbbPayWay.Items.Count > 0)
+                cbbPayWay.SelectedIndex = 0;
         }
 
         protected override void btnOK_Click(object sender, EventArgs e)
