@@ -150,6 +150,7 @@ namespace EVMETOR.Renbenor.Client.POS
             if (tempButton != null && tempButton.Tag != null && !string.IsNullOrEmpty(SIString.TryStr(tempButton.Tag)))
             {
                 _retPayWay = SIString.TryStr(tempButton.Tag).Trim();
+                _isCancel = false;
             }
             else
             {
