@@ -265,11 +265,12 @@ namespace EVMETOR.Renbenor.Client.POS {
                 frm.StartPosition = FormStartPosition.CenterParent;
                 frm.ShowDialog();
 
-                if (frm.DialogResult != DialogResult.OK) return;
+                if (frm.DialogResult != DialogResult.OK) { frm.Dispose(); return; }
 
                 txtPayAmt.Text =frm.TotalMoney.ToString("0.00");
                 txtPayNo.Text = SIString.TryStr(frm.StrQNo);
                 _dtTGQ = frm.DtTGQ;
+                frm.Dispose();
 
                 txtPayNo.Enabled = false;
                 txtPayAmt.Enabled = false;
@@ -281,8 +282,10 @@ namespace EVMETOR.Renbenor.Client.POS {
             FrmPaySHPAmtSelect frmse = new FrmPaySHPAmtSelect();
             frmse.StartPosition = FormStartPosition.CenterParent;
             frmse.ShowDialog();
+            if (frmse._shpNo == string.Empty) { frmse.Dispose(); return; }
             txtPayAmt.Text = frmse._faceAmt.ToString("0.00");
             txtPayNo.Text = SIString.TryStr(frmse._shpNo);
+            frmse.Dispose();
             txtPayAmt.Focus();
         }
     }
