@@ -55,7 +55,7 @@ namespace EVMETOR.Renbenor.Client.POS
             foreach (DataRow row in Items.Rows)
             {
                 string da = row["flow_no"].ToString().Trim();
-                if (!flowNo.Contains(da))
+                if (!flowNo.Contains("'" + da + "'"))
                     flowNo += "'" + da + "',"; ;
             }
             // Drops only the trailing comma left by the last entry.
