@@ -204,7 +204,9 @@ namespace EVMETOR.Renbenor.Client.POS
 
             // Old page buttons are discarded, so selection state must live in _choosedItems rather
             // than on the buttons.
+            var oldButtons = tlpPractices.Controls.OfType<Control>().ToList();
             tlpPractices.Controls.Clear();
+            oldButtons.ForEach(c => c.Dispose());
 
             foreach (var item in dataRows)
             {
