@@ -119,12 +119,15 @@ namespace EVMETOR.Renbenor.Client.POS
             // method runs again.
             CBBPay.SelectedIndexChanged -= CBBPay_SelectedIndexChanged;
             CBBPay.SelectedIndexChanged += CBBPay_SelectedIndexChanged;
-            // The list must hold at least one payment type. Setting the index on an empty list
-            // throws.
-            CBBPay.SelectedIndex = 0;
-            // Binding usually selects index 0 already, so the change event may not fire. The memo
-            // is filled here directly.
-            txtMemo.Text = (CBBPay.SelectedItem as t_bd_payment_info).pay_memo;
+            // Setting the index on an empty list throws, so it is set only when at least one
+            // payment type is loaded.
+            if (CBBPay.Items.Count > 0)
+            {
+                CBBPay.SelectedIndex = 0;
+                // Binding usually selects index 0 already, so the change event may not fire. The memo
+                // is filled here directly.
+                txtMemo.Text = (CBBPay.SelectedItem as t_bd_payment_info).pay_memo;
+            }
         }
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
