@@ -81,6 +81,7 @@ namespace EVMETOR.Renbenor.Client.POS
 
         private void dgvItem_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
+            if (e.RowIndex < 0) return;
             GetData();
         }
 
