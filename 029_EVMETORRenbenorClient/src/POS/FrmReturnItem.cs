@@ -126,11 +126,11 @@ namespace EVMETOR.Renbenor.Client.POS
             {
                 decimal qnty = dgvItem[e.ColumnIndex, e.RowIndex].Value.TryDec();
 
-                // Zero is rejected as well as negatives, yet the cell is then reset to 0.00.
+                // Zero is rejected as well as negatives, and the cell is then reset to the sold quantity.
                 if (qnty <= 0)
                 {
                     MsgBox.Show("数量必须大于等于0.00!");
-                    dgvItem[e.ColumnIndex, e.RowIndex].Value = "0.00";
+                    dgvItem[e.ColumnIndex, e.RowIndex].Value = _sourceDt.Rows[e.RowIndex]["sale_qnty"].TryDec();
                     return;
                 }
 
