@@ -100,6 +100,7 @@ namespace EVMETOR.Renbenor.Client.POS.Promote
 
             //先显示提示
             lbInfo.Text = sb.ToString();
+            lbInfo.Visible = true;
             
         }
 
