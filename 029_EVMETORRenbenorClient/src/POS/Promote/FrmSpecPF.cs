@@ -138,11 +138,11 @@ namespace EVMETOR.Renbenor.Client.POS.Promote
                             decimal giftItemQty = SIString.TryDec(dgvItem.Rows[row].Cells["gift_qty"].Value);
                             decimal stockQty = itemBll.GetItemStock(GSale.StoreNo, giftItem);
                             // This is the stock left after giving the gift. For example, stock 3
-                            // minus gift 3 gives 0, which already counts as insufficient because
-                            // the test is <= 0.
+                            // minus gift 3 gives 0, which is still enough; only below 0 is
+                            // insufficient.
                             decimal shengyu = stockQty - giftItemQty;
                             string msg = string.Empty;
-                            if (shengyu <= 0)
+                            if (shengyu < 0)
                             {
                                 // If selling without stock is not allowed, one short gift aborts
                                 // the whole confirm. The dialog stays open, and results gathered
