@@ -129,6 +129,7 @@ namespace EVMETOR.Renbenor.Client.POS.Promote
         protected override void btnOK_Click(object sender, EventArgs e)
         {
             bool isSelect = false;
+            _listResultPH.Clear();
             for (int rowIndex = 0; rowIndex < dgvItem.RowCount; rowIndex ++)
             {
                 object ovSelect = dgvItem.Rows[rowIndex].Cells["select_flag"].Value;
@@ -165,7 +166,7 @@ namespace EVMETOR.Renbenor.Client.POS.Promote
                                     MsgBox.Show(errMsg);
                                     // Negative stock is not allowed, so one short row aborts the
                                     // whole confirmation. Rows already added to the result list
-                                    // stay there.
+                                    // stay there until the next OK, which clears the list first.
                                     return;
                                 }
                                 else if (GParam.IsNonStockAlert)
