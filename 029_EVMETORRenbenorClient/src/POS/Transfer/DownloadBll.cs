@@ -335,14 +335,18 @@ namespace EVMETOR.Renbenor.Client.POS.Transfer
             {
                 //查找最小断点，判断增量断点数据是否超过1万条
                 minComNo = GetMinFlowID(posId, strTableName);
-                // For brands there is no check for an empty local table. If the local table is
-                // empty, the full reload runs only when isAll was requested or the change count
-                // exceeds 10000.
+                // As for the other tables, an empty local table or a change count above 10000
+                // forces a full reload.
                 long tmpCount = SIString.TryLong(DBHelper.GetSingle(string.Format("select count(*) from (select count(1) as a from t_bd_item_brand_breakpoint where com_no>{0} and com_no<={1} group by item_brandno) A ", minComNo, maxComNo)));
 
                 if (tmpCount > 1000 * 10)
                 {
                     isAll = true;
+                }
+                else
+                {
+                    int tempdbCount = SIString.TryInt(this._sqliteHelper.GetSingle("select count(1) from t_bd_item_brand"));
+                    isAll = tempdbCount > 0 ? isAll : true;
                 }
             }
             #endregion
@@ -734,7 +738,8 @@ namespace EVMETOR.Renbenor.Client.POS.Transfer
                             foreach (DataRow row in tableData.Rows)
                             {
                                 string changeType = SIString.TryStr(row["change_type"]);
-                                if (changeType.Equals("I"))
+                                string itemStatus = SIString.TryStr(row["status"]).Trim();
+                                if (changeType.Equals("I") && (itemStatus == "0" || itemStatus == "1"))
                                 {
                                     var sqlparams = GetSqliteParam(row, lstParam);
                                     this._sqliteHelper.ExecuteSql(sbInsertSql.ToString(), sqlparams, trans);
@@ -1832,7 +1837,7 @@ namespace EVMETOR.Renbenor.Client.POS.Transfer
                         sbSql = new StringBuilder();
                         // storeNo is matched alongside branchNo, so operators of either unit are
                         // downloaded.
-                        sbSql.AppendFormat("select top {0} * from t_sys_operator where 1=1 and (branch_no='全部' or branch_no='{1}' or branch_no='{2}' or oper_id='1001') ", downCount, SqlEscape(branchNo), SqlEscape(storeNo));
+                        sbSql.AppendFormat("select top {0} * from t_sys_operator where 1=1 and (branch_no='全部' or branch_no='ALL' or branch_no='{1}' or branch_no='{2}' or oper_id='1001') ", downCount, SqlEscape(branchNo), SqlEscape(storeNo));
                         if (!string.IsNullOrEmpty(lastModifyDate))
                         {
                             sbSql.AppendFormat(" and oper_id>'{0}' ", SqlEscape(lastModifyDate));
@@ -2517,8 +2522,9 @@ namespace EVMETOR.Renbenor.Client.POS.Transfer
                         }
                     }
 
+                    // The query is not paged and returns the whole table, so one pass is enough.
                     if ((tableData == null)
-                    || (tableData.Rows.Count < 20000))
+                    || (tableData.Rows.Count >= 0))
                     {
                         break;
                     }
