@@ -323,9 +323,23 @@ namespace EVMETOR.Renbenor.Client.POS.Transfer
 
             }
 
-            // Runs only after every table has either finished or been skipped. It is not inside a
-            // try, so an exception here ends the thread before the form closes.
-            this._downloadBll.CheckAndRedownload(this._storeNo, this._posId);
+            // Runs only after every table has either finished or been skipped. An exception here
+            // is logged and reported, and the buttons are re-enabled with the form left open.
+            try
+            {
+                this._downloadBll.CheckAndRedownload(this._storeNo, this._posId);
+            }
+            catch (Exception exp)
+            {
+                WriteTestLog("下载数据失败,详细信息 :" + exp.Message);
+                MsgBox.Show("下载数据失败，详细信息如下: \r\n" + exp.Message);
+                try
+                {
+                    this.Invoke(new RefreshDelegate(Refersh), new object[] { new object[] { true, false } });
+                }
+                catch { }
+                return;
+            }
 
             try
             {
