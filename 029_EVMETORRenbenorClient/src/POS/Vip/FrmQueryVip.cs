@@ -191,12 +191,14 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
                     }
                     else
                     {
-                        FrmVipList frm = new FrmVipList(cardNo);
-                        frm.ShowDialog();
-                        // Cancelling the list returns with the display already cleared.
-                        if (frm.SelectRow == null) return;
-                        cardNo = SIString.TryStr(frm.SelectRow.Cells["card_id"].Value).Trim();
-                        txtQuery.Text = cardNo;
+                        using (FrmVipList frm = new FrmVipList(cardNo))
+                        {
+                            frm.ShowDialog();
+                            // Cancelling the list returns with the display already cleared.
+                            if (frm.SelectRow == null) return;
+                            cardNo = SIString.TryStr(frm.SelectRow.Cells["card_id"].Value).Trim();
+                            txtQuery.Text = cardNo;
+                        }
                     }
                 }
                 else
@@ -236,8 +238,8 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
         /// </summary>
         private void RefreshVipInfo(t_rm_vip_info vipInfo)
         {
-            // A null record or a record with no card_id clears only the base info labels. The
-            // detail and attribute fields keep what they last showed.
+            // A null record or a record with no card_id clears the base info labels and the
+            // detail, health and attribute fields.
             if (vipInfo == null || vipInfo.card_id == null)
             {
                 lbCardID.Text = string.Empty;
@@ -253,6 +255,54 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
                 lbDecNum.Text = "0.00";
                 lbRemainRalvibex.Text = "0.00";
                 lbRemainAmt.Text = "0.00";
+                radIdentity.Checked = true;
+                radWork7.Checked = true;
+                radVipIntent.Checked = true;
+                lbDegree.Text = string.Empty;
+                lbZip.Text = string.Empty;
+                lbMarriage.Text = string.Empty;
+                lbSocialId.Text = string.Empty;
+                lbNation.Text = string.Empty;
+                lbLivePlace.Text = string.Empty;
+                lbCompany.Text = string.Empty;
+                lbHomePlace.Text = string.Empty;
+                lbRegPlace.Text = string.Empty;
+                lbSalaryLevel.Text = string.Empty;
+                lbWeight.Text = string.Empty;
+                lbHeight.Text = string.Empty;
+                lbBloodType.Text = string.Empty;
+                lbFavor.Text = string.Empty;
+                foreach (Control ctl in plHealth.Controls)
+                {
+                    var chkHealth = ctl as CheckBox;
+                    if (chkHealth != null) chkHealth.Checked = false;
+                }
+                txtNowEat1.Text = "";
+                txtNowEat2.Text = "";
+                txtNowEat3.Text = "";
+                txtBeforeEat1.Text = "";
+                txtBeforeEat2.Text = "";
+                txtBeforeEat3.Text = "";
+                txtLikeBuy1.Text = "";
+                txtLikeBuy2.Text = "";
+                txtLikeBuy3.Text = "";
+                txtForbit1.Text = "";
+                txtForbit2.Text = "";
+                txtForbit3.Text = "";
+                chkVipAttention.Checked = false;
+                txtProperty1.Text = string.Empty;
+                txtProperty2.Text = string.Empty;
+                txtProperty3.Text = string.Empty;
+                txtProperty4.Text = string.Empty;
+                txtProperty5.Text = string.Empty;
+                txtProperty6.Text = string.Empty;
+                txtProperty7.Text = string.Empty;
+                txtProperty8.Text = string.Empty;
+                txtProperty9.Text = string.Empty;
+                txtProperty10.Text = string.Empty;
+                txtSpeTime1.Text = string.Empty;
+                txtSpeTime2.Text = string.Empty;
+                txtSpeTime3.Text = string.Empty;
                 return;
             }
             lbCardID.Text = vipInfo.card_id;
@@ -395,8 +445,6 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
                 lbWeight.Text = SIString.TryStr(vipInfo.weight);
                 //身高
                 lbHeight.Text = SIString.TryStr(vipInfo.height);
-                //收入水平
-                lbSalaryLevel.Text = vipInfo.salary_level;
                 //血型
                 lbBloodType.Text = vipInfo.blood_type.Trim();
                 //爱好
