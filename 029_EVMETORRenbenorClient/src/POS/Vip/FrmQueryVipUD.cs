@@ -99,8 +99,7 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
         /// </summary>
         private void btnQurey_Click(object sender, EventArgs e)
         {
-            // Passing null leaves the grid as it is. The old rows stay on screen until a member is
-            // found.
+            // Passing null clears the grid, so no previous member's rows stay on screen.
             RefreshVipInfo(null);
             string vipNo = txtQuery.Text.Trim();
             vipNo = GFunc.ReplaceFix(vipNo);
@@ -120,7 +119,10 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
                 {
                     frm.ShowDialog();
                     if (frm.SelectRow == null)
+                    {
+                        frm.Dispose();
                         return;
+                    }
 
                     vipNo = SIString.TryStr(frm.SelectRow.Cells["card_id"].Value).Trim();
                     txtQuery.Text = vipNo;
@@ -130,6 +132,7 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
                     // Exactly one match, so its card_id is used without showing the list.
                     vipNo = SIString.TryStr(frm.dtTmp.Rows[0]["card_id"]).Trim();
                 }
+                frm.Dispose();
 
                 txtQuery.Text = vipNo;
             }
@@ -162,6 +165,10 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
                     MsgBox.Show("无信息！");
                 }
             }
+            else
+            {
+                dgvUD.DataSource = null;
+            }
         }
 
         /// <summary>
@@ -171,6 +178,7 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
         {
             FrmVipInfo frm = new FrmVipInfo();
             frm.ShowDialog();
+            frm.Dispose();
         }
     }
 }
