@@ -89,9 +89,9 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
         }
 
         /// <summary>
-        /// Entry point for Enter, F1 and the hidden query button. A lookup that fails the
-        /// connection check, finds no match, or has its picker dialog cancelled returns early and
-        /// leaves the grid as it was, because RefreshVipInfo(null) changes nothing.
+        /// Entry point for Enter, F1 and the hidden query button. A lookup that finds no match or
+        /// has its picker dialog cancelled returns early and leaves the grid empty, because
+        /// RefreshVipInfo(null) clears it. A failed connection check returns before that.
         /// </summary>
         private void btnQurey_Click(object sender, EventArgs e)
         {
@@ -128,6 +128,7 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
                     //如果没有选中具体的会员卡则直接返回
                     if (frmVipList.SelectRow == null)
                     {
+                        frmVipList.Dispose();
                         return;
                     }
                     qryVipNoStr = SIString.TryStr(frmVipList.SelectRow.Cells["card_id"].Value).Trim();
@@ -139,6 +140,7 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
                     // match exists.
                     qryVipNoStr = SIString.TryStr(frmVipList.dtTmp.Rows[0]["card_id"]).Trim();
                 }
+                frmVipList.Dispose();
                 txtQuery.Text = qryVipNoStr;
             }
 
@@ -163,6 +165,10 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
             {
                 // Purchase purposes are looked up for the current branch only.
                 dgvUS.DataSource = _vipBll.GetSaleForUS(Global.GVar.BranchNo, vipInfo.card_id);
+            }
+            else
+            {
+                dgvUS.DataSource = null;
             }
 
         }
