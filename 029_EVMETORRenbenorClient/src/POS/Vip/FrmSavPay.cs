@@ -343,6 +343,7 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
                 {
                     cardId = GFunc.ReplaceFix(cardId);
                 }
+                _payType = 0;
                 _vipInfo = _vipBll.GetVipInfo(cardId);
                 this.Cursor = Cursors.Default;
             }
@@ -580,10 +581,21 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
                 }
 
                 //校验赠送金额
-                if (_payType == 1 && payAmt > _vipInfo.send_amt)
+                decimal sendRemain = _vipInfo.send_amt;
+                if (_payType == 1)
                 {
-                    MsgBox.Show("付款金额不能大于卡内剩余赠送金额[" + _vipInfo.send_amt.ToString("0.00") + "]，请重新输入！");
-                    txtPayAmt.Text = _vipInfo.send_amt.ToString("0.00");
+                    foreach (var i in _lstPayFlow)
+                    {
+                        if (i.pay_way.Equals("SAV") && !string.IsNullOrEmpty(i.card_no) && i.card_no.Trim().ToUpper() == _vipInfo.card_id.Trim().ToUpper() && i.memo.Trim() == "赠送金额")
+                        {
+                            sendRemain -= i.pay_amount;
+                        }
+                    }
+                }
+                if (_payType == 1 && payAmt > sendRemain)
+                {
+                    MsgBox.Show("付款金额不能大于卡内剩余赠送金额[" + sendRemain.ToString("0.00") + "]，请重新输入！");
+                    txtPayAmt.Text = sendRemain.ToString("0.00");
                     txtPayAmt.Focus();
                     txtPayAmt.SelectAll();
                     return false;
