@@ -110,7 +110,8 @@ namespace EVMETOR.Renbenor.Client.Template
                         // the display name, which also becomes file_customername.
                         this.lstLocalFile.Items.Add(new ListItem(fileName,"默认模板"));
                     }
-                    else
+                    else if (subFileName.StartsWith("_", StringComparison.Ordinal)
+                             && subFileName.EndsWith(@".rdl", StringComparison.OrdinalIgnoreCase))
                     {
                         // 截取文件名称
                         subFileName = subFileName.Substring(1, subFileName.Length - 5);
@@ -152,8 +153,8 @@ namespace EVMETOR.Renbenor.Client.Template
             foreach (ListItem item in lstLocalFile.SelectedItems)
             {
                 string fileReportName = item.Name == "默认模板"
-                                            ? "file_name='" + _fileSouceName + @".rdl'"
-                                            : "file_name='" + _fileSouceName + "_" + item.Name + @".rdl'";
+                                            ? "file_name='" + (_fileSouceName + @".rdl").Replace("'", "''") + "'"
+                                            : "file_name='" + (_fileSouceName + "_" + item.Name + @".rdl").Replace("'", "''") + "'";
                 
                 // The filter text must build the same file_name as the parameter builders, so
                 // "默认模板" maps to "<source>.rdl" and any other name to "<source>_<name>.rdl".
@@ -185,6 +186,7 @@ namespace EVMETOR.Renbenor.Client.Template
 
             // 获取数据库连接对象 
             SqlTransaction sqlTran = DirectDbBLL.BeginSQLTrans();
+            SqlConnection sqlConn = sqlTran != null ? sqlTran.Connection : null;
 
             try
             {
@@ -215,10 +217,10 @@ namespace EVMETOR.Renbenor.Client.Template
             finally
             {
                 // 关闭数据库连接
-                if (sqlTran != null && sqlTran.Connection != null && sqlTran.Connection.State != ConnectionState.Closed)
+                if (sqlConn != null && sqlConn.State != ConnectionState.Closed)
                 {
-                    sqlTran.Connection.Close();
-                    sqlTran.Connection.Dispose();
+                    sqlConn.Close();
+                    sqlConn.Dispose();
                 }
                 
             }
@@ -461,9 +463,11 @@ namespace EVMETOR.Renbenor.Client.Template
 		        ArraySize = Convert.ToInt32(file.Length);
 		        // FileMode.Create truncates any existing file, which is why btnDown_Click asks
 		        // before overwriting.
-		        FileStream fs = new FileStream(localPath, FileMode.Create, FileAccess.Write);
-		        fs.Write(file, 0, ArraySize);
-		        fs.Close();
+		        using (FileStream fs = new FileStream(localPath, FileMode.Create, FileAccess.Write))
+		        {
+		            fs.Write(file, 0, ArraySize);
+		            fs.Close();
+		        }
 
                 // Counted only after the write completes, so failures are excluded from the total.
                 num++;
@@ -565,6 +569,7 @@ namespace EVMETOR.Renbenor.Client.Template
 
             // 获取数据库连接对象 
             SqlTransaction sqlTran = DirectDbBLL.BeginSQLTrans();
+            SqlConnection sqlConn = sqlTran != null ? sqlTran.Connection : null;
 
             try
             {
@@ -585,7 +590,15 @@ namespace EVMETOR.Renbenor.Client.Template
                     string localFile = GetLocalFilePath(item["file_name"].ToString());
                     if (localFile != null)
                     {
-                        File.Delete(localFile);
+                        try
+                        {
+                            File.Delete(localFile);
+                        }
+                        catch (Exception fileEx)
+                        {
+                            Logger.Instance.Error(fileEx);
+                            MsgBox.Show("删除本机报表文件失败!" + fileEx.Message);
+                        }
                     }
                 }
 
@@ -599,10 +612,10 @@ namespace EVMETOR.Renbenor.Client.Template
             finally
             {
                 // 关闭数据库连接
-                if (sqlTran != null && sqlTran.Connection != null && sqlTran.Connection.State != ConnectionState.Closed)
+                if (sqlConn != null && sqlConn.State != ConnectionState.Closed)
                 {
-                    sqlTran.Connection.Close();
-                    sqlTran.Connection.Dispose();
+                    sqlConn.Close();
+                    sqlConn.Dispose();
                 }
 
             }
