@@ -42,7 +42,11 @@ namespace EVMETOR.Renbenor.Client.Template
             mgr.AddNamespace("rd", "http://schemas.microsoft.com/SQLServer/reporting/reportdesigner");
             mgr.AddNamespace("fyi", "http://www.ReportDesigner.com/schemas");
             XmlNode rp_parent = myDoc.SelectSingleNode("/ns:Report/ns:ReportParameters", mgr);
-            // This throws if ReportParameters is absent or a child has no Name attribute. The
+            if (rp_parent == null)
+            {
+                rp_parent = myDoc.DocumentElement.AppendChild(myDoc.CreateElement("ReportParameters", myDoc.DocumentElement.NamespaceURI));
+            }
+            // This throws if a child has no Name attribute. The
             // query is lazy and is evaluated again for each key.
             var pNames = rp_parent.ChildNodes.OfType<XmlNode>().Select(node => node.Attributes["Name"].Value.ToLower());
             var queryP = arg.QueryParameters.Keys.Where(key => !pNames.Contains(key.ToLower())).Select(key => key).ToArray();
