@@ -84,7 +84,7 @@ namespace EVMETOR.Renbenor.Client.UControl.FlowDiagram
             this.object_855bd2e5_911c_4123_bf52_8be49ce6aab7.Name = "object_855bd2e5_911c_4123_bf52_8be49ce6aab7";
             this.object_855bd2e5_911c_4123_bf52_8be49ce6aab7.Size = new System.Drawing.Size(116, 14);
             this.object_855bd2e5_911c_4123_bf52_8be49ce6aab7.TabIndex = 1;
-            this.object_855bd2e5_911c_4123_bf52_8be49ce6aab7.Text = "领料出库单";
+            this.object_855bd2e5_911c_4123_bf52_8be49ce6aab7.Text = "领料退回单";
             this.object_855bd2e5_911c_4123_bf52_8be49ce6aab7.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.object_855bd2e5_911c_4123_bf52_8be49ce6aab7.UserProperty = "";
             // 
@@ -121,7 +121,7 @@ namespace EVMETOR.Renbenor.Client.UControl.FlowDiagram
             this.lblName.Name = "lblName";
             this.lblName.Size = new System.Drawing.Size(116, 14);
             this.lblName.TabIndex = 1;
-            this.lblName.Text = "领料出库单";
+            this.lblName.Text = "损益单";
             this.lblName.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.lblName.UserProperty = "";
             // 
