@@ -25,11 +25,13 @@ namespace EVMETOR.Renbenor.Common
 
             groupColumns = groupColumns.Where(name => data.Columns.Contains(name)).ToArray();
 
+            summaryColumns = summaryColumns ?? new string[0];
             if (summaryColumns != null && summaryColumns.Length > 0)
             {
                 summaryColumns = summaryColumns.Where(name => data.Columns.Contains(name)).ToArray();
             }
 
+            mergeColumns = mergeColumns ?? new string[0];
             if (mergeColumns != null && mergeColumns.Length > 0)
             {
                 mergeColumns = mergeColumns.Where(name => data.Columns.Contains(name)).ToArray();
@@ -86,7 +88,10 @@ namespace EVMETOR.Renbenor.Common
             groups.Select(g =>
                           {
                               var summary = table.NewRow();
-                              summary[groupColumn] = "小计:";
+                              if (table.Columns[groupColumn].DataType.IsAssignableFrom(typeof(string)))
+                              {
+                                  summary[groupColumn] = "小计:";
+                              }
                               summary[DGV_SUMMARY_COLUMN_NAME] = true;
                               foreach (var name in summaryColumns)
                               {
@@ -106,11 +111,10 @@ namespace EVMETOR.Renbenor.Common
                               seed = groupColumns.ToList().IndexOf(groupColumn);
                               var index = table.Rows.IndexOf(g.LastOrDefault()) + 1;
                               table.Rows.InsertAt(summary, index);
-                              // A deeper level overwrites the merge flags set by the level above.
-                              g.ToList().ForEach(r => r[DGV_MERGE_COLUMN_NAME] = false);
-
+                              // A deeper merge level overwrites the merge flags set by the level above.
                               if (mergeColumns.Length > 0 && mergeColumns.Contains(groupColumn))
                               {
+                                  g.ToList().ForEach(r => r[DGV_MERGE_COLUMN_NAME] = false);
                                   g.Skip(1).ToList().ForEach(r => r[DGV_MERGE_COLUMN_NAME] = true);
                               }
 
