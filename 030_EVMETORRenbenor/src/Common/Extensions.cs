@@ -218,10 +218,9 @@ namespace EVMETOR.Renbenor.Common
                                 {
                                     object childValue = null;
                                     // A row cell is DBNull, never null, for a missing value, so
-                                    // this test always passes; TryConvert then turns DBNull into
-                                    // null.
+                                    // DBNull is tested as well and leaves the child value null.
                                     var data = row[childProp.Name];
-                                    if (data != null)
+                                    if (data != null && !(data is DBNull))
                                     {
                                         // Nullable child properties go through Convert.ChangeType
                                         // on the underlying type, which throws for DBNull; other
@@ -290,8 +289,11 @@ namespace EVMETOR.Renbenor.Common
         {
             // The text is encoded as ASCII, so non-ASCII characters become '?' before hashing; the
             // output is 32 uppercase hex characters.
-            MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
-            byte[] hash = md5.ComputeHash(ASCIIEncoding.ASCII.GetBytes(text));
+            byte[] hash;
+            using (MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider())
+            {
+                hash = md5.ComputeHash(ASCIIEncoding.ASCII.GetBytes(text));
+            }
             StringBuilder sb = new StringBuilder();
             for (int i = 0; i < hash.Length; i++)
             {
