@@ -9,7 +9,7 @@ namespace EVMETOR.Renbenor.Device.Balance
     public class ACS15AJJ : BalanceBase
     {
        [DllImport("acs15ajj_myport.dll", EntryPoint = "read_standard")]
-        public static extern int read_standard(char[] str);
+        public static extern int read_standard([In, Out] char[] str);
        
         public override string GetName()
 	    {
