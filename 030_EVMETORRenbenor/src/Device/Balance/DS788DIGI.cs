@@ -57,10 +57,11 @@ namespace EVMETOR.Renbenor.Device.Balance
             }
             else if (buffer.Length > 0 && buffer.IndexOf('\n') >= 8)
             {
-                // The weight is read from the last 9 characters of the buffer, so the final frame
-                // wins when several have arrived. Its first 7 characters are the value; for
+                // The weight is read from the 9 characters ending at the last line break, so the final
+                // complete frame wins when several have arrived. Its first 7 characters are the value; for
                 // "0012.34\r\n" that gives "0012.34".
-                buffer = buffer.Substring(buffer.Length - 9, 9);
+                int lastEnd = buffer.LastIndexOf('\n');
+                buffer = buffer.Substring(lastEnd - 8, 9);
                 buffer = buffer.Substring(0, 7);
                 // A leading '1' in the value field is treated as the overload flag.
                 if (buffer.Substring(0, 1) == "1")
