@@ -108,7 +108,7 @@ namespace EVMETOR.Renbenor.Device.Balance
                 // The weight field is the 7 characters from index 4, trimmed. A leading "1" in it
                 // is reported as overflow.
                 strxzhl1 = strxzhl1.Substring(4, 7).Trim();
-                if (strxzhl1.Substring(0, 1) == "1")
+                if (strxzhl1.StartsWith("1", StringComparison.Ordinal))
                 {
                     retmsg = "重量溢出！";
                     return false;
