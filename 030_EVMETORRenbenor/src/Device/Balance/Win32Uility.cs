@@ -15,10 +15,10 @@ namespace EVMETOR.Renbenor.Device.Balance
         /// page in names or paths may not survive.
         /// </summary>
         [DllImport(@"Libraries\TransferEth.dll")]
-        public static extern long Transfer_Ethernet(string szTrfout);
+        public static extern int Transfer_Ethernet(string szTrfout);
 
         [DllImport(@"Libraries\Transfereth_new.dll")]
-        public static extern long Transfer_Ethernet_EX(string szTrfout, int nKey);
+        public static extern int Transfer_Ethernet_EX(string szTrfout, int nKey);
 
         [DllImport(@"Libraries\Pethnet.dll")]
         public static extern int addprice(int hWnd, string addr, string filename);
