@@ -155,6 +155,7 @@ namespace EVMETOR.Renbenor.Device
                 if (rtn!=0)
                 {
                     MessageBox.Show("连接客显失败！");
+                    necDisplay.Close();
                     return false;
                 }
 
