@@ -316,7 +316,7 @@ namespace EVMETOR.Renbenor.Device
             {
                 if (_printerName == "寺冈DIGI-RM5800")
                 {
-                    PrintText(_InitCmd.ToString(), 9);
+                    PrintText(Encoding.Default.GetString(_InitCmd), 9);
                 }
                 else
                 {
@@ -334,6 +334,7 @@ namespace EVMETOR.Renbenor.Device
         {
             if (_printerName == "寺冈DIGI-RM5800")
             {
+                listPrtStr = new List<PrintString>(listPrtStr);
                 for (int i = 0; i < 4;++i )
                 {
                     listPrtStr.Add(new PrintString(" \n"));
@@ -389,7 +390,7 @@ namespace EVMETOR.Renbenor.Device
                 foreach (PrintString item in listPrtStr)
                 {
                     string strPrint = item.PrtSrt + "\n";
-                    if (item.IsBigSize)
+                    if (item.IsBigSize && _printerName != "寺冈DIGI-RM5800")
                     {
                         PrintOutBig(strPrint);
                     }
