@@ -72,8 +72,10 @@ namespace EVMETOR.Renbenor.Device.Printer.LabelPrinter
             }
             catch (Exception ex)
             {
-                // Errors are only shown here, so the caller gets no failure signal and IsBreak is
-                // left unchanged.
+                // Errors are shown here, the port is closed and IsBreak is set so the caller
+                // sees the failure.
+                closeport();
+                IsBreak = true;
                 MessageBox.Show(ex.Message);
             }
         }
