@@ -1,6 +1,7 @@
 namespace EVMETOR.Renbenor.Device.Printer.LabelPrinter
 {
     using System.Runtime.InteropServices;
+    using System.Text;
     /// <summary>
     /// Base for label printer drivers: P/Invoke declarations for three vendor libraries plus the
     /// current setting. Each library keeps its own port state, so open and close calls must be
@@ -16,7 +17,7 @@ namespace EVMETOR.Renbenor.Device.Printer.LabelPrinter
         /// <param name="baudrate">波特率</param>
 
         [DllImport("bpladll.dll", EntryPoint = "BPLA_OpenCom")]
-        protected static extern int BPLA_OpenCom(string comname, long baudrate, int handshake);
+        protected static extern int BPLA_OpenCom(string comname, int baudrate, int handshake);
 
         /// <summary>
         /// 初始化串口
@@ -25,7 +26,7 @@ namespace EVMETOR.Renbenor.Device.Printer.LabelPrinter
         /// <param name="baudrate">波特率</param>
         /// <param name="timeout">超时设置</param> 
         [DllImport("bpladll.dll", EntryPoint = "BPLA_OpenComEx")]
-        protected static extern int BPLA_OpenComEx(string comname, int baudrate, int handshake, long timeout);
+        protected static extern int BPLA_OpenComEx(string comname, int baudrate, int handshake, int timeout);
 
         /// <summary>
         /// 停止串口通信，关闭串口
@@ -177,7 +178,7 @@ namespace EVMETOR.Renbenor.Device.Printer.LabelPrinter
         /// 创建恒美标签打印API
         /// </summary>
         [DllImport("WINPPLA.dll", EntryPoint = "A_CreatePrn")]
-        protected static extern long A_CreatePrn(long selection, string filename);
+        protected static extern long A_CreatePrn(int selection, string filename);
 
         /// <summary>
         /// 关闭恒美标签打印API
@@ -190,15 +191,15 @@ namespace EVMETOR.Renbenor.Device.Printer.LabelPrinter
         /// </summary>
         [DllImport("WINPPLA.dll", EntryPoint = "A_Prn_Text")]
         protected static extern long A_Prn_Text(
-                                           long startx,
-                                           long starty,
-                                           long ori,
-                                           long font,
-                                           long ztype,
-                                           long hor_factor,
-                                           long ver_factor,
-                                           long mode,
-                                           long numeric,
+                                           int startx,
+                                           int starty,
+                                           int ori,
+                                           int font,
+                                           int ztype,
+                                           int hor_factor,
+                                           int ver_factor,
+                                           int mode,
+                                           int numeric,
                                            string sdata);
 
         /// <summary>
@@ -286,7 +287,7 @@ namespace EVMETOR.Renbenor.Device.Printer.LabelPrinter
         /// 枚举USB口
         /// </summary>
         [DllImport("WINPPLA.dll", EntryPoint = "A_EnumUSB")]
-        protected static extern int A_EnumUSB(string buf);
+        protected static extern int A_EnumUSB(StringBuilder buf);
 
         /// <summary>
         /// 设置感应器模式
