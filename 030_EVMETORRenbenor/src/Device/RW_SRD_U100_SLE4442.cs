@@ -238,7 +238,7 @@ namespace EVMETOR.Renbenor.Device
 
             int icdev = getcardInfo();
 
-            StringBuilder r_string = new StringBuilder();
+            StringBuilder r_string = new StringBuilder(33);
             if (srd_4442(icdev, 32, 32, r_string) != 0)
             {
                 dv_beep(icdev, 20);
@@ -348,7 +348,7 @@ namespace EVMETOR.Renbenor.Device
 
             StringBuilder hex = new StringBuilder();
             asc_hex(asc, hex, 3);
-            byte[] pwd = System.Text.Encoding.Default.GetBytes(hex.ToString());
+            byte[] pwd = AscToBytes(asc.ToString());
 
             if (csc_4442(icdev, 3, pwd) != 0)
             {
@@ -419,7 +419,7 @@ namespace EVMETOR.Renbenor.Device
 
             StringBuilder hex = new StringBuilder();
             asc_hex(asc, hex, 3);
-            byte[] pwd = System.Text.Encoding.Default.GetBytes(hex.ToString());
+            byte[] pwd = AscToBytes(asc.ToString());
 
             if (csc_4442(icdev, 3, pwd) != 0)
             {
@@ -432,7 +432,7 @@ namespace EVMETOR.Renbenor.Device
             asc.Append("362438"); //新密码
             hex.Remove(0, hex.Length);
             asc_hex(asc, hex, 3);
-            byte[] pwd1 = System.Text.Encoding.Default.GetBytes(hex.ToString());
+            byte[] pwd1 = AscToBytes(asc.ToString());
             if (wsc_4442(icdev, 3, pwd1) != 0)
             {
                 ic_exit(icdev);
@@ -448,8 +448,15 @@ namespace EVMETOR.Renbenor.Device
                 ic_exit(icdev);
                 throw new ApplicationException("写卡失败!");
             }
-            ic_exit(icdev);
             return true;
+        }
+
+        private static byte[] AscToBytes(string asc)
+        {
+            byte[] bytes = new byte[asc.Length / 2];
+            for (int i = 0; i < bytes.Length; i++)
+                bytes[i] = Convert.ToByte(asc.Substring(i * 2, 2), 16);
+            return bytes;
         }
 
         /// <summary>
@@ -483,7 +490,7 @@ namespace EVMETOR.Renbenor.Device
         {
             int icdev = getcardInfo();
 
-            StringBuilder r_string = new StringBuilder();
+            StringBuilder r_string = new StringBuilder(33);
             if (srd_4442(icdev, 64, 32, r_string) != 0)
             {
                 dv_beep(icdev, 20);
@@ -519,7 +526,7 @@ namespace EVMETOR.Renbenor.Device
             try
             {
                 //读卡号
-                StringBuilder r_string = new StringBuilder();
+                StringBuilder r_string = new StringBuilder(33);
                 if (srd_4442(icdev, 32, 32, r_string) != 0)
                 {
                     dv_beep(icdev, 20);
@@ -577,7 +584,7 @@ namespace EVMETOR.Renbenor.Device
 
             int icdev = getcardInfo();
 
-            StringBuilder r_string = new StringBuilder();
+            StringBuilder r_string = new StringBuilder(33);
             if (srd_4442(icdev, 96, 32, r_string) != 0)
             {
                 dv_beep(icdev, 20);
@@ -641,7 +648,7 @@ namespace EVMETOR.Renbenor.Device
 
             //读卡号
 
-            StringBuilder r_string = new StringBuilder();
+            StringBuilder r_string = new StringBuilder(33);
             if (srd_4442(icdev, 32, 32, r_string) != 0)
             {
                 dv_beep(icdev, 20);
@@ -680,7 +687,7 @@ namespace EVMETOR.Renbenor.Device
             {
                 dv_beep(icdev, 20);
                 ic_exit(icdev);
-                return;
+                throw new ApplicationException("写卡失败!");
             }
             ic_exit(icdev);
         }
@@ -767,7 +774,7 @@ namespace EVMETOR.Renbenor.Device
 
                 StringBuilder hex = new StringBuilder();
                 asc_hex(asc, hex, 3);
-                byte[] pwd = System.Text.Encoding.Default.GetBytes(hex.ToString());
+                byte[] pwd = AscToBytes(asc.ToString());
                 if (csc_4442(icdev, 3, pwd) != 0)
                 {
                     throw new ApplicationException("密码校验失败! 请确认后台数据库中的IC卡标识设置正确");
@@ -778,7 +785,7 @@ namespace EVMETOR.Renbenor.Device
                 //修改密码
                 hex.Remove(0, hex.Length);
                 asc_hex(asc, hex, 3);
-                byte[] pwd1 = System.Text.Encoding.Default.GetBytes(hex.ToString());
+                byte[] pwd1 = AscToBytes(asc.ToString());
                 if (wsc_4442(icdev, 3, pwd1) != 0)
                 {
                     throw new ApplicationException("改密码失败!");
@@ -832,7 +839,7 @@ namespace EVMETOR.Renbenor.Device
                     return false;
                 }
                 //读卡号
-                StringBuilder r_string = new StringBuilder();
+                StringBuilder r_string = new StringBuilder(33);
                 if (srd_4442(icdev, 32, 32, r_string) != 0)
                 {
                     throw new ApplicationException("读卡号失败!不能写卡!");
@@ -872,6 +879,7 @@ namespace EVMETOR.Renbenor.Device
             catch(Exception exp)
             {
                 string emsg = exp.Message;
+                throw;
             }
             finally 
             {
