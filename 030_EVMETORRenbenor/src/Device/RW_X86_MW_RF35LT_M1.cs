@@ -596,8 +596,12 @@ namespace EVMETOR.Renbenor.Device
 
                 tmpBytes = new byte[16];
                 result = DeviceApi.mw_rf_write(_hDev, 8, tmpBytes); //块0
-                result = DeviceApi.mw_rf_write(_hDev, 9, tmpBytes); //块1
-                result = DeviceApi.mw_rf_write(_hDev, 10, tmpBytes); //块2
+                if (result == 0) result = DeviceApi.mw_rf_write(_hDev, 9, tmpBytes); //块1
+                if (result == 0) result = DeviceApi.mw_rf_write(_hDev, 10, tmpBytes); //块2
+                if (result != 0)
+                {
+                    throw new ApplicationException("清空卡数据失败!");
+                }
 
                 DeviceApi.mw_rf_beep(_hDev, 10); //蜂鸣
             }
@@ -755,7 +759,7 @@ namespace EVMETOR.Renbenor.Device
             }
             #endregion
 
-            byte[] CardId = new byte[16]; //块4先读取
+            byte[] CardId = new byte[33]; //块4先读取
             string str = string.Empty;
             result = rf_read_hex(_hDev, 4, CardId); // !!! 注意：此处必须使用rf_read_hex而不是mw_rf_read读出卡号
             if (result != 0)
