@@ -374,7 +374,7 @@ namespace EVMETOR.Renbenor.Device {
                         return;
                     }
                 } else {
-                    this._PortNum = 1;
+                    this._PortNum = 101;
                 }
                 //系统中串口号为：COM1-COM8,内部端口值为0-7}
                 Int16 nPortNum = Convert.ToInt16(this._PortNum - 1);
@@ -734,8 +734,11 @@ namespace EVMETOR.Renbenor.Device {
                 }
                 buffer = new byte[16]; //密码缓冲区
                 status = rf_write(this._hDev, 8, buffer);
-                status = rf_write(this._hDev, 9, buffer);
-                status = rf_write(this._hDev, 10, buffer);
+                if (status == 0) status = rf_write(this._hDev, 9, buffer);
+                if (status == 0) status = rf_write(this._hDev, 10, buffer);
+                if (status != 0) {
+                    throw new ApplicationException("回收卡失败!");
+                }
                 dv_beep(this._hDev, 10);
             } catch (Exception ex) {
                 if (this._hDev >= 0) {
