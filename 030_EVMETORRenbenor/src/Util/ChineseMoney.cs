@@ -23,9 +23,9 @@ namespace EVMETOR.Renbenor.Util
             string str4 = "";       //数字转出来的汉字
             string str5 = "";       //金额已处理掉整数的权位UT
             int p = 0;              //连续为"0"数次    
-            // The sign is dropped, so -5 and 5 give the same text. Math.Round rounds to even here,
-            // so 2.345 becomes 2.34.
-            D_Mstr_theMoney = Math.Round(Math.Abs(D_Mstr_theMoney), 2);   //四舍五入 保留小数点后两位
+            // The sign is dropped, so -5 and 5 give the same text. Math.Round rounds half away from zero here,
+            // so 2.345 becomes 2.35.
+            D_Mstr_theMoney = Math.Round(Math.Abs(D_Mstr_theMoney), 2, MidpointRounding.AwayFromZero);   //四舍五入 保留小数点后两位
             // The amount is handled in fen, so 1234.56 becomes "123456". More than 15 digits
             // returns 溢出.
             str1 = ((long)(D_Mstr_theMoney * 100)).ToString();              //将小写金额转换成整数字符串
