@@ -117,7 +117,14 @@ namespace EVMETOR.Renbenor.Util
                 rdTest.XmlResolver = null;
                 XmlDocument xMldoclist = new XmlDocument();
                 xMldoclist.XmlResolver = null;
-                xMldoclist.Load(rdTest);
+                try
+                {
+                    xMldoclist.Load(rdTest);
+                }
+                finally
+                {
+                    rdTest.Close();
+                }
                 XmlElement dElement = xMldoclist.DocumentElement;
                 // Only the first DataSet is checked; a missing DataSets, DataSet or Fields element
                 // makes this throw.
@@ -191,7 +198,7 @@ namespace EVMETOR.Renbenor.Util
                         XmlElement fieldChildNode = xmldoc.CreateElement("DataField");
                         fieldChildNode.InnerXml = parameterName;
                         fieldElement.AppendChild(fieldChildNode);
-                        fieldChildNode = xmldoc.CreateElement("rd", "TypeName", "rd");
+                        fieldChildNode = xmldoc.CreateElement("rd", "TypeName", "http://schemas.microsoft.com/SQLServer/reporting/reportdesigner");
                         fieldChildNode.InnerXml = parameterType;
                         fieldElement.AppendChild(fieldChildNode);
                         reportParametersNode.AppendChild(fieldElement);
