@@ -82,7 +82,7 @@ namespace EVMETOR.Renbenor.Util
         {
             try
             {
-                DateTime time = Convert.ToDateTime(timeValue);
+                DateTime time = DateTime.Parse(timeValue);
                 return true;
             }
             catch
@@ -131,7 +131,7 @@ namespace EVMETOR.Renbenor.Util
                     {
                         if (!string.Empty.Equals(ent.Name))
                         {
-                            if (ent.IsDirectory)//文件夹,由File.Create()创建文件路径
+                            if (ent.IsDirectory)//文件夹,在创建文件前创建其所在路径
                             {
                                 continue;
                             }
@@ -155,6 +155,7 @@ namespace EVMETOR.Renbenor.Util
                                 {
                                     continue;//释放路径必须位于解压目录之内
                                 }
+                                Directory.CreateDirectory(Path.GetDirectoryName(fullName));
 
                                 if (File.Exists(fileName))
                                 {                                    
@@ -185,6 +186,11 @@ namespace EVMETOR.Renbenor.Util
                     catch (Exception ex)
                     {
                         string ss = ex.Message;
+                        if (fs != null)
+                        {
+                            fs.Close();
+                            fs = null;
+                        }
                     }
                 }
             }
@@ -231,7 +237,10 @@ namespace EVMETOR.Renbenor.Util
 
             if (count > byteInt)
             {
-                result = System.Text.Encoding.Default.GetString(strbyte, 0, byteInt);
+                Decoder decoder = System.Text.Encoding.Default.GetDecoder();
+                char[] chars = new char[System.Text.Encoding.Default.GetMaxCharCount(byteInt)];
+                int charCount = decoder.GetChars(strbyte, 0, byteInt, chars, 0, false);
+                result = new string(chars, 0, charCount);
             }
             return result;
         }
