@@ -100,7 +100,7 @@ namespace EVMETOR.Renbenor.Util
                     arrayTemp[i] = byteout[length - 1 - i];
                 }
             }
-            return Encoding.GetEncoding("GB2312").GetString(arrayTemp); 
+            return Encoding.GetEncoding("GB2312").GetString(arrayTemp, 0, length); 
         }
 
         public static string DESEncrypt(string originalValue, string key)
@@ -128,8 +128,8 @@ namespace EVMETOR.Renbenor.Util
             }
             catch
             {
+                throw;
             }
-            return "";
         }
 
         public static string DESDecrypt(string encryptedValue, string key)
