@@ -9,7 +9,7 @@ namespace EVMETOR.Renbenor.Util
     {
         #region api设置
         [DllImport("kernel32")]
-        private static extern long WritePrivateProfileString(string strSection, string strKey, string strVal, string strFilePath);
+        private static extern int WritePrivateProfileString(string strSection, string strKey, string strVal, string strFilePath);
         [DllImport("kernel32")]
         private static extern int GetPrivateProfileString(string strSection, string strKey, string strDef, System.Text.StringBuilder retVal, int intSize, string strfilePath);
 
