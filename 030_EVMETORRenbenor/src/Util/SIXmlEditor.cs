@@ -247,10 +247,8 @@ namespace EVMETOR.Renbenor.Util
                     _currentGoupNode.AppendChild(node);
                 }
 
-                // Every successful set rewrites the whole file; a failed save is ignored and true
-                // is still returned.
-                SaveConfig();
-                return true;
+                // Every successful set rewrites the whole file; a failed save returns false.
+                return SaveConfig();
             }
 
             catch
