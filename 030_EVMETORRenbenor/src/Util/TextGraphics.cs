@@ -67,7 +67,7 @@ namespace EVMETOR.Renbenor.Util
             IntPtr originalFont = WinApi.SelectObject(this.graphicsHandle, hGDIFont);
             int originalBkMode = WinApi.SetBkMode(this.graphicsHandle, WinApi.TRANSPARENT);
             // Alpha is forced to 0 so the high byte of the colour value is zero.
-            int originalTextColor = WinApi.SetTextColor(this.graphicsHandle, Color.FromArgb(0, foreColor.R, foreColor.G, foreColor.B).ToArgb());
+            int originalTextColor = WinApi.SetTextColor(this.graphicsHandle, Color.FromArgb(0, foreColor.B, foreColor.G, foreColor.R).ToArgb());
             // Example: text measured at 80 x 16 and drawn at (10, 20) gets the rect (10, 20, 90,
             // 36).
             Size stringSize = this.MeassureTextInternal(text);
