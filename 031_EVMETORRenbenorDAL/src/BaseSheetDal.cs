@@ -307,10 +307,11 @@ namespace EVMETOR.Renbenor.DAL
             //主表SQL
             IBaseDal masterDal = GetMasterSheetDal(transNo);
 
-            // The using block disposes the transaction. UpdateSheet and DeleteSheet instead close
-            // and dispose the connection in finally.
+            // The using block disposes the transaction. As in UpdateSheet and DeleteSheet, the
+            // connection is closed and disposed in finally.
             using (System.Data.IDbTransaction trans = DBHelper.BeginSQLTrans())
             {
+                System.Data.IDbConnection conn = trans.Connection;
                 try
                 {
                     //拥有子实体的单据需要先插入主细单，拥有主细单的查询主细单的单据
@@ -374,6 +375,14 @@ namespace EVMETOR.Renbenor.DAL
                     Logger.Instance.Error(ex);
                     trans.Rollback();
                     throw new Exception(ex.Message);
+                }
+                finally
+                {
+                    if (conn != null && conn.State != ConnectionState.Closed)
+                    {
+                        conn.Close();
+                        conn.Dispose();
+                    }
                 }
             }
         }
