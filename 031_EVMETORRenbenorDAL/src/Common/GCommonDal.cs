@@ -328,8 +328,8 @@ namespace EVMETOR.Renbenor.DAL.Common
             if (whereSentense.Length > 0)
             {
                 strSql.Append(whereSentense);
-                strSql.Append(" and pay_flag='2'");
-                strSql.Append("  OR ( t_bd_payment_info.pay_flag = '3' AND t_bd_payment_info.pay_way = 'RMB' )");  //包含总公司已删除的记录
+                strSql.Append(" and (pay_flag='2'");
+                strSql.Append("  OR ( t_bd_payment_info.pay_flag = '3' AND t_bd_payment_info.pay_way = 'RMB' ))");  //包含总公司已删除的记录
                 return DBHelper.GetData(strSql.ToString(), parameters);
             }
             else
