@@ -495,10 +495,11 @@ namespace EVMETOR.Renbenor.DAL
         /// <param name="cmdText">查询语句</param>  
         public static SqlDataReader GetBlobReader(String cmdText)
         {
+            SqlConnection conn = null;
             try
             {
                 //实例化连接对象
-                SqlConnection conn = new SqlConnection(ConnectionString);
+                conn = new SqlConnection(ConnectionString);
                 //实例化Command对象
                 SqlCommand cmd = conn.CreateCommand();
                 cmd.CommandText = cmdText;
@@ -510,6 +511,10 @@ namespace EVMETOR.Renbenor.DAL
             catch (Exception ex)
             {
                 Logger.Instance.Error(cmdText, ex);
+                if (conn != null)
+                {
+                    conn.Close();
+                }
                 return null;
             }
         }
@@ -639,7 +644,7 @@ namespace EVMETOR.Renbenor.DAL
                     {
                         trans.Rollback();
                     }
-                    return 0;
+                    return -1;
                 }
             }
         }
@@ -682,7 +687,7 @@ namespace EVMETOR.Renbenor.DAL
                 catch (Exception ex)
                 {
                     Logger.Instance.Error(SQLString, ex);
-                    return 0;
+                    throw;
                 }
             }
         }
@@ -767,6 +772,7 @@ namespace EVMETOR.Renbenor.DAL
                     catch (Exception ex)
                     {
                         Logger.Instance.Error(storedProcName, ex);
+                        throw;
                     }
                 }
                 return result;
@@ -847,7 +853,7 @@ namespace EVMETOR.Renbenor.DAL
             {
                 foreach (SqlParameter parameter in cmdParms)
                 {
-                    if ((parameter.Value != null))
+                    if ((parameter.Value != null) || (parameter.Direction != ParameterDirection.Input))
                     {
                         cmd.Parameters.Add(parameter);
                     }
@@ -1148,6 +1154,7 @@ namespace EVMETOR.Renbenor.DAL
             catch (Exception ex)
             {
                 Logger.Instance.Error(selectSql, ex);
+                throw;
             }            
             return table;
         }
@@ -1233,6 +1240,7 @@ namespace EVMETOR.Renbenor.DAL
                     foreach (SqlServerParam param in lstSqlServerParam)
                     {
                         result = -1;
+                        isRetFlag = false;
                         command.CommandText = param.CommandText;
                         if (param.IsStore)
                         {
@@ -1255,7 +1263,7 @@ namespace EVMETOR.Renbenor.DAL
                             }
                         }
                         result = command.ExecuteNonQuery();
-                        if (result < 0)
+                        if (result < 0 && !param.IsStore)
                         {
                             throw new Exception("影响行数为0，执行失败!");
                         }
