@@ -175,11 +175,18 @@ namespace EVMETOR.Renbenor.DAL.EF
                     var reader = cmd.ExecuteReader();
                     // The reader is fully read by ToList before it is closed; output parameter
                     // values are only filled in once the reader is closed.
-                    var result = context.Translate<TEntity>(reader).ToList();
-                    for (int i = 0; i < result.Count; i++)
-                        result[i] = AttachEntityToContext(result[i]);
-                    //close reader
-                    reader.Close();
+                    List<TEntity> result;
+                    try
+                    {
+                        result = context.Translate<TEntity>(reader).ToList();
+                        for (int i = 0; i < result.Count; i++)
+                            result[i] = AttachEntityToContext(result[i]);
+                    }
+                    finally
+                    {
+                        //close reader
+                        reader.Close();
+                    }
 
                     // The connection opened above is left open for the context to reuse.
                     return result;
