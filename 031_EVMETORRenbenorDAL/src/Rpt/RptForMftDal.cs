@@ -433,7 +433,7 @@ namespace EVMETOR.Renbenor.DAL.Rpt
             FROM    t_ms_sheet_master m ,
                     t_ms_sheet_detail d
             WHERE   m.sheet_no = d.sheet_no
-                    AND ( m.order_man LIKE @p5 )
+                    AND ( ISNULL(m.order_man,'') LIKE @p5 )
                     AND m.trans_no = 'ME'
                     AND ( m.work_date BETWEEN @p1
                                       AND     @p2 )
@@ -1039,7 +1039,7 @@ namespace EVMETOR.Renbenor.DAL.Rpt
                     RTRIM(t_ms_sheet_detail.item_no) AS item_no ,
                     t_ms_sheet_detail.real_qty ,
                  --   t_ms_sheet_detail.valid_price ,
-                    t_ms_sheet_detail.sub_amt/t_ms_sheet_detail.real_qty  AS valid_price ,
+                    t_ms_sheet_detail.sub_amt/NULLIF(t_ms_sheet_detail.real_qty,0)  AS valid_price ,
                     t_ms_sheet_detail.tax ,
                     t_ms_sheet_detail.sale_price ,
                     t_ms_sheet_detail.memo ,
