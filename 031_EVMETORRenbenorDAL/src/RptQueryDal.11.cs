@@ -257,10 +257,10 @@ namespace EVMETOR.Renbenor.DAL
                                         from t_im_sheet_master
                                         where  approve_flag=1 and trans_no in ('AP')   
                                                and oper_date between @begionDate and @endDate  
-                                               AND d_branch_no = @branch_no
+                                               AND branch_no = @branch_no
                                                AND sheet_no NOT IN (  select ISNULL(voucher_no,'') from t_im_sheet_master where trans_no IN ('DO') AND approve_flag=1)");
-                // This adds a second condition on d_branch_no, so it narrows the exact match above
-                // and never widens it. Both must hold.
+                // This adds a condition on d_branch_no alongside the exact branch_no match above,
+                // so it narrows the result and never widens it. Both must hold.
                 if (!string.IsNullOrEmpty(model.D_branchNo))
                 {
                     strSql.Append(" AND d_branch_no LIKE @d_branch_no");
