@@ -101,9 +101,9 @@ namespace EVMETOR.Renbenor.DAL
                 // payment four times. Sale and payment rows are matched on flow_no, branch_no and
                 // oper_id, and both sides must fall inside the date range. Only sale rows with
                 // flow_id 1 take part, so each flow contributes through one sale line before
-                // DISTINCT. Unlike the sale-line query, card_no and sale_man are compared without
-                // isnull here. A payment with a NULL card number or salesperson is excluded even
-                // when those criteria are empty. The pay_way name subquery must return at most one
+                // DISTINCT. As in the sale-line query, card_no and sale_man are compared through
+                // isnull here. A payment with a NULL card number or salesperson is kept when
+                // those criteria are empty. The pay_way name subquery must return at most one
                 // row per pay_way among pay_flag '0' and '1', or the statement fails at run time.
                 string strSql = @"SELECT DISTINCT
                                         t_rm_payflow.flow_id ,
@@ -154,10 +154,10 @@ namespace EVMETOR.Renbenor.DAL
                                         AND ( t_rm_payflow.oper_id = t_rm_saleflow.oper_id )
                                         AND ( t_rm_saleflow.flow_id = 1 )
                                         AND t_rm_payflow.oper_id LIKE @operId
-                                        AND t_rm_payflow.sale_man LIKE @saleman
+                                        AND isnull(t_rm_payflow.sale_man,'') LIKE @saleman
                                         AND ( t_rm_saleflow.item_no LIKE @itemNo )
                                         AND t_rm_saleflow.flow_no LIKE @posno
-                                        AND t_rm_payflow.card_no LIKE @cardid
+                                        AND isnull(t_rm_payflow.card_no,'') LIKE @cardid
                                         AND t_rm_saleflow.sell_way LIKE @transNo
                                         AND ( t_rm_saleflow.flow_no LIKE @flowno )
                                         AND t_rm_payflow.pay_way LIKE @payway
@@ -503,8 +503,8 @@ namespace EVMETOR.Renbenor.DAL
                 // rows ('C') as 0. An amount of 100 at rate 0.5 gives 50. A pay way with no
                 // pay_flag '0' or '1' type has NULL rate and pay_flag. Such rows show as
                 // non-transaction receipts with a NULL converted amount. The join to
-                // t_rm_salespe_info adds no columns but can repeat payment rows when a flow has
-                // several order rows, and that repetition inflates the sums.
+                // t_rm_salespe_info adds no columns and matches at most one row per flow, so it
+                // does not repeat payment rows.
                 string strSql = @" 
                                 select t.branch_no,t.branch_name,t.oper_id,t.oper_name,
                                 (case when t.sell_way = 'A' then '销售' when t.sell_way = 'B' then '退货' when t.sell_way = 'C' then '赠送' else t.sell_way end )sell_way,
@@ -536,7 +536,7 @@ namespace EVMETOR.Renbenor.DAL
                                 else  a.sell_way end  ) as sell_way, 
                                 sum(a.pay_amount) as real_amt
                                 FROM t_rm_payflow a  left join t_bd_payment_info b on (a.pay_way = b.pay_way ) and ( b.pay_flag in ('0','1')) 
-                                left join (select pay_flag,flow_no,pay_way from t_rm_salespe_info  ) c on (a.flow_no = c.flow_no)
+                                left join (select distinct flow_no from t_rm_salespe_info  ) c on (a.flow_no = c.flow_no)
                                 WHERE  ( a.oper_id LIKE @operId )  and                                  
                                 ( a.oper_date BETWEEN @beginDate AND @endDate ) and
                                 ( a.branch_no like @branchNo ) 
