@@ -180,9 +180,9 @@ namespace EVMETOR.Renbenor.DAL
 
                 // The query expects @beginDate, @endDate, @operId and @branchNo.
                 SqlParameter[] parameter = GetParam(model);
-                // There is no tie-breaker on pos_no or time, so rows with the same branch and
-                // operator can come back in any order between pages.
-                dataModel.OrderStr = " branch_no asc,oper_id asc";
+                // Date, pos_no and start time break ties, so rows with the same branch and
+                // operator keep a fixed order between pages.
+                dataModel.OrderStr = " branch_no asc,oper_id asc,oper_date asc,pos_no asc,start_time asc";
                 return GCommonDal.GetPagingData(dataModel, strSql, parameter);
                           
             }
@@ -330,9 +330,9 @@ namespace EVMETOR.Renbenor.DAL
 
                 // The query expects the date, item, class, branch, supplier and brand patterns.
                 SqlParameter[] parameter = GetParam(model);
-                // Rows also split by oper_date, but the date is not part of the order, so rows
-                // with the same branch and item have no fixed order between pages.
-                dataModel.OrderStr = "branch_no asc, item_no asc";
+                // Rows also split by oper_date, so the date is part of the order and rows
+                // with the same branch and item keep a fixed order between pages.
+                dataModel.OrderStr = "branch_no asc, item_no asc, oper_date asc";
                 return GCommonDal.GetPagingData(dataModel, strSql, parameter);
             }
             catch (Exception ex)
@@ -595,7 +595,7 @@ namespace EVMETOR.Renbenor.DAL
                 // shows as "默认营业员".
                 string strSql = @"  
                     select branch_no,branch_name,sale_id,
-                            sale_name=isnull((select top 1 sale_name from t_rm_saleman where  sale_id=t.sale_id),'默认营业员'),
+                            sale_name=isnull((select top 1 sale_name from t_rm_saleman where (branch_no=t.branch_no or branch_no = 'ALL') and sale_id=t.sale_id),'默认营业员'),
                             item_no,item_name, 
                             sale_Money, porfit_amt,dpfm_amt,
 		                    (case when sale_Money = 0 or sale_Money is null then 0 else porfit_amt/sale_Money end) as porfit_rate,
