@@ -99,10 +99,10 @@ namespace EVMETOR.Renbenor.DAL
                 }
                 else
                 {
-                    // In exact mode ItemNo must not be null, because Trim is called on it. When it
-                    // is blank, no item condition is added and only the supplier and rights
+                    // In exact mode ItemNo may be null. When it is null or
+                    // blank, no item condition is added and only the supplier and rights
                     // filters apply.
-                    if (model.ItemNo.Trim().Length != 0)
+                    if (!string.IsNullOrWhiteSpace(model.ItemNo))
                         sql.Append("  (item_no=@itemNoEq or item_name=@itemNoEq or item_rem=@itemNoEq ) and");
                 }
                 // This filter is always present and ends the where chain that the branches above
