@@ -293,9 +293,9 @@ namespace EVMETOR.Renbenor.DAL
          sum(a.sale_qty-abs(a.ret_qty) + a.giv_qty)  as sum_qty, 	
          sum(a.sale_amt-abs(a.ret_amt) ) as sum_amt 
 	FROM 	t_bd_branch_info b,             
-            t_bd_base_code c right join t_bd_item_info d on c.code_id = d.item_brand ,
+            t_bd_base_code c right join t_bd_item_info d on c.code_id = d.item_brand and c.type_no = 'PP' ,
             t_rm_daysum a 
-   WHERE c.type_no = 'PP' AND d.item_clsno IN ( SELECT   item_clsno  FROM  t_sys_data_grant
+   WHERE d.item_clsno IN ( SELECT   item_clsno  FROM  t_sys_data_grant
                 WHERE    oper_id = @oper_id ) and
 	     ( a.branch_no = b.branch_no ) and
          ( a.item_no = d.item_no ) and  
@@ -399,12 +399,11 @@ GROUP BY isnull(a.branch_no, '其它'),
          sum(case when a.sell_way = 'A' then a.sale_qnty  else 0 end) - sum(case when a.sell_way = 'B' then abs(a.sale_qnty)  else 0 end) + sum(case when a.sell_way = 'C' then a.sale_qnty  else 0 end) as sum_qnty,
          sum(case when a.sell_way = 'A' then a.sale_money  else 0 end) - sum(case when a.sell_way = 'B' then abs(a.sale_money)  else 0 end) as sum_money
 	FROM 	t_bd_branch_info b,             
-            t_bd_base_code c right join t_bd_item_info d on c.code_id = d.item_brand ,
+            t_bd_base_code c right join t_bd_item_info d on c.code_id = d.item_brand and c.type_no = 'PP' ,
 			t_rm_saleflow a,
-			t_rm_saleman e,
+			( SELECT sale_id, MAX(sale_name) AS sale_name FROM t_rm_saleman GROUP BY sale_id ) e,
 			t_pc_branch_price f
-   WHERE    c.type_no = 'PP' and
-            e.sale_id = a.sale_man and
+   WHERE    e.sale_id = a.sale_man and
 			( left(a.branch_no,3) = b.branch_no ) and  
             ( a.item_no = d.item_no ) and
             a.item_no = f.item_no and
