@@ -164,7 +164,7 @@ WHERE   ( t_rm_vip_acclist.ope_date BETWEEN @beginDate
 --                          FROM      t_sys_operator
 --                          WHERE     oper_id = @oper_id
 --                        ) = '0' ) )
-        AND ( t_bd_branch_info.branch_clsno LIKE '%' )
+        AND ( ISNULL(t_bd_branch_info.branch_clsno, '') LIKE '%' )
         AND ( t_rm_vip_acclist.card_id LIKE @card_id )
         AND ( t_rm_vip_acclist.branch_no LIKE @branch_no )
         AND ( t_rm_vip_acclist.ralvibex_num <> 0 )
