@@ -59,11 +59,9 @@ namespace EVMETOR.FOOD.Client.Modules
             // as a general Money column.
             dgvSearch.Add("money1", "差额", 100, AlignmentMethod.Right, false, GlobalFormatType.Money, PriceGrantType.Purchase);
           
-           // Unlike the lines after it, this call passes no trailing false, so it takes the Add
-           // default for that argument.
-           dgvSearch.Add("old_vip2", "原会员价2", 100, AlignmentMethod.Right, false, GlobalFormatType.Price, PriceGrantType.VIP1);
             // From here on the trailing false is passed for the extra member and wholesale price
             // tiers, unlike the main price columns above.
+           dgvSearch.Add("old_vip2", "原会员价2", 100, AlignmentMethod.Right, false, GlobalFormatType.Price, PriceGrantType.VIP1, false);
             dgvSearch.Add("new_vip2", "新会员价2", 100, AlignmentMethod.Right, false, GlobalFormatType.Price, PriceGrantType.VIP1, false);
             dgvSearch.Add("old_vip3", "原会员价3", 100, AlignmentMethod.Right, false, GlobalFormatType.Price, PriceGrantType.VIP1, false);
             dgvSearch.Add("new_vip3", "新会员价3", 100, AlignmentMethod.Right, false, GlobalFormatType.Price, PriceGrantType.VIP1, false);
