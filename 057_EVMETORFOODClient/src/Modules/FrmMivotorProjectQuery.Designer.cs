@@ -105,7 +105,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucdtEnd.CustomFormat = "yyyy-MM-dd";
             this.ucdtEnd.DateValue = new System.DateTime(2012, 12, 22, 23, 59, 59, 0);
             this.ucdtEnd.EndDate = true;
-            this.ucdtEnd.Format = System.Windows.Forms.DateTimePickerFormat.Short;
+            this.ucdtEnd.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
             this.ucdtEnd.IsEnable = true;
             this.ucdtEnd.Location = new System.Drawing.Point(15, 63);
             this.ucdtEnd.Name = "ucdtEnd";
