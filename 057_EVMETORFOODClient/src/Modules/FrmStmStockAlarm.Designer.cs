@@ -117,7 +117,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(1021, 537);
             this.Name = "FrmStmStockAlarm";
-            this.Text = "商品销售流水";
+            this.Text = "库存告警";
             this.pnlCondition.ResumeLayout(false);
             this.pnlQuerry.ResumeLayout(false);
             this.pnlContent.ResumeLayout(false);
