@@ -203,7 +203,7 @@ namespace EVMETOR.FOOD.Client.Modules {
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(1021, 537);
             this.Name = "FrmMivotorSpecQuery";
-            this.Text = "商品汇总";
+            this.Text = "促销方案查询";
             this.pnlCondition.ResumeLayout(false);
             this.pnlCondition.PerformLayout();
             this.pnlQuerry.ResumeLayout(false);
