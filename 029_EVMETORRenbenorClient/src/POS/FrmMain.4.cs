@@ -341,6 +341,11 @@ namespace EVMETOR.Renbenor.Client.POS
                     }
                     ItemBll itemBll = new ItemBll(Global.GParam.IsItemQLocal, Global.GParam.IsShowColorSize);
                     t_rm_saleflow drow = itemBll.GetItemInfo(Global.GSale.BranchNo, Global.GParam.BottleItemNo, iSaleBottleQty, Global.GParam.IsShowItemFullName);
+                    if (drow == null)
+                    {
+                        MsgBox.Show("瓶子货号不存在！");
+                        return false;
+                    }
                     // The unit price is replaced with the configured deposit, so the memo shows
                     // count times deposit, e.g. 12 bottles at 0.50 gives 6.00.
                     drow.sale_price = Global.GParam.BottleDeposit; //设置实际瓶子押金单价
