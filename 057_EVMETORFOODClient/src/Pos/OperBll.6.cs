@@ -1417,7 +1417,7 @@ namespace EVMETOR.FOOD.Client.Pos
 
 
             #region 合并商品相同记录
-            if (GParam.IsSumItem && this._frmMain.BindingSaleFlow.Count > 0)
+            if (GParam.IsSumItem && this._frmMain.BindingSaleFlow.Count > 0 && saleflow.allow_flag != "1")
             {
                 #region 日志
                 if (GLog.IsRecordItemSLog)
