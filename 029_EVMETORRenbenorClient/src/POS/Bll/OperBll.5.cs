@@ -574,15 +574,15 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
                     };
                     if (saleJc.item_oo)
                         retIsStock = true;
-                    // Lines with a held quantity of 0 are not saved, but split items are still
-                    // added for combined items.
+                    // Lines with a held quantity of 0 are not saved, and split items are added
+                    // for combined items only when the line is kept.
                     if (SIString.TryDec(row["jc_qnty"]) > 0)
                     {
                         lstSaleJc.Add(saleJc);
                     }
 
                     //如果是已拆组商品，则把拆分的小计的情况拼入机动
-                    if (saleJc.item_flag == "1")
+                    if (saleJc.item_flag == "1" && SIString.TryDec(row["jc_qnty"]) > 0)
                         AddSplitItem(saleJc, lstSaleJc, ref retIsStock);
                 }
 
