@@ -268,9 +268,13 @@ namespace EVMETOR.FOOD.Client.Pos
                         + (itemSale.item_no ?? string.Empty).Replace("'", "''") + "'");
                     if (rows.Length > 0)
                     {
-                        decimal soueceQty = SIString.TryDec(rows[0]["sale_qty"]);
-                        // This compares only the new entry against the first matching row of the
-                        // source sheet. Other lines of the same item are not counted here.
+                        // The new entry is compared against all matching rows of the source
+                        // sheet summed.
+                        decimal soueceQty = 0;
+                        foreach (DataRow row in rows)
+                        {
+                            soueceQty += SIString.TryDec(row["sale_qty"]);
+                        }
                         if (Math.Abs(retNum) > Math.Abs(soueceQty))
                         {
                             _frmMain.ShowMessage("输入的商品数量大于["
