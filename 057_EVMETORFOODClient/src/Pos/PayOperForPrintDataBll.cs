@@ -382,21 +382,20 @@ namespace EVMETOR.FOOD.Client.Pos
                 {
                     if (item.pay_way == "SHP")
                     {
-                        // SHP amounts are summed before the change check, so an SHP row after the
-                        // row that ends the loop is not counted. _shpAmt is a field and is never
+                        // SHP amounts of every row are summed. _shpAmt is a field and is never
                         // reset, so a second call on the same instance adds onto the earlier sum.
                         _shpAmt += item.pay_amount;
                     }
 
-                    // The first row with sell_way D becomes the change row itself and stops the
-                    // scan.
-                    if (item.sell_way == "D")
+                    // The first row with sell_way D or with change becomes the change row; the
+                    // scan goes on for the SHP sum.
+                    if (chgPayflow == null && item.sell_way == "D")
                     {
                         chgPayflow = item;
-                        break;
+                        continue;
                     }
 
-                    if (item.chg_amt != 0)
+                    if (chgPayflow == null && item.chg_amt != 0)
                     {
                         chgPayflow = (t_rm_payflow)item.Clone();
                         // A coin rate of 0 or less is treated as 1, and this is also written back
@@ -405,7 +404,7 @@ namespace EVMETOR.FOOD.Client.Pos
                         if (item.coin_rate <= 0) item.coin_rate = 1;
                         chgPayflow.pay_amount = item.chg_amt / item.coin_rate;
                         chgPayflow.convert_amt = item.chg_amt;
-                        break;
+                        continue;
                     }
                 }
 
