@@ -191,6 +191,7 @@ namespace EVMETOR.Renbenor.Client.POS.Bll.Promote
             FrmSpecPH fSpecPH = new FrmSpecPH(hitList, "9", false, totalMoney);
             fSpecPH.ShowDialog();
             List<t_rm_spec_price> listSelected = fSpecPH.ListPromoteSelected;
+            fSpecPH.Dispose();
 
             if (listSelected.Count < 1)
             {
