@@ -553,7 +553,7 @@ namespace EVMETOR.Renbenor.Client.POS.Bll.Base
                     continue;
                 }
 
-                if (ls_ralvibex_flag == "1" && saleflow.vip_ralvibex_flag == "0")
+                if (ls_ralvibex_flag == "1" && saleflow.vip_ralvibex_flag == "0" && IsVipitem_point == "1")
                 { //VIP商品不积分
                     continue;
                 }
@@ -587,14 +587,13 @@ namespace EVMETOR.Renbenor.Client.POS.Bll.Base
             limitAmt = SIString.TryDec(GetVipRefValue(_vipType, "pos_bytiem_score"));
             limitNum = SIString.TryDec(GetVipRefValue(_vipType, "pos_bytiem_limit"));
             // Rule 2 awards one fixed count per receipt once the eligible amount exceeds the
-            // threshold in magnitude. A negative amount gives the negated threshold value instead
-            // of the count.
+            // threshold in magnitude. A negative amount gives the negated count.
             if (Math.Abs(_totalAmt) > Math.Abs(limitAmt))
             {
                 if (limitAmt <= 0)
                     _totalPoints = 0;
                 else if (_totalAmt < 0)
-                   _totalPoints = -limitAmt;
+                   _totalPoints = -limitNum;
                 else
                     _totalPoints = limitNum;
             }
@@ -1304,7 +1303,7 @@ namespace EVMETOR.Renbenor.Client.POS.Bll.Base
                 {
                     if (_birthday.Value.Day == day1)
                     {
-                        _birthDayPoint = _totalPoints * li_vip_birthday_num;
+                        _birthDayPoint = _totalPt * li_vip_birthday_num;
                         _operDes += "会员生日[" + li_vip_birthday_num.ToString() + "]倍";
                     }
                 }
@@ -1314,7 +1313,7 @@ namespace EVMETOR.Renbenor.Client.POS.Bll.Base
             {//按月积分
                 if (_birthday.Value.Month == month1)
                 {
-                    _birthDayMonPoint = _totalPoints * li_vip_birthday_n_m;
+                    _birthDayMonPoint = _totalPt * li_vip_birthday_n_m;
                     _operDes += "生日当月[" + li_vip_birthday_n_m.ToString() + "]倍";
                 }
             }
