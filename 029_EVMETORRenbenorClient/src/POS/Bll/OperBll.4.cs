@@ -363,6 +363,7 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
             decimal totalPrice = 0;
             WddBll wddBll = new WddBll();
             DataTable dt = wddBll.GetWddSaleRow(GSale.BranchNo, sheetNo);
+            List<t_rm_saleflow> wddItems = new List<t_rm_saleflow>();
             if (dt != null && dt.Rows.Count > 0)
             {
                 foreach (DataRow row in dt.Rows)
@@ -374,7 +375,7 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
                         item.sale_price = SIString.TryDec(row["price"]);
                         item.sale_money = SIString.TryDec(row["price"]) * item.sale_qnty;
                         totalPrice += item.sale_money;
-                        _frmMain.ListSaleFlow.Add(item);
+                        wddItems.Add(item);
                     }
                     else
                     {
@@ -382,6 +383,10 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
                         return false;
                     }
                 }
+            }
+            foreach (t_rm_saleflow wddItem in wddItems)
+            {
+                _frmMain.ListSaleFlow.Add(wddItem);
             }
             _frmMain.WddCusName = frm.WddCusName;
             _frmMain.WddCusTel = frm.WddCusTel;
