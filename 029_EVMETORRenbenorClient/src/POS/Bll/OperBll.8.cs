@@ -116,11 +116,16 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
             {
                 string errorMsg = string.Empty;
                 // The change payment is saved only when the delivery record insert succeeds; if
-                // the insert returns false nothing is paid out, nothing is printed and the sale is
-                // kept.
+                // the insert returns false or the payment save fails, nothing is printed and the
+                // sale is kept.
                 if (_SalecustSendBll.CusSend_Insert(saleCust))
                 {
-                    payOper.SaveData(ref errorMsg);
+                    if (!payOper.SaveData(ref errorMsg))
+                    {
+                        frmPay.Close();
+                        _frmMain.ShowMessage("保存流水失败！");
+                        return false;
+                    }
                 }
                 else
                 {
