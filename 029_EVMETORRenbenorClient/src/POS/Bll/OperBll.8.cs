@@ -270,6 +270,7 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
 
                 //交易事务操作
                 IDbTransaction conn = CommBll.BeginSQLTrans();
+                IDbConnection dbConn = conn.Connection;
                 try
                 {
                     // The payment row goes in its own transaction; the delivery flag is updated
@@ -285,10 +286,10 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
                 }
                 finally
                 {
-                    if (conn.Connection != null && conn.Connection.State == ConnectionState.Open)
+                    if (dbConn != null && dbConn.State == ConnectionState.Open)
                     {
-                        conn.Connection.Close();
-                        conn.Connection.Dispose();
+                        dbConn.Close();
+                        dbConn.Dispose();
                     }
                 }
 
@@ -347,6 +348,7 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
                 }
                 //交易事务操作
                 IDbTransaction conn = CommBll.BeginSQLTrans();
+                IDbConnection dbConn = conn.Connection;
                 try
                 {
                     saleBillBll.SavePosBill(true, saleFlowList, payFlowList, conn);
@@ -359,10 +361,10 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
                 }
                 finally
                 {
-                    if (conn.Connection != null && conn.Connection.State == ConnectionState.Open)
+                    if (dbConn != null && dbConn.State == ConnectionState.Open)
                     {
-                        conn.Connection.Close();
-                        conn.Connection.Dispose();
+                        dbConn.Close();
+                        dbConn.Dispose();
                     }
                 }
 
