@@ -169,7 +169,7 @@ FROM t_rm_saleflow  where   branch_no =@branchNo   and (flow_no like @posID OR f
                                         c.sale_price ,
                                         cost_price ,
                                         sale_qnty = SUM(c.sale_qnty + ISNULL(t.ret_qty, 0)) ,
-                                        sale_money = SUM(c.sale_money + ISNULL(t.ret_qty, 0) * c.sale_qnty) ,
+                                        sale_money = SUM(c.sale_money + ISNULL(t.ret_qty, 0) * c.sale_price) ,
                                         sell_way = ( CASE WHEN sell_way = 'C' THEN '赠送'
                                                           WHEN sell_way = 'B' THEN '退货'
                                                           WHEN sell_way = 'A' THEN '销售'
@@ -201,8 +201,7 @@ FROM t_rm_saleflow  where   branch_no =@branchNo   and (flow_no like @posID OR f
                                                                      WHERE  @FlowNo = payflow.voucher_no
                                                                             AND saleflow.flow_no = payflow.flow_no )
                                                     GROUP BY saleflow.item_no ,
-                                                            saleflow.sale_price ,
-                                                            saleflow.flow_no
+                                                            saleflow.sale_price
                                                   ) t ON T.item_no = c.item_no
                                                          AND T.sale_price = c.sale_price
                                         INNER JOIN t_bd_item_info a ON c.item_no = a.item_no
