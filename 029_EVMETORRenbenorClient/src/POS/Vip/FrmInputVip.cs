@@ -118,7 +118,10 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
             else if (e.KeyData == Keys.F2)
             {
                 // Passing nulls works because btnConvert_Click does not use its arguments.
-                btnConvert_Click(null, null);
+                if (EVMETOR.Renbenor.Common.Global.GVip.IsMLVipM1)
+                {
+                    btnConvert_Click(null, null);
+                }
             }
             else if (e.KeyData == Keys.Enter)
             {
