@@ -164,11 +164,10 @@ namespace EVMETOR.Renbenor.Client.POS.Transfer
             DateTime dtStart = _threadModel.DtStart;
             DateTime dtEnd = _threadModel.DtEnd;
             List<UploadTableModel> lstUploadTableModel = new List<UploadTableModel>();
-            // Steps one calendar day at a time from the start date, both ends included.
-            // TimeSpan.Days drops partial days, so start yesterday 10:00 and end today 09:00 gives
-            // Days = 0. Only yesterday's files are queued, although the time filter below would
-            // also accept rows from today.
-            for (int i = 0; i <= (dtEnd - dtStart).Days; i++)
+            // Steps one calendar day at a time from the start date, both ends included. Only the
+            // date parts are compared, so start yesterday 10:00 and end today 09:00 still queues
+            // both yesterday's and today's files.
+            for (int i = 0; i <= (dtEnd.Date - dtStart.Date).Days; i++)
             {
                 string fileName = string.Format("{0}\\RenbenorData\\saleflow{1}.txt", Application.StartupPath, dtStart.AddDays(i).ToString("yyyyMMdd"));
                 // The day's payflow and acclist files are queued only when that day's saleflow
@@ -263,7 +262,7 @@ namespace EVMETOR.Renbenor.Client.POS.Transfer
                             string result = string.Empty;
                             if (cmd.CommandText.Equals("p_saleflow_upload"))
                             {
-                                result = cmd.Parameters["@outParam"].SqlValue.ToString();
+                                result = Convert.ToString(cmd.Parameters["@outParam"].Value);
                             }
                             // A non-empty output value counts as success even if no rows were
                             // affected. Otherwise zero affected rows throws, which rolls back the
