@@ -256,7 +256,7 @@ namespace EVMETOR.FOOD.Transfer
                             // so reading it for the other procedures would fail the indexer
                             // lookup.
                             if (sqlCmd.CommandText.Equals("p_saleflow_upload"))
-                                outParam = sqlCmd.Parameters["@outParam"].SqlValue.ToString();
+                                outParam = Convert.ToString(sqlCmd.Parameters["@outParam"].Value);
                             // A non-empty output value is stored as a primary key, so later rows
                             // with that same flow number are skipped. Only when no output comes
                             // back does a zero row count count as a failure.
