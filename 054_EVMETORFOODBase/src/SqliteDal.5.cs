@@ -471,7 +471,7 @@ namespace EVMETOR.FOOD.Base
             "disp_price = @disp_price,disp_total = @disp_total, disp_paid = @disp_paid, disp_chge = @disp_chge,func_sound = @func_sound, " +
             "sound_cmd1 = @sound_cmd1,sound_cmd2 = @sound_cmd2, sound_cmd3 = @sound_cmd3 where dev_name = @dev_name";
 
-            _posItemHelper.ExecuteSql(sql,
+            int OprCount = _posItemHelper.ExecuteSql(sql,
                 new SQLiteParameter("@dev_name", displayer.dev_name),
                 new SQLiteParameter("@port_type", displayer.port_type),
                 new SQLiteParameter("@baudrate", displayer.baudrate),
@@ -500,9 +500,8 @@ namespace EVMETOR.FOOD.Base
                 new SQLiteParameter("@sound_cmd1", displayer.sound_cmd1),
                 new SQLiteParameter("@sound_cmd2", displayer.sound_cmd2),
                 new SQLiteParameter("@sound_cmd3", displayer.sound_cmd3));
-            // The affected-row count is not checked, so this returns true even when no row has
-            // this dev_name.
-            return true;
+            // True only when a row with this dev_name was updated.
+            return OprCount > 0;
         }
 
         public bool DelPosDisplayer(t_sys_pos_display displayer)
