@@ -402,11 +402,11 @@ namespace EVMETOR.FOOD.Base
         public List<t_bd_item_cls> GetItemClsInfo()
         {
             // Selects classes that hold weighed items (measure_flag 1 or 2), plus the classes
-            // named by the first two characters of those items' class codes.
+            // named by the first two or four characters of those items' class codes.
             string strSql = @" SELECT  item_clsno,item_clsname FROM t_bd_item_cls
                                  where item_clsno in (SELECT  item_clsno FROM t_bd_item_info where ( measure_flag = '1' or measure_flag = '2' )  )
                                 or item_clsno  in (SELECT  left(item_clsno,2) FROM t_bd_item_info where ( measure_flag = '1' or measure_flag = '2' ))
-                                or item_clsno  in (SELECT  left(('****'+item_clsno),4) FROM t_bd_item_info where ( measure_flag = '1' or measure_flag = '2' ))
+                                or item_clsno  in (SELECT  left((item_clsno+'****'),4) FROM t_bd_item_info where ( measure_flag = '1' or measure_flag = '2' ))
                                 ";
             DataTable dt = DBHelper.GetData(strSql);
             List<t_bd_item_cls> lsItemCls = new List<t_bd_item_cls>();
