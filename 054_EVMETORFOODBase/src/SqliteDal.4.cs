@@ -401,9 +401,10 @@ namespace EVMETOR.FOOD.Base
         public decimal GetRetItemNum(string branchNo, string flowNo, string itemNo)
         {
             // Returned quantity is found through payment rows whose voucher_no equals the original
-            // receipt number and whose sell_way is 'B'. Those rows are joined to sale lines by
-            // flow_no and limited to the given item.
-            string strSql = "SELECT SUM(T2.SALE_QNTY)  FROM T_RM_PAYFLOW T1,T_RM_SALEFLOW T2  WHERE T1.FLOW_NO=T2.FLOW_NO AND  T1.VOUCHER_NO=@VOUCHER_NO AND T1.SELL_WAY='B' AND T2.ITEM_NO =@ITEM_NO AND T1.BRANCH_NO LIKE @BRANCH_NO ";
+            // receipt number and whose sell_way is 'B'. Sale lines of those flows are matched by
+            // flow_no, once each however many payment rows a flow has, and limited to the given
+            // item.
+            string strSql = "SELECT SUM(T2.SALE_QNTY)  FROM T_RM_SALEFLOW T2  WHERE T2.ITEM_NO =@ITEM_NO AND T2.FLOW_NO IN (SELECT T1.FLOW_NO FROM T_RM_PAYFLOW T1 WHERE T1.VOUCHER_NO=@VOUCHER_NO AND T1.SELL_WAY='B' AND T1.BRANCH_NO LIKE @BRANCH_NO) ";
             // The branch number is matched as a prefix because "%" is appended. Any branch_no
             // starting with branchNo qualifies, and an empty branchNo matches every branch.
             object ret = _posSaleHelper.GetSingle(strSql, new SQLiteParameter("@BRANCH_NO", branchNo + "%"),
