@@ -320,6 +320,16 @@ namespace EVMETOR.FOOD.Base
             string ww;
             try
             {
+                // tare and packweight are converted for every row first, so a bad value throws
+                // before the old rows are deleted.
+                foreach (DataRow dr in dt.Rows)
+                {
+                    if (dr.RowState != DataRowState.Deleted)
+                    {
+                        Convert.ToDecimal(dr["tare"].ToString());
+                        Convert.ToDecimal(dr["packweight"].ToString());
+                    }
+                }
                 // The delete runs as its own statement before the inserts. If an insert fails
                 // afterward, the table keeps only the rows inserted up to that point.
                 result = _posItemHelper.ExecuteSql("DELETE FROM t_rm_balance");
