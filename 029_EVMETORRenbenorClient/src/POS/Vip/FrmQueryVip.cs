@@ -646,6 +646,7 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
         {
             FrmVipInfo frm = new FrmVipInfo();
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         private void btnGetIC_Click(object sender, EventArgs e)
