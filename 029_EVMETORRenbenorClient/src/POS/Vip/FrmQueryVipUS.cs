@@ -177,6 +177,7 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
         {
             FrmVipInfo frm = new FrmVipInfo();
             frm.ShowDialog();
+            frm.Dispose();
         }
         #endregion
 
