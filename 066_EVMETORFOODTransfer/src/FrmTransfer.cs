@@ -389,8 +389,19 @@ namespace EVMETOR.FOOD.Transfer
                 }
             }
             // This runs only when every table either succeeded or was skipped, and before the
-            // window closes.
-            _downloadBll.CheckAndRedownload(_storeNo, _posId);
+            // window closes. An exception here is logged and reported, and the buttons are
+            // re-enabled with the window left open.
+            try
+            {
+                _downloadBll.CheckAndRedownload(_storeNo, _posId);
+            }
+            catch (Exception ex)
+            {
+                WriteTestLog("下载数据失败,详细信息 :" + ex.Message);
+                MsgBox.Show("下载数据失败，详细信息如下: \r\n" + ex.Message);
+                Invoke(new RefreshDelegate(Refersh), (object)new object[] { (object)(true), (object)(false) });
+                return;
+            }
             messageProgDelegate(String.Format("下载结束..."), 100, "");
             // Passing true, true closes the window, which here marks a sync that finished.
             Invoke(new RefreshDelegate(Refersh), (object)new object[] { (object)(true), (object)(true) });
