@@ -384,8 +384,19 @@ namespace EVMETOR.FOOD.Transfer
                     }
                 }
                 // Runs once, after every table in the list has been attempted, including any
-                // tables that were skipped.
-                _downloadBll.CheckAndRedownload(_storeNo, _posId);
+                // tables that were skipped. An exception here is logged and reported, and the
+                // controls are re-enabled with the window left open.
+                try
+                {
+                    _downloadBll.CheckAndRedownload(_storeNo, _posId);
+                }
+                catch (Exception ex)
+                {
+                    WriteTestLog("下载数据失败,详细信息 :" + ex.Message);
+                    MsgBox.Show("下载数据失败，详细信息如下: \r\n" + ex.Message);
+                    this.Invoke(new RefreshDelegate(Refersh), new object[] { new object[] { true, false } });
+                    return;
+                }
                 MafThreadMessageProg(string.Format("下载结束..."), 100, "");
             }
             #endregion
