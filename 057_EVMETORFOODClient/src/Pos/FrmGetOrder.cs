@@ -368,8 +368,8 @@ namespace EVMETOR.FOOD.Client.Pos
             }
 
             // Refund mode is detected by the title text, so changing the title string in the
-            // constructor stops these fields from being locked. The memo fields stay enabled, but
-            // edits to them are not returned because GetOrderInfo exits early.
+            // constructor stops these fields from being locked. The memo fields are locked too,
+            // since GetOrderInfo exits early and would not return edits to them.
             if (lbTitle.Text == "订金返还")
             {
                 txtCusNo.Enabled = false;
@@ -378,6 +378,8 @@ namespace EVMETOR.FOOD.Client.Pos
                 txtCusAddr.Enabled = false;
                 txtCusTel.Enabled = false;
                 txtAmount.Enabled = false;
+                txtMemo1.Enabled = false;
+                txtMemo2.Enabled = false;
             }
         }
         #endregion
