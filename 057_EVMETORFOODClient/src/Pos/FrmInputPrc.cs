@@ -87,10 +87,11 @@ namespace EVMETOR.FOOD.Client.Pos
             _isRetType = rdoDiscount.Checked ? 0 : 1;
             _isRetValue = discount;
 
-            // Runs after both result fields are assigned, so a value over 99999 leaves IsRetType
-            // and IsRetValue set even though the dialog stays open.
+            // Runs after both result fields are assigned, so a value over 99999 resets IsRetType
+            // to -1 to mark it as not accepted.
             if (Math.Abs(_isRetValue) > 99999)
             {
+                _isRetType = -1;
                 MsgBox.Show("数值不能大于99999！");
                 return false;
             }            
