@@ -18,8 +18,8 @@ namespace EVMETOR.FOOD.Client.Pos
         }
 
         /// <summary>
-        /// The pay-way list must have at least one entry, because setting SelectedIndex to 0 on an
-        /// empty list throws.
+        /// The first pay way is selected only when the list has at least one entry, because setting
+        /// SelectedIndex to 0 on an empty list throws.
         /// </summary>
         public FrmPrilevo()
         {
@@ -30,7 +30,8 @@ namespace EVMETOR.FOOD.Client.Pos
             CBBPay.ValueMember = "pay_way";
             CBBPay.DisplayMember = "pay_name";
             CBBPay.DataSource = payBll.GetPayWayInfoPrilevo();
-            CBBPay.SelectedIndex = 0;
+            if (CBBPay.Items.Count > 0)
+                CBBPay.SelectedIndex = 0;
         }
 
         protected override void btnOK_Click(object sender, EventArgs e)
