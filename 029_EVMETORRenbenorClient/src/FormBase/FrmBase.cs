@@ -206,7 +206,7 @@ namespace EVMETOR.Renbenor.Client.FormBase
 					c.IsPrint = printFlag[i] == "Y" ? true : false;
 					c.HeadText = colName[i];
 					int width = c.Width;
-					if (colWith[i].Is(out width) && width > 1000)
+					if (!colWith[i].Is(out width) || width > 1000)
 					{
 						width = c.Width;//如果>1000，说明有问题，保持原宽度不变。
 					}
