@@ -19,9 +19,9 @@ namespace EVMETOR.Renbenor.Common
             {
                 int rc;
 
-                // Only the last character of the port name is parsed, so "COM3" gives 3 and
-                // "COM12" gives 2; a name that does not end in a digit makes int.Parse throw.
-                rc = LockFunc.checkSX3500(int.Parse(sissli_port.Substring(sissli_port.Length - 1, 1)), sissll_baud);
+                // The trailing digits of the port name are parsed, so "COM3" gives 3 and
+                // "COM12" gives 12; a name that does not end in a digit makes int.Parse throw.
+                rc = LockFunc.checkSX3500(int.Parse(sissli_port.Substring(sissli_port.TrimEnd('0', '1', '2', '3', '4', '5', '6', '7', '8', '9').Length)), sissll_baud);
                 // Any nonzero code other than -1 to -6 falls through to return true, so only these
                 // listed codes count as a failed check.
                 if (rc != 0)
