@@ -17,9 +17,9 @@ namespace EVMETOR.FOOD.Device
         {
             if (pdjType.Equals("SX3500"))
             {
-                // The COM number is the last character of the port name, so "COM1" gives 1 but
-                // "COM12" gives 2; a non-digit throws FormatException.
-                int status = LockInfo.checkSX3500(int.Parse(sissli_port.Substring(sissli_port.Length-1,1)), sissll_baud);
+                // The COM number is the trailing digits of the port name, so "COM1" gives 1 and
+                // "COM12" gives 12; a name without them throws FormatException.
+                int status = LockInfo.checkSX3500(int.Parse(sissli_port.Substring(sissli_port.TrimEnd('0', '1', '2', '3', '4', '5', '6', '7', '8', '9').Length)), sissll_baud);
                 // A nonzero status outside -1 to -6 shows nothing and still falls through to
                 // return true.
                 if (status != 0)
