@@ -854,10 +854,10 @@ namespace EVMETOR.FOOD.Client.Modules
 
             string strError = null;
 
-            // int.Parse on the last character throws when it is not a digit. The "NONE" default
+            // int.Parse on the trailing digits throws when there are none. The "NONE" default
             // ends in 'E', so an unset port throws here rather than reaching the error table
             // below.
-            iRetValue = LockInfo.checkSX3500(int.Parse(sissli_port.Substring(sissli_port.Length - 1, 1)), sissll_baud);
+            iRetValue = LockInfo.checkSX3500(int.Parse(sissli_port.Substring(sissli_port.TrimEnd('0', '1', '2', '3', '4', '5', '6', '7', '8', '9').Length)), sissll_baud);
             if (iRetValue != 0)//非法盘点机
             {
                 // Only the codes listed below stop the download. Any other non-zero return leaves
@@ -1126,10 +1126,9 @@ namespace EVMETOR.FOOD.Client.Modules
             string errMeg = "";
 
             int sissgl_port;
-            // Only the last character of the port name is read, and here it stays one-based, so
-            // "COM3" gives 3. A non-digit last character falls back to port 1. "COM12" is read as
-            // 2.
-            if (!int.TryParse(sissli_port.Substring(sissli_port.Length - 1), out sissgl_port))
+            // The trailing digits of the port name are read, and here they stay one-based, so
+            // "COM3" gives 3 and "COM12" gives 12. A name without them falls back to port 1.
+            if (!int.TryParse(sissli_port.Substring(sissli_port.TrimEnd('0', '1', '2', '3', '4', '5', '6', '7', '8', '9').Length), out sissgl_port))
                 sissgl_port = 1;
             // A name not listed here leaves param empty, and that empty command is still sent.
             switch (name)
@@ -1579,11 +1578,10 @@ namespace EVMETOR.FOOD.Client.Modules
             string errMeg = "";
 
             int sissgl_port;
-            // Only the last character of the port name is read, and it is lowered by one to give a
-            // zero-based port, so "COM3" gives 2. If that character is not a digit, TryParse
-            // leaves the out value at 0 and no decrement is made, so the first port is used. A
-            // port such as "COM12" is read as 2 and becomes 1.
-            if (int.TryParse(sissli_port.Substring(sissli_port.Length - 1), out sissgl_port))
+            // The trailing digits of the port name are read, and lowered by one to give a
+            // zero-based port, so "COM3" gives 2 and "COM12" gives 11. If there are none, TryParse
+            // leaves the out value at 0 and no decrement is made, so the first port is used.
+            if (int.TryParse(sissli_port.Substring(sissli_port.TrimEnd('0', '1', '2', '3', '4', '5', '6', '7', '8', '9').Length), out sissgl_port))
                 sissgl_port -= 1;
             // A name not listed here leaves the remote file name empty.
             switch (name)
