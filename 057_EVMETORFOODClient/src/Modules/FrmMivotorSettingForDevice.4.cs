@@ -585,10 +585,9 @@ namespace EVMETOR.FOOD.Client.Modules
 
             bool getItemSubNo = bll.GetSelectItemSubNo();
 
-            // The port number is taken from the last character of the port setting only. If the
-            // port name ends in a non-digit, such as the default "NONE", int.Parse throws, and a
-            // two-digit port loses its first digit.
-            int i = EVMETOR.Renbenor.Common.LockInfo.checkSX3500(int.Parse(local_port.Substring(local_port.Length - 1, 1)), sissll_baud);
+            // The port number is taken from the trailing digits of the port setting. If the
+            // port name ends in a non-digit, such as the default "NONE", int.Parse throws.
+            int i = EVMETOR.Renbenor.Common.LockInfo.checkSX3500(int.Parse(local_port.Substring(local_port.TrimEnd('0', '1', '2', '3', '4', '5', '6', '7', '8', '9').Length)), sissll_baud);
             // A non-zero result stops the send only for the codes handled below. Any other
             // non-zero value goes on to build and send the file.
             if (i != 0)
