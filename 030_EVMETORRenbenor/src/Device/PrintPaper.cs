@@ -775,7 +775,7 @@ namespace EVMETOR.Renbenor.Device
                                 strItemNo += strGift;
                             }
                         }
-                        if (PrintInfo.ItemLen < Encoding.Default.GetByteCount(strLine))
+                        if (PrintInfo.ItemLen < Encoding.Default.GetByteCount(strItemNo))
                         {
                             strItemNo = PrintString.PrintStrAlign(strItemNo, PrintInfo.ItemLen, ContentAlignment.MiddleLeft);
                         }
