@@ -70,9 +70,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Scale
 
             if (tempStr.Length > 0 && tempStr.IndexOf("\n") >= 8)
             {
-                // Takes the last nine characters, meaning the newest frame, and keeps its first
-                // seven as the weight. This assumes the buffer ends with that frame's line ending.
-                tempStr = tempStr.Substring(tempStr.Length - 9, 9);
+                // Takes the nine characters ending at the last newline, meaning the newest
+                // complete frame, and keeps its first seven as the weight.
+                tempStr = tempStr.Substring(tempStr.LastIndexOf("\n") - 8, 9);
                 tempStr = tempStr.Substring(0, 7);
 
                 if (tempStr.Substring(0, 1) == "1")
