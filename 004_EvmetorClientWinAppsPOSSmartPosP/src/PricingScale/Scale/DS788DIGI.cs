@@ -70,7 +70,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.PricingScale.Scale
             }
             if (strTemp.Length > 0 && strTemp.IndexOf('\n') >= 8)
             {
-                strTemp = strTemp.Substring(strTemp.Length - 9, 9);
+                strTemp = strTemp.Substring(strTemp.LastIndexOf('\n') - 8, 9);
                 strTemp = strTemp.Substring(0, 7);
                 if (strTemp.Substring(0, 1) == "1")
                 {
