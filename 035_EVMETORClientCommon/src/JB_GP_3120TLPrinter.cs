@@ -140,7 +140,10 @@ namespace EVMETOR.Client.Common
             }
             catch (Exception ex)
             {
-                // Errors are shown and not rethrown, and the port is not closed on this path.
+                // Errors are shown and not rethrown; the port is closed and IsBreak is set so the
+                // caller sees the failure.
+                LabelPrinter.closeport();
+                this.IsBreak = true;
                 System.Windows.Forms.MessageBox.Show(ex.Message);
             }
         }
@@ -307,13 +310,14 @@ namespace EVMETOR.Client.Common
                 y += PrinterSetting.RowHeight + blanky;
 
                 LabelPrinter.windowsfont(start_x, y, PrinterSetting.RowHeight, 0, 0, 0, "宋体", priceTagData.Note);
-                // Port errors are handled as in PrintLabel, and the port stays open if anything
-                // throws.
+                // Port errors are handled as in PrintLabel.
                 LabelPrinter.printlabel("1", "1");
                 LabelPrinter.closeport();
             }
             catch (Exception ex)
             {
+                LabelPrinter.closeport();
+                this.IsBreak = true;
                 System.Windows.Forms.MessageBox.Show(ex.Message);
             }
 
