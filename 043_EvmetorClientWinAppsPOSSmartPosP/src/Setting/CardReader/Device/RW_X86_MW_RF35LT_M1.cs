@@ -584,9 +584,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
                 }
 
                 buffer = new byte[16];
-                CloudUtil.mw_rf_write(_hDev, 8, buffer);        // 写入卡ID...
-                CloudUtil.mw_rf_write(_hDev, 9, buffer);        // 写入卡金额...
-                CloudUtil.mw_rf_write(_hDev, 10, buffer);       // 写入密码...
+                if (CloudUtil.mw_rf_write(_hDev, 8, buffer) != 0        // 写入卡ID...
+                    || CloudUtil.mw_rf_write(_hDev, 9, buffer) != 0     // 写入卡金额...
+                    || CloudUtil.mw_rf_write(_hDev, 10, buffer) != 0)   // 写入密码...
+                {
+                    throw new ApplicationException("抹卡失败!");
+                }
 
                 CloudUtil.mw_rf_beep(_hDev, 10);
             }
@@ -884,7 +887,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
             }
 
             // 读会员ID...
-            byte[] buffer = new byte[16];
+            byte[] buffer = new byte[33];
             res = rf_read_hex(_hDev, 4, buffer);
             if (res != 0)
             {
