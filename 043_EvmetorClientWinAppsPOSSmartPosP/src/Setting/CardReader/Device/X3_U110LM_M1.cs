@@ -542,8 +542,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
 
                 buffer = new byte[16];
                 slot = rf_write(_hDev, 8, buffer);
-                slot = rf_write(_hDev, 9, buffer);
-                slot = rf_write(_hDev, 10, buffer);
+                if (slot == 0) slot = rf_write(_hDev, 9, buffer);
+                if (slot == 0) slot = rf_write(_hDev, 10, buffer);
+                if (slot != 0)
+                {
+                    throw new ApplicationException("抹卡失败!");
+                }
                 dv_beep(_hDev, 10);
             }
             catch (Exception ex)
