@@ -176,7 +176,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
         public string GetCardId()
         {
             Int32 hDevice = this.getcardInfo();
-            StringBuilder row_data = new StringBuilder();
+            StringBuilder row_data = new StringBuilder(33);
             if (srd_4442(hDevice, 32, 32, row_data) != 0)
             {
                 dv_beep(hDevice, 20);
@@ -236,7 +236,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
 
             #region 取得密码
             Int32 hDevice = this.getcardInfo();
-            StringBuilder row_data_Pass = new StringBuilder();
+            StringBuilder row_data_Pass = new StringBuilder(33);
             if (srd_4442(hDevice, 64, 32, row_data_Pass) != 0)
             {
                 dv_beep(hDevice, 20);//蜂鸣器
@@ -272,7 +272,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
             try
             {
                 #region 读卡号
-                StringBuilder row_data = new StringBuilder();
+                StringBuilder row_data = new StringBuilder(33);
                 if (srd_4442(hDevice, 32, 32, row_data) != 0)
                 {
                     dv_beep(hDevice, 20);
@@ -326,7 +326,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
         {
             #region 余额
             Int32 hDevice = this.getcardInfo();
-            StringBuilder row_data = new StringBuilder();
+            StringBuilder row_data = new StringBuilder(33);
             if (srd_4442((Int16)hDevice, 96, 32, row_data) != 0)
             {
                 dv_beep(hDevice, 20);//蜂鸣器
@@ -389,7 +389,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
                 }
 
                 #region 读卡号
-                StringBuilder row_data = new StringBuilder();
+                StringBuilder row_data = new StringBuilder(33);
                 if (srd_4442(readerDeviceKey, 32, 32, row_data) != 0)
                 {
                     dv_beep(readerDeviceKey, 20);
@@ -428,7 +428,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
                 {
                     dv_beep(readerDeviceKey, 20);//蜂鸣器
                     ic_exit(readerDeviceKey);//读卡器退出
-                    return;//写失败
+                    throw new ApplicationException("写卡失败!");
                 }
                 ic_exit(readerDeviceKey);//读卡器退出
             }
@@ -591,7 +591,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
                     }
 
                     #region 读卡号
-                    StringBuilder row_data = new StringBuilder();
+                    StringBuilder row_data = new StringBuilder(33);
                     if (srd_4442(readerDeviceKey, 32, 32, row_data) != 0)
                     {
                         throw new ApplicationException("读卡号失败!不能写卡!");
@@ -892,7 +892,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
                 ic_exit(icdev);
                 throw new ApplicationException("写卡失败!");
             }
-            ic_exit(icdev);
             return true;//写成功
         }
         #endregion
