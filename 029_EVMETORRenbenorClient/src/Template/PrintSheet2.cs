@@ -1300,7 +1300,14 @@ namespace EVMETOR.Renbenor.Client.Template
                 System.Xml.XmlDocument reportXml = new System.Xml.XmlDocument();
                 reportXml.XmlResolver = null;
 
-                reportXml.Load(xmlRef);
+                try
+                {
+                    reportXml.Load(xmlRef);
+                }
+                finally
+                {
+                    xmlRef.Close();
+                }
 
                 // Assumes a DataSets/DataSet/Fields path and reads only the first DataSet. If any
                 // element is missing, this line throws NullReferenceException.
@@ -1387,7 +1394,7 @@ namespace EVMETOR.Renbenor.Client.Template
                     pitemNode.InnerXml = parameterName;
                     isExitParNode1.AppendChild(pitemNode);
 
-                    pitemNode = reportXmlDoc.CreateElement("rd", "TypeName", "rd");
+                    pitemNode = reportXmlDoc.CreateElement("rd", "TypeName", "http://schemas.microsoft.com/SQLServer/reporting/reportdesigner");
                     pitemNode.InnerXml = parameterType;
                     isExitParNode1.AppendChild(pitemNode);
 
