@@ -391,9 +391,9 @@ namespace EVMETOR.FOOD.Client.Modules
             StringBuilder m2 = new StringBuilder();
             string strformName = "";
             int li_port = 0;
-            // The port index is the last character of the port name minus one, for example "COM3"
-            // gives 3 - 1 = 2. For "NONE" the last character is not a digit, so the index stays 0.
-            if (int.TryParse(sissli_port.Substring(sissli_port.Length - 1), out li_port))
+            // The port index is the trailing digits of the port name minus one, for example "COM3"
+            // gives 3 - 1 = 2. "NONE" has no trailing digits, so the index stays 0.
+            if (int.TryParse(sissli_port.Substring(sissli_port.TrimEnd('0', '1', '2', '3', '4', '5', '6', '7', '8', '9').Length), out li_port))
             {
                 li_port--;
             }
