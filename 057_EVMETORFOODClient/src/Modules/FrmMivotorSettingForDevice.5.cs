@@ -35,9 +35,9 @@ namespace EVMETOR.FOOD.Client.Modules
             string str1 = "";
 
             int Port;//端口
-            // Only the last character of the port name is parsed, so "COM1" gives 1 and "COM12"
-            // gives 2; a name ending in a non-digit falls back to port 1.
-            if (!int.TryParse(sissli_port.Substring(sissli_port.Length - 1), out Port))
+            // The trailing digits of the port name are parsed, so "COM1" gives 1 and "COM12"
+            // gives 12; a name ending in a non-digit falls back to port 1.
+            if (!int.TryParse(sissli_port.Substring(sissli_port.TrimEnd('0', '1', '2', '3', '4', '5', '6', '7', '8', '9').Length), out Port))
             {
                 Port = 1;
             }
