@@ -452,9 +452,9 @@ WHERE   ISNULL(t1.pay_way, t2.pay_way) = t3.pay_way";
                                             (case t_rm_plan_master.range_flag when 'A' then '全场' when 'B' then '品牌' when 'C' then '类别'  else '商品' end)  as range_name,
                                             t_rm_plan_master.oper_branch,
                                             dbo.fn_get_branch_name(t_rm_plan_master.oper_branch) as branch_name
-                                   from t_rm_plan_master left join t_rm_plan_branch on(t_rm_plan_master.plan_no = t_rm_plan_branch.plan_no)
-                                   where (t_rm_plan_branch.branch_no like @branchNo) 
-                                     and (t_rm_plan_branch.plan_no like @FlowNo)
+                                   from t_rm_plan_master
+                                   where exists (select 1 from t_rm_plan_branch where t_rm_plan_branch.plan_no = t_rm_plan_master.plan_no and t_rm_plan_branch.branch_no like @branchNo) 
+                                     and (t_rm_plan_master.plan_no like @FlowNo)
                                      and (t_rm_plan_master.begin_date <= @endDate and t_rm_plan_master.end_date >= @beginDate )
                                      and (t_rm_plan_master.approve_flag like @approveFlag)
                                      and (t_rm_plan_master.rule_no like @transNo )
