@@ -259,9 +259,8 @@ union all
         {
             try
             {
-                // Because the WHERE clause filters on t_rm_plan_branch columns, master rows
-                // without a branch row are dropped, so the LEFT JOIN behaves like an inner join. A
-                // plan linked to several branches appears once per branch.
+                // Master rows without a matching branch row are dropped. A plan linked to several
+                // branches appears once.
                 string sql = @" select t_rm_plan_master.plan_no,
                                             t_rm_plan_master.plan_name,
                                             t_rm_plan_master.plan_memo,
@@ -283,9 +282,9 @@ union all
                                             (case t_rm_plan_master.range_flag when 'A' then '全场' when 'B' then '品牌' when 'C' then '类别'  else '商品' end)  as range_name,
                                             t_rm_plan_master.oper_branch,
                                             dbo.fn_get_branch_name(t_rm_plan_master.oper_branch) as branch_name
-                                   from t_rm_plan_master left join t_rm_plan_branch on(t_rm_plan_master.plan_no = t_rm_plan_branch.plan_no)
-                                   where (t_rm_plan_branch.branch_no like @branchNo) 
-                                     and (t_rm_plan_branch.plan_no like @FlowNo)
+                                   from t_rm_plan_master
+                                   where exists (select 1 from t_rm_plan_branch where t_rm_plan_branch.plan_no = t_rm_plan_master.plan_no and t_rm_plan_branch.branch_no like @branchNo) 
+                                     and (t_rm_plan_master.plan_no like @FlowNo)
                                      and (t_rm_plan_master.oper_date > @beginDate and t_rm_plan_master.oper_date < @endDate )
                                      and (t_rm_plan_master.approve_flag like @approveFlag)
                                      and (t_rm_plan_master.rule_no like @transNo )
