@@ -371,7 +371,7 @@ namespace EVMETOR.FOOD.DAL
                 // rates return 0 instead of dividing when sale_Money is 0 or NULL.
                 string strSql = string.Format(@"  
                     select t.branch_no,branch_name,t.sale_id,
-                            sale_name=isnull((select top 1 sale_name from t_rm_saleman where  sale_id=t.sale_id),'默认营业员'),
+                            sale_name=isnull((select top 1 sale_name from t_rm_saleman where (branch_no=t.branch_no or branch_no = 'ALL') and sale_id=t.sale_id),'默认营业员'),
                             t.item_no,item_name, 
                             sale_Money, porfit_amt,dpfm_amt = ISNULL(tc.deduct_amt, 0) ,
 		                    (case when sale_Money = 0 or sale_Money is null then 0 else porfit_amt/sale_Money end) as porfit_rate,
