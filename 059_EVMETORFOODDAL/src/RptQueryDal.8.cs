@@ -423,12 +423,11 @@ namespace EVMETOR.FOOD.DAL
         {
             try
             {
-                // The outer query looks up the name again by sale_id only. This replaces the
-                // branch-aware name worked out in the inner query, so with TOP 1 a salesperson who
-                // exists in several branches may get any one of those names.
+                // The outer query looks up the name again, by branch or 'ALL' as in the inner
+                // query, so a salesperson who exists in several branches gets this branch's name.
                 string strSql = @"  
                          select branch_no,branch_name,sale_id,
-                            sale_name=isnull((select top 1 sale_name from t_rm_saleman where  sale_id=t.sale_id),'默认营业员'), 
+                            sale_name=isnull((select top 1 sale_name from t_rm_saleman where (branch_no=t.branch_no or branch_no = 'ALL') and sale_id=t.sale_id),'默认营业员'), 
                             sale_Money, porfit_amt,dpfm_amt,
 		                    (case when sale_Money = 0 or sale_Money is null then 0 else porfit_amt/sale_Money end) as porfit_rate,
 		                    (case when sale_Money = 0 or sale_Money is null then 0 else dpfm_amt/sale_Money end) as dpfm_rate
