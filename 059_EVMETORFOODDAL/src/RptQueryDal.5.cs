@@ -521,7 +521,7 @@ namespace EVMETOR.FOOD.DAL
                                 else  a.sell_way end  ) as sell_way, 
                                 sum(a.pay_amount) as real_amt
                                 FROM t_bd_payment_info b left join t_rm_payflow a on (a.pay_way = b.pay_way )
-                                left join t_rm_salespe_info c on (a.flow_no = c.flow_no)
+                                left join (select distinct flow_no from t_rm_salespe_info  ) c on (a.flow_no = c.flow_no)
                                 WHERE  ( a.oper_id LIKE @operId ) and 
                                 ( b.pay_flag in ('0','1')) and 
                                 ( a.oper_date BETWEEN @beginDate AND @endDate ) and
