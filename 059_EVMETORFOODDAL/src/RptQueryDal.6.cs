@@ -544,8 +544,9 @@ FROM    ( SELECT    a.branch_no ,
 			                ";
                 // Only @beginDate, @endDate, @operId and @branchNo are used by this statement.
                 SqlParameter[] parameters = this.GetParam(model);
-                // Ordering uses the oper_id alias, not cashier_id.
-                dataModel.DefaultOrder = " branch_no asc,oper_id asc";
+                // Ordering uses the oper_id alias, not cashier_id. Date, pos_no and start time
+                // break ties, so rows keep a fixed order between pages.
+                dataModel.DefaultOrder = " branch_no asc,oper_id asc,oper_date asc,pos_no asc,start_time asc";
                 // Paging is applied around this statement.
                 return GCommonDal.GetPagingData(dataModel, sql, parameters);
             }
