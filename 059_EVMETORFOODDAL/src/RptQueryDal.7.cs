@@ -85,7 +85,7 @@ namespace EVMETOR.FOOD.DAL
                 SqlParameter[] parms = GetParam(model);
                 // These names refer to output columns of the query, so renaming an alias in the
                 // select list means changing this too.
-                dataModel.DefaultOrder = "branch_no asc, item_no asc";
+                dataModel.DefaultOrder = "branch_no asc, item_no asc, oper_date asc";
 
                 //调用Common层的GetPagingData进行数据的动态分页  
                 return GCommonDal.GetPagingData(dataModel, strSql, parms);
