@@ -167,7 +167,7 @@ namespace EVMETOR.Renbenor.Client
         {
             string str = "";
             // ExceptionObject need not be an Exception, so error can be null here; the form below
-            // still dereferences it.
+            // allows for that.
             System.Exception error = e.ExceptionObject as System.Exception;
             string strDateInfo = "出现应用程序未处理的异常：" + System.DateTime.Now.ToString() + "\r\n";
             if (error != null)
@@ -188,7 +188,7 @@ namespace EVMETOR.Renbenor.Client
             GLogger.WriteTxtLog(str);
 
             //这里未处理好的时候，让它继续启动，用户就能继续操作，而不需要关闭
-            FrmError fe = new FrmError(error.Message, (error.TargetSite != null && error.TargetSite.ReflectedType != null) ? error.TargetSite.ReflectedType.Name : "", error.TargetSite != null ? error.TargetSite.Name : "", error.StackTrace, str);
+            FrmError fe = new FrmError(error != null ? error.Message : str, (error != null && error.TargetSite != null && error.TargetSite.ReflectedType != null) ? error.TargetSite.ReflectedType.Name : "", error != null && error.TargetSite != null ? error.TargetSite.Name : "", error != null ? error.StackTrace : "", str);
 
             if (System.Windows.Forms.Application.OpenForms.Count > 0)
             {
