@@ -195,9 +195,9 @@ namespace EVMETOR.FOOD.Client
             }
             //写到日志里
             GLogger.WriteTxtLog(strDateInfo);
-            // ex is null when the thrown object is not an Exception, and these member reads would
-            // then throw inside the handler.
-            FrmError fm = new FrmError(ex.Message, (ex.TargetSite != null && ex.TargetSite.ReflectedType != null) ? ex.TargetSite.ReflectedType.Name : "", ex.TargetSite != null ? ex.TargetSite.Name : "", ex.StackTrace, strDateInfo);
+            // ex is null when the thrown object is not an Exception; the form then shows the
+            // logged text.
+            FrmError fm = new FrmError(ex != null ? ex.Message : strDateInfo, (ex != null && ex.TargetSite != null && ex.TargetSite.ReflectedType != null) ? ex.TargetSite.ReflectedType.Name : "", ex != null && ex.TargetSite != null ? ex.TargetSite.Name : "", ex != null ? ex.StackTrace : "", strDateInfo);
             if (Application.OpenForms.Count > 0)
                 fm.ShowDialog(GetBackForm());
             else
