@@ -376,6 +376,7 @@ namespace EVMETOR.Renbenor.Client.UControls
                                 this.txtValue.Text = string.Empty;
                                 this.txtName.Text = string.Empty;
                             }
+                            selectPage.Dispose();
                             return;
                         }
                     }
