@@ -106,7 +106,8 @@ namespace EVMETOR.Renbenor.Client
                             {
                                 MessageBox.Show("加载的打印模板[" + _printModel.TemplateName + "]不存在！", AppInfo.AppName);
                                 // If neither resource exists, the form closes before any
-                                // parameters are set or any files are deleted.
+                                // parameters are set; the finally below deletes the temporary
+                                // subreport file.
                                 this.Close();
                                 return;
                             }
@@ -358,6 +359,10 @@ namespace EVMETOR.Renbenor.Client
                 if (resourceObject == null)
                 {
                     resourceObject = Properties.Resources.ResourceManager.GetObject(_printModel.TemplateName);
+                }
+                if (resourceObject == null)
+                {
+                    return true;
                 }
                 MemoryStream memoryStream = new MemoryStream((byte[])resourceObject);
                 xmlDoc.Load(memoryStream);
@@ -1082,7 +1087,7 @@ namespace EVMETOR.Renbenor.Client
                     // detail cells.
                     if (zeroNoPrint)
                     {
-                        string fieldVal = "=Sum(Fields!" + colname + ".Value)";
+                        string fieldVal = "Sum(Fields!" + colname + ".Value)";
                         style8.InnerText = string.Format("=IIf(" + fieldVal + "=0,\"{0}\"," + fieldVal + ")", string.Empty);
                     }
                     else
