@@ -388,6 +388,10 @@ namespace EVMETOR.FOOD.Client
             {
                 _obj = Properties.Resources.ResourceManager.GetObject(_printModel.TemplateName);
             }
+            if (_obj == null)
+            {
+                return true;
+            }
             System.IO.MemoryStream stream = new System.IO.MemoryStream((byte[])_obj);
             xmlDoc.Load(stream);
             stream.Close();
