@@ -64,5 +64,29 @@ namespace Enterprise.Tests.Bakery
             Assert.False(bll.CheckSaleBill_T("001", ref other));
             Assert.Equal("0100013", other);
         }
+
+        [Fact]
+        public void AReceiptReturnedTwiceInPartOffersWhatIsLeftAtItsPrice()
+        {
+            try { DBHelper.ExecuteSql("drop table t_rm_saleflow"); } catch (Exception) { }
+            try { DBHelper.ExecuteSql("drop table t_rm_payflow"); } catch (Exception) { }
+            try { DBHelper.ExecuteSql("drop table t_bd_item_info"); } catch (Exception) { }
+            DBHelper.ExecuteSql("create table t_rm_saleflow (flow_no varchar(20), branch_no varchar(6), item_no varchar(20), source_price decimal(16,4), sale_price decimal(16,4), cost_price decimal(16,4), " +
+                "sale_qnty decimal(16,4), sale_money decimal(16,4), sell_way char(1), oper_id varchar(8), sale_man varchar(8), oper_date datetime, shift_no char(1), spec_flag char(1), pref_amt decimal(16,4), " +
+                "in_price decimal(16,4), ralvibex_num decimal(16,4), card_id varchar(20), card_no varchar(20), pro_id varchar(20), plan_no varchar(20))");
+            DBHelper.ExecuteSql("create table t_rm_payflow (flow_no varchar(20), voucher_no varchar(20))");
+            DBHelper.ExecuteSql("create table t_bd_item_info (item_no varchar(20), unit_no varchar(6), item_name nvarchar(40), item_subname nvarchar(40), item_size varchar(20))");
+            DBHelper.ExecuteSql("insert into t_bd_item_info (item_no, item_name) values ('0001', N'面包')");
+            // sold 5 at 6.00; two later receipts each return one against it
+            DBHelper.ExecuteSql("insert into t_rm_saleflow (flow_no, branch_no, item_no, sale_price, sale_qnty, sale_money, sell_way, oper_date) values " +
+                "('0100020', '001', '0001', 6, 5, 30, 'A', getdate()), ('0100021', '001', '0001', 6, -1, -6, 'B', getdate()), ('0100022', '001', '0001', 6, -1, -6, 'B', getdate())");
+            DBHelper.ExecuteSql("insert into t_rm_payflow (flow_no, voucher_no) values ('0100021', '0100020'), ('0100022', '0100020')");
+
+            DataTable left = new SqlDal().GetReteSaleFlowData("001", "0100020");
+
+            Assert.Single(left.Rows);
+            Assert.Equal(3m, Convert.ToDecimal(left.Rows[0]["sale_qnty"]));
+            Assert.Equal(18m, Convert.ToDecimal(left.Rows[0]["sale_money"]));
+        }
     }
 }
