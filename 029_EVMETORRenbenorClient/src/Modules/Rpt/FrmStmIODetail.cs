@@ -157,7 +157,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             string sheetNo = SIString.TryStr(dgvSearch.Rows[index].Cells["sheet_no"].Value).Trim();
             // Takes the first two characters of the sheet number as the document prefix; a sheet
             // number shorter than two characters gives an empty prefix.
-            string sheetPrefix = sheetNo.Length >= 2 ? sheetNo.Substring(0, 2) : string.Empty;
+            string sheetPrefix = sheetNo.Trim().Length >= 2 ? sheetNo.Trim().Substring(0, 2) : string.Empty;
             // Rows whose summary text matches none of these cases are ignored on double-click.
             switch (transName)
             {

@@ -933,9 +933,8 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
             DateTime dt3 = DateTime.Now;
 
             // Money is recalculated from price times quantity before the line is added, except on
-            // coupon lines, which keep zero money. For the
-            // amount-mode fresh paths this replaces the barcode amount, and the promotion step
-            // below is skipped for those paths.
+            // coupon lines, which keep zero money. For the amount-mode fresh paths this replaces
+            // the barcode amount, and the promotion step below is skipped for those paths.
             vSaleFlow.sale_money = string.IsNullOrEmpty(vSaleFlow.CertNo) ? vSaleFlow.sale_price * vSaleFlow.sale_qnty : 0;
             _frmMain.ListSaleFlow.Add(vSaleFlow);
 

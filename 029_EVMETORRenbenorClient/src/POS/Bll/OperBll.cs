@@ -393,16 +393,14 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
 				_lstSpecPrice = new List<t_rm_spec_price>();
 			// The whole-ticket rules of types 9, E, K, D and 3 are merged into the cache, which
 			// they share with rules already loaded for single items.
+			var ruleTypes = new string[] {"9","E","K", "D", "3" };
+			var lstTot = _promoteBll.GetSpecPriceOfSpecialType(GSale.BranchNo, ruleTypes);
+			if (lstTot != null)
 			{
-				var ruleTypes = new string[] {"9","E","K", "D", "3" };
-				var lstTot = _promoteBll.GetSpecPriceOfSpecialType(GSale.BranchNo, ruleTypes);
-				if (lstTot != null)
+				foreach (var specPrice in lstTot)
 				{
-					foreach (var specPrice in lstTot)
-					{
-						if (!_lstSpecPrice.Exists(a => a.flow_no.Equals(specPrice.flow_no) && a.sort_no.Equals(specPrice.sort_no)))
-							_lstSpecPrice.Add(specPrice);
-					}
+					if (!_lstSpecPrice.Exists(a => a.flow_no.Equals(specPrice.flow_no) && a.sort_no.Equals(specPrice.sort_no)))
+						_lstSpecPrice.Add(specPrice);
 				}
 			}
 
