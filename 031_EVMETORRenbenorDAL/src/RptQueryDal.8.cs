@@ -59,7 +59,7 @@ t_bd_item_info.pro_code2
                 // goes through ToSqlNumber, so a blank or bad VipNo becomes 0 and the window
                 // starts today. For example, VipNo "30" on a run date of the 31st keeps rows from
                 // the 1st onward, since convert(char(10),...,121) drops the time to midnight.
-                sql += string.Format("where oper_date >= convert(char(10),dateadd(day,-{0},getdate() ),121)", ToSqlNumber(model.VipNo));
+                sql += string.Format("where oper_date >= convert(char(10),dateadd(day,-({0}),getdate() ),121)", ToSqlNumber(model.VipNo));
                 // The ratio test keeps rows where stock divided by recent sales is at least
                 // @TxtMultiple. When sales are zero or negative, the CASE returns @TxtMultiple
                 // itself, so the test passes and the division by zero is avoided. For example,
@@ -304,11 +304,12 @@ t_bd_item_info.pro_code2
                 sql += String.Format("t_da_jxc_daysum.oper_date >= convert(char(10),dateadd(day,-({0}),getdate() ),121) and ", ToSqlNumber(model.VipNo));
                 sql += @"                            
 	   		                            t_da_jxc_daysum.branch_no like @branch_no  ";
-                // The grant filter is placed inside the exclusion subquery, so it narrows which
-                // items count as having moved, not the outer item list.
-                sql += GetGrantSQL(null, "t_bd_item_info", "t_bd_item_info", model);
                 sql += @"      group by t_da_jxc_daysum.item_no
-		                           having sum(t_da_jxc_daysum.so_qty+t_da_jxc_daysum.pos_qty+abs(t_da_jxc_daysum.pos_ret_qty)+abs(t_da_jxc_daysum.pos_send_qty)) > @TxtNum )  
+		                           having sum(t_da_jxc_daysum.so_qty+t_da_jxc_daysum.pos_qty+abs(t_da_jxc_daysum.pos_ret_qty)+abs(t_da_jxc_daysum.pos_send_qty)) > @TxtNum )  ";
+                // The grant filter is placed after the exclusion subquery, so it narrows the
+                // outer item list.
+                sql += GetGrantSQL(null, "a", "a", model);
+                sql += @"
                     order by sale_qty_nday desc
 
                     ";
@@ -441,9 +442,8 @@ t_bd_item_info.pro_code2
             // GetGrantSQL is given the alias "i" here because this query names the item table that
             // way.
             sb.Append(GetGrantSQL(null, "i", "i", model));
-            // The leading space of the grant SQL, or of the text before it, has to separate this
-            // clause, since "Group by" has no space in front of it.
-            sb.Append(@"Group by m.branch_no,
+            // "Group by" starts with its own space, so it stays separate from the text before it.
+            sb.Append(@" Group by m.branch_no,
 				                    m.d_branch_no,
 				                    i.item_no, 
 				                    i.item_subno, 
