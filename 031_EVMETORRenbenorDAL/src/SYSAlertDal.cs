@@ -179,7 +179,7 @@ namespace EVMETOR.Renbenor.DAL
                     new SqlParameter("@lBeginDate", SqlDbType.Char,10),
                     new SqlParameter("@lEndDate", SqlDbType.Char,10),
                     new SqlParameter("@QueryselfVip", SqlDbType.Char,10),
-                    new SqlParameter("@branchNo", SqlDbType.Char,10)                    
+                    new SqlParameter("@branchNo", SqlDbType.VarChar)                    
                 };
             parameters[0].Value = beginDate;
             parameters[1].Value = endDate;
