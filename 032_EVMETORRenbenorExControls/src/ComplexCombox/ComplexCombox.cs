@@ -206,7 +206,7 @@ namespace EVMETOR.Renbenor.ExControls.ComplexCombox
                     if (pro.Name.Equals(DisplayMember))
                     {
                         object ttt = pro.GetValue(Target, null);
-                        Text = ttt.ToString().TrimEnd();
+                        Text = ttt == null ? string.Empty : ttt.ToString().TrimEnd();
                     }
                 }
                 if (_normoalHost != null)
@@ -373,7 +373,7 @@ namespace EVMETOR.Renbenor.ExControls.ComplexCombox
                     return;
                 }
                 PropertyInfo pTextMember = value.GetType().GetProperty(DisplayMember);
-                PropertyInfo pValueMember = value.GetType().GetProperty(ValueMember);
+                PropertyInfo pValueMember = ValueMember == null ? null : value.GetType().GetProperty(ValueMember);
                 // When the entry has no DisplayMember property, the assignment is ignored and the
                 // previous target and text stay.
                 if (pTextMember == null)
