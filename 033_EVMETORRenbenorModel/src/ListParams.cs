@@ -246,9 +246,6 @@ namespace EVMETOR.Renbenor.Model
                     case ParamDataType.DateTime:
                         dbType = DbType.DateTime;
                         break;
-                    case ParamDataType.DBNull:
-                        dbType = DbType.Object;
-                        break;
                     default:
                         dbType = DbType.String;
                         break;
@@ -281,8 +278,9 @@ namespace EVMETOR.Renbenor.Model
                 }
                 strWhere += strOneSparam;
                 strOneSparam = "";
-                _sqlParms[iOrder] = new SqlParameter("@" + parmName, dbType);
-                _sqlParms[iOrder].SqlDbType = System.Data.SqlDbType.VarChar;
+                _sqlParms[iOrder] = new SqlParameter();
+                _sqlParms[iOrder].ParameterName = "@" + parmName;
+                _sqlParms[iOrder].DbType = dbType;
                 _sqlParms[iOrder].Value = parm.Value;
 
                 iOrder++;
