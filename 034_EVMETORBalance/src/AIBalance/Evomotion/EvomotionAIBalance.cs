@@ -310,13 +310,16 @@ namespace EVMETOR.Balance.AIBalance.Evomotion
                 if (retcode == 0)
                 {
                     res.IsSuccess = true;
-                    // Only GetDeviceInfo output is read as UTF-16 and then re-decoded as UTF-8;
+                    // Only GetDeviceInfo output is read as null-terminated UTF-8 bytes;
                     // every other reply is read as an ANSI string. The returned native pointer is
                     // never freed here.
                     if (strin.Contains("GetDeviceInfo"))
                     {
-                        byte[] unicodeBytes = Encoding.Unicode.GetBytes(Marshal.PtrToStringUni(strout));
-                        res.Data = Encoding.UTF8.GetString(unicodeBytes);
+                        int len = 0;
+                        while (Marshal.ReadByte(strout, len) != 0) len++;
+                        byte[] utf8Bytes = new byte[len];
+                        Marshal.Copy(strout, utf8Bytes, 0, len);
+                        res.Data = Encoding.UTF8.GetString(utf8Bytes);
                     }
                     else
                     {
