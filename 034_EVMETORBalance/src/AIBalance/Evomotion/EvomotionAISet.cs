@@ -164,9 +164,16 @@ namespace EVMETOR.Balance.AIBalance.Evomotion
                 }
                 byte[] bytes = Convert.FromBase64String(imageResponse.Image);
                 MemoryStream ms = new MemoryStream(bytes);
-                Bitmap bm = new Bitmap(ms);
+                Bitmap decoded = new Bitmap(ms);
+                Bitmap bm = new Bitmap(decoded);
+                decoded.Dispose();
                 ms.Close();
+                Image oldImage = pnlImage.BackgroundImage;
                 pnlImage.BackgroundImage = bm;
+                if (oldImage != null)
+                {
+                    oldImage.Dispose();
+                }
                 result = aiBalance.ExecCommand(aiBalance.GetCommandInfo("GetCalib"));
                 if (!result.IsSuccess)
                 {
@@ -342,7 +349,10 @@ namespace EVMETOR.Balance.AIBalance.Evomotion
             using (Graphics g = pnlImage.CreateGraphics())
             {
                 DrawRect = new Rectangle(CalibRect.left, CalibRect.top, CalibRect.width, CalibRect.height);
-                g.DrawRectangle(new Pen(System.Drawing.Color.Red), DrawRect);
+                using (Pen redPen = new Pen(System.Drawing.Color.Red))
+                {
+                    g.DrawRectangle(redPen, DrawRect);
+                }
                 // Keeps the read-only text boxes showing the device-coordinate values that
                 // submission would send.
                 RefreshSubRect();
