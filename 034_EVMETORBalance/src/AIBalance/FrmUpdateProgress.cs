@@ -30,7 +30,7 @@ namespace EVMETOR.Balance.AIBalance
                 {
                     // 开始下载 
                     this.status = 1;
-                    timer1.Enabled = true;
+                    this.Invoke( new Action( ( ) => { timer1.Enabled = true; } ) );
                     aiBalance.WriteLog( $"固件下载中" );                  
                 }
                 else
@@ -121,6 +121,7 @@ namespace EVMETOR.Balance.AIBalance
                     var re = aiBalance.UpdateFirmware( UpdateResultCallBack );
                     if (re != 0)
                     {
+                        this.status = 4;
                         this.ReportProgress( 0, 0, "固件升级失败！" );
                     }
 
