@@ -12,6 +12,8 @@ namespace EVMETOR.Balance.AIBalance.Yoyo
     {
         #region 私有字段
         private System.Timers.Timer timerRecoItem = null;
+        private readonly object timerLock = new object();
+        private bool disposed = false;
 
         private string url1 = string.Empty;
         private string key1 = string.Empty;
@@ -184,6 +186,7 @@ namespace EVMETOR.Balance.AIBalance.Yoyo
                         timerRecoItem.Elapsed -= new System.Timers.ElapsedEventHandler(timerRecoItem_Tick);
                         timerRecoItem.Elapsed += new System.Timers.ElapsedEventHandler(timerRecoItem_Tick);    //到达时间的时候执行事件；
 
+                        lock (timerLock) { disposed = false; }
                         timerRecoItem.Enabled = true;
                     }
                     else
@@ -207,7 +210,8 @@ namespace EVMETOR.Balance.AIBalance.Yoyo
 
         protected void timerRecoItem_Tick(object sender, System.Timers.ElapsedEventArgs e)
         {
-            // The timer is stopped for the whole tick and restarted at the end. A capture plus an
+            // The timer is stopped for the whole tick and restarted at the end unless Dispose was
+            // called meanwhile. A capture plus an
             // HTTP call can take far longer than the 50 ms interval, and this keeps ticks from
             // overlapping on the shared cache.
             timerRecoItem.Enabled = false;
@@ -367,7 +371,7 @@ namespace EVMETOR.Balance.AIBalance.Yoyo
                 EvmetorBalanceFatory.AILastWeightNet = net;
             }
             //循环执行
-            timerRecoItem.Enabled = true;
+            lock (timerLock) { if (!disposed) timerRecoItem.Enabled = true; }
         }
 
         public AIBalacnceResult<string> Activate()
@@ -433,9 +437,9 @@ namespace EVMETOR.Balance.AIBalance.Yoyo
                 string wb_contact_name = EvmetorBalanceFatory.BranchContactName ?? "联系人姓名";
                 string wb_contact_phone = EvmetorBalanceFatory.BranchContactPhone ?? "10000000000";
 
-                // Values are inserted without JSON escaping. The body that is logged and signed is
+                // Values are inserted as escaped JSON strings. The body that is logged and signed is
                 // exactly this string.
-                string json = string.Format("{{\"name\":\"{0}\",\"contact\":\"{1}\",\"contact_phone\":\"{2}\"}}", wb_name, wb_contact_name, wb_contact_phone);
+                string json = string.Format("{{\"name\":{0},\"contact\":{1},\"contact_phone\":{2}}}", Newtonsoft.Json.JsonConvert.ToString(wb_name), Newtonsoft.Json.JsonConvert.ToString(wb_contact_name), Newtonsoft.Json.JsonConvert.ToString(wb_contact_phone));
                 WriteLog(json);
 
                 Dictionary<string, string> dicHeader = new Dictionary<string, string>();
@@ -485,15 +489,16 @@ namespace EVMETOR.Balance.AIBalance.Yoyo
                     if (item.price_type == "0")
                         continue;
 
+                    string yoyo_price_type = item.price_type;
                     switch (item.price_type)
                     {
                         // 0表示重量计价，1表示按件计价
                         case "1":
-                            item.price_type = "0";
+                            yoyo_price_type = "0";
                             break;
                         // POS中2表示原料菜，按件计价
                         case "2":
-                            item.price_type = "1";
+                            yoyo_price_type = "1";
                             break;
                     }
 
@@ -502,7 +507,7 @@ namespace EVMETOR.Balance.AIBalance.Yoyo
                         plu_code = "1" + item.itemNo,
                         name = item.name,
                         price = int.Parse((SIString.TryDec(item.price) * 100).ToString("F0")),
-                        price_type = int.Parse(item.price_type),
+                        price_type = int.Parse(yoyo_price_type),
                         stock = 10
                     });
                 }
@@ -518,8 +523,8 @@ namespace EVMETOR.Balance.AIBalance.Yoyo
             try
             {
                 // Lists of fewer than 6000 items go in one request. Larger lists are sent in
-                // chunks of 6000, and only the last chunk's message is kept in result. IsSuccess
-                // is forced to true whatever the earlier chunks returned.
+                // chunks of 6000. If any chunk fails, the first failed chunk's result is returned,
+                // otherwise the last chunk's result.
                 int wc_times = 6000;
 
                 if (list_syncitem.Count < wc_times)
@@ -528,14 +533,20 @@ namespace EVMETOR.Balance.AIBalance.Yoyo
                 }
                 else
                 {
-                    int wc_count = list_syncitem.Count / wc_times + 1;  //需要调用wc_count次
+                    int wc_count = (list_syncitem.Count + wc_times - 1) / wc_times;  //需要调用wc_count次
+                    AIBalacnceResult<string> failed_result = null;
                     for (int i = 0; i < wc_count; i++)
                     {
                         List<YoyoSyncItem> wc_items = list_syncitem.Skip(wc_times * i).Take(wc_times).ToList();
 
                         result = SyncItemInfo(wc_items);
+                        if (!result.IsSuccess && failed_result == null)
+                            failed_result = result;
                     }
-                    result.IsSuccess = true;
+                    if (failed_result != null)
+                        result = failed_result;
+                    else
+                        result.IsSuccess = true;
                 }
             }
             catch (Exception ex)
@@ -637,13 +648,13 @@ namespace EVMETOR.Balance.AIBalance.Yoyo
             }
 
             //转换成识别接口SKU
-            item.itemNo = "1" + item.itemNo;
+            string sku_no = "1" + item.itemNo;
 
             long sku_code;
-            if (!long.TryParse(item.itemNo, out sku_code))
+            if (!long.TryParse(sku_no, out sku_code))
             {
                 result.IsSuccess = false;
-                result.Message = string.Format("商品货号转换异常，{0}不能转换成数值型", item.itemNo);
+                result.Message = string.Format("商品货号转换异常，{0}不能转换成数值型", sku_no);
                 return result;
             }
 
@@ -697,7 +708,7 @@ namespace EVMETOR.Balance.AIBalance.Yoyo
             {
                 // Stops recognition and releases the camera. If Init never created the timer, this
                 // throws, and the failure is reported in the result.
-                timerRecoItem.Enabled = false;
+                lock (timerLock) { disposed = true; timerRecoItem.Enabled = false; }
                 if (EvmetorBalanceFatory.AICamera != null)
                 {
                     EvmetorBalanceFatory.AICamera.Close();
