@@ -258,8 +258,8 @@ namespace EVMETOR.Balance.AIBalance.Yoyo
             // Capture handshake with the camera thread: this flag asks VideoSource_NewFrame to
             // save exactly one frame. Clearing imagePath makes the loop below wait for that new
             // file rather than match the folder path set just above.
-            this.isCapture = true;
             this.imagePath = string.Empty;
+            this.isCapture = true;
 
             var result = false;
 
@@ -277,7 +277,7 @@ namespace EVMETOR.Balance.AIBalance.Yoyo
                     // failure is ignored so the next poll retries.
                     try
                     {
-                        Image.FromFile(this.imagePath);
+                        using (Image.FromFile(this.imagePath)) { }
 
                         result = true;
 
@@ -293,7 +293,9 @@ namespace EVMETOR.Balance.AIBalance.Yoyo
 
             if (result)
             {
+                var oldImage = this.pbAI.Image;
                 this.pbAI.Image = Image.FromFile(this.imagePath);
+                if (oldImage != null) oldImage.Dispose();
             }
         }
 
