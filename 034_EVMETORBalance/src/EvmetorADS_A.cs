@@ -50,7 +50,7 @@ namespace EVMETOR.Balance
                         continue;
                     }
                     //判断稳定
-                    string str = Convert.ToString(bufRead[13], 2);
+                    string str = Convert.ToString(bufRead[i + 13], 2).PadLeft(8, '0');
 
                     if (str.Length >= 8 && str.Substring(7, 1) == "1")
                     {
@@ -80,10 +80,10 @@ namespace EVMETOR.Balance
                         scalData._isLW = false;
                     }
                     //读取重量
-                    if (!decimal.TryParse(Encoding.Default.GetString(bufRead, 15, 6), out weight))
+                    if (!decimal.TryParse(Encoding.Default.GetString(bufRead, i + 15, 6), out weight))
                     {
                         scalData._isSuecess = false;
-                        scalData._msg = "未知数据！" + Encoding.Default.GetString(bufRead, 15, 6);
+                        scalData._msg = "未知数据！" + Encoding.Default.GetString(bufRead, i + 15, 6);
                         scalData._net = zero;
                     }
                     else
@@ -99,9 +99,9 @@ namespace EVMETOR.Balance
                     //读取皮重
                     weight = default(decimal);
 
-                    // Tare is parsed from bytes 2..9 but kept only when the tare flag is set;
+                    // Tare is parsed from bytes 2..9 of the frame but kept only when the tare flag is set;
                     // otherwise it is zero even if those bytes parse.
-                    if (!decimal.TryParse(Encoding.Default.GetString(bufRead, 2, 8), out weight) || !scalData._isPZ)
+                    if (!decimal.TryParse(Encoding.Default.GetString(bufRead, i + 2, 8), out weight) || !scalData._isPZ)
                     {
                         scalData._trae = zero;
                     }
@@ -110,9 +110,8 @@ namespace EVMETOR.Balance
                         scalData._trae = weight;
                     }
 
-                    // The unit is read relative to the frame start i, while the status byte and
-                    // the weight fields use fixed offsets; the values only line up when the frame
-                    // starts at index 0. When the unit field trims to "G", both net and tare are
+                    // The unit, like the status byte and the weight fields, is read relative to
+                    // the frame start i. When the unit field trims to "G", both net and tare are
                     // divided by 1000, so 1250 becomes 1.25.
                     if (Encoding.Default.GetString(bufRead, i + 1, 25).Substring(19, 2).Trim() == "G")
                     {
@@ -339,7 +338,7 @@ namespace EVMETOR.Balance
                 // Packs bufRead[29..32] little-endian, one byte per 8 bits (16*16 = 256), so bytes
                 // 1,2,3,4 give 4*16777216 + 3*65536 + 2*256 + 1 = 67305985; only a 34-byte reply
                 // is decoded, otherwise the empty string is returned.
-                cardId = (Convert.ToInt32(bufRead[32].ToString()) * 16 * 16 * 16 * 16 * 16 * 16 +
+                cardId = (Convert.ToInt64(bufRead[32].ToString()) * 16 * 16 * 16 * 16 * 16 * 16 +
                              Convert.ToInt32(bufRead[31].ToString()) * 16 * 16 * 16 * 16 +
                              Convert.ToInt32(bufRead[30].ToString()) * 16 * 16 +
                              Convert.ToInt32(bufRead[29].ToString())).ToString();
