@@ -125,10 +125,9 @@ namespace EVMETOR.Balance
         {
             try
             {
-                // The library's boolean result is ignored, so 0 is returned unless an exception is
-                // thrown.
-                __Zero("1234");
-                return 0;
+                // 0 is returned only when the library accepts the request; a refusal or an exception
+                // returns 1.
+                return __Zero("1234") ? 0 : 1;
             }
             catch (Exception)
             {
@@ -139,8 +138,7 @@ namespace EVMETOR.Balance
         {
             try
             {
-                __Tare("1234");
-                return 0;
+                return __Tare("1234") ? 0 : 1;
             }
             catch (Exception)
             {
@@ -173,14 +171,20 @@ namespace EVMETOR.Balance
                 bool bOpen = _posPrint.OpenPrinter(null, "LPT1");
                 if (bOpen)
                 {
-                    foreach (EVMETORPrintString item in listPrt)
+                    try
                     {
-                        // Each entry is printed as one line with a newline appended.
-                        _posPrint.PrintOut(item.PrtSrt + "\n");
+                        foreach (EVMETORPrintString item in listPrt)
+                        {
+                            // Each entry is printed as one line with a newline appended.
+                            _posPrint.PrintOut(item.PrtSrt + "\n");
+                        }
                     }
-                    // The printer is released only after a successful open; a failed open is just
-                    // logged.
-                    _posPrint.Dispose();
+                    finally
+                    {
+                        // The printer is released only after a successful open; a failed open is just
+                        // logged.
+                        _posPrint.Dispose();
+                    }
                 }
                 else
                 {
@@ -207,8 +211,14 @@ namespace EVMETOR.Balance
             if (b)
             {
                 // The drawer pulse is only sent while the printer on LPT1 is open.
-                YkPosDll.SetCashBoxDriveMode();
-                _posPrint.Dispose();
+                try
+                {
+                    YkPosDll.SetCashBoxDriveMode();
+                }
+                finally
+                {
+                    _posPrint.Dispose();
+                }
             }
         }
         public override void Init()
