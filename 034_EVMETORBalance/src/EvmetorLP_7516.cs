@@ -78,7 +78,7 @@ namespace EVMETOR.Balance
             string wt = max.Substring(index + 6, 1) + max.Substring(index + 7, 7).Trim();
             decimal netLoadWeight;
             netLoadWeight = 0;
-            if (decimal.TryParse(wt, out netLoadWeight)) max.Substring(index + 14);
+            if (!decimal.TryParse(wt, out netLoadWeight)) wd._isSuecess = false;
             wd._net = netLoadWeight;
             wd._netStr = wd._net.ToString();
             wd._traeStr = wd._trae.ToString();
