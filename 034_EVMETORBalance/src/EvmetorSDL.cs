@@ -66,10 +66,10 @@ namespace EVMETOR.Balance
                     if (receiveBytes[i] == 0x01 && receiveBytes.Length - i >= 26)
                     {
                         //取状态
-                        string st = Convert.ToString(receiveBytes[13], 2);
-                        // Convert.ToString(b, 2) drops leading zeros, so the status string is 8
-                        // characters only when the top bit is set; below that every flag reads
-                        // false. Index 0 is the top bit, so index 7 is the lowest bit.
+                        string st = Convert.ToString(receiveBytes[i + 13], 2).PadLeft(8, '0');
+                        // Convert.ToString(b, 2) drops leading zeros, so the status string is
+                        // padded back to 8 characters. Index 0 is the top bit, so index 7 is the
+                        // lowest bit.
                         if (st.Length >= 8 && st.Substring(7, 1) == "1")
                         {
                             _scaleWeight._isWD = true;
@@ -96,7 +96,7 @@ namespace EVMETOR.Balance
                         }
 
                         //取重量
-                        if (decimal.TryParse(Encoding.Default.GetString(receiveBytes, 15, 6), out _net))
+                        if (decimal.TryParse(Encoding.Default.GetString(receiveBytes, i + 15, 6), out _net))
                         {
                             if (st.Length >= 8 && st.Substring(5, 1) == "1")//是否为负重量
                             {
@@ -108,7 +108,7 @@ namespace EVMETOR.Balance
                         else
                         {
                             _scaleWeight._isSuecess = false;
-                            _scaleWeight._msg = "未知数据！" + Encoding.Default.GetString(receiveBytes, 15, 6);
+                            _scaleWeight._msg = "未知数据！" + Encoding.Default.GetString(receiveBytes, i + 15, 6);
                             // _tare is still zero at this point, so a net field that fails to
                             // parse reports a net of 0.
                             _scaleWeight._net = _tare;
@@ -118,7 +118,7 @@ namespace EVMETOR.Balance
                         _net = 0.0M;
                         // The tare field is parsed on every frame but is kept only while the tare
                         // flag is set; otherwise the tare is reported as 0.
-                        if (decimal.TryParse(Encoding.Default.GetString(receiveBytes, 2, 8), out _net))
+                        if (decimal.TryParse(Encoding.Default.GetString(receiveBytes, i + 2, 8), out _net))
                         {
                             if (_scaleWeight._isPZ)
                             {
