@@ -21,7 +21,7 @@ namespace EVMETOR.Balance
         [DllImport("SD_W1600_SensorDll.dll", EntryPoint = "__Close")]
         public static extern Boolean __Close();
         [DllImport("SD_W1600_SensorDll.dll", EntryPoint = "__GetWeightEx")]
-        public static extern Boolean __GetWeightEx(ref StringBuilder ret);
+        public static extern Boolean __GetWeightEx(StringBuilder ret);
         [DllImport("SD_W1600_SensorDll.dll", EntryPoint = "__GetWeight")]
         public static extern String __GetWeight();//获取重量   
         [DllImport("SD_W1600_SensorDll.dll", EntryPoint = "__Zero")]
@@ -54,7 +54,7 @@ namespace EVMETOR.Balance
                 StringBuilder retStr = new StringBuilder(256);
                 // The reply is a comma-separated record of exactly five fields: status, sign,
                 // magnitude, unit and mode.
-                bool bWS = __GetWeightEx(ref retStr);
+                bool bWS = __GetWeightEx(retStr);
                 // When the call returns false, nothing in wd is set, so the caller gets a default
                 // object with _isSuecess never set to true.
                 if (bWS)
