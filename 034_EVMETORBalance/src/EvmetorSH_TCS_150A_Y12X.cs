@@ -65,8 +65,8 @@ namespace EVMETOR.Balance
 			string wt = max.Substring(2, 7);
 			decimal netLoadWeight;
 			netLoadWeight = 0;
-			// If parsing fails, the weight is 0 and _isSuecess stays true.
-			if (decimal.TryParse(wt, out netLoadWeight)) max.Substring(9);
+			// If parsing fails, the weight is 0 and _isSuecess is set to false.
+			if (!decimal.TryParse(wt, out netLoadWeight)) wd._isSuecess = false;
 			wd._net = netLoadWeight;
 			wd._netStr = wd._net.ToString();
 			wd._traeStr = wd._trae.ToString();
