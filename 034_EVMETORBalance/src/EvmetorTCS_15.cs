@@ -103,6 +103,8 @@ namespace EVMETOR.Balance
                                         // This protocol carries no stability or tare, so every
                                         // successful read is reported as stable with a zero tare.
                                         _scaleWeight._isWD = true;
+                                        _scaleWeight._netStr = _scaleWeight._net.ToString();
+                                        _scaleWeight._traeStr = _scaleWeight._trae.ToString();
 
                                         return _scaleWeight;
                                     }
