@@ -204,17 +204,14 @@ namespace EVMETOR.Balance
         {
             try
             {
-                // The printer settings are fixed here. If the open fails, the error is swallowed
-                // and the first Write below throws.
+                // The printer settings are fixed here. If the open fails, the error is passed on
+                // to the caller.
                 com.BaudRate = 115200;
                 com.PortName = "COM4";
                 com.DataBits = 8;
                 com.Open();
                 com.ReadTimeout = 500;
                 com.WriteTimeout = 500;
-            }
-            catch
-            { }
             foreach (EVMETORPrintString psr in listPrt)
             {
                 // A line that is only "\r\n" is printed as a blank line without changing the size
@@ -273,6 +270,9 @@ namespace EVMETOR.Balance
             // GS V 0 cuts the paper after the last line, so CutPage has nothing left to do.
             byte[] cutBuf = new byte[] { 0x1D, 0x56, 0x00 };
             com.Write(cutBuf, 0, cutBuf.Length);
+            }
+            finally
+            {
             try
             {
                 if (com != null)
@@ -281,6 +281,7 @@ namespace EVMETOR.Balance
                 }
             }
             catch { }
+            }
         }
 
         /// <summary>
@@ -304,10 +305,12 @@ namespace EVMETOR.Balance
             info.FileName = path;
             info.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
 
-            System.Diagnostics.Process a = new System.Diagnostics.Process();
-            a.StartInfo = info;
-            a.StartInfo.CreateNoWindow = true;
-            a.Start();
+            using (System.Diagnostics.Process a = new System.Diagnostics.Process())
+            {
+                a.StartInfo = info;
+                a.StartInfo.CreateNoWindow = true;
+                a.Start();
+            }
         }
 
         /// <summary>
