@@ -306,14 +306,17 @@ namespace EVMETOR.Balance
                 {
                     if (createBmp)
                     {
-                        Bitmap bmp = toBitmap(ReadImageFile(path));
-                        string newFolder = Path.Combine(System.Windows.Forms.Application.StartupPath, "BalanceImage");
-                        if (!Directory.Exists(newFolder))
+                        using (Bitmap src = ReadImageFile(path))
+                        using (Bitmap bmp = toBitmap(src))
                         {
-                            Directory.CreateDirectory(newFolder);
+                            string newFolder = Path.Combine(System.Windows.Forms.Application.StartupPath, "BalanceImage");
+                            if (!Directory.Exists(newFolder))
+                            {
+                                Directory.CreateDirectory(newFolder);
+                            }
+                            path = Path.Combine(newFolder, string.Format("{0}{1}.bmp", DateTime.Now.ToString("yyyyMMddHHmmssfff"), new Random().Next(10, 100)));
+                            bmp.Save(path, System.Drawing.Imaging.ImageFormat.Bmp);
                         }
-                        path = Path.Combine(newFolder, string.Format("{0}{1}.bmp", DateTime.Now.ToString("yyyyMMddHHmmssfff"), new Random().Next(10, 100)));
-                        bmp.Save(path, System.Drawing.Imaging.ImageFormat.Bmp);
                     }
                     else
                     {
@@ -327,8 +330,8 @@ namespace EVMETOR.Balance
                 }
 
                 // The image is queued and then committed with BeginPrint type 7. If an exception
-                // occurs, the error is logged and the printer is closed, and Print then goes on to
-                // use the closed printer.
+                // occurs, the error is logged and the printer is closed and opened again, so Print
+                // can go on printing the text.
                 PrintBitmapFile_stdcall(new StringBuilder(path), 0);
                 BeginPrint_stdcall(7);
             }
@@ -336,22 +339,27 @@ namespace EVMETOR.Balance
             {
                 Utils.GLog.WriteBalanceLog(string.Format("图片打印异常：\r\n{0}", ex.Message));
                 ClosePrinterEx_stdcall();
+                OpenPrinter_stdcall();
             }
         }
 
         private static Bitmap ReadImageFile(string path)
         {
-            FileStream instream = System.IO.File.OpenRead(path);
-            int length = 0;
-            length = (int)instream.Length;
-            byte[] buf = new byte[length];
-            instream.Read(buf, 0, length);
-            // The image is decoded from the stream, which Read has already moved to the end.
-            // Copying it into a new Bitmap before Close keeps the result from depending on the
-            // stream.
-            Image img = Image.FromStream(instream);
-            instream.Close();
-            return new Bitmap(img);
+            using (FileStream instream = System.IO.File.OpenRead(path))
+            {
+                int length = 0;
+                length = (int)instream.Length;
+                byte[] buf = new byte[length];
+                instream.Read(buf, 0, length);
+                instream.Position = 0;
+                // The stream is rewound after Read and the image is decoded from it.
+                // Copying it into a new Bitmap before Close keeps the result from depending on the
+                // stream.
+                using (Image img = Image.FromStream(instream))
+                {
+                    return new Bitmap(img);
+                }
+            }
         }
 
         /// <summary>
