@@ -53,10 +53,11 @@ namespace EVMETOR.Balance
                         //4.第五字段:表示工作状态--将重量是否有效的状态信息替代第四字段写在最后面
                         if (!string.IsNullOrEmpty(weighInfoArray[4]))
                         {
-                            // The fifth field is numeric: 16 means net only and 30 means tare
-                            // only. Other values leave both flags untouched, and text that is not
-                            // a number throws and falls into the catch.
-                            int zt = Convert.ToInt32(weighInfoArray[4]);
+                            // The fifth field is 16 or 仅净重 for net only and 30 or 仅皮重 for tare
+                            // only. Other values leave both flags untouched.
+                            int zt;
+                            if (!int.TryParse(weighInfoArray[4], out zt))
+                                zt = weighInfoArray[4].Trim() == "仅净重" ? 16 : (weighInfoArray[4].Trim() == "仅皮重" ? 30 : -1);
                             if (zt == 16)//仅净重 16
                             {
                                 weightData._isLW = true;
@@ -174,6 +175,8 @@ namespace EVMETOR.Balance
             }
 
             _posPrint.OpenPrinter(returnItem, "LPT1");
+            try
+            {
             foreach (EVMETORPrintString prt in listPrt)
             {
                 if (prt.IsBigSize)
@@ -186,7 +189,11 @@ namespace EVMETOR.Balance
                     _posPrint.PrintOut(prt.PrtSrt + "\n");
                 }
             }
-            _posPrint.ClosePrinter();
+            }
+            finally
+            {
+                _posPrint.ClosePrinter();
+            }
         }
 
         public override void CutPage()
