@@ -159,6 +159,8 @@ namespace EVMETOR.Balance
             // If LPT1 cannot be opened the receipt is silently dropped, unlike the cash drawer
             // which throws.
             if (!lpt.Open("LPT1")) return;
+            try
+            {
             foreach (EVMETORPrintString prt in listPrt)
             {
                 string printStr = prt.PrtSrt + "\n";
@@ -178,7 +180,11 @@ namespace EVMETOR.Balance
                     lpt.Write(System.Text.Encoding.Default.GetBytes(printStr));
                 }
             }
-            lpt.Close();
+            }
+            finally
+            {
+                lpt.Close();
+            }
         }
         /// <summary>
         /// 切纸
@@ -201,8 +207,14 @@ namespace EVMETOR.Balance
             if (!lpt.Open("LPT1")) 
                 throw new Exception("开钱箱失败！"); 
 
-            lpt.Write(cmdopenbox);
-            lpt.Close();
+            try
+            {
+                lpt.Write(cmdopenbox);
+            }
+            finally
+            {
+                lpt.Close();
+            }
         }
 
         public override void Init()
