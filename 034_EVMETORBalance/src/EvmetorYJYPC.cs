@@ -81,7 +81,7 @@ namespace EVMETOR.Balance
             //回写值；
             if (_weightData != null)
             {
-                // Returns the same object the callback keeps filling, not a copy; a later callback
+                // Returns the object the callback last published, not a copy; a later callback
                 // replaces the field with a new object, so this instance stops changing once
                 // replaced.
                 wt = _weightData;
@@ -146,9 +146,9 @@ namespace EVMETOR.Balance
         public override void Print(List<EVMETORPrintString> listPrt)
         {
 
-            // Each print creates a printer handle for the "POS80B" model over USB; any failed step
-            // returns quietly without printing, and the port is not closed on those early returns.
-            if (PrinterCreator(ref printer, "POS80B") != E_SUCCESS) return;
+            // The first print creates a printer handle for the "POS80B" model over USB and later prints
+            // reuse it; any failed step returns quietly without printing, closing an opened port.
+            if (printer == IntPtr.Zero && PrinterCreator(ref printer, "POS80B") != E_SUCCESS) return;
             // First initialize one port and connect printer.
             if (PortOpen(printer, "USB") != E_SUCCESS) return;
             // First SetCodePage
@@ -157,8 +157,8 @@ namespace EVMETOR.Balance
             uint pnStatus = (uint)0x00000000;
             // The status value is fetched but not inspected; only the call's return code decides
             // whether printing continues.
-            if (GetPrinterState(printer, ref pnStatus) != E_SUCCESS) return;
-            if (PrinterInitialize(printer) != E_SUCCESS) return;
+            if (GetPrinterState(printer, ref pnStatus) != E_SUCCESS) { PortClose(printer); return; }
+            if (PrinterInitialize(printer) != E_SUCCESS) { PortClose(printer); return; }
 
             foreach (EVMETORPrintString prt in listPrt)
             {
@@ -183,9 +183,12 @@ namespace EVMETOR.Balance
         /// </summary>
         public override void CutPage()
         {
-            // Uses whatever handle the last Print left, which has already had its port closed,
-            // with a longer 60 unit feed.
+            // Opens the port on the shared printer handle and cuts with a longer 60 unit feed,
+            // then closes the port.
+            if (printer == IntPtr.Zero && PrinterCreator(ref printer, "POS80B") != E_SUCCESS) return;
+            if (PortOpen(printer, "USB") != E_SUCCESS) return;
             CutPaper(printer, 0, 60);
+            PortClose(printer);
         }
         #endregion
 
@@ -215,10 +218,12 @@ namespace EVMETOR.Balance
         /// <param name="length"></param>
         public void WeightManage(string weightInfo, int length)
         {
-            // A new object is created on every callback before validation, so an empty, short or
-            // overflow frame leaves a result with success false and zero weight, and readers then
-            // see a failure instead of the previous good reading.
-            _weightData = new EVMETORWeightData();
+            // A new object is filled on every callback and published when the callback ends, so an
+            // empty, short, overflow or unparsable frame leaves a result with success false and zero
+            // weight, and readers then see a failure instead of the previous good reading.
+            EVMETORWeightData _weightData = new EVMETORWeightData();
+            try
+            {
             if (String.IsNullOrEmpty(weightInfo))
                 return;
             string[] weights = weightInfo.Split(',');
@@ -247,8 +252,8 @@ namespace EVMETOR.Balance
             {
                 // "N" is a plain net reading with no tare; "T" and "P" carry a tare in field 5.
                 case "N":
-                    // Convert.ToDecimal throws on non-numeric text, and the exception is raised
-                    // inside the native callback.
+                    // Convert.ToDecimal throws on non-numeric text; the exception is caught below
+                    // so it does not leave the native callback.
                     _weightData._net = Convert.ToDecimal(weights[4].ToString());
 
                     // Any non-empty third field sets the flag; it is never cleared within one
@@ -276,6 +281,14 @@ namespace EVMETOR.Balance
             }
             // Reached for unknown status letters too, which then report success with zero weight.
             _weightData._isSuecess = true;
+            }
+            catch (FormatException)
+            {
+            }
+            finally
+            {
+                this._weightData = _weightData;
+            }
 
         }      
         /// <summary>
