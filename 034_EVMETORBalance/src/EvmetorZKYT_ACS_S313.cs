@@ -216,7 +216,7 @@ namespace EVMETOR.Balance
                                            .PadRight(Math.Max(0, 32 - Encoding.Default.GetByteCount(prtStr.PrtSrt) + prtStr.PrtSrt.Length), ' ');
 
                 //执行打印
-                PrnCnEn(prtStr.PrtSrt, 32);
+                PrnCnEn(prtStr.PrtSrt, Encoding.Default.GetByteCount(prtStr.PrtSrt));
             }
 
             // The one-second wait before closing the port gives the printer time to take the
