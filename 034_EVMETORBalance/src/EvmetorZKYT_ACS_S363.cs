@@ -69,8 +69,7 @@ namespace EVMETOR.Balance
             // Only a return of 240 (0xF0) from read_standard means a valid reading.
             if (read_standard(a) == 240)
             {
-                // Success is set before parsing, so a field that will not parse still counts as a
-                // successful read.
+                // Success is set before parsing and cleared again if a weight field will not parse.
                 weightData._isSuecess = true;
                 //稳定标志
                 byte sta = a[0];
@@ -99,12 +98,18 @@ namespace EVMETOR.Balance
                 if (decimal.TryParse(weightStr.Substring(0, 7), out parseReslt))
                     weightData._net = parseReslt;
                 else
+                {
+                    weightData._isSuecess = false;
                     weightData._net = parseReslt;
+                }
 
                 if (decimal.TryParse(weightStr.Substring(8, 7), out parseReslt))
                     weightData._trae = parseReslt;
                 else
+                {
+                    weightData._isSuecess = false;
                     weightData._trae = parseReslt;
+                }
 
             }
             else
