@@ -51,25 +51,20 @@ namespace EVMETOR.Balance
                 if (tempStr.Length > 14)
                 {
                     int position = tempStr.LastIndexOf("kg");
-                    // The 8 characters before the last "kg" are the status letter followed by the
-                    // sign and six digits. For example, "S003008kg0" gives "S003008".
-                    tempStr = tempStr.Substring(position - 8, 8);//自右往左去8位
+                    // The 7 characters before the last "kg" are the status letter followed by the
+                    // six digits. For example, "S003008kg0" gives "S003008".
+                    tempStr = tempStr.Substring(position - 7, 7);//自右往左去7位
                     if (tempStr.Substring(0, 1) == "S")
                     {
                         weightData._isWD = true;
                     }
                     //最后末尾kg还有一位数据,标记该数据是否有效,应该为0
-                    string scaleNumberStr = tempStr.Substring(1, 7);
-                    // The six digits after the sign slot are parsed as the weight. A frame like
-                    // S003008 gives 3.008 only if the digits carry a decimal point or the scale
-                    // sends them already scaled.
-                    if (decimal.TryParse(scaleNumberStr.Substring(1, 6), out resultDecimal))
+                    string scaleNumberStr = tempStr.Substring(1, 6);
+                    // The six digits after the status letter are thousandths of a kilogram, so a
+                    // frame like S003008 gives 3.008.
+                    if (decimal.TryParse(scaleNumberStr, out resultDecimal))
                     {
-                        weightData._net = resultDecimal;
-                        if (scaleNumberStr.Substring(0, 1) == "-")
-                        {
-                            weightData._net = -resultDecimal;
-                        }
+                        weightData._net = resultDecimal / 1000M;
                         if (weightData._net == 0.0M)
                         {
                             // A zero weight sets _isLW.
@@ -97,10 +92,14 @@ namespace EVMETOR.Balance
                 weightData._traeStr = weightData._trae.ToString();
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                weightData._isSuecess = false;
+                weightData._msg = ex.Message;
+                weightData._netStr = weightData._net.ToString();
+                weightData._traeStr = weightData._trae.ToString();
             }
-            // Exceptions are swallowed, and the returned data may have its string fields unset.
+            // On an exception, the returned data is marked unsuccessful and carries the error message.
             return weightData;
         }
 
