@@ -90,9 +90,10 @@ namespace EVMETOR.Balance
                         swei._net = ((lpnet < 0 ? -1 : 1) * SIString.TryDec(intWeight + "." + int2 + int3 + int4));
                     }
 
-                    // Here the whole part is not made absolute and no sign is put back. A tare of
-                    // -500 becomes "0.500", so the minus sign is lost.
+                    // The tare is split the same way, with the sign put back afterwards.
                     intWeight = (int)lptare / 1000;
+                    if (intWeight < 0)
+                        intWeight = 0 - intWeight;
                     intRemind = lptare % 1000;
                     if (intRemind < 0)
                         intRemind = 0 - intRemind;
@@ -102,7 +103,7 @@ namespace EVMETOR.Balance
                     int3 = (int3 / 10);
                     int4 = intRemind % 10;
 
-                    swei._trae = (SIString.TryDec(intWeight + "." + int2 + int3 + int4));
+                    swei._trae = ((lptare < 0 ? -1 : 1) * SIString.TryDec(intWeight + "." + int2 + int3 + int4));
 
                     swei._isWD = lpstatic > 0;
                     swei._isLW = (lpzero > 0);
