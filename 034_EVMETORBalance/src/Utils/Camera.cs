@@ -239,8 +239,10 @@ namespace EVMETOR.Balance.Utils
                         {
                             // Loading the image checks that the JPEG is fully written; a partly
                             // saved file throws and polling goes on.
-                            var img = System.Drawing.Image.FromFile(imagePath);
-                            hasImage = true;
+                            using (var img = System.Drawing.Image.FromFile(imagePath))
+                            {
+                                hasImage = true;
+                            }
                             break;
                         }
                         catch
