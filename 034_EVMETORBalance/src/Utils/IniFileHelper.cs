@@ -31,6 +31,6 @@ namespace EVMETOR.Balance.Utils
         }
 
         [DllImport("kernel32")]
-        private static extern long WritePrivateProfileString(string strSection, string strKey, string strVal, string strFilePath);
+        private static extern int WritePrivateProfileString(string strSection, string strKey, string strVal, string strFilePath);
     }
 }
