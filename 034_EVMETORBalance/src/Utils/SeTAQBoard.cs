@@ -16,7 +16,7 @@ namespace EVMETOR.Balance.Utils
         byte[] cmd_clear_tare = new byte[] { 0x02, 0x41, 0x54, 0x03 };
         byte[] cmd_set_piont = new byte[] { 0x02, 0x41, 0x41, 0x33, 0x03 };
         byte[] cmd_set_devision = new byte[] { 0x02, 0x41, 0x42, 0x31, 0x30, 0x03 };
-        byte[] cmd_set_uint = new byte[] { 0x02, 0x41, 0x48, 0x31, 0x03 };
+        byte[] cmd_set_uint = new byte[] { 0x02, 0x41, 0x47, 0x31, 0x03 };
         /// <summary>
         /// Bytes 3 to 5 hold the three capacity digits that Save_MaxWeight fills.
         /// </summary>
@@ -297,9 +297,8 @@ namespace EVMETOR.Balance.Utils
         {
             if (null != ads_port)
             {
-                char[] cmd_sz = new char[] { 'Z' };
-                // Sends the bare character with no frame and no lock, unlike the framed commands.
-                ads_port.Write(cmd_sz, 0, 1);
+                // Sends the framed zero command under the port lock.
+                ExecWithEmpty(cmd_zero_clear);
             }
         }
 
@@ -308,8 +307,7 @@ namespace EVMETOR.Balance.Utils
         {
             if (null != ads_port)
             {
-                char[] cmd_sz = new char[] { 'T' };
-                ads_port.Write(cmd_sz, 0, 1);
+                ExecWithEmpty(cmd_clear_tare);
             }
         }
 
@@ -374,7 +372,7 @@ namespace EVMETOR.Balance.Utils
         {
             // Scales by the decimal places, e.g. 20.5 with SetDotPoint 3 gives 20500, then written
             // as six digits 020500; values of 1000000 or more produce non-digit bytes.
-            int int_value = (int)(double_value * Math.Pow(10, SetDotPoint));
+            int int_value = (int)Math.Round(double_value * Math.Pow(10, SetDotPoint));
             int temp = 0;
 
             temp = int_value / 100000;
