@@ -140,7 +140,10 @@ namespace EVMETOR.Balance
             if ((sta & IS_TARE_MODE) > 0)
                 swei._msg = "当前处于去皮模式";
             if ((sta & IS_NEGATIVE) > 0)
+            {
                 swei._msg = "当前的重量为负值";
+                swei._net = -swei._net;
+            }
             
             swei._netStr = swei._net.ToString();
             swei._traeStr = swei._trae.ToString();
