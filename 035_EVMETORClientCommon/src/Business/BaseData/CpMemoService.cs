@@ -206,9 +206,9 @@ namespace EVMETOR.Client.Common.Business.BaseData
             }
             try
             {
-                // This delete matches ch_no untrimmed while the existence check above trims, so a
-                // padded stored code can pass the check and then delete nothing, with no error.
-                query = "DELETE FROM selrofen_cp_memo WHERE ch_no = @ch_no";
+                // This delete trims ch_no like the existence check above, so a padded stored code
+                // that passes the check is removed.
+                query = "DELETE FROM selrofen_cp_memo WHERE trim(ch_no) = @ch_no";
 
                 _cpMemoRepository.DatabaseHelper.ExecuteNonQuery(query, CommandType.Text
                     , new NpgsqlParameter("@ch_no", model.ChNo));
@@ -328,7 +328,7 @@ namespace EVMETOR.Client.Common.Business.BaseData
             }
             try
             {
-                // Unlike DeleteMemo, this delete trims ch_no, matching the existence check above.
+                // Like DeleteMemo, this delete trims ch_no, matching the existence check above.
                 query = "DELETE FROM selrofen_cp_material WHERE trim(ch_no) = @ch_no";
 
                 _cpMemoRepository.DatabaseHelper.ExecuteNonQuery(query, CommandType.Text
