@@ -116,8 +116,11 @@ namespace EVMETOR.Client.Common.Business.BaseData
                 string sql = string.Format("update t_stbr_dish_material set ch_deptno='{0}' where trim(ch_dishno)='{1}' and trim(ch_materialno)='{2}'", m.Deptno == null ? "" : EscapeSql(m.Deptno.Trim()),EscapeSql(m.Dishno.Trim()), EscapeSql(m.Materialno.Trim()));
 
                 // Identical SQL strings collide as dictionary keys, so the same dish, material and
-                // department twice in one list throws.
-                sqlParamsPair.Add(sql, null);
+                // department twice in one list is written once.
+                if (!sqlParamsPair.ContainsKey(sql))
+                {
+                    sqlParamsPair.Add(sql, null);
+                }
             }
             bool result = _dishMaterialService.DatabaseHelper.ExecuteNonQuery(sqlParamsPair);
             return result;
