@@ -116,9 +116,8 @@ namespace EVMETOR.Client.Common.Business.BaseData
             }
             catch (Exception ex)
             {
-                // Any query failure is swallowed and shows up as a null list, not an empty one, so
-                // callers must check for null.
-                return null;
+                // Any query failure is passed on to the caller with its original cause.
+                throw;
             }
         }
         /// <summary>
