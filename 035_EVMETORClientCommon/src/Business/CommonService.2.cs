@@ -99,6 +99,7 @@ namespace EVMETOR.Client.Common.Business
                 selectSql = selectSql.Replace("ifnull", "coalesce");
 
                 }
+                selectSql = string.Format(selectSql, (ClientConfig.Current.BranchNo ?? string.Empty).Replace("'", "''"));
                 // The rows go through JSON so that Json.NET maps each column alias onto the model
                 // property of the same name. A column whose alias matches no property is silently
                 // ignored.
@@ -174,14 +175,14 @@ namespace EVMETOR.Client.Common.Business
                                           ch_getfoodno as Getfoodno, --取餐号
                                           ch_billno_old as Billnoold, --线下单号
                                           ifnull((select sum(((num_num - num_back)*num_price + ifnull(num_price_add,0))*int_discount*0.01)
-                                          from t_u_tmp_orderdish_qu  where ch_billno = a.ch_billno AND ch_branchno='{0}'),0) as NumAmount
+                                          from t_u_tmp_orderdish_qu  where ch_billno = a.ch_billno AND ch_branchno='{1}'),0) as NumAmount
                                           FROM t_u_tmp_orderdish_qu a
-                                          where ch_billno_old='{0}'", (billNo ?? string.Empty).Replace("'", "''"));
+                                          where ch_billno_old='{0}'", (billNo ?? string.Empty).Replace("'", "''"), (ClientConfig.Current.BranchNo ?? string.Empty).Replace("'", "''"));
                 if (!ClientConfig.Current.IsSqlite)
                 {
-                    // Only ifnull is rewritten here. Unlike the list query, datetime() stays in
-                    // the text for both databases.
-                    selectSql = selectSql.Replace("ifnull", "coalesce");
+                    // As in the list query, ifnull is rewritten and the datetime() wrapper is
+                    // dropped for this database.
+                    selectSql = selectSql.Replace("ifnull", "coalesce").Replace("datetime(a.dt_operdate)", "a.dt_operdate");
 
                 }
                 DataTable result_dt = _localDbHelper.ExecuteQueryAsDataTable(selectSql, CommandType.Text);
@@ -254,15 +255,15 @@ namespace EVMETOR.Client.Common.Business
                                           ch_getfoodno as Getfoodno, --取餐号
                                           ch_billno_old as Billnoold, --线下单号
                                           ifnull((select sum(((num_num - num_back)*num_price + ifnull(num_price_add,0))*int_discount*0.01)
-                                          from t_u_tmp_orderdish_qu  where ch_billno = a.ch_billno AND ch_branchno='{0}'),0) as NumAmount
+                                          from t_u_tmp_orderdish_qu  where ch_billno = a.ch_billno AND ch_branchno='{1}'),0) as NumAmount
                                           FROM t_u_tmp_orderdish_qu a
-                                          where  ch_state<>'0' and strftime('%Y-%m-%d',operdate,'localtime')='{0}'", (queryDate ?? string.Empty).Replace("'", "''"));
+                                          where  ch_state<>'0' and strftime('%Y-%m-%d',operdate,'localtime')='{0}'", (queryDate ?? string.Empty).Replace("'", "''"), (ClientConfig.Current.BranchNo ?? string.Empty).Replace("'", "''"));
                 if (!ClientConfig.Current.IsSqlite)
                 {
                     // On the non-SQLite path the SQLite date expression is swapped, text for text,
-                    // for to_date. The match is exact, so any change to the strftime text above
+                    // for to_char on a.dt_operdate. The match is exact, so any change to the strftime text above
                     // must be mirrored here or the replacement will not happen.
-                    selectSql = selectSql.Replace("ifnull", "coalesce").Replace("strftime('%Y-%m-%d',operdate,'localtime')", "to_date(operdate,'yyyy-mm-dd')");
+                    selectSql = selectSql.Replace("ifnull", "coalesce").Replace("strftime('%Y-%m-%d',operdate,'localtime')", "to_char(a.dt_operdate,'YYYY-MM-DD')");
 
                 }
                 DataTable result_dt = _localDbHelper.ExecuteQueryAsDataTable(selectSql, CommandType.Text);
@@ -750,6 +751,7 @@ namespace EVMETOR.Client.Common.Business
                     selectSql = selectSql.Replace("ifnull", "coalesce");
 
                 }
+                selectSql = string.Format(selectSql, (ClientConfig.Current.BranchNo ?? string.Empty).Replace("'", "''"));
                 DataTable result_dt = _localDbHelper.ExecuteQueryAsDataTable(selectSql, CommandType.Text);
                 //将DataTable序列化成 String
                 string tab_String = JsonConvert.SerializeObject(result_dt);
