@@ -89,6 +89,7 @@ namespace EVMETOR.Client.Common.Business
 
                     sql = sql.Replace("ifnull", "coalesce");
                 }
+                sql = sql.Replace("{0}", EscapeSqlLiteral(ClientConfig.Current.BranchNo));
                 var kbDataTable = _localDbHelper.ExecuteQueryAsDataTable(sql);
                 string jsonString = JsonConvert.SerializeObject(kbDataTable);
                 onlineApprovedKBOrder = JsonConvert.DeserializeObject<IList<UTmpOrderdishQuModel>>(jsonString);
@@ -222,12 +223,12 @@ namespace EVMETOR.Client.Common.Business
                                           ch_getfoodno as Getfoodno, --取餐号
                                           ch_billno_old as Billnoold, --线下单号
                                           ifnull((select sum(((num_num - num_back)*num_price + ifnull(num_price_add,0))*int_discount*0.01)
-                                          from t_kb_u_tmp_orderdish_qu  where ch_billno = a.ch_billno AND ch_branchno='{0}'),0) as NumAmount,-ifnull(a.num_disamt,0) AS num_disamt
+                                          from t_kb_u_tmp_orderdish_qu  where ch_billno = a.ch_billno AND ch_branchno='{1}'),0) as NumAmount,-ifnull(a.num_disamt,0) AS num_disamt
                                           FROM t_kb_u_tmp_orderdish_qu a
-                                          where  ch_state<>'0' and strftime('%Y-%m-%d',operdate,'localtime')='{0}'", EscapeSqlLiteral(queryDate));
+                                          where  ch_state<>'0' and strftime('%Y-%m-%d',operdate,'localtime')='{0}'", EscapeSqlLiteral(queryDate), EscapeSqlLiteral(ClientConfig.Current.BranchNo));
                 if (!ClientConfig.Current.IsSqlite)//SQLserver语法兼容
                 {
-                    sql = sql.Replace("ifnull", "coalesce").Replace("strftime('%Y-%m-%d',operdate,'localtime')", "to_date(operdate,'yyyy-mm-dd')"); ;
+                    sql = sql.Replace("ifnull", "coalesce").Replace("strftime('%Y-%m-%d',operdate,'localtime')", "to_char(a.dt_operdate,'YYYY-MM-DD')"); ;
                 }
                 var kbDataTable = _localDbHelper.ExecuteQueryAsDataTable(sql);
                 string jsonString = JsonConvert.SerializeObject(kbDataTable);
