@@ -37,9 +37,10 @@ namespace EVMETOR.Client.Common.Business
         /// <returns></returns>
         public string SaveMakeOutDishForPGsql(string requestJson)
         {
+            PGSqlHelper PsoDB = null;
             try
             {
-                PGSqlHelper PsoDB = new PGSqlHelper(GlobalConfig.Current.PGSQLConnectionStrings); 
+                PsoDB = new PGSqlHelper(GlobalConfig.Current.PGSQLConnectionStrings); 
                 if (string.IsNullOrEmpty(requestJson))
                 {
                     return "划单失败：没有获得要出单的数据！"; 
@@ -60,14 +61,18 @@ namespace EVMETOR.Client.Common.Business
                 }
                 int intFlowID = 0;
                 object objIntFlowID = PsoDB.ExecuteQueryAsSingle(sql, System.Data.CommandType.Text, null);
-                // A null or empty result leaves intFlowID at 0, so the statements below then match
-                // only rows whose int_flowID is 0.
+                // A null or empty result leaves intFlowID at 0: the dish has no open row, so the
+                // mark-out fails.
                 if (objIntFlowID != null)
                 {
                     if (!string.IsNullOrEmpty(objIntFlowID.ToString()))
                     {
                         intFlowID = Convert.ToInt32(objIntFlowID);
                     }
+                }
+                if (intFlowID == 0)
+                {
+                    return "划单失败！";
                 }
                  
                 IDictionary<string, DbParameter[]> dictionary = new Dictionary<string, DbParameter[]>();
@@ -85,18 +90,21 @@ namespace EVMETOR.Client.Common.Business
                  
                 bool isSuccess = PsoDB.ExecuteNonQuery(dictionary);
 
-                // The helper is disposed only when ClientType is not "0".
-                if (ClientConfig.Current.ClientType != "0")
-                {
-                    PsoDB.Dispose();
-                }
+                // The helper is disposed in the finally block on every path.
 
-                return "划单成功！";
+                return isSuccess ? "划单成功！" : "划单失败！";
                 
             }
             catch
             {
                 return "划单失败！";
+            }
+            finally
+            {
+                if (PsoDB != null)
+                {
+                    PsoDB.Dispose();
+                }
             } 
         }
 
@@ -261,16 +269,18 @@ namespace EVMETOR.Client.Common.Business
             bool flag = false;
             try
             {
-                System.Net.NetworkInformation.Ping myPing = new System.Net.NetworkInformation.Ping();
-                // The echo waits at most 120 ms, so a slower host is reported as unreachable.
-                System.Net.NetworkInformation.PingReply pingReply = myPing.Send(host, 120);   //传入ip地址，设置连接时间
-                if (pingReply.Status == System.Net.NetworkInformation.IPStatus.Success)
+                using (System.Net.NetworkInformation.Ping myPing = new System.Net.NetworkInformation.Ping())
                 {
-                    flag = true;
-                }
-                else
-                {
-                    flag = false;
+                    // The echo waits at most 120 ms, so a slower host is reported as unreachable.
+                    System.Net.NetworkInformation.PingReply pingReply = myPing.Send(host, 120);   //传入ip地址，设置连接时间
+                    if (pingReply.Status == System.Net.NetworkInformation.IPStatus.Success)
+                    {
+                        flag = true;
+                    }
+                    else
+                    {
+                        flag = false;
+                    }
                 }
             }
             catch
@@ -295,9 +305,11 @@ namespace EVMETOR.Client.Common.Business
 
             try
             {
-                System.Net.NetworkInformation.Ping myPing = new System.Net.NetworkInformation.Ping();
-                System.Net.NetworkInformation.PingReply pingReply = myPing.Send(host, 120);   //传入ip地址，设置连接时间
-                return pingReply;
+                using (System.Net.NetworkInformation.Ping myPing = new System.Net.NetworkInformation.Ping())
+                {
+                    System.Net.NetworkInformation.PingReply pingReply = myPing.Send(host, 120);   //传入ip地址，设置连接时间
+                    return pingReply;
+                }
             }
             catch
             {
@@ -362,9 +374,8 @@ namespace EVMETOR.Client.Common.Business
                 //使用指定的 IP 和端口号初始化 IPEndPoint 类的新实例。
                 IPEndPoint netPoint = new IPEndPoint(ipaddr, port);
 
-                // The socket is IPv4 only, so the resolved address must be IPv4 for the connect to
-                // start.
-                using (Socket client = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                // The socket uses the address family of the resolved address.
+                using (Socket client = new Socket(ipaddr.AddressFamily, SocketType.Stream, ProtocolType.Tcp))
                 {
                     client.ReceiveTimeout = 2000;//接收数据超时时间，单位ms  
                     client.SendTimeout = 2000;
@@ -560,6 +571,10 @@ namespace EVMETOR.Client.Common.Business
             IOrderMasterService _srv = new OrderMasterService();
             string orderno = operModel.Billnoold;
             string memo ="线下商户退单";
+            if (string.IsNullOrEmpty(orderno))
+            {
+                return false;
+            }
             var masterModel = _srv.GetOrderMasterModelByPayNo(orderno.Trim(), operModel.Payno.Trim());
             var checkout = _srv.GetCheckOutMaster(operModel.Payno.Trim()); ;
             if (masterModel == null || checkout == null) {
@@ -595,11 +610,6 @@ namespace EVMETOR.Client.Common.Business
             {
                 return false;
             }
-            if (string.IsNullOrEmpty(orderno))
-            {
-                return false;
-            }
-
             var _orderModel = masterModel;
             var lstOrderDish = new List<OrderDishModel>(); //订单商品集合
             _orderModel.Tables.ToList().ForEach(x => { lstOrderDish.AddRange(x.OrderDishes); }); //获得所有已点菜品
