@@ -263,9 +263,9 @@ namespace EVMETOR.Client.Common.Business
             }
             catch (Exception ex)
             {
-                // In this section and the following ones, the exception is caught without being
-                // logged. The streams are still closed in finally.
-                var message = ex.Message;
+                // In this section and the following ones, the exception is logged. The streams
+                // are still closed in finally.
+                Logger.Error(ex, true);
             }
             finally
             {
@@ -435,7 +435,7 @@ namespace EVMETOR.Client.Common.Business
             }
             catch (Exception ex)
             {
-                var message = ex.Message;
+                Logger.Error(ex, true);
             }
             finally
             {
@@ -531,7 +531,7 @@ namespace EVMETOR.Client.Common.Business
             }
             catch (Exception ex)
             {
-                var message = ex.Message;
+                Logger.Error(ex, true);
             }
             finally
             {
@@ -641,7 +641,7 @@ namespace EVMETOR.Client.Common.Business
             }
             catch (Exception ex)
             {
-                var message = ex.Message;
+                Logger.Error(ex, true);
             }
             finally
             {
@@ -769,7 +769,7 @@ namespace EVMETOR.Client.Common.Business
             }
             catch (Exception ex)
             {
-                var message = ex.Message;
+                Logger.Error(ex, true);
             }
             finally
             {
