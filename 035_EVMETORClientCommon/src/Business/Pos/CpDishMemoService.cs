@@ -92,11 +92,11 @@ namespace EVMETOR.Client.Common.Business.Pos
         /// </returns>
         private int checkExist(string dishNO,string memoNO)
         {
-            // Any failure in the check (query error, missing result table) returns 0, so Add goes
-            // on and inserts the link as if dish and note both exist.
+            // Any failure in the check (query error, missing result table) is passed on to the
+            // caller, so Add stops before inserting anything.
             try
             {
-                string sql = "SELECT COUNT(0) FROM selrofen_bt_dish WHERE ch_dishno=@dishNO " +
+                string sql = "SELECT COUNT(0) FROM selrofen_bt_dish WHERE ch_dishno=@dishNO; " +
                              " SELECT COUNT(0) FROM(" +
                              " SELECT ch_no FROM selrofen_cp_memo WHERE ch_no=@memoNO" +
                              " UNION SELECT ch_no FROM selrofen_cp_material WHERE ch_no=@memoNO)A";
@@ -117,7 +117,7 @@ namespace EVMETOR.Client.Common.Business.Pos
             }
             catch (Exception)
             {
-                return 0;
+                throw;
             }
         }
 
