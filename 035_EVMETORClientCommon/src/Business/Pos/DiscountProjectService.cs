@@ -241,8 +241,8 @@ namespace EVMETOR.Client.Common.Business.Pos
 select a.*  
 from   selrofen_bt_disproject_master a 
 where   a.ch_stopflag='N' 
-        and date('now') >= date(a.dt_begin)  
-        and date('now')<= date(a.dt_end)
+        and date('now','localtime') >= date(a.dt_begin)  
+        and date('now','localtime')<= date(a.dt_end)
         -- and(((a.[ch_sun]!='N' or strftime('%w','now')!='0')
         -- and (a.[ch_mon]!='N' or strftime('%w','now')!='1')
         -- and (a.[ch_tues]!='N' or strftime('%w','now')!='2')
@@ -252,6 +252,11 @@ where   a.ch_stopflag='N'
         -- and (a.[ch_sat]!='N' or strftime('%w','now')!='6')) 
         -- or(a.[ch_sun]=='N' and a.[ch_mon]=='N' and a.[ch_tues]=='N' and a.[ch_wed]=='N' and a.[ch_thurs]=='N' and a.[ch_friday]=='N' and a.[ch_sat]=='N'))
 ";// Favorabletype的值为3代表折扣
+            // SQLite's date('now') is UTC; PostgreSQL's is already local and takes no modifier.
+            if (!ClientConfig.Current.IsSqlite)
+            {
+                sql = sql.Replace("date('now','localtime')", "date('now')");
+            }
             // Order matters, because the loop takes the first scheme that matches.
             // Birthday-enabled schemes are tried first, then Mstart schemes, then newer Operdate
             // before older.
@@ -413,7 +418,7 @@ where   a.ch_stopflag='N'
             var discountProjects = _discountRepository.DatabaseHelper.ExecuteQueryAsDataTable(strSql);
             DataView dvMenu = new DataView(discountProjects);
             DataTable dtMenu = dvMenu.ToTable(true, "ProjectNo", "ProjectName", "BeginDate", "EndDate", "BeginTime", "EndTime", "Dishflag", "Sun", "Mon", "Tues", "Wed", "Thurs", "Friday", "Sat");
-            var discountPrjs = dtMenu.CreateDataReader().ToList<DiscountProjectModel>();
+            var discountPrjs = dtMenu.CreateDataReader().ToList<DiscountProjectModel>().Where(p => !string.IsNullOrEmpty(p.ProjectNo)).ToList();
             foreach (var item in discountPrjs)
             {
                 var dr = discountProjects.OfType<DataRow>().Where(r => r["ProjectNo"].ToString().Trim().Equals(item.ProjectNo.Trim())).ToList().CopyToDataTable();
