@@ -179,8 +179,9 @@ namespace EVMETOR.Client.Common.Business.Pos
 
                 return true;
             }
-            catch
+            catch (Exception ex)
             {
+                Logger.Error(ex, true);
 
                 return false;
             }
@@ -202,6 +203,7 @@ namespace EVMETOR.Client.Common.Business.Pos
                 int i = 0;
                 foreach (var entity in entities)
                 {
+                    entity.DtUpdate = DateTime.Now;
                     // Uses the same space-padding trick as MultiSave to put many copies of one
                     // update statement into the dictionary.
                     var parameters = _dishWarnRepository.GetParametersFromEntity(entity, entityMapping.UpdateSql);
@@ -217,8 +219,9 @@ namespace EVMETOR.Client.Common.Business.Pos
 
                 return true;
             }
-            catch
+            catch (Exception ex)
             {
+                Logger.Error(ex, true);
 
                 return false;
             }
@@ -325,7 +328,7 @@ namespace EVMETOR.Client.Common.Business.Pos
             if (dishWarnEntity != null)
             {
                 DishWarnModel model = Mapper.Map<DishWarnModel>(dishWarnEntity);
-                Dish dish = _dishWarnRepository.DatabaseHelper.ExecuteQueryAsListWithMapper<Dish>(string.Format("select * from selrofen_bt_dish where trim(ch_DishNo) ='{0}'", chDishNo.Replace("'", "''")), CommandType.Text).SingleOrDefault();
+                Dish dish = _dishWarnRepository.DatabaseHelper.ExecuteQueryAsListWithMapper<Dish>(string.Format("select * from selrofen_bt_dish where trim(ch_DishNo) ='{0}'", chDishNo.Trim().Replace("'", "''")), CommandType.Text).SingleOrDefault();
                 DishModel dishModel = Mapper.Map<DishModel>(dish);
                 model.Dish = dishModel;
                 return model;
