@@ -360,7 +360,7 @@ namespace EVMETOR.Client.Common.Business.Pos
 
                 // The server-side card pickup record is marked "Y" before any local write. If
                 // anything after this fails, the catch block sends "N" to undo it. A failed local
-                // batch returns false without that undo.
+                // batch also sends "N" before returning false.
                 bool bUpdatePickCardResult = _VipMemberTypeService.UpdatePickupVipCardInfo(plazaHandoverModel.CheckoutCenterBranchNo, operId, dtBeginStr, dtEndStr, plazaHandoverModel.DtHandoverStr, "Y");
 
                 if (!bUpdatePickCardResult)
@@ -650,7 +650,12 @@ namespace EVMETOR.Client.Common.Business.Pos
 
                 // It returns the batch result. How the batch treats a partial failure depends on
                 // the database helper.
-                return _handoverRepository.DatabaseHelper.ExecuteNonQuery(sqlParamsDic);
+                bool bLocalResult = _handoverRepository.DatabaseHelper.ExecuteNonQuery(sqlParamsDic);
+                if (!bLocalResult)
+                {
+                    this._VipMemberTypeService.UpdatePickupVipCardInfo(plazaHandoverModel.CheckoutCenterBranchNo, operId, dtBeginStr, dtEndStr, "", "N");
+                }
+                return bLocalResult;
             }
             catch (Exception ex)
             {
@@ -2345,8 +2350,8 @@ FROM    ( SELECT     a.int_flowID,ch_dishno ,
 
                 iRow = iRow + 1;
             }
-            // The same condition guards both this row and the next one.
-            if (totalBut3 > 0 || totalNull > 0)
+            // This row is also written when only rounding-off amounts exist.
+            if (total2 != 0 || totalBut3 > 0 || totalNull > 0)
             {
                 sql = string.Format(@"INSERT INTO selrofen_u_handover_total  
 				( int_id,int_row,vch_item,num_amount,vch_item2,num_amount2,UUID,vch_computer)  
