@@ -107,8 +107,7 @@ namespace EVMETOR.Client.Common.Business.Pos
                     // then returns false.
                     dictCmd.Add(string.Format("INSERT INTO selrofen_u_MenuPosition(menuname, menuindex) VALUES('{0}', {1})", (menu.DisplayName ?? string.Empty).Replace("'", "''"), menu.Index), null);
                 }
-                _dbHelper.ExecuteNonQuery(dictCmd);
-                return true;
+                return _dbHelper.ExecuteNonQuery(dictCmd);
             }
             catch (Exception ex)
             {
