@@ -173,7 +173,7 @@ namespace EVMETOR.Client.Common.Business.Pos
                         item.Memo = memoModels.Where(x => x.IntId == item.IntId && x.ChTableno == item.ChTableno).ToList<OrderDishMemoModel>();
                     }
                 }
-                if (tableModels != null)
+                if (tableModels != null && tableModels.Count > 0)
                 {
                     foreach (OrderTableModel table in tableModels)
                     {
@@ -228,11 +228,15 @@ namespace EVMETOR.Client.Common.Business.Pos
                 List<OrderDishModel> dishModels = Mapper.Map<List<OrderDishModel>>(dishes);
                 IEnumerable<string> dishNos = dishModels.Select(o => o.ChDishno);
                 string dishNoStr = string.Join(",", dishNos.Select(x => "'" + EscapeSql(x.Trim()) + "'").ToArray());
-                // Unlike the settlement version, the detail query runs even when the bill has no
-                // dishes, giving an IN () list with nothing in it.
+                // As in the settlement version, the detail query is skipped when the bill has no
+                // dishes, since an empty IN () list is not valid SQL.
                 string queryDishDetail = string.Format(@"select * from selrofen_bt_dish where trim(ch_dishno) in({0})", dishNoStr);
-                var dishDetail = _masterRepository.DatabaseHelper.ExecuteQueryAsListWithMapper<Dish>(queryDishDetail);
-                IList<DishModel> dishDetailModels = Mapper.Map<IList<DishModel>>(dishDetail);
+                IList<DishModel> dishDetailModels = new List<DishModel>();
+                if (!string.IsNullOrWhiteSpace(dishNoStr))
+                {
+                    var dishDetail = _masterRepository.DatabaseHelper.ExecuteQueryAsListWithMapper<Dish>(queryDishDetail);
+                    dishDetailModels = Mapper.Map<IList<DishModel>>(dishDetail);
+                }
                 //菜系菜品
                 var dishService = new DishService();
                 var seriesList = dishService.GetDishSeries();
@@ -269,12 +273,12 @@ namespace EVMETOR.Client.Common.Business.Pos
                     }
                     if (memoModels != null && memoModels.Count > 0)
                     {
-                        // Equals throws if a note has a null table number, where the settlement
-                        // version compares with == instead.
-                        item.Memo = memoModels.Where(x => x.IntId == item.IntId && x.ChTableno.Equals(item.ChTableno)).ToList<OrderDishMemoModel>();
+                        // Table numbers are compared with ==, as in the settlement version, so a
+                        // note with a null table number does not throw.
+                        item.Memo = memoModels.Where(x => x.IntId == item.IntId && x.ChTableno == item.ChTableno).ToList<OrderDishMemoModel>();
                     }
                 }
-                if (tableModels != null)
+                if (tableModels != null && tableModels.Count > 0)
                 {
                     foreach (OrderTableModel table in tableModels)
                     {
