@@ -85,6 +85,8 @@ namespace EVMETOR.Client.Common.Business.Pos
                 // Connection errors are hidden while the remote member and point services are
                 // called, and shown again afterwards.
                 Logger.IsShowConnectError = false;
+                try
+                {
                 var member = ServiceProxy.Create<IVipMember>(ClientConfig.Current.ServerAddress);
                 var members = member.GetMultMember(checkOutMasterModel.MemberNo.Trim(), ClientConfig.Current.OwnerBranch.ChBranchno, true, false);
                 VipMemberModel vipMember = null;
@@ -106,7 +108,11 @@ namespace EVMETOR.Client.Common.Business.Pos
                     checkOutMasterModel.TotalPoint = totalPoint;
                     checkOutMasterModel.VipMember = vipMember;
                 }
-                Logger.IsShowConnectError = true;
+                }
+                finally
+                {
+                    Logger.IsShowConnectError = true;
+                }
             }
 
             sql = string.Format("select * from selrofen_u_checkout_detail where ch_payno='{0}'", EscapeSqlValue(checkOutMaster.Payno.Trim()));
@@ -172,6 +178,8 @@ namespace EVMETOR.Client.Common.Business.Pos
                     if (!string.IsNullOrEmpty(item.MemberNo))
                     {
                         Logger.IsShowConnectError = false;
+                        try
+                        {
                         var member = ServiceProxy.Create<IVipMember>(ClientConfig.Current.ServerAddress);
                         var members = member.GetMultMember(item.MemberNo.Trim(), ClientConfig.Current.OwnerBranch.ChBranchno, true, false);
                         VipMemberModel vipMember = null;
@@ -191,7 +199,11 @@ namespace EVMETOR.Client.Common.Business.Pos
                             item.TotalPoint = totalPoint;
                             item.VipMember = vipMember;
                         }
-                        Logger.IsShowConnectError = true;
+                        }
+                        finally
+                        {
+                            Logger.IsShowConnectError = true;
+                        }
                     }
 
                     sql = string.Format("select * from selrofen_u_checkout_detail where ch_payno='{0}'", EscapeSqlValue(item.Payno.Trim()));
@@ -327,9 +339,9 @@ WHERE ch_paymodeno='{0}' AND vch_memo LIKE '%{1}'", EscapeSqlValue(payway.Paymod
             // '01','0''2'.
             string payModeNo = "'" + string.Join("','", payModeNoList.Select(EscapeSqlValue)) + "'";
             string sql = "select count(1) from selrofen_u_checkout_detail where ch_paymodeno in ({0}) and dt_operdate >= '{1}'";
-            // The cutoff is day+1 days before now: day = 3 looks back four days. ToShortDateString
-            // follows the current culture's date format.
-            var formate = string.Format(sql, payModeNo, DateTime.Now.AddDays(-day-1).ToShortDateString());
+            // The cutoff is day+1 days before now: day = 3 looks back four days. The date is
+            // formatted as yyyy-MM-dd to match the stored operation time.
+            var formate = string.Format(sql, payModeNo, DateTime.Now.AddDays(-day-1).ToString("yyyy-MM-dd"));
             var obj = _masterRepository.DatabaseHelper.ExecuteQueryAsSingle(formate);
             if (obj != null && obj.TryInt() > 0)
             {
