@@ -40,10 +40,10 @@ namespace EVMETOR.Client.Common.Business.Pos
             }
             catch (Exception e)
             {
-                // Any lookup failure is logged and reported as "not closed", so callers cannot
-                // tell an error from a missing record.
+                // Any lookup failure is logged and passed on to the caller, so an error is never
+                // taken for a missing record.
                 Logger.Error(e);
-                return false;
+                throw;
             }
             return false;
         }
