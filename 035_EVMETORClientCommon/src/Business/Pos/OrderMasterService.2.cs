@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
+using System.Globalization;
 using System.Linq;
 
 using EVMETOR.Core;
@@ -351,11 +352,15 @@ INSERT  INTO selrofen_u_tmp_orderdish
             //还原赠送金额表
             if (checkout.Giftflag != "N")
             {
-                sql = string.Format(@"INSERT INTO selrofen_u_gift_extend( ch_payno ,ch_type ,num_base ,num_balance ,num_real ,vch_operID ,dt_operdate ,vch_memo , ch_upflag,UUID )
-                                          SELECT ch_payno,ch_type,num_base,num_balance,-num_real,'{0}','{1}','退单产生,单号：{2}','N','{3}'
-                                          FROM selrofen_u_gift_extend WHERE ch_payno = '{4}'"
-                                                            , checkout.OperID, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), checkout.Payno, EVMETOR.Core.Extensions.SequentialGUID(Guid.NewGuid()), checkout.Payno);
-                sqlDict.Add(sql, null);
+                DataTable dtGift = _masterRepository.DatabaseHelper.ExecuteQueryAsDataTable(string.Format("select ch_type,num_base,num_balance,num_real from selrofen_u_gift_extend where ch_payno = '{0}'", checkout.Payno), CommandType.Text);
+                foreach (DataRow gift in dtGift.Rows)
+                {
+                    sql = string.Format(@"INSERT INTO selrofen_u_gift_extend( ch_payno ,ch_type ,num_base ,num_balance ,num_real ,vch_operID ,dt_operdate ,vch_memo , ch_upflag,UUID )
+                                          VALUES('{4}',{5},{6},{7},-({8}),'{0}','{1}','退单产生,单号：{2}','N','{3}')"
+                                                            , checkout.OperID, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), checkout.Payno, EVMETOR.Core.Extensions.SequentialGUID(Guid.NewGuid()), checkout.Payno,
+                                                            GiftSqlValue(gift["ch_type"]), GiftSqlValue(gift["num_base"]), GiftSqlValue(gift["num_balance"]), GiftSqlValue(gift["num_real"]));
+                    sqlDict.Add(sql, null);
+                }
             }
 
             //更新结账汇总表
@@ -398,7 +403,9 @@ INSERT  INTO selrofen_u_tmp_orderdish
             }
             catch (Exception ex)
             {
-
+                errMsg = "反结账失败:" + ex.Message;
+                Logger.Error(ex, true);
+                return false;
             }
 
             Logger.WriteOrderdishMaterialLog("**********4.1删除门店点菜耗料流水记录sql" + sql);
@@ -450,9 +457,9 @@ VALUES('{0}','{1}','N','{2}')",
             sqlDict.Add(sql, null);
             try
             {
-                if (order.Tables.Count > 0 && order.Tables[0].OrderDishes != null)
+                if (order.Tables.Count > 0)
                 {
-                    List<OrderDishModel> dis = order.Tables[0].OrderDishes.ToList().FindAll(x => x.WeighingFlag == "Y");
+                    List<OrderDishModel> dis = order.Tables.Where(t => t.OrderDishes != null).SelectMany(t => t.OrderDishes).ToList().FindAll(x => x.WeighingFlag == "Y");
                     if (dis != null && dis.Count > 0)
                     {
                         for (int i = 0; i < dis.Count; i++)
@@ -501,6 +508,15 @@ VALUES('{0}','{1}','N','{2}')",
                 }
             }
             return flag;
+        }
+
+        private static string GiftSqlValue(object value)
+        {
+            if (value == null || value == DBNull.Value)
+                return "null";
+            if (value is string)
+                return "'" + ((string)value).Replace("'", "''") + "'";
+            return Convert.ToString(value, CultureInfo.InvariantCulture);
         }
     }
 }
