@@ -75,7 +75,7 @@ namespace EVMETOR.Client.Common.Business.Pos
                 
 
                 // State "T" is a reverse checkout. Each detail with pay mode "01" becomes a hang
-                // record that carries the negated checkout cost, so the charge-account entry is
+                // record that carries its own negated amount, so the charge-account entry is
                 // offset rather than repeated.
                 if (checkout.State == "T")
                 {
@@ -98,7 +98,7 @@ namespace EVMETOR.Client.Common.Business.Pos
                                 OperID = Singleton<OperatorModel>.Instance.VchOperID,
                                 Operdate = DateTime.Now,
                                 Memo = "挂帐会员反结账",
-                                Amount = -checkout.Cost,
+                                Amount = -rollBackCheckout.RealAmount,
                                 No = rollBackCheckout.TicketNo
                             };
                             checkout.ListPayHang.Add(payHang);
@@ -296,10 +296,10 @@ namespace EVMETOR.Client.Common.Business.Pos
                     }
                     decimal scoreOnline = 0;
                     // Only the first detail that has a status model adds to scoreOnline, and
-                    // decPoint is then added on top. A status-model point payment from the loop
-                    // above can therefore be counted twice here.
+                    // decPoint is then added on top. A status-model point payment already counted
+                    // in decPoint above is not added again.
                     var aa = checkout.Details.ToList().Find(x => x.StatusModel != null);
-                    if (aa != null)
+                    if (aa != null && !detailPointNo.Contains(aa))
                     {
                         scoreOnline += aa.StatusModel.Point;
                     }
@@ -555,8 +555,8 @@ namespace EVMETOR.Client.Common.Business.Pos
                                     EscapeSqlText(checkout.Payno),
                                     EscapeSqlText(memberConsumeParametes.ConsumeMember.Member),
                                     EscapeSqlText(string.IsNullOrEmpty(memberConsumeParametes.ConsumeMember.Tel) ? memberConsumeParametes.ConsumeMember.Handtel : memberConsumeParametes.ConsumeMember.Tel),
-                                    TicketAmt,
                                     BuyPrice,
+                                    TicketAmt,
                                     hqUploadFlag);
                                     // The statement text is the dictionary key, so two identical
                                     // statements in one checkout would throw on Add. That
@@ -592,12 +592,12 @@ namespace EVMETOR.Client.Common.Business.Pos
                                                                  		  '2','{2}','N',{8},{9},GETDATE(),'{10}','Y','Y')
                                                                  end",
                                     EscapeSqlText(ClientConfig.Current.BranchNo),
-                                    EscapeSqlText(memberConsumeParametes.ConsumeMember.Memberno),
+                                    EscapeSqlText(memberConsumeParametes.ConsumeMember == null ? null : memberConsumeParametes.ConsumeMember.Memberno),
                                     EscapeSqlText(item.DishfavNo),
                                     EscapeSqlText(checkout.Billno),
                                     EscapeSqlText(checkout.Payno),
-                                    EscapeSqlText(memberConsumeParametes.ConsumeMember.Member),
-                                    EscapeSqlText(string.IsNullOrEmpty(memberConsumeParametes.ConsumeMember.Tel) ? memberConsumeParametes.ConsumeMember.Handtel : memberConsumeParametes.ConsumeMember.Tel),
+                                    EscapeSqlText(memberConsumeParametes.ConsumeMember == null ? null : memberConsumeParametes.ConsumeMember.Member),
+                                    EscapeSqlText(memberConsumeParametes.ConsumeMember == null ? null : (string.IsNullOrEmpty(memberConsumeParametes.ConsumeMember.Tel) ? memberConsumeParametes.ConsumeMember.Handtel : memberConsumeParametes.ConsumeMember.Tel)),
                                     item.DishIntId,
                                     ticketbuy,
                                     item.Amount,
@@ -667,6 +667,8 @@ namespace EVMETOR.Client.Common.Business.Pos
                     }
                     catch (Exception ex)
                     {
+                        Logger.Error(ex, true);
+                        outOfTimeMsg = ex.Message;
                     }
                     result = vipConsumeSaveSuccessed;
                     errMsg = outOfTimeMsg;
@@ -719,18 +721,20 @@ namespace EVMETOR.Client.Common.Business.Pos
                     {
                         #region 更新明细内会员卡的实际付款金额信息
                         Logger.LogCheckout(string.Format("更新结账明细的会员实际付款金额记录"));
+                        var usedPayCards = new List<MemberPayModel>();
                         foreach (CheckoutDetailModel detail in checkout.Details)
                         {
                             if (detail.PayModeNo.Equals("02") && !string.IsNullOrEmpty(detail.Cardno))
                             {
                                 // Cardno is matched against the member number of each pay card.
-                                // SingleOrDefault throws on duplicates, and that exception is
-                                // caught and logged below.
+                                // A card used by several details is matched to its pay cards in
+                                // order, each pay card only once.
                                 var PayCard = memberConsumeParametes.PayCards
-                                    .Where(x => x.PayMember != null && detail.Cardno.Equals(x.PayMember.Memberno))
-                                    .SingleOrDefault();
+                                    .Where(x => x.PayMember != null && detail.Cardno.Equals(x.PayMember.Memberno) && !usedPayCards.Contains(x))
+                                    .FirstOrDefault();
                                 if (PayCard != null)
                                 {
+                                    usedPayCards.Add(PayCard);
                                     detail.PayRealAmount = PayCard.PayRealyAmt;
                                 }
                             }
