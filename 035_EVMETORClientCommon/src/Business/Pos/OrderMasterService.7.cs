@@ -291,7 +291,8 @@ namespace EVMETOR.Client.Common.Business.Pos
                     (d.VchSpec == null ? "" : d.VchSpec).Equals(setting.Spec == null ? "" : setting.Spec)))
                 {
                     List<OrderDishModel> orderDishes = listDetail.Where(d => {
-                        bool isMatch = d.ChDishno.Trim().Equals(setting.DishNo.Trim());
+                        bool isMatch = d.ChDishno.Trim().Equals(setting.DishNo.Trim()) &&
+                            (d.VchSpec == null ? "" : d.VchSpec).Equals(setting.Spec == null ? "" : setting.Spec);
                         // A dish is kept only if it passes every exclusion rule below and also
                         // matches the setting's dish number; each flag is checked against the
                         // member type's own permission for it.
