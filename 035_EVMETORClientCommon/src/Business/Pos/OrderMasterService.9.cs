@@ -122,7 +122,7 @@ namespace EVMETOR.Client.Common.Business.Pos
                 // matches the SQLite branch, where the stored value is passed through as is.
                 sql += @" 
                                           to_char((CASE c.ch_state
-                                                              WHEN 'p' THEN c.dt_cancel
+                                                              WHEN 'P' THEN c.dt_cancel
                                                               ELSE c.dt_operdate
                                                             END),'YYYY-MM-DD HH24:MI:SS') as CheckoutTimeText,
                                           to_char((SELECT
@@ -137,7 +137,7 @@ namespace EVMETOR.Client.Common.Business.Pos
                 // they were stored. No formatting is applied.
                 sql += @"
                                             (CASE c.ch_state
-                                                              WHEN 'p' THEN c.dt_cancel
+                                                              WHEN 'P' THEN c.dt_cancel
                                                               ELSE c.dt_operdate
                                                             END) as CheckoutTimeText,                                            --结账时间
                                             ( SELECT
@@ -287,9 +287,9 @@ namespace EVMETOR.Client.Common.Business.Pos
             }
 
             // busyTypes is read once per call and reused for every bill. The period loop depends
-            // on the row order this query returns.
+            // on the rows being sorted by the time of day of Begin.
             var models = _masterRepository.DatabaseHelper.ExecuteQueryAsListWithMapper<BusinessSheetModel>(sql, CommandType.Text, param);
-            var busyTypes = _masterRepository.DatabaseHelper.ExecuteQueryAsListWithMapper<BusyType>("select * from selrofen_bt_bustype", CommandType.Text);
+            var busyTypes = _masterRepository.DatabaseHelper.ExecuteQueryAsListWithMapper<BusyType>("select * from selrofen_bt_bustype", CommandType.Text).OrderBy(b => b.Begin.TimeOfDay).ToList();
             foreach (var model in models)
             {
                 string origin = "";
