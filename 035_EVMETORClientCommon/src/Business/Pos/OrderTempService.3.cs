@@ -356,7 +356,7 @@ namespace EVMETOR.Client.Common.Business.Pos
                                                     d =>
                                                         d.ChHand.IsTrue() &&
                                                         d.ChDishno.Trim().Equals(rule.PresentNo.Trim()) &&
-                                                        d.VchSpec.Trim().Equals(rule.PreSpec.Trim()) &&
+                                                        d.VchSpec.Trim().Equals(rule.PreSpec == null ? "" : rule.PreSpec.Trim()) &&
                                                         !string.IsNullOrEmpty(d.ChOrdishno) &&
                                                         d.ChOrdishno.Trim().Equals(item.ChDishno.Trim()) &&
                                                         d.VchOrdishSpec != null &&
@@ -395,7 +395,7 @@ namespace EVMETOR.Client.Common.Business.Pos
                                             curRuleList.Where(
                                                 r =>
                                                     r.PresentNo.Trim().Equals(curPresentDishModel.ChDishno.Trim()) &&
-                                                    r.PreSpec.Trim().Equals(curPresentDishModel.VchSpec.Trim()))
+                                                    (r.PreSpec == null ? "" : r.PreSpec.Trim()).Equals(curPresentDishModel.VchSpec.Trim()))
                                                 .FirstOrDefault();
 
                                         if (curPresentRule == null)
