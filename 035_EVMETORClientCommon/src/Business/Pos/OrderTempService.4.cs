@@ -169,8 +169,12 @@ namespace EVMETOR.Client.Common.Business.Pos
                     strSql = strSql.Replace("ifnull", "coalesce");
                 }
                 var oVal = _masterRepository.DatabaseHelper.ExecuteQueryAsSingle(strSql);
-                // A missing row makes ExecuteQueryAsSingle's result reach ToString directly,
-                // unlike the null checks in ChangeLockTable.
+                // A missing row is reported as an error before the lock flag is read.
+                if (oVal == null)
+                {
+                    strError = "未查询到要转餐桌！";
+                    return false;
+                }
                 if (oVal.ToString() == "Y")
                 {
                     strError = "餐桌[" + formTableModel.Tablename + "]已经被锁定，无法转台，请先解除锁定！";
@@ -212,6 +216,11 @@ namespace EVMETOR.Client.Common.Business.Pos
                     strSql = strSql.Replace("ifnull", "coalesce");
                 }
                 var oVal = _masterRepository.DatabaseHelper.ExecuteQueryAsSingle(strSql);
+                if (oVal == null)
+                {
+                    strError = "未查询到要转向的餐桌！";
+                    return false;
+                }
                 if (oVal.ToString() == "Y")
                 {
                     strError = "餐桌[" + toTableModel.Tablename + "]已经被锁定，无法转台，请先解除锁定！";
@@ -518,14 +527,13 @@ namespace EVMETOR.Client.Common.Business.Pos
                 strError = "未查询到已开餐桌！";
                 return false;
             }
-            // The lock and open-bill checks read the models passed in. The queries only confirm
-            // that the tables exist.
-            if (fromTableModel.Lockflag == "Y")
+            // The lock and open-bill checks read the rows fetched from the database.
+            if (lstTable[0].Lockflag == "Y")
             {
                 strError = "该餐桌已经被锁定，无法加台，请先解除锁定！";
                 return false;
             }
-            if (string.IsNullOrEmpty(fromTableModel.Billno))
+            if (string.IsNullOrEmpty(lstTable[0].Billno))
             {
                 strError = "该餐桌已经不是开台状态，不能加台！";
                 return false;
@@ -546,14 +554,14 @@ namespace EVMETOR.Client.Common.Business.Pos
             toTableModel.ReceiptTotalPrintProjectId = lstTable[0].ReceiptTotalPrintProjectId;
 
 
-            if (toTableModel.Lockflag == "Y")
+            if (lstTable[0].Lockflag == "Y")
             {
                 strError = "该餐桌已经被锁定，无法被加台，请先解除锁定！";
                 return false;
             }
             // The table being added must be free. It joins the source's bill and banquet type
             // instead of opening a new bill.
-            if (!string.IsNullOrEmpty(toTableModel.Billno))
+            if (!string.IsNullOrEmpty(lstTable[0].Billno))
             {
                 strError = "该餐桌已经是开台状态，不能加台！";
                 return false;
