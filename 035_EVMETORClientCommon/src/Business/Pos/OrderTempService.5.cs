@@ -86,7 +86,7 @@ namespace EVMETOR.Client.Common.Business.Pos
                     // The moved table's own master row is marked with state '0' and cancel details
                     // and points at the target table, so its bill no longer appears as a separate
                     // live order.
-                    strsql = string.Format("".PadLeft(seqNo, ' ') + "update selrofen_u_master set ch_state ='0' , vch_cancel ='{0}' , dt_cancel ='{1}' , ch_main_tableno ='{2}' where ch_billno ='{3}'  ", 
+                    strsql = string.Format("".PadLeft(seqNo, ' ') + "update selrofen_u_tmp_master set ch_state ='0' , vch_cancel ='{0}' , dt_cancel ='{1}' , ch_main_tableno ='{2}' where ch_billno ='{3}'  ", 
                         EscapeSql(Singleton<OperatorModel>.Instance.VchOperID), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), EscapeSql(firstTable.Tableno), EscapeSql(table.Billno));
                     sql_params.Add(strsql, null);
 
@@ -237,6 +237,11 @@ namespace EVMETOR.Client.Common.Business.Pos
             // method returns false.
             string billnoNew = _commonService.GenerateNewNum(SheetType.OrderMasterTempTable, "yyMMdd", "", 4, null);
             OrderTempMasterModel oldModel = this.GetOrderTempMasterByBillNo(table);
+            if (oldModel == null)
+            {
+                strError = "未查询到开台表数据！";
+                return false;
+            }
             OrderTempTableModel newTableModel = oldModel.Tables.ToList().Find(x => x.TableNo == table.Tableno);
             if (newTableModel == null)
             {
@@ -351,11 +356,11 @@ namespace EVMETOR.Client.Common.Business.Pos
             // tables; UNION removes duplicate rows, and the outer group by leaves one row per
             // order and table.
             string sql = @"SELECT  x.OrderNo ,
-                                            min(x.BusType) ,
-                                            min(x.OrderName) ,
+                                            min(x.BusType) BusType ,
+                                            min(x.OrderName) OrderName ,
                                             min(strftime('%Y-%m-%d %H:%M:%f', x.OperDate)) OperDateText ,
                                             x.TableNo ,
-                                            max(x.Cost)
+                                            max(x.Cost) Cost
                                     FROM    ( SELECT    m.ch_billno AS OrderNo ,                                                                             ---开单号            
                                                         ( CASE WHEN m.ch_bustype = '01' THEN '早市'
                                                                WHEN m.ch_bustype = '02' THEN '午市'
