@@ -47,6 +47,7 @@ namespace EVMETOR.Client.Common.Business.Pos
                                            selrofen_u_tmp_orderdish.dt_operdate AS OrderTime,                                               ---点项时间
 	                                       CASE WHEN selrofen_u_tmp_orderdish.vch_operId = '0000' THEN 'system' else  selrofen_sys_emp.vch_empname END AS OrderName, ---点项人
                                            {(!ClientConfig.Current.IsSqlite ? "coalesce(selrofen_u_tmp_orderdish.ch_kitchenPrintFlag" : "IFNULL(selrofen_u_tmp_orderdish.ch_kitchenPrintFlag")}, '0') AS KitchenPrintFlag,                                 ---是否厨打标记
+                                           trim(selrofen_u_tmp_orderdish.vch_LscSeriesNo) AS LscSeriesNo,                                   ---临时菜所属大类
                                            {(!ClientConfig.Current.IsSqlite ? "coalesce(ak.print_abnormal_reason" : "IFNULL(ak.print_abnormal_reason")}, '') AS PrintAbnormalReason,
                                            ifnull(ak.project_id,-999) AS project_id
                                         FROM selrofen_u_tmp_orderdish
@@ -72,6 +73,7 @@ namespace EVMETOR.Client.Common.Business.Pos
                                            selrofen_u_orderdish.dt_operdate AS OrderTime,                                                   ---点项时间
 	                                       CASE WHEN selrofen_u_orderdish.vch_operId = '0000' THEN 'system' else  selrofen_sys_emp.vch_empname END AS OrderName, ---点项人
                                            {(!ClientConfig.Current.IsSqlite ? "coalesce(selrofen_u_orderdish.ch_kitchenPrintFlag" : "IFNULL(selrofen_u_orderdish.ch_kitchenPrintFlag")},'0') AS KitchenPrintFlag,                                 ---是否厨打标记
+                                           trim(selrofen_u_orderdish.vch_LscSeriesNo) AS LscSeriesNo,                                   ---临时菜所属大类
                                            {(!ClientConfig.Current.IsSqlite ? "coalesce(ak.print_abnormal_reason" : "IFNULL(ak.print_abnormal_reason")}, '') AS PrintAbnormalReason,
                                            ifnull(ak.project_id,-999) AS project_id
                                         FROM selrofen_u_orderdish
@@ -219,11 +221,11 @@ namespace EVMETOR.Client.Common.Business.Pos
             // excluding pay flag 'P' and state 'N'. UNION also removes duplicate rows that appear
             // in both sources.
             var sql = $@"select x.OrderNo,
-                                min(x.BusType), 
-                                min(x.OrderName), 
+                                min(x.BusType) BusType, 
+                                min(x.OrderName) OrderName, 
                                 min(strftime('%Y-%m-%d %H:%M:%f',x.OperDate)) OperDateText,
                                 x.TableNo, 
-                                max(x.Cost)    
+                                max(x.Cost) Cost    
                     FROM 
                         (SELECT
                                 m.ch_billno AS OrderNo,                                                                             ---开单号            
