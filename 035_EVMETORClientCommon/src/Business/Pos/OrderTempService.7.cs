@@ -230,10 +230,10 @@ namespace EVMETOR.Client.Common.Business.Pos
                     Dictionary<string, List<string>> dicErroTask = GetErrorPrintTask(minutes);
                     foreach (var item in dicErroTask)
                     {
-                        TmpBusinessSheetModel errorSheet = listBusinessSheet.ToList().Find(x => x.OrderNo == item.Key);
+                        TmpBusinessSheetModel errorSheet = listBusinessSheet.ToList().Find(x => x.OrderNo == item.Key.Trim());
                         if (errorSheet == null)
                         {
-                            errorSheet = GetTmpCpError(minutes, item.Key, item.Value);
+                            errorSheet = GetTmpCpError(minutes, item.Key.Trim(), item.Value);
                             if (errorSheet != null)
                                 listBusinessSheet.Add(errorSheet);
                         }
@@ -392,13 +392,13 @@ namespace EVMETOR.Client.Common.Business.Pos
                                              ", _Time, _BillNo, _TableNo), null);
                         // The tmp and non-tmp tables are both updated, because a bill's lines may
                         // sit in either one.
-                        dicSqls.Add(string.Format(@"update selrofen_u_tmp_master set dt_operdate = '{0}'  where ch_billno = '{1}'", _Time, _BillNo), null);
+                        dicSqls.Add("".PadLeft(i, ' ') + string.Format(@"update selrofen_u_tmp_master set dt_operdate = '{0}'  where ch_billno = '{1}'", _Time, _BillNo), null);
 
                         dicSqls.Add(string.Format(@"update selrofen_u_orderdish set ch_kitchenPrintFlag = '2',dt_operdate = '{0}'
                                        where ch_billno = '{1}' 
                                              and ch_tableno = '{2}'
                                              ", _Time, _BillNo, _TableNo), null);
-                        dicSqls.Add(string.Format(@"update selrofen_u_master set dt_operdate = '{0}'  where ch_billno = '{1}'", _Time, _BillNo), null);
+                        dicSqls.Add("".PadLeft(i, ' ') + string.Format(@"update selrofen_u_master set dt_operdate = '{0}'  where ch_billno = '{1}'", _Time, _BillNo), null);
                     }
                     #endregion
                 }
@@ -441,7 +441,7 @@ namespace EVMETOR.Client.Common.Business.Pos
                                                                                     ch_tableno = '{2}' AND
                                                                                     int_id IN ({3})
                                                                           ", _Time, _BillNo, _TableNo, _IntIds), null);
-                        dicSqls.Add(string.Format(@"update selrofen_u_tmp_master set dt_operdate = '{0}'  where ch_billno = '{1}'", _Time, _BillNo), null);
+                        dicSqls.Add("".PadLeft(i, ' ') + string.Format(@"update selrofen_u_tmp_master set dt_operdate = '{0}'  where ch_billno = '{1}'", _Time, _BillNo), null);
 
                         dicSqls.Add("".PadLeft(i, ' ') + string.Format(@"UPDATE  selrofen_u_orderdish
                                                                                 SET ch_kitchenPrintFlag = '2',
@@ -451,7 +451,7 @@ namespace EVMETOR.Client.Common.Business.Pos
                                                                                     ch_tableno = '{2}' AND
                                                                                     int_id IN ({3})
                                                                           ", _Time, _BillNo, _TableNo, _IntIds), null);
-                        dicSqls.Add(string.Format(@"update selrofen_u_master set dt_operdate = '{0}'  where ch_billno = '{1}'", _Time, _BillNo), null);
+                        dicSqls.Add("".PadLeft(i, ' ') + string.Format(@"update selrofen_u_master set dt_operdate = '{0}'  where ch_billno = '{1}'", _Time, _BillNo), null);
                     }
                     #endregion
                 }
