@@ -178,7 +178,8 @@ namespace EVMETOR.Client.Common.Business.Pos
                         // A member price of zero means no member price is set, so the normal price
                         // is used instead. For example, NumMPrice1 = 0 with NumPrice1 = 18 gives a
                         // member price of 18.
-                        item.NumMPrice = item.Dish.NumMPrice1 == 0 ? item.Dish.NumPrice1 : Convert.ToDecimal(item.Dish.NumMPrice1);
+                        if (item.Dish != null)
+                            item.NumMPrice = item.Dish.NumMPrice1 == 0 ? item.Dish.NumPrice1 : Convert.ToDecimal(item.Dish.NumMPrice1);
 
                         // The quantity guard keeps the per-unit figures from dividing by zero.
                         // When the quantity is zero or negative, NumOrgChangePrice and
@@ -211,7 +212,7 @@ namespace EVMETOR.Client.Common.Business.Pos
                         // without a spec.
                         item.NumMPrice = dishSpc != null && (dishSpc.NumMPrice1.HasValue && Convert.ToDecimal(dishSpc.NumMPrice1) != 0)
                             ? Convert.ToDecimal(dishSpc.NumMPrice1)
-                            : item.Dish.NumMPrice1 == 0 ? item.Dish.NumPrice1 : Convert.ToDecimal(item.Dish.NumMPrice1);
+                            : item.Dish == null ? item.NumMPrice : item.Dish.NumMPrice1 == 0 ? item.Dish.NumPrice1 : Convert.ToDecimal(item.Dish.NumMPrice1);
                         if (item.NumNum > 0)
                         {
                             item.NumOrgChangePrice = item.NumPriceOrg.TryDec() - item.NumChangamt.TryDec() / item.NumNum;
@@ -347,7 +348,8 @@ namespace EVMETOR.Client.Common.Business.Pos
                 {
                     // A member price of zero falls back to the normal price, as in the
                     // provisional-only method.
-                    item.NumMPrice = item.Dish.NumMPrice1 == 0 ? item.Dish.NumPrice1 : Convert.ToDecimal(item.Dish.NumMPrice1);
+                    if (item.Dish != null)
+                        item.NumMPrice = item.Dish.NumMPrice1 == 0 ? item.Dish.NumPrice1 : Convert.ToDecimal(item.Dish.NumMPrice1);
 
                     if (item.NumNum > 0)
                     {
@@ -367,7 +369,7 @@ namespace EVMETOR.Client.Common.Business.Pos
                     var dishSpc = attrAndSpecs.ToList().Find(d => d.ChDishno.Trim() == item.ChDishno.Trim() && item.VchSpec == d.VchSpec);
                     item.NumMPrice = dishSpc != null && (dishSpc.NumMPrice1.HasValue && Convert.ToDecimal(dishSpc.NumMPrice1) != 0)
                         ? Convert.ToDecimal(dishSpc.NumMPrice1)
-                        : item.Dish.NumMPrice1 == 0 ? item.Dish.NumPrice1 : Convert.ToDecimal(item.Dish.NumMPrice1);
+                        : item.Dish == null ? item.NumMPrice : item.Dish.NumMPrice1 == 0 ? item.Dish.NumPrice1 : Convert.ToDecimal(item.Dish.NumMPrice1);
                     if (item.NumNum > 0)
                     {
                         item.NumOrgChangePrice = item.NumPriceOrg.TryDec() - item.NumChangamt.TryDec() / item.NumNum;
