@@ -164,17 +164,15 @@ namespace EVMETOR.Client.Common.Business.Pos
                     IList<Middleware.Entities.Pos.OrderTempDish> dishEntityList = Mapper.Map<IList<Middleware.Entities.Pos.OrderTempDish>>(chargeDishList);
                     EntityMapping dmapping = EntityMappingCollection.Mappings[typeof(Middleware.Entities.Pos.OrderTempDish).FullName];
 
-                    // The j counter starts again at 0 for every table. So with two or more tables
-                    // that each get charge dishes, the second table's first dish insert has the
-                    // same key as the first table's. Padding is unique only within one table's
-                    // dishes.
+                    // The padding uses the current entry count of the batch, so dish insert keys
+                    // stay unique across all tables that get charge dishes.
                     int j = 0;
                     foreach (Middleware.Entities.Pos.OrderTempDish dish in dishEntityList)
                     {
                         DbParameter[] dishParameters = _masterRepository.GetParametersFromEntity(dish, dmapping.InsertSql);
                         // Dish inserts share one SQL text, so leading-space padding separates them
                         // as dictionary keys.
-                        dict.Add("".PadLeft(j, ' ') + dmapping.InsertSql, dishParameters);
+                        dict.Add("".PadLeft(dict.Count, ' ') + dmapping.InsertSql, dishParameters);
                         j++;
                     }
 
@@ -352,7 +350,7 @@ namespace EVMETOR.Client.Common.Business.Pos
                     chareDishes.ToList().ForEach(p => { dishAndSpec += string.Format("'{0}{1}',", EscapeSql(p.DishNo.Trim()),  string.IsNullOrEmpty(p.Spec)?"": EscapeSql(p.Spec.Trim())); });
                     string sql = string.Format(@" SELECT *
                                                 FROM v_bt_dish
-                                               WHERE (trim(ch_dishno) || trim(vch_spec) ) IN ({0}) ",dishAndSpec.Trim(','));
+                                               WHERE (trim(ch_dishno) || coalesce(trim(vch_spec), '') ) IN ({0}) ",dishAndSpec.Trim(','));
 
                     IList<Middleware.Entities.BaseData.Dish> dishList = _masterRepository.DatabaseHelper.ExecuteQueryAsList<Middleware.Entities.BaseData.Dish>(sql, CommandType.Text);
                     if (dishList != null && dishList.Count > 0)
@@ -432,9 +430,9 @@ namespace EVMETOR.Client.Common.Business.Pos
                     suitDetailList.ToList().ForEach(s => s.Dish = AllDishes.Where(d => s.Dishno.Trim().Equals(d.ChDishno.Trim())).SingleOrDefault());
                     orderDishModel.SuitDetails = suitDetailList;
                     // index is passed by value. Component lines get the ids after the main line,
-                    // but the next main dish continues from index, so its id can repeat a
-                    // component's id.
+                    // so index is moved past them before the next main dish.
                     AddSuitDishDetails(orderDishModel, index, AllDishes, ref orderDishList);
+                    index += suitDetailList.Count;
                     #endregion
                 }
             }
