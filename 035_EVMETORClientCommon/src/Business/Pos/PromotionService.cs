@@ -73,9 +73,9 @@ namespace EVMETOR.Client.Common.Business.Pos
                 // SQLite spelling of the same filter; strftime('%w') numbers days 0 for Sunday to
                 // 6 for Saturday, like DayOfWeek.
                 sql = string.Format(@"select a.*  from selrofen_bt_promotion a where mflag=1 and
-                    a.state='Y' and date('now') >= date(a.DBegin)  and date('now')<= date(a.DEnd)
+                    a.state='Y' and date('now','localtime') >= date(a.DBegin)  and date('now','localtime')<= date(a.DEnd)
                     and time('now','localtime')>=time(a.Sbegin) and time('now','localtime')<=time(a.Send) and a.stopflag='N' and
-                    (((a.[Sun]!='N' or strftime('%w','now')!='0')
+                    (((a.[Sun]!='N' or strftime('%w','now','localtime')!='0')
                     and (a.[Mon]!='N' or strftime('%w','now','localtime')!='1')
                     and (a.[Tue]!='N' or strftime('%w','now','localtime')!='2')
                     and (a.[Wed]!='N' or strftime('%w','now','localtime')!='3')
