@@ -42,7 +42,7 @@ namespace EVMETOR.Client.Common.Business.Pos
         {
             // True when another button (not id) already uses this key within the same use type;
             // for "pos", a blank use type counts as pos.
-            var list = _shortCutRepository.DatabaseHelper.GetAll<ShortCut>().Where(x => x.VchBtnName != id).Where(x => x.ChCurrentShortCut.Equals(key))
+            var list = _shortCutRepository.DatabaseHelper.GetAll<ShortCut>().Where(x => x.VchBtnName != id).Where(x => string.Equals(x.ChCurrentShortCut, key))
                 .Where(x => type.ToLower()=="pos" ? (x.UseType == null || x.UseType == "") || x.UseType.ToLower() == "pos" : x.UseType != null && x.UseType.ToLower() == type.ToLower()).ToList();
             if (list.Count > 0) return true;
             return false;
