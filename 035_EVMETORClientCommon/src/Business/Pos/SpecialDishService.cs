@@ -65,13 +65,13 @@ namespace EVMETOR.Client.Common.Business.Pos
             else
             {
                  strSql = @"select * from selrofen_bt_dish_special a where ch_state='N'and
-                            (((a.[ch_sun]!='N' or strftime('%w','now')!='0')
-                            and (a.[ch_mon]!='N' or strftime('%w','now')!='1')
-                            and (a.[ch_tues]!='N' or strftime('%w','now')!='2')
-                            and (a.[ch_wed]!='N' or strftime('%w','now')!='3')
-                            and (a.[ch_thurs]!='N' or strftime('%w','now')!='4')
-                            and (a.[ch_friday]!='N' or strftime('%w','now')!='5')
-                            and (a.[ch_sat]!='N' or strftime('%w','now')!='6')) or
+                            (((a.[ch_sun]!='N' or strftime('%w','now','localtime')!='0')
+                            and (a.[ch_mon]!='N' or strftime('%w','now','localtime')!='1')
+                            and (a.[ch_tues]!='N' or strftime('%w','now','localtime')!='2')
+                            and (a.[ch_wed]!='N' or strftime('%w','now','localtime')!='3')
+                            and (a.[ch_thurs]!='N' or strftime('%w','now','localtime')!='4')
+                            and (a.[ch_friday]!='N' or strftime('%w','now','localtime')!='5')
+                            and (a.[ch_sat]!='N' or strftime('%w','now','localtime')!='6')) or
                             (a.[ch_sun]=='N' and a.[ch_mon]=='N' and a.[ch_tues]=='N' and a.[ch_wed]=='N' and a.[ch_thurs]=='N' and a.[ch_friday]=='N' and a.[ch_sat]=='N'))
                             order by dt_operdate desc";
 
@@ -153,21 +153,21 @@ namespace EVMETOR.Client.Common.Business.Pos
                             and (a.ch_friday!='N' or EXTRACT(DOW FROM now())!='5')
                             and (a.ch_sat!='N' or EXTRACT(DOW FROM now())!='6')) or
                             ((a.ch_sun='N' and a.ch_mon='N' and a.ch_tues='N' and a.ch_wed='N' and a.ch_thurs='N' and a.ch_friday='N' and a.ch_sat='N')))
-                             and trim(a.ch_dishno) = @dishNo and a.vch_spec = @spec and ch_m_typeno != 'Y'
+                             and trim(a.ch_dishno) = @dishNo and a.vch_spec = @spec and coalesce(ch_m_typeno,'') != 'Y'
                             order by dt_operdate desc";
             }
             else
             {
                  strSql = @"select * from selrofen_bt_dish_special a where ch_state='N'and
-                            (((a.[ch_sun]!='N' or strftime('%w','now')!='0')
-                            and (a.[ch_mon]!='N' or strftime('%w','now')!='1')
-                            and (a.[ch_tues]!='N' or strftime('%w','now')!='2')
-                            and (a.[ch_wed]!='N' or strftime('%w','now')!='3')
-                            and (a.[ch_thurs]!='N' or strftime('%w','now')!='4')
-                            and (a.[ch_friday]!='N' or strftime('%w','now')!='5')
-                            and (a.[ch_sat]!='N' or strftime('%w','now')!='6')) or
+                            (((a.[ch_sun]!='N' or strftime('%w','now','localtime')!='0')
+                            and (a.[ch_mon]!='N' or strftime('%w','now','localtime')!='1')
+                            and (a.[ch_tues]!='N' or strftime('%w','now','localtime')!='2')
+                            and (a.[ch_wed]!='N' or strftime('%w','now','localtime')!='3')
+                            and (a.[ch_thurs]!='N' or strftime('%w','now','localtime')!='4')
+                            and (a.[ch_friday]!='N' or strftime('%w','now','localtime')!='5')
+                            and (a.[ch_sat]!='N' or strftime('%w','now','localtime')!='6')) or
                             (a.[ch_sun]=='N' and a.[ch_mon]=='N' and a.[ch_tues]=='N' and a.[ch_wed]=='N' and a.[ch_thurs]=='N' and a.[ch_friday]=='N' and a.[ch_sat]=='N'))
-                            and trim(a.ch_dishno) = @dishNo and a.vch_spec = @spec and ch_m_typeno != 'Y'
+                            and trim(a.ch_dishno) = @dishNo and a.vch_spec = @spec and coalesce(ch_m_typeno,'') != 'Y'
                             order by dt_operdate desc";
             }
             DbParameter[] parameters = new DbParameter[]
