@@ -429,7 +429,8 @@ namespace EVMETOR.Client.Common.Business.Pos
                 _commonService.UpdateDishWarn(false, dishes, paramsMap);
 
                 bool result = _uTogoRepository.DatabaseHelper.ExecuteNonQuery(paramsMap);
-                count++;
+                if (result)
+                    count++;
             }
             return count > 0;
         }
@@ -474,7 +475,8 @@ namespace EVMETOR.Client.Common.Business.Pos
                 _commonService.UpdateDishWarn(false, dishes, paramsMap);
 
                 bool result = _uTogoRepository.DatabaseHelper.ExecuteNonQuery(paramsMap);
-                count++;
+                if (result)
+                    count++;
             }
             return count > 0;
         }
@@ -633,6 +635,11 @@ namespace EVMETOR.Client.Common.Business.Pos
                 _commonService.UpdateDishMaterialNum(true, dishes, paramsMap);
                 //事务处理
                 bool result = _uTogoRepository.DatabaseHelper.ExecuteNonQuery(paramsMap);
+                if (!result)
+                {
+                    msg = $"单号为：{model.ChBillno}结算保存失败！";
+                    return false;
+                }
                 paramsMap.Clear();
 
                 foreach (var item in dishes)
