@@ -117,10 +117,10 @@ namespace EVMETOR.Client.Common.Business
 
                 Logger.LogUploadproduct("开始回写状态");
 
-                // Marks every row with dt_operdate up to cNow as sent, not only those with
-                // ch_upflag 'N', and runs whatever UploadHitCount returned; an exception from the
+                // Marks rows with ch_upflag 'N' and dt_operdate up to cNow as sent,
+                // and runs whatever UploadHitCount returned; an exception from the
                 // upload skips this and leaves rows unsent for the next run.
-                var rertRet = sqlHelper.ExecuteQueryAsSingle($"update t_sys_custfunc set ch_upflag = 'Y',dt_update = '{DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")}' where  dt_operdate<= '{cNow.ToString("yyyy-MM-dd HH:mm:ss")}' ", CommandType.Text);
+                var rertRet = sqlHelper.ExecuteQueryAsSingle($"update t_sys_custfunc set ch_upflag = 'Y',dt_update = '{DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")}' where ch_upflag = 'N' and dt_operdate<= '{cNow.ToString("yyyy-MM-dd HH:mm:ss")}' ", CommandType.Text);
 
 
                 // Deletes rows whose dt_update is more than three days old that are either sent or
