@@ -184,8 +184,9 @@ namespace EVMETOR.Client.Common.Business.Sys
                 }
                 return new List<CpDishPrintModel>();
             }
-            catch
+            catch (Exception ex)
             {
+                EVMETOR.Middleware.Logger.ErrorLog("GetZDFlag 发生异常！", ex);
                 return new List<CpDishPrintModel>();
             }
         }
@@ -203,8 +204,9 @@ namespace EVMETOR.Client.Common.Business.Sys
                 }
                 return new List<CpDishPrintModel>();
             }
-            catch
+            catch (Exception ex)
             {
+                EVMETOR.Middleware.Logger.ErrorLog("GetAllDishProjectInfo 发生异常！", ex);
                 return new List<CpDishPrintModel>();
             }
         }
@@ -532,6 +534,7 @@ FROM    ( SELECT    *
             }
             Dictionary<string, DbParameter[]> multiSql = new Dictionary<string, DbParameter[]>();
 
+            multiSql.Add("delete from selrofen_cp_area_detail where int_areaid = " + id.ToString(), null);
             multiSql.Add("delete from selrofen_cp_area where int_areaid = " + id.ToString(), null);
 
             bool result = _CpProjectRepository.DatabaseHelper.ExecuteNonQuery(multiSql);
