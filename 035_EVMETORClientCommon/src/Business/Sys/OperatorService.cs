@@ -328,7 +328,7 @@ namespace EVMETOR.Client.Common.Business.Sys
                 }
                 else if (oper.ChPresentMode == "5") {
 
-                    if (totalMoney < CurrentDish.NumPriceOrg1)
+                    if (oper.NumPresent.TryDec() < CurrentDish.NumPriceOrg1)
                     {
                         errMsg = string.Format("该操作员赠送额度为：{0}，本次菜品价格超过了赠送额度，不能赠送，请另指定赠送人！", oper.NumPresent);
                         return false;
