@@ -546,8 +546,8 @@ namespace EVMETOR.Client.Common.Business.Sys
                 }
                 var value = prop.GetValue(kitchenSetting, null);
                 parmList.Add(new SysParameter() { VchParameter = key, VchValue = value == null ? "" : value.ToString() });
-                // This method always builds SQLite parameters, whatever the IsSqlite setting.
-                delParm.Add(new System.Data.SQLite.SQLiteParameter("@p" + i.ToString(), key));
+                // The parameter class follows the IsSqlite setting.
+                delParm.Add(CreateParameter("@p" + i.ToString(), key));
                 i++;
             }
             sqlDic.Add(string.Format("delete from selrofen_sys_parameter where vch_parameter in({0})", delParm.Select(p => p.ParameterName).Aggregate((p1, p2) => { return p1 + "," + p2; })), delParm.ToArray());
@@ -612,7 +612,7 @@ namespace EVMETOR.Client.Common.Business.Sys
                 }
                 var value = prop.GetValue(billSetting, null);
                 parmList.Add(new SysParameter() { VchParameter = key, VchValue = value == null ? "" : value.ToString() });
-                delParm.Add(new System.Data.SQLite.SQLiteParameter("@p" + i.ToString(), key));
+                delParm.Add(CreateParameter("@p" + i.ToString(), key));
                 i++;
             }
             sqlDic.Add(string.Format("delete from selrofen_sys_parameter where vch_parameter in({0})", delParm.Select(p => p.ParameterName).Aggregate((p1, p2) => { return p1 + "," + p2; })), delParm.ToArray());
@@ -679,7 +679,7 @@ namespace EVMETOR.Client.Common.Business.Sys
                 }
 
                 parmList.Add(new SysParameter() { VchParameter = key, VchValue = value == null ? "" : value.ToString(), VchExplain = desValue });
-                delParm.Add(new System.Data.SQLite.SQLiteParameter("@p" + i.ToString(), key));
+                delParm.Add(CreateParameter("@p" + i.ToString(), key));
                 i++;
             }
             sqlDic.Add(string.Format("delete from selrofen_sys_parameter where vch_parameter in({0})", delParm.Select(p => p.ParameterName).Aggregate((p1, p2) => { return p1 + "," + p2; })), delParm.ToArray());
