@@ -33,7 +33,7 @@ namespace EVMETOR.Client.Common.Business
                 helper.ReNameParams = false;
 
 
-                helper.Execute("DELETE FROM selrofen_u_tmp_orderdish_memo WHERE ch_billno ='" + Order.Billno + "' AND ch_tableno = '" + Order.Tables[0].TableNo + "' AND int_id IN (SELECT int_id\r\n                       FROM selrofen_u_tmp_orderdish\r\n                       WHERE ch_billno = '" + Order.Billno + "'\r\n                             AND ch_tableno = '" + Order.Tables[0].TableNo + "'\r\n                            )");
+                helper.Execute("DELETE FROM selrofen_u_tmp_orderdish_memo WHERE ch_billno = @0 AND ch_tableno = @1 AND int_id IN (SELECT int_id\r\n                       FROM selrofen_u_tmp_orderdish\r\n                       WHERE ch_billno = @0\r\n                             AND ch_tableno = @1\r\n                            )", Order.Billno, Order.Tables[0].TableNo);
                 helper.Execute("DELETE FROM selrofen_u_tmp_orderdish WHERE ch_billno = @0 AND ch_tableno =@1 ", Order.Billno, Order.Tables[0].TableNo);
 
                 // 开桌
@@ -59,12 +59,14 @@ namespace EVMETOR.Client.Common.Business
                 }
                 if (!Order.Billno.StartsWith("T"))
                 {
-                    helper.Execute($"UPDATE selrofen_bt_table SET ch_kind= '1',dt_opertime = '{DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")}', ch_billno = '{ Order.Billno}' WHERE  ch_tableno = '{Order.Tables[0].TableNo}'");
+                    helper.ReNameParams = false;
+                    helper.Execute($"UPDATE selrofen_bt_table SET ch_kind= '1',dt_opertime = '{DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")}', ch_billno = @0 WHERE  ch_tableno = @1", Order.Billno, Order.Tables[0].TableNo);
+                    helper.ReNameParams = true;
                 }
 
                 var memos = new List<OrderDishMemoModel>();
                 // 点菜主表
-                var order = Mapper.Map<IList<OrderTempDish>>(Order.Tables[0].OrderDishes);
+                var order = Mapper.Map<IList<OrderTempDish>>(Order.Tables.SelectMany(t => t.OrderDishes).ToList());
                 foreach (var table in Order.Tables)
                 {
                     foreach (var dish in table.OrderDishes)
@@ -207,13 +209,13 @@ namespace EVMETOR.Client.Common.Business
             {
                 var serverHelper = new LocalRepository<OrderTempMaster>(ClientConfig.Current.ItemDataFile, ClientConfig.Current.LoalDbPassword);
 
-                helper.ReNameParams = true;
+                helper.ReNameParams = false;
 
 
-                count = helper.Execute("DELETE FROM selrofen_u_tmp_orderdish_memo WHERE ch_billno in (select ch_billno FROM selrofen_u_tmp_orderdish WHERE ch_billno = '" + Order.Billno + "' AND ch_tableno ='" + Order.Tables[0].TableNo + "' and ch_saveflag = '0') AND ch_tableno = '" + Order.Tables[0].TableNo + "' AND int_id IN (SELECT int_id\r\n                       FROM selrofen_u_tmp_orderdish\r\n                       WHERE ch_billno = '" + Order.Billno + "'\r\n                             AND ch_tableno = '" + Order.Tables[0].TableNo + "'\r\n                            AND ch_saveflag = '0' )");
+                count = helper.Execute("DELETE FROM selrofen_u_tmp_orderdish_memo WHERE ch_billno in (select ch_billno FROM selrofen_u_tmp_orderdish WHERE ch_billno = @0 AND ch_tableno = @1 and ch_saveflag = '0') AND ch_tableno = @1 AND int_id IN (SELECT int_id\r\n                       FROM selrofen_u_tmp_orderdish\r\n                       WHERE ch_billno = @0\r\n                             AND ch_tableno = @1\r\n                            AND ch_saveflag = '0' )", Order.Billno, Order.Tables[0].TableNo);
                 EVMETOR.Middleware.Logger.KZLog($"{Order.Billno}  {Order.Tables[0].TableNo} 落单前删除菜品做法 ,影响行数: {count}");
 
-                count = helper.Execute("DELETE FROM selrofen_u_tmp_orderdish WHERE ch_billno = '" + Order.Billno + "' AND ch_tableno = '" + Order.Tables[0].TableNo + "'  and ch_saveflag = '0' ");
+                count = helper.Execute("DELETE FROM selrofen_u_tmp_orderdish WHERE ch_billno = @0 AND ch_tableno = @1  and ch_saveflag = '0' ", Order.Billno, Order.Tables[0].TableNo);
                 EVMETOR.Middleware.Logger.KZLog($"{Order.Billno}  {Order.Tables[0].TableNo} 落单前删除菜品 ,影响行数: {count}");
 
                 // 开桌
@@ -249,7 +251,7 @@ namespace EVMETOR.Client.Common.Business
                 var memos = new List<OrderDishMemoModel>();
 
                 // 点菜主表
-                var order = Mapper.Map<IList<OrderTempDish>>(Order.Tables[0].OrderDishes);
+                var order = Mapper.Map<IList<OrderTempDish>>(Order.Tables.SelectMany(t => t.OrderDishes).ToList());
                 foreach (var table in Order.Tables)
                 {
                     foreach (var dish in table.OrderDishes)
