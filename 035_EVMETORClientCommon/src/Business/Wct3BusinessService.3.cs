@@ -228,7 +228,7 @@ namespace EVMETOR.Client.Common.Business
                 order.OperDate = DateTime.Now;
                 foreach (var t in order.Tables)
                 {
-                    t.Memo = tmpmemo;
+                    if (!string.IsNullOrEmpty(tmpmemo)) t.Memo = tmpmemo;
                     t.Billno = order.Billno;
                     t.State = "1";
                     t.PayNo = checkout.Payno;
@@ -369,8 +369,8 @@ namespace EVMETOR.Client.Common.Business
 
                 #endregion
 
-                // All local writes happen only when there are payment details; with none, the
-                // batch built so far is never executed, yet the method still returns true.
+                // Payment rows and dish logs are added only when there are payment details; with
+                // none, the batch built so far is executed on its own.
                 if (checkout != null && checkout.Details != null && checkout.Details.Count > 0)
                 {
                     checkout.Computer = string.IsNullOrEmpty(source) ? "微餐厅3:WCT3" : source;
@@ -457,7 +457,7 @@ namespace EVMETOR.Client.Common.Business
                             if (dishmodel.ChPresentflag.IsTrue())
                             {
                                 logStr = string.Format("Insert into selrofen_u_orderdish_log ( ch_type , vch_impower , vch_reason , vch_operID , dt_operdate , int_orderflow , vch_memo , vch_memberno , ch_hqflag ,OrderDishId,UUID ) Values ( '3' , '{4}' , '{5}' , '{0}' , '{1}' , '{6}' , '' , '' , null ,'{2}' ,'{3}')   ",
-                                SqlText(order.OperID), order.OperDate.ToString("yyyy-MM-dd HH:mm:ss"), dishmodel.UUID, Guid.NewGuid().SequentialGUID(), SqlText(dishmodel.vch_impower == null ? Operator.Instance.VchOperID : dishmodel.vch_impower), SqlText(dishmodel.vch_reason), dishmodel.IntFlowID);
+                                SqlText(order.OperID), order.OperDate.ToString("yyyy-MM-dd HH:mm:ss"), dishmodel.UUID, Guid.NewGuid().SequentialGUID(), SqlText(dishmodel.vch_impower == null ? Operator.Instance.VchOperID : dishmodel.vch_impower), SqlText(dishmodel.vch_reason), ordishdb.IntFlowID);
 
                                 sqlDic.Add(logStr, null);
                             }
@@ -580,6 +580,10 @@ namespace EVMETOR.Client.Common.Business
                     {
                         repository.DatabaseHelper.ExecuteNonQuery(sqlDic);  //执行sqlDic的sql
                     }
+                }
+                else
+                {
+                    repository.DatabaseHelper.ExecuteNonQuery(sqlDic);  //执行sqlDic的sql
                 }
             }
             catch (Exception e)
