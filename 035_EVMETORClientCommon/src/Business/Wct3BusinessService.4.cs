@@ -400,7 +400,8 @@ namespace EVMETOR.Client.Common.Business
                     {
                         if (detail.PayModeNo.Equals("02") && !string.IsNullOrEmpty(detail.Cardno))
                         {
-                            MemberPayModel memberPayModels = memberConsumeParametes.PayCards.Where(x => x.PayMember != null && detail.Cardno.Equals(x.PayMember.Memberno)).SingleOrDefault();
+                            var cardPays = memberConsumeParametes.PayCards.Where(x => x.PayMember != null && detail.Cardno.Equals(x.PayMember.Memberno)).ToList();
+                            MemberPayModel memberPayModels = cardPays.FirstOrDefault(x => x.PayAmount == detail.RealAmount) ?? cardPays.FirstOrDefault();
                             if (memberPayModels != null)
                             {
                                 detail.PayRealAmount = memberPayModels.PayRealyAmt;
