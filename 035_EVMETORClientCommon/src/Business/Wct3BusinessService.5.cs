@@ -48,6 +48,7 @@ namespace EVMETOR.Client.Common.Business
 								int otherFood_count = helper.ExecuteQueryAsDataTable($" select *  FROM selrofen_u_tmp_orderdish WHERE ch_billno = '{ EscapeLiteral(table.Billno) }' AND ch_tableno = '{EscapeLiteral(table.TableNo.Trim())}' and dt_operdate>'{EscapeLiteral(paynolog)}' ") == null ? 0 : helper.ExecuteQueryAsDataTable($" select *  FROM selrofen_u_tmp_orderdish WHERE ch_billno = '{ EscapeLiteral(table.Billno) }' AND ch_tableno = '{EscapeLiteral(table.TableNo.Trim())}' and dt_operdate>'{EscapeLiteral(paynolog)}' ").Rows.Count;
 								if (otherFood_count>0) {
 									Logger.WriteWCT3Log("存在未结账的点菜记录不清台:"+table.Billno+","+otherFood_count.ToString());
+									do_delete_order_flag = false;
 								}
 							}
 
