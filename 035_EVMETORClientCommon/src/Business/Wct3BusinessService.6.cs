@@ -396,8 +396,8 @@ namespace EVMETOR.Client.Common.Business
                             }
                         }
 
-                        // Concat requires dish.Memo to be non-null for every dish.
-                        memos = memos.Concat(dish.Memo).ToList();
+                        // A dish with no memo list adds no memos.
+                        memos = memos.Concat(dish.Memo ?? new List<OrderDishMemoModel>()).ToList();
                     }
                 }
 
@@ -526,6 +526,12 @@ namespace EVMETOR.Client.Common.Business
                     // that only exist after the dish rows are saved, so they are written in a
                     // second batch.
                     flag = repository.DatabaseHelper.ExecuteNonQuery(dicSqlParams);
+                    if (!flag)
+                    {
+                        msg = string.Format("单号为：{0};保存失败！", checkout.Billno);
+                        Middleware.Logger.WriteWCT3Log(msg, null);
+                        return false;
+                    }
                     dicSqlParams.Clear();
 
                     #region 订单服务端处理下线后的操作日志、菜品成本
