@@ -212,7 +212,7 @@ namespace EVMETOR.Client.Common.Business
                             VchPrintMemo = orderDish.DishMemo,
                             ChQtyflag = "N",
                             ChNo = "",
-                            IntPmId = orderDish.Memo.Count + 1,
+                            IntPmId = (orderDish.Memo?.Count ?? 0) + 1,
                             NumNum = orderDish.NumNum,
                             NumBack = orderDish.NumBack,
                             NumPriceAdd = orderDish.NumPriceAdd,
@@ -237,7 +237,7 @@ namespace EVMETOR.Client.Common.Business
                         }
                     }
 
-                    allOrderDishMemos = allOrderDishMemos.Concat(orderDish.Memo).ToList();
+                    allOrderDishMemos = allOrderDishMemos.Concat(orderDish.Memo ?? new List<OrderDishMemoModel>()).ToList();
                 }
             }
             checkout.Billno = order.Billno;
@@ -371,6 +371,11 @@ namespace EVMETOR.Client.Common.Business
                         }
                     }
                 }
+            }
+
+            if (sqls.Count > 0)
+            {
+                localRepository.DatabaseHelper.ExecuteNonQuery(sqls);
             }
 
             return true;
