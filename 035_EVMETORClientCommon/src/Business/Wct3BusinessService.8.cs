@@ -262,7 +262,7 @@ namespace EVMETOR.Client.Common.Business
                                 VchPrintMemo = dish.DishMemo,
                                 ChQtyflag = "N",
                                 ChNo = "",
-                                IntPmId = dish.Memo.Count + 1,
+                                IntPmId = (dish.Memo == null ? 0 : dish.Memo.Count) + 1,
                                 IntId = dish.IntId,
                                 NumNum = dish.NumNum,
                                 NumBack = dish.NumBack,
@@ -291,8 +291,9 @@ namespace EVMETOR.Client.Common.Business
                             }
                         }
                         // Concat needs dish.Memo to be non-null. A dish with neither free text nor
-                        // a memo list throws here and the save returns false.
-                        memoAll = memoAll.Concat(dish.Memo).ToList();
+                        // a memo list adds no memos.
+                        if (dish.Memo != null)
+                            memoAll = memoAll.Concat(dish.Memo).ToList();
                     }
                 }
 
@@ -442,7 +443,7 @@ namespace EVMETOR.Client.Common.Business
                             if (dish == null)
                             {
                                 inserLog = string.Format(@"Insert into selrofen_u_orderdish_log ( ch_type , vch_impower , vch_operID , dt_operdate , int_orderflow , vch_reason , num_amt,OrderDishId,UUID ) values ( '-1' , @impower , @operid , '{0}' , {1} , '线上线下品项不一致' , {2} ,'{3}','{4}')       ",
-                            d.DtOperdate.ToString("yyyy-MM-dd HH:mm:ss"), d.IntFlowID, 0, d.UUID, Guid.NewGuid().SequentialGUID());
+                            d.DtOperdate.ToString("yyyy-MM-dd HH:mm:ss"), orderdish.IntFlowID, 0, d.UUID, Guid.NewGuid().SequentialGUID());
                                 commands.Add(inserLog, new DbParameter[] { TextParameter("@impower", EVMETOR.Core.Singleton<OperatorModel>.Instance.VchOperID), TextParameter("@operid", d.VchOperID) });
                             }
                         }
@@ -452,7 +453,7 @@ namespace EVMETOR.Client.Common.Business
                         if (d.ChPresentflag.IsTrue())
                         {
                             inserLog = string.Format(@"Insert into selrofen_u_orderdish_log ( ch_type , vch_impower , vch_reason , vch_operID , dt_operdate , int_orderflow , vch_memo , vch_memberno , ch_hqflag ,OrderDishId,UUID ) Values ( '3' , @impower , @reason , @operid , '{0}' , '{1}' , '' , '' , null ,'{2}' ,'{3}')   ",
-                                order.OperDate.ToString("yyyy-MM-dd HH:mm:ss"), d.IntFlowID, d.UUID, Guid.NewGuid().SequentialGUID());
+                                order.OperDate.ToString("yyyy-MM-dd HH:mm:ss"), orderdish.IntFlowID, d.UUID, Guid.NewGuid().SequentialGUID());
                             commands.Add(inserLog, new DbParameter[] {
                                 TextParameter("@impower", d.vch_impower == null ? EVMETOR.Core.Singleton<OperatorModel>.Instance.VchOperID : d.vch_impower),
                                 TextParameter("@reason", d.vch_reason),
@@ -485,7 +486,7 @@ namespace EVMETOR.Client.Common.Business
                                 title = "折让券";
                             }
                             inserLog = string.Format(@"Insert into selrofen_u_orderdish_log ( ch_type , vch_impower , vch_reason , vch_operID , dt_operdate , int_orderflow , vch_memo , vch_memberno , ch_hqflag ,OrderDishId ,UUID) Values ( '{0}' , @impower , @reason , @operid , '{1}' ,'{2}' , '{3}' , '' , null ,'{4}','{5}' )   ", type,
-                            order.OperDate.ToString("yyyy-MM-dd HH:mm:ss"), d.IntFlowID, title, d.UUID, Guid.NewGuid().SequentialGUID());
+                            order.OperDate.ToString("yyyy-MM-dd HH:mm:ss"), orderdish.IntFlowID, title, d.UUID, Guid.NewGuid().SequentialGUID());
                             commands.Add(inserLog, new DbParameter[] {
                                 TextParameter("@impower", d.vch_impower == null ? EVMETOR.Core.Singleton<OperatorModel>.Instance.VchOperID : d.vch_impower),
                                 TextParameter("@reason", d.vch_reason),
@@ -584,7 +585,7 @@ namespace EVMETOR.Client.Common.Business
                             if (deduct != 0)
                             {
                                 inserLog = string.Format(@"Insert into selrofen_u_orderdish_log ( ch_type , vch_impower , vch_operID , dt_operdate , int_orderflow , vch_reason , num_amt,OrderDishId,UUID ) values ( '7' , @impower , @operid , '{0}' , {1} , '品项销售员提成' , {2} ,'{3}','{4}')       ",
-                                d.DtOperdate.ToString("yyyy-MM-dd HH:mm:ss"), d.IntFlowID, deduct, d.UUID, Guid.NewGuid().SequentialGUID());
+                                d.DtOperdate.ToString("yyyy-MM-dd HH:mm:ss"), orderdish.IntFlowID, deduct, d.UUID, Guid.NewGuid().SequentialGUID());
                                 commands.Add(inserLog, new DbParameter[] { TextParameter("@impower", EVMETOR.Core.Singleton<OperatorModel>.Instance.VchOperID), TextParameter("@operid", d.VchOperID) });
                             }
                         }
