@@ -156,11 +156,14 @@ namespace EVMETOR.Client.Common.Business
                                             {
                                                 continue;
                                             }
+                                            // A dish without a linked dish record has no type to
+                                            // match, so it is skipped.
+                                            if (d.Dish == null)
+                                            {
+                                                continue;
+                                            }
                                             if (typeExclude.Count > 0)
                                             {
-                                                // Reaching this line assumes d.Dish is non-null. The
-                                                // query lets a null Dish through, and in that case
-                                                // this line would throw.
                                                 if (typeExclude.Contains(d.Dish.ChTypeno.Trim()))
                                                     continue;
                                             }
@@ -471,10 +474,9 @@ namespace EVMETOR.Client.Common.Business
                 iR = helper.Execute(sql);
 
                 List<OrderDishMemoModel> memos = new List<OrderDishMemoModel>();
-                // Dishes are mapped before the flags below are set. The mapped entities therefore
-                // carry whatever ChSaveflag and PosNo the mapping copied at that point. Only
-                // dishes from Tables[0] are inserted, while memos are gathered from every table.
-                var dishs = AutoMapper.Mapper.Map<IList<OrderTempDish>>(Order.Tables[0].OrderDishes);
+                // Dishes are mapped after the flags below are set, so the mapped entities carry
+                // the new ChSaveflag and PosNo. Only dishes from Tables[0] are inserted, while
+                // memos are gathered from every table.
                 foreach (var table in Order.Tables)
                 {
                     foreach (var dish in table.OrderDishes)
@@ -485,6 +487,7 @@ namespace EVMETOR.Client.Common.Business
                         memos = memos.Concat(dish.Memo).ToList();
                     }
                 }
+                var dishs = AutoMapper.Mapper.Map<IList<OrderTempDish>>(Order.Tables[0].OrderDishes);
                 var memosnew = AutoMapper.Mapper.Map<IList<OrderTempDishMemo>>(memos);
                 var orderDishEntityMapping = EntityMappingCollection.Mappings[typeof(OrderTempDish).FullName];
                 // This is set before the parameterised inserts so that the parameter names
