@@ -112,6 +112,7 @@ namespace EVMETOR.Client.Common
                     //绑定了门店ID
                     List<string> _channelList = new List<string>();
                     response.TryGetValue(this.OnlineShopId, out _channelList);
+                    channelList.Clear();
                     if (_channelList.Count == 0)
                     {
                         channelList.Add(new ChannelModel() { FromType = "mt" });
@@ -195,7 +196,7 @@ namespace EVMETOR.Client.Common
                                 else
                                 {
                                     GetBindDish();
-                                    _bindList.Clear();
+                                    _bindList = new List<CDDishBindDish>();
                                     this.DishCash.TryGetValue(this.OnlineShopId, out _bindList);
                                     _bind = _bindList.FirstOrDefault(o => o.Dishno.Trim() == item.Dishno.Trim());
                                     if (_bind != null)
@@ -255,7 +256,7 @@ namespace EVMETOR.Client.Common
                                 else
                                 {
                                     GetBindDish();
-                                    _bindList.Clear();
+                                    _bindList = new List<CDDishBindDish>();
                                     this.DishCash.TryGetValue(this.OnlineShopId, out _bindList);
                                     _bind = _bindList.FirstOrDefault(o => o.Dishno.Trim() == item.Dishno.Trim());
                                     if (_bind != null)
@@ -651,7 +652,7 @@ namespace EVMETOR.Client.Common
                                 // gets only a reason and stays out of Products, but it is still
                                 // recorded locally below.
                                 GetBindDish();
-                                _bindList.Clear();
+                                _bindList = new List<CDDishBindDish>();
                                 this.DishCash.TryGetValue(this.OnlineShopId, out _bindList);
                                 _bind = _bindList.FirstOrDefault(o => o.Dishno.Trim() == item.Dishno.Trim());
                                 if (_bind != null)
@@ -711,7 +712,7 @@ namespace EVMETOR.Client.Common
                             else
                             {
                                 GetBindDish();
-                                _bindList.Clear();
+                                _bindList = new List<CDDishBindDish>();
                                 this.DishCash.TryGetValue(this.OnlineShopId, out _bindList);
                                 // This retry matches on dish number alone, so after a refresh a
                                 // spec'd item can bind to the first binding for that dish whatever
@@ -759,6 +760,7 @@ namespace EVMETOR.Client.Common
                         _parameterService.SaveSysParms("cd_warn_up_time", newDate);
                         Dictionary<string, DbParameter[]> cmdDic = new Dictionary<string, DbParameter[]>();
                         int index = 1;
+                        HashSet<string> queuedInserts = new HashSet<string>();
                         UpDishWarnList.ForEach(item =>
                         {
                             string sql6 = string.Format(@"select count(1)  from selrofen_u_dish_warn_cd where ch_dishno='{0}' and coalesce(vch_spec,'')='{1}'", EscapeSql(item.Dishno.Trim()), EscapeSql(item.Spec));
@@ -767,7 +769,7 @@ namespace EVMETOR.Client.Common
                             // and its numbers are updated.
                             object isHas = _itemHelper.ExecuteQueryAsSingle(sql6, CommandType.Text);
                             string cmdstr = string.Empty;
-                            if (Convert.ToInt32(isHas) == 0)
+                            if (Convert.ToInt32(isHas) == 0 && queuedInserts.Add(item.Dishno.Trim() + "\u0001" + item.Spec))
                             {
                                 cmdstr = string.Format(@"insert into selrofen_u_dish_warn_cd(ch_dishno,vch_spec,num_warn,num_sale,ch_state,dt_operdate,ch_upflag,ch_reson)
                                                            values('{0}','{1}',{2},{3},'{4}','{5}','N','{6}') ",
