@@ -94,8 +94,16 @@ namespace EVMETOR.Client.Common.DataQueue
             lock
                 (_lock)
             {
-                // Clearing the flag lets the next AddQueue start a new worker.
-                _threadlockState = false;
+                // Items that arrived after the loop ended get a new worker here; otherwise clearing
+                // the flag lets the next AddQueue start a new worker.
+                if (_currentInvokeQueue.Count > 0)
+                {
+                    _workThread = new Thread(DoWork);
+                    _workThread.IsBackground = true;
+                    _workThread.Start();
+                }
+                else
+                    _threadlockState = false;
             }
         }
         /// <summary>
