@@ -173,6 +173,7 @@ namespace EVMETOR.Client.Common.DataTransfer
                 try
                 {
                     var dataItem = item;
+                    cmdDic.Clear();
                     DataTable data = _downloadService.Download(ref dataItem, "");
                     if (data == null) continue;
                     //重置餐桌的开台状态
@@ -273,7 +274,7 @@ namespace EVMETOR.Client.Common.DataTransfer
                     var dataItem = item;
                     cmdDic.Clear();
 
-                    if (dataItem.TableName.Equals("selrofen_bt_dish"))
+                    if (dataItem.TableName.Equals("CustomDownload_selrofen_bt_dish"))
                     {
                         dataItem.dishCount = Convert.ToInt32(_itemHelper.ExecuteQueryAsSingle("select count(1) from selrofen_bt_dish WHERE ch_dishno not in('DIS0000','DIS0002','lsc99','88888','DIS0001','LSC99')"));
                     }
