@@ -166,6 +166,10 @@ namespace EVMETOR.Client.Common.DataTransfer
                 {
                     sql = string.Format("select rowid as uniqueID, a.* from {0} as a ", tableName);
                 }
+                if (!ClientConfig.Current.IsSqlite)
+                {
+                    sql = sql.Replace("rowid as uniqueID,", "");
+                }
                 var dt = _itemHelper.ExecuteQueryAsDataTable(sql, CommandType.Text);
                 // Count is never negative, so only a null table returns early. An empty table is
                 // still sent.
@@ -347,9 +351,9 @@ namespace EVMETOR.Client.Common.DataTransfer
                         }
                         else
                         {
-                            // The SQLite variant treats a zero or null ch_billno as a free table,
+                            // The SQLite variant treats a zero, null or empty ch_billno as a free table,
                             // while the PostgreSQL one treats an empty string as free.
-                            sql = string.Format("SELECT '{0}' as ch_branchno, a.ch_tableno AS ch_tableno ,a.vch_tablename AS vch_tablename ,a.int_person AS int_person_max ,'{1}' AS dt_opertime ,case when ifnull(a.ch_billno,0)=0 then 0 else 1 end as int_stateflag,ifnull(e.num_cost,0) AS num_cost,ifnull(e.int_person,a.int_person) AS int_person FROM selrofen_bt_table AS a LEFT JOIN selrofen_u_tmp_master d ON  a.ch_billno = d.ch_billno LEFT JOIN selrofen_u_tmp_table e ON e.ch_billno = d.ch_billno  AND a.ch_tableno = e.ch_tableno order by a.ch_tableno", ClientConfig.Current.BranchNo, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+                            sql = string.Format("SELECT '{0}' as ch_branchno, a.ch_tableno AS ch_tableno ,a.vch_tablename AS vch_tablename ,a.int_person AS int_person_max ,'{1}' AS dt_opertime ,case when ifnull(a.ch_billno,0)=0 or a.ch_billno='' then 0 else 1 end as int_stateflag,ifnull(e.num_cost,0) AS num_cost,ifnull(e.int_person,a.int_person) AS int_person FROM selrofen_bt_table AS a LEFT JOIN selrofen_u_tmp_master d ON  a.ch_billno = d.ch_billno LEFT JOIN selrofen_u_tmp_table e ON e.ch_billno = d.ch_billno  AND a.ch_tableno = e.ch_tableno order by a.ch_tableno", ClientConfig.Current.BranchNo, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                         }
 
                     }
@@ -379,11 +383,11 @@ namespace EVMETOR.Client.Common.DataTransfer
                     }
                     else if (tableName == "selrofen_bt_table_reservation")
                     {
-                        sql = string.Format("SELECT '{0}' as branchNO,a.* FROM selrofen_bt_table_reservation a WHERE ifnull(a.ch_upflag,'N') = 'N'", ClientConfig.Current.BranchNo);
+                        sql = string.Format("SELECT rowid as uniqueID,'{0}' as branchNO,a.* FROM selrofen_bt_table_reservation a WHERE ifnull(a.ch_upflag,'N') = 'N'", ClientConfig.Current.BranchNo);
                     }
                     else if (tableName == "selrofen_bt_table_reservationdetail")
                     {
-                        sql = string.Format("SELECT '{0}' as branchNO,a.* FROM selrofen_bt_table_reservationdetail a WHERE ifnull(a.ch_upflag,'N') = 'N'", ClientConfig.Current.BranchNo);
+                        sql = string.Format("SELECT rowid as uniqueID,'{0}' as branchNO,a.* FROM selrofen_bt_table_reservationdetail a WHERE ifnull(a.ch_upflag,'N') = 'N'", ClientConfig.Current.BranchNo);
                     }
 
                     if (!ClientConfig.Current.IsSqlite)
@@ -679,7 +683,11 @@ namespace EVMETOR.Client.Common.DataTransfer
                                             uniqueIds = uniqueIds.TrimEnd(',');
                                             // If every row in a batch was rejected, uniqueIds is
                                             // empty and the generated "in ()" statement fails.
-                                            pairsnew.Add(string.Format("update {0} set ch_upflag = 'Y' where rowid in ({1})", item.TableName, uniqueIds), null);
+                                            var sqlIds = string.Format("update {0} set ch_upflag = 'Y' where rowid in ({1})", item.TableName, uniqueIds);
+                                            if (!pairsnew.ContainsKey(sqlIds))
+                                            {
+                                                pairsnew.Add(sqlIds, null);
+                                            }
                                             flagUp = _itemHelper.ExecuteNonQuery(pairsnew);
 
                                             Logger.Info("正在上传" + item.TableName + ",已完成" + i + "/" + dt.Rows.Count + "  其中异常：" + exceptionNum + "...");
@@ -1004,10 +1012,10 @@ namespace EVMETOR.Client.Common.DataTransfer
                 #region 补传master
 
                 flag = false;
-                // FirstOrDefault on a struct or class: if the query returns no item for a table,
-                // datas is null and this throws, aborting the remaining re-sends.
+                // FirstOrDefault gives null when the query returns no item for a table, and that
+                // table is then skipped.
                 DataItem datas = items.Where(x => x.TableName.ToLower().Equals("selrofen_u_master")).FirstOrDefault();
-                if (datas.Data != null && datas.Data.Rows != null && datas.Data.Rows.Count > 0)
+                if (datas != null && datas.Data != null && datas.Data.Rows != null && datas.Data.Rows.Count > 0)
                 {
                     DataItem data = new DataItem();
                     data.BranchNo = ClientConfig.Current.BranchNo;
@@ -1022,7 +1030,7 @@ namespace EVMETOR.Client.Common.DataTransfer
 
                 #region 补传table
                 DataItem dataitem1 = items.Where(x => x.TableName.ToLower().Equals("selrofen_u_table")).FirstOrDefault();
-                if (dataitem1.Data != null && dataitem1.Data.Rows != null && dataitem1.Data.Rows.Count > 0)
+                if (dataitem1 != null && dataitem1.Data != null && dataitem1.Data.Rows != null && dataitem1.Data.Rows.Count > 0)
                 {
                     DataItem data = new DataItem();
                     data.BranchNo = ClientConfig.Current.BranchNo;
@@ -1035,7 +1043,7 @@ namespace EVMETOR.Client.Common.DataTransfer
 
                 #region 补传orderdish
                 DataItem dataitem2 = items.Where(x => x.TableName.ToLower().Equals("selrofen_u_orderdish")).FirstOrDefault();
-                if (dataitem2.Data != null && dataitem2.Data.Rows != null && dataitem2.Data.Rows.Count > 0)
+                if (dataitem2 != null && dataitem2.Data != null && dataitem2.Data.Rows != null && dataitem2.Data.Rows.Count > 0)
                 {
                     DataItem data = new DataItem();
                     data.BranchNo = ClientConfig.Current.BranchNo;
@@ -1048,7 +1056,7 @@ namespace EVMETOR.Client.Common.DataTransfer
 
                 #region 补传cybr_u_checkout_master
                 DataItem dataitem3 = items.Where(x => x.TableName.ToLower().Equals("selrofen_u_checkout_master")).FirstOrDefault();
-                if (dataitem3.Data != null && dataitem3.Data.Rows != null && dataitem3.Data.Rows.Count > 0)
+                if (dataitem3 != null && dataitem3.Data != null && dataitem3.Data.Rows != null && dataitem3.Data.Rows.Count > 0)
                 {
                     DataItem data = new DataItem();
                     data.BranchNo = ClientConfig.Current.BranchNo;
@@ -1061,7 +1069,7 @@ namespace EVMETOR.Client.Common.DataTransfer
 
                 #region 补传cybr_u_checkout_detail
                 DataItem dataitem4 = items.Where(x => x.TableName.ToLower().Equals("selrofen_u_checkout_detail")).FirstOrDefault();
-                if (dataitem4.Data != null && dataitem4.Data.Rows != null && dataitem4.Data.Rows.Count > 0)
+                if (dataitem4 != null && dataitem4.Data != null && dataitem4.Data.Rows != null && dataitem4.Data.Rows.Count > 0)
                 {
                     DataItem data = new DataItem();
                     data.BranchNo = ClientConfig.Current.BranchNo;
@@ -1823,9 +1831,9 @@ namespace EVMETOR.Client.Common.DataTransfer
 
 
         /// <summary>
-        /// Matching is by Contains on the joined key string, not by exact key, so a key that is a
-        /// substring of another listed key also counts as rejected. For example, int_flowID 12
-        /// matches the list "112,345" and that row keeps its flag unset. Returns false when the
+        /// String keys are matched by Contains on the joined key string, not by exact key, so a key
+        /// that is a substring of another listed key also counts as rejected. int_flowID keys are
+        /// matched exactly against the comma-separated list. Returns false when the
         /// table has no entry or the key column is missing.
         /// </summary>
         public bool IsExistPrimaryKeys(List<CommonKeyValueModel> list, string tablename, DataRow dr)
@@ -1861,7 +1869,7 @@ namespace EVMETOR.Client.Common.DataTransfer
             }
             else if (tablename == "selrofen_u_orderdish" && dr.Table.Columns.Contains("int_flowID"))
             {
-                if (aa.Value.Contains(dr["int_flowID"].ToString()))
+                if (aa.Value.Split(',').Select(k => k.Trim()).Contains(dr["int_flowID"].ToString()))
                 {
                     EVMETOR.Middleware.Logger.UploadLog(string.Format(" ### selrofen_u_orderdish   int_flowID：{0} 异常，不更新状态 ",dr["int_flowID"].ToString()));
                     return true;
@@ -1885,7 +1893,7 @@ namespace EVMETOR.Client.Common.DataTransfer
             }
             else if (tablename == "selrofen_u_checkout_detail" && dr.Table.Columns.Contains("int_flowID"))
             {
-                if (aa.Value.Contains(dr["int_flowID"].ToString()))
+                if (aa.Value.Split(',').Select(k => k.Trim()).Contains(dr["int_flowID"].ToString()))
                 {
                     EVMETOR.Middleware.Logger.UploadLog(string.Format(" ### selrofen_u_checkout_detail   int_flowID：{0} 异常，不更新状态 ",dr["int_flowID"].ToString()));
                     return true;
