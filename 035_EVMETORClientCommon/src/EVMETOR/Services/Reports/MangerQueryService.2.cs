@@ -269,7 +269,7 @@ else '' end  as item , ");
                                                  --   ) 
                                                    '' AS vch_memo,
                                                  (CASE c.ch_receivedflag WHEN 'Y' THEN A.num_realamount ELSE 0 END) AS reincome,
-                                                (CASE WHEN isnull(c.ch_receivedflag,'') <> 'Y'  THEN A.num_realamount ELSE 0 END) AS unreincome
+                                                (CASE WHEN ifnull(c.ch_receivedflag,'') <> 'Y'  THEN A.num_realamount ELSE 0 END) AS unreincome
                                           FROM      selrofen_u_checkout_detail A ,
                                                     selrofen_u_checkout_master b ,
                                                     selrofen_bt_paymode c
@@ -301,7 +301,11 @@ else '' end  as item , ");
             else if (rptQueryParamsModel.IType == 4 && !string.IsNullOrEmpty(rptQueryParamsModel.BusType))
             {
                 lsSQL.Append(" AND b.ch_bustype = @busType ");
-                conditionParams.Add(CreateConditionParameter("@busType", rptQueryParamsModel.BusType));
+                string busTypeCode = rptQueryParamsModel.BusType;
+                if (busTypeCode == "早市") { busTypeCode = "01"; }
+                else if (busTypeCode == "午市") { busTypeCode = "02"; }
+                else if (busTypeCode == "晚市") { busTypeCode = "03"; }
+                conditionParams.Add(CreateConditionParameter("@busType", busTypeCode));
             }
             else if (rptQueryParamsModel.IType == 5 && !string.IsNullOrEmpty(rptQueryParamsModel.SheetNo))
             {
