@@ -399,6 +399,13 @@ AND b.dt_operdate <= '" + ToSqlText(rptQueryParamsModel.EndDate) + "'  ");
             // and EndDate must parse as DateTime.
             if (result == null || result.Rows.Count == 0)
             {
+                if (result == null)
+                {
+                    result = new DataTable();
+                    result.Columns.Add("dt_date");
+                    result.Columns.Add("dt_begin");
+                    result.Columns.Add("dt_end");
+                }
                 result.Clear();
                 var resultdt = result.NewRow();
                 resultdt["dt_date"] = DateTime.Parse(rptQueryParamsModel.BeginDate).ToString("yyyy-MM-dd");
@@ -445,7 +452,7 @@ AND b.dt_operdate <= '" + ToSqlText(rptQueryParamsModel.EndDate) + "'  ");
                         // label only. The trailing comma is needed because the total column
                         // follows.
                         strsum += string.Format(@" SUM(CASE WHEN business_day = '{0}' THEN realamount
-                                     ELSE 0   END) AS '{0}' ,",stritem);
+                                     ELSE 0   END) AS ""{0}"" ,",stritem);
                     }
                     sq.Append(" SELECT  '" + stritem + "' AS business_day , ");
                     sq.Append(@"   a.*
@@ -537,9 +544,8 @@ GROUP BY b.paymodeno ,
             // it moves back 4 days.
             int daydiff = (-1) * (int)(dayOfWeek + 1);
             // The count runs from the start of the year, not the month. For a date early in
-            // January, stepping back can land in the previous year, and DayOfYear then returns a
-            // value near 365.
-            int firstWeekEndDay = daytime.AddDays(daydiff).DayOfYear;
+            // January, stepping back can land in the previous year, which then counts as day 0.
+            int firstWeekEndDay = daytime.AddDays(daydiff).Year < daytime.Year ? 0 : daytime.AddDays(daydiff).DayOfYear;
             // This divides by 7 and the next check rounds up. Example: a Wednesday on day 10 steps
             // back to day 6, ceil(6/7) = 1, and the method returns 2.
             int weekofyear = firstWeekEndDay / 7;
