@@ -378,7 +378,7 @@ namespace EVMETOR.Services.Reports
             A.amount as amount,
             A.discount AS endamount ,
 			A.amount  - a.discount AS discount,
-            A.discount / A.amount AS disper
+            CASE WHEN A.amount = 0 THEN NULL ELSE A.discount / A.amount END AS disper
   FROM      ( SELECT    b.vch_impower AS item ,
                         A.ch_consult ,c.ch_billno AS billno ,
                         b.ch_type ,
@@ -456,7 +456,7 @@ namespace EVMETOR.Services.Reports
             A.amount AS amount ,
             A.discount AS endamount ,
             A.amount - A.discount AS discount ,
-            A.discount / A.amount AS disper
+            CASE WHEN A.amount = 0 THEN NULL ELSE A.discount / A.amount END AS disper
   FROM      ( SELECT    A.vch_operID AS item ,
                         A.ch_payno AS payno ,
                         b.ch_billno AS billno ,
@@ -566,7 +566,7 @@ namespace EVMETOR.Services.Reports
             A.amount AS amount ,
             A.discount AS endamount ,
             A.amount - A.discount AS discount ,
-            A.discount / A.amount AS disper
+            CASE WHEN A.amount = 0 THEN NULL ELSE A.discount / A.amount END AS disper
   FROM      ( SELECT    A.vch_operID AS item ,
                         A.ch_payno AS payno ,
                         b.ch_billno AS billno ,
