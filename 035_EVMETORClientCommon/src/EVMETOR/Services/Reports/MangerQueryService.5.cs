@@ -43,7 +43,7 @@ namespace EVMETOR.Services.Reports
 		a.price_add AS priceadd
 FROM    ( SELECT    a.vch_print_memo ,
                     ifnull(SUM(a.num_num - a.num_back), 0) AS num ,
-                    SUM(( a.num_num - b.num_back ) * a.num_price_add) AS price_add ,
+                    SUM(( a.num_num - a.num_back ) * a.num_price_add) AS price_add ,
                     b.ch_dishno
           FROM      selrofen_u_orderdish_memo a ,
                     selrofen_u_orderdish b ,
