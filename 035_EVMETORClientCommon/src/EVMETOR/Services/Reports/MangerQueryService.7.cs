@@ -614,6 +614,22 @@ namespace EVMETOR.Services.Reports
         {
             string sqlstr = string.Empty;
             DbParameter[] dbParameters = null;
+            if (!ClientConfig.Current.IsSqlite)
+            {
+                dbParameters = new Npgsql.NpgsqlParameter[]
+                {
+                    new Npgsql.NpgsqlParameter("@beginDate", Convert.ToDateTime(rptQueryParamsModel.BeginDate)) { DbType = DbType.DateTime },
+                    new Npgsql.NpgsqlParameter("@endDate", Convert.ToDateTime(rptQueryParamsModel.EndDate)) {  DbType = DbType.DateTime }
+                };
+            }
+            else
+            {
+                dbParameters = new System.Data.SQLite.SQLiteParameter[]
+                {
+                    new SQLiteParameter("@beginDate", rptQueryParamsModel.BeginDate) { DbType = DbType.DateTime },
+                    new SQLiteParameter("@endDate", rptQueryParamsModel.EndDate) { DbType = DbType.DateTime }
+                };
+            }
             // Both bounds are inclusive. The condition vch_tel <> '' drops empty numbers, and rows
             // with a null number also fail the comparison.
             sqlstr = sqlstr + string.Format(@"     SELECT    a.vch_tel AS tel ,
@@ -629,17 +645,18 @@ namespace EVMETOR.Services.Reports
                                             SELECT  '0000' ,
                                                     '超级管理员'
                                                       ) t ON a.vch_operid = t.vch_operID
-                                  WHERE     ( a.dt_date >= '{0}'
-                                              AND a.dt_date <=  '{1}'
+                                  WHERE     ( a.dt_date >= @beginDate
+                                              AND a.dt_date <=  @endDate
                                             )
                                             AND vch_tel <> ''
-", rptQueryParamsModel.BeginDate, rptQueryParamsModel.EndDate);
-            // Without OtherApprFlag the command runs with no parameters at all, because
-            // dbParameters stays null.
+");
+            // Without OtherApprFlag the command runs with only the two date parameters.
             if (!string.IsNullOrEmpty(rptQueryParamsModel.OtherApprFlag))
             {
                 sqlstr = sqlstr + string.Format(@"    AND a.ch_flag = @flag");
-                dbParameters = new DbParameter[] { CreateFilterParameter("@flag", rptQueryParamsModel.OtherApprFlag) };
+                List<DbParameter> filterParameters = new List<DbParameter>(dbParameters);
+                filterParameters.Add(CreateFilterParameter("@flag", rptQueryParamsModel.OtherApprFlag));
+                dbParameters = filterParameters.ToArray();
             }
 
             var table = _dataHelper.ExecuteQueryAsDataTable(sqlstr, CommandType.Text, dbParameters);
