@@ -76,9 +76,11 @@ namespace EVMETOR.Services.Reports
                 }
                 else
                 {
-                    // The request falls after every closed day, so the range starts where the last
-                    // closed day ended and runs to now.
-                    return new List<DaySumupModel>() { new DaySumupModel() { BeginTime = lstsumup.LastOrDefault().EndTime, EndTime = DateTime.Now } };
+                    // No closed day lies inside the request, so the range starts where the closed
+                    // day before it ended and runs to the start of the next closed day, or to now.
+                    var prevDay = lstsumup.LastOrDefault(t => t.dt_date < beginDate) ?? lstsumup.LastOrDefault();
+                    var nextDay = lstsumup.FirstOrDefault(t => t.dt_date > endDate);
+                    return new List<DaySumupModel>() { new DaySumupModel() { BeginTime = prevDay.EndTime, EndTime = nextDay == null ? DateTime.Now : nextDay.BeginTime } };
                 }
             }
         }
