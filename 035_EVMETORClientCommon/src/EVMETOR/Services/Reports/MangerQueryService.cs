@@ -50,11 +50,10 @@ namespace EVMETOR.Services.Reports
         {
             StringBuilder cmdText = new StringBuilder();
             var filterParameters = new List<DbParameter>();
-            // The receivable here is amount minus present only, and the discount is not
-            // subtracted. The summary query subtracts the discount as well, so the two reports
-            // give different figures for the same lines. avgAmount returns 0 when the net quantity
-            // is zero or null, so a line that was fully returned does not divide by zero.
-            cmdText.Append(@"SELECT  x.* ,x.amount - x.present AS recevable,CASE when ifnull(x.num,0) = 0  THEN 0 ELSE  x.amount/x.num END AS avgAmount,
+            // The receivable here is amount minus present and discount, as in the summary query.
+            // avgAmount returns 0 when the net quantity is zero or null, so a line that was fully
+            // returned does not divide by zero.
+            cmdText.Append(@"SELECT  x.* ,x.amount - x.present - x.discount AS recevable,CASE when ifnull(x.num,0) = 0  THEN 0 ELSE  x.amount/x.num END AS avgAmount,
                                         y.VchSeriesname AS BigSeriesName ,
                                         z.VchSeriesname AS SmallSeriesName ,
 ");
@@ -155,8 +154,8 @@ else '' end  as item , ");
                                                         END) AS present
                                           FROM      selrofen_u_orderdish a ,
                                                     selrofen_bt_dish b ,
-                                                    selrofen_u_checkout_master c ,
-                                                    selrofen_u_master e
+                                                    selrofen_u_master e ,
+                                                    selrofen_u_checkout_master c
                                              LEFT JOIN (SELECT DISTINCT ch_payno,vch_computer FROM selrofen_u_checkout_detail) d ON d.ch_payno = c.ch_payno
                                           WHERE     a.ch_dishno = b.ch_dishno  
                                                      AND a.ch_payno = c.ch_payno 
@@ -595,8 +594,8 @@ else '' end  as item , ");
                                         END) AS present  --赠送
                                           FROM      selrofen_u_orderdish a ,
                                                     selrofen_bt_dish b ,
-                                                    selrofen_u_checkout_master c ,
-                                                    selrofen_u_master e
+                                                    selrofen_u_master e ,
+                                                    selrofen_u_checkout_master c
  LEFT JOIN (SELECT DISTINCT ch_payno,vch_computer FROM selrofen_u_checkout_detail) d ON d.ch_payno = c.ch_payno
                                           WHERE     a.ch_dishno = b.ch_dishno  
                                                      AND a.ch_payno = c.ch_payno 
