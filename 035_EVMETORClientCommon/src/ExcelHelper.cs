@@ -108,16 +108,16 @@ namespace EVMETOR.Client.Common
             }
             // LastCellNum is one past the last cell index, so the loop ends before it.
             short columnCount = headerRow.LastCellNum;
+            foreach (var mapping in excelColumns) mapping.Index = -1;
             for (int cell = headerRow.FirstCellNum; cell < columnCount; cell++)
             {
                 ICell iexcelCell = headerRow.GetCell(cell);
-                if (iexcelCell == null || iexcelCell.StringCellValue == null) continue;
+                if (iexcelCell == null || (iexcelCell.CellType == CellType.Formula ? iexcelCell.CachedFormulaResultType : iexcelCell.CellType) != CellType.String || iexcelCell.StringCellValue == null) continue;
                 string caption = iexcelCell.StringCellValue.Trim();
                 // 计算列定义信息中的索引
                 var columnIndex = excelColumns.Where(c => c.Caption.Equals(caption)).SingleOrDefault();
                 if (columnIndex == null) continue;
-                // Index is written onto the caller's mapping objects, so the same list reused for
-                // another file keeps the old indexes unless they are reset.
+                // Index is written onto the caller's mapping objects, which were reset to -1 above.
                 columnIndex.Index = cell;
             }
             // 验证列必须存在
