@@ -45,11 +45,11 @@ namespace EVMETOR.Client.Common
         /// </summary>
         public GFormat()
         {
-            // The leading comma turns on group separators, e.g. 1234.5 shows as 1,234.50.
-            AmountFormat = ",##0.00";
-            QtyFormat = ",##0.00";
+            // The comma between digit placeholders turns on group separators, e.g. 1234.5 shows as 1,234.50.
+            AmountFormat = "#,##0.00";
+            QtyFormat = "#,##0.00";
             // "#" drops trailing zeros, e.g. 3.50 shows as 3.5 and 3.00 as 3.
-            QtyNoZeroFormat = ",##0.##";
+            QtyNoZeroFormat = "#,##0.##";
             DateFormat = "yyyy-MM-dd";
             DateTimeFormat = "yyyy-MM-dd HH:mm:ss";
             DateTimeFormat2 = "yyyy-MM-dd HH:mm";
