@@ -449,6 +449,7 @@ namespace EVMETOR.Client.Common
 
                     if (combinedStr.Length < 1)
                     {
+                        rs.Add(tempStr);
                         break;
                     }
 
