@@ -53,7 +53,7 @@ namespace EVMETOR.Client.Common
                     // Printer1 plus Ipaddress, any other value by Printer1 plus Port.
                     if (strType == "3")
                     {
-                        if (arraylist.Contains(project.Printer1 + project.Id.ToString()))
+                        if (arraylist.Contains(project.Printer1 + "|" + project.Id.ToString()))
                         {
                             continue;
                         }
@@ -63,13 +63,15 @@ namespace EVMETOR.Client.Common
                     }
                     else
                     {
-                        if (arraylist.Contains(strType == "2" ? project.Printer1 + project.Ipaddress : project.Printer1 + project.Port))
+                        if (arraylist.Contains(strType == "2" ? project.Printer1 + project.Ipaddress + "|" + project.Port : project.Printer1 + project.Port))
                         {
                             continue;
                         }
                         listproject1 = listproject.FindAll(a => a.Printer1 == project.Printer1 && a.Port == project.Port && a.Ipaddress == project.Ipaddress);
                     }
 
+                    try
+                    {
                     // Dish numbers are compared trimmed, so padding on either side still matches;
                     // Distinct keeps a dish from printing twice when several projects in the group
                     // list it.
@@ -80,19 +82,11 @@ namespace EVMETOR.Client.Common
 
 
 
-                    // Kept outside the loop so the error reports can send the dishes of the group
-                    // that failed.
-                    listDishs = sum.ToList();
-
-                    Logger.WriteKitchenPrintLogsStep("【步骤6】");
-                    PrinterClient printerClient = new PrinterClient(KitchenPrintClass.ConfigerPrinter.CreatePrinterConfig(project), project.PortPrinter, project);
-                    try
-                    {
                         if (strType == "3")
                         {
-                            if (!arraylist.Contains(project.Printer1 + project.Id.ToString()))
+                            if (!arraylist.Contains(project.Printer1 + "|" + project.Id.ToString()))
                             {
-                                arraylist.Add(project.Printer1 + project.Id.ToString());
+                                arraylist.Add(project.Printer1 + "|" + project.Id.ToString());
                             }
 
                         }
@@ -100,9 +94,15 @@ namespace EVMETOR.Client.Common
                         {
                             // The key is added before printing, so a group that throws is not
                             // retried by a later project with the same key.
-                            arraylist.Add(strType == "2" ? project.Printer1 + project.Ipaddress : project.Printer1 + project.Port);
+                            arraylist.Add(strType == "2" ? project.Printer1 + project.Ipaddress + "|" + project.Port : project.Printer1 + project.Port);
                         }
 
+                    // Kept outside the loop so the error reports can send the dishes of the group
+                    // that failed.
+                    listDishs = sum.ToList();
+
+                    Logger.WriteKitchenPrintLogsStep("【步骤6】");
+                    PrinterClient printerClient = new PrinterClient(KitchenPrintClass.ConfigerPrinter.CreatePrinterConfig(project), project.PortPrinter, project);
                         Logger.WriteKitchenPrintLogsStep("【步骤7】");
                         string inputInfo = string.Format("********************************\r\n单号[{0}]打印", Order.Billno);
                         if (sum != null)
