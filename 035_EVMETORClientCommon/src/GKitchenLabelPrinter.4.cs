@@ -82,10 +82,10 @@ namespace EVMETOR.Client.Common
                             continue;
                         }
 
-                        // Outside type "3", schemes sharing Printer1 plus Port are gathered into
-                        // one group. The skip check above uses Printer1 plus Ipaddress for type
-                        // "2".
-                        SameprojectList = listproject.FindAll(a => a.Printer1 + a.Port == project.Printer1 + project.Port);
+                        // Outside type "3", schemes sharing the same printer key are gathered into
+                        // one group: Printer1 plus Ipaddress for type "2", Printer1 plus Port
+                        // otherwise, matching the skip check above.
+                        SameprojectList = listproject.FindAll(a => (strType == "2" ? (a.Printer1 + a.Ipaddress) : (a.Printer1 + a.Port)) == printer);
                     }
 
                     Logger.WriteKitchenPrintLogs("开始打印方案:" + printer + "  相同打印机方案数量：" + SameprojectList.Count);
@@ -148,8 +148,11 @@ namespace EVMETOR.Client.Common
                             sum.ToList().ForEach(a => inputInfo += (a.ChDishname + (!string.IsNullOrEmpty(a.ChTogether) ? "[" + a.ChTogether + "],份数" + a.ChQty + a.ChUnit : "") + (!string.IsNullOrEmpty(a.ChSubsidiary) ? "[" + a.ChSubsidiary + "]" : "") + (a.ChPerson != null ? "，(" + ((DateTime)a.ChPerson).ToString("yyyy-MM-dd HH:mm:ss") + "下单)" : "") + ",-----," + Environment.NewLine));
                             inputInfo = inputInfo.Trim(',') + Environment.NewLine;
                             EvmetorFileAccess.WriteLogs(inputInfo, project == null ? "" : project.Id.ToString());
-                            // The server record and its log line run on a background task, so
-                            // printing does not wait for them. An exception thrown inside the task
+                            // The dishes matched for this printer are printed, and the full copied
+                            // order list is passed alongside them.
+                            KitchenProjectSet.CreateTaskManage.GetKitchenCommonPrint(sum.ToList(), project, Order, printName, ListOrderDishes);
+                            // The server record and its log line run on a background task once
+                            // printing has returned. An exception thrown inside the task
                             // is not caught by the catch below.
                             Task.Factory.StartNew(() =>
                             {
@@ -177,9 +180,6 @@ namespace EVMETOR.Client.Common
                                 }
                                 Logger.WriteKitchenPrintLogs("start:打印单号 "+ Order.Billno + "；方案ID：" + (project==null?"":project.Id.ToString()) + qqq);
                             });
-                            // The dishes matched for this printer are printed, and the full copied
-                            // order list is passed alongside them.
-                            KitchenProjectSet.CreateTaskManage.GetKitchenCommonPrint(sum.ToList(), project, Order, printName, ListOrderDishes);
 
                         }
                         #endregion
