@@ -381,7 +381,7 @@ namespace EVMETOR.Client.Common
 
                                 // PadLeft ignores a total width smaller than the current length,
                                 // so a negative pad leaves the fraction as it is.
-                                p.Fraction = p.Fraction.PadLeft(FractionByteLen + fractionsPad, ' ');
+                                p.Fraction = p.Fraction.PadLeft(Math.Max(0, FractionByteLen + fractionsPad), ' ');
                                 int PriceByteLen = Encoding.Default.GetByteCount("￥" + p.Price.ToString("0.00").TrimEnd('0').Trim('.'));
                                 int datesPad = (int)((labelWidth / 2) - PriceByteLen);
                                 p.Date = p.Date.PadRight(datesPad, ' ');
@@ -430,7 +430,7 @@ namespace EVMETOR.Client.Common
                                 }
                             }
                             #region 备注
-                            if (item.Memo != null && item.Memo.Count > 0)
+                            if (item.Memo != null && item.Memo.Count > 0 && item.NumNum - item.NumBack != 0)
                             {
                                 //以正料，反料排序
                                 item.Memo = item.Memo.OrderBy(m => m.ChMaterialflag).ToList();
@@ -449,7 +449,7 @@ namespace EVMETOR.Client.Common
                                                 // modifiers over 2 net dishes prints "*2", and a
                                                 // price add of 3 prints "(￥6)". A dish whose
                                                 // returned quantity equals its ordered quantity
-                                                // divides by zero here.
+                                                // has no modifier text here.
                                                 zf = z.VchPrintMemo + "*" + ((z.NumNum - z.NumBack) / (item.NumNum - item.NumBack)).ToString("#0.00").TrimEnd('0').TrimEnd('.') + "(￥" + (z.NumPriceAdd * ((z.NumNum - z.NumBack) / (item.NumNum - item.NumBack))).ToString("#0.00").TrimEnd('0').TrimEnd('.') + ");";
                                                 // Each portion label's price carries the modifier
                                                 // surcharge for one portion only, matching that one
@@ -515,10 +515,9 @@ namespace EVMETOR.Client.Common
                     }
                     else
                     {
-                        // In the non-split branch the total is reset to the number of filtered
-                        // dish lines, so the counter counts lines rather than portions, and it
-                        // also counts lines whose category is not label-enabled.
-                        totalCount = _ListOrderDishes.Count;
+                        // In non-split mode the total is reset to the number of label-enabled
+                        // dish lines, so the counter counts lines rather than portions.
+                        if (!isSplit) totalCount = _ListOrderDishes.Count(x => x.NumNum > 0 && smallDishSeries.Any(t => t.ChSeriesno.Trim().Equals(x.Dish.ChTypeno.Trim())));
                         LabelData p = new LabelData
                         {
                             BillNo = item.ChBillno,
@@ -712,10 +711,8 @@ namespace EVMETOR.Client.Common
                         }
                         #endregion
 
-                        // In this branch the counter is advanced before the last-label check, so
-                        // the check compares the next number, not the one just printed, with the
-                        // line count.
-                        bt++;
+                        // In this branch the counter is advanced after the last-label check, so
+                        // the check compares the number just printed with the total.
                         List<PrintString> lst2 = new List<PrintString>();
                         //自定义标签打印
                         if (setting.IsCustomLableprint.Equals("0"))
@@ -726,10 +723,11 @@ namespace EVMETOR.Client.Common
                         {
                             lst2 = CreatePrintString(p, printer);
                         }
-                        if (isDC502 && bt == _ListOrderDishes.Count)
+                        if (isDC502 && bt == totalCount)
                             printer.PrintLabel(p, lst2, true);
                         else
                             printer.PrintLabel(p, lst2);
+                        bt++;
                         if (printer.IsBreak)
                         {
                             isBreak = true;
