@@ -155,9 +155,8 @@ namespace EVMETOR.Client.Common
                             {
                                 labelCount = 2;
                             }
-                            // In custom mode, an empty or missing ZFDetail leaves the memo slot
-                            // null. In default mode the memo is always built from ZFDetail.
-                            if ((Label.ZFDetail == null || Label.ZFDetail.Count == 0) && (lps != null && lps.IsCustomLableprint.Equals("1")))
+                            // An empty or missing ZFDetail leaves the memo slot null.
+                            if (Label.ZFDetail == null || Label.ZFDetail.Count == 0)
                             {
                                 continue;
                             }
@@ -434,7 +433,7 @@ namespace EVMETOR.Client.Common
                             {
                                 labelOption = 2;
                             }
-                            if ((Label.ZFDetail == null || Label.ZFDetail.Count == 0) && (lps != null && lps.IsCustomLableprint.Equals("1")))
+                            if (Label.ZFDetail == null || Label.ZFDetail.Count == 0)
                             {
                                 continue;
                             }
@@ -847,9 +846,6 @@ namespace EVMETOR.Client.Common
                                         branchStr = str;
                                     }
                                     byteValue += str;
-
-                                    if ((str.Length - k) <= 1)
-                                        break;
                                 }
                                 if (Encoding.Default.GetByteCount(byteValue) <= maxByteCount - leftBlankNum)
                                 {
@@ -858,6 +854,8 @@ namespace EVMETOR.Client.Common
                                     strs[rightIndex] = branchStr;
                                     break;
                                 }
+                                else if ((branchStr.Length - k) <= 1)
+                                    break;
                                 else
                                     k++;
                                 if (k > 20)
@@ -943,14 +941,14 @@ namespace EVMETOR.Client.Common
                     curCalcHeight = curCalcHeight + printHeight;
 
                     // After each wrapped line, the logo rules are checked again, so one long item
-                    // can move from the narrow column to full width partway through. Unlike the
-                    // first check, the left-logo branch divides by the font factor here.
+                    // can move from the narrow column to full width partway through. As in the
+                    // first check, the full width is divided by the font factor.
                     if (printerSetting.LableLogoDirection == (int)(LabelLogoDirection.LTR) || printerSetting.LableLogoDirection == (int)(LabelLogoDirection.LBR))
                     {
                         if (curCalcHeight >= blank_y)
                         {
                             leftBlankNum = 0;
-                            maxByteCount = (int)(printerSetting.LabelWidth / rowLength);
+                            maxByteCount = (int)(printerSetting.LabelWidth / rowLength / fontSizeTimes);
                         }
                     }
                     else if (printerSetting.LableLogoDirection == (int)(LabelLogoDirection.LTL)
