@@ -156,8 +156,8 @@ namespace EVMETOR.Client.Common
                                     }
                                     else
                                     {
-                                        // Quantity memos append the net amount in ",##0.##" form,
-                                        // so 1234.5 gives "1,234.5" and 2 gives "2". Each memo
+                                        // Quantity memos append the net amount after a comma with no
+                                        // group separator, so 1234.5 gives "1234.5" and 2 gives "2". Each memo
                                         // ends with ";".
                                         disOut.PrintMemo += m.VchPrintMemo + "," + (m.NumNum - m.NumBack).ToString(",##0.##") + ";";
                                     }
