@@ -211,16 +211,16 @@ namespace EVMETOR.Client.Common
                 else
                 {
                     // Network printers (mode 2) are grouped by Printer1 plus IP address, the other
-                    // modes by Printer1 plus port; a key already in _AddPrintNames means that
-                    // printer's tickets were already sent in this call.
-                    if (_AddPrintNames.Contains(strType == "2" ? (project.Printer1 + project.Ipaddress) : (project.Printer1 + project.Port)))
+                    // modes by Printer1 plus port, each with the project name; a key already in
+                    // _AddPrintNames means that printer's tickets for that project were already sent in this call.
+                    if (_AddPrintNames.Contains((strType == "2" ? (project.Printer1 + project.Ipaddress) : (project.Printer1 + project.Port)) + project.ProjectName))
                     {
                         continue;
                     }
 
                     // For non-"3" modes every project on the same IP address goes into one group,
-                    // so one pass prints for all of them and later projects on that printer are
-                    // skipped by the key check.
+                    // each pass prints the dishes of one project name, and later projects with that
+                    // name on that printer are skipped by the key check.
                     listpro = listproject.FindAll(new Predicate<CpProjectModel>(delegate (CpProjectModel x) { return x.PrinterMode == strType && x.Ipaddress == project.Ipaddress; }));
                 }
                 #endregion
@@ -265,7 +265,7 @@ namespace EVMETOR.Client.Common
                     }
                     else
                     {
-                        _AddPrintNames.Add(strType == "2" ? (project.Printer1 + project.Ipaddress) : (project.Printer1 + project.Port));
+                        _AddPrintNames.Add((strType == "2" ? (project.Printer1 + project.Ipaddress) : (project.Printer1 + project.Port)) + project.ProjectName);
                     }
 
                     KitchenProjectSet.CreateTaskManage.GetCommonOutPrint(query.ToList(), project, Order, printName);
