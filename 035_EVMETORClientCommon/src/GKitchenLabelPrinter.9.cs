@@ -220,6 +220,10 @@ namespace EVMETOR.Client.Common
                                     break;
                                 }
                             }
+                            if (firstSuitDetailOrderDish == null)
+                            {
+                                continue;
+                            }
                             var validProject = _ListProject1.Where(p => p.KPrintSaleMode.Equals("3") || p.KPrintSaleMode.Equals(kpSaleMode)).Where(p => p.DishNo.Trim().Equals(firstSuitDetailOrderDish.ChDishno.Trim()));
                             if (validProject != null && validProject.Count() > 0)
                             {
@@ -348,10 +352,9 @@ namespace EVMETOR.Client.Common
                     // use Printer1 plus Port.
                     strid = strType == "2" ? (project.Printer1 + project.Ipaddress) : (project.Printer1 + project.Port);
                     if (cs.Contains(strid)) continue;
-                    // For serial and parallel modes the dedupe key uses Port, but the group is
-                    // still collected by matching Ipaddress, so every project sharing that address
-                    // prints on this pass and later keys covering those projects are skipped.
-                    listpro = listproject.FindAll(x => x.PrinterMode == strType && x.Ipaddress == project.Ipaddress);
+                    // The group is collected by the same key, so every project sharing that key
+                    // prints on this pass and later projects with that key are skipped.
+                    listpro = listproject.FindAll(x => x.PrinterMode == strType && (strType == "2" ? (x.Printer1 + x.Ipaddress) : (x.Printer1 + x.Port)) == strid);
                 }
                 Logger.WriteKitchenPrintLogs($"出品开始打印方案:{strid}  相同打印机方案数量：{listpro.Count}");
 
