@@ -61,12 +61,12 @@ namespace EVMETOR.Client.Common
                     {
                         foreach (OrderDishModel dish in t.OrderDishes)
                         {
-                            if (dish.IntBarCode <= 0)
+                            if (dish.IntBarCode <= 0 && indexMax >= dishCnt)
                             {
                                 // Numbers the unassigned dishes from the top of the block the
                                 // service returned, in table and dish order. With indexMax 105 and
-                                // dishCnt 5 they get 101 to 105. If TryInt falls back to 0, the
-                                // codes come out zero or negative.
+                                // dishCnt 5 they get 101 to 105. A returned value below dishCnt
+                                // leaves the dishes without a code.
                                 dish.IntBarCode = indexMax - dishCnt + index;
                                 index++;
                             }
