@@ -133,11 +133,11 @@ namespace EVMETOR.Client.Common
             else
             {
                 iReader = dicReaderType[readerType];
-                // Any port not starting with "COM" (case-sensitive) is replaced by COM1 rather
-                // than rejected.
-                if (!serialPort.StartsWith("COM"))
+                // Any port other than "USB" or one starting with "COM" (in any case) is rejected.
+                if (!serialPort.StartsWith("COM", StringComparison.OrdinalIgnoreCase) && !serialPort.Equals("USB", StringComparison.OrdinalIgnoreCase))
                 {
-                    serialPort = "COM1";
+                    messText = "读卡器端口设置错误[" + serialPort + "]！";
+                    return false;
                 }
                 // The shared iReader is replaced on each init. Member, Z7 and employee inits
                 // overwrite each other's reader.
@@ -341,10 +341,14 @@ namespace EVMETOR.Client.Common
             catch (System.Data.SqlClient.SqlException sqlE)
             {
                 // SQL error numbers 2 and 233 and the "error: 0" and "error: 40" texts are treated
-                // as a lost server connection. Other SQL errors leave strErr unchanged.
+                // as a lost server connection. Other SQL errors report their own message.
                 if (sqlE.Number == 2 || sqlE.Number == 233 || sqlE.Message.IndexOf("error: 0") > 0 || sqlE.Message.IndexOf("error: 40") > 0)
                 {
                     strErr = "与服务器的连接已断开，请检查连接!";
+                }
+                else
+                {
+                    strErr = "读卡器异常：\r\n" + sqlE.Message;
                 }
 
                 sw.Stop();
@@ -442,10 +446,10 @@ namespace EVMETOR.Client.Common
         public static void SetCardAmt(string cardId, decimal amount)
         {
             string messText = "";
-            // An init failure is dropped silently, and nothing reports whether the write happened.
+            // An init or write failure is raised to the caller as an exception.
             if (!InitCard(ref messText))
             {
-                return;
+                throw new Exception(messText);
             }
             try
             {
@@ -454,6 +458,7 @@ namespace EVMETOR.Client.Common
             catch (Exception ex)
             {
                 Logger.ErrorLog("SetCardAmt发生异常", ex);
+                throw;
             }
         }
         /// <summary>
