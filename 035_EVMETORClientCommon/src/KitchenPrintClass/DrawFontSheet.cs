@@ -168,7 +168,8 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
                                     barcode.Draw_Print(newGraphics, bacodWidth, currenty);
                                     // The plain coupon text is drawn centred under the barcode,
                                     // because the library label is turned off above.
-                                    newGraphics.DrawString(coupon, CurrentFont, CurrentBrush, new RectangleF(2, (int)CurrentF.Height + (int)CurrentF.Top + 2 + barcode.Height, srcSize.Width - 2, barcode.Height), new StringFormat() { Alignment = StringAlignment.Center });
+                                    using (StringFormat centerFormat = new StringFormat() { Alignment = StringAlignment.Center })
+                                        newGraphics.DrawString(coupon, CurrentFont, CurrentBrush, new RectangleF(2, (int)CurrentF.Height + (int)CurrentF.Top + 2 + barcode.Height, srcSize.Width - 2, barcode.Height), centerFormat);
                                 }
                                 // This is only recorded. Barcode rows don't advance
                                 // CurrentF.Height.
@@ -266,6 +267,9 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
                     else if (!item.IsContent && item.Command == "取消倍高") {
                         当前字号 = 9;
                     }
+                    else if (!item.IsContent && item.Command == "取消倍宽倍高") {
+                        当前字号 = 9;
+                    }
                     if (item.IsContent) {
                         if (item.CommandDesc == "条形码") {
                             Barcode barcode = new Barcode();
@@ -275,7 +279,8 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
                             barcode.LabelPosition = LabelPositions.BOTTOMCENTER;
                             // The barcode image here has a fixed size of 140 x 40 and its label
                             // turned on. Like CreateSheet, this branch doesn't advance the row.
-                            e.DrawImage(barcode.Encode(barcodeType, item.Command, 140, 40), 2, CurrentF.Height + CurrentF.Top + 2);
+                            using (Image barcodeImg = barcode.Encode(barcodeType, item.Command, 140, 40))
+                                e.DrawImage(barcodeImg, 2, CurrentF.Height + CurrentF.Top + 2);
                             barcodeHeight = barcode.Height;
                         }
                         else if (item.CommandDesc.IndexOf(";;;") == 0) {
@@ -300,6 +305,7 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
                             SizeF currentsize = new SizeF();
                             currentsize.Width = CurrentF.X;
                             DrawStringPrint(item.Command ?? "", e, FontNum, CurrentFont, CurrentBrush, 当前字号, ref CurrentF, 81, out currentsize);
+                            CurrentF.Height += currentsize.Height;
                         }
                     }
                 }
@@ -396,6 +402,7 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
                 e.DrawString(Content, CurFont, CurrentBrush, CurrentF.X, CurrentF.Top + CurrentF.Height + (字号 == 9 && max字号 != 9 ? itSize.Height : 0), format);
             currentSize.Width = oldw;
             currentSize.Height = itSize.Height;
+            if (!stand) CurFont.Dispose();
         }
 
         /// <summary>
@@ -522,7 +529,7 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
                 // The widths are halved for size 81 because FormatLenStrs works in character
                 // units. The last argument is the room left on the current line. For example, (32
                 // - 20) / 2 = 6 at size 81.
-                string[] ls1 = TextHelper.FormatLenStrs(context, setWidth / (fontSize == 81 ? 4 : 1), maxWidth / (fontSize == 81 ? 2 : 1), (int)Math.Ceiling(((maxWidth - indexWidth) * 1.0) / (fontSize == 81 ? 2 : 1) * 1.0));
+                string[] ls1 = TextHelper.FormatLenStrs(context, setWidth / (fontSize == 81 ? 2 : 1), maxWidth / (fontSize == 81 ? 2 : 1), (int)Math.Ceiling(((maxWidth - indexWidth) * 1.0) / (fontSize == 81 ? 2 : 1) * 1.0));
                 lstsr.AddRange(ls1);
                 textlen = TextHelper.Text_Length(ls1[ls1.Length - 1]) * (fontSize == 81 ? 2 : 1);
                 // A last line that fills the paper exactly means the next item must start a new
