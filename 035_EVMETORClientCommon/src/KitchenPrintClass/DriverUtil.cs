@@ -116,6 +116,7 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
         public void PrinterData(List<EVMETOR.Client.Common.KitchenPrintClass.Printer.PirntCommands> 打印指令)
         {
             this.打印指令 = 打印指令;
+            currentIdex = 0;
             // A new GUID as the document name gives each job a distinct name in the spooler queue.
             printDocumenter.DocumentName = Guid.NewGuid().ToString();
             printDocumenter.Print();
