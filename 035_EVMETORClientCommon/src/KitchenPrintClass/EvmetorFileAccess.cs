@@ -118,7 +118,7 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
         /// <returns></returns>
         public static string ReadErrorFile()
         {
-            string path = @"c:\ErrorFile.txt";
+            string path = System.AppDomain.CurrentDomain.SetupInformation.ApplicationBase + @"\ErrorFile.txt";
             string txt = "";
             StreamReader sr = null;
             try
@@ -160,7 +160,7 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
         /// <param name="PrintId">打印机编号</param>
         public static void WriterPrinterTask(string PrintId)
         {
-            string path = AppDomain.CurrentDomain.SetupInformation.ApplicationBase + @"\" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + ".PrintId";
+            string path = AppDomain.CurrentDomain.SetupInformation.ApplicationBase + @"\" + DateTime.Now.ToString("yyyy-MM-dd HH-mm-ss") + ".PrintId";
             StreamWriter sw = null;
             try
             {
@@ -323,7 +323,7 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
                     //把指定的文件反序列化为一个对象  
                     List<Printer.PirntCommands> obj = dser.Deserialize(desrial) as List<Printer.PirntCommands>;
                     // The split runs on the full path, not just the file name. Part 0 ends with
-                    // the folder plus the head letter, and part 2 is the third '_' segment, which
+                    // the folder plus the head letter, and part 1 is the second '_' segment, which
                     // is logged as the project id.
                     string[] lstrNames = FileIds[i].Split(new char[] { '_' }, StringSplitOptions.RemoveEmptyEntries);
                     if (lstrNames == null || lstrNames.Length < 3)
@@ -332,14 +332,14 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
                     }
                     //版本1。
                     if (lstrNames[0].LastIndexOf(@"\F") == lstrNames[0].Length - 2)//只有F要产生日志
-                        WriteLogs("方案编号:" + lstrNames[2] + ":" +
-                            DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff"), lstrNames[2]);
+                        WriteLogs("方案编号:" + lstrNames[1] + ":" +
+                            DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff"), lstrNames[1]);
                     // Only commands marked IsContent are copied to the log. Control commands are
                     // skipped.
                     foreach (Printer.PirntCommands pco in obj)
                     {
                         if (pco.IsContent)
-                            WriteLogs(pco.Command, lstrNames[2]);
+                            WriteLogs(pco.Command, lstrNames[1]);
                     }
                 }
                 // If anything above throws, the loop stops and this file and the ones after it are
