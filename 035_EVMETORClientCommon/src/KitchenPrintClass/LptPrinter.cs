@@ -214,14 +214,17 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
                 }
                 // A short pause before closing, after the last write, then the port is closed at
                 // the end of every job; the next job must call Open again.
+                if (_CutCmd != null)
+                    _lpt.Write(_CutCmd);
                 System.Threading.Thread.Sleep(200);
                 Close();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 // Unlike the network printer, exceptions are rethrown to the caller instead of
                 // being turned into a false return.
-                throw ex;
+                Close();
+                throw;
             }
             return true;
         }
