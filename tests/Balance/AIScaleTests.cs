@@ -64,5 +64,15 @@ namespace Enterprise.Tests.Balance
                 Assert.Equal("D1", (string)JObject.Parse(Encoding.UTF8.GetString(Convert.FromBase64String(req[1])))["deviceId"]);
             }
         }
+
+        [Fact]
+        public void YoyoScaleSyncLeavesTheCallersItemsForTheNextSync()
+        {
+            YoyoAIBalance scale = new YoyoAIBalance();
+            Assert.True(scale.Init("{\"url1\":\"http://127.0.0.1:9\",\"key1\":\"k1\",\"cdkey\":\"cd\",\"url2\":\"http://127.0.0.1:9\",\"key2\":\"k2\",\"deviceId\":\"D1\",\"versionCode\":\"1.2.0\"}").IsSuccess);
+            List<ItemInfo> items = new List<ItemInfo> { new ItemInfo { itemNo = "1001", name = "Apple", price = "3.5", price_type = "1" } };
+            scale.SyncItem(items);
+            Assert.Equal("1", items[0].price_type);
+        }
     }
 }
