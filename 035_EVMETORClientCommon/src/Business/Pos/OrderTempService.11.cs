@@ -40,11 +40,11 @@ namespace EVMETOR.Client.Common.Business.Pos
             // is substituted into several places, so all three branches filter on the same bill
             // and time range.
             var sql = @"SELECT  x.OrderNo ,
-                                            min(x.BusType) ,
-                                            min(x.OrderName) ,
+                                            min(x.BusType) BusType ,
+                                            min(x.OrderName) OrderName ,
                                             min(strftime('%Y-%m-%d %H:%M:%f', x.OperDate)) OperDateText ,
                                             x.TableNo ,
-                                            max(x.Cost)
+                                            max(x.Cost) Cost
                                     FROM    ( SELECT    m.ch_billno AS OrderNo ,                                                                             ---开单号            
                                                         ( CASE WHEN m.ch_bustype = '01' THEN '早市'
                                                                WHEN m.ch_bustype = '02' THEN '午市'
