@@ -326,10 +326,10 @@ namespace EVMETOR.Client.Common.Business.Pos
                 {
                     // Matched by order number only, so an order already listed under any table is
                     // not added again.
-                    TmpBusinessSheetModel model = listTDInfo.ToList().Find(x => x.OrderNo == item.Key);
+                    TmpBusinessSheetModel model = listTDInfo.ToList().Find(x => x.OrderNo == item.Key.Trim());
                     if (model == null)
                     {
-                        model = GetTmpCpError(minutes, item.Key, item.Value);
+                        model = GetTmpCpError(minutes, item.Key.Trim(), item.Value);
                         if (model != null)
                         {
                             listTDInfo.Add(model);
