@@ -243,7 +243,7 @@ namespace EVMETOR.Client.Common.Business
                 }
                 if (!Order.Billno.StartsWith("T"))
                 {
-                    count = helper.Execute($"UPDATE selrofen_bt_table SET ch_kind= '1',dt_opertime = '{DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")}', ch_billno = '{ Order.Billno}' WHERE  ch_tableno = '{Order.Tables[0].TableNo}'");
+                    count = helper.Execute($"UPDATE selrofen_bt_table SET ch_kind= '1',dt_opertime = '{DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")}', ch_billno = @0 WHERE  ch_tableno = @1", Order.Billno, Order.Tables[0].TableNo);
                     EVMETOR.Middleware.Logger.KZLog($"{Order.Billno}  {Order.Tables[0].TableNo} 更新餐桌状态 ,影响行数: {count}");
 
                 }
