@@ -447,7 +447,7 @@ namespace EVMETOR.Client.Common.Business
                                 if (dishInfo is null) //服务端与本地没有对应的菜品信息  应该记录异常日志
                                 {
                                     logStr = string.Format("Insert into selrofen_u_orderdish_log ( ch_type , vch_impower , vch_operID , dt_operdate , int_orderflow , vch_reason , num_amt,OrderDishId,UUID ) values ( '-1' , '{5}' , '{0}' , '{1}' , {6} , '线上线下品项不一致' , {2} ,'{3}','{4}')       ",
-                                    SqlText(dishmodel.VchOperID), dishmodel.DtOperdate.ToString("yyyy-MM-dd HH:mm:ss"), 0, dishmodel.UUID, Guid.NewGuid().SequentialGUID(), SqlText(Operator.Instance.VchOperID), dishmodel.IntFlowID);
+                                    SqlText(dishmodel.VchOperID), dishmodel.DtOperdate.ToString("yyyy-MM-dd HH:mm:ss"), 0, dishmodel.UUID, Guid.NewGuid().SequentialGUID(), SqlText(Operator.Instance.VchOperID), ordishdb.IntFlowID);
                                     sqlDic.Add(logStr, null);
                                 }
 
@@ -486,7 +486,7 @@ namespace EVMETOR.Client.Common.Business
                                     name = "折让券";
                                 }
                                 logStr = string.Format("Insert into selrofen_u_orderdish_log ( ch_type , vch_impower , vch_reason , vch_operID , dt_operdate , int_orderflow , vch_memo , vch_memberno , ch_hqflag ,OrderDishId ,UUID) Values ( '{6}' , '{4}' , '{5}' , '{0}' , '{1}' ,'{8}' , '{7}' , '' , null ,'{2}','{3}' )   ",
-                                SqlText(order.OperID), order.OperDate.ToString("yyyy-MM-dd HH:mm:ss"), dishmodel.UUID, Guid.NewGuid().SequentialGUID(), SqlText(dishmodel.vch_impower == null ? Operator.Instance.VchOperID : dishmodel.vch_impower), SqlText(dishmodel.vch_reason), type, name, dishmodel.IntFlowID);
+                                SqlText(order.OperID), order.OperDate.ToString("yyyy-MM-dd HH:mm:ss"), dishmodel.UUID, Guid.NewGuid().SequentialGUID(), SqlText(dishmodel.vch_impower == null ? Operator.Instance.VchOperID : dishmodel.vch_impower), SqlText(dishmodel.vch_reason), type, name, ordishdb.IntFlowID);
 
                                 sqlDic.Add(logStr, null);
                             }
@@ -565,7 +565,7 @@ namespace EVMETOR.Client.Common.Business
                                 if (deductAmt != 0)
                                 {
                                     logStr = string.Format("Insert into selrofen_u_orderdish_log ( ch_type , vch_impower , vch_operID , dt_operdate , int_orderflow , vch_reason , num_amt,OrderDishId,UUID ) values ( '7' , '{5}' , '{0}' , '{1}' , {6} , '品项销售员提成' , {2} ,'{3}','{4}')       ",
-                                   SqlText(dishmodel.VchOperID), dishmodel.DtOperdate.ToString("yyyy-MM-dd HH:mm:ss"), deductAmt, dishmodel.UUID, Guid.NewGuid().SequentialGUID(), SqlText(Operator.Instance.VchOperID), dishmodel.IntFlowID);
+                                   SqlText(dishmodel.VchOperID), dishmodel.DtOperdate.ToString("yyyy-MM-dd HH:mm:ss"), deductAmt, dishmodel.UUID, Guid.NewGuid().SequentialGUID(), SqlText(Operator.Instance.VchOperID), ordishdb.IntFlowID);
                                     sqlDic.Add(logStr, null);
                                 }
 
