@@ -489,8 +489,8 @@ namespace EVMETOR.Client.Common.Business
                 #endregion
 
                 #region 结账主表
-                // Without payment details nothing is written at all, including the deletes, dishes
-                // and master queued above, yet the method still returns true.
+                // Without payment details the deletes, dishes and master queued above are written
+                // on their own.
                 if (checkout != null && checkout.Details != null && checkout.Details.Count > 0)
                 {
                     CheckoutMaster master = Mapper.Map<CheckoutMaster>(checkout);
@@ -561,7 +561,7 @@ namespace EVMETOR.Client.Common.Business
                             if (dishModel == null)
                             {
                                 sqlLog = string.Format(@"Insert into selrofen_u_orderdish_log ( ch_type , vch_impower , vch_operID , dt_operdate , int_orderflow , vch_reason , num_amt,OrderDishId,UUID ) values ( '-1' , '{5}' , '{0}' , '{1}' , {6} , '线上线下品项不一致' , {2} ,'{3}','{4}')       "
-                                                , SqlLiteral(item.VchOperID), item.DtOperdate.ToString("yyyy-MM-dd HH:mm:ss"), 0, SqlLiteral(item.UUID), CommonUtls.SequentialGUID(Guid.NewGuid()), SqlLiteral(Singleton<OperatorModel>.Instance.VchOperID), item.IntFlowID);
+                                                , SqlLiteral(item.VchOperID), item.DtOperdate.ToString("yyyy-MM-dd HH:mm:ss"), 0, SqlLiteral(item.UUID), CommonUtls.SequentialGUID(Guid.NewGuid()), SqlLiteral(Singleton<OperatorModel>.Instance.VchOperID), dishItem.IntFlowID);
                                 dicSqlParams.Add(sqlLog, null);
                             }
                             #endregion
@@ -573,7 +573,7 @@ namespace EVMETOR.Client.Common.Business
                         if (item.ChPresentflag.IsTrue())
                         {
                             sqlLog = string.Format(@"Insert into selrofen_u_orderdish_log ( ch_type , vch_impower , vch_reason , vch_operID , dt_operdate , int_orderflow , vch_memo , vch_memberno , ch_hqflag ,OrderDishId,UUID ) Values ( '3' , '{4}' , '{5}' , '{0}' , '{1}' , '{6}' , '' , '' , null ,'{2}' ,'{3}')   "
-                                , SqlLiteral(order.OperID), order.OperDate.ToString("yyyy-MM-dd HH:mm:ss"), SqlLiteral(item.UUID), CommonUtls.SequentialGUID(Guid.NewGuid()), SqlLiteral(item.vch_impower == null ? Singleton<OperatorModel>.Instance.VchOperID : item.vch_impower), (item.vch_reason ?? string.Empty).Replace("'", "''"), item.IntFlowID);
+                                , SqlLiteral(order.OperID), order.OperDate.ToString("yyyy-MM-dd HH:mm:ss"), SqlLiteral(item.UUID), CommonUtls.SequentialGUID(Guid.NewGuid()), SqlLiteral(item.vch_impower == null ? Singleton<OperatorModel>.Instance.VchOperID : item.vch_impower), (item.vch_reason ?? string.Empty).Replace("'", "''"), dishItem.IntFlowID);
                             dicSqlParams.Add(sqlLog, null);
                         }
                         else if (item.ChConsult != "0")
@@ -603,7 +603,7 @@ namespace EVMETOR.Client.Common.Business
                                 memo = "折让券";
                             }
 
-                            sqlLog = string.Format(@"Insert into selrofen_u_orderdish_log ( ch_type , vch_impower , vch_reason , vch_operID , dt_operdate , int_orderflow , vch_memo , vch_memberno , ch_hqflag ,OrderDishId ,UUID) Values ( '{6}' , '{4}' , '{5}' , '{0}' , '{1}' , '{8}' , '{7}' , '' , null ,'{2}','{3}' )   ", SqlLiteral(order.OperID), order.OperDate.ToString("yyyy-MM-dd HH:mm:ss"), SqlLiteral(item.UUID), CommonUtls.SequentialGUID(Guid.NewGuid()), SqlLiteral(item.vch_impower == null ? Singleton<OperatorModel>.Instance.VchOperID : item.vch_impower), (item.vch_reason ?? string.Empty).Replace("'", "''"), type, memo, item.IntFlowID);
+                            sqlLog = string.Format(@"Insert into selrofen_u_orderdish_log ( ch_type , vch_impower , vch_reason , vch_operID , dt_operdate , int_orderflow , vch_memo , vch_memberno , ch_hqflag ,OrderDishId ,UUID) Values ( '{6}' , '{4}' , '{5}' , '{0}' , '{1}' , '{8}' , '{7}' , '' , null ,'{2}','{3}' )   ", SqlLiteral(order.OperID), order.OperDate.ToString("yyyy-MM-dd HH:mm:ss"), SqlLiteral(item.UUID), CommonUtls.SequentialGUID(Guid.NewGuid()), SqlLiteral(item.vch_impower == null ? Singleton<OperatorModel>.Instance.VchOperID : item.vch_impower), (item.vch_reason ?? string.Empty).Replace("'", "''"), type, memo, dishItem.IntFlowID);
                             dicSqlParams.Add(sqlLog, null);
                         }
                         #endregion
@@ -631,7 +631,7 @@ namespace EVMETOR.Client.Common.Business
                             if (commonAmt != 0)
                             {
                                 sqlLog = string.Format(@"Insert into selrofen_u_orderdish_log ( ch_type , vch_impower , vch_operID , dt_operdate , int_orderflow , vch_reason , num_amt,OrderDishId,UUID ) values ( '7' , '{5}' , '{0}' , '{1}' , {6} , '品项销售员提成' , {2} ,'{3}','{4}')       "
-                                                    , SqlLiteral(item.VchOperID), item.DtOperdate.ToString("yyyy-MM-dd HH:mm:ss"), commonAmt, SqlLiteral(item.UUID), CommonUtls.SequentialGUID(Guid.NewGuid()), SqlLiteral(Singleton<OperatorModel>.Instance.VchOperID), item.IntFlowID);
+                                                    , SqlLiteral(item.VchOperID), item.DtOperdate.ToString("yyyy-MM-dd HH:mm:ss"), commonAmt, SqlLiteral(item.UUID), CommonUtls.SequentialGUID(Guid.NewGuid()), SqlLiteral(Singleton<OperatorModel>.Instance.VchOperID), dishItem.IntFlowID);
                                 dicSqlParams.Add(sqlLog, null);
                             }
                         }
@@ -645,6 +645,12 @@ namespace EVMETOR.Client.Common.Business
                         flag = repository.DatabaseHelper.ExecuteNonQuery(dicSqlParams);
                     }
                     #endregion
+                }
+                else if (!repository.DatabaseHelper.ExecuteNonQuery(dicSqlParams))
+                {
+                    msg = string.Format("单号为：{0};保存失败！", checkout.Billno);
+                    Middleware.Logger.WriteWCT3Log(msg, null);
+                    return false;
                 }
             }
             catch (Exception ex)
