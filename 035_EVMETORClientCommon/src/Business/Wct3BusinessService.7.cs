@@ -349,7 +349,7 @@ namespace EVMETOR.Client.Common.Business
                         d = dataClient.GetDishInfoByNo(dish.ChDishno);
                         if (d == null)
                         {
-                            sql = $@"Insert into selrofen_u_orderdish_log ( ch_type , vch_impower , vch_operID , dt_operdate , int_orderflow , vch_reason , num_amt,OrderDishId,UUID ) values ( '-1' , '{Singleton<OperatorModel>.Instance.VchOperID}' , '{dish.VchOperID}' , '{dish.DtOperdate.ToString("yyyy-MM-dd HH:mm:ss")}' , {dish.IntFlowID} , '线上线下品项不一致' , {0} ,'{dish.UUID}','{Guid.NewGuid().SequentialGUID()}')       ";
+                            sql = $@"Insert into selrofen_u_orderdish_log ( ch_type , vch_impower , vch_operID , dt_operdate , int_orderflow , vch_reason , num_amt,OrderDishId,UUID ) values ( '-1' , '{Singleton<OperatorModel>.Instance.VchOperID}' , '{dish.VchOperID}' , '{dish.DtOperdate.ToString("yyyy-MM-dd HH:mm:ss")}' , {rs.IntFlowID} , '线上线下品项不一致' , {0} ,'{dish.UUID}','{Guid.NewGuid().SequentialGUID()}')       ";
                             sqls.Add(sql, null);
                         }
                     }
@@ -366,7 +366,7 @@ namespace EVMETOR.Client.Common.Business
                         }
                         if (railVal != 0)
                         {
-                            sql = $@"Insert into selrofen_u_orderdish_log ( ch_type , vch_impower , vch_operID , dt_operdate , int_orderflow , vch_reason , num_amt,OrderDishId,UUID ) values ( '7' , '{Singleton<OperatorModel>.Instance.VchOperID}' , '{dish.VchOperID}' , '{dish.DtOperdate.ToString("yyyy-MM-dd HH:mm:ss")}' , {dish.IntFlowID} , '品项销售员提成' , {railVal} ,'{dish.UUID}','{Guid.NewGuid().SequentialGUID()}')       ";
+                            sql = $@"Insert into selrofen_u_orderdish_log ( ch_type , vch_impower , vch_operID , dt_operdate , int_orderflow , vch_reason , num_amt,OrderDishId,UUID ) values ( '7' , '{Singleton<OperatorModel>.Instance.VchOperID}' , '{dish.VchOperID}' , '{dish.DtOperdate.ToString("yyyy-MM-dd HH:mm:ss")}' , {rs.IntFlowID} , '品项销售员提成' , {railVal} ,'{dish.UUID}','{Guid.NewGuid().SequentialGUID()}')       ";
                             sqls.Add(sql, null); //销售员提成库存
                         }
                     }
