@@ -371,7 +371,7 @@ namespace EVMETOR.Client.Common.Business
                 //更新预警清单
                 cb.UpdateDishWarn(true, order.Tables[0].OrderDishes, commands);
 
-                // Only orders with payment details reach the execution below.
+                // Orders without payment details run the batch built so far on its own.
                 if (checkout != null && checkout.Details != null && checkout.Details.Count > 0)
                 {
                     checkout.Computer = string.IsNullOrEmpty(source) ? "微餐厅3:WCT3" : source;
@@ -595,6 +595,10 @@ namespace EVMETOR.Client.Common.Business
                     {
                         result = dataRepository.DatabaseHelper.ExecuteNonQuery(commands);
                     }
+                }
+                else
+                {
+                    dataRepository.DatabaseHelper.ExecuteNonQuery(commands);
                 }
                 return true;
             }
