@@ -1710,7 +1710,7 @@ namespace EVMETOR.Client.Common.Business.Pos
                             VchPrintMemo = dish.DishMemo,
                             ChQtyflag = "N",
                             ChNo = "",
-                            IntPmId = dish.Memo.Count + 1,
+                            IntPmId = (dish.Memo?.Count ?? 0) + 1,
                             IntId = dish.IntId,
                             NumNum = dish.NumNum,
                             NumBack = dish.NumBack,
@@ -1736,7 +1736,7 @@ namespace EVMETOR.Client.Common.Business.Pos
                             }
                         }
                     }
-                    memoTmpList = memoTmpList.Concat(dish.Memo).ToList();
+                    memoTmpList = memoTmpList.Concat(dish.Memo ?? new List<OrderDishMemoModel>()).ToList();
                 }
             }
             #endregion
