@@ -57,11 +57,11 @@ namespace EVMETOR.Services.Reports
             a.wirless_no ,
             a.ch_saveflag as saveflag,
             '' as printmemo,t.vch_operator as operator,c.vch_dishname AS dishname
-  FROM      selrofen_u_orderdish a ,
-            selrofen_u_checkout_master b ,
+  FROM      selrofen_u_checkout_master b ,
             selrofen_bt_dish c ,
-            selrofen_u_master e
- LEFT JOIN (SELECT DISTINCT ch_payno,vch_computer FROM selrofen_u_checkout_detail) d ON d.ch_payno = b.ch_payno
+            selrofen_u_master e ,
+            selrofen_u_orderdish a
+ LEFT JOIN (SELECT DISTINCT ch_payno,vch_computer FROM selrofen_u_checkout_detail) d ON d.ch_payno = a.ch_payno
 LEFT JOIN (SELECT vch_operID,vch_operator FROM  selrofen_sys_operator
 		UNION ALL SELECT '0000','超级管理员') t ON a.vch_operID  = t.vch_operID 
   WHERE     a.ch_dishno = c.ch_dishno
@@ -271,8 +271,8 @@ else '' end  as item , ");
                                                  (CASE c.ch_receivedflag WHEN 'Y' THEN A.num_realamount ELSE 0 END) AS reincome,
                                                 (CASE WHEN ifnull(c.ch_receivedflag,'') <> 'Y'  THEN A.num_realamount ELSE 0 END) AS unreincome
                                           FROM      selrofen_u_checkout_detail A ,
-                                                    selrofen_u_checkout_master b ,
-                                                    selrofen_bt_paymode c
+                                                    selrofen_bt_paymode c ,
+                                                    selrofen_u_checkout_master b
  LEFT JOIN (SELECT DISTINCT ch_payno,vch_computer FROM selrofen_u_checkout_detail) d ON d.ch_payno = b.ch_payno
                                           WHERE     A.ch_payno = b.ch_payno
                                                     AND A.ch_paymodeno = c.ch_paymodeno
