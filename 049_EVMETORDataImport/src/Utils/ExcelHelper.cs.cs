@@ -71,7 +71,7 @@ namespace EVMETOR.DataImport.Utils
             {
                 //获取第一行列的名称，用于匹配ExcelMapping所对应的ExcelColumn的Index属性
                 ICell cell = row.GetCell(j);
-                if (cell == null || cell.StringCellValue == null)
+                if (cell == null || (cell.CellType == CellType.Formula ? cell.CachedFormulaResultType : cell.CellType) != CellType.String || cell.StringCellValue == null)
                     continue;
 
                 string columnCaption = cell.StringCellValue.Trim();
