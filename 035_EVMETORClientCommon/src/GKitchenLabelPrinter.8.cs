@@ -218,10 +218,10 @@ namespace EVMETOR.Client.Common
                         continue;
                     }
 
-                    // For non-"3" modes every project on the same IP address goes into one group,
+                    // For non-"3" modes every project on the same printer goes into one group,
                     // each pass prints the dishes of one project name, and later projects with that
                     // name on that printer are skipped by the key check.
-                    listpro = listproject.FindAll(new Predicate<CpProjectModel>(delegate (CpProjectModel x) { return x.PrinterMode == strType && x.Ipaddress == project.Ipaddress; }));
+                    listpro = listproject.FindAll(new Predicate<CpProjectModel>(delegate (CpProjectModel x) { return x.PrinterMode == strType && (strType == "2" ? (x.Printer1 + x.Ipaddress) : (x.Printer1 + x.Port)) == (strType == "2" ? (project.Printer1 + project.Ipaddress) : (project.Printer1 + project.Port)); }));
                 }
                 #endregion
 
