@@ -368,6 +368,10 @@ namespace EVMETOR.Client.Common
                                     }
                                 }
                             }
+                            if (firstSuitDetailOrderDish == null)
+                            {
+                                continue;
+                            }
 
                             var suitResolveL = result1.Where(p => p.KPrintSaleMode.Equals("3") || p.KPrintSaleMode.Equals(kpSaleMode)).Where(p => p.DishNo.Trim().Equals(firstSuitDetailOrderDish.ChDishno.Trim()));
                             if (suitResolveL != null && suitResolveL.Count() > 0)
