@@ -416,6 +416,10 @@ namespace EVMETOR.Client.Common
                                         break;
                                     }
                                 }
+                                if (firstSuitDetailOrderDish == null)
+                                {
+                                    return null;
+                                }
 
                                 //厨打菜品是临时套菜大类的包装盒
                                 CpProjectModel commonSuitCpProjectModel = allDishCpProject
