@@ -232,9 +232,10 @@ namespace EVMETOR.Client.Common
             else
             {
                 iReader = dicReaderType[readerType];
-                if (!serialPort.StartsWith("COM"))
+                if (!serialPort.StartsWith("COM", StringComparison.OrdinalIgnoreCase) && !serialPort.Equals("USB", StringComparison.OrdinalIgnoreCase))
                 {
-                    serialPort = "COM1";
+                    messText = "读卡器端口设置错误[" + serialPort + "]！";
+                    return false;
                 }
                 iReader.Init(serialPort, baudRate.TryInt(), Config.CardPassWordForZ7);
                 return true;
@@ -285,9 +286,10 @@ namespace EVMETOR.Client.Common
             else
             {
                 iReader = dicReaderType[readerType];
-                if (!serialPort.StartsWith("COM"))
+                if (!serialPort.StartsWith("COM", StringComparison.OrdinalIgnoreCase) && !serialPort.Equals("USB", StringComparison.OrdinalIgnoreCase))
                 {
-                    serialPort = "COM1";
+                    messText = "读卡器端口设置错误[" + serialPort + "]！";
+                    return false;
                 }
                 iReader.Init(serialPort, baudRate.TryInt(), cardPassword);
                 return true;
@@ -404,6 +406,10 @@ namespace EVMETOR.Client.Common
                 if (sqlE.Number == 2 || sqlE.Number == 233 || sqlE.Message.IndexOf("error: 0") > 0 || sqlE.Message.IndexOf("error: 40") > 0)
                 {
                     strErr = "与服务器的连接已断开，请检查连接!";
+                }
+                else
+                {
+                    strErr = "读卡器异常：\r\n" + sqlE.Message;
                 }
             }
             catch (Exception ex)
