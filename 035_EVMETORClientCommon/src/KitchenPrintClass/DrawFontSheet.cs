@@ -434,6 +434,7 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
                         break;
                 }
                 e.DrawString(Content, CurFont, CurrentBrush, CurrentF.X, CurrentF.Top + CurrentF.Height * 2 + srcSize.Height);
+                CurFont.Dispose();
                 CurrentF.Height = srcSize.Height * 2 + CurrentF.Height;
                 CurrentF.X = srcSize.Width + CurrentF.X;
             }
