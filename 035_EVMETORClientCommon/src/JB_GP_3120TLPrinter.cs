@@ -87,7 +87,7 @@ namespace EVMETOR.Client.Common
                             if (PrinterSetting.LableLogoDirection == 0 && !string.IsNullOrWhiteSpace(PrinterSetting.Y_LabelBlankDirection) && PrinterSetting.Y_LabelBlankDirection == "2")
                             {
                                 //打印后下移距离比标签高度大yb，跳出当前打印
-                                int h = start_y + Convert.ToInt32(Math.Floor(PrinterSetting.RowHeight / 25 * 3.5 * 1.5));
+                                int h = start_y + Convert.ToInt32(Math.Floor(PrinterSetting.RowHeight / 25.0 * 3.5 * 1.5));
                                 if (h > (PrinterSetting.LabelHeight - yb))
                                 {
                                     break;
@@ -98,7 +98,7 @@ namespace EVMETOR.Client.Common
                             LabelPrinter.windowsfont(5, y, Convert.ToInt32(Math.Floor(PrinterSetting.RowHeight * 1.5)), 0, 2, 0, "宋体", p.PrtSrt);
                             // The step is 2 * RowHeight - 10; for example, 24 gives a 38-dot step.
                             y += PrinterSetting.RowHeight * 2 - 10;
-                            start_y += Convert.ToInt32(Math.Floor(PrinterSetting.RowHeight / 25 * 3.5 * 1.5));
+                            start_y += Convert.ToInt32(Math.Floor(PrinterSetting.RowHeight / 25.0 * 3.5 * 1.5));
                         }
                         else
                         {
@@ -119,7 +119,7 @@ namespace EVMETOR.Client.Common
                             }
                             if (PrinterSetting.LableLogoDirection == 0 && !string.IsNullOrWhiteSpace(PrinterSetting.Y_LabelBlankDirection) && PrinterSetting.Y_LabelBlankDirection == "2")
                             {
-                                int h = start_y + Convert.ToInt32(Math.Floor(PrinterSetting.RowHeight / 25 * 3.5 * p.FontSizeTimes));
+                                int h = start_y + Convert.ToInt32(Math.Floor(PrinterSetting.RowHeight / 25.0 * 3.5 * p.FontSizeTimes));
                                 if (h > (PrinterSetting.LabelHeight - yb))
                                 {
                                     break;
@@ -129,7 +129,7 @@ namespace EVMETOR.Client.Common
                             // The step is the scaled height plus 3, cut to a whole number; for
                             // example, 24 * 1.2 + 3 = 31.8 becomes 31.
                             y += (int)(PrinterSetting.RowHeight * p.FontSizeTimes + 3);
-                            start_y += Convert.ToInt32(Math.Floor(PrinterSetting.RowHeight / 25 * 3.5 * p.FontSizeTimes));
+                            start_y += Convert.ToInt32(Math.Floor(PrinterSetting.RowHeight / 25.0 * 3.5 * p.FontSizeTimes));
                         }
                     }
                 }
@@ -216,9 +216,9 @@ namespace EVMETOR.Client.Common
                 if (endCount <= 0 || endCount < priceByteCount)
                 {
                     // When the price does not fit, it keeps its own width plus one and the weight
-                    // column shrinks, which can go to zero or below.
+                    // column shrinks, which can go to zero.
                     priceByteCount = priceByteCount + 1;
-                    weightByteCount = totalByteBlankCount - startPackageDateByteCount - startValidDayssByteCount - priceByteCount;
+                    weightByteCount = Math.Max(0, totalByteBlankCount - startPackageDateByteCount - startValidDayssByteCount - priceByteCount);
                 }
                 else
                 {
