@@ -13,11 +13,10 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
 
         public static string CreatePrinterConfig(DataRow 数据行, string PrinterType)
         {
-            // The comm_parm column must hold at least three comma-separated items, or the indexing
-            // below throws IndexOutOfRangeException.
+            // Missing comm_parm items are taken as empty.
             string CommParm = 数据行["vch_sheep"].ToString();
             string port = 数据行["vch_port"].ToString();
-            string parmstring = 数据行["comm_parm"].ToString();
+            string parmstring = 数据行["comm_parm"].ToString() + ",,";
             string par1 = parmstring.Split(',')[0];
             string par2 = parmstring.Split(',')[1];
             string par3 = parmstring.Split(',')[2];
@@ -117,9 +116,8 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
         public static string CreatePrinterConfig(EVMETOR.Middleware.Models.Sys.CpProjectModel 数据行)
         {
 
-            // Only modes 1-4 are supported; the check is a substring match, so "12", "23" or ""
-            // would also pass it, and anything else returns "".
-            if (数据行.PrinterMode == null || !"1234".Contains(数据行.PrinterMode))
+            // Only modes 1-4 are supported; anything else returns "".
+            if (数据行.PrinterMode == null || !new[] { "1", "2", "3", "4" }.Contains(数据行.PrinterMode))
             {
                 return "";
             }
