@@ -16,7 +16,7 @@ namespace EVMETOR.Hardware.Printer.Driver
             #region 开始
             string BaudRate = 数据行["vch_sheep"].ToString();
             string Port = 数据行["vch_port"].ToString();
-            string commParams = 数据行["comm_parm"].ToString();
+            string commParams = 数据行["comm_parm"].ToString() + ",,";
             string parity = commParams.Split(',')[0];
             string ByteSize = commParams.Split(',')[1];
             string StopBits = commParams.Split(',')[2];
