@@ -685,6 +685,7 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
                     var currentPipeByteCount = Encoding.Default.GetByteCount(currentPipe);
                     if(wideCombineStr.Length<1)
                     {
+                        result.Add(currentPipe);
                         break;
                     }
                     var charTestBytes = Encoding.Default.GetByteCount(wideCombineStr.Substring(0, 1));
