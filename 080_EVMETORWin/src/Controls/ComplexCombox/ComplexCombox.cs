@@ -110,7 +110,7 @@ namespace EVMETOR.Win.Controls.ComplexCombox
 
                 //获取对象的属性
                 PropertyInfo displayMemberPropertyInfo = value.GetType().GetProperty(DisplayMember);
-                PropertyInfo valueMemberPropertyInfo = value.GetType().GetProperty(ValueMember);
+                PropertyInfo valueMemberPropertyInfo = ValueMember == null ? null : value.GetType().GetProperty(ValueMember);
                 // When the value's type has no public DisplayMember property, the previous target
                 // and text are kept and no event is raised.
                 if (displayMemberPropertyInfo == null)
