@@ -67,7 +67,7 @@ namespace EVMETOR.Win.Controls.ComplexCombox
                 }
                 //非空情况下
                 PropertyInfo display = value.GetType().GetProperty(this.DisplayMember);  //显示的属性
-                PropertyInfo values = value.GetType().GetProperty(this.ValueMember);    //要显示的值属性
+                PropertyInfo values = this.ValueMember == null ? null : value.GetType().GetProperty(this.ValueMember);    //要显示的值属性
                 
                 // If the object has no DisplayMember property, the target, the text and the event
                 // are all left unchanged.
