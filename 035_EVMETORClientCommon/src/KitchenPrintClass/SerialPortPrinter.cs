@@ -137,7 +137,7 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
                             cur = 当前打印机指令.获取打印指令("条形码结束");
                             hexs.AddRange(HexBytes.HexToByte(cur));
 
-                            byte[] bytedata = System.Text.Encoding.Default.GetBytes(l.Command);
+                            byte[] bytedata = System.Text.Encoding.Default.GetBytes(sendtxt);
                             char[] chartext = System.Text.Encoding.GetEncoding("GB18030").GetChars(bytedata);
                             byte[] data = System.Text.Encoding.GetEncoding("GB18030").GetBytes(chartext);
                             hexs.AddRange(data);
@@ -200,14 +200,13 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
                     {
                         int speeds = 0;
                         byte[] data = PrintSetuptoByte(l.Command, l.CommandDesc, out speeds);
-                        // A setup command that gives no bytes is skipped without reaching the
-                        // flush check below, so if it is the last entry, bytes still waiting in
-                        // hexs are never sent.
-                        if (data == null) continue;
-                        hexs.AddRange(data);
+                        // A setup command that gives no bytes is skipped, unless it is the last
+                        // entry, so bytes still waiting in hexs reach the flush check below.
+                        if (data == null && l != Content[Content.Count - 1]) continue;
+                        if (data != null) hexs.AddRange(data);
 
                         //切纸加速
-                        if (l.Command == "进纸N行") hexs.Add((byte)int.Parse(l.CommandDesc));
+                        if (data != null && l.Command == "进纸N行") hexs.Add((byte)int.Parse(l.CommandDesc));
 
                         speed = speed + speeds;
                     }
@@ -302,7 +301,7 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
         protected override bool CommandExceted(Queue<PrinterStatusCommand> 打印机状态命令集合)
         {
             // pnow starts true and turns false once a reply is unknown or a step says printing is
-            // not possible. Later steps still run, but they cannot set it back to true.
+            // not possible. After such a step, later steps still run, but they cannot set it back to true.
             bool pnow = true;
 
             byte[] Receive = new byte[1];
@@ -322,9 +321,8 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
                 processname = startps.命令;
                 打印指令 zhiling = null;
 
-                // When the command cannot be built, continue leaves startps unchanged, so the loop
-                // retries the same step with no end.
-                if (!当前打印机指令.Try构建打印指令(processname, null, out zhiling)) continue;
+                // When the command cannot be built, the status check ends as not printable.
+                if (!当前打印机指令.Try构建打印指令(processname, null, out zhiling)) return false;
                 SendCurrentState(processname, zhiling.获取打印指令(), "发送指令", DateTime.Now, PrintMsgType.SendMsg);
                 int Count = util.SendCommand(zhiling.获取打印指令ToByte(), ref Receive, _waitTime);
                 if (!CheckConnect(Count)) return false;
@@ -333,6 +331,7 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
                 {
                     pnow = false;
                     SendCurrentState(processname, zhiling.获取打印指令(), "当前返回状态未知?" + HexBytes.ByteToHex(Receive), DateTime.Now, PrintMsgType.Unrecognized);
+                    break;
                 }
                 else
                 {
@@ -346,7 +345,7 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
                         pnow = zhiling.可以打印(zhuangtais);
                     }
                     // The next step is chosen only after a recognised reply. After an unknown
-                    // reply startps stays the same and the same command is sent again.
+                    // reply the walk stops.
                     startps = 打印机状态机.下一个打印命令(startps, 打印机状态命令集合, zhuangtais);
                 }
             }
