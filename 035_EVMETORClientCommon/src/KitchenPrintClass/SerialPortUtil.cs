@@ -248,7 +248,7 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
             comPort.Write(SendData, 0, SendData.Length);
 
             ///循环判断是否已经完成指定指令的返回
-            while (AllReceiveCount < NeedReceiveCount && StartDateTime.AddMilliseconds(10000) >= DateTime.Now)
+            while (AllReceiveCount < NeedReceiveCount && StartDateTime.AddMilliseconds(Overtime) >= DateTime.Now)
             {
                 CurrentReceiveCount = 0;
                 try
@@ -288,10 +288,18 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
             if (!comPort.IsOpen) throw new Exception("已断开");
             ReceiveEventFlag = true;
 
-            comPort.DiscardInBuffer();
             // Read blocks until at least one byte arrives or ReadTimeout passes. A timeout throws
             // instead of returning an empty array.
-            int CurrentReceiveCount = comPort.Read(Receive, 0, Receive.Length);
+            comPort.ReadTimeout = Overtime;
+            int CurrentReceiveCount;
+            try
+            {
+                CurrentReceiveCount = comPort.Read(Receive, 0, Receive.Length);
+            }
+            finally
+            {
+                comPort.ReadTimeout = 5000;
+            }
 
             // Cuts the array down to the bytes actually read.
             Array.Resize(ref Receive, CurrentReceiveCount);
