@@ -129,8 +129,8 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
                             byteArr.AddRange(HexBytes.HexToByte(cmd));
                             cmd = 当前打印机指令.获取打印指令("条形码");
                             byteArr.AddRange(HexBytes.HexToByte(cmd));
-                            // A null or blank barcode Command becomes an empty string here, but
-                            // the human-readable copy below reads item.Command directly.
+                            // A null or blank barcode Command becomes an empty string here, and
+                            // the human-readable copy below uses the same value.
                             var newbyteArr = (string.IsNullOrWhiteSpace(item.Command) ? "" : item.Command.Trim());
 
                             #region 条码转为Gbk编码  汉字传参出现乱码
@@ -152,7 +152,7 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
                             // The barcode text is sent a second time as plain text after the
                             // barcode-end command, so the value is also printed as readable
                             // characters.
-                            byte[] encbytes2 = Encoding.Default.GetBytes(item.Command);
+                            byte[] encbytes2 = Encoding.Default.GetBytes(newbyteArr);
                             char[] v2 = Encoding.GetEncoding("GB18030").GetChars(encbytes2);
                             var Gbk2 = Encoding.GetEncoding("GB18030").GetBytes(v2);
                             byteArr.AddRange(Gbk2);
@@ -209,10 +209,11 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
                         // Style commands that PrintSetuptoByte cannot resolve return null and are
                         // skipped silently; error is not checked.
                         var HexArr = PrintSetuptoByte(item.Command, item.CommandDesc, out error);
-                        if (HexArr == null)
+                        if (HexArr == null && item != Content.Last())
                             continue;
-                        byteArr.AddRange(HexArr);
-                        if (item.Command == "进纸N行")
+                        if (HexArr != null)
+                            byteArr.AddRange(HexArr);
+                        if (HexArr != null && item.Command == "进纸N行")
                         {
                             int hts = 0;
                             int.TryParse(item.CommandDesc, out hts);
@@ -231,10 +232,8 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
                         int sendSize = sendDataSocket.WriteData(byteArr.ToArray());
                         if (!(byteArr.Count == sendSize))
                         {
-                            // A short write is retried once by resending the whole buffer, not
-                            // just the unsent remainder. The printer can therefore receive the
-                            // first part twice before the second check fails.
-                            sendSize = sendDataSocket.WriteData(byteArr.ToArray());
+                            // A short write is retried once by sending only the unsent remainder.
+                            sendSize += sendDataSocket.WriteData(byteArr.Skip(sendSize).ToArray());
                             if (!(byteArr.Count == sendSize))
                             {
                                 Logger.WriteKitchenPrintLogs(string.Format("网口打印机，打印失败，打印不完整！传入数据量：{0}， 实际打印数据量：{1}！", byteArr.Count, sendSize));
@@ -292,8 +291,7 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
                 return;
             int ret = sendDataSocket.SendCommand(指令.获取打印指令ToByte(), ref ReceiveBuffer, 5000);
             // Receive returns 0 only when the peer closed the connection. A silent printer instead
-            // raises a SocketException after the 5-second timeout that SendCommand sets, so the
-            // Overtime argument has no effect.
+            // raises a SocketException after the 5-second timeout passed to SendCommand.
             if (ret == 0)
             {
                 SendCurrentState("", "打印机超时", "电源或连线错误", DateTime.Now, PrintMsgType.ConnectErrorMsg);
@@ -336,10 +334,9 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
             {
                 sendCmd = 有指令可发的打印机命令.命令;
                 打印指令 _带打印指令 = null;
-                // If the command cannot be built, continue leaves the current step unchanged, so
-                // the loop repeats the same step.
+                // If the command cannot be built, the check reports failure.
                 if (!当前打印机指令.Try构建打印指令(sendCmd, null, out _带打印指令))
-                    continue;
+                    return false;
                 SendCurrentState(sendCmd, _带打印指令.获取打印指令(), "发送指令", DateTime.Now, PrintMsgType.SendMsg);
                 int ret = getDataSocket.SendCommand(_带打印指令.获取打印指令ToByte(), ref ReceiveBuffer, _waitTime);
 
@@ -349,11 +346,10 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
 
                 if (currState == null)
                 {
-                    // After an unrecognised reply bState stays false, but the loop keeps running.
-                    // It only ends when the current step no longer carries a command or any step
-                    // commands.
+                    // After an unrecognised reply bState is set to false and the loop ends.
                     bState = false;
                     SendCurrentState(sendCmd, _带打印指令.获取打印指令(), "当前返回状态未知?" + HexBytes.ByteToHex(ReceiveBuffer), DateTime.Now, PrintMsgType.Unrecognized);
+                    break;
                 }
                 else
                 {
@@ -509,8 +505,8 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
         }
 
         /// <summary>
-        /// Probes the connection by sending zero bytes in non-blocking mode. A SocketException
-        /// means the link is gone; the socket is then closed and currentSocket is set to null. That
+        /// Probes the connection by sending zero bytes in non-blocking mode. A SocketException other
+        /// than would-block means the link is gone; the socket is then closed and currentSocket is set to null. That
         /// is why the finally block skips restoring Blocking.
         /// </summary>
         private bool  isContected()
@@ -525,6 +521,8 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
             }
             catch (SocketException e)
             {
+                if (e.SocketErrorCode == SocketError.WouldBlock)
+                    return true;
                 try
                 {
                     currentSocket.Close();
@@ -575,7 +573,15 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
                 tmpSocket.Close();
                 throw new System.Exception("5秒内未能连上打印机");
             }
-            tmpSocket.EndConnect(connectResult);
+            try
+            {
+                tmpSocket.EndConnect(connectResult);
+            }
+            catch
+            {
+                tmpSocket.Close();
+                throw;
+            }
             currentSocket = tmpSocket;
             if (tmpSocket.Connected)
             {
@@ -615,11 +621,11 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
             {
                 throw new Exception("已断开");
             }
-            // Send and receive block the calling thread. The receive timeout is fixed at 5000 ms
-            // whatever Overtime says, and the returned count may be smaller than the buffer.
+            // Send and receive block the calling thread. The receive timeout is Overtime, and the
+            // returned count may be smaller than the buffer.
             currentSocket.Send(SendData);
             int accessibleDataLen = 0;
-            currentSocket.ReceiveTimeout = 5000;
+            currentSocket.ReceiveTimeout = Overtime;
             // ReceiveData keeps its length, so bytes past the returned count still hold data from
             // earlier calls.
             accessibleDataLen = currentSocket.Receive(ReceiveData);
@@ -652,7 +658,7 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
                 throw new Exception("已断开");
             byte[] ReceiveData = new byte[1024];
             int accessibleDataLen = 0;
-            currentSocket.ReceiveTimeout = 5000;
+            currentSocket.ReceiveTimeout = Overtime;
             accessibleDataLen = currentSocket.Receive(ReceiveData);
             // The buffer is trimmed to the bytes actually received, so an empty array means the
             // peer closed the connection.
