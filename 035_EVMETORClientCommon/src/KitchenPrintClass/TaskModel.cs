@@ -82,9 +82,8 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
                 // 0, and too few parts throw, which falls back to comparing creation times.
                 Int32.TryParse(filex.Name.Split('_')[2], out taskida);
                 Int32.TryParse(filey.Name.Split('_')[2], out taskidb);
-                // Never returns 0, so equal ids compare as "greater" in both directions, and the
-                // sort order between them is not stable.
-                return taskida < taskidb ? -1 : 1;
+                // Equal ids compare as equal.
+                return taskida.CompareTo(taskidb);
             }
             catch (Exception ex)
             {
