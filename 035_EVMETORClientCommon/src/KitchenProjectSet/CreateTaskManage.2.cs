@@ -151,7 +151,7 @@ namespace EVMETOR.Client.Common.KitchenProjectSet
 
                 List<PirntCommands> commandList = new List<PirntCommands>();
                 //获取打印机打印命令
-                commandList = GetCommands(project.Space ?? 0, project.Alarmorder ?? "", project.Printcut == null ? 'N' : project.Printcut.ToCharArray()[0],
+                commandList = GetCommands(project.Space ?? 0, project.Alarmorder ?? "", string.IsNullOrEmpty(project.Printcut) ? 'N' : project.Printcut.ToCharArray()[0],
                     project.PrintName != "" && project.PrintName == "Y" ? project.ProjectName ?? "" : "",
                     project.Font ?? 1);
                 bool isSetCPPrint = false;
@@ -477,8 +477,8 @@ namespace EVMETOR.Client.Common.KitchenProjectSet
 
                             var smallDishType = new List<PirntCommands>();
                             // ToList copies the list but not the command objects. A later change
-                            // to a command's text, such as the table line or the copy marker, also
-                            // changes the header objects that later tickets share.
+                            // to a command's text, such as the table line, also changes the
+                            // header objects that later tickets share.
                             smallDishType.AddRange(oldcommandList.ToList());
                             // The group is taken from the whole listDishes and then filtered by
                             // table and category. Its IntId order comes from the sort at the top.
@@ -910,7 +910,7 @@ namespace EVMETOR.Client.Common.KitchenProjectSet
                                     int printnumindex = smallDishType.IndexOf(number);
                                     if (printnumindex != -1)
                                     {
-                                        smallDishType[printnumindex].Command = "[第" + intCP.ToString() + "份]";
+                                        smallDishType[printnumindex] = new PirntCommands { Command = "[第" + intCP.ToString() + "份]", CommandDesc = number.CommandDesc, IsContent = number.IsContent, CommandStyle = number.CommandStyle };
                                     }
                                 }
                                 foreach (PirntCommands commands in smallDishType)
@@ -1846,7 +1846,7 @@ namespace EVMETOR.Client.Common.KitchenProjectSet
                                 int printnumindex = allSmallDishType.IndexOf(number);
                                 if (printnumindex != -1)
                                 {
-                                    allSmallDishType[printnumindex].Command = "[第" + intCP.ToString() + "份]";
+                                    allSmallDishType[printnumindex] = new PirntCommands { Command = "[第" + intCP.ToString() + "份]", CommandDesc = number.CommandDesc, IsContent = number.IsContent, CommandStyle = number.CommandStyle };
                                 }
                             }
                             foreach (PirntCommands commands in allSmallDishType)
@@ -2305,7 +2305,7 @@ namespace EVMETOR.Client.Common.KitchenProjectSet
                                         int printnumindex = allSmallDishType_temp.IndexOf(number);
                                         if (printnumindex != -1)
                                         {
-                                            allSmallDishType_temp[printnumindex].Command = "[第" + intCP.ToString() + "份]";
+                                            allSmallDishType_temp[printnumindex] = new PirntCommands { Command = "[第" + intCP.ToString() + "份]", CommandDesc = number.CommandDesc, IsContent = number.IsContent, CommandStyle = number.CommandStyle };
                                         }
                                     }
                                     foreach (PirntCommands commands in allSmallDishType_temp)
