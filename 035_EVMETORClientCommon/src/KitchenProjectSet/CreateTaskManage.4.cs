@@ -134,7 +134,7 @@ namespace EVMETOR.Client.Common.KitchenProjectSet
             // optional project title and font. The title is passed only when PrintName is exactly
             // "Y". A null Printcut counts as 'N'.
             Pc = GetCommands(project.Space ?? 0, project.Alarmorder ?? "",
-                                           project.Printcut == null ? 'N' : project.Printcut.ToCharArray()[0],
+                                           string.IsNullOrEmpty(project.Printcut) ? 'N' : project.Printcut.ToCharArray()[0],
                                            (project.PrintName != "" && project.PrintName == "Y") ? project.ProjectName ?? "" : "",
                                            project.Font ?? 1);
             #endregion
@@ -858,9 +858,15 @@ namespace EVMETOR.Client.Common.KitchenProjectSet
                                 int index = kitchenPrintFiles.IndexOf(numCommand);
                                 if (index != -1)
                                 {
-                                    // The renamed marker is a shared header object, so later
-                                    // tickets start with the last copy label instead of "第N份".
-                                    kitchenPrintFiles[index].Command = "[第" + m + "份]";
+                                    // The marker is replaced with a new object, so the shared
+                                    // header keeps "第N份" for later tickets.
+                                    kitchenPrintFiles[index] = new PirntCommands()
+                                    {
+                                        Command = "[第" + m + "份]",
+                                        CommandDesc = numCommand.CommandDesc,
+                                        IsContent = numCommand.IsContent,
+                                        CommandStyle = numCommand.CommandStyle,
+                                    };
                                 }
                             }
                             //添加打印命令
@@ -1319,7 +1325,13 @@ namespace EVMETOR.Client.Common.KitchenProjectSet
                             int index = listKPFCommandsCommands.IndexOf(numCommand);
                             if (index != -1)
                             {
-                                listKPFCommandsCommands[index].Command = "[第" + n + "份]";
+                                listKPFCommandsCommands[index] = new PirntCommands()
+                                {
+                                    Command = "[第" + n + "份]",
+                                    CommandDesc = numCommand.CommandDesc,
+                                    IsContent = numCommand.IsContent,
+                                    CommandStyle = numCommand.CommandStyle,
+                                };
                             }
                         }
                         //添加打印命令
@@ -1754,11 +1766,11 @@ namespace EVMETOR.Client.Common.KitchenProjectSet
                         #endregion
 
                         #region 餐桌、取餐号后置
-                        // Here the table label is looked for only among this dish's own lines, not
-                        // the header, and only when Business is "2".
+                        // Here the table label is looked for in the whole ticket, header included,
+                        // and only when Business is "2".
                         if (Order.Business == "2")
                         {
-                            var find = kitchenPrintFiles.Find(x => x.Command.Contains("餐桌: "));
+                            var find = listCommands.Find(x => x.Command.Contains("餐桌: "));
 
                             if (find != null)
                             {
@@ -1802,7 +1814,13 @@ namespace EVMETOR.Client.Common.KitchenProjectSet
                                 int index = listCommands.IndexOf(numCommand);
                                 if (index != -1)
                                 {
-                                    listCommands[index].Command = "[第" + n + "份]";
+                                    listCommands[index] = new PirntCommands()
+                                    {
+                                        Command = "[第" + n + "份]",
+                                        CommandDesc = numCommand.CommandDesc,
+                                        IsContent = numCommand.IsContent,
+                                        CommandStyle = numCommand.CommandStyle,
+                                    };
                                 }
                             }
                             //添加打印命令
