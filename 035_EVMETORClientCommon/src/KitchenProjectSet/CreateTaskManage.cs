@@ -413,10 +413,10 @@ namespace EVMETOR.Client.Common.KitchenProjectSet
                             if (align == "2")
                             {
                                 // When centring the last wrapped line, the free columns are
-                                // divided by 4 and then 1 is subtracted. With maxByteCount 32, a
+                                // divided by 2 * beishu and then 1 is subtracted. With maxByteCount 32, a
                                 // 6-byte remainder and large font, (32-12)/4-1 = 4 spaces. A
                                 // negative result is clamped to 0.
-                                int paddleft = ((int)maxByteCount - enc.GetByteCount(s) * beishu) / 4 - 1;
+                                int paddleft = ((int)maxByteCount - enc.GetByteCount(s) * beishu) / (2 * beishu) - 1;
 
                                 if (paddleft < 0)
                                 { paddleft = 0; }
