@@ -35,7 +35,7 @@ namespace EVMETOR.Client.Common
         /// 其他，串口设备句柄，为非0
         /// </returns>
         [DllImport(@"Libraries\bpladll.dll")]
-        protected static extern int BPLA_OpenCom(string comname, Int64 baudrate, int handshake);
+        protected static extern int BPLA_OpenCom(string comname, int baudrate, int handshake);
 
         /// <summary>
         /// 串口，可设置超时时间
@@ -266,7 +266,7 @@ namespace EVMETOR.Client.Common
         protected static extern Int64 A_ClosePrn();
 
         [DllImport("WINPPLA.dll")]
-        protected static extern Int64 A_Prn_Text(Int64 startx, Int64 starty, Int64 ori, Int64 font, Int64 ztype, Int64 hor_factor, Int64 ver_factor, Int64 mode, Int64 numeric, string sdata);
+        protected static extern Int64 A_Prn_Text(int startx, int starty, int ori, int font, int ztype, int hor_factor, int ver_factor, int mode, int numeric, string sdata);
 
         [DllImport("WINPPLA.dll")]
         protected static extern Int64 A_Prn_Text_Chinese(int startx, int starty, int fonttype, string id_name, string data, Int64 mem_mode);
