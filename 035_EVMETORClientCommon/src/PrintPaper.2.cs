@@ -263,7 +263,7 @@ namespace EVMETOR.Client.Common
             int myWidth;
             if (!string.IsNullOrEmpty(szTemp))
             {
-                myWidth = _billSetting.DetailSize == 3 ? _billSetting.PrintPaperWidth / 2 : _billSetting.PrintPaperWidth;
+                myWidth = _zbillSetting.DetailSize == 3 ? _billSetting.PrintPaperWidth / 2 : _billSetting.PrintPaperWidth;
                 if (myWidth < Encoding.Default.GetByteCount(szTemp))
                 {
                     if (szName == "" && qty.StartsWith(" "))
@@ -305,7 +305,7 @@ namespace EVMETOR.Client.Common
             if (orderDish.NumPriceOrg != orderDish.NumPrice
                 && orderDish.ChSuitflag != "Y")
             {
-                szPricePer = (orderDish.NumPriceOrg1 == 0) ? "折扣:100%" : "折扣:" + ((int)(orderDish.NumPrice * 100 / orderDish.NumPriceOrg)).ToString() + "% ";
+                szPricePer = (orderDish.NumPriceOrg1 == 0 || orderDish.NumPriceOrg == 0) ? "折扣:100%" : "折扣:" + ((int)(orderDish.NumPrice * 100 / orderDish.NumPriceOrg)).ToString() + "% ";
             }
 
             if (orderDish.IntDiscount < 100 && orderDish.ChSuitflag != "Y")
@@ -336,7 +336,7 @@ namespace EVMETOR.Client.Common
             if (!string.IsNullOrEmpty(szTemp))
             {
 
-                if (_billSetting.PrintPaperWidth < Encoding.Default.GetByteCount(szTemp))
+                if (_billSetting.PrintPaperWidth / printType < Encoding.Default.GetByteCount(szTemp))
                 {
                     string temp = string.Empty;
                     for (int i = 0; i < szTemp.Length; i++)
@@ -372,9 +372,9 @@ namespace EVMETOR.Client.Common
                 {
                     szTemp = PrintString.PrintStrAlign(orderDish.Dish.VchEnglish.Trim(), _billSetting.PrintPaperWidth
                         , ContentAlignment.MiddleLeft);
-                    if (_billSetting.PrintPaperWidth < Encoding.Default.GetByteCount(szTemp))
+                    while (szTemp.Length > 0 && _billSetting.PrintPaperWidth < Encoding.Default.GetByteCount(szTemp))
                     {
-                        szTemp = szTemp.Substring(0, _billSetting.PrintPaperWidth);
+                        szTemp = szTemp.Substring(0, szTemp.Length - 1);
                     }
                     vctTemp.Add(new PrintString(szTemp));
                 }
@@ -550,7 +550,7 @@ namespace EVMETOR.Client.Common
                 {
                     szTemp1 = string.Empty;
                     if (!string.IsNullOrWhiteSpace(orderDish.vch_reason) && (orderDish.ChPresentflag.Equals("Y", StringComparison.CurrentCultureIgnoreCase)
-                        || (orderDish.NumBack > 0M && orderDish.NumNum == 0M)))
+                        || (orderDish.NumBack > 0M && orderDish.NumNum - orderDish.NumBack <= 0M)))
                     {
                         szTemp1 = "原因：" + orderDish.vch_reason;
                         if (Encoding.Default.GetByteCount(szTemp1) > detailModel.DishNameLen)
