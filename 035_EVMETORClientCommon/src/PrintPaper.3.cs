@@ -222,10 +222,10 @@ namespace EVMETOR.Client.Common
                 printStrList.AddRange(PrintString.GetPrintString(_billSetting.PrintPaperWidth, sTmp, _billSetting.LastSize));
             }
             //会员优惠
-            if (_billSetting.ShowMemberYH)
+            if (_billSetting.ShowMemberYH && orderModel != null)
             {
                 // Only dishes carrying a member number count towards the member saving. This reads
-                // the first table only and needs orderModel to be non-null.
+                // the first table only and is skipped when orderModel is null.
                 var orderDishes = orderModel.Tables[0].OrderDishes.ToList().FindAll(d => !string.IsNullOrEmpty(d.VchMemberno));
                 decimal memDiscount = 0M;
                 foreach (var item in orderDishes)
@@ -431,6 +431,7 @@ namespace EVMETOR.Client.Common
                     decimal usePoint = 0M;
                     foreach (CheckoutDetailModel checkDetail in item.Details)
                     {
+                        usePoint = 0M;
                         PayModeModel paymodel = checkDetail.PayMode;
                         if (paymodel == null)
                         {
@@ -483,6 +484,10 @@ namespace EVMETOR.Client.Common
                             if (!string.IsNullOrEmpty(checkDetail.MemberNo) && czDic.ContainsKey(checkDetail.MemberNo))
                             {
                                 czInfo = czDic[checkDetail.MemberNo];
+                            }
+                            else
+                            {
+                                czInfo = null;
                             }
                             if (czInfo == null)
                             {
@@ -588,7 +593,7 @@ namespace EVMETOR.Client.Common
                             }
                             // A points line is tied to the bill's member only when the card owner
                             // is that member and some points were earned or used.
-                            if (czInfo.Memberno.Equals(vipMember.Memberno)
+                            if (vipMember != null && czInfo.Memberno.Equals(vipMember.Memberno)
                                 && item.SingleIntegral != decimal.Zero
                                 && (checkDetail.Point != decimal.Zero || usePoint != decimal.Zero))
                             {
@@ -598,7 +603,7 @@ namespace EVMETOR.Client.Common
 
                             decimal sumPoint = 0M;
                             //会员、积分
-                            if (czInfo.Memberno.Equals(vipMember.Memberno) && (checkDetail.Point != decimal.Zero || usePoint != decimal.Zero))
+                            if (vipMember != null && czInfo.Memberno.Equals(vipMember.Memberno) && (checkDetail.Point != decimal.Zero || usePoint != decimal.Zero))
                             {
                                 // sumPoint is computed here but never printed.
                                 sumPoint = item.TotalPoint + item.ChangeDishPoint;
@@ -765,8 +770,8 @@ namespace EVMETOR.Client.Common
                                         IMemberHangService memberHangService = ServiceProxy.Create<IMemberHangService>(ClientConfig.Current.ServerAddress);
                                         string MemberName = string.Empty;
                                         // Without a member number, the hangable amount is 0 and no
-                                        // lookup is made. The "挂账人" line still trims MemberNo and
-                                        // needs it to be non-null.
+                                        // lookup is made. The "挂账人" line treats a missing MemberNo
+                                        // as empty.
                                         decimal supperamt = !string.IsNullOrEmpty(checkDetail.MemberNo) ?
                                             memberHangService.GetMemberHangAlready(checkDetail.MemberNo.Trim(), checkDetail.TicketNo, ref MemberName) : 0.00M;
 
@@ -777,7 +782,7 @@ namespace EVMETOR.Client.Common
                                         }
                                         if (_billSetting.HangNo)
                                         {
-                                            string member = GPosDevice.GetMemberString(checkDetail.MemberNo.Trim(), _billSetting);
+                                            string member = GPosDevice.GetMemberString((checkDetail.MemberNo ?? string.Empty).Trim(), _billSetting);
                                             str = PrintString.PrintStrAlign("挂账人:" + MemberName + "(" + member + ")", _billSetting.PrintPaperWidth, System.Drawing.ContentAlignment.MiddleLeft);
                                             printStrList.AddRange(PrintString.GetPrintString(_billSetting.PrintPaperWidth, str, _billSetting.LastSize));
                                         }
