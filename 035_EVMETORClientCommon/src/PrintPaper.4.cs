@@ -213,10 +213,10 @@ namespace EVMETOR.Client.Common
             }
 
             #region 会员优惠
-            if (_billSetting.ShowMemberYH)
+            if (_billSetting.ShowMemberYH && orderModel != null)
             {
                 // Member savings are taken only from the first table's dishes, and only from those
-                // tied to a member number. This line assumes orderModel is not null.
+                // tied to a member number. Without an order model no savings line prints.
                 List<OrderDishModel> die = orderModel.Tables[0].OrderDishes.ToList().FindAll(d => !string.IsNullOrEmpty(d.VchMemberno));
                 decimal discounts = 0;
                 foreach (OrderDishModel dish in die)
@@ -414,6 +414,7 @@ namespace EVMETOR.Client.Common
                     ArrayList pays = new ArrayList();
                     foreach (var item in u.Details)
                     {
+                        IntegralUsed = 0;
                         PayModeModel payModel = item.PayMode;
                         if(payModel == null)
                         {
@@ -457,8 +458,10 @@ namespace EVMETOR.Client.Common
                             {
                                 czInfo = TempVipDic[item.MemberNo];
                             }
-                            // czInfo can still hold a previous card's record when this row has no
-                            // member number. In that case the row prints under that earlier card.
+                            else
+                            {
+                                czInfo = null;
+                            }
                             if (czInfo == null) continue;
                             if (!string.IsNullOrEmpty(czInfo.Memberno) && TempList.ContainsKey(czInfo.Memberno))
                             {
@@ -550,9 +553,8 @@ namespace EVMETOR.Client.Common
                             {
                                 ConsumStrAmount += item.RealAmount;
                             }
-                            // This assumes the settlement has a member. vipMember is dereferenced
-                            // without a null check.
-                            if (czInfo.Memberno.Equals(vipMember.Memberno))
+                            // Point lines here apply only when the settlement has a member.
+                            if (vipMember != null && czInfo.Memberno.Equals(vipMember.Memberno))
                             {
                                 if (u.SingleIntegral != 0 && (item.Point != 0 || IntegralUsed != 0))  //会员通用
                                 {
@@ -564,7 +566,7 @@ namespace EVMETOR.Client.Common
                             decimal IntegralRemain = 0;//记录该单的当前会员积分(账单下的会员)用于更新界面上显示的会员积分;
                             // The remaining-points line appears only for the settlement's own
                             // member, and only when points were earned or used on this row.
-                            if (czInfo.Memberno.Equals(vipMember.Memberno) && (item.Point != 0 || IntegralUsed != 0))
+                            if (vipMember != null && czInfo.Memberno.Equals(vipMember.Memberno) && (item.Point != 0 || IntegralUsed != 0))
                             {
                                 IntegralRemain = u.TotalPoint + u.ChangeDishPoint;
                                 //解决退卡时打印会员积分的问题（跟加盟兑换积分叠加）退卡积分应该<=会员积分
@@ -702,8 +704,8 @@ namespace EVMETOR.Client.Common
 
                                     // For "01", the credit already used is looked up by member and
                                     // ticket. The call also fills in the member name. Without a
-                                    // member number the amount shown is 0.00, yet HangNo still
-                                    // needs MemberNo to be set.
+                                    // member number the amount shown is 0.00 and no creditor line
+                                    // is printed.
                                     if ("01".Equals(item.PayModeNo))
                                     {
                                         IMemberHangService memberhangSv = ServiceProxy.Create<IMemberHangService>(ClientConfig.Current.ServerAddress);
@@ -714,7 +716,7 @@ namespace EVMETOR.Client.Common
                                             ConsumStr = PrintString.PrintStrAlign("可挂账额:" + maxAmount.ToString("0.00"), _billSetting.PrintPaperWidth, ContentAlignment.MiddleLeft);
                                             res.AddRange(PrintString.GetPrintString(_billSetting.PrintPaperWidth, ConsumStr, _billSetting.LastSize));
                                         }
-                                        if (_billSetting.HangNo)
+                                        if (_billSetting.HangNo && !string.IsNullOrEmpty(item.MemberNo))
                                         {
                                             string memberNumStr = GPosDevice.GetMemberString(item.MemberNo.Trim(), _billSetting);
                                             ConsumStr = PrintString.PrintStrAlign("挂账人:" + memberName + "(" + memberNumStr + ")", _billSetting.PrintPaperWidth, ContentAlignment.MiddleLeft);
