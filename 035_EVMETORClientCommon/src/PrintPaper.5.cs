@@ -123,9 +123,9 @@ namespace EVMETOR.Client.Common
                         for (var i = 0; i < sheetName.Length; i++)
                         {
                             var c = sheetName[i];
-                            // Unlike the title, the byte count here is multiplied by the font size
-                            // itself (1, 3 or TitleSize), not by a 1-or-2 column factor.
-                            if (Encoding.Default.GetByteCount(bufStr + c) * fontSize > _billSetting.PrintPaperWidth)
+                            // As for the title, big font (size 3) counts two columns per byte, and
+                            // any other size counts one column per byte.
+                            if (Encoding.Default.GetByteCount(bufStr + c) * (fontSize == 3 ? 2 : 1) > _billSetting.PrintPaperWidth)
                             {
                                 prtList.Add(new PrintString(bufStr, _billSetting.PrintPaperWidth, _myPrter.IsWindowPrinter, _myPrter.isHzPrinter, ContentAlignment.MiddleCenter, fontSize, isMart, FontStyle.Bold));
                                 bufStr = c.ToString();
@@ -281,7 +281,7 @@ namespace EVMETOR.Client.Common
                 }
             }
             //流水号
-            if (_billSetting.FlowNo && ClientConfig.Current.SaleMode.Equals("Pos", StringComparison.CurrentCultureIgnoreCase) && !isTogoBill)
+            if (_billSetting.FlowNo && string.Equals(ClientConfig.Current.SaleMode, "Pos", StringComparison.CurrentCultureIgnoreCase) && !isTogoBill)
             {
                 if (_billSetting.FlowNoDec == 0)
                 {
@@ -363,8 +363,8 @@ namespace EVMETOR.Client.Common
                 if (_billSetting.PersonFlag)
                 {
                     // In table mode, the head count is left off counter sales (table "Q000").
-                    // TableNo must be non-null here.
-                    if (!string.IsNullOrEmpty(headModel.Person.ToString()) && headModel.TableNo.Trim() != "Q000")
+                    // A bill without a table number still gets the head count.
+                    if (!string.IsNullOrEmpty(headModel.Person.ToString()) && headModel.TableNo?.Trim() != "Q000")
                     {
                         filedUTogo = "人数:" + headModel.Person.ToString();
                         PrintHeaderDetail(prtList, filedUTogo, "", _billSetting.TitleSize);
@@ -593,7 +593,7 @@ namespace EVMETOR.Client.Common
                         }
                         // No address means a pickup order, so the pickup-time label is used;
                         // otherwise the expected-delivery label is used.
-                        AutoLineFeedByLen(ref prtList, string.IsNullOrEmpty(tgMode.VchAddress) ? "取餐时间:" : "预计送达:", strDate, _billSetting.PrintPaperWidth, isMart, fontSizeTOG);
+                        AutoLineFeedByLen(ref prtList, string.IsNullOrWhiteSpace(tgMode.VchAddress) ? "取餐时间:" : "预计送达:", strDate, _billSetting.PrintPaperWidth, isMart, fontSizeTOG);
                     }
                 }
                 //外送员
