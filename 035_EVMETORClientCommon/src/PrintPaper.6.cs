@@ -257,7 +257,7 @@ namespace EVMETOR.Client.Common
             }
             if (_zbillSetting.PersonFlag)
             {
-                if (!string.IsNullOrEmpty(headModel.Person.ToString()) && headModel.TableNo.Trim() != "Q000")
+                if (!string.IsNullOrEmpty(headModel.Person.ToString()) && (headModel.TableNo == null || headModel.TableNo.Trim() != "Q000"))
                 {
                     title = "人数:" + headModel.Person.ToString();
                     PrintZHeaderDetail(pslist, title, string.Empty, _zbillSetting.TitleSize);
@@ -394,7 +394,7 @@ namespace EVMETOR.Client.Common
                             pslist.Add(new PrintString()
                             {
                                 Command = addStr,
-                                CommandDesc = (size == null || size == "小号字" ? string.Empty : ";;;"),
+                                CommandDesc = (string.IsNullOrEmpty(size) || size == "小号字" ? string.Empty : ";;;"),
                                 IsContent = true,
                                 CommandStyle = GetSizeStyle(size, addStr, string.Empty)
                             });
