@@ -211,6 +211,7 @@ namespace EVMETOR.Client.Common
             }
  
             string plusQty = string.Empty;
+            int qtyLen = detailModel.QtyLen;
             //数量
             if (_billSetting.UnitNo)
             {
@@ -220,10 +221,10 @@ namespace EVMETOR.Client.Common
                     {
                         plusQty = orderDish.Dish.Unit.UnitName;
                         // In double size the qty column is shrunk by the unit length, but never
-                        // below 4, since QtyLen minus the unit below 3 resets it to 4. This writes
-                        // back into detailModel, so it carries over to later rows that share it.
+                        // below 4, since QtyLen minus the unit below 3 resets it to 4. The shrunk
+                        // width applies to this row only.
                         if (_billSetting.DetailSize == 3)
-                            detailModel.QtyLen = detailModel.QtyLen - plusQty.Length < 3 ? 4 : (detailModel.QtyLen - plusQty.Length);
+                            qtyLen = detailModel.QtyLen - plusQty.Length < 3 ? 4 : (detailModel.QtyLen - plusQty.Length);
                             
                     }
                 }
@@ -246,24 +247,24 @@ namespace EVMETOR.Client.Common
                 plusNumStr = plusNumStr + plusQty.TrimStart(' ').TrimEnd(' ');
                 if (isSameLine)
                 {
-                    secondChar = PrintString.PrintStrAlign(plusNumStr, detailModel.QtyLen, ContentAlignment.MiddleRight);
+                    secondChar = PrintString.PrintStrAlign(plusNumStr, qtyLen, ContentAlignment.MiddleRight);
                 }
                 else
                 {
                     // In double size the name column is twice as wide in bytes, so the padding is
                     // doubled to match.
-                    secondChar = PrintString.PrintStrAlign(plusNumStr, detailModel.QtyLen+ (_billSetting.DetailSize == 3 ? detailModel.DishNameLen * 2 : detailModel.DishNameLen), ContentAlignment.MiddleRight);
+                    secondChar = PrintString.PrintStrAlign(plusNumStr, qtyLen+ (_billSetting.DetailSize == 3 ? detailModel.DishNameLen * 2 : detailModel.DishNameLen), ContentAlignment.MiddleRight);
                 }
             }
             else
             {
                 if (isSameLine)
                 {
-                    secondChar = "".PadLeft(detailModel.QtyLen, ' ');
+                    secondChar = "".PadLeft(qtyLen, ' ');
                 }
                 else
                 {
-                    secondChar = "".PadLeft(detailModel.QtyLen + detailModel.DishNameLen, ' ');
+                    secondChar = "".PadLeft(qtyLen + detailModel.DishNameLen, ' ');
                 }
             }
             //价格
@@ -396,9 +397,9 @@ namespace EVMETOR.Client.Common
                     if (orderDish.NumPriceOrg != orderDish.NumPrice && orderDish.ChSuitflag != "Y")
                     {
                         // The rate is truncated, not rounded. For example, NumPrice 8.5 over
-                        // NumPriceOrg 10 gives 85%. NumPriceOrg1 == 0 forces 100%. NumPriceOrg of
-                        // zero with a non-zero NumPriceOrg1 would divide by zero.
-                        secondChar = orderDish.NumPriceOrg1 == 0 ? "折扣:100%" : ("折扣:" + ((int)(orderDish.NumPrice * 100 / orderDish.NumPriceOrg)).ToString() + "% ");
+                        // NumPriceOrg 10 gives 85%. NumPriceOrg1 == 0 or NumPriceOrg == 0 forces
+                        // 100%.
+                        secondChar = orderDish.NumPriceOrg1 == 0 || orderDish.NumPriceOrg == 0 ? "折扣:100%" : ("折扣:" + ((int)(orderDish.NumPrice * 100 / orderDish.NumPriceOrg)).ToString() + "% ");
                     }
                     //不判断改价需求单修改为判断 “折扣”
                     if (orderDish.IntDiscount < 100 && orderDish.ChSuitflag != "Y")
@@ -478,7 +479,7 @@ namespace EVMETOR.Client.Common
                         // double-byte string can still exceed the paper after the cut.
                         if (_billSetting.PrintPaperWidth < Encoding.Default.GetByteCount(firstChar))
                         {
-                            firstChar = firstChar.Substring(0, _billSetting.PrintPaperWidth);
+                            firstChar = firstChar.Substring(0, Math.Min(_billSetting.PrintPaperWidth, firstChar.Length));
                         }
                     }
                     // This line is created without DetailSize, unlike the other rows.
