@@ -250,22 +250,21 @@ namespace EVMETOR.Client.Common
             }
             string temp = str;
             List<string> listStr = new List<string>();
-            // The number of rows comes from the byte count, but each chunk is cut at half the
-            // limit in characters. This assumes two bytes per character: with a limit of 12, a
-            // 30-byte Chinese string gives 3 rows of 6 characters each.
-            var rows = Convert.ToInt32(Math.Ceiling(Encoding.Default.GetByteCount(str) / (separatorCharNum * 1.0)));
-            for (int i = 1; i <= rows; i++)
+            // Each chunk takes as many characters as fit in the limit by byte count (at least one),
+            // so with a limit of 12 a 30-byte Chinese string gives 3 rows of 6, 6 and 3 characters.
+            while (temp.Length > 0)
             {
                 //如果字符大于1行了
-                int count = Encoding.Default.GetByteCount(temp) > separatorCharNum ? (separatorCharNum / 2) : (Encoding.Default.GetByteCount(temp) / 2);
+                int count = 1;
+                while (count < temp.Length && Encoding.Default.GetByteCount(temp.Substring(0, count + 1)) <= separatorCharNum)
+                {
+                    count++;
+                }
 
                 string subString = temp.Substring(0, count);
 
                 listStr.Add(subString);
-                if (Encoding.Default.GetByteCount(temp) > separatorCharNum)
-                {
-                    temp = temp.Substring(separatorCharNum / 2, temp.Length - separatorCharNum / 2);
-                }
+                temp = temp.Substring(count);
 
             }
 
