@@ -139,10 +139,12 @@ namespace EVMETOR.Client.Common
                 throw er;
             }
 
+            try
+            {
             // Builds a ticket with fixed name and quantity columns, independent of the per-width
             // kitchen print settings used by GetCommonPrint.
             List<PirntCommands> order = new List<PirntCommands>();
-            order = GetCommands(project.Space ?? 0, project.Alarmorder ?? "", (project.Printcut == null ? 'N' : project.Printcut.ToCharArray()[0]), (project.PrintName != "" && project.PrintName == "Y") ? (project.ProjectName ?? "") : "", project.Font ?? 1);
+            order = GetCommands(project.Space ?? 0, project.Alarmorder ?? "", (string.IsNullOrEmpty(project.Printcut) ? 'N' : project.Printcut.ToCharArray()[0]), (project.PrintName != "" && project.PrintName == "Y") ? (project.ProjectName ?? "") : "", project.Font ?? 1);
             //添加上第N份
 
             bool ifcpPrint = false;
@@ -327,6 +329,11 @@ namespace EVMETOR.Client.Common
             TableListComm.Add(new PirntCommands() { Command = "打印结束符", CommandDesc = "打印结束符", IsContent = false });
           
             Print(TableListComm,"");
+            }
+            finally
+            {
+                mPrinter.Close();
+            }
         }
 
         /// <summary>
@@ -507,7 +514,7 @@ namespace EVMETOR.Client.Common
                 size1 = mKitchenPrintSetting.IsDishPrice == "N" ? size1 + 8 : size1;
                 size3 = mKitchenPrintSetting.IsDishPrice == "N" ? 0 : 8;
                 List<PirntCommands> order = new List<PirntCommands>();
-                order = GetCommands(project.Space ?? 0, project.Alarmorder ?? "", (project.Printcut == null ? 'N' : project.Printcut.ToCharArray()[0]),
+                order = GetCommands(project.Space ?? 0, project.Alarmorder ?? "", (string.IsNullOrEmpty(project.Printcut) ? 'N' : project.Printcut.ToCharArray()[0]),
                     (project.PrintName != "" && project.PrintName == "Y") ? (project.ProjectName ?? "") : "", project.Font ?? 1);
 
                 //添加上第N份
@@ -1389,6 +1396,8 @@ namespace EVMETOR.Client.Common
                 throw er;
             }
 
+            try
+            {
             // Dot "0" is treated as "4", one ticket per table, and the value is written back to
             // the project.
             if (project.Dot == "0")
@@ -1459,7 +1468,7 @@ namespace EVMETOR.Client.Common
             size1 = mKitchenPrintSetting.IsDishPrice == "N" ? size1 + 8 : size1;
             size3 = mKitchenPrintSetting.IsDishPrice == "N" ? 0 : 8;
             List<PirntCommands> order = new List<PirntCommands>();
-            order = GetCommands(project.Space ?? 0, project.Alarmorder ?? "", (project.Printcut == null ? 'N' : project.Printcut.ToCharArray()[0]),
+            order = GetCommands(project.Space ?? 0, project.Alarmorder ?? "", (string.IsNullOrEmpty(project.Printcut) ? 'N' : project.Printcut.ToCharArray()[0]),
                 (project.PrintName != "" && project.PrintName == "Y") ? (project.ProjectName ?? "") : "", project.Font ?? 1);
 
             //添加上第N份
@@ -2032,6 +2041,11 @@ namespace EVMETOR.Client.Common
                 }
                 #endregion
             }
+            }
+            finally
+            {
+                mPrinter.Close();
+            }
         }
 
         /// <summary>
@@ -2185,7 +2199,7 @@ namespace EVMETOR.Client.Common
                     // Align "2" indents the text by a quarter of the spare columns less one.
                     // Example: width 32 with a 4-character title in large print takes 4 * 2 * 2 =
                     // 16 columns, so the indent is (32 - 16) / 4 - 1 = 3 spaces.
-                    str = "".PadLeft((maxByteCount - chareset.GetByteCount(str) * bs) / 4 - 1, ' ') + str;
+                    str = "".PadLeft(Math.Max(0, (maxByteCount - chareset.GetByteCount(str) * bs) / 4 - 1), ' ') + str;
                 }
                 // A non-empty CommandDesc of ";;;" goes with a non-null CommandStyle from
                 // GetSizeStyle; small or unset sizes get an empty description and a null style, so
@@ -2213,7 +2227,7 @@ namespace EVMETOR.Client.Common
                         {
                             if (align == "2")
                             {
-                                strTemp = "".PadLeft((maxByteCount - chareset.GetByteCount(strTemp) * bs) / 4 - 1, ' ') + strTemp;
+                                strTemp = "".PadLeft(Math.Max(0, (maxByteCount - chareset.GetByteCount(strTemp) * bs) / 4 - 1), ' ') + strTemp;
                             }
                             list.Add(new PirntCommands { Command = strTemp, CommandDesc = size == null || size == "小号字" ? "" : ";;;", IsContent = true, CommandStyle = GetSizeStyle(size, strTemp, "") });
                         }
