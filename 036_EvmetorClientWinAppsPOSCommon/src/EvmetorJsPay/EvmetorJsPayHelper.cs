@@ -75,10 +75,10 @@ namespace Evmetor.Client.WinApps.POS.Common.EvmetorJsPay
                 // Chinese store or operator names take several bytes per character.
                 byte[] postdatabyte = Encoding.UTF8.GetBytes(data);
                 request.ContentLength = postdatabyte.Length;
-                Stream stream;
-                stream = request.GetRequestStream();
-                stream.Write(postdatabyte, 0, postdatabyte.Length);
-                stream.Close();
+                using (Stream stream = request.GetRequestStream())
+                {
+                    stream.Write(postdatabyte, 0, postdatabyte.Length);
+                }
 
                 // The response and reader are disposed here; an HTTP error status makes
                 // GetResponse throw, which lands in the catch below instead of the FAIL branches.
