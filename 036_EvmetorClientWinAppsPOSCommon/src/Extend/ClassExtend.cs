@@ -131,7 +131,7 @@ namespace Evmetor.Client.WinApps.POS.Common.Extend
                     }
                     else if (pi.PropertyType == typeof(String))
                     {
-                        value = pi.GetValue(oriclass, null).ToString();
+                        value = Convert.ToString(pi.GetValue(oriclass, null));
                         result.Add(key, value);
                     }
                     else if (pi.PropertyType == typeof(int))
@@ -181,15 +181,11 @@ namespace Evmetor.Client.WinApps.POS.Common.Extend
                 var item = pi.GetSettingEnabled();
                 if (item != null && !string.IsNullOrEmpty(item.GroupName) && pi.PropertyType == typeof(bool))
                 {
-                    if (string.IsNullOrEmpty(item.Name))
-                    {
-                        pi.SetValue(oriclass, false, null);
-                        continue;
-                    }
+                    var name = string.IsNullOrEmpty(item.Name) ? pi.Name : item.Name;
                     var value = TryGetValue(dic, item.GroupName, null);
                     if (value != null)
                     {
-                        if (("," + value + ",").Contains("," + item.Name + ","))
+                        if (("," + value + ",").Contains("," + name + ","))
                         {
                             pi.SetValue(oriclass, true, null);
                         }
