@@ -40,7 +40,7 @@ namespace Evmetor.Client.WinApps.POS.Common.Extend
 
         public static long ToTimeSpanSecond(this DateTime dateTime)
         {
-            DateTime currentTimeSeconds = DateTime.Now;
+            DateTime currentTimeSeconds = dateTime;
             currentTimeSeconds = currentTimeSeconds.ToUniversalTime();
             return (currentTimeSeconds.Ticks - 621355968000000000L) / 10000000L;
         }
