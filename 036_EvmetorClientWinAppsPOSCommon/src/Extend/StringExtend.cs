@@ -71,9 +71,12 @@ namespace Evmetor.Client.WinApps.POS.Common.Extend
             {
                 return str;
             }
-            Graphics grap = Graphics.FromHwnd(IntPtr.Zero);
-            grap.PageUnit = GraphicsUnit.Millimeter;
-            SizeF sizef = grap.MeasureString(str, font);
+            SizeF sizef;
+            using (Graphics grap = Graphics.FromHwnd(IntPtr.Zero))
+            {
+                grap.PageUnit = GraphicsUnit.Millimeter;
+                sizef = grap.MeasureString(str, font);
+            }
             //先获取一个可能的平均宽度
             float tempWidth = sizef.Width / str.Length;
             int tempCount = (int)(defaultWidth / tempWidth);
@@ -81,12 +84,12 @@ namespace Evmetor.Client.WinApps.POS.Common.Extend
             {
                 if (((str.Length - tempCount) > 1))
                 {
-                    return str.Substring(0, tempCount - 1) + "...";
+                    return str.Substring(0, Math.Max(0, tempCount - 1)) + "...";
                 }
                 else
                 {
                     //判断的字符串超出了，但是显示出来的字符串却有可能超出范围，故此需要防止显示出来的"..."超出了范围
-                    return str.Substring(0, tempCount - 2) + "...";
+                    return str.Substring(0, Math.Max(0, tempCount - 2)) + "...";
                 }
             }
             else
@@ -98,10 +101,12 @@ namespace Evmetor.Client.WinApps.POS.Common.Extend
         public static float ToRealStrWidth(this string str, Font font)
         {
 
-            Graphics grap = Graphics.FromHwnd(IntPtr.Zero);
-            grap.PageUnit = GraphicsUnit.Millimeter;
-            SizeF sizef = grap.MeasureString(str, font);
-            return sizef.Width;
+            using (Graphics grap = Graphics.FromHwnd(IntPtr.Zero))
+            {
+                grap.PageUnit = GraphicsUnit.Millimeter;
+                SizeF sizef = grap.MeasureString(str, font);
+                return sizef.Width;
+            }
 
         }
 
@@ -113,7 +118,12 @@ namespace Evmetor.Client.WinApps.POS.Common.Extend
                 var middle = System.Text.Encoding.Default.GetBytes(str);
                 if (middle.Length > num)
                 {
-                    return System.Text.Encoding.Default.GetString(middle, 0, num).Replace("?", "") + defaultStr;
+                    var sub = System.Text.Encoding.Default.GetString(middle, 0, num);
+                    if (sub.Length > 0 && sub.Length <= str.Length && sub[sub.Length - 1] != str[sub.Length - 1])
+                    {
+                        sub = sub.Substring(0, sub.Length - 1);
+                    }
+                    return sub + defaultStr;
 
                 }
                 return str;
@@ -139,9 +149,12 @@ namespace Evmetor.Client.WinApps.POS.Common.Extend
                 {
                     return str;
                 }
-                Graphics grap = Graphics.FromHwnd(IntPtr.Zero);
-                grap.PageUnit = GraphicsUnit.Millimeter;
-                SizeF sizef = grap.MeasureString(str, font);
+                SizeF sizef;
+                using (Graphics grap = Graphics.FromHwnd(IntPtr.Zero))
+                {
+                    grap.PageUnit = GraphicsUnit.Millimeter;
+                    sizef = grap.MeasureString(str, font);
+                }
                 //先获取一个可能的平均宽度
                 float tempWidth = sizef.Width / str.Length;
                 int tempCount = (int)(defaultWidth / tempWidth);
