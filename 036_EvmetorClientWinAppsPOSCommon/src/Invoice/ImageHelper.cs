@@ -22,7 +22,9 @@ namespace Evmetor.Client.WinApps.POS.Common.Invoice {
                 byte[] arr = Convert.FromBase64String(base64String);
                 using(ms = new MemoryStream(arr, 0, arr.Length)) {
                     ms.Write(arr, 0, arr.Length);
-                    return System.Drawing.Image.FromStream(ms, true);
+                    using(Image img = System.Drawing.Image.FromStream(ms, true)) {
+                        return new Bitmap(img);
+                    }
                 }
             }
             catch(Exception err) {
@@ -74,9 +76,11 @@ namespace Evmetor.Client.WinApps.POS.Common.Invoice {
         /// <param name="url"></param>
         /// <returns></returns>
         public static Image UrlToImage(string url) {
-            System.Net.WebClient client = new System.Net.WebClient();
+            using(System.Net.WebClient client = new System.Net.WebClient())
             using(MemoryStream stream = new MemoryStream(client.DownloadData(url))) {
-                return System.Drawing.Image.FromStream(stream);
+                using(Image img = System.Drawing.Image.FromStream(stream)) {
+                    return new Bitmap(img);
+                }
             }
         }
         /// <summary>
@@ -114,7 +118,7 @@ namespace Evmetor.Client.WinApps.POS.Common.Invoice {
                         }
                         else {
 
-                            int a = Convert.ToInt32(bincode.ToString().Substring(1, 7), 2);
+                            int a = Convert.ToInt32(bincode.ToString(), 2);
                             s1AscII.Add((int)(Byte)a);
                         }
                     }
