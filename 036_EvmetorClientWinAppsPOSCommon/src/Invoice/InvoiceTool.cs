@@ -135,6 +135,7 @@ namespace Evmetor.Client.WinApps.POS.Common.Invoice {
         /// <param name="ecodingType">字符编码格式</param>
         /// <returns></returns>
         private static Tuple<bool, string> PostHttp(string strUrl, Dictionary<object,object> json, bool isCallKmmp = true, string ecodingType = "UTF-8") {
+            ServicePointManager.ServerCertificateValidationCallback -= RemoteCertificateValidate;
             ServicePointManager.ServerCertificateValidationCallback += RemoteCertificateValidate;
             ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls | (System.Net.SecurityProtocolType)768 | (System.Net.SecurityProtocolType)3072;
             string responseBody = "";
