@@ -97,11 +97,13 @@ namespace Evmetor.Client.WinApps.POS.Common.SQLite
                     ComEntityBase.Execute("alter table SysParms add COLUMN [IsOnline] int default 0", _connectstring);
                 }
 
-                // The Category backfill runs only in the same pass that adds the column; keys
-                // added later are not re-categorised by this code.
+                // The Category backfill runs on every pass, so a backfill cut short by an error
+                // is completed on the next run.
                 if (!HasField("Category", "SysParms"))
                 {
                     ComEntityBase.Execute("alter table SysParms add COLUMN  [Category] int default 0", _connectstring);
+                }
+                {
                     // Keys not in any list keep the column default of 0.
                     ComEntityBase.Execute(@"update sysparms set Category=5
       where  keyid in('IsPrintBillList','IsPrintBillSubTotalList','IsPrintSingleDishList','TO_BillFootCustomNote','TO_BillFootCustomNoteEx','TO_BillFootLine','TO_BillFootPicPath','TO_BillHeadCustomNote',
@@ -128,8 +130,7 @@ namespace Evmetor.Client.WinApps.POS.Common.SQLite
             }
             catch (Exception e)
             {
-                // One failure stops the remaining steps and is only logged, which can leave the
-                // column added but Category only partly filled.
+                // One failure stops the remaining steps and is only logged.
                 GLog.Instance.WriteLog("error from SQLiteCreateDb.UpdateSql()" + e.Message, GLogEnum.Error);
             }
         }
