@@ -230,29 +230,29 @@ namespace Evmetor.Client.WinApps.POS.Common.SQLite
         /// <returns>返回SQLiteDataReader</returns>
         public SQLiteDataReader GetReader(string strSql, params SQLiteParameter[] cmdParms)
         {
-            // The using block disposes the connection as soon as the method returns, so the reader
-            // that comes back is tied to a connection that has already been closed.
-            using (var connection = new SQLiteConnection(m_connectstring))
+            // The connection stays open for the returned reader and is closed when the reader is
+            // closed.
+            var connection = new SQLiteConnection(m_connectstring);
             {
                 try
                 {
                     var cmd = new SQLiteCommand(strSql, connection);
                     SetSQLiteParametersForCommand(cmd, cmdParms);
                     connection.Open();
-                    // Called without CommandBehavior.CloseConnection; the comment below gives the
+                    // Called with CommandBehavior.CloseConnection; the comment below gives the
                     // reasoning.
-                    var reader = cmd.ExecuteReader();
+                    var reader = cmd.ExecuteReader(CommandBehavior.CloseConnection);
                     //不能在这里调用Close()方法关闭数据库连接
                     //原因是在关闭SqlConnection对象的同时，SqlDataReader也会被关闭
                     //在仅使用SqlDataReader单个对象的场景下非常方便，但是如果是SqlDataReader多个对象则会出现问题
                     //一般通过传入CommandBehavior.CloseConnection参数给ExecuteReader()方法来解决这个问题
                     cmd.Parameters.Clear();
-                    // The reader is returned from inside the using block, so it reaches the caller
-                    // only after the connection has been disposed.
+                    // The reader reaches the caller with its connection still open.
                     return reader;
                 }
                 catch (SQLiteException e)
                 {
+                    connection.Dispose();
                     throw new Exception(e.Message);
                 }
             }
@@ -515,10 +515,11 @@ namespace Evmetor.Client.WinApps.POS.Common.SQLite
         /// </summary>
         public void WithSqliteTrans(ExecuteSqlAction action)
         {
-            // The action runs on the connection opened in BeginSQLTrans. That connection is not
-            // disposed here, only the transaction.
+            // The action runs on the connection opened in BeginSQLTrans. That connection is
+            // disposed here together with the transaction.
             using (SQLiteTransaction tran = BeginSQLTrans())
             {
+                var connection = tran.Connection;
                 try
                 {
                     // Any exception from the action rolls back the transaction and is re-thrown
@@ -536,6 +537,7 @@ namespace Evmetor.Client.WinApps.POS.Common.SQLite
                     // The transaction is disposed explicitly and again by the using block; the
                     // second dispose is harmless.
                     tran.Dispose();
+                    connection.Dispose();
                 }
             }
         }
