@@ -104,11 +104,15 @@ namespace Evmetor.Client.WinApps.POS.Common
                     //睡眠  防止一下子播放太快
                     Thread.Sleep(_runDelay);
                 }
-                // An item enqueued after the loop's last empty check but before this reset is not
-                // played until the next AddSoundTask call.
+                // An item enqueued after the loop's last empty check but before this reset is
+                // picked up by the check below, which starts a new worker.
                 lock (_lockHelper)
                 {
                     _isRun = false;
+                }
+                if (_soundTaskQueue.Count > 0)
+                {
+                    RunSound();
                 }
             });
         }
