@@ -216,7 +216,7 @@ namespace Evmetor.Client.WinApps.POS.Common
                     // empty or missing.
                     if (string.IsNullOrEmpty(SysEnvironment.TenantData.PassportUrl))
                     {
-                        loginUrl = "https://passport.cloud.example";
+                        loginUrl = "https://passport.cloud.example/";
                     }
                     else
                     {
@@ -1449,7 +1449,7 @@ namespace Evmetor.Client.WinApps.POS.Common
         {
             get
             {
-                return WebApiHost + "/api/clientmember/GetMemberCouponIncomeAmount";
+                return WebApiHost + "api/clientmember/GetMemberCouponIncomeAmount";
             }
         }
 
