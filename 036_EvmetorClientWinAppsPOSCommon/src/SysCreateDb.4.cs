@@ -115,8 +115,8 @@ namespace Evmetor.Client.WinApps.POS.Common
                     ComEntityBase.Execute("alter table tablelocks alter COLUMN  Locked_OperCode type varchar(60)", _connectstring);
                 }
 
-                // CheckColumnLength compares the raw atttypmod with the given number. For varchar,
-                // PostgreSQL stores the declared length plus 4 there, so varchar(30) reads as 34.
+                // For varchar, PostgreSQL stores the declared length plus 4 in atttypmod, so
+                // CheckColumnLength takes the 4 off before comparing.
                 if (CheckColumnLength("savinggiftsheets", "giftcoupon", 3000))
                 {
                     // Both GiftCoupon columns are widened together, based on a check of GiftCoupon
@@ -546,14 +546,14 @@ namespace Evmetor.Client.WinApps.POS.Common
                     }
                 }
                 // When no row matches, reading Rows[0] throws if the table has no primary key, and
-                // the catch then sets keyName to "" and returns true.
+                // the catch then sets keyName to "" and returns false.
                 keyName = dttab2.Rows[0][1].ToString();
                 return false;
             }
             catch
             {
                 keyName = "";
-                return true;
+                return false;
             }
         }
 
@@ -609,7 +609,7 @@ namespace Evmetor.Client.WinApps.POS.Common
                 {
                     // The first row's value is parsed. A non-numeric value throws, is logged, and
                     // returns false.
-                    if (int.Parse(dr[0].ToString()) < Length)
+                    if (int.Parse(dr[0].ToString()) - 4 < Length)
                     {
                         return true;
                     }
@@ -741,7 +741,7 @@ namespace Evmetor.Client.WinApps.POS.Common
                                 dinetype Varchar(6) null,-- 用餐模式：堂食，外卖，外带
                                 mainOrderNo Varchar(30) null -- 消费主桌单号
                                 );
-                                create index if not exists Index1_selrofen_u_out on selrofen_u_out_log (TenantId ASC, ch_billno asc,ch_tableno asc)", _connectstring);
+                                create index if not exists Index1_selrofen_u_out_log on selrofen_u_out_log (TenantId ASC, ch_billno asc,ch_tableno asc)", _connectstring);
                 }
 
                 if (HasTable("selrofen_u_settings") == false)
