@@ -141,16 +141,14 @@ namespace Evmetor.Client.WinApps.POS.Common
             {
                 if (HasPrimarykey("pk_selrofen_u_settings"))
                 {
-                    ComEntityBase.Execute(@"alter table selrofen_u_settings drop CONSTRAINT PK_selrofen_u_settings", _connectstring);
                     // Needs the tenantid and branchid columns, so UpdateMakeOutSql must run first.
                     // If existing rows share the same key under the default tenant and branch 0,
-                    // adding the key fails and the table is left with no primary key.
-                    ComEntityBase.Execute(@" alter table selrofen_u_settings add CONSTRAINT PK_selrofen_u_settings1 primary key(tenantid, branchid, key)", _connectstring);
+                    // adding the key fails and the old primary key is kept.
+                    ComEntityBase.Execute(@"alter table selrofen_u_settings drop CONSTRAINT PK_selrofen_u_settings, add CONSTRAINT PK_selrofen_u_settings1 primary key(tenantid, branchid, key)", _connectstring);
                 }
                 if (HasPrimarykey("pk_selrofen_sys_pos_printer"))
                 {
-                    ComEntityBase.Execute(@"alter table selrofen_sys_pos_printer drop CONSTRAINT PK_selrofen_sys_pos_printer", _connectstring);
-                    ComEntityBase.Execute(@" alter table selrofen_sys_pos_printer add CONSTRAINT PK_selrofen_sys_pos_printer1 primary key(tenantid, branchid, dev_name)", _connectstring);
+                    ComEntityBase.Execute(@"alter table selrofen_sys_pos_printer drop CONSTRAINT PK_selrofen_sys_pos_printer, add CONSTRAINT PK_selrofen_sys_pos_printer1 primary key(tenantid, branchid, dev_name)", _connectstring);
                 }
             }
             catch (Exception err)
