@@ -11,9 +11,8 @@ namespace Evmetor.Client.WinApps.POS.Common
     public class SysFunctionRecords
     {
         /// <summary>
-        /// A zero id means "use the logged-in operator's value". functName is inserted into the
-        /// query string without encoding, so characters such as &amp; or spaces reach the URL as
-        /// they are.
+        /// A zero id means "use the logged-in operator's value". functName is URL-encoded before
+        /// it is inserted into the query string.
         /// </summary>
         public void FunctionRecords(long functId,string functName,long tenantId=0,long branchId=0,long operId=0)
         {
@@ -27,8 +26,8 @@ namespace Evmetor.Client.WinApps.POS.Common
                     url += string.Format("?tenantId={0}&branchId={1}&funcId={2}&funcName={3}&operId={4}",
                         tenantId == 0 ? SysEnvironment.LoginData?.OperatorData?.TenantId : tenantId, 
                         branchId == 0 ? SysEnvironment.LoginData?.OperatorData?.BranchId : branchId, 
-                        functId,  functName, 
-                        operId == 0 ? SysEnvironment.LoginData.OperatorData?.UserId : operId);
+                        functId,  Uri.EscapeDataString(functName ?? string.Empty), 
+                        operId == 0 ? SysEnvironment.LoginData?.OperatorData?.UserId : operId);
                     var result = SysHttpHelper.Get<ApiResponse>(url);
                     if (result==null)
                     {
