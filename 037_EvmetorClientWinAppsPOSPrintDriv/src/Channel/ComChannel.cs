@@ -149,6 +149,7 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver.Channel
                 //将超时参数调整为0,以设置为非阻塞方式。
                 GetCommTimeouts(hComm, ref ctoCommPort);
                 // Zero write timeouts mean WriteFile waits until all bytes are sent.
+                ctoCommPort.ReadIntervalTimeout = -1;
                 ctoCommPort.ReadTotalTimeoutConstant = 0;
                 ctoCommPort.ReadTotalTimeoutMultiplier = 0;
                 ctoCommPort.WriteTotalTimeoutMultiplier = 0;
