@@ -115,7 +115,10 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver.Channel
             OVERLAPPED pov = new OVERLAPPED();
             // The handle is opened without the overlapped flag, so this call finishes before it
             // returns.
-            WriteFile(m_lpt, byteData, byteData.Length, ref lpNumberOfBytesWritten, ref pov);
+            if (!WriteFile(m_lpt, byteData, byteData.Length, ref lpNumberOfBytesWritten, ref pov))
+            {
+                throw new ApplicationException("向端口写入数据失败！");
+            }
         }
 
         public int Write(byte[] byteSend, ref byte[] receiveData)
