@@ -106,8 +106,8 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver.Channel
                     }
 
                     e.Graphics.DrawImage(image, rect);
-                    // Moves down by the 25 mm default height, whichever box was drawn.
-                    linesPerTop += imageHeight;
+                    // Moves down by the height of the box that was drawn.
+                    linesPerTop += rect.Height;
                     // The label's own Image is disposed as well, so once a label with Image set
                     // has been printed, that Image object cannot be drawn again.
                     image.Dispose();
@@ -139,6 +139,10 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver.Channel
                         }
                         laText = txt.GetStringByByteCount("-");
                         left += e.Graphics.MeasureString(laText, fCo).Width;
+                        if (fCo != printout.ContentFont)
+                        {
+                            fCo.Dispose();
+                        }
                     }
                 }
             }
@@ -209,6 +213,10 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver.Channel
                         }
                         laText = txt.GetStringByByteCount("-");
                         left += e.Graphics.MeasureString(laText, fCo).Width;
+                        if (fCo != printout.ContentFont)
+                        {
+                            fCo.Dispose();
+                        }
                     }                                        
                 }
             }
