@@ -357,6 +357,10 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver.Driver
         /// <param name="fitChar"></param>
         protected void WinPrintText(string text, int layout, int columnWidth, bool newLine, Font font, char fitChar = ' ')
         {
+            if (text == null)
+            {
+                return;
+            }
             // Only the last piece takes the caller's newLine flag; earlier pieces always end their
             // line.
             string[] lines = text.Split('\n');
@@ -404,6 +408,8 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver.Driver
             // the ratio is 0.5 and a width of 40 becomes 20 characters.
             SizeF dashSize = graphics.MeasureString(text_dash, font);
             SizeF DoudashSize = graphics.MeasureString(text_dash, douFont);
+            graphics.Dispose();
+            douFont.Dispose();
 
             // Guards the division below against a zero measured width.
             if (dashSize.Width == 0)
