@@ -78,17 +78,10 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver.Driver
         public override void OpenCashBox()
         {
             // The drawer command opens and closes its own channel, so it can run outside a print
-            // session.
-            _printChannel.Open(_InitParam);
-            if (_printChannel != null)
-            {
-                _printChannel?.OpenCashDrawer(_printCmdParam.OpenCashBoxCmd);
-            }
-            else
-            {
-                channelWrite(_printCmdParam.OpenCashBoxCmd, 1, 1);
-            }
-            _printChannel.Close();
+            // session. Without a channel there is no port to send the drawer command to.
+            _printChannel?.Open(_InitParam);
+            _printChannel?.OpenCashDrawer(_printCmdParam.OpenCashBoxCmd);
+            _printChannel?.Close();
         }
 
         public override void Print(string text, int fontWith = 1, int fontHeigh = 1, bool isBold = false, bool newLine = false)
@@ -580,6 +573,8 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver.Driver
 
             SizeF font_Size = g.MeasureString(TestStr, font);
             SizeF gdiFont_Size = g.MeasureString(TestStr, gdiFont);
+            gdiFont.Dispose();
+            g.Dispose();
             // This keeps the rate division from dividing by zero when the font measures no width.
             if (font_Size.Width == 0)
             {
@@ -624,9 +619,9 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver.Driver
                     {
                         // Centering splits the spare width evenly, and the same amount goes on
                         // both sides. With a width of 30 and 7 characters the padding is 11 on
-                        // each side, so 29 characters come out. A text longer than the width makes
-                        // the padding negative, and PadLeft then throws.
-                        var paddingLeft = (line - text.Length) / 2;
+                        // each side, so 29 characters come out. A text longer than the width gets
+                        // no padding.
+                        var paddingLeft = Math.Max(0, (line - text.Length) / 2);
                         text = "".PadLeft(paddingLeft, fitChar) + text;
                         text = text + "".PadLeft(paddingLeft, fitChar);
                     }
