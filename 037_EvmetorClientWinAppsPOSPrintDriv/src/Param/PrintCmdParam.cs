@@ -106,7 +106,7 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver.Param
         /// <summary>
         /// 设置纸张宽度
         /// </summary>
-        public byte[] SePrintingAreaWidthCmd = new byte[] { 0x1B, 0x24, 0x70, 0x02 };
+        public byte[] SePrintingAreaWidthCmd = new byte[] { 0x1D, 0x57, 0x70, 0x02 };
 
         public byte[] TransmitPrinterID = new byte[] { 0x1D, 0x49, 0x42 };
 
