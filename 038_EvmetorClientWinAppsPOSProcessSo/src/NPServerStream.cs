@@ -31,6 +31,10 @@ namespace Evmetor.Client.WinApps.POS.ProcessSocket
                         while (true)
                         {
                             var meg = sr.ReadLine();
+                            if (meg == null)
+                            {
+                                throw new IOException("Pipe client disconnected.");
+                            }
                             if (!string.IsNullOrEmpty(meg))
                             {
                                 if (meg == "0")
@@ -49,11 +53,16 @@ namespace Evmetor.Client.WinApps.POS.ProcessSocket
                         serverStream.Dispose();
 
                         sr.Dispose();
-                        _pipeServer.Disconnect();
+                        if (_pipeServer.IsConnected)
+                        {
+                            _pipeServer.Disconnect();
+                        }
                         _pipeServer.Dispose();
                     }
                     catch
                     {
+                        sr.Dispose();
+                        serverStream.Dispose();
                         Open(_pipeName);
                     }
                 }, _pipeServer);
@@ -80,14 +89,14 @@ namespace Evmetor.Client.WinApps.POS.ProcessSocket
             }
             finally
             {
-                if (_pipeClient != null)
-                {
-                    _pipeClient.Dispose();
-                }
-
                 if (_sw != null)
                 {
                     _sw.Dispose();
+                }
+
+                if (_pipeClient != null)
+                {
+                    _pipeClient.Dispose();
                 }
             }
         }
