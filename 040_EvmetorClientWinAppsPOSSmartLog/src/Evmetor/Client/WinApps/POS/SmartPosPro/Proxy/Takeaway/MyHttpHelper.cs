@@ -96,11 +96,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway {
                     throw new ApplicationException("访问:" + webapi + "发生异常,请稍后重试！", ex);
                 else
                     throw new ApplicationException("访问:" + webapi + "发生异常" + strErr, ex);
+            } catch (ApplicationException) {
+                throw;
             } catch (Exception ex) {
                 throw new ApplicationException("访问:" + webapi + "发生异常", ex);
             }
-            // If the body is "null" or empty, t stays null. The t.GetType() calls below would then
-            // throw NullReferenceException.
             T t = default(T);
             try {
                 t = JsonConvert.DeserializeObject<T>(responseBody);
@@ -108,6 +108,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway {
                 throw new ApplicationException("访问:" + webapi + "发生异常", ex);
             }
             if (isCatchEx) {
+                if (t == null)
+                    throw new ApplicationException("访问:" + webapi + "发生异常:\r\n" + responseBody);
                 PropertyInfo CodeProp = t.GetType().GetProperty("Code");
                 PropertyInfo MessageProp = t.GetType().GetProperty("Message");
                 // The Code value is boxed, so Equals(0) is true only for an int 0. A long or
@@ -145,6 +147,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway {
                     throw new ApplicationException("访问:" + webapi + "发生异常,请稍后重试！", ex);
                 else
                     throw new ApplicationException("访问:" + webapi + "发生异常" + strErr, ex);
+            } catch (ApplicationException) {
+                throw;
             } catch (Exception ex) {
                 throw new ApplicationException("访问:" + webapi + "发生异常", ex);
             }
@@ -154,6 +158,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway {
             } catch (Exception ex) {
                 throw new ApplicationException("访问:" + webapi + "发生异常", ex);
             }
+            if (t == null)
+                throw new ApplicationException("访问:" + webapi + "发生异常:\r\n" + responseBody);
             PropertyInfo CodeProp = t.GetType().GetProperty("Code");
             PropertyInfo MessageProp = t.GetType().GetProperty("Message");
             if (CodeProp != null && MessageProp != null && !CodeProp.GetValue(t, null).Equals(0))
