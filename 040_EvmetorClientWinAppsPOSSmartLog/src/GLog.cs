@@ -435,9 +435,9 @@ namespace Evmetor.Client.WinApps.POS.SmartLog {
                     }
                 }
             } catch (Exception ex) {
-                // On failure the exception text is cached as the IP. Later calls then return that
-                // text and never retry, because the cache is no longer empty.
-                m_strIpV4 = ex.Message;
+                // On failure the cache is left empty, so an empty string is returned and later
+                // calls try the lookup again.
+                m_strIpV4 = string.Empty;
             }
             return m_strIpV4;
         }
