@@ -278,6 +278,7 @@ namespace Evmetor.Client.WinApps.POS.SmartLog
 
                 if (!string.IsNullOrEmpty(_getdata.ErrMessage))
                 {
+                    _result.ErrMessage = _getdata.ErrMessage;
                     return _result;
                 }
 
@@ -286,11 +287,13 @@ namespace Evmetor.Client.WinApps.POS.SmartLog
 
                 if (!string.IsNullOrEmpty(_getdata.ErrMessage))
                 {
+                    _result.ErrMessage = _getdata.ErrMessage;
                     return _result;
                 }
 
                 if (_getdata.Data == null || _getdata.Data.Count <= 0)
                 {
+                    _result.Data = true;
                     return _result;
                 }
 
@@ -303,11 +306,13 @@ namespace Evmetor.Client.WinApps.POS.SmartLog
 
                 if (!string.IsNullOrEmpty(_posthttpResult.ErrMessage))
                 {
+                    _result.ErrMessage = _posthttpResult.ErrMessage;
                     return _result;
                 }
 
                 if (_posthttpResult.Data == null)
                 {
+                    _result.ErrMessage = "error from GLogSQLite.UploadLogs(),原因:上传返回为空";
                     return _result;
                 }
 
@@ -320,10 +325,16 @@ namespace Evmetor.Client.WinApps.POS.SmartLog
                     // above. Rows claimed between the read and this update are marked as uploaded
                     // too.
                     UpdateAllStatus(_timefrom, _timeto, 2);//上传成功 
+                    _result.Data = true;
+                }
+                else
+                {
+                    _result.ErrMessage = "error from GLogSQLite.UploadLogs(),原因:" + _posthttpResultData.ToString();
                 }
             }
-            catch (Exception)
+            catch (Exception _ex)
             {
+                _result.ErrMessage = "error from GLogSQLite.UploadLogs(),原因:" + _ex.Message;
             }
             return _result;
         }
