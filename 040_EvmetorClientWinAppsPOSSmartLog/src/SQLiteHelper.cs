@@ -524,6 +524,7 @@ namespace Evmetor.Client.WinApps.POS.SmartLog
             // rethrown unchanged.
             using (SQLiteTransaction tran = this.BeginSQLTrans())
             {
+                SQLiteConnection conn = tran.Connection;
                 try
                 {
                     action(tran);
@@ -539,6 +540,7 @@ namespace Evmetor.Client.WinApps.POS.SmartLog
                     // Disposing the transaction does not close the connection opened in
                     // BeginSQLTrans.
                     tran.Dispose();
+                    conn.Dispose();
                 }
             }
         }
@@ -829,15 +831,16 @@ namespace Evmetor.Client.WinApps.POS.SmartLog
         {
             try
             {
-                // The test connection is never closed or disposed by this method.
-                SQLiteConnection connBd = new SQLiteConnection(strConn);
-                connBd.Open();
-                //检测连接是否成功
-                if (connBd.State != ConnectionState.Open)
+                using (SQLiteConnection connBd = new SQLiteConnection(strConn))
                 {
-                    return false;
+                    connBd.Open();
+                    //检测连接是否成功
+                    if (connBd.State != ConnectionState.Open)
+                    {
+                        return false;
+                    }
+                    return true;
                 }
-                return true;
             }
             catch (Exception)
             {
@@ -850,8 +853,7 @@ namespace Evmetor.Client.WinApps.POS.SmartLog
         /// </summary>
         public void DropTables()
         {
-            // Tables created after TakeawayLog in CreateTables are not listed here and survive
-            // this method.
+            // Every table created in CreateTables is listed here.
             string strSql = @"
                 drop table if exists DebugLog ;
                 drop table if exists DeviceLog ;
@@ -862,6 +864,13 @@ namespace Evmetor.Client.WinApps.POS.SmartLog
                 drop table if exists PayLog ;
                 drop table if exists PrintLog ;
                 drop table if exists TakeawayLog ;
+                drop table if exists WctLog ;
+                drop table if exists WebServiceLog ;
+                drop table if exists PrintContentLog ;
+                drop table if exists WebApiLog ;
+                drop table if exists PushLog ;
+                drop table if exists PosOperLog ;
+                drop table if exists SpecialOperLog ;
            ";
             ExecuteSql(strSql);
         }
