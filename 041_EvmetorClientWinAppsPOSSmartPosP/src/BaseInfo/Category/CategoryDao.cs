@@ -11,7 +11,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.Category
 {
     public class CategoryDao
     {
-        string m_categoryMapping = @"tenandId as TenantId,
+        string m_categoryMapping = @"tenantId as TenantId,
         Id as CategoryId,
         Code as CategoryCode,
         Name as CategoryName,
@@ -93,7 +93,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.Category
             try
             {
                 Microsoft.Common.SQLStatementData _sustatement = GetSQL(_categoryQuery, _conn);
-                System.Data.DataTable _dataTable = Microsoft.Common.ComEntitySQL.Select(_sustatement.SQL, _conn).Table;
+                System.Data.DataTable _dataTable = Microsoft.Common.ComEntitySQL.Select(_sustatement.SQL, _sustatement.Parameters, _conn).Table;
             }
             catch (Exception ex)
             {
