@@ -82,7 +82,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.ChronographyC
                         {
                             where = string.Format(" ,LeaveTime ='{0:yyyy-MM-dd HH:mm:ss}' ", leaveTime);
                             //修改预离开时间的时候，提醒时间也要修改
-                            if (!string.IsNullOrEmpty(chronographyItemData.Remindtime) && !string.IsNullOrEmpty(chronographyItemData.LeaveTime))
+                            if (!remindTime.HasValue && !string.IsNullOrEmpty(chronographyItemData.Remindtime) && !string.IsNullOrEmpty(chronographyItemData.LeaveTime))
                             {
                                 where = @where + string.Format(",Remindtime = '{0:yyyy-MM-dd HH:mm:ss} '",
                                     leaveTime.Value.AddMinutes(-(System.DateTime.Parse(chronographyItemData.LeaveTime) - System.DateTime.Parse(chronographyItemData.Remindtime)).TotalMinutes));
