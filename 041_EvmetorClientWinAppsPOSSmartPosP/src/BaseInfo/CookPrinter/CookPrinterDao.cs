@@ -21,7 +21,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.CookPrinter
         /// converters use this string to fill CookPrinterData. parentId feeds both ParentId and
         /// ParentName.
         /// </summary>
-        private string m_cookPrinterMapping = @"tenandId as TenantId,
+        private string m_cookPrinterMapping = @"tenantId as TenantId,
         Id as CookPrinterId,
         Code as CookPrinterCode,
         Name as CookPrinterName,
