@@ -227,6 +227,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.Desk
                 catch (Exception ex)
                 {
                     results.ErrMessage = "error from DeskSubDao.SelectPage():" + ex.Message;
+                    return results;
                 }
                 finally
                 {
