@@ -16,7 +16,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.Desk
     public class TableLockDao
     {
         private readonly string m_tablelockMapping = @"tenantId as TenantId,
-        brachId as BranchId,
+        BranchId as BranchId,
         DeskId as DeskId,
         DeskName as DeskName,
         Id as TableLockId,
@@ -184,7 +184,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.Desk
             }
             catch (Exception ex)
             {
-                if (_trans != null)
+                if (_trans != null && isLocalTrans)
                 {
                     _trans.Rollback();
                 }
@@ -456,7 +456,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.Desk
             //create sql
             string sql = "";
             sql = m_deskSQL;
-            sql = string.Format(sql, _deskQuery.TenantId);
+            sql = string.Format(sql, _deskQuery?.TenantId);
 
             //where
             SQLFilterData filter = GetFilter(_deskQuery, _conn);
@@ -531,7 +531,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.Desk
             }
             if (!string.IsNullOrEmpty(_deskQuery.DeskName))
             {
-                sbWhere.AppendFormat(" and a.Name ~* '.*{0}.*'", EscapeSqlText(_deskQuery.DeskName.Replace(" ", "")));
+                rs.Parameters.Add(new Npgsql.NpgsqlParameter("@deskName", _deskQuery.DeskName.Replace(" ", "")));
+                sbWhere.Append(" and strpos(lower(a.DeskName), lower(@deskName)) > 0");
             }
             //str where
             string strWhere = sbWhere.ToString();
