@@ -13,7 +13,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.DeskArea
 {
     public class DeskAreaDao
     {
-        private string m_deskAreaMapping = "tenandId as TenantId,\r\n        branchId as BranchId,\r\n        id as AreaId,\r\n        name as AreaName";
+        private string m_deskAreaMapping = "tenantId as TenantId,\r\n        branchId as BranchId,\r\n        id as AreaId,\r\n        name as AreaName";
         private string m_deskAreaSQL = "select a.*        \r\n        from tableAreas a";
 
         public DeskAreaDao() { }
