@@ -470,7 +470,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.Item
             Table.SetValue(row, "DefaultOption_IsLimitQuantity", _data.DefaultOptionData.IsLimitQuantity);
             Table.SetValue(row, "DefaultOption_IsAllowDiscount", _data.DefaultOptionData.IsAllowDiscount);
             Table.SetValue(row, "DefaultOption_IsWeight", _data.DefaultOptionData.IsWeight);
-            Table.SetValue(row, "DefaultOption_IsAllowModifyStock ", _data.DefaultOptionData.IsAllowDiscount);
+            Table.SetValue(row, "DefaultOption_IsAllowModifyStock", _data.DefaultOptionData.IsModifyStock);
 
             Table.SetValue(row, "PrintOption_PrinterNo", _data.PrintOptionData.PrinterNo);
             Table.SetValue(row, "PrintOption_LabelPrintOpened", _data.PrintOptionData.LabelPrintOpened);
@@ -480,8 +480,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.Item
             Table.SetValue(row, "UpdateTime", _data.UpdateTime);
             Table.SetValue(row, "UnitName", _data.UnitName);
 
-            Table.SetValue(row, "DefaultOption_IsLimitSaleTime ", _data.DefaultOptionData.IsLimitSaleTime);
-            Table.SetValue(row, "DefaultSpecName ", _data.DefaultSpecName);
+            Table.SetValue(row, "DefaultOption_IsLimitSaleTime", _data.DefaultOptionData.IsLimitSaleTime);
+            Table.SetValue(row, "DefaultSpecName", _data.DefaultSpecName);
 
             return row;
         }
