@@ -14,7 +14,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.Item
 {
     public class ItemRecommendDao
     {
-        private string m_subdMapping = "TenandId as TenantId,\r\n" +
+        private string m_subdMapping = "TenantId as TenantId,\r\n" +
         "        CategoryId as CategoryId,\r\n" +
         "        SubdId as SubdId,\r\n" +
         "        ItemId as ItemId";
