@@ -67,6 +67,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.Item
             if (!string.IsNullOrEmpty(res.ErrMessage))
             {
                 retval.ErrMessage = res.ErrMessage;
+                _conn.Dispose();
                 return retval;
             }
             try
