@@ -116,10 +116,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.Market
         {
             #region 生成sql
 
-            // The base SQL has no format placeholders, so TenantId has no effect here. The call
-            // also dereferences the query before the null check, so a null query fails at this
-            // point.
-            string sql = string.Format(m_marketSQL, _marketQuery.TenantId);
+            // The base SQL has no format placeholders, so TenantId has no effect here.
+            string sql = string.Format(m_marketSQL, _marketQuery?.TenantId);
             // 生成过滤条件
             SQLFilterData filter = GetFilter(_marketQuery, _conn);
             if (filter != null && !string.IsNullOrEmpty(filter.Where))
