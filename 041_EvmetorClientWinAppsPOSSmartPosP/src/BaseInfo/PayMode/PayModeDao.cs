@@ -274,13 +274,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.PayMode
             }
             else if (_payModeQuery.Action == "recharge")
             {
-                sbWhere.Append(" and code not in('SXP_ALI','SXP_WX','MEITUAN','SAV','SCO','ELEMEORDER')");
-                sbWhere.Append(" and IsRechargeUsed = 'Y'");
+                sbWhere.Append(" and ((code not in('SXP_ALI','SXP_WX','MEITUAN','SAV','SCO','ELEMEORDER')");
+                sbWhere.Append(" and IsRechargeUsed = 'Y')");
+                // A CAS row is returned whatever its recharge flag.
+                sbWhere.Append(" or code = 'CAS')");
                 sbWhere.Append(" and IsEnable = '1'");
-                // AND binds tighter than OR, so this OR sits outside everything appended so far
-                // and outside the tenant clause appended later. A CAS row is returned whatever its
-                // tenant, enable flag or recharge flag.
-                sbWhere.Append(" or code = 'CAS'");
             }
             else if (_payModeQuery.Action == "trade-search")
             {
