@@ -426,6 +426,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.ReturnItemLog
             Table.SetValue(dataRow, "FlowId", _returnItemData.FlowId);
 
             Table.SetValue(dataRow, "ReturnQtyType", _returnItemData.ReturnQtyType);
+            Table.SetValue(dataRow, "PItemId", _returnItemData.PItemId);
+            Table.SetValue(dataRow, "FlavorAddAmount", _returnItemData.FlavorAddAmount);
+            Table.SetValue(dataRow, "IngredientAddAmount", _returnItemData.IngredientAddAmount);
+            Table.SetValue(dataRow, "OriginalPrice", _returnItemData.OriginalPrice);
+            Table.SetValue(dataRow, "ItemSaleType", _returnItemData.ItemSaleType);
 
             return dataRow;
         }
