@@ -19,7 +19,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.Subd
         /// Maps Subds columns to SubdData property names. For example, Id is read into SubdId and
         /// sortno into SortNo.
         /// </summary>
-        private string m_subdMapping = @"tenandId as TenantId,
+        private string m_subdMapping = @"tenantId as TenantId,
         Id as SubdId,
         CategoryId as CategoryId,
         Name as SubdName,
