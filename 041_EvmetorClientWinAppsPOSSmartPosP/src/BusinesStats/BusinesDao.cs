@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartLog;
@@ -112,9 +113,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BusinesStats
                 wherestr += " AND sm.memberid > 0 ";
             }
 
-            // BeginTime and EndTime are formatted using their default string form here, whereas
-            // the member report formats its dates explicitly as yyyy-MM-dd HH:mm:ss.
-            return string.Format(_billSql, query.TenantId, query.BranchId, query.BeginTime,query.EndTime, wherestr);
+            return string.Format(_billSql, query.TenantId, query.BranchId, query.BeginTime.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture),query.EndTime.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), wherestr);
         }
 
         #region 综合统计
