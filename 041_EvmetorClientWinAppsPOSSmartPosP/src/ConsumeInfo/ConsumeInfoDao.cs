@@ -9,6 +9,7 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Microsoft.Common;
 using System.Data;
 using System.Data.Common;
+using System.Globalization;
 using System.Linq.Expressions;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.ConsumeInfo
@@ -86,6 +87,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.ConsumeInfo
                             @"LEFT JOIN temporarybillinfo te ON  te.billorderno = t.OrderNo " +
                             @"LEFT JOIN OffBillInfo a on a.billno = t.OrderNo" +
                             $" WHERE t.TenantId  = {iTenantId} AND t.branchId = {iBranchId}" +
+                            $" AND t.Updatetime BETWEEN '{starttime.Value.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)}' AND '{endtime.Value.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)}'" +
                             $" AND  (a.istemporary = '1' OR a.id is null ) " +// 删除临时账单,
             " ORDER BY t.Updatetime DESC";
 
@@ -126,18 +128,17 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.ConsumeInfo
                 foreach (var item in list)
                 {
                     // The first row seen for a desk becomes the running total, so that object in
-                    // list is changed in place. A null DeskName makes dic.Add throw, and the catch
-                    // then returns only ErrMessage.
-                    if (dic.Keys.Contains(item.DeskName))
+                    // list is changed in place.
+                    if (dic.Keys.Contains(item.DeskName ?? string.Empty))
                     {
-                        var item2 = dic[item.DeskName];
+                        var item2 = dic[item.DeskName ?? string.Empty];
                         item2.ItemSaleAmount += item.ItemSaleAmount;
                         item2.OffSaleAmount += item.OffSaleAmount;
                     }
                     else
                     {
 
-                        dic.Add(item.DeskName, item);
+                        dic.Add(item.DeskName ?? string.Empty, item);
                     }
                 }
 
@@ -198,7 +199,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.ConsumeInfo
                             @"LEFT JOIN SaleFlows s ON t.OrderNo = s.BillNo" +
                             $" WHERE t.TenantId  = {iTenantId} AND t.branchId = {iBranchId}" +
                             @" AND b.id IS NOT NULL " +
-                            $" AND t.Updatetime BETWEEN '{starttime}' AND '{endtime}'" +
+                            $" AND t.Updatetime BETWEEN '{starttime.Value.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)}' AND '{endtime.Value.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)}'" +
                             @" ORDER BY t.Updatetime DESC";
             DbConnection sqlcn = null;
             DbTransaction sqltran = null;
@@ -331,7 +332,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.ConsumeInfo
                                         @"LEFT JOIN Subds sb ON  i.SubdId = sb.Id" +
                                         $" WHERE t.TenantId  = {iTenantId} AND t.branchId = {iBranchId}" +
                                         @" AND b.id IS NOT NULL " +
-                                        $" AND t.Updatetime BETWEEN '{starttime}' AND '{endtime}') as m" +
+                                        $" AND t.Updatetime BETWEEN '{starttime.Value.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)}' AND '{endtime.Value.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)}') as m" +
                                         @" GROUP BY m.name";
 
             DbConnection sqlcn = null;
@@ -392,7 +393,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.ConsumeInfo
                                         @"LEFT JOIN Categories c ON  i.Categoryid = c.Id" +
                                         $" WHERE t.TenantId  = {iTenantId} AND t.branchId = {iBranchId}" +
                                         @" AND b.id IS NOT NULL " +
-                                        $" AND t.Updatetime BETWEEN '{starttime}' AND '{endtime}') as m" +
+                                        $" AND t.Updatetime BETWEEN '{starttime.Value.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)}' AND '{endtime.Value.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)}') as m" +
                                         @" GROUP BY m.name";
             DbConnection sqlcn = null;
             DbTransaction sqltran = null;
