@@ -110,9 +110,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.DataExchange
                 }
                 if (val != null)
                 {
-                    // An empty value is skipped so that an empty string is not written into a
-                    // column.
-                    if (!string.IsNullOrEmpty(val.ToString()) || p.PropertyType.Name == "System.String")
+                    // An empty value is skipped for non-string properties; a string property
+                    // takes the empty text.
+                    if (!string.IsNullOrEmpty(val.ToString()) || p.PropertyType == typeof(string))
                     {
                         _row.SetValue(p.Name, val.ToString());
                     }
