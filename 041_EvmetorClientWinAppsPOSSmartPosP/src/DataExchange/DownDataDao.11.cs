@@ -38,6 +38,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.DataExchange
                             // The same object is passed twice, so the tenant, branch, MasterId and
                             // field values are all read from one element.
                             DataRow row = this.CreateCustomPrintParamRow(obj, _trans, obj);
+                            Table.SetValue(row, "Id", obj["Id"].ToString());
                             // Id must be present and parse as a long, or long.Parse throws and the
                             // whole batch rolls back.
                             var where = string.Format("id = {0}", long.Parse(obj["Id"].ToString()));
