@@ -58,8 +58,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.DataExchange
                         }
                         // Data is set only after the whole loop succeeds; on any failure it keeps
                         // its default of false and ErrMessage carries the reason.
-                        result.Data = true;
                         trans.Commit();
+                        result.Data = true;
                     }
                     catch (Exception e)
                     {
@@ -114,11 +114,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.DataExchange
                 // CreateRow made it, so a partial object only touches the fields it carries.
                 if (jtoken != null)
                 {
-                    // PropertyType.Name is the short type name such as "String", never
-                    // "System.String", so this second test never holds; in effect any token whose
-                    // text is empty is skipped and an empty string from the server does not
-                    // overwrite the column.
-                    if (!string.IsNullOrEmpty(jtoken.ToString()) || item.PropertyType.Name == "System.String")
+                    // A token whose text is empty is skipped for non-string properties; for a
+                    // string property an empty string from the server overwrites the column.
+                    if (!string.IsNullOrEmpty(jtoken.ToString()) || item.PropertyType == typeof(string))
                     {
                         _row.SetValue(item.Name, jtoken.ToString());
                     }
@@ -410,7 +408,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.DataExchange
         private void SetMarketSettingsRow(DataRow _row, JObject _obj)
         {
             // Columns come from the public properties of MarketData by name, the same reflection
-            // scheme used for the timer settings, including the skip of empty values.
+            // scheme used for the timer settings, including the skip of empty non-string values.
             foreach (var item in typeof(MarketData).GetProperties())
             {
                 JToken jtoken = _obj[item.Name];
@@ -420,7 +418,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.DataExchange
                 }
                 if (jtoken != null)
                 {
-                    if (!string.IsNullOrEmpty(jtoken.ToString()) || item.PropertyType.Name == "System.String")
+                    if (!string.IsNullOrEmpty(jtoken.ToString()) || item.PropertyType == typeof(string))
                     {
                         _row.SetValue(item.Name, jtoken.ToString());
                     }
