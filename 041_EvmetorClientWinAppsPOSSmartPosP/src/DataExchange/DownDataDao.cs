@@ -247,15 +247,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.DataExchange {
                     result = UpdateIngredients(jarr);
                     break;
                 case "SysParms":
-                    // These cases do a full save and throw away its result, so result stays the
-                    // fresh SQLResult and any ErrMessage from the save never reaches the caller.
-                    SaveSysParms(jarr);
+                    result.ErrMessage = SaveSysParms(jarr).ErrMessage;
                     break;
                 case "PosDisplaies":
-                    SavePosDisplaies(jarr);
+                    result.ErrMessage = SavePosDisplaies(jarr).ErrMessage;
                     break;
                 case "BackupSysParms":
-                    SaveBackupSysParms(jarr);
+                    result.ErrMessage = SaveBackupSysParms(jarr).ErrMessage;
                     break;
                 case "TakeawayItems":
                     result = UpdateTakeawayItems(jarr);
@@ -264,7 +262,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.DataExchange {
                     result = UpdateSavingGiftSheets(jarr);
                     break;
                 case "SaveSavingGiftDetails":
-                    SaveSavingGiftDetails(jarr);
+                    result.ErrMessage = SaveSavingGiftDetails(jarr).ErrMessage;
                     break;
                 case "SmallSavingSheets":
                     result = UpdateSmallSavingSheets(jarr);
