@@ -97,7 +97,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL
                 ComEntityBase.SaveTable(dt, _trans);
                 InsResult.Data = _Data;
                 //提交事务
-                _trans.Commit();
+                if (useSelfTrans)
+                    _trans.Commit();
                 return InsResult;
             }
             catch (Exception ex)
@@ -428,7 +429,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL
             NpgsqlConnection conn = SysConnection.GetNpgsqlConnectionSql();
             try
             {
-                object obj = ComEntitySQL.Select(string.Format(@"select count * from  kitchenprinttask where tenantid={0} and state=2 ", SysEnvironment.LoginData.OperatorData.TenantId), conn).Value;
+                object obj = ComEntitySQL.Select(string.Format(@"select count(*) from  kitchenprinttask where tenantid={0} and state=2 ", SysEnvironment.LoginData.OperatorData.TenantId), conn).Value;
                 result.Data = obj == null || string.IsNullOrWhiteSpace(obj.ToString()) ? 0 : int.Parse(obj.ToString());
             }
             catch (Exception ex)
