@@ -313,9 +313,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Login
                 string code = operCode ?? string.Empty;
                 SQLFilterData filter = new SQLFilterData();
 
-                strSQL = "select * from Operators where BindAccount like @BindStart or  BindAccount like @BindEnd or  BindAccount = @BindAccount";
-                filter.Parameters.Add(new Npgsql.NpgsqlParameter("@BindStart", "%" + code + ",%"));
-                filter.Parameters.Add(new Npgsql.NpgsqlParameter("@BindEnd", "%," + code + "%"));
+                strSQL = "select * from Operators where BindAccount like @BindStart or  BindAccount like @BindEnd or  BindAccount like @BindMiddle or  BindAccount = @BindAccount";
+                filter.Parameters.Add(new Npgsql.NpgsqlParameter("@BindStart", code + ",%"));
+                filter.Parameters.Add(new Npgsql.NpgsqlParameter("@BindEnd", "%," + code));
+                filter.Parameters.Add(new Npgsql.NpgsqlParameter("@BindMiddle", "%," + code + ",%"));
                 filter.Parameters.Add(new Npgsql.NpgsqlParameter("@BindAccount", code));
 
                 OperatorData operatorData = Table.ConvertRowToData<OperatorData>(ComEntityBase.Select(strSQL, filter.Parameters, conn).Row);
@@ -432,7 +433,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Login
             // 操作员Id
             if (!string.IsNullOrEmpty(operatorQuery.OperId))
             {
-                objFilter.Parameters.Add(new Npgsql.NpgsqlParameter("@OperId", operatorQuery.OperId));
+                objFilter.Parameters.Add(new Npgsql.NpgsqlParameter("@OperId", long.Parse(operatorQuery.OperId)));
                 sbFilter.Append(" and a.id = @OperId");
             }
 
