@@ -285,7 +285,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Lotto
 
                         sql = $@"select max(int_number) as maxnum from t_qu_queue 
 			                where tenantid={SysEnvironment.LoginData.OperatorData.TenantId} and branchid={SysEnvironment.LoginData.OperatorData.BranchId} and to_char(dt_send,'yyyy-mm-dd') = to_char(now(),'yyyy-mm-dd') and 
-					        left(trim(int_number),1) = '{foodNoStar.Replace("'", "''")}' and dt_operdate > '{operdate.ToString("yyyy-MM-dd HH:mm:ss")}'";
+					        left(trim(int_number),1) = '{foodNoStar.Replace("'", "''")}' and dt_operdate > '{operdate.ToString("yyyy-MM-dd HH:mm:ss.ffffff")}'";
                         _row = ComEntityBase.Select(sql, _conn).Row;
                         if (_row == null || string.IsNullOrEmpty(_row["maxnum"].ToString()))
                         {
