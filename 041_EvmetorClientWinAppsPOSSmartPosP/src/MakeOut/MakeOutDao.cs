@@ -62,7 +62,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.MakeOut
                     " WHERE " +
                     " t.itemid < 0 OR " +
                     " (b.IsPresented = 'Y' AND " +
-                    " (b.categoryid IN (" + listStr + ") OR t.CategoryId IN (" + listStr + ")))";
+                    " (b.categoryid IN (" + listStr + ") OR t.CategoryId IN (" + listStr + ")))" +
+                    " ORDER BY t.ch_billno, t.int_id ASC ";
             }
             else
             {
@@ -71,7 +72,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.MakeOut
                     "LEFT JOIN  items b " +
                     " ON t.itemid = b.id " +
                     " WHERE  t.itemid < 0 " +
-                    " OR b.IsPresented = 'Y'";
+                    " OR b.IsPresented = 'Y'" +
+                    " ORDER BY t.ch_billno, t.int_id ASC ";
             }
 
             // Data starts as an empty list so callers get a non-null list even when the query
