@@ -147,7 +147,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.MakeOut.Setting
             Type t = Nullable.GetUnderlyingType(propType) ?? propType;
             return (string.IsNullOrEmpty(obj) && !t.Equals(typeof(string)))
                 ? null
-                : Convert.ChangeType(obj, t);
+                : (t.IsEnum ? Enum.Parse(t, obj) : Convert.ChangeType(obj, t));
         }
     }
 
