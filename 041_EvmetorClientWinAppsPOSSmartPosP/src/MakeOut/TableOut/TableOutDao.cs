@@ -28,13 +28,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.MakeOut.TableOut
             }
 
             // NumBack sums num_num over 'T' rows with the same tenant, branch, bill and barcode;
-            // it is null when there are none. The date is formatted with the current culture, not
-            // a fixed pattern, unlike MakeOutDao.
+            // it is null when there are none.
             string strSql = "select a.*, (select sum(num_num) from selrofen_u_out t where a.tenantid = t.tenantid" +
                 " and a.branchid=t.branchid and a.ch_billno = t.ch_billno and a.int_barcode = t.int_barcode and t.ch_dishflag = 'T') as NumBack from " +
                 " selrofen_u_out a " +
                 " where " + where + "" +
-                " a.dt_operdate >= '" + DateTime.Now.AddMinutes(-interval) + "' and " +
+                " a.dt_operdate >= '" + DateTime.Now.AddMinutes(-interval).ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "' and " +
                 " (a.num_num - a.num_out) > 0 and a.ch_dishflag<>'T' " +
                 "order by ch_billno, int_id asc ";
 
