@@ -20,7 +20,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Member.Archive
         /// <summary>
         /// 会员映射关系
         /// </summary>
-        String m_memberMapping = @"tenandId as TenantId,
+        String m_memberMapping = @"tenantId as TenantId,
         branchId as BranchId,
         categoryId as MemberTypeId,
         cardNo as CardNo,
@@ -32,15 +32,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Member.Archive
         phone as Phone,
         email as Email,
 
-        consumeCount as ConsumeCount
-        consumeAmt as consumeAmount,
+        consumeCount as ConsumeCount,
+        consumeAmt as ConsumeAmount,
         savingRemainAmt as RemainAmount,
       
         accountScore as AccountScore,
         remainScore as RemainScore,
 
         status as Status,
-        passrowd as Passrowd,
+        password as Password,
         description as Description,
         memo as Memo,
 
