@@ -14,7 +14,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Member.MemberType
     /// </summary>
     public class MemberTypeDao
     {
-        private string m_memberTypeMapping = @"tenandId as TenantId,
+        private string m_memberTypeMapping = @"tenantId as TenantId,
         id as MemberTypeId,
         name as MemberTypeName,
         discountRate as DiscountRate,
