@@ -594,7 +594,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Member.MemberVerificat
 
         public void AttachMemberInfo(StoredValueQuery query, StoredValueData data, List<StoredValueData> dataList, DbConnection conn)
         {
-            if (data == null && dataList.Count == 0)
+            if (data == null && (dataList == null || dataList.Count == 0))
             {
                 return;
             }
