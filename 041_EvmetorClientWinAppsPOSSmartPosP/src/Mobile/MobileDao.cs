@@ -31,7 +31,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Mobile
                 }
                 catch (Exception)
                 {
-
+                    throw;
                 }
             }
 
@@ -56,7 +56,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Mobile
                 }
                 catch (Exception)
                 {
-
+                    throw;
                 }
             }
 
