@@ -393,6 +393,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.MobileShop
                 }
             var sqlFilter = GetFilter(_ipadDownDetailQuery, _conn); 
             var sqlState = new SQLStatementData();
+            if (sqlFilter != null && !string.IsNullOrEmpty(sqlFilter.Where))
+            {
+                mSQL += " and " + sqlFilter.Where;
+            }
             sqlState.SQL = mSQL;
             if (sqlFilter != null)
             {
