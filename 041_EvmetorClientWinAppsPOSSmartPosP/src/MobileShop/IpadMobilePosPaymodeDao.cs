@@ -296,7 +296,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.MobileShop
             string sql = string.Empty;
             // kind "1" picks the short listing with the 0/1 till flag. Any other value, including
             // null, selects all columns.
-            if (_ipadMobilePosPaymodeQuery.kind == "1")
+            if (_ipadMobilePosPaymodeQuery != null && _ipadMobilePosPaymodeQuery.kind == "1")
             {
                 sql = string.Format(m_padAllMobilePostSQL);
             }
