@@ -239,7 +239,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.MobileShop
                         {
                             where = string.Format(" guid = '{0}' and TenantId = {1}", EscapeSql(_ipadPosClients.Guid), _ipadPosClients.TenantId);
                         }
-                        ComEntityBase.Delete("t_ipad_register_info", where, trans);
+                        ComEntityBase.Delete("PosClients", where, trans);
                         trans.Commit();
                         result.Data = _ipadPosClients;
                     }
@@ -291,7 +291,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.MobileShop
                 ret.Data.MemoryCapacity = posClient.MemoryCapacity;
                 ret.Data.ScreenResolution = posClient.ScreenResolution;
                 ret.Data.MasterPos = posClient.MasterPos;
-                sqlRet= Update(posClient);
+                sqlRet= Update(ret.Data);
             }
             else
             {
