@@ -110,6 +110,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Offline
             {
                 return;
             }
+            if (_offlineOrderData == null)
+            {
+                _orderList.ForEach(f => AttachMember(_saleOrderQuery, f, null, _conn));
+                return;
+            }
             var memberIdList = new List<string>();
             if (_offlineOrderData.MemberId > 0)
             {
@@ -133,8 +138,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Offline
                 if (_offlineOrderData.MemberId > 0 && memberList != null && memberList.Count > 0)
                 {
                     var t = memberList.Find(f => f.MemberId == _offlineOrderData.MemberId);
-                    _offlineOrderData.MemberName = t.MemberName;
-                    _offlineOrderData.MemberCode = t.MemberCode;
+                    if (t != null)
+                    {
+                        _offlineOrderData.MemberName = t.MemberName;
+                        _offlineOrderData.MemberCode = t.MemberCode;
+                    }
                 }
                 if (hasSaveS)
                 {
@@ -165,6 +173,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Offline
             {
                 return;
             }
+            if (_offlineOrderData == null)
+            {
+                _orderList.ForEach(f => AttachMemberType(_saleOrderQuery, f, null, _conn));
+                return;
+            }
             var memberIdList = new List<string>();
             if (_offlineOrderData.MemberId > 0)
             {
@@ -184,12 +197,16 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Offline
                 var memberTypeList = memberTypeDt.ConvertTableToList<MemberTypeData>(m_memberTypeMapping);
                 if (_offlineOrderData.MemberId > 0 && memberTypeList != null && memberTypeList.Count > 0)
                 {
-                    // The order's type fields come from the first row returned. This only holds
-                    // while the order's own member is the first or the only match.
-                    _offlineOrderData.MemberTypeId = memberTypeList.First().MemberTypeId;
-                    _offlineOrderData.MemberTypeName = memberTypeList.First().MemberTypeName;
-                    _offlineOrderData.IsSaving = memberTypeList.First().IsSaving;
-                    _offlineOrderData.IsBookOpen = memberTypeList.First().IsBookOpen;
+                    // The order's type fields come from the type row of the order's own member.
+                    var m = _offlineOrderData.MemberInfoList?.FirstOrDefault(f => f.MemberId == _offlineOrderData.MemberId);
+                    var mt = m == null ? null : memberTypeList.FirstOrDefault(s => s.MemberTypeId == m.MemberTypeId);
+                    if (mt != null)
+                    {
+                        _offlineOrderData.MemberTypeId = mt.MemberTypeId;
+                        _offlineOrderData.MemberTypeName = mt.MemberTypeName;
+                        _offlineOrderData.IsSaving = mt.IsSaving;
+                        _offlineOrderData.IsBookOpen = mt.IsBookOpen;
+                    }
                 }
                 if (hasSaveS)
                 {
