@@ -369,6 +369,7 @@ inner join billinfo as a on a.billno=t.billorderno {1}
             }
             catch (Exception)
             {
+                throw;
             }
             finally
             {
