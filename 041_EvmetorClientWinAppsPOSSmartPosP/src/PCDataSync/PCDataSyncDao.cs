@@ -199,7 +199,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.PCDataSync
             }
             catch (Exception)
             {
-                _trans.Rollback();
+                if (fromInside == true)
+                {
+                    _trans.Rollback();
+                }
+                else
+                {
+                    throw;
+                }
             }
             finally
             {
@@ -235,7 +242,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.PCDataSync
             }
             catch (Exception)
             {
-                _trans.Rollback();
+                if (fromInside == true)
+                {
+                    _trans.Rollback();
+                }
+                else
+                {
+                    throw;
+                }
             }
             finally
             {
@@ -285,6 +299,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.PCDataSync
                 {
                     _trans.Rollback();
                 }
+                throw;
             }
             finally
             {
@@ -329,6 +344,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.PCDataSync
                 {
                     _trans.Rollback();
                 }
+                throw;
             }
             finally
             {
@@ -414,6 +430,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.PCDataSync
                 {
                     _trans.Rollback();
                 }
+                throw;
             }
             finally
             {
@@ -642,7 +659,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.PCDataSync
                 payMoney = synBillData.PayFlowList.Where(x => x.PayFlag == (int)YesNoEnum.No || x.PayFlag == (int)YesNoEnum.Returned).Sum(x => x.PayAmt + x.PayDiffAmt);
             }
             //  按明细金额占比分摊
-            decimal saleMoney = saleFlowList.Sum(x => x.SaleMoney);
+            decimal saleMoney = saleFlowList.Sum(x => x.SaleMoney + x.AttachAmount);
             foreach (var item in saleFlowList)
             {
                 DataRow row = table.NewRow();
@@ -677,7 +694,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.PCDataSync
                 else
                 {
                     // Each line's share is its SaleMoney plus AttachAmount over the summed
-                    // SaleMoney of all lines, times the paid amount, rounded to 2 places. For
+                    // SaleMoney plus AttachAmount of all lines, times the paid amount, rounded to 2 places. For
                     // example, lines of 30 and 70 with 50 paid give 15.00 and 35.00; lines of 10,
                     // 10 and 10 with 10 paid give 3.33 each before the last line is adjusted.
                     item.RealPayAmt = Math.Round(((item.SaleMoney + item.AttachAmount) / saleMoney) * payMoney, 2);
