@@ -140,8 +140,17 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Push
                 using (_conn = SysConnection.GetNpgsqlConnectionSql())
                 using (_trans = _conn.BeginTransaction())
                 {
-                    action(_conn, _trans);
-                    _trans.Commit();
+                    try
+                    {
+                        action(_conn, _trans);
+                        _trans.Commit();
+                    }
+                    catch
+                    {
+                        _trans.Rollback();
+                        _trans = null;
+                        throw;
+                    }
                 }
             }
             catch (Exception _ex)
