@@ -115,8 +115,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Push
                                 ComEntityBase.Delete("ItemDetail", _custSql_1, trans);
                             }
                             // The shared transaction is passed, so these rows commit or roll back
-                            // with the item update; errors come back in the result instead of
-                            // being thrown and do not stop the commit.
+                            // with the item update.
                             UpdateItemDetails(_custItem, trans);
                         });
                     }
@@ -227,8 +226,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Push
             }
             catch (Exception ex)
             {
-                // Errors are not thrown: the caller must check ErrMessage. With a caller's
-                // transaction, this rollback also undoes the caller's earlier work.
+                // Errors come back in ErrMessage; with a caller's transaction they are thrown,
+                // so that the caller rolls back.
+                if (!isLocalTrans) { throw; }
                 if (_trans != null) { _trans.Rollback(); }
                 result.ErrMessage = ("error from PushItemsbuffDao.UpdateItemDetails()" + ex.Message);
             }
@@ -268,6 +268,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Push
             }
             catch (Exception ex)
             {
+                if (!isLocalTrans) { throw; }
                 if (_trans != null) { _trans.Rollback(); }
                 result.ErrMessage = ("error from PushItemsbuffDao.UpdateItem()" + ex.Message);
             }
