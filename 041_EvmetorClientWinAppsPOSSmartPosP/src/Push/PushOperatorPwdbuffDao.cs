@@ -75,14 +75,18 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Push
             }
             catch (Exception _ex)
             {
-                // Errors are reported through ErrMessage rather than thrown, so UpdateItem's outer
-                // transaction still commits after a rollback here.
-                if (_trans != null)
+                // Errors are reported through ErrMessage when this method owns the transaction;
+                // inside a caller's transaction they are rethrown so the caller rolls back.
+                if (_trans != null && _isNewTrans)
                 {
                     _trans.Rollback();
                 }
 
                 _result.ErrMessage = errorLog(_ex);
+                if (!_isNewTrans)
+                {
+                    throw;
+                }
             }
             finally
             {
