@@ -106,7 +106,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Push
 	            // EndTime is gated on BeginTime, not on itself: with BeginTime "0" or absent,
 	            // EndTime is never written.
 	            if (jo["EndTime"] != null && !String.IsNullOrEmpty(jo["EndTime"].ToString())
-                    && jo["BeginTime"].ToString() != "0")
+                    && (jo["BeginTime"] == null || jo["BeginTime"].ToString() != "0"))
 	            {
 		            Iendtime = jo["EndTime"].ToString();
 	            }
