@@ -178,8 +178,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Push
             }
             catch (Exception _ex)
             {
-                // A failure rolls back the shared transaction but is returned in ErrMessage
-                // instead of thrown, so the caller's loop continues and later commits.
+                // With a caller's transaction the failure is rethrown so the caller rolls back;
+                // otherwise the own transaction is rolled back and the error returned in ErrMessage.
+                if (!_isNewTrans)
+                {
+                    throw;
+                }
                 if (_trans != null)
                 {
                     _trans.Rollback();
