@@ -156,8 +156,19 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.OrderResettlement
                 OrigOrderNos = orderResettlement.OrigOrderNo
             };
 
-            if (SelectById(query).Data != null)
+            SQLResult<OrderResettlementData> existing = SelectById(query);
+            if (!string.IsNullOrEmpty(existing.ErrMessage))
             {
+                result.ErrMessage = existing.ErrMessage;
+                return result;
+            }
+
+            if (existing.Data != null)
+            {
+                if (orderResettlement.Id <= 0)
+                {
+                    orderResettlement.Id = existing.Data.Id;
+                }
                 result = Update(orderResettlement);
             }
             else
