@@ -88,7 +88,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                         itemData.PrintOptionData.PrinterNo = _saleItem.PrinterNo;
                         itemData.PrintOptionData.LabelPrintOpened = _saleItem.LabelPrint;
 
-                        itemData.IsCurrentPrice = itemData.IsCurrentPrice;
+                        itemData.IsCurrentPrice = _saleItem.IsCurrentPrice;
+                        itemData.VipPrice = _saleItem.ItemId == -1 ? _saleItem.SalePrice : _saleItem.ItemVipPrice;
 
                         itemData.ServiceDeduct = itemData.ServiceDeduct;
                         itemData.ServiceAmt = itemData.ServiceAmt;
@@ -343,10 +344,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                 }
                 foreach (var _order in _orderList)
                 {
-                    if (_order.MemberInfo != null && !realTimeMemberData)
+                    if (_order.MemberInfo != null && !realTimeMemberData && _order.PayList != null)
                     {
-                        // PayList may still be null here if the query returned no rows and the
-                        // order had no list beforehand.
                         var _order1 = _order.PayList.Where(f => f.MemberId == _order.MemberInfo.MemberId).FirstOrDefault();
                         if (_order1 != null)
                         {
