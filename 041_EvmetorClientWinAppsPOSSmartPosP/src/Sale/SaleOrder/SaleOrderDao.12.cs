@@ -518,9 +518,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
             }
             catch (Exception ex)
             {
-                // The rollback also runs on a caller-supplied transaction. That leaves the
-                // caller's transaction finished, and a later commit by the caller will fail.
-                if (_trans != null)
+                if (_trans != null && _isTrans)
                 {
                     _trans.Rollback();
                 }
