@@ -95,8 +95,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                 paramter.Add(new NpgsqlParameter("@tenantId", tenantId));
                 paramter.Add(new NpgsqlParameter("@orderNo", orderNo));
                 paramter.Add(new NpgsqlParameter("@payFlag", payFlag));
+                paramter.Add(new NpgsqlParameter("@state", state));
 
-                var _sql = "select * from " + " MemberPayFlowAbnormals " + " where tenantId=@tenantId " + " and billno=@orderNo and payFlag=@payFlag " + " ";
+                var _sql = "select * from " + " MemberPayFlowAbnormals " + " where tenantId=@tenantId " + " and billno=@orderNo and payFlag=@payFlag and State=@state " + " ";
                 var table = ComEntityBase.Select(_sql, paramter, connection).Table;
 
                 var CollapseDataList = new List<CollapseData>();
@@ -280,12 +281,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                 // inserted and its identity is written back to _data.Id.
                 if (_data.Id > 0 || ExistWctTablePendingOrder(_data.Guid).Data)    // 修改记录
                 {
-                    // The filter uses tenant, branch, Guid and Id together, so an update touches
-                    // only the row that matches all four.
-                    string where = string.Format("TenantId={0} and BranchId={1} and Guid='{2}' and Id='{3}' ",
+                    // The filter uses tenant, branch and Guid, plus Id when the record has one, so an
+                    // update touches only the row that matches them all.
+                    string where = string.Format("TenantId={0} and BranchId={1} and Guid='{2}' ",
                                           SysEnvironment.LoginData.OperatorData.TenantId,
                                           SysEnvironment.LoginData.OperatorData.BranchId,
-                                          EscapeSqlLiteral(_data.Guid), _data.Id);
+                                          EscapeSqlLiteral(_data.Guid));
+                    if (_data.Id > 0)
+                        where += string.Format("and Id='{0}' ", _data.Id);
 
                     this.WriteDBlogs(string.Format("Update WctTablePendingOrder[{0}] Guid[{1}]:", _data.BillNo, _data.Guid), row);
                     ComEntityBase.Update(row, where, _trans);
@@ -599,8 +602,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                 if (_trans != null && isOpenTrans)
                 {
                     _trans.Dispose();
-                    conn.Dispose();
                 }
+                conn.Dispose();
             }
 
             return result;
