@@ -29,6 +29,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                 // when the count query returns nothing.
                 if (mRow == null || Convert.ToInt64(mRow["cnt"]) > 0)
                 {
+                    if (mConn != null) mConn.Dispose();
                     mConn = SysConnection.GetNpgsqlConnectionSql();
                     ComEntityBase.Execute("delete from tablebill where orderno not in (select billno from billinfo)", mConn);
                 }
