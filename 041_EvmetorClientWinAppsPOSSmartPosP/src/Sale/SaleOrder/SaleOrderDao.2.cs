@@ -103,7 +103,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
             SQLResult<int> returnResult = new SQLResult<int>();
             bool isNewTrans = false;
             // A transaction is opened here only when the caller gave none; only such a transaction
-            // is committed and disposed here, while a caller's one is left open for the caller.
+            // is committed, rolled back and disposed here, while a caller's one is left open for the caller.
             if (_trans == null)
             {
                 _trans = SysConnection.GetNpgsqlTransactionSQL();
@@ -126,9 +126,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                 }
                 catch (Exception ex)
                 {
-                    // Rollback also runs on a caller's transaction, so a failed count undoes the
-                    // caller's earlier work too.
-                    _trans.Rollback();
+                    // Rollback runs only on a transaction opened here; a caller's one is left to the caller.
+                    if (isNewTrans)
+                    {
+                        _trans.Rollback();
+                    }
                     returnResult.ErrMessage = "error from SaleOrderDao.SelectCount()" + ex.Message;
                 }
                 finally
@@ -167,13 +169,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                 string condition = string.Format("BillNo='{0}'", _saleOrderData.OrderNo?.Replace("'", "''"));
                 ComEntityBase.SaveTable(CreateSaleFlowTable(_saleOrderData, _itemList, null, _trans), _trans, condition);
 
-                // Commit runs even on a transaction handed in by the caller, so the caller's work
-                // is committed at this point as well.
-                _trans.Commit();
+                // Commit runs only on a transaction opened here; a caller's one is left to the caller.
+                if (connection != null)
+                {
+                    _trans.Commit();
+                }
             }
             catch (Exception ex)
             {
-                if (_trans != null)
+                if (_trans != null && connection != null)
                 {
                     _trans.Rollback();
                 }
@@ -181,9 +185,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
             }
             finally
             {
-                // Dispose runs whenever a transaction exists, including one the caller handed in;
-                // the connection is disposed only when it was opened here.
-                if (_trans != null)
+                // The transaction and the connection are disposed only when they were opened here.
+                if (_trans != null && connection != null)
                 {
                     _trans.Dispose();
                     connection?.Dispose();
@@ -284,9 +287,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
 
                 if (updateSellOff)
                 {
-                    // Sell-off stock is deducted inside the same transaction, but a failure there
-                    // is only returned as false and does not roll the order back.
-                    UpdatesellOffData(_saleOrderData, _trans);
+                    // Sell-off stock is deducted inside the same transaction; a failure there
+                    // is thrown so the order is rolled back.
+                    if (!UpdatesellOffData(_saleOrderData, _trans))
+                    {
+                        throw new Exception("更新日清数据失败");
+                    }
                 }
 
                 if (isNewTrans)
@@ -382,6 +388,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                             returnResult.ErrMessage = "订单数据有更新，此次操作失败，建议刷新桌台或订单数据后再重新操作";
                             GLog.Instance.WriteLog($"订单[{_saleOrderData.OrderNo}]当前更新时间[{_saleOrderData.UpdateTime}]数据库更新时间[{updateTimeResult.Data}]");
                             returnResult.Data = _saleOrderData;
+                            return returnResult;
                         }
                     }
                 }
@@ -446,7 +453,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
 
                 }
                 //update the SellOff 
-                UpdatesellOffData(_saleOrderData, _trans);
+                if (!UpdatesellOffData(_saleOrderData, _trans))
+                {
+                    throw new Exception("更新日清数据失败");
+                }
                 if (isNewTrans)
                 {
                     _trans.Commit();
