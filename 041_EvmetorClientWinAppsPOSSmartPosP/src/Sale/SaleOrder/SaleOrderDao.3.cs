@@ -205,9 +205,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                             // The insert uses conn, which is set only when this method opened the
                             // transaction.
                             SQLData _sqlData = Microsoft.Common.ComEntityNpgsql.InsertWithIdentityForNpgsql(_dataRow, conn, _trans);
-                            // The new identity is written to the main item even when the inserted
-                            // line is an add-on.
-                            _saleItemData.SaleItemId = Convert.ToInt64(_sqlData.Value);
+                            // The new identity is written back to the line that was just inserted.
+                            item.SaleItemId = Convert.ToInt64(_sqlData.Value);
                         }
                     }
                 }
@@ -418,7 +417,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                 string _predicate = string.Format("TenantId={0} and BranchId={1} ", SysEnvironment.LoginData.OperatorData.TenantId, SysEnvironment.LoginData.OperatorData.BranchId);
 
                 // The delete is limited to this order, tenant and branch.
-                _predicate += " and BillNo='"+EscapeSqlLiteral(orderNo)+"'  and Id not in ("+ idListStr + ")";
+                _predicate += " and BillNo='"+EscapeSqlLiteral(orderNo)+"'" + (idListStr.Length > 0 ? "  and Id not in ("+ idListStr + ")" : "");
                 
                 ComEntityBase.Delete("SaleFlows", _predicate, _trans);
 
@@ -530,6 +529,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                 _trans = conn.BeginTransaction();
                 _isOwnerTrans = true;
             }
+            bool _committed = false;
             try
             {
                 string _predicate = "";
@@ -563,6 +563,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                 _result.Data = _saleOrderData;
                 if (_isOwnerTrans == true)
                     _trans.Commit();
+                _committed = _isOwnerTrans;
                 // The sync notice is sent only after this method commits its own transaction. When
                 // the caller owns the transaction, the caller is left to send it. The first call
                 // uses desk id 0, and one call follows for each linked desk.
@@ -577,7 +578,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
             }
             catch (Exception ex)
             {
-                _trans.Rollback();
+                if (!_committed)
+                    _trans.Rollback();
                 _result.ErrMessage = "error from SaleOrderDao.Delete()" + ex.Message;
             }
             finally
