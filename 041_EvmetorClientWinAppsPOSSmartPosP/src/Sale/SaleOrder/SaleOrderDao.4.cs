@@ -177,8 +177,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                 if (_trans != null && transNull)
                 {
                     _trans.Dispose();
-                    _conn.Dispose();
                 }
+                _conn.Dispose();
             }
 
             return ret;
@@ -271,7 +271,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
         /// </summary>
         public SQLResult<bool> TransferDeskItem(SaleOrderData fromOrderData, SaleOrderData toOrderData, List<SaleItemData> _clearItems = null)
         {
-            if (fromOrderData.DeskData != null && toOrderData.ItemList != null)
+            if (fromOrderData.DeskData != null && toOrderData.DeskData != null)
             {
                 // 订单[0000000002_02]从桌台[8]转到桌台[大厅]
                 GLog.Instance.WriteLog(string.Format("订单[{0}]的品项从桌台[{1}]转到桌台[{2}],目标订单为[{3}]", fromOrderData.OrderNo, fromOrderData.DeskData.DeskName, toOrderData.DeskData.DeskName, fromOrderData.CardNo), GLogEnum.Flow);
@@ -371,7 +371,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                 {
                     foreach (var orderno in _saleOrderQuery.OrderNos.Replace("'", "").Split(',')) { PCDataSyncDao.SyncAction(orderno, 0); }
 
-                    foreach (var deskid in _saleOrderQuery.OrderIds.Replace("'", "").Split(',')) { PCDataSyncDao.SyncAction(_saleOrderQuery.OrderNo, long.Parse(deskid)); }
+                    foreach (var deskid in (_saleOrderQuery.OrderIds ?? "").Replace("'", "").Split(',')) { long id; if (long.TryParse(deskid, out id)) { PCDataSyncDao.SyncAction(_saleOrderQuery.OrderNo, id); } }
                 }
             }
             catch (System.Exception ex)
