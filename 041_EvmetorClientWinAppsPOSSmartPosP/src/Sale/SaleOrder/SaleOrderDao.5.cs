@@ -446,11 +446,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
             var sqlResult = new SQLResult<int>();
             sqlResult.Data = 1;
             bool isnewTrans = false;
-            var myConn = SysConnection.GetNpgsqlConnectionSql();
+            NpgsqlConnection myConn = null;
             // A transaction is opened here only when the caller supplies none. isnewTrans records
             // that ownership, so only a transaction started here is committed and disposed here.
             if (_trans == null)
             {
+                myConn = SysConnection.GetNpgsqlConnectionSql();
                 _trans = myConn.BeginTransaction();
                 isnewTrans = true;
             }
@@ -462,7 +463,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                 };
                 // max(rowno) always returns one row. For a bill with no items its value is NULL,
                 // whose text is empty, so TryParse fails and the result stays 1.
-                DataTable dt = ComEntityBase.Select("select max(rowno) from saleflows nolock where BillNo=@billNo", parameters, myConn, false).Table;
+                DataTable dt = ComEntityBase.Select("select max(rowno) from saleflows nolock where BillNo=@billNo", parameters, _trans.Connection, false).Table;
 
                 if (dt.Rows.Count > 0)
                 {
