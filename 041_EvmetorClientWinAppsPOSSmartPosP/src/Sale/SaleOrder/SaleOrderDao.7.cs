@@ -47,11 +47,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                             // For offline sell-off retail orders the whole item list counts as new
                             // items, so the sell-off quantities are adjusted for every line.
                             _saleOrderData.ItemNewList = _saleOrderData.ItemList;
-                            UpdatesellOffData(_saleOrderData, trans);
+                            if (!UpdatesellOffData(_saleOrderData, trans)) throw new Exception("更新日清数据失败");
                         }
                         else if (_saleOrderData.FromType == OrderFromType.Desk && _saleOrderData.ItemNewList != null && _saleOrderData.ItemNewList.Count > 0) //处理割台 
                         {
-                            UpdatesellOffData(_saleOrderData, trans);
+                            if (!UpdatesellOffData(_saleOrderData, trans)) throw new Exception("更新日清数据失败");
                         }
 
                         // 处理增菜，有增加菜品时，处理数量
@@ -63,7 +63,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                                 // this round. Items from earlier rounds were counted when they
                                 // were first ordered.
                                 _saleOrderData.ItemNewList = _saleOrderData.AddItemList;
-                                UpdatesellOffData(_saleOrderData, trans);
+                                if (!UpdatesellOffData(_saleOrderData, trans)) throw new Exception("更新日清数据失败");
                             }
                         }
 
@@ -104,6 +104,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                                     {
                                         trans.Rollback();
                                         dr.ErrMessage = "error from SaleDao.SaveToOfflineNew(),更新桌台状态（暂结）失败";
+                                        return dr;
                                     }
                                 }
                             }
@@ -159,12 +160,18 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                             if (!string.IsNullOrEmpty(resultData.ErrMessage))
                             {
                                 dr.ErrMessage = resultData.ErrMessage;
+                                return dr;
                             }
 
                             //删除移动pos开台订单
                             if (!string.IsNullOrEmpty(_saleOrderData.FlowNo) && _saleOrderData.FlowNo.Contains("MP"))
                             {
-                                DeleteMobilePosOrder(_saleOrderData.TenantId, _saleOrderData.FlowNo, trans);
+                                var mobileResult = DeleteMobilePosOrder(_saleOrderData.TenantId, _saleOrderData.FlowNo, trans);
+                                if (!string.IsNullOrEmpty(mobileResult.ErrMessage))
+                                {
+                                    dr.ErrMessage = mobileResult.ErrMessage;
+                                    return dr;
+                                }
                             }
 
                             //删除flowNo异常会员支付订单数据
@@ -196,7 +203,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
 
                     catch (Exception e)
                     {
-                        trans?.Rollback();
+                        if (dr.Data == null) trans?.Rollback();
                         dr.ErrMessage = "error from SaleOrderDao.SaveToOfflineNew()"+e.Message;
                     }
                     finally
@@ -240,11 +247,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                         if (_saleOrderData.FromType == OrderFromType.OFFLINE_SELLOFF && _saleOrderData.SaleType == OrderType.SALE)
                         {
                             _saleOrderData.ItemNewList = _saleOrderData.ItemList;
-                            UpdatesellOffData(_saleOrderData, trans);
+                            if (!UpdatesellOffData(_saleOrderData, trans)) throw new Exception("更新日清数据失败");
                         }
                         else if (_saleOrderData.FromType == OrderFromType.Desk && _saleOrderData.ItemNewList != null && _saleOrderData.ItemNewList.Count > 0) //处理割台 
                         {
-                            UpdatesellOffData(_saleOrderData, trans);
+                            if (!UpdatesellOffData(_saleOrderData, trans)) throw new Exception("更新日清数据失败");
                         }
 
                         OfflineOrderDao offlineDao = new OfflineOrderDao();
@@ -291,6 +298,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                         if (!string.IsNullOrEmpty(resultData.ErrMessage))
                         {
                             dr.ErrMessage = resultData.ErrMessage;
+                            return dr;
                         }
 
                         //删除flowNo异常会员支付订单数据
@@ -315,7 +323,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
 
                     catch (Exception ex)
                     {
-                        trans?.Rollback();
+                        if (dr.Data == null) trans?.Rollback();
                         // The message names SaveToOfflineNew even though it comes from the
                         // fast-food path.
                         dr.ErrMessage = "error from SaleOrderDao.SaveToOfflineNew()" + ex.Message;
