@@ -32,6 +32,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                 //启动事务
                 using (NpgsqlTransaction _trans = _conn.BeginTransaction())
                 {
+                    bool _committed = false;
                     try
                     {
                         OfflineOrderDao _offline = new OfflineOrderDao(); //线下单
@@ -62,6 +63,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                             if (!string.IsNullOrWhiteSpace(_delRes.ErrMessage))
                             {
                                 _sqlResult.ErrMessage = _delRes.ErrMessage;
+                                return _sqlResult;
                             }
                             //2020-06-09 解决享吃桌边点单撤销订单后桌台状态无法转成空闲的问题 e----
 
@@ -105,6 +107,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                         }
 
                         _trans.Commit();
+                        _committed = true;
                         _sqlResult.Data = _saleOrderData;
 
                         #region 2019-11-26 商米PAD端暂结订单->退款操作时需要把对应的暂结订单变成'已结算'状态 s----
@@ -119,7 +122,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                     }
                     catch (Exception ex)
                     {
-                        if (_trans != null)
+                        if (_trans != null && !_committed)
                         {
                             _trans.Rollback();
                         }
@@ -285,7 +288,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
             if (!string.IsNullOrWhiteSpace(_saleOrderQuery.CardNoDate))
             {
                 _sqlFilterData.Parameters.Add(new NpgsqlParameter("@cardNoDate", _saleOrderQuery.CardNoDate));
-                _filterBuilder.Append(" and to_char(a.BillDate, 'yyyy-mm-dd hh:mm:ss') > @cardNoDate ");
+                _filterBuilder.Append(" and to_char(a.BillDate, 'yyyy-mm-dd hh24:mi:ss') > @cardNoDate ");
             }
 
             //当日流水统计提取的时间点
