@@ -146,9 +146,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Setting
                 {
                     try
                     {
-                        // The list itself is joined into the filter text, so the clause is built
-                        // from each element's ToString() output rather than from its Id.
-                        string strSerialNo = string.Format("Id = {0} ", string.Join(",", _backupSysParmsDatas));
+                        // The Ids of the listed records are joined into an "in" filter.
+                        string strSerialNo = string.Format("Id in ({0}) ", string.Join(",", _backupSysParmsDatas.ConvertAll(x => x.Id.ToString()).ToArray()));
                         ComEntityBase.Delete("BackupSysParms", strSerialNo, trans);
                         trans.Commit();
                         ret.Data = _backupSysParmsDatas;
