@@ -106,7 +106,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Setting
                 #endregion
 
                 #region 执行查询
-                DataRow dr = Microsoft.Common.ComEntitySQL.Select(_sql.SQL, _sql.Parameters, conn).Row;
+                DataRow dr = Microsoft.Common.ComEntityNpgsql.Select(_sql.SQL, _sql.Parameters, conn).Row;
                 //转为实体
                 mResult.Data = Table.ConvertRowToData<KitPrintSchemesData>(dr, m_kitchenPrintSchemesMapping, null, collapseConfig);
                 #endregion
@@ -570,7 +570,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Setting
             else
             {
                 Table.SetValue(dr, "LastOperId", SysEnvironment.LoginData.OperatorData.UserId);
-                Table.SetValue(dr, "LastOperDate ", DateTime.Now.ToString());
+                Table.SetValue(dr, "LastOperDate", DateTime.Now.ToString());
             }
             Table.SetValue(dr, "Revision", 0);
             Table.SetValue(dr, "realid", _data.RealId);
@@ -583,7 +583,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Setting
             query.TenantId = SysEnvironment.LoginData.OperatorData.TenantId;
             query.BranchId = SysEnvironment.LoginData.OperatorData.BranchId;
             query.KitPrintSchemeNo = item.KitPrintSchemeNo;
-            var result = SelectById(query).Data;
+            var selectResult = SelectById(query);
+            if (!string.IsNullOrEmpty(selectResult.ErrMessage))
+            {
+                throw new Exception(selectResult.ErrMessage);
+            }
+            var result = selectResult.Data;
             if (result == null)
             {
                 return item;
