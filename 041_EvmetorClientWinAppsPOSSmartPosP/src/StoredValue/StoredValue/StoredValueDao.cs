@@ -308,7 +308,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.StoredValue.StoredValu
         /// <returns></returns>
         public SQLResult<StoredValueData> Insert(StoredValueData _storedValueData)
         {
-            string _tableName = "StoredValues";
+            string _tableName = "SavingFlows";
 
             SQLResult<StoredValueData> _result = new SQLResult<StoredValueData>();
             using (NpgsqlConnection _conn = SysConnection.GetNpgsqlConnectionSql())
