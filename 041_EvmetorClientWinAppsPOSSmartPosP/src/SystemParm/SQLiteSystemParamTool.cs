@@ -117,12 +117,16 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.SystemParm
         public static bool SetValue(string _keyId, string _value, long _tenantId = -1)
         {
             SQLiteSystemParmDao _dao = new SQLiteSystemParmDao();
-            // The lookup may fall back to tenant 0. In that case _data.TenantId is 0, and the
-            // update below writes to the tenant-0 row, not the requested tenant.
+            // The lookup may fall back to tenant 0. A fallback row belongs to another tenant, so
+            // it is not updated here and a row for the requested tenant is created instead.
             SystemParmData _data = GetValue(_keyId, _tenantId);
+            if (_data != null && _data.TenantId != (int)(_tenantId < 0 ? SysEnvironment.LoginData.OperatorData.TenantId : _tenantId))
+            {
+                _data = null;
+            }
             if (_data == null)
             {
-                // No row was found for the tenant or for tenant 0, so a new row is created under
+                // No row was found for the requested tenant, so a new row is created under
                 // the requested or current tenant.
                 _data = new SystemParmData();
                 _data.KeyId = _keyId;
