@@ -83,11 +83,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.SystemParm
                 List<SystemParmData> _listSystemParmData = Table.ConvertTableToList<SystemParmData>(ComEntitySQL.Select(_sqlStatementData.SQL, _sqlStatementData.Parameters, _conn).Table, m_sysParamsMapping, null);
                 foreach (SystemParmData _systemParmData in _listSystemParmData)
                 {
-                    // The first row for a key wins, and later duplicates, for example rows for
-                    // other client IPs, are ignored.
+                    // A row for this terminal's client IP takes precedence over the shared row
+                    // for the same key.
                     if (!_sqlResult.Data.ContainsKey(_systemParmData.KeyId))
                     {
                         _sqlResult.Data.Add(_systemParmData.KeyId, _systemParmData.KeyValue);
+                    }
+                    else if (!string.IsNullOrEmpty(_systemParmData.ClientIP))
+                    {
+                        _sqlResult.Data[_systemParmData.KeyId] = _systemParmData.KeyValue;
                     }
                 }
             }
