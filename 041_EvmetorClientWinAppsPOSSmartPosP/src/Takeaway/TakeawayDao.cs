@@ -218,14 +218,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Takeaway
             if (!string.IsNullOrEmpty(_takeawayItemQuery.EitemName))
             {
                 filterData.Parameters.Add(new NpgsqlParameter("@eitemName", _takeawayItemQuery.EitemName));
-                // These two conditions use != and exclude the given name and item id rather than
-                // matching them.
-                wb.Append(" and a.EitemName != @eitemName");
+                wb.Append(" and a.EitemName = @eitemName");
             }
             if (_takeawayItemQuery.ItemId > 0)
             {
                 filterData.Parameters.Add(new NpgsqlParameter("@itemId", _takeawayItemQuery.ItemId));
-                wb.Append(" and a.ItemId != @itemId");
+                wb.Append(" and a.ItemId = @itemId");
             }
             if (_takeawayItemQuery.Type != 0)
             {
