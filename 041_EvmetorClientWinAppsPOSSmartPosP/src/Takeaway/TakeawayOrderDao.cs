@@ -148,7 +148,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Takeaway
             }
             catch (Exception _exc)
             {
-                if (_trans != null)
+                if (_trans != null && _transFlag)
                 {
                     _trans.Rollback();
                 }
@@ -380,8 +380,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Takeaway
                                                    where TenantId = @tenantId and BranchId = @branchId and OrderId = @orderId";
                             if (_takeawayOrder.orderDriverList?.Count > 0)
                             {
-                                _params.Add(new NpgsqlParameter("@orderDrivers", _takeawayOrder.orderDrivers));
-                                _sql = $@"update TakeawayOrders set  orderDrivers =@orderDrivers,DriverStatus = @driverStatus, OrderStatus=100, DeliverySysType = @deliverySysType, DeliverySysName = @deliverySysName, DeliveryOrderNo = @deliveryOrderNo
+                                _sql = $@"update TakeawayOrders set lastoperdate=now(), orderDrivers =@orderDrivers,DriverStatus = @driverStatus, OrderStatus=100, DeliverySysType = @deliverySysType, DeliverySysName = @deliverySysName, DeliveryOrderNo = @deliveryOrderNo
                                                    where TenantId = @tenantId and BranchId = @branchId and OrderId = @orderId";
                             }
                         }
@@ -883,8 +882,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Takeaway
                 return;
             }
 
+            string _prevAction = _takeawayOrderQuery.Action;
             _takeawayOrderQuery.Action = "attach_payitem";
             SQLStatementData _SQLData = GetSQL(_takeawayOrderQuery,_conn);
+            _takeawayOrderQuery.Action = _prevAction;
             GLog.Instance.WriteLog($"TakeawayOrderDao.AttachPaySQL->1:[{_SQLData.SQL}]", GLogEnum.DataAccess);
             DataTable _table = ComEntityBase.Select(_SQLData.SQL, _SQLData.Parameters, _conn).Table;
             List<TakeawayOrderPayDetail> _chList = Table.ConvertTableToList<TakeawayOrderPayDetail>(_table, m_orderPayitemMapping);
@@ -910,8 +911,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Takeaway
                 return;
             }
 
+            string _prevAction = _takeawayOrderQuery.Action;
             _takeawayOrderQuery.Action = "attach_saleitem";
             SQLStatementData _SQLData = GetSQL(_takeawayOrderQuery,_conn);
+            _takeawayOrderQuery.Action = _prevAction;
             GLog.Instance.WriteLog($"TakeawayOrderDao.AttachSaleItemSQL->1:[{_SQLData.SQL}]", GLogEnum.DataAccess);
             DataTable _table = ComEntityBase.Select(_SQLData.SQL, _SQLData.Parameters, _conn).Table;
             List<TakeawayOrderSaleItem> _chList = Table.ConvertTableToList<TakeawayOrderSaleItem>(_table, m_orderSaleitemMapping);
