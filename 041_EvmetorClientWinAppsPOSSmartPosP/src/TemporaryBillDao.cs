@@ -61,6 +61,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL
             {
                 using (NpgsqlTransaction trans = connect.BeginTransaction())
                 {
+                    bool committed = false;
                     try
                     {
                         // External POS sales take their full item list as the new items before
@@ -86,6 +87,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL
                         {
                             trans.Rollback();
                             ret.ErrMessage = "error from MemberDao.SaveToTemporaryBill(),更新billinfo暂结失败";
+                            return ret;
                         }
                         if (_saleOrderData.DeskData != null && _saleOrderData.DeskData.DeskId > 0)
                         {
@@ -93,6 +95,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL
                             {
                                 trans.Rollback();
                                 ret.ErrMessage = "error from MemberDao.SaveToTemporaryBill(),更新桌台状态（暂结）失败";
+                                return ret;
                             }
                         }
 
@@ -120,13 +123,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL
                         // passed in (orderNo), not by the order's own OrderNo.
                         saleOrderDao.DeleteMemberPayFlowAbnormal(_saleOrderData.TenantId, orderNo, trans);
                         trans.Commit();
+                        committed = true;
 
                         ret.Data = _saleOrderData;
 
                         if (_saleOrderData.SaleType == OrderType.SALE)
                         {
                             //同步POS数据到智能终端.
-                            if (PCDataSyncDao.SyncAction != null)
+                            if (PCDataSyncDao.SyncAction != null && !string.IsNullOrEmpty(_saleOrderData.SourceNos))
                             {
                                 // SourceNos holds quoted, comma-separated bill numbers. Quotes are
                                 // stripped and each number is synced on its own with desk 0. For
@@ -142,6 +146,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL
                     }
                     catch (Exception _err)
                     {
+                        if (committed)
+                        {
+                            GLog.Instance.WriteLog("error from MemberDao.SaveToTemporaryBill()" + _err.ToString(), GLogEnum.ERROR);
+                            return ret;
+                        }
                         if (trans != null)
                         {
                             trans.Rollback();
@@ -185,6 +194,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL
                         {
                             trans.Rollback();
                             ret.ErrMessage = "error from MemberDao.RefundTemporaryOrder(),更新billinfo暂结失败";
+                            return ret;
                         }
                         
                         // When isUpdateForFree is set, the desk is freed without checking DeskId
@@ -195,6 +205,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL
                             {
                                 trans.Rollback();
                                 ret.ErrMessage = "error from MemberDao.SaveToTemporaryBill(),保存退单暂结订单信息_更新桌台状态（空闲）失败";
+                                return ret;
                             }
                         }
                         else if (_saleOrderData.DeskData != null && _saleOrderData.DeskData.DeskId > 0)
@@ -203,6 +214,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL
                             {
                                 trans.Rollback();
                                 ret.ErrMessage = "error from MemberDao.SaveToTemporaryBill(),保存退单暂结订单信息_更新桌台状态（暂结）失败";
+                                return ret;
                             }
                         }
                         // Offset rows are copied from the in-memory PayList into OffPayFlows
@@ -225,7 +237,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL
                         if (_saleOrderData.SaleType == OrderType.SALE)
                         {
                             //同步POS数据到智能终端.
-                            if (PCDataSyncDao.SyncAction != null)
+                            if (PCDataSyncDao.SyncAction != null && !string.IsNullOrEmpty(_saleOrderData.SourceNos))
                             {
                                 // As in SaveToTemporaryBill, each bill in SourceNos is synced
                                 // separately with desk 0, and only after the commit.
@@ -239,6 +251,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL
                     }
                     catch (Exception _err)
                     {
+                        if (ret.Data != null)
+                        {
+                            GLog.Instance.WriteLog("error from MemberDao.RefundTemporaryOrder()" + _err.ToString(), GLogEnum.ERROR);
+                            return ret;
+                        }
                         if (trans != null)
                         {
                             trans.Rollback();
@@ -375,9 +392,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL
             }
             catch (Exception _err)
             {
-                if (_trans != null)
+                if (_trans != null && isLocalTrans)
                 {
-                    // A failure also rolls back a transaction supplied by the caller. The error is
+                    // A caller's transaction is left for the caller to roll back. The error is
                     // returned in ErrMessage rather than thrown.
                     _trans.Rollback();
                 }
