@@ -666,11 +666,9 @@ where ob.TransType = 5 and ob.TenantId = {0} and ob.BranchId = {1} and ob.OperId
             {
                 payoperid = " or sm.payoperid is null or sm.payoperid = 0";
             }
-            // Here the handover clause replaces the 1001 clause instead of being appended to it.
-            // In handover mode, bills with a null payoperid are left out even for 1001.
             if (_transferShiftQuery.IsHandoverTime)
             {
-                payoperid = " or sm.payoperid is not null ";
+                payoperid += " or sm.payoperid is not null ";
             }
             // Flags 1, 3 and 4 are excluded, which leaves payments (0) and change (2). On refund
             // bills, flag-2 rows are turned positive with ABS. Payment methods marked D or Y count
@@ -841,13 +839,17 @@ where ob.TransType = 5 and ob.TenantId = {0} and ob.BranchId = {1} and ob.OperId
             formQuery = $@" select tenantid,branchid,paymentname,sum(saleamt) as saleamt,sum(RealIncomeAmt) as RealIncomeAmt,sum(NoIncomeAmt) as NoIncomeAmt,sum(salecount) as salecount,sum(SavingCount) as SavingCount,sum(savingamt) as savingamt,sum(dinnercashamt + DepositCostAmount) as DinnerCashAmt,sum(MemberCashAmt) as MemberCashAmt from ( {formQuery} ) t where (t.saleamt <>0 or t.savingamt<>0 or t.MemberCashAmt <> 0 or t.DinnerCashAmt<>0 ) group by tenantid,branchid,paymentname ";
             try
             {
-                // This method has no finally block, so the connection is not disposed here.
+                // The connection is disposed in the finally block.
                 DataTable dt = ComEntityNpgsql.Select(formQuery, cn).Table;
                 sqlResult.Data = Table.ConvertTableToList<HandoverData>(dt);
             }
             catch (Exception ex)
             {
                 sqlResult.ErrMessage = "error from HandoverReportDao.PayFlowsSum()" + ex.Message;
+            }
+            finally
+            {
+                cn.Dispose();
             }
             return sqlResult;
         }
@@ -931,7 +933,7 @@ where ob.TransType = 5 and ob.TenantId = {0} and ob.BranchId = {1} and ob.OperId
                         COALESCE(member.SavingSum, 0) AS SavRealOederSum, --充值笔数
                         COALESCE(orders.OrderSum, 0) AS OrderSum, --订单数
                         COALESCE(SUM(sale.PassengerFlow),0) AS PassengerFlow, --客流量
-                        COALESCE((desk.ordersum - desk.tablesum) / desk.tablesum * 100, 0) AS TurnoverRate, --翻台率
+                        COALESCE((desk.ordersum - desk.tablesum) * 100 / desk.tablesum, 0) AS TurnoverRate, --翻台率
                         ROUND(COALESCE(SUM(sale.WipeAMoney),0),2) AS EraseAmount, --抹零金额
                         COALESCE(SUM(sale.WipeOederSum),0) AS EraseOrderSum, --抹零笔数
                         ROUND(COALESCE(SUM(sale.RoundMoney),0),2) AS RoundAmount, --四舍五入金额
@@ -1048,7 +1050,7 @@ where ob.TransType = 5 and ob.TenantId = {0} and ob.BranchId = {1} and ob.OperId
                         AND      sm.BranchId = {32}
                         AND      (sm.payoperid = '{33}' {34} )
                         AND      sm.billdate BETWEEN '{35}' AND '{36}' {37}
-                          group by sm.TenantId,sm.FromType,sm.salemoney) mm group by mm.TenantId
+                          group by sm.TenantId,sm.FromType,sm.salemoney,sm.billno) mm group by mm.TenantId
                           ) e   on a.TenantId=e.TenantId 
                           
                            left join
@@ -1061,7 +1063,7 @@ where ob.TransType = 5 and ob.TenantId = {0} and ob.BranchId = {1} and ob.OperId
                         AND      sm.BranchId = {39}
                         AND      (sm.payoperid = '{40}' {41} )
                         AND      sm.billdate BETWEEN '{42}' AND '{43}' {44}
-                          group by sm.TenantId,sm.FromType,sm.salemoney) mm group by mm.TenantId
+                          group by sm.TenantId,sm.FromType,sm.salemoney,sm.billno) mm group by mm.TenantId
                           ) f   on a.TenantId=f.TenantId 
                           
                           left join
@@ -1417,6 +1419,10 @@ where ob.TransType = 5 and ob.TenantId = {0} and ob.BranchId = {1} and ob.OperId
             {
                 sqlResult.ErrMessage = "error from HandoverReportDao.GetBusinessReport()" + ex.Message;
             }
+            finally
+            {
+                cn.Dispose();
+            }
             return sqlResult;
             #endregion
         }
@@ -1463,6 +1469,10 @@ where ob.TransType = 5 and ob.TenantId = {0} and ob.BranchId = {1} and ob.OperId
             catch (Exception ex)
             {
                 sqlResult.ErrMessage = "error from HandoverReportDao.MemberDepositSum()" + ex.Message;
+            }
+            finally
+            {
+                cn.Dispose();
             }
             return sqlResult;
         }
