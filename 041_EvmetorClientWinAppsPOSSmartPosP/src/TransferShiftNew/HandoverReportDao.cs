@@ -602,7 +602,7 @@ where ob.TransType = 5 and ob.TenantId = {0} and ob.BranchId = {1} and ob.OperId
             }
             if (_transferShiftQuery.IsHandoverTime)
             {
-                vWhere = " or sm.payoperid is not null ";
+                vWhere += " or sm.payoperid is not null ";
             }
 
             var vSql = $@"
@@ -813,6 +813,10 @@ where ob.TransType = 5 and ob.TenantId = {0} and ob.BranchId = {1} and ob.OperId
             {
                 vResult.ErrMessage = "error from HandoverReportDao.PayFlowsSum()" + ex.Message;
             }
+            finally
+            {
+                vCmd.Dispose();
+            }
 
             return vResult;
         }
@@ -886,7 +890,7 @@ where ob.TransType = 5 and ob.TenantId = {0} and ob.BranchId = {1} and ob.OperId
                         COALESCE(member.SavingSum, 0) AS SavRealOederSum, --充值笔数
                         COALESCE(orders.OrderSum, 0) AS OrderSum, --订单数
                         COALESCE(SUM(sale.PassengerFlow),0) AS PassengerFlow, --客流量
-                        COALESCE((desk.ordersum - desk.tablesum) / desk.tablesum * 100, 0) AS TurnoverRate, --翻台率
+                        COALESCE((desk.ordersum - desk.tablesum)::numeric / desk.tablesum * 100, 0) AS TurnoverRate, --翻台率
                         ROUND(COALESCE(SUM(sale.WipeAMoney),0),2) AS EraseAmount, --抹零金额
                         COALESCE(SUM(sale.WipeOederSum),0) AS EraseOrderSum, --抹零笔数
                         ROUND(COALESCE(SUM(sale.RoundMoney),0),2) AS RoundAmount, --四舍五入金额
@@ -998,7 +1002,7 @@ where ob.TransType = 5 and ob.TenantId = {0} and ob.BranchId = {1} and ob.OperId
                         AND      sm.BranchId = {_transferShiftQuery.BranchId}
                         AND      (sm.payoperid = '{_transferShiftQuery.OperId}' {vWhere} )
                         AND      sm.billdate BETWEEN '{_transferShiftQuery.BeginOperDate.ToString("yyyy-MM-dd HH:mm:ss")}' AND '{_transferShiftQuery.EndOperDate.ToString("yyyy-MM-dd HH:mm:ss")}' {vBillNoWhere}
-                          group by sm.TenantId,sm.FromType,sm.salemoney) mm group by mm.TenantId
+                          group by sm.TenantId,sm.FromType,sm.salemoney,sm.billno) mm group by mm.TenantId
                           ) e   on a.TenantId=e.TenantId 
                           
                            left join
@@ -1011,7 +1015,7 @@ where ob.TransType = 5 and ob.TenantId = {0} and ob.BranchId = {1} and ob.OperId
                         AND      sm.BranchId = {_transferShiftQuery.BranchId}
                         AND      (sm.payoperid = '{_transferShiftQuery.OperId}' {vWhere} )
                         AND      sm.billdate BETWEEN '{_transferShiftQuery.BeginOperDate.ToString("yyyy-MM-dd HH:mm:ss")}' AND '{_transferShiftQuery.EndOperDate.ToString("yyyy-MM-dd HH:mm:ss")}' {vBillNoWhere}
-                          group by sm.TenantId,sm.FromType,sm.salemoney) mm group by mm.TenantId
+                          group by sm.TenantId,sm.FromType,sm.salemoney,sm.billno) mm group by mm.TenantId
                           ) f   on a.TenantId=f.TenantId 
                           
                           left join
@@ -1234,6 +1238,10 @@ where ob.TransType = 5 and ob.TenantId = {0} and ob.BranchId = {1} and ob.OperId
             {
                 vResult.ErrMessage = "error from HandoverReportDao.GetBusinessReport()" + ex.Message;
             }
+            finally
+            {
+                vCmd.Dispose();
+            }
 
             return vResult;
         }
@@ -1271,6 +1279,10 @@ where ob.TransType = 5 and ob.TenantId = {0} and ob.BranchId = {1} and ob.OperId
             catch (Exception ex)
             {
                 vResult.ErrMessage = "error from HandoverReportDao.MemberDepositSum()" + ex.Message;
+            }
+            finally
+            {
+                vCmd.Dispose();
             }
 
             return vResult;
@@ -1345,6 +1357,10 @@ where ob.TransType = 5 and ob.TenantId = {0} and ob.BranchId = {1} and ob.OperId
             catch (Exception ex)
             {
                 vResult.ErrMessage = "error from HandoverReportDao.GetChannelStats()" + ex.Message;
+            }
+            finally
+            {
+                vCmd.Dispose();
             }
 
             return vResult;
@@ -1439,6 +1455,10 @@ where ob.TransType = 5 and ob.TenantId = {0} and ob.BranchId = {1} and ob.OperId
             catch (Exception ex)
             {
                 vResult.ErrMessage = "error from HandoverReportDao.GetReturnData()" + ex.Message;
+            }
+            finally
+            {
+                vCmd.Dispose();
             }
 
             return vResult;
