@@ -48,7 +48,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.TransferShiftNew
         BusinessReportData_IncomeAmount as BusinessReportData_IncomeAmount,
         BusinessReportData_OrderSum as BusinessReportData_OrderSum,
         BusinessReportData_SaleAmount as BusinessReportData_SaleAmount,
-        BusinessReportData_ScorePayAmount as BusinessReportData_ScorePayAmount,m_transfershift_businessreportdataMapping
+        BusinessReportData_ScorePayAmount as BusinessReportData_ScorePayAmount,
         BusinessReportData_SavingPayAmount as BusinessReportData_SavingPayAmount,
         BusinessReportData_MemberCashAmt as BusinessReportData_MemberCashAmt,
         BusinessReportData_DepositAmount as BusinessReportData_DepositAmount,
@@ -407,8 +407,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.TransferShiftNew
 
             if (!string.IsNullOrEmpty(transferShiftQuery.Guid))
             {
-                ret.Parameters.Add(new NpgsqlParameter("@payCardNo", transferShiftQuery.Guid));
-                where.Append(" and a.PayCardNo = @payCardNo");
+                ret.Parameters.Add(new NpgsqlParameter("@guid", transferShiftQuery.Guid));
+                where.Append(" and a.GUID = @guid");
             }
 
             if (transferShiftQuery.OperId > 0)
