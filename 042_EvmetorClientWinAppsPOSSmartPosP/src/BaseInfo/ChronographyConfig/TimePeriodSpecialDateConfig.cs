@@ -23,6 +23,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Chronography
     /// <summary>
     /// 特殊日收费
     /// </summary>
+    [Serializable]
     public class TimePeriodSpecialDateCharge
     {
         /// <summary>
