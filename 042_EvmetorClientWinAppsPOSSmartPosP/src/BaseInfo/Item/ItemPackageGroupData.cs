@@ -62,9 +62,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item
             {
                 //根据文字长度得到剩余的文字长度
                 string str = "";
-                // Measures against a screen Graphics in millimetres. The Graphics and Fonts are
-                // not disposed.
-                System.Drawing.Graphics g2 = System.Drawing.Graphics.FromHwnd(IntPtr.Zero);
+                // Measures against a screen Graphics in millimetres.
+                using (System.Drawing.Graphics g2 = System.Drawing.Graphics.FromHwnd(IntPtr.Zero))
+                using (Font font = new Font("微软雅黑", 12, FontStyle.Bold))
+                {
                 g2.PageUnit = System.Drawing.GraphicsUnit.Millimeter;
                 if (this.ChildItems != null && this.ChildItems.Count > 0)
                 {
@@ -75,13 +76,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item
                 {
                     str += string.Format("选{0}个", SelectQty.ToString("0.##"));
                 }
-                System.Drawing.SizeF sizeF1 = g2.MeasureString(Name, new Font("微软雅黑", 12, FontStyle.Bold));
-                System.Drawing.SizeF sizeF = g2.MeasureString(str, new Font("微软雅黑", 12, FontStyle.Bold));
+                System.Drawing.SizeF sizeF1 = g2.MeasureString(Name, font);
+                System.Drawing.SizeF sizeF = g2.MeasureString(str, font);
                 if (sizeF1.Width < sizeF.Width)
                 {
                    return str;
                 }
                 return Name;
+                }
             }
         }
         private string m_isMustSelect;
