@@ -90,14 +90,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.CakeScheduled
         /// </summary>
         public string TakeTime
         {
-            // Throws if BakingOrderDetails is null, because only an empty list falls back to the
-            // current time. It also throws if the first detail has no TakeTime, because Value is
-            // read unconditionally.
+            // Throws if the first detail has no TakeTime, because Value is read unconditionally.
             get
             {
                 // With no detail lines the value is the current time, so it changes on every read.
                 DateTime date=DateTime.Now;
-                if (BakingOrderDetails.Count > 0)
+                if (BakingOrderDetails != null && BakingOrderDetails.Count > 0)
                 {
                     date = BakingOrderDetails[0].TakeTime.Value;
                 }
