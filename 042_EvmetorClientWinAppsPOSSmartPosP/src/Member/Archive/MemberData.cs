@@ -71,9 +71,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive
         private bool m_isNotUsePass;
 
         /// <summary>
-        /// Public backing field for DialogResult. JsonIgnore sits on the property only, so a
-        /// serializer that reads fields would still see this value.
+        /// Public backing field for DialogResult.
         /// </summary>
+        [Newtonsoft.Json.JsonIgnore()]
         public int m_dialogResult;
 
         /// <summary>
