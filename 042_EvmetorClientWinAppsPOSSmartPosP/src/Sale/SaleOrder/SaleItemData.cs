@@ -301,7 +301,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder {
         {
             get
             {
-                if (this.ItemData == null || !string.IsNullOrEmpty(this.ItemData.ItemCode))
+                if (this.ItemData == null || string.IsNullOrEmpty(this.ItemData.ItemCode))
                 {
                     return m_itemCode;
                 }
@@ -1524,10 +1524,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder {
                     m_progressState = SaleItemProgressStatus.WaitPrint;
                 }
                 // A line whose quantity has dropped to 0 after earlier sales (ReturnSaleQty > 0)
-                // is reported, and stored, as returned.
+                // is reported, and stored, as returned unless it is already return-printed.
                 if (SaleQuantity == 0 && ReturnSaleQty > 0)
                 {
-                    if (m_progressState != SaleItemProgressStatus.ReturnPrinted || m_progressState != SaleItemProgressStatus.Return)
+                    if (m_progressState != SaleItemProgressStatus.ReturnPrinted && m_progressState != SaleItemProgressStatus.Return)
                     {
                         m_progressState = SaleItemProgressStatus.Return;
                     }
