@@ -491,9 +491,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder
                                 var test = depositpayList.Where(x => !string.IsNullOrEmpty(x.PayCardNo)).ToList();
                                 // A carded deposit is kept only when its index in this carded list
                                 // equals the index of the first entry with the same PayCardNo in
-                                // depositpayList. Later repeats of a card number are therefore
+                                // the carded list. Later repeats of a card number are therefore
                                 // removed.
-                                test = test.Where((x, i) => depositpayList.FindIndex(s => s.PayCardNo == x.PayCardNo) == i).ToList();
+                                test = test.Where((x, i) => test.FindIndex(s => s.PayCardNo == x.PayCardNo) == i).ToList();
                                 // Positive deposits without a card number are all kept, and the
                                 // kept carded ones are appended after them.
                                 depositpayList = depositpayList.Where(x => string.IsNullOrEmpty(x.PayCardNo)).ToList();
@@ -575,7 +575,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder
                             if (depositpayList.Any(c => !string.IsNullOrWhiteSpace(c.PayCardNo)))
                             {
                                 var test = depositpayList.Where(x => !string.IsNullOrEmpty(x.PayCardNo)).ToList();
-                                test = test.Where((x, i) => depositpayList.FindIndex(s => s.PayCardNo == x.PayCardNo) == i).ToList();
+                                test = test.Where((x, i) => test.FindIndex(s => s.PayCardNo == x.PayCardNo) == i).ToList();
                                 depositpayList = depositpayList.Where(x => string.IsNullOrEmpty(x.PayCardNo)).ToList();
                                 depositpayList.AddRange(test);
                                 this.PayList = new List<PayItemData>();
@@ -790,6 +790,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder
                         // Lines without ItemData never count here for category or option. This sum
                         // uses SaleRealAmount, while the allowed sums use OriginalRealAmount. So
                         // allowed plus not-allowed need not equal any original total.
+                        bool counted = false;
                         if (saleItem.ItemData != null)
                         {
                             if (saleItem.ItemData.CategoryId == 0
@@ -797,15 +798,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder
                             && ("N".Equals(saleItem.ItemData.DefaultOptionData.IsAllowDiscount) || "0".Equals(saleItem.ItemData.DefaultOptionData.IsAllowDiscount))))
                             {
                                 value = value + saleItem.SaleRealAmount;
+                                counted = true;
                             }
                         }
-                        // Gift-type lines are added whether or not the category check above also
-                        // matched.
-                        if (saleItem.ActionType == SeleItemActionType.GIFT
+                        if (!counted
+                            && (saleItem.ActionType == SeleItemActionType.GIFT
                             || saleItem.DiscountType == DiscountType.PosPresent
                             || saleItem.DiscountReason == DiscountReason.Reward
                             || saleItem.DiscountType == DiscountType.FullCapacity
-                            || saleItem.DiscountType == DiscountType.FullReductionGift)
+                            || saleItem.DiscountType == DiscountType.FullReductionGift))
                         {
                             value = value + saleItem.SaleRealAmount;
                         }
@@ -826,6 +827,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder
                     if (saleItem.ProgressState != SaleItemProgressStatus.Return
                         && saleItem.ProgressState != SaleItemProgressStatus.ReturnPrinted)
                     {
+                        bool counted = false;
                         if (saleItem.ItemData != null)
                         {
                             // Only "N" marks a spec as not discountable, which mirrors
@@ -836,12 +838,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder
                             && ("N".Equals(saleItem.ItemData.DefaultOptionData.IsAllowDiscount))))
                             {
                                 value = value + saleItem.SpecAmount;
+                                counted = true;
                             }
                         }
 
-                        if (saleItem.ActionType == SeleItemActionType.GIFT
+                        if (!counted
+                            && (saleItem.ActionType == SeleItemActionType.GIFT
                             || saleItem.DiscountType == DiscountType.PosPresent
-                            || saleItem.DiscountReason == DiscountReason.Reward)
+                            || saleItem.DiscountReason == DiscountReason.Reward))
                         {
                             value = value + saleItem.SpecAmount;
                         }
