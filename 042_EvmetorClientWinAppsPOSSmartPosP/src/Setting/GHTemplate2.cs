@@ -43,10 +43,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting
         public override void SetParamsValue(string branchName, string branchPhone, SaleOrderData order, SaleItemData item, string custom
             , int current, int total, Image image)
         {
-            // On a BillDate parse failure, TryParse leaves DateTime.MinValue, not the current
-            // time.
             var bizDate = DateTime.Now;
-            DateTime.TryParse(order.BillDate, out bizDate);
+            if (!DateTime.TryParse(order.BillDate, out bizDate)) bizDate = DateTime.Now;
             string spec = item.AttachPropertyItemList.FirstOrDefault(x => x.PropertyCode == "spec")?.PropertyItemName ?? string.Empty;//规格
             var date = bizDate.ToString("yy-MM-dd HH:mm");
             // current is zero-based, so the first of three cups prints "1/3".
