@@ -164,10 +164,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting
         public override void SetParamsValue(string branchName, string branchPhone, SaleOrderData order, SaleItemData item, string custom
             , int current, int total, Image image)
         {
-            // If CreateTime does not parse, TryParse sets bizDate to DateTime.MinValue, not to the
-            // current time assigned here, so the manufacture date then prints as 0001-01-01.
             var bizDate = DateTime.Now;
-            DateTime.TryParse(item.CreateTime, out bizDate);
+            if (!DateTime.TryParse(item.CreateTime, out bizDate)) bizDate = DateTime.Now;
             var _branchName = branchName ?? string.Empty;
 
             string itemSpec = item.AttachPropertyItemList.FirstOrDefault(x => x.PropertyCode == "spec")?.PropertyItemName ?? string.Empty;
@@ -193,9 +191,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting
             var _description = (item.Memo.Equals("Premium") || item.Memo.Equals("PremiumItem")) ? "" : item.Memo;
             if (string.IsNullOrEmpty(_description))
             {
-                // The null-conditional covers only the first access. When order is null,
-                // order.Memo still throws.
-                _description = order?.BakingBookOrder?.Memo ?? order.Memo ?? "";
+                _description = order?.BakingBookOrder?.Memo ?? order?.Memo ?? "";
             }
             var _custom1 = "";
             var _custom2 = "";
