@@ -178,12 +178,18 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.PrintTicket;
         {
             return new PrintBlockData()
             {
+                Name = m_name,
                 Text = m_text,
                 Font = m_font,
                 FontBold = m_fontbold,
                 BlockWidth = m_blockwidth,
                 Brush = m_brush,
-                Selected = m_selected
+                Selected = m_selected,
+                NewLine = m_newLine,
+                IsImage = m_isimaged,
+                Image = Image,
+                ImageWidthRate = m_imageWidthRate,
+                ImageHeightRate = m_imageHeightRate
             };
         }
 
@@ -432,7 +438,8 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.PrintTicket;
                 TopMargin = m_topMargin,
                 LeftMargin = m_leftMargin,
                 RealHeight=m_realhight,
-                RealWidth=m_realwidth
+                RealWidth=m_realwidth,
+                ByteSize = m_byteSize
             };
         }
 
@@ -662,7 +669,10 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.PrintTicket;
                 FontBold = m_fontbold,
                 BlockWidth = m_blockwidth,
                 Brush = m_brush,
-                Selected = m_selected
+                Selected = m_selected,
+                NewLine = m_newLine,
+                IsImage = m_isimaged,
+                Image = Image
             };
         }
 
