@@ -31,5 +31,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway.Candao
             get { return m_preferential; }
             set { m_preferential = value; }
         }
+        /// <summary>
+        /// 优惠信息（与 referential 共用同一字段，按服务端返回的键名绑定）
+        /// </summary>
+        public List<CandaoPreferentialList> preferential
+        {
+            get { return m_preferential; }
+            set { m_preferential = value; }
+        }
     }
 }
