@@ -968,7 +968,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway
         /// <summary>
         /// 申请客服介入，用户等待客服介入
         /// </summary>
-        UserRequestArbitratet = 6,
+        UserRequestArbitratet = 7,
         /// <summary>
         /// 商家超时自动同意退款
         /// </summary>
@@ -979,7 +979,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway
     }
 
     /// <summary>
-    /// Values 0 to 6 and 10 carry the same numbers as in TakeawayCandaoOrderRefundStatus. Values 11
+    /// Values 0 to 7 and 10 carry the same numbers as in TakeawayCandaoOrderRefundStatus. Values 11
     /// to 14 exist only here.
     /// </summary>
     public enum TakeawayOrderRefundStatus
