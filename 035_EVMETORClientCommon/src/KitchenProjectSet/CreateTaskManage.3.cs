@@ -541,8 +541,9 @@ namespace EVMETOR.Client.Common.KitchenProjectSet
                     for (int i_1 = 1; i_1 < cpNum + 1; i_1++)
                     {
                         // Copy numbering finds the placeholder "第N份" on the first copy and the
-                        // previous copy's label on later copies, then rewrites it in place; each
-                        // copy is copied out at once, so it keeps its own number.
+                        // previous copy's label on later copies, then replaces it with a new object,
+                        // so the shared header keeps "第N份" for the next table; each copy is copied
+                        // out at once, so it keeps its own number.
                         if (mcount)
                         {
                             string printnumstr = "第N份";
@@ -557,7 +558,7 @@ namespace EVMETOR.Client.Common.KitchenProjectSet
 
                             if (index != -1)
                             {
-                                userOrder_new[index].Command = "[第" + i_1.ToString() + "份]";
+                                userOrder_new[index] = new PirntCommands() { Command = "[第" + i_1.ToString() + "份]", CommandDesc = info.CommandDesc, IsContent = info.IsContent, CommandStyle = info.CommandStyle };
                             }
                         }
                         foreach (var item in userOrder_new)
