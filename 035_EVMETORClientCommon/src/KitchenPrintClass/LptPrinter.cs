@@ -120,9 +120,8 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
 
                             #region 条码转为Gbk编码  汉字传参出现乱码
 
-                            // Unlike the network printer, the barcode text is not trimmed and is
-                            // not checked for null before encoding.
-                            byte[] encbytes1 = Encoding.Default.GetBytes(item.Command);
+                            // Unlike the network printer, the barcode text is not trimmed.
+                            byte[] encbytes1 = Encoding.Default.GetBytes(item.Command ?? "");
                             char[] asd1 = Encoding.GetEncoding("GB18030").GetChars(encbytes1);
                             var gb18030 = Encoding.GetEncoding("GB18030").GetBytes(asd1);
                             byteArr.AddRange(gb18030);
@@ -136,7 +135,7 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
 
                             #region 特殊字符 汉字打印乱码
 
-                            byte[] encbytes = Encoding.Default.GetBytes(item.Command);
+                            byte[] encbytes = Encoding.Default.GetBytes(item.Command ?? "");
                             char[] asd = Encoding.GetEncoding("GB18030").GetChars(encbytes);
                             var hanzi = Encoding.GetEncoding("GB18030").GetBytes(asd);
                             byteArr.AddRange(hanzi);
