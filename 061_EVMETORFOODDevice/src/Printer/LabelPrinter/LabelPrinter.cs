@@ -25,7 +25,7 @@ namespace EVMETOR.FOOD.Device.Printer.LabelPrinter
         [DllImport("bpladll.dll")]
         protected static extern int BPLA_OpenCom(
             String comname,
-            long baudrate,
+            int baudrate,
             int handshake);
         [DllImport("bpladll.dll")]
         protected static extern int BPLA_OpenComEx(
@@ -119,7 +119,7 @@ namespace EVMETOR.FOOD.Device.Printer.LabelPrinter
         [DllImport("WINPPLA.dll")]
         protected extern static long A_ClosePrn();
         [DllImport("WINPPLA.dll")]
-        protected extern static long A_Prn_Text(Int64 startx, Int64 starty, Int64 ori, Int64 font, Int64 ztype, Int64 hor_factor, Int64 ver_factor, Int64 mode, Int64 numeric, string sdata);
+        protected extern static long A_Prn_Text(int startx, int starty, int ori, int font, int ztype, int hor_factor, int ver_factor, int mode, int numeric, string sdata);
         [DllImport("WINPPLA.dll")]
         protected extern static long A_Prn_Text_Chinese(Int32 startx, Int32 starty, Int32 fonttype, string id_name, string data, Int64 mem_mode);
         [DllImport("WINPPLA.dll")]
