@@ -35,5 +35,23 @@ namespace Enterprise.Tests.Middleware
             Assert.Contains(lines, l => l.Contains("会员卡号:138****5678"));
             Assert.Contains(lines, l => l.Contains("会员:张**"));
         }
+
+        // With member savings shown, a paid bill's receipt made without its order still prints
+        // the member.
+        [Fact]
+        public void MemberPrintsWithoutOrderWhenSavingsShown()
+        {
+            var setting = new BillSettingModel { DelTelNo = "4", ShowMemberYH = true };
+            var checkout = new CheckoutMasterModel
+            {
+                VipMember = new VipMemberModel { Memberno = "13812345678", Member = "张三丰" },
+                Details = new List<CheckoutDetailModel>()
+            };
+
+            var lines = new PrintPaper(new EVMETOR.Hardware.Printer.PosPrint(), setting).PrintOrderDishDetail(null, checkout, new List<OrderDishModel>(), new PrintFooterModel())
+                .Select(p => p.PrtSrt).ToList();
+
+            Assert.Contains(lines, l => l.Contains("会员卡号:138****5678"));
+        }
     }
 }
