@@ -45,6 +45,7 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver.Channel
             if (!result.AsyncWaitHandle.WaitOne(5000))
             {
                 // Thrown when the connection has not completed within 5000 ms.
+                _soc.Close();
                 throw new Exception("连接网络端口超时");
             }
             _soc.EndConnect(result);
