@@ -22,6 +22,7 @@ namespace MellaFen.Client.PrintDriver.Channel
             var isConnected=result.AsyncWaitHandle.WaitOne(2000);
             if(!isConnected)
             {
+                _soc.Close();
                 throw new Exception("打印失败，连接网络端口超时");
             }
             _soc.EndConnect(result);
