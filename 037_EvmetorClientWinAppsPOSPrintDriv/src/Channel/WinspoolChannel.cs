@@ -60,10 +60,15 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver.Channel
         /// </summary>
         public void Close()
         {                        
-            // The printer is closed even if ending the page or the document fails.
-            PrinterHelper.EndPagePrinter(_hPrinter);
-            PrinterHelper.EndDocPrinter(_hPrinter);
+            // The printer is closed even if ending the page or the document fails; the failure
+            // is then thrown.
+            bool ended = PrinterHelper.EndPagePrinter(_hPrinter);
+            ended &= PrinterHelper.EndDocPrinter(_hPrinter);
             PrinterHelper.ClosePrinter(_hPrinter);                           
+            if (!ended)
+            {
+                throw new Exception("结束打印失败");
+            }
         }
 
         /// <summary>
