@@ -14,10 +14,14 @@ namespace MellaFen.Client.PrintDriver.Channel
         public void Close()
         {
             // Page, document and printer are ended in reverse order of Open; the printer is
-            // closed even if ending the page or document fails.
-            PrinterHelper.EndPagePrinter(_hPrinter);
-            PrinterHelper.EndDocPrinter(_hPrinter);
+            // closed even if ending the page or document fails, and the failure is then thrown.
+            bool ended = PrinterHelper.EndPagePrinter(_hPrinter);
+            ended &= PrinterHelper.EndDocPrinter(_hPrinter);
             PrinterHelper.ClosePrinter(_hPrinter);
+            if (!ended)
+            {
+                throw new Exception("结束打印失败");
+            }
         }
 
         
