@@ -144,7 +144,8 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver.Channel
                     // pixels.
                     int pageWidth = (int)(g.DpiX / 100 * e.PageSettings.PrintableArea.Width - leftMargin);
 
-                    float linesPerTop = topMargin;
+                    // Text starts below any image drawn before it.
+                    float linesPerTop = imageTop > e.MarginBounds.Y + 5 ? imageTop : topMargin;
                     foreach (PrintOutContentLable label in m_listPrint)
                     {
                         string laText = label.Text;
@@ -177,6 +178,7 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver.Channel
                             linesPerTop += sizeF.Height;
                         }while (laLens != 0);
                     }
+                    imageTop = Math.Max(imageTop, linesPerTop);
                 }
             }
         }
