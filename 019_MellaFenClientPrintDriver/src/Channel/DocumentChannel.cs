@@ -126,7 +126,8 @@ namespace MellaFen.Client.PrintDriver.Channel
                     float curTY = g.DpiX / 25.4f * TopMargin;
                     int MAXWidth = (int)(g.DpiX / 100.0f * e.PageSettings.PrintableArea.Width - curLX);
                     float CharWidth = g.DpiY / 100.0f;
-                    float curPos = curTY;
+                    // Text starts below any image drawn before it.
+                    float curPos = h > e.MarginBounds.Y + 5 ? h : curTY;
                     foreach (PrintOutContentLable content in printContent)
                     {
                         string tempReaman = content.Text;
@@ -157,6 +158,7 @@ namespace MellaFen.Client.PrintDriver.Channel
                             } while (charLength != 0);
                         }
                     }
+                    h = Math.Max(h, curPos);
                 }
 
             }
