@@ -132,8 +132,14 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver.Driver
             // The cash drawer opens on its own connection. The channel is always closed
             // afterwards, even if it was open before this call.
             _printChannel.Open(_InitParam);
-            this.channelWrite(_printCmdParam.OpenCashBoxCmd);
-            _printChannel.Close();
+            try
+            {
+                this.channelWrite(_printCmdParam.OpenCashBoxCmd);
+            }
+            finally
+            {
+                _printChannel.Close();
+            }
         }
         /// <summary>
         /// 打开ASB自动状态反传功能
@@ -892,9 +898,9 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver.Driver
             });
             // The raw channel is closed while the document print runs and reopened afterwards, so
             // later text commands still have an open channel.
-            this._printChannel.Close();
+            this._printChannel?.Close();
             new Evmetor.Client.WinApps.POS.PrintDriver.Channel.DocumentChannel().PrintOut(this._InitParam.PrinterName, lableList, "");
-            this._printChannel.Open(this._InitParam);
+            this._printChannel?.Open(this._InitParam);
         }
         #endregion
 
@@ -1007,9 +1013,9 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver.Driver
             });
             // The raw channel is closed around the document print and reopened afterwards for
             // later commands.
-            this._printChannel.Close();
+            this._printChannel?.Close();
             new Evmetor.Client.WinApps.POS.PrintDriver.Channel.DocumentChannel().PrintOut(this._InitParam.PrinterName, lableList, "");
-            this._printChannel.Open(this._InitParam);
+            this._printChannel?.Open(this._InitParam);
         }
         #endregion
     }
