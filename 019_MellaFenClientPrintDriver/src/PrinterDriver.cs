@@ -337,9 +337,14 @@ namespace MellaFen.Client.PrintDriver
             // if OpenPrinter had opened it.
             _printChannel.Open(_InitParam);
 
-            _printChannel.Write(_printCmdParam.OpenCashBoxCmd);
-
-            _printChannel.Close();
+            try
+            {
+                _printChannel.Write(_printCmdParam.OpenCashBoxCmd);
+            }
+            finally
+            {
+                _printChannel.Close();
+            }
         }
         /// <summary>
         /// 文本布局
