@@ -117,9 +117,10 @@ namespace MellaFen.Client.PrintDriver.Channel
 
             int ByteWrite = 0;
             OVERLAPPED newOverlapped = new OVERLAPPED();
-            // The return value and byte count are not checked, so a failed write is not reported
-            // to the caller.
-            WriteFile(m_lpt, byteData, byteData.Length, ref ByteWrite, ref newOverlapped);
+            if (!WriteFile(m_lpt, byteData, byteData.Length, ref ByteWrite, ref newOverlapped))
+            {
+                throw new ApplicationException("向端口写入数据失败！");
+            }
         }
         private int m_lpt = INVALID_HANDLE_VALUE; //并口句柄
 
