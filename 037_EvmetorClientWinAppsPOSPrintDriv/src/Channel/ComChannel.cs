@@ -236,9 +236,11 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver.Channel
             OVERLAPPED op = new OVERLAPPED();
             if (hComm != -1)
             {
-                // The write result and the bytes-written count are discarded. Nothing happens when
-                // the port is closed.
-                WriteFile(hComm, WriteBytes, WriteBytes.Length, ref Written, ref op);
+                // Nothing happens when the port is closed.
+                if (!WriteFile(hComm, WriteBytes, WriteBytes.Length, ref Written, ref op))
+                {
+                    throw new ApplicationException("向端口写入数据失败！");
+                }
             }
         }
         public int Write(byte[] byteSend, ref byte[] receiveData)
