@@ -16,7 +16,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.Premium
         /// These aliases map the table's columns onto the PremiumData properties used by the row
         /// and table converters.
         /// </summary>
-        private String m_premiumMapping = @"tenandId as TenantId,
+        private String m_premiumMapping = @"tenantId as TenantId,
         branchId as BranchId,
         premiumId as PremiumId,
         premiumName as PremiumName,
