@@ -152,6 +152,33 @@ namespace Enterprise.Tests.Pos
             {
                 ((TextBox)typeof(FrmLogin).GetField(_field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_form)).Text = _text;
             }
+
+            /// <summary>Offline login with no tenant code by the account 12 bound to the cashier; a waiter ahead of
+            /// it in the table is bound to 112. Answers who signed in, or the refusal.</summary>
+            public string[] LoginByBoundAccount(string _connectionString)
+            {
+                string error = PrepareLogin(_connectionString);
+                if (error != null)
+                    return new[] { error };
+                try
+                {
+                    using (var conn = new NpgsqlConnection(_connectionString))
+                    {
+                        conn.Open();
+                        new NpgsqlCommand(@"insert into Operators (Id, TenantId, TenantCode, BranchId, Code, Name, EmployeeId, Status, IsCashier, PosGrant, DiscountLimit, DiscountAmount, BindAccount)
+                            values (2, 7, 'T7', 3, '1002', 'Waiter', 2, 'Y', 'N', 0, 0, 0, '112,5');
+                            update Operators set BindAccount = '5,12' where Id = 1", conn).ExecuteNonQuery();
+                    }
+                    string msg = "";
+                    DateTime last = DateTime.Now;
+                    bool done = new Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.LgoinService().OffLineLogin("", "12", "1234", ref msg, ref last);
+                    return new[] { done ? SysEnvironment.LoginData.OperatorData.UserName : msg };
+                }
+                finally
+                {
+                    ((System.Data.Common.DbConnection)typeof(SysCreateDb).GetField("_connectstring", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Close();
+                }
+            }
         }
 
         [Fact]
@@ -160,7 +187,18 @@ namespace Enterprise.Tests.Pos
             Assert.Equal(new[] { "Cashier@T7", "saleDefault,saleDesk,trade,member,sellOff,transferShift,report,setting,more" }, Run(false));
         }
 
+        [Fact]
+        public void BoundAccountSignsInItsOwnOperator()
+        {
+            Assert.Equal(new[] { "Cashier" }, Run(till => till.LoginByBoundAccount(fixture.ConnectionString)));
+        }
+
         private string[] Run(bool _openModules)
+        {
+            return Run(till => till.Login(fixture.ConnectionString, _openModules));
+        }
+
+        private string[] Run(Func<Till, string[]> _call)
         {
             string config = Path.Combine(Path.GetTempPath(), fixture.DatabaseName + ".config");
             File.WriteAllText(config, "<configuration><appSettings>"
@@ -170,8 +208,7 @@ namespace Enterprise.Tests.Pos
             AppDomain domain = AppDomain.CreateDomain("till", null, new AppDomainSetup() { ApplicationBase = Path.GetDirectoryName(typeof(Till).Assembly.Location), ConfigurationFile = config });
             try
             {
-                var till = (Till)domain.CreateInstanceAndUnwrap(typeof(Till).Assembly.FullName, typeof(Till).FullName);
-                return till.Login(fixture.ConnectionString, _openModules);
+                return _call((Till)domain.CreateInstanceAndUnwrap(typeof(Till).Assembly.FullName, typeof(Till).FullName));
             }
             finally
             {
