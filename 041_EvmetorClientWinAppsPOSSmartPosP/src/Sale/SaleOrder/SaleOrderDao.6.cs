@@ -178,7 +178,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                 {
                     // Sell-off stock is adjusted only when updateSellOff is true, which is the
                     // default.
-                    UpdatesellOffData(_saleOrderData, _transaction);
+                    if (!UpdatesellOffData(_saleOrderData, _transaction))
+                    {
+                        throw new Exception("更新日清数据失败");
+                    }
                 }
 
                 if (isDoing) { _transaction.Commit(); }
@@ -392,11 +395,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                         if (_saleOrderData.FromType == OrderFromType.MobilePos && _saleOrderData.SaleType == OrderType.堂食)
                         {
                             _saleOrderData.ItemNewList = _saleOrderData.ItemList;
-                            UpdatesellOffData(_saleOrderData, _transaction);
+                            if (!UpdatesellOffData(_saleOrderData, _transaction)) throw new Exception("更新日清数据失败");
                         }
                         else if (_saleOrderData.FromType == OrderFromType.外卖自提 && _saleOrderData.ItemNewList != null && _saleOrderData.ItemNewList.Count > 0)
                         {
-                            UpdatesellOffData(_saleOrderData, _transaction);
+                            if (!UpdatesellOffData(_saleOrderData, _transaction)) throw new Exception("更新日清数据失败");
                         }
 
                         OfflineOrderDao offlineOrderDao = new OfflineOrderDao();
@@ -423,18 +426,22 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                         }
                         query.OrderIds = _saleOrderData.SourceIds;
                         query.OrderNos = _saleOrderData.SourceNos;
-                        // An error from this delete is recorded in ErrMessage but does not stop
-                        // the save. The transaction still commits.
                         SQLResult<bool> result = DeleteDeskOrders(query, _transaction, "", true);
                         if (!string.IsNullOrEmpty(result.ErrMessage))
                         {
                             sqlResult.ErrMessage = result.ErrMessage;
+                            return sqlResult;
                         }
                         // Flow numbers containing "MP" also have a temporary mobile POS bill that
                         // is removed here.
                         if (!string.IsNullOrEmpty(_saleOrderData.FlowNo) && _saleOrderData.FlowNo.Contains("MP"))
                         {
-                            DeleteMobilePosOrder(_saleOrderData.TenantId, _saleOrderData.FlowNo, _transaction); //删除临时收银单
+                            SQLResult<bool> mobileResult = DeleteMobilePosOrder(_saleOrderData.TenantId, _saleOrderData.FlowNo, _transaction); //删除临时收银单
+                            if (!string.IsNullOrEmpty(mobileResult.ErrMessage))
+                            {
+                                sqlResult.ErrMessage = mobileResult.ErrMessage;
+                                return sqlResult;
+                            }
                         }
                         if (_saleOrderData.TemporaryOrderInfo != null && _saleOrderData.TemporaryOrderInfo.Any()) //清除异常的暂结数据(暂结没有接入外卖就直接结账了，外卖结账的时候会把外卖的暂结数据也挂过来)
                         {
@@ -494,7 +501,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                     }
                     catch (Exception ex)
                     {
-                        if (_transaction != null)
+                        if (_transaction != null && sqlResult.Data == null)
                         {
                             _transaction.Rollback();
                         }
