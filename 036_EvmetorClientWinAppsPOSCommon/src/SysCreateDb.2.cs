@@ -1647,8 +1647,7 @@ namespace Evmetor.Client.WinApps.POS.Common
                  ", _connectstring);
                 }
 
-                // The table and index both use "if not exists". The index name refers to
-                // selrofen_u_out, but the index is built on selrofen_u_out_log.
+                // The table and index both use "if not exists".
                 if (!HasTable("selrofen_u_out_log"))
                 {
                     ComEntityBase.Execute(@"CREATE TABLE if not exists selrofen_u_out_log (
@@ -1692,7 +1691,7 @@ namespace Evmetor.Client.WinApps.POS.Common
                     MemberId bigint null,
                     mainOrderNo Varchar(30) null -- 消费主桌单号
                      );
-                    create index if not exists Index1_selrofen_u_out on selrofen_u_out_log (TenantId ASC, ch_billno asc,ch_tableno asc) ", _connectstring);
+                    create index if not exists Index1_selrofen_u_out_log on selrofen_u_out_log (TenantId ASC, ch_billno asc,ch_tableno asc) ", _connectstring);
                 }
 
                 // Id is a serial, with RealId kept separately. Price is NOT NULL, so a free
