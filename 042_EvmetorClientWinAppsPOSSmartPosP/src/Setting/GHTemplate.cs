@@ -176,9 +176,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting
 
         public override void SetParamsValue(string branchName, string branchPhone, SaleOrderData order, SaleItemData item, string custom, int current, int total, Image image = null)
         {
-            // If BillDate fails to parse, the result is DateTime.MinValue, so the label prints
-            // 0001-01-01 00:00:00.
-            System.DateTime.TryParse(order.BillDate, out var data);
+            if (!System.DateTime.TryParse(order.BillDate, out var data)) data = System.DateTime.Now;
             var itemSpec = item.AttachPropertyItemList.FirstOrDefault(x => x.PropertyCode == "spec")?.PropertyItemName;
 
             var date = $"{data.ToString("yyyy-MM-dd HH:mm:ss")}";
