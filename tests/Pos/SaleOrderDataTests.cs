@@ -27,6 +27,27 @@ namespace Enterprise.Tests.Pos
         }
 
         /// <summary>
+        /// A deposit paid with a card counts, and stays in the pay list, when a deposit without
+        /// a card comes before it.
+        /// </summary>
+        [Fact]
+        public void PayAmountKeepsACardedDepositAfterAnUncardedOne()
+        {
+            var order = new SaleOrderData()
+            {
+                PayList = new List<PayItemData>()
+                {
+                    new PayItemData() { PayAction = PayAction.Pay, PayAmount = 50m },
+                    new PayItemData() { PayAction = PayAction.Pay, PayAmount = 20m, IsDeposit = true },
+                    new PayItemData() { PayAction = PayAction.Pay, PayAmount = 100m, IsDeposit = true, PayCardNo = "A001" },
+                },
+            };
+
+            Assert.Equal(170m, order.PayAmount);
+            Assert.Equal(3, order.PayList.Count);
+        }
+
+        /// <summary>
         /// An order's source text is the remark of its FromType, also for a source that other
         /// names share.
         /// </summary>
