@@ -25,7 +25,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL
         /// folded into LockedInfo through GetCollapseConfig.
         /// </summary>
         readonly private string m_tablelockMapping = @"tenantId as TenantId,
-        brachId as BranchId,
+        BranchId as BranchId,
         Type as Type,
         Mark as Mark,
         Id as TableLockId,
