@@ -120,7 +120,7 @@ select * from (
         public DeskDao()
         {
             m_deskMapping = @"tenantId as TenantId,
-        brachId as BranchId,
+        BranchId as BranchId,
         areaId as AreaId,
         areaName as AreaName,
         id as DeskId,
