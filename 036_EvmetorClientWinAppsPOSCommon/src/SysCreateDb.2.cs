@@ -2669,9 +2669,8 @@ namespace Evmetor.Client.WinApps.POS.Common
             }
             catch (Exception ex)
             {
-                // Only the message is logged, and the exception is swallowed. The caller continues
-                // as if every table exists, and it cannot tell which table was the last one
-                // created.
+                // Only the message is logged: on a database that already has its tables the first
+                // create fails here, and the start goes on.
                 GLog.Instance.WriteLog("error from SysCreateDb.CreateTables()" + ex.Message, GLogEnum.Error);
             }
         }

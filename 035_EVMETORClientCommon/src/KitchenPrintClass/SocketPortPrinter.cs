@@ -506,8 +506,8 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
 
         /// <summary>
         /// Probes the connection by sending zero bytes in non-blocking mode. A SocketException other
-        /// than would-block means the link is gone; the socket is then closed and currentSocket is set to null. That
-        /// is why the finally block skips restoring Blocking.
+        /// than would-block means the link is gone; the socket is then closed and currentSocket is
+        /// set to null, so the finally block skips restoring Blocking.
         /// </summary>
         private bool  isContected()
         {
