@@ -776,11 +776,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway
             }
             set
             {
-                // Unlike CancelReason, there is no empty-string check here. The ?? only covers a
-                // null deserialization result, such as an empty text or the JSON text "null", and
+                // Unlike CancelReason, there is no empty-string check here. The last ?? only covers a
+                // null deserialization result, such as a null or empty text or the JSON text "null", and
                 // in that case a fresh object takes its place, so userExtInfoData stays non-null
                 // after such a write.
-                m_userExtInfo = JsonConvert.DeserializeObject<TakeawayOrderUserExtInfo>(value)?? new TakeawayOrderUserExtInfo();
+                m_userExtInfo = JsonConvert.DeserializeObject<TakeawayOrderUserExtInfo>(value ?? "")?? new TakeawayOrderUserExtInfo();
             }
         }
 
@@ -798,7 +798,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway
                 // A null deserialization result becomes an empty list here, so discountList stays
                 // non-null after any write. The new list replaces the old one, so list references
                 // taken earlier no longer belong to this order.
-                m_discounts = JsonConvert.DeserializeObject<List<TakeawayOrderDiscount>>(value) ?? new List<TakeawayOrderDiscount>();
+                m_discounts = JsonConvert.DeserializeObject<List<TakeawayOrderDiscount>>(value ?? "") ?? new List<TakeawayOrderDiscount>();
             }
         }
 
