@@ -354,7 +354,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway
             get { return JsonConvert.SerializeObject(m_skus); }
             set
             {
-                string sJsonValue = value;
+                string sJsonValue = value ?? "null";
                 // Null JSON or the literal "null" gives an empty list rather than null; malformed
                 // JSON throws from the deserializer and leaves the old list in place.
                 m_skus = JsonConvert.DeserializeObject<List<TakeawayOrderSku>>(sJsonValue) ?? new List<TakeawayOrderSku>();
@@ -375,7 +375,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway
             get { return JsonConvert.SerializeObject(m_propertys); }
             set
             {
-                string sJsonValue = value;
+                string sJsonValue = value ?? "null";
                 // Null JSON or "null" gives an empty list; malformed JSON throws and leaves the
                 // previous list unchanged.
                 m_propertys = JsonConvert.DeserializeObject<List<TakeawayOrderProperty>>(sJsonValue) ?? new List<TakeawayOrderProperty>();
