@@ -6,6 +6,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.TransferShiftNew
     /// Member deposit totals for one payment method, with deposits and refunds held as separate
     /// counts and amounts.
     /// </summary>
+    [System.Serializable]
     public class MemberDepositReportData : BaseData
     {
         public MemberDepositReportData()
