@@ -154,8 +154,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode
         private static string VerifyValue(DataVerifyAttribute verifyCheck, String value)
         {
             // A null value converts to 0, so an unset number is range-checked as zero. Text that
-            // is not a number throws instead of returning a message.
-            var decValue = Convert.ToDecimal(value);
+            // is not a number returns a message.
+            decimal decValue = 0;
+            if (value != null && !decimal.TryParse(value, out decValue))
+            {
+                return String.Format("{0}:必须为数字", verifyCheck.Name);
+            }
             // MaxValue and MinValue are long, so the decimal is compared against whole-number
             // bounds.
             if (decValue > verifyCheck.MaxValue)
@@ -178,7 +182,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode
         {
             // Accepts exactly 11 digits, with no spaces, plus sign or country prefix.
             var reg = new Regex("^\\d{11}$");
-            if (string.IsNullOrWhiteSpace(value) || !reg.IsMatch(value))
+            if (!string.IsNullOrWhiteSpace(value) && !reg.IsMatch(value))
             {
                 return "请正确输入" + verifyCheck.Name + "!";
             }
