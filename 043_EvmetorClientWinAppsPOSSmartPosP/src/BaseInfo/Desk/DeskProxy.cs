@@ -293,6 +293,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Desk
                 return result;
             }
             #endregion
+            if (!string.IsNullOrEmpty(result.ErrMessage))
+            {
+                return result;
+            }
             // The waiting-for-confirmation record is only touched after the lock is released. Only
             // the first desk in the list is used for it.
             if (state == DeskWctState.微店开台)
