@@ -228,7 +228,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Desk
                 // then stays unset, and PageCount and RecNum stay at their defaults.
                 if (o == null || o.data == null || o.data.data == null || !string.IsNullOrEmpty(o.msg))
                 {
-                    result.ErrMessage = o.msg;
+                    result.ErrMessage = (o == null || string.IsNullOrEmpty(o.msg)) ? "获取微客宝预订列表失败,返回数据为空" : o.msg;
                     return result;
                 }
                 result.Data = o.data.data;
