@@ -67,15 +67,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.DeskArea
                 saleOrderData.LowConsumerAmount = 0;
                 if (saleOrderData.ItemList != null && saleOrderData.ItemList.Count > 0)
                 {
-                    for (int i = 0; i < saleOrderData.ItemList.Count; i++)
+                    for (int i = saleOrderData.ItemList.Count - 1; i >= 0; i--)
                     {
                         var item = saleOrderData.ItemList[i];
                         // Items are recognised by either the memo or the progress state, matching
                         // how the shortfall item is created.
                         if (item.Memo == "LowConsumerItem" || item.ProgressState==SaleItemProgressStatus.IsConsumer)
                         {
-                            // Removing inside a forward index loop skips the element that shifts
-                            // into slot i; only one of two adjacent matches is removed per pass.
+                            // The loop runs backwards, so removing slot i never shifts an
+                            // unvisited element; adjacent matches are all removed in one pass.
                             saleOrderData.ItemList.RemoveAt(i);
                         }
                     }
