@@ -126,6 +126,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Item
                 {
                     if (sqlResult.Data != null)
                     {
+                        ProcessDisableState(null, sqlResult.Data);
                         return sqlResult.Data;
                     }
                 }
