@@ -78,10 +78,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Item
             }
             catch (Exception ex)
             {
-                // Any failure is only logged, and the order is returned as it was, possibly with
-                // some item lines attached; callers cannot tell this from success.
+                // Any failure is logged and then rethrown, so a partly attached order is never
+                // returned as a success.
                 SmartLog.GLog.Instance.WriteLog("error from DeskSubDao.Select():" + ex.Message,
                   SmartLog.GLogEnum.DEBUG);
+                throw;
             }
             finally
             {
@@ -89,7 +90,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Item
                 // opened here and passed to the DAO for the attach call.
                 conn.Dispose();
             }
-            return saleOrderData;
         }
         /// <summary>
         /// 生产点菜订单编号
