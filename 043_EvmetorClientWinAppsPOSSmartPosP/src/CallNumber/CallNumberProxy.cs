@@ -28,6 +28,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.CallNumber
         volatile bool _isRunTakeNotice;
         private bool isRunAutoRefreshUI = false;
         private bool _stopAutoRefreshUI;
+        private int _autoRefreshGeneration;
         private static readonly object _lockHelper = new object();
         private static readonly object _lockTakeHelper = new object();
 
@@ -550,9 +551,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.CallNumber
                 // The loop re-reads the _callNumQueue field on each pass, so a queue swapped in by
                 // CallNum while this worker runs is picked up without starting a second worker.
                 // The worker ends once the current queue is empty.
-                while (_callNumQueue.Count > 0)
+                while (_callNumQueue.TryDequeue(out var callNumData))
                 {
-                    _callNumQueue.TryDequeue(out var callNumData);
+                    try
+                    {
                     if (IsOpenAudio)
                     {
                         SysTool.AwaitPlaySound(0, "请" + callNumData.MealNum.Replace("#", "") + "号取餐");
@@ -584,6 +586,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.CallNumber
                         }
                     }
 
+                    }
+                    catch (Exception ex)
+                    {
+                        _gLog.WriteLog(ex?.ToString());
+                    }
+
                     // There is a CallNumDelay-second pause after every announcement. With the
                     // defaults (count 3, delay 2), one number occupies the worker for about 6 s
                     // plus the time spent speaking.
@@ -593,6 +601,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.CallNumber
                 lock (_lockHelper)
                 {
                     _isRunCallNum = false;
+                }
+                if (_callNumQueue.Count > 0)
+                {
+                    RunCallNum();
                 }
             });
         }
@@ -611,9 +623,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.CallNumber
             factory.StartNew(() =>
             {
 
-                while (_takeNoticeQueue.Count > 0)
+                while (_takeNoticeQueue.TryDequeue(out var callNumData))
                 {
-                    _takeNoticeQueue.TryDequeue(out var callNumData);
+                    try
+                    {
                     // The key is the Id followed by the template type, so one order can receive
                     // one notice per template type. It is recorded only on success, so failures
                     // are retried when the order is sent again.
@@ -656,6 +669,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.CallNumber
                         }
                     }
 
+                    }
+                    catch (Exception ex)
+                    {
+                        _gLog.WriteLog(ex?.ToString());
+                    }
+
                     // Spaces the subscription messages 300 ms apart while the queue drains.
                     System.Threading.Thread.Sleep(300);
                 }
@@ -663,6 +682,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.CallNumber
                 lock (_lockTakeHelper)
                 {
                     _isRunTakeNotice = false;
+                }
+                if (_takeNoticeQueue.Count > 0)
+                {
+                    RunTakeNotice();
                 }
             });
         }
@@ -676,6 +699,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.CallNumber
             lock (_autoRefreshLockHelper)
             {
                 _stopAutoRefreshUI = true;
+                _autoRefreshGeneration++;
                 isRunAutoRefreshUI = false;
             }
         }
@@ -693,7 +717,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.CallNumber
         }
         private void AutoRefreshUI()
         {
-
+            int generation;
             lock (_autoRefreshLockHelper)
             {
                 if (isRunAutoRefreshUI)
@@ -701,6 +725,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.CallNumber
                     return;
                 }
                 isRunAutoRefreshUI = true;
+                generation = _autoRefreshGeneration;
             }
             isRunAutoRefreshUI = true;
 
@@ -710,7 +735,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.CallNumber
                 // Covers a stop that arrives between scheduling the task and its start.
                 lock (_autoRefreshLockHelper)
                 {
-                    if (_stopAutoRefreshUI)
+                    if (_stopAutoRefreshUI || generation != _autoRefreshGeneration)
                     {
                         return;
                     }
@@ -724,7 +749,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.CallNumber
                     {
                         lock (_autoRefreshLockHelper)
                         {
-                            if (_stopAutoRefreshUI)
+                            if (_stopAutoRefreshUI || generation != _autoRefreshGeneration)
                             {
                                 break;
                             }
