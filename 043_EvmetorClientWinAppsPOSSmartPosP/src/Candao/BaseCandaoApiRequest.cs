@@ -299,9 +299,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Candao
 		/// <returns></returns>
 		public static string GetMD5(string myString)
 		{
-			MD5 md5 = new MD5CryptoServiceProvider();
 			byte[] fromData = Encoding.UTF8.GetBytes(myString);
-			byte[] targetData = md5.ComputeHash(fromData);
+			byte[] targetData;
+			using (MD5 md5 = new MD5CryptoServiceProvider())
+			{
+				targetData = md5.ComputeHash(fromData);
+			}
 			string byte2String = null;
 
 			// Gives 32 lowercase hex characters, two per byte of the 16-byte hash.
@@ -320,10 +323,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Candao
 		/// <returns></returns>
 		public string GetTicket(DateTime dt)
 		{
-			var md5 = new MD5CryptoServiceProvider();
+			byte[] bytes;
 			// The date is taken to the second, so two requests in the same second get the same
 			// ticket.
-			var bytes = md5.ComputeHash(Encoding.UTF8.GetBytes(dt.ToString("yyyyMMddHHmmss")));
+			using (var md5 = new MD5CryptoServiceProvider())
+			{
+				bytes = md5.ComputeHash(Encoding.UTF8.GetBytes(dt.ToString("yyyyMMddHHmmss")));
+			}
 			var res = BitConverter.ToString(bytes).Replace("-", "").ToUpper();
 
 			// Splits the 32 uppercase hex characters 8-4-4-4-12, in GUID layout.
