@@ -179,9 +179,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Candao
                     result.ErrMessage = orderRes.ErrMessage;
                     return result;
                 }
-                // This conversion returns null on a conversion exception, and the null is passed
-                // straight to Insert.
+                // This conversion returns null on a conversion exception, which stops processing
+                // before the order is marked read.
                 var takeawayOrder = this.ConvertToTakeawayOrder(orderRes.Data);
+                if (takeawayOrder == null)
+                {
+                    result.ErrMessage = "转成餐道订单失败";
+                    return result;
+                }
                 var saveOrderRes = dbTakeawayOrder.Insert(takeawayOrder);
                 if (!string.IsNullOrWhiteSpace(saveOrderRes.ErrMessage))
                 {
@@ -238,7 +243,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Candao
                     // callback.
                     SaveRefundOrCancelOrderToLocal(unreadOrder.orderId, false);
                 }
-                dbTakeawayOrder.UpdateOrderStatus(unreadOrder.orderId, unreadOrder.status, cancelReasons);
+                var updateOrderStatusSql = dbTakeawayOrder.UpdateOrderStatus(unreadOrder.orderId, unreadOrder.status, cancelReasons);
+                if (!string.IsNullOrWhiteSpace(updateOrderStatusSql.ErrMessage))
+                {
+                    result.ErrMessage = updateOrderStatusSql.ErrMessage;
+                    return result;
+                }
 
                 GLog.Instance.WriteLog("定时获取餐道未读订单-修改订单:" + unreadOrder.orderId + ", 状态为:" + unreadOrder.status.ToString(), GLogEnum.Takeaway);
             }
@@ -658,10 +668,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Candao
                 takeawayOrder.invoice = candaoOrder.invoice;
                 takeawayOrder.taxNo = candaoOrder.taxNo;
 
-                // Platform sentinel values are mapped rather than stored: 99 or any value at or
-                // below zero becomes 1 diner, 88 becomes 1, and -10 becomes 11; every other count
+                // Platform sentinel values are mapped rather than stored: 99 or any other value at
+                // or below zero becomes 1 diner, 88 becomes 1, and -10 becomes 11; every other count
                 // passes through unchanged. Example: 4 stays 4, 0 becomes 1, -10 becomes 11.
-                if (candaoOrder.peopleNum == 99 || candaoOrder.peopleNum <= 0)
+                if (candaoOrder.peopleNum == 99 || (candaoOrder.peopleNum <= 0 && candaoOrder.peopleNum != -10))
                 {
                     takeawayOrder.peopleNum = 1;
                 }
@@ -803,7 +813,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Candao
             }
             catch (Exception ex)
             {
-                // Any exception discards the whole order and returns null; callers pass this
+                // Any exception discards the whole order and returns null; some callers pass this
                 // result on without a null check.
                 GLog.Instance.WriteLog("转成餐道订单异常,原因:" + ex.Message, GLogEnum.Error);
                 return null;
