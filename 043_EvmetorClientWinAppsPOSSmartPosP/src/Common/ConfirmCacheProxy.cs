@@ -49,6 +49,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Common
         static readonly SaleOrderProxy _saleOrderProxy = new SaleOrderProxy();//单据代理类
         //缓存队列
         static ConcurrentQueue<ConfirmBillRequest> _billQueue = new ConcurrentQueue<ConfirmBillRequest>();
+        //出队线程是否已启动
+        static int _dequeueStarted = 0;
 
         /// <summary>
         ///     开始缓存轮询
@@ -199,6 +201,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Common
         /// </summary>
         void StartDequeue()
         {
+            if (Interlocked.Exchange(ref _dequeueStarted, 1) == 1)
+            {
+                return;
+            }
             Task.Factory.StartNew(() =>
             {
                 ConfirmBillRequest _cacheData = null;
