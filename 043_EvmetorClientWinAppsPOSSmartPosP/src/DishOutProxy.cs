@@ -366,7 +366,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy
                         OrderBy = "m.createtime",
                     };
                     var deskResult = deskProxy.Select(deskQuery);
-                    if (deskResult?.Data.Count > 1)
+                    if (deskResult?.Data?.Count > 1)
                     {
                         var deskDatas = deskResult.Data.Where(x => x.DeskId == deskId)
                             .ToList();
@@ -485,7 +485,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy
                             TableName = _orderData.KdsTableName,
                             DishNo = item.ItemCode ?? item.ItemData?.ItemCode,
                             DishName = item.ParentNo > 0 ? "[套]" + item.ItemName : item.ItemName,
-                            Spec = item.AttachPropertyItemList.Find(f => f.PropertyCode.ToLower().Equals("spec"))?.PropertyItemName,
+                            Spec = item.AttachPropertyItemList?.Find(f => f.PropertyCode != null && f.PropertyCode.ToLower().Equals("spec"))?.PropertyItemName,
                             Id = item.RowNo.ToString(),
                             Num = Math.Abs(item.SaleQuantity),
                             NumOut = 0,
@@ -535,6 +535,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy
                         else
                         {
                             GLog.Instance.WriteLog($"出品订单写入异常:{_orderData.OrderNo}Insert{i}次" + dishResult.ErrMessage);
+                            if (i == 2)
+                                sqlResult.ErrMessage = dishResult.ErrMessage;
                             // The map is cleared after every attempt, including a successful one,
                             // before the loop breaks. Only the map filled by the last attempt is
                             // used below.
