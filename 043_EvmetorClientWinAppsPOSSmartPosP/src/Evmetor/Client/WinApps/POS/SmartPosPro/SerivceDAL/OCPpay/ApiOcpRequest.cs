@@ -203,10 +203,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.OCPpay
         public static string MD5Encrypt(string input, Encoding encode)
         {
             //创建MD5CryptoServiceProvider对象
-            var md5 = new MD5CryptoServiceProvider();
-
-            //MD5计算的为字节数组，所以将字符传根据编码格式转为字节数组
-            var hashBytes = md5.ComputeHash(encode.GetBytes(input));
+            byte[] hashBytes;
+            using (var md5 = new MD5CryptoServiceProvider())
+            {
+                //MD5计算的为字节数组，所以将字符传根据编码格式转为字节数组
+                hashBytes = md5.ComputeHash(encode.GetBytes(input));
+            }
 
             //创建字符串生成器对象
             StringBuilder builder = new StringBuilder(32);
