@@ -299,6 +299,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.OCPpay
         /// </summary>
         public static DateTime OCTApiTokenLastGetTime { get; set; }
 
+        private DateTime _octApiTokenGetTime;
+
         /// <summary>
         /// Returns the cached token unless it is empty, older than 100 minutes, or enforce is true.
         /// For example, a token fetched at 10:00 is reused at 11:40 (exactly 100 minutes) and
@@ -308,10 +310,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.OCPpay
         public string GetOCTApiToken(bool enforce)
         {
             string token = "";
-            // The age check is skipped while OCTApiTokenLastGetTime still has its default value,
+            // The age check is skipped while this instance's fetch time still has its default value,
             // so in that state only an empty token or enforce triggers a fetch.
             if (string.IsNullOrEmpty(OCTApiToken) 
-                || (OCTApiTokenLastGetTime != default(DateTime) && DateTime.Now.Subtract(OCTApiTokenLastGetTime).TotalMinutes >100)
+                || (_octApiTokenGetTime != default(DateTime) && DateTime.Now.Subtract(_octApiTokenGetTime).TotalMinutes >100)
                 || enforce)
             {
                 token = GetOCTApiToken();
@@ -321,7 +323,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.OCPpay
             if (!string.IsNullOrEmpty(token))
             {
                 OCTApiToken = token;
-                OCTApiTokenLastGetTime = DateTime.Now;
+                _octApiTokenGetTime = DateTime.Now;
+                OCTApiTokenLastGetTime = _octApiTokenGetTime;
             }
             return OCTApiToken;
         }
