@@ -527,10 +527,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.IPMS
         private string GetRequestParam(string action, IPMSRequest request)
         {
             // The params value is wrapped as {"params":[...]}. The doubled braces are
-            // string.Format escapes for literal braces. The JSON is inserted without XML escaping,
-            // so "<" or "&" in any field would break the document.
+            // string.Format escapes for literal braces. The JSON is XML-escaped before insertion,
+            // so "<" or "&" in any field stays as text in the document.
             return string.Format(@"<?xml version=""1.0"" encoding=""UTF-8""?><Doc><action>{0}</action><item><name>integratedRequest</name><value>{1}</value></item><item><name>params</name><value>{{""params"":{2}}}</value></item><item><name>logicSymbol</name><value>{3}</value></item><item><name>pageNum</name><value>{4}</value></item></Doc>",
-action, request.integratedRequest, request.queryParam, request.logicSymbol, request.pageNum);
+action, XmlEscape(request.integratedRequest), XmlEscape(request.queryParam), request.logicSymbol, request.pageNum);
+        }
+
+        private static string XmlEscape(string value)
+        {
+            return value == null ? null : value.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;");
         }
 
         /// <summary>
@@ -584,10 +589,13 @@ action, request.integratedRequest, request.queryParam, request.logicSymbol, requ
         /// <returns></returns>
         private string StringToMD5Hash(string inputString)
         {
-            MD5CryptoServiceProvider x = new MD5CryptoServiceProvider();
-            // Encoded as ASCII, so non-ASCII characters become '?' before hashing.
-            byte[] bs = Encoding.ASCII.GetBytes(inputString);
-            bs = x.ComputeHash(bs);
+            byte[] bs;
+            using (MD5CryptoServiceProvider x = new MD5CryptoServiceProvider())
+            {
+                // Encoded as ASCII, so non-ASCII characters become '?' before hashing.
+                bs = Encoding.ASCII.GetBytes(inputString);
+                bs = x.ComputeHash(bs);
+            }
             StringBuilder s = new StringBuilder();
             for (int i = 0; i < bs.Length; i++)
             {
