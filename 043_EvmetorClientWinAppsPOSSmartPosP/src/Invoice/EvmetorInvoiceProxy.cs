@@ -45,6 +45,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Invoice
             string dogNo = SysEnvironment.TenantData.TenantCode;
             string orderId = saleOrderData.OrderNo + _evmetorInvoiceId;
             SQLResult<List<InvoiceRecordData>> invoiceRecords = _invoiceRecordDao.SelectByOrderId(orderId);
+            if (!string.IsNullOrEmpty(invoiceRecords.ErrMessage))
+            {
+                res.ErrMessage = invoiceRecords.ErrMessage;
+                return res;
+            }
             if (invoiceRecords.Data!=null && invoiceRecords.Data.Count>0)
             {
                 string qrcodeUrl = invoiceRecords.Data?[0].QrcodeUrl;
@@ -82,7 +87,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Invoice
 
             OtherSettingProxy otherSettingProxy = new OtherSettingProxy("");
             decimal tax = otherSettingProxy.IsCheckTaxrate ? otherSettingProxy.Taxrate : 0.13m;
-            decimal payInvoiceAmount = saleOrderData.PayList.FindAll(s => s.PayAction == LocalMode.BizCom.PayAction.SplitFund && s.PayMode.IsJoinInvoiceValue == "Y").Sum(p => p.PayAmount);
+            decimal payInvoiceAmount = saleOrderData.PayList?.FindAll(s => s.PayAction == LocalMode.BizCom.PayAction.SplitFund && s.PayMode.IsJoinInvoiceValue == "Y").Sum(p => p.PayAmount) ?? 0;
             payInvoiceAmount = saleOrderData.SaleType == LocalMode.BizCom.OrderType.FinishOrder ? Math.Abs(payInvoiceAmount) : -Math.Abs(payInvoiceAmount);
             decimal sum = saleOrderData.PayList != null && saleOrderData.PayList.Count > 0 ?
                 saleOrderData.InvoicePayAmount
@@ -215,22 +220,26 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Invoice
                     return string.Empty;
                 }
 
-                var cryptSrvPvd = new AesCryptoServiceProvider
+                using (var cryptSrvPvd = new AesCryptoServiceProvider
                 {
                     BlockSize = 128,
                     KeySize = 256,
                     Key = Encoding.UTF8.GetBytes(aStrKey),
                     Mode = mode,
                     Padding = PaddingMode.PKCS7
-                };
-                if (mode == CipherMode.CBC)
+                })
                 {
-                    cryptSrvPvd.IV = Encoding.UTF8.GetBytes(iv);
+                    if (mode == CipherMode.CBC)
+                    {
+                        cryptSrvPvd.IV = Encoding.UTF8.GetBytes(iv);
+                    }
+                    using (ICryptoTransform cTransform = cryptSrvPvd.CreateEncryptor())
+                    {
+                        byte[] bytes = Encoding.UTF8.GetBytes(aStrString);
+                        bytes = cTransform.TransformFinalBlock(bytes, 0, bytes.Length);
+                        return Convert.ToBase64String(bytes);
+                    }
                 }
-                ICryptoTransform cTransform = cryptSrvPvd.CreateEncryptor();
-                byte[] bytes = Encoding.UTF8.GetBytes(aStrString);
-                bytes = cTransform.TransformFinalBlock(bytes, 0, bytes.Length);
-                return Convert.ToBase64String(bytes);
             }
             catch (Exception)
             {
@@ -250,21 +259,25 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Invoice
         {
             try
             {
-                AesCryptoServiceProvider cryptSrvPvd = new AesCryptoServiceProvider
+                using (AesCryptoServiceProvider cryptSrvPvd = new AesCryptoServiceProvider
                 {
                     BlockSize = 128,
                     KeySize = 256,
                     Key = Encoding.UTF8.GetBytes(aStrKey),
                     Mode = mode,
                     Padding = PaddingMode.PKCS7
-                };
-                if (mode == CipherMode.CBC)
+                })
                 {
-                    cryptSrvPvd.IV = Encoding.UTF8.GetBytes(iv);
+                    if (mode == CipherMode.CBC)
+                    {
+                        cryptSrvPvd.IV = Encoding.UTF8.GetBytes(iv);
+                    }
+                    using (ICryptoTransform cTransform = cryptSrvPvd.CreateDecryptor())
+                    {
+                        byte[] bytes = Convert.FromBase64String(aStrString);
+                        return Encoding.UTF8.GetString(cTransform.TransformFinalBlock(bytes, 0, bytes.Length));
+                    }
                 }
-                ICryptoTransform cTransform = cryptSrvPvd.CreateDecryptor();
-                byte[] bytes = Convert.FromBase64String(aStrString);
-                return Encoding.UTF8.GetString(cTransform.TransformFinalBlock(bytes, 0, bytes.Length));
 
             }
             catch (Exception)
@@ -282,7 +295,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Invoice
                 res.ErrMessage = "EvmetorInvoiceProxy.GetShopInfoByDogNo:数据加密失败";
                 return res;
             }
-            string url = string.Format(_getShopInfoByDogNoUrl, dogNo);
+            string url = string.Format(_getShopInfoByDogNoUrl, Uri.EscapeDataString(dogNo));
             try
             {
 
