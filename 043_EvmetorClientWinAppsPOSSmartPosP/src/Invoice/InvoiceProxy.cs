@@ -75,6 +75,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Invoice
                 {
                     return sQLResult;
                 }
+                if (!string.IsNullOrEmpty(resultData.ErrMessage))
+                {
+                    sQLResult.ErrMessage = resultData.ErrMessage;
+                    return sQLResult;
+                }
                 // A stored record means this order was already invoiced; the else branch reuses
                 // the saved QR reference rather than opening a second invoice.
                 if (resultData.Data == null)
@@ -169,6 +174,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Invoice
                 return sQLResult;
             }
             var resultData = GetInvoiceRecordData(takeawayOrder.extOrderId);
+            if (!string.IsNullOrEmpty(resultData.ErrMessage))
+            {
+                sQLResult.ErrMessage = resultData.ErrMessage;
+                return sQLResult;
+            }
             // Settings are read only when there is no record yet, so an order that was already
             // invoiced still returns its QR image after settings change.
             if (resultData.Data == null)
