@@ -137,8 +137,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.MakeOut.ItemSummaryOut
                     this.AddPositionData(itemSummaryOutDatas, dishOutDataList);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                GLog.Instance.WriteLog($"[获取厨打汇总失败]:{ex}", GLogEnum.Error);
             }
             return itemSummaryOutDatas;
         }
@@ -158,8 +159,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.MakeOut.ItemSummaryOut
             itemSummaryOutDatas.Insert(itemSummaryOutDatas.Count, tempCategory);
 
             // Dishes with ItemId -1 are grouped by dish name; each name becomes one ad-hoc entry.
-            // This runs before AddPositionData, so such dishes get their -999-range id before the
-            // seat grouping, which can then reassign it.
+            // This runs before AddPositionData, so such dishes get their -999-range id and stay in
+            // the ad-hoc entry instead of being regrouped by seat.
             var tempitemDatas = dishOutDataList.Where(x => ((DishOutData)x).ItemId == -1).GroupBy(x => ((DishOutData)x).DishName).ToDictionary(x => x.Key, x => x.ToList());
             if (tempitemDatas.Count > 0)
             {
@@ -194,7 +195,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.MakeOut.ItemSummaryOut
         {
             // Seat dishes are recognised by a "-" in their Id and grouped by SubdId; a null Id
             // throws here.
-            var positionDatas = dishOutDataList.Where(x => ((DishOutData)x).Id.Contains("-")).GroupBy(x => ((DishOutData)x).SubdId).ToDictionary(x => x.Key, x => x.ToList());
+            var placedDishes = new HashSet<BaseOutData>(itemSummaryOutDatas.SelectMany(x => x.SubdDataList).SelectMany(x => x.ItemDataList).SelectMany(x => x.DishOutDataList));
+            var positionDatas = dishOutDataList.Where(x => ((DishOutData)x).Id.Contains("-") && !placedDishes.Contains(x)).GroupBy(x => ((DishOutData)x).SubdId).ToDictionary(x => x.Key, x => x.ToList());
             if (positionDatas.Count > 0)
             {
                 // Ids are handed out per dish name across all subcategories, starting at -1999,
