@@ -52,6 +52,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.MakeOut.PrintModel
         public SQLResult<string> PrintData(List<BaseOutData> ListDish, string sheetName)
         {
             var result = new SQLResult<string>();
+            IPrinterDriver printerDriver = null;
             try
             {
                 //先复制列表，若无数据直接返回
@@ -87,7 +88,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.MakeOut.PrintModel
                     SysEnvironment.ReceiptFont = _fontFamily;
                 }
 
-                IPrinterDriver printerDriver= new PrinterDriver(MakeOutInitParam(),
+                printerDriver= new PrinterDriver(MakeOutInitParam(),
                     _deviceSetting.PrintPaperWidth);
                 printerDriver.OpenPrinter();
 
@@ -113,8 +114,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.MakeOut.PrintModel
                 printerDriver.Print(" ");
                 printerDriver.Print(" ");
                 printerDriver.CutPaper();
-                // ClosePrinter is reached only on success; if anything above throws, the catch
-                // block logs and returns without closing the printer.
+                // ClosePrinter is reached here on success; if anything above throws, the catch
+                // block logs, closes the printer and returns.
                 printerDriver.ClosePrinter();
                 return result;
             }
@@ -124,6 +125,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.MakeOut.PrintModel
                 // callers must check it.
                 result.ErrMessage = ex.Message;
                 GLog.Instance.WriteLog("出品打印报错:" + ex.Message);
+                if (printerDriver != null)
+                {
+                    try { printerDriver.ClosePrinter(); } catch { }
+                }
                 return result;
             }
         }
@@ -142,10 +147,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.MakeOut.PrintModel
             {
                 case PrinterTypeEnum.COM:
                     {
-                        // Takes only the fourth character of the port name as the port number, so
-                        // a setting like "COM3" gives 3; a port of ten or more, or a name shorter
-                        // than four characters, does not parse to the intended value.
-                        param.PortNum = int.Parse(_deviceSetting.PrintPort.Substring(3, 1));
+                        // Takes the characters after the "COM" prefix as the port number, so
+                        // a setting like "COM3" gives 3 and "COM12" gives 12.
+                        param.PortNum = int.Parse(_deviceSetting.PrintPort.Substring(3));
                         param.BaudRate = _deviceSetting.Baudrate;
                         param.Parity = GetParityValue(_deviceSetting.Parity);
                         param.ByteSize = (byte)_deviceSetting.Databit;
