@@ -223,9 +223,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.MakeOut.TableOut
                             //排个序
                             List<SaleOrderData> deskOrderList = desk.OrderList?.OrderBy(f => f.BillDate).ToList();
                             desk.DeskDepAmount = desk.OrderList.Sum(c => c.DepAmount);
-                            // This takes the first order in OrderList's own order, not the
-                            // earliest one from the sorted deskOrderList.
-                            desk.DeskFirstBillDate = desk.OrderList.FirstOrDefault()?.BillDate;
+                            // This takes the earliest order from the sorted deskOrderList.
+                            desk.DeskFirstBillDate = deskOrderList.FirstOrDefault()?.BillDate;
                             for (int i = 0; i < deskOrderList.Count; i++)
                             {
                                 // The JSON round trip gives each copy its own object, so changing
