@@ -162,10 +162,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.MemberPromotion
                 GLog.Instance.WriteLog(string.Format("获取充值赠送中的规则错误:{0}", getResult.ErrMessage), GLogEnum.Error);
                 
             }
-            // The calculator is expected to leave its rule list in memberData.Tag. The loop below
-            // reads tempData.Count before the null check further down, so a Tag of any other type
-            // stops it with an exception.
-            var tempData = memberData.Tag as List<MemberApplyData<SavingGiftData>>;
+            // The calculator is expected to leave its rule list in memberData.Tag. A Tag of any
+            // other type is treated as an empty list.
+            var tempData = memberData.Tag as List<MemberApplyData<SavingGiftData>> ?? new List<MemberApplyData<SavingGiftData>>();
 
             // Walks the list from the end so that RemoveAt(i) never shifts an item that has not
             // been checked yet. Each check either removes the rule and continues, or falls through
