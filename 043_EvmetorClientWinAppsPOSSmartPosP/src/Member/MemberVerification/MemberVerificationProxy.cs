@@ -57,8 +57,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.MemberVerification
 
             // 获取会员支付单异常流水
             SQLResult<List<LocalMode.Sale.SaleOrder.PayItemData>> memberPayFlowResult = new SaleOrderDao().GetMemberPayFlowAbnormal(_storedValueQuery.TenantId, _storedValueQuery.BillNo, 0, 0,null);
-            // When no abnormal flows come back, or the lookup fails, Data stays null and no error
-            // message is set, so callers must check for null.
+            // When no abnormal flows come back, Data stays null, so callers must check for null.
+            // A lookup error is passed back in ErrMessage.
+            if (!string.IsNullOrEmpty(memberPayFlowResult.ErrMessage))
+            {
+                result.ErrMessage = memberPayFlowResult.ErrMessage;
+                return result;
+            }
             if (memberPayFlowResult.Data != null && memberPayFlowResult.Data.Any())
             {
                 // Maps each payment flow to a bill shape: the order number becomes BillNo,
@@ -212,6 +217,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.MemberVerification
             // Matches on tenant, member, bill number and card number together, so a single
             // differing field counts as a new transaction.
             SQLResult<List<StoredValueData>> existResult = storedValueDao.Select(query);
+            if (!string.IsNullOrEmpty(existResult.ErrMessage))
+            {
+                result.Data = false;
+                result.ErrMessage = existResult.ErrMessage;
+                return result;
+            }
             if (existResult.Data != null && existResult.Data.Any())
             {
                 result.Data = false;
