@@ -17,6 +17,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PCDataSync
     {
         private static  List<EndPointSyncProxy> _syncSendProxyList = new List<EndPointSyncProxy>();
 
+        private static readonly object _syncProxyLock = new object();
+
         /// <summary>
         /// 发送指令集合
         /// </summary>
@@ -70,24 +72,26 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PCDataSync
                 return null;
             }
 
-            EndPointSyncProxy sendProxy = _syncSendProxyList.FindLast(s => s.IP == ip && s.Port == port);
-            if (sendProxy != null)
+            lock (_syncProxyLock)
             {
+                EndPointSyncProxy sendProxy = _syncSendProxyList.FindLast(s => s.IP == ip && s.Port == port);
+                if (sendProxy != null)
+                {
+                    return sendProxy;
+                }
+
+                //重新连接
+                sendProxy = new EndPointSyncProxy();
+                if (!sendProxy.ConnectEndPoint(ip, port))
+                {
+                    return null;
+                }
+                // Readers walk the list without the lock, so a new list replaces it instead of
+                // growing the one they may be reading.
+                _syncSendProxyList = new List<EndPointSyncProxy>(_syncSendProxyList) { sendProxy };
+
                 return sendProxy;
             }
-
-            //重新连接
-            sendProxy = new EndPointSyncProxy();
-            if (!sendProxy.ConnectEndPoint(ip, port))
-            {
-                return null;
-            }
-            lock (_syncSendProxyList)
-            {
-                _syncSendProxyList.Add(sendProxy);
-            }
-
-            return sendProxy;
         }
 
         /// <summary>
