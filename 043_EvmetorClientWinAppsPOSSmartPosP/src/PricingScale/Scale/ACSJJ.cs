@@ -33,11 +33,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Scale
             string strRead = "";
             // Byte 0x57 ('W') requests a weight reading.
             var outbyte = new byte[] { 0x57 };
+            if (!_portCom.IsOpen)
+                return false;
             _portCom.Write(outbyte, 0, 1);
             _portCom.DtrEnable = true;
             Thread.Sleep(ResponseTime);
-            if (!_portCom.IsOpen)
-                return false;
             strRead = _portCom.ReadExisting();
             // A short reply that ends with CR is treated as zero weight, so the method returns
             // true with decValue left at 0.
@@ -49,9 +49,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Scale
             else
                 if (strRead.Length >= 8 && strRead.IndexOf('\r') > 0)
             {
-                // Takes the six characters after the first one and parses them from the third
-                // onward; for example "\x02 01.250\r" gives "01.250", which is read as 1.250.
-                strRead = strRead.Substring(1, 6);
+                // Takes the seven characters after the first one and parses them from the third
+                // onward; for example "\x02 01.250\r" gives " 01.250", which is read as 1.250.
+                strRead = strRead.Substring(1, 7);
                 if (!decimal.TryParse(strRead.Substring(2), out decValue))
                 {
                     retmsg = "未知数据！" + strRead;
