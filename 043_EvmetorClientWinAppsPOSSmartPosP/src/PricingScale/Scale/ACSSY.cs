@@ -194,6 +194,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Scale
                             {
                                 value = 0.0M;
                                 ret = "负载";
+                                break;
                             }
                             else
                             {
@@ -205,8 +206,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Scale
                                 {
                                     value = tpNum / 1000;
                                     // "Over" marks success here, and break stops at the newest
-                                    // parsable frame. An underload frame does not break, so older
-                                    // frames are still examined.
+                                    // parsable frame. An underload frame also stops the scan.
                                     ret = "Over";
                                     break;
                                 }
@@ -248,6 +248,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Scale
                             {
                                 value = 0.0M;
                                 ret = "负载";
+                                break;
                             }
                             else
                             {
