@@ -63,6 +63,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Scale
                     tempStr = getvalue.ToString();
                     if (ckeckReg.IsMatch(tempStr))
                     {
+                        MatchCollection frames = ckeckReg.Matches(tempStr);
+                        tempStr = frames[frames.Count - 1].Value;
                         if ((_match = getRealValueReg.Match(tempStr)).Success)
                         {
                             durableFlag = true;
