@@ -25,16 +25,23 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Scale
             string tempStr = "";
             int i = 3;
             int nlen = 0;
-            Regex reg = new Regex(@"[^0-9.]");
+            Regex reg = new Regex(@"[^0-9.\-]");
             do
             {
                 // Each attempt polls with "eco000000" and blocks on ReadLine. Up to three attempts
                 // are made.
                 _portCom.Write("eco000000");
-                tempStr = _portCom.ReadLine().Trim();
+                try
+                {
+                    tempStr = _portCom.ReadLine().Trim();
+                }
+                catch (TimeoutException)
+                {
+                    tempStr = "";
+                }
                 nlen = tempStr.IndexOf("kg");
-                // The weight is the text from index 6 up to "kg". Everything except digits and '.'
-                // is stripped, so a sign or spaces are dropped.
+                // The weight is the text from index 6 up to "kg". Everything except digits, '.' and '-'
+                // is stripped, so spaces are dropped.
                 if (nlen > 6)
                 {
                     tempStr = tempStr.Substring(6, nlen - 6);
