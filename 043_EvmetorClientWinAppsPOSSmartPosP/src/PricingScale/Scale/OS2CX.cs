@@ -36,6 +36,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Scale
             string tempStr = "";
             DateTime WeighTimer = DateTime.Now;
             byte[] responseCommond = { 0x11 };//重量请求命令
+            if (!_portCom.IsOpen)
+            {
+                return false;
+            }
             _portCom.Write(responseCommond, 0, responseCommond.Length);
             _portCom.DtrEnable = true;
             Thread.Sleep(ResponseTime);
