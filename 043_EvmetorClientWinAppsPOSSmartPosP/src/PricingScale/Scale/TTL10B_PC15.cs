@@ -34,15 +34,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Scale
             {
                 // Byte 0 is skipped; the text begins at byte 1 of the 32-byte buffer.
                 string str = System.Text.Encoding.Default.GetString(bytes, 1, bytes.Length - 1);
-                // The first seven characters hold the weight; if they do not parse, the weight
-                // falls back to "0.000".
+                // The first seven characters hold the weight; if they do not parse, the raw text
+                // is kept so that it is reported as unknown data.
                 if (decimal.TryParse(str.Substring(0, 7), out weighingResult1))
                 {
                     stable_str = weighingResult1.ToString("##0.000");
                 }
                 else
                 {
-                    stable_str = "0.000";
+                    stable_str = str.Substring(0, 7);
                 };
                 decimal weighingResult2 = 0;
                 // Characters 8 to 14 are parsed into a second value that is only used if the first
@@ -52,8 +52,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Scale
                     string skin_str = weighingResult2.ToString("##0.000");
                 };
 
-                // stable_str always comes from formatting a decimal or "0.000", so in practice
-                // this parse succeeds.
+                // stable_str is either a formatted decimal or the raw text that could not be
+                // parsed, in which case this parse fails.
                 if (!decimal.TryParse(stable_str, out decValue))
                 {
                     retmsg = "未知数据！" + stable_str;
