@@ -91,6 +91,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PrintModel
             // the print.
             GLog.Instance.WriteLog($"外卖自定义打印:from {new System.Diagnostics.StackTrace().GetFrame(1).GetMethod().ReflectedType.FullName}.{new System.Diagnostics.StackTrace().GetFrame(1).GetMethod().Name}();时间[{DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")}],单号[{_oritakeawayOrder.extOrderId}],_oritakeawayOrder订单品项条数[{(_oritakeawayOrder.products != null && _oritakeawayOrder.products.Any() ? _oritakeawayOrder.products.Count : 0)}]", GLogEnum.Warning);
             SQLResult<string> result = new SQLResult<string>();
+            IPrinterDriver driver = null;
+            bool printerOpened = false;
             try
             { 
                 // Printing works on a JSON clone, so nothing done while building the receipt
@@ -123,7 +125,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PrintModel
 
                 WinPrintModel winPrintModel = (WinPrintModel)_printData.WinPrintType;
 
-                IPrinterDriver driver = null;
+                driver = null;
                 if (IsPrintPreView)
                 {
                     driver = new CustomPrintPreViewProxy(
@@ -175,6 +177,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PrintModel
                 }
 
                 driver.OpenPrinter();
+                printerOpened = true;
                 // Entries print in SortNo order, so the template's SortNo values alone set the
                 // receipt layout. The ItemName, ItemCount and ItemAmount entries match no branch
                 // below and print nothing themselves. They only switch the columns of ItemFlow on
@@ -622,11 +625,23 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PrintModel
                     driver.Print(" ");
                     driver.CutPaper();
                 }
+                printerOpened = false;
                 driver.ClosePrinter();
             }
             catch (Exception err)
             {
                 GLog.Instance.WriteLog($"结账单打印失败,请检查小票打印设置！\n{err.Message}", GLogEnum.Error);
+                if (printerOpened && driver != null)
+                {
+                    try
+                    {
+                        driver.ClosePrinter();
+                    }
+                    catch (Exception closeErr)
+                    {
+                        GLog.Instance.WriteLog($"关闭打印机失败\n{closeErr.Message}", GLogEnum.Error);
+                    }
+                }
                 // Error hints are chosen by matching substrings of the driver's exception message.
                 // These checks depend on that exact wording. Unmatched errors include the stack
                 // trace in the returned message.
@@ -693,9 +708,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PrintModel
                     channelInitParam.Port = int.Parse(_printData.PrinterTcpPort);
                     break;
                 case Proxy.Setting.Print.PrinterType.COM:
-                    // Only the single character at index 3 of the port name is used. For example,
+                    // The characters from index 3 of the port name are used. For example,
                     // "COM3" gives port 3.
-                    channelInitParam.PortNum = int.Parse(_printData.PrinterSerialPort.Substring(3, 1));
+                    channelInitParam.PortNum = int.Parse(_printData.PrinterSerialPort.Substring(3));
                     channelInitParam.BaudRate = int.Parse(_printData.BaudRate);
                     channelInitParam.Parity = GetParityValue(_printData.Parity);
                     channelInitParam.ByteSize = byte.Parse(_printData.ByteSize.Trim());
