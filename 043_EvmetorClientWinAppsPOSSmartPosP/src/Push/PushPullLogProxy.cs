@@ -125,6 +125,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                     if (!string.IsNullOrEmpty(postR.ErrorMessage))
                     {
                         getLogs.ErrMessage = postR.ErrorMessage;
+                        Evmetor.Client.WinApps.POS.SmartLog.GLog.Instance.WriteLog("PushPullLogProxy-UploadLogs,请求url:" + url + ",page:" + (i + 1) + "/" + pageCount + ",原因:" + postR.ErrorMessage, GLogEnum.RabbitMQLog);
                         return;
                     }
                     // A 300 ms pause between pages spaces out the requests to the server.
