@@ -82,6 +82,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                 if (confirmBillRequest.IsLocal || pendingOrder != null)
                 {
                     confirmReq = ConvertToConfirmRequest(pendingOrder);
+                    if (confirmReq == null)
+                    {
+                        result.ErrMessage = "订单数据不存在";
+                        return result;
+                    }
                     tableNo = confirmReq.tableNo;
                 }
                 else
@@ -157,8 +162,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                     WctTablePendingOrder cmd = new WctTablePendingOrder()
                     {
                         BillNo = billNo,
-                        DeskId = tableInfos[0].DeskId,
-                        DeskName = tableInfos[0].DeskName,
+                        DeskId = tmpDeskData.DeskId,
+                        DeskName = tmpDeskData.DeskName,
                         Guid = confirmBillRequest.Guid,
                         evmetor_uuid = confirmReq.evmetor_uuid,
                         DishDetailJson = confirmReq.midDishDetailJson,
@@ -667,17 +672,16 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                         //sxid不为空优先匹配sxid
                         if (!string.IsNullOrEmpty(_sxid))
                         {
-                            billNo = unSettledList.Find(f => f.sxid.Equals(_sxid))?.OrderNo ?? "";
+                            billNo = unSettledList.Find(f => _sxid.Equals(f.sxid))?.OrderNo ?? "";
                         }
 
                         if (string.IsNullOrEmpty(billNo) && unSettledList != null && unSettledList.Count >= 1)
                         {
                             // Without a sxid match, more than one unpaid bill is reported as an
-                            // error. The count in the message is every order on the table, not
-                            // only the unpaid ones.
+                            // error. The count in the message is the number of unpaid orders.
                             if (unSettledList.Count > 1)
                             {
-                                rpcResult.ErrMessage = string.Format("桌位[{0}]存在[{1}]张未付款订单", request.tableno, deskData.OrderList.Count);
+                                rpcResult.ErrMessage = string.Format("桌位[{0}]存在[{1}]张未付款订单", request.tableno, unSettledList.Count);
 
                                 return rpcResult;
                             }
