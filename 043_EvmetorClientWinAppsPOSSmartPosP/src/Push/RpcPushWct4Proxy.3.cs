@@ -456,13 +456,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                         //保存错误
                         SaveErrorBill(request);
                         // The error-bill reply is raised on a background task so the caller is not
-                        // held up by event handlers; it captures this instance and reads
-                        // m_completeEventParam when it runs.
+                        // held up by event handlers; it captures this instance and the value of
+                        // m_completeEventParam at the time the task is queued.
+                        object errorBillParam = this.m_completeEventParam;
                         Task.Factory.StartNew(() =>
                         {
                             RpcRabbitClientArgs args = new RpcRabbitClientArgs();
                             args.QueryType = RabbitQMClient.QueryType.Wct3ErrorBillReply;
-                            args.Param = this.m_completeEventParam;
+                            args.Param = errorBillParam;
                             if (BaseRpcPushProxy.CompleteEvent != null)
                             {
                                 BaseRpcPushProxy.CompleteEvent(this, args);
