@@ -51,6 +51,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
             RpcResult<object> result = new RpcResult<object>();
 
             ApiRequest.OrderClient.CheckOutSumRequest _checkOutSumRequest = null;
+            bool _billMarked = false;
             try
             {
                 bool _validBalanceAmount = true;
@@ -72,6 +73,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                         // Marks the bill as in progress before any lookup, so a second push that
                         // arrives during processing stops at the check above.
                         WCT_BillNoCache.Add(checkOutSumBillRequest.BillNo, true);
+                        _billMarked = true;
                     }
                 }
 
@@ -118,10 +120,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                     return result;
                 }
 
-                // The cached payload is removed here, before the order is saved. The returns below
-                // do not put it back, so a later push for this bill cannot read it from the cache
-                // again.
-                RemoveTableCachePayOrder(checkOutSumBillRequest.BillNo);
+                // The cached payload is kept until the order is saved, so a push that fails before
+                // the save can read it from the cache again.
                 _checkOutSumRequest = tableCacheData.Data;
                 result.Data = tableCacheData.Data;
                 var _orderBillNo = _checkOutSumRequest.billno;
@@ -136,6 +136,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                 if (SysEnvironment.IsTemporaryPay && _checkOutSumRequest.SaleOrder != null && _checkOutSumRequest.shopmode == "1" && _checkOutSumRequest.kind == "0" && _checkOutSumRequest.SaleOrder.FromType == OrderFromType.WeChatSmallStore)
                 {
                     result = CheckOutSumTemporarySave(_checkOutSumRequest);
+                    if (string.IsNullOrEmpty(result.ErrMessage))
+                    {
+                        RemoveTableCachePayOrder(checkOutSumBillRequest.BillNo);
+                    }
                     WCT_BillNoCache.Remove(checkOutSumBillRequest.BillNo);
                     return result;
                 }
@@ -505,6 +509,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                 }
                 else
                 {
+                    RemoveTableCachePayOrder(checkOutSumBillRequest.BillNo);
                     // Kind "1" orders skip the kitchen print and the dish-out at line 474, and
                     // instead update the desk state at line 492.
                     if (_checkOutSumRequest.kind != "1")
@@ -611,6 +616,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                 WCT_BillNoCache.Remove(checkOutSumBillRequest.BillNo);
                 result.ErrMessage = ex.Message;
                 GLog.Instance.WriteLog(string.Format("CheckOutSumSave异常：{0}", ex.ToString()), GLogEnum.Debug);
+            }
+            finally
+            {
+                if (_billMarked)
+                {
+                    WCT_BillNoCache.Remove(checkOutSumBillRequest.BillNo);
+                }
             }
             return result;
         }
