@@ -56,7 +56,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                 long tenant_id = SysEnvironment.LoginData.OperatorData.TenantId;
                 long branchid = SysEnvironment.LoginData.OperatorData.BranchId;
                 APIResult apiResult = m_pbwebbrowserproxy.GetCacheConfimOrder(wctbaseUrl, tenant_id, branchid, tableno);
-                if (!string.IsNullOrEmpty(apiResult.Msg) && !string.IsNullOrEmpty(apiResult.Data + ""))
+                if (!string.IsNullOrEmpty(apiResult.Msg) && apiResult.Data == null)
                 {
                     response.ErrMessage = apiResult.Msg;
                     return response;
@@ -362,9 +362,16 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                     foreach (var item in _list)
                     {
                         //找到对应菜品（此菜赠送优惠券)
-                        decimal salePrice = order.ItemList.Find(f => f.ItemId == item.itemId
+                        SaleItemData dishItem = order.ItemList.Find(f => f.ItemId == item.itemId
                                                             && f.SpecId == item.SpecId
-                                                            && f.CouponNo.Contains(item.ch_dishfavno)).SalePrice;
+                                                            && f.CouponNo != null
+                                                            && f.CouponNo.Contains(item.ch_dishfavno));
+                        if (dishItem == null)
+                        {
+                            response.ErrMessage = string.Format("没有找到优惠券[{0}]对应的菜品", item.ch_dishfavno);
+                            return response;
+                        }
+                        decimal salePrice = dishItem.SalePrice;
 
 
                         string couponNo = item.membercouponId;
@@ -433,7 +440,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                 foreach (OrderDishDishFav item in _list)
                 {
                     //找到对应菜品（此菜赠送优惠券)
-                    SaleItemData saleItem = order.ItemList[item.int_id - 1];
+                    SaleItemData saleItem = (item.int_id >= 1 && item.int_id <= order.ItemList.Count) ? order.ItemList[item.int_id - 1] : null;
                     if (saleItem != null)
                     {
                         saleItem.CouponNo = saleItem.CouponNo + " " + item.ch_dishfavno;
