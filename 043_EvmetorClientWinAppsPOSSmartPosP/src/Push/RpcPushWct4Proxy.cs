@@ -312,7 +312,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                 {
                     if (!string.IsNullOrEmpty(_sxid))
                     {
-                        cardbill = cardbill.FindAll(f => f.sxid.Equals(_sxid));
+                        cardbill = cardbill.FindAll(f => _sxid.Equals(f.sxid));
                     }
                     if (cardbill.Count != 1)
                     {
@@ -554,8 +554,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                     var _WctTablePendingOrder = new WctTablePendingOrder()
                     {
                         BillNo = _bilno,
-                        DeskId = _deskData[0].DeskId,
-                        DeskName = _deskData[0].DeskName,
+                        DeskId = _tableObj.DeskId,
+                        DeskName = _tableObj.DeskName,
                         Guid = _request.Guid,
                         evmetor_uuid = _cacheData.evmetor_uuid,
                         DishDetailJson = _cacheData.midDishDetailJson,
@@ -622,8 +622,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                 m_completeEventParam = new ConfirmParam()
                 {
                     Action = string.Empty,
-                    NoticeMsg = string.Format(result.ErrMessage),
-                    VoiceMsg = string.Format(result.ErrMessage),
+                    NoticeMsg = result.ErrMessage,
+                    VoiceMsg = result.ErrMessage,
                     NoticeType = "2"
                 };
                 GLog.Instance.WriteLog("扫码点餐下单失败:" + result.ErrMessage, GLogEnum.scan);
