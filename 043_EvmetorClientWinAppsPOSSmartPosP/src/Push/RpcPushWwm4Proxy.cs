@@ -343,6 +343,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                 if (m_saleorderdao.ExistOffline(checkOutSumBillRequest.BillNo.Trim()).Data)
                 {
                     GLog.Instance.WriteLog($"订单[{checkOutSumBillRequest.BillNo}]已结账");
+                    WM_BillNoCache.Remove(checkOutSumBillRequest.BillNo);
                     return res;
                 }
 
@@ -353,6 +354,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                     {
                         res.ErrMessage = cachOrderRes.ErrMessage;
                     }
+                    WM_BillNoCache.Remove(checkOutSumBillRequest.BillNo);
                     return res;
                 }
                 if (cachOrderRes.Data == null)
@@ -361,6 +363,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                     {
                         res.ErrMessage = $"订单数据不存在";
                     }
+                    WM_BillNoCache.Remove(checkOutSumBillRequest.BillNo);
                     return res;
                 }
                 RemoveTableCachePayOrder(checkOutSumBillRequest.BillNo);
