@@ -421,7 +421,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                     // A payment whose PayCardNo equals the request's out_trade_no is already on
                     // the order. A repeated push for the same trade is refused, so the payment is
                     // not added twice.
-                    if (_saleOrderData.PayList.Where(f=>f.PayCardNo == _checkOutSumRequest.out_trade_no).Count() > 0)
+                    if (_saleOrderData.PayList != null && _saleOrderData.PayList.Where(f=>f.PayCardNo == _checkOutSumRequest.out_trade_no).Count() > 0)
                     {
                         _result.ErrMessage = string.Format("订单[{0}]已存在，并已支付，请在订单界面查看！", _saleOrderNo);
                         return _result;
@@ -456,7 +456,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                     !("" + _saleOrderData.MemberInfo.Phone).Equals(_checkOutSumRequest.memberno))))
                 {
                     RabbitQMClient.SQLResult<MemberData> _convertToMemberResult = ConvertToMember(_checkOutSumRequest.memberno, false);
-                    _saleOrderData.MemberInfo = _convertToMemberResult.Data;
+                    if (string.IsNullOrEmpty(_convertToMemberResult.ErrMessage) && _convertToMemberResult.Data != null)
+                    {
+                        _saleOrderData.MemberInfo = _convertToMemberResult.Data;
+                    }
                 }
 
                 if (_saleOrderData.MemberInfo != null)
