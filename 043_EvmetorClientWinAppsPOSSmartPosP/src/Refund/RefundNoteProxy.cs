@@ -76,6 +76,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Refund
         {
             SQLResult<bool> result = new SQLResult<bool>();
             string errMessage = new RefundNoteService().UpdateRefundNotes(new List<RefundNoteData>() { _data }).ErrMessage;
+            result.ErrMessage = errMessage;
+            result.Data = string.IsNullOrEmpty(errMessage);
             return result;
         }
 
