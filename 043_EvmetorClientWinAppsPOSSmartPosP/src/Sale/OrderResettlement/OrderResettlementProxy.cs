@@ -110,7 +110,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.OrderResettlement
             orderResettlementData.NewBillingDate = StringTool.TryDateTime(newOrder.BillDate, DateTime.Now);
             orderResettlementData.NewOrderOrigAmt = newOrder.OriginalAmount;
             orderResettlementData.NewOrderPayAmt = newOrder.PayAmount;
-            orderResettlementData.NewSettlementDate = StringTool.TryDateTime(newOrder.BillDate, DateTime.Now);
+            orderResettlementData.NewSettlementDate = StringTool.TryDateTime(newOrder.EndBillDate, DateTime.Now);
             orderResettlementData.NewPayOperId = newOrder.PayOperId > 0 ? newOrder.PayOperId : SysEnvironment.LoginData.OperatorData.UserId;
 
             orderResettlementData.Reason = reason;
