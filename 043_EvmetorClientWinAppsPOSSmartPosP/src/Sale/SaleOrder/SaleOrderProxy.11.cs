@@ -96,13 +96,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder
                 }
 
                 //封装数据
+                var _allCount = _rel.Data.Count;
                 _rel.Data = _rel.Data.OrderByDescending(c => c.BillDate).Skip(_pageIndex * _pageSize).Take(_pageSize).ToList();
-                // RecNum and PageCount are set from the list that is left after Skip and Take.
-                _rel.RecNum = _rel.Data.Count;
+                // RecNum and PageCount are set from the full filtered list, before Skip and Take.
+                _rel.RecNum = _allCount;
                 // The decimal cast keeps the division from being truncated before Ceiling. For
                 // example, 7 rows with a page size of 5 give 2 pages. A page size of zero throws
                 // here and is reported through ErrMessage.
-                _rel.PageCount = (int)Math.Ceiling((decimal)_rel.Data.Count / _pageSize);
+                _rel.PageCount = (int)Math.Ceiling((decimal)_allCount / _pageSize);
             }
             catch (Exception ex)
             {
@@ -141,7 +142,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder
                         OrderId = wctPendingOrder.Guid,
                         OrderNo = wctPendingOrder.BillNo,
                         CardNo = wctPendingOrder.DeskName,
-                        SaleAmount = dishDetailJson.Sum(x => x.price),
+                        SaleAmount = dishDetailJson?.Sum(x => x.price * x.num) ?? 0,
                         BillDate = wctPendingOrder.CreateTime,
                         MemberInfo = new MemberData(),
                     };
