@@ -113,7 +113,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder
             //重新计算促销
             var saleOrderData = saleOrder.Data;
             var promotionResult = Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.AOP.Promotion.CalculateFace.Calculate(saleOrderData, "add");
-            if (!string.IsNullOrEmpty(upDesk.ErrMessage))
+            if (!string.IsNullOrEmpty(promotionResult.ErrMessage))
             {
                 return promotionResult;
             }
@@ -312,8 +312,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder
             if (transferItemList.Count > 0)
             {
                 // Sending the transfer runs on a background task and is not awaited. The items it
-                // sends are looked up by ItemId in the target order's full item list, so other
-                // lines with the same ItemId are sent too.
+                // sends are looked up by ItemId and SaleItemId in the target order's full item list,
+                // so only the transferred lines are sent.
                 Task.Factory.StartNew(() =>
                 {
                     var transferItemModel = new TransferItemModel
@@ -327,7 +327,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder
                         ToBillNo = toDeskOrderData.OrderNo,
                         TransferOperId = SysEnvironment.LoginData.OperatorData.UserId
                     };
-                    var transferTransferItemList = toDeskOrderData.ItemList.Where(f => transferItemList.Contains(f.ItemId)).ToList();
+                    var transferTransferItemList = toDeskOrderData.ItemList.Where(f => saleItemDatas.Any(s => s.ItemId == f.ItemId && s.SaleItemId == f.SaleItemId)).ToList();
                     SendTransferItem(transferTransferItemList, transferItemModel);
                 });
             }
