@@ -222,8 +222,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder
                 return sr;
             }
 
-            // When CreateInitOrderBase succeeds, sr still holds the empty lookup result, so its
-            // Data may be null.
+            // When CreateInitOrderBase succeeds, sr carries the newly built order.
+            sr.Data = result.Data;
             return sr;
         }
 
