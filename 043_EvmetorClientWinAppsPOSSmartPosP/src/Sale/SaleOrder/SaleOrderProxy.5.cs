@@ -226,10 +226,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder
                     data.ItemName = child.ItemName;
                     data.UnitName = child.UnitName;
                     // Each set component's price is its share of the set's real amount, applied to
-                    // the set sale price and divided by the component's own returned quantity.
-                    // Example: with a 20 component in a 50 set sold at 40 and a quantity of 2,
+                    // the set sale price and divided by the component's quantity per set.
+                    // Example: with a 20 component in a 50 set sold at 40 and 2 per set,
                     // 20/50*40/2 = 8.00. A total of zero or a zero quantity throws here.
-                    data.Price = Math.Round(child.PackageItemRealAmount / totalAmount * _returnItemData.SalePrice / data.Quantity, 2);
+                    data.Price = Math.Round(child.PackageItemRealAmount / totalAmount * _returnItemData.SalePrice / child.PackageSaleQuantity, 2);
                     // Unlike Price, the original price is the component's share of the set's
                     // original price and is not divided by quantity. With 20/50 of an original 60,
                     // the result is 24.00.
@@ -245,9 +245,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder
                     data.FlavorAddAmount = Math.Round(_flavorAmount1, 2);
                     data.IngredientAddAmount = Math.Round(_ingredientAmount2, 2);
                     data.ItemSaleType = 2;
-                    // When a set is returned, its own row takes its own item id as PItemId. The
-                    // component rows do not set PItemId.
-                    returnItem.PItemId = _returnItemData.ItemId;
+                    // When a set is returned, each component row takes the set's item id as
+                    // PItemId.
+                    data.PItemId = _returnItemData.ItemId;
                     _childList.Add(data);
                 }
             }
