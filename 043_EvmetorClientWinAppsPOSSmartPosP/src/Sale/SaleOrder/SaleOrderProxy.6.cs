@@ -180,7 +180,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder
             }
 
             // Call numbers are issued only after the order has been stored.
-            if (string.IsNullOrEmpty(_result.ErrMessage))
+            if (string.IsNullOrEmpty(_result.ErrMessage) && SystemParmProxy.TryGetValue(SystemParmProxy.Npgsysparm, "IsOpenCallNum", "N") == "Y")
             {
                 CallNumberProxy callProxy = CallNumberProxy.Instance;
                 callProxy.InsertData(_saleOrderData);
