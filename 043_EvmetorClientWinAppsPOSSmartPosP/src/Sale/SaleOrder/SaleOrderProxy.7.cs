@@ -358,7 +358,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder
 					ItemData.CategoryName = "默认类别";
 					break;
 			}
-			ItemData.CategoryId = 1;
 			ItemPriceData itemPrice = new ItemPriceData();
 			itemPrice.RetailPrice = 15;
 			ItemData.PriceData = itemPrice;
