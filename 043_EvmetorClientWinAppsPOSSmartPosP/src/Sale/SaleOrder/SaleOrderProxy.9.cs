@@ -428,11 +428,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder
                 TakeawayMenuType _takeawayMenu = GetMeituanStateValues(_saleOrderQuery.StateValues);
                 PaginationResult<List<SaleOrderData>> _sqlResultFroServer = _takeawayMtProxy.SelectMeituanOrders(_saleOrderQuery, _takeawayMenu, _pagerViewModel);
                 // The server result is taken only when it is non-null and carries no error
-                // message. Otherwise the pre-filled empty page is returned, and a server-side
-                // error text does not reach the caller.
+                // message. Otherwise the pre-filled empty page is returned, carrying the
+                // server-side error text when there is one.
                 if(_sqlResultFroServer != null && string.IsNullOrEmpty(_sqlResultFroServer.ErrMessage))
                 {
                     _sqlResult = _sqlResultFroServer;
+                }
+                else if (_sqlResultFroServer != null)
+                {
+                    _sqlResult.ErrMessage = _sqlResultFroServer.ErrMessage;
                 }
             }
             catch (Exception ex)
