@@ -12,11 +12,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.BarScale
       [DllImport("pbusdrv.dll", EntryPoint="PBusTransferPLUCluster")]
       public static extern int PBusTransferPLUCluster([MarshalAs(UnmanagedType.LPArray, SizeConst=4)] TPlu[] PPLUCluster);
       /// <summary>
-      /// Same entry point as the overload above but with a different argument list; only one of the
-      /// two can match what the native export actually reads, so pick the overload that matches the
-      /// driver in use.
+      /// Connection-style overload with a different argument list; it binds to the driver's connect
+      /// export rather than the PLU cluster transfer export used by the overload above.
       /// </summary>
-      [DllImport("pbusdrv.dll", EntryPoint="PBusTransferPLUCluster")]
+      [DllImport("pbusdrv.dll", EntryPoint="PBusConnect")]
       public static extern int PBusTransferPLUCluster(StringBuilder zkfile, StringBuilder cfgfile, int serialno, StringBuilder com, int baudrate);
       [DllImport("pbusdrv.dll", EntryPoint="PBusDisConnect")]
       public static extern int PBusDisConnect(int serialno);
