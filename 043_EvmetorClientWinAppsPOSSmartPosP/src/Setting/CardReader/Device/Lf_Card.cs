@@ -458,6 +458,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
                     cid = cid.Substring(0, end);
                 }
                 cid = cid.TrimEnd(new char[] { '\0' });
+                if (this._CurrentCardRwKeyPass.Equals(this._MSTKeyPassStr))
+                {
+                    cid = Decrypt(cid);
+                }
                 if (!cid.Equals(cardId.Trim(), StringComparison.InvariantCultureIgnoreCase))
                 {
                     throw new ApplicationException("要写的卡号与卡的卡号不一致，不能修改余额!");
@@ -515,7 +519,16 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
                     throw new ApplicationException("读卡号失败!");
                 }
                 string cid = System.Text.Encoding.Default.GetString(datas);
+                int end = cid.IndexOf('\0');
+                if (end > 0)
+                {
+                    cid = cid.Substring(0, end);
+                }
                 cid = cid.TrimEnd(new char[] { '\0' });
+                if (this._CurrentCardRwKeyPass.Equals(this._MSTKeyPassStr))
+                {
+                    cid = Decrypt(cid);
+                }
                 if (!cid.Equals(cardId.Trim(), StringComparison.InvariantCultureIgnoreCase))
                 {
                     throw new ApplicationException("写的卡号与抹卡的卡号不一致，不能抹卡!");
@@ -525,9 +538,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
                     throw new ApplicationException("还原出厂读写密码失败!");
                 }
                 datas = new byte[16];
-                rf_write(_hDev, (byte)8, datas);
-                rf_write(_hDev, (byte)9, datas);
-                rf_write(_hDev, (byte)10, datas);
+                if (rf_write(_hDev, (byte)8, datas) != 0 || rf_write(_hDev, (byte)9, datas) != 0 || rf_write(_hDev, (byte)10, datas) != 0)
+                {
+                    throw new ApplicationException("抹卡失败!");
+                }
                 dv_beep(_hDev, (UInt16)10);
             }
             catch (Exception ex)
@@ -668,6 +682,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
                 _hDev = INVALID_HANDLE_VALUE;
                 if (AuthenticationCount >= 3)
                 {
+                    AuthenticationCount = 1;
                     throw new ApplicationException("验证卡密码失败!");
                 }
                 else
@@ -694,6 +709,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
             }
             else
             {
+                AuthenticationCount = 1;
                 if (keyPass != null)
                 {
                     this._CurrentCardRwKeyPass = System.Text.Encoding.Default.GetString(keyPass);
