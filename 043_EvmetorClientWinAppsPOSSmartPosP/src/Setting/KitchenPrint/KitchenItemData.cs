@@ -23,12 +23,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
         {
             get
             {
-                // Temporary dishes get "[临]" appended once. The check needs the marker after the
-                // first character, so a name starting with "[临]" gets it twice; a null name throws
+                // Temporary dishes get "[临]" appended once. The check finds the marker at any
+                // position, so it is never added twice; a null name throws
                 // here.
                 if (IsTemporaryDishes == "Y")
                 {
-                    if (m_itemName.IndexOf("[临]") > 0)
+                    if (m_itemName.IndexOf("[临]") >= 0)
                     {
                         return m_itemName;
                     }
