@@ -51,8 +51,7 @@ public partial class KitchenPrintProxy {
     }
     decimal quantity = Math.Abs(saleItemData.SaleQuantity);
     // Quantities are shown as negatives for CancalOrder, Order and OrderDecrease. The amount below
-    // is negated only for CancalOrder and Order, so an OrderDecrease line shows a negative
-    // quantity beside a positive amount.
+    // is negated for the same types, so quantity and amount carry the same sign.
     if (type == KitPrintType.CancalOrder || type == KitPrintType.Order || type == KitPrintType.OrderDecrease) {
       quantity = -quantity;
     }
@@ -67,7 +66,7 @@ public partial class KitchenPrintProxy {
       // Abs runs after price times quantity plus AttachAmount are added, so the sign of the sale
       // quantity does not reach the sum. For example, 12.5 × -2 + 3 = -22 prints as 22.
       decimal saleAmount = (Math.Abs(saleItemData.SalePrice * saleItemData.SaleQuantity + saleItemData.AttachAmount));
-      if (type == KitPrintType.CancalOrder || type == KitPrintType.Order) {
+      if (type == KitPrintType.CancalOrder || type == KitPrintType.Order || type == KitPrintType.OrderDecrease) {
         saleAmount = -saleAmount;
       }
       amount = saleAmount.ToString("#0.##");
@@ -131,8 +130,8 @@ public partial class KitchenPrintProxy {
     #region 子品项
     // A child is listed only if its category id is non-zero and it has a printer number that is
     // neither empty nor "0", taken from the item's print options or from the sale line itself.
-    // f.ItemData is dereferenced without a null check.
-    Func<SaleItemData, bool> func = (f) => f.ItemCategoryId != 0 && ((!string.IsNullOrEmpty(f.ItemData.PrintOptionData.PrinterNo) && !f.ItemData.PrintOptionData.PrinterNo.Equals("0")) || (!string.IsNullOrEmpty(f.PrinterNo) && !f.PrinterNo.Equals("0")));
+    // A child without ItemData is judged by the sale line's printer number only.
+    Func<SaleItemData, bool> func = (f) => f.ItemCategoryId != 0 && ((!string.IsNullOrEmpty(f.ItemData?.PrintOptionData.PrinterNo) && !f.ItemData.PrintOptionData.PrinterNo.Equals("0")) || (!string.IsNullOrEmpty(f.PrinterNo) && !f.PrinterNo.Equals("0")));
     List<SaleItemData> childItems = saleItemData.ChildItems.Where(func).ToList();
     foreach (SaleItemData childItem in childItems) {
       string childItemName = childItem.ItemName;
@@ -146,9 +145,9 @@ public partial class KitchenPrintProxy {
       }
       qty = childQuantity.ToString("#0.######");  // 数量
       if (m_kitchenMoreModell.IsKitPrintItemUnit) {
-        // Whether the unit is added is decided by the parent's UnitName, but the text added is the
+        // Whether the unit is added is decided by the child's UnitName, and the text added is the
         // child's UnitName.
-        qty += (string.IsNullOrEmpty(saleItemData.UnitName) || saleItemData.UnitName == "无") ? string.Empty : childItem.UnitName;
+        qty += (string.IsNullOrEmpty(childItem.UnitName) || childItem.UnitName == "无") ? string.Empty : childItem.UnitName;
       }
       if (m_kitchenMoreModell.IsKitPrintPrice) {
         if (childItem.ItemData != null) {
@@ -156,7 +155,7 @@ public partial class KitchenPrintProxy {
           childItem.ItemData.ParentId = -1;
         }
         decimal saleAmount = (Math.Abs(childItem.SaleRealAmount + childItem.AttachAmount));
-        if (type == KitPrintType.CancalOrder || type == KitPrintType.Order) {
+        if (type == KitPrintType.CancalOrder || type == KitPrintType.Order || type == KitPrintType.OrderDecrease) {
           saleAmount = -saleAmount;
         }
         amount = saleAmount.ToString("#0.##");
@@ -285,8 +284,8 @@ public partial class KitchenPrintProxy {
       printerDriver.PrintTwoColumnForDiyFont("下单时间:", (DateTime.Now).ToString("yyyy-MM-dd HH:mm:ss"), channelInitParam.PrintFont, fontTail[0], fontTail[1], isTailBold);
     }
     if (m_kitchenMoreModell.IsKitPrintOper) {
-      // The "?." guards only UserName. If OperatorData is null, reading UserCode throws.
-      string empinfo = saleOrderData.OperatorData?.UserName + "(" + saleOrderData.OperatorData.UserCode + ")";
+      // The "?." guards both UserName and UserCode when OperatorData is null.
+      string empinfo = saleOrderData.OperatorData?.UserName + "(" + saleOrderData.OperatorData?.UserCode + ")";
       // 检查服务员属性方式 2 下单人输入  1菜品服务员
       if (m_otherSettingProxy.ItemIsCurOper && m_otherSettingProxy.WaiterInType == 1 && saleOrderData.WaiterData != null) {
         empinfo = saleOrderData.WaiterData.Name + "(" + saleOrderData.WaiterData.Code + ")";
