@@ -155,10 +155,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
                                     string itemId = "0";
                                     foreach (var item in tempSaleItemDataList)
                                     {
-                                        // ItemData is read here before the null check below, so a
-                                        // dish with null ItemData fails at this point and the
-                                        // whole run ends in the catch.
-                                        itemId = item.ItemData.ItemId.ToString();
+                                        // A dish with null ItemData gives a null id here and is
+                                        // then skipped by the null check below.
+                                        itemId = item.ItemData?.ItemId.ToString();
                                         if (!flavorNameList.Contains(itemId))
                                         {
                                             if (item.ProgressState == SaleItemProgressStatus.待称重 && item.ItemData != null && item.ItemData.PrintOptionData.PrinterNo != "0")
@@ -360,7 +359,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
                                     string itemId = "0";
                                     foreach (var item in tempSaleItemDataList)
                                     {
-                                        itemId = item.ItemData.ItemId.ToString();
+                                        itemId = item.ItemData?.ItemId.ToString();
                                         if (!flavorNameList.Contains(itemId))
                                         {
                                             if (item.ProgressState == SaleItemProgressStatus.待称重 && item.ItemData != null && item.ItemData.PrintOptionData.PrinterNo != "0")
@@ -368,7 +367,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
                                                 flavorNameList.Add(itemId);
                                                 item.ItemData.PrintOptionData = new ItemOptionPrintData() { PrinterNo = schemeNo };
                                             }
-                                            else if (item.AttachPositionItemList != null && item.AttachPositionItemList.Any())
+                                            else if (item.ItemData != null && item.AttachPositionItemList != null && item.AttachPositionItemList.Any())
                                             {
                                                 flavorNameList.Add(itemId);
                                                 item.ItemData.PrintOptionData = new ItemOptionPrintData() { PrinterNo = schemeNo };
