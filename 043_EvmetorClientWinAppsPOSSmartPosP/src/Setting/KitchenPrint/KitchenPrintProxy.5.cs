@@ -211,7 +211,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
                                 return child.PrinterNo.Trim() == printScheme.KitPrintSchemeNo;
                             }).Count();
                         }
-                        return (f.PrinterNo.Trim() == printScheme.KitPrintSchemeNo && (f.ChildItems == null || f.ChildItems.Count == 0)) || num > 0;
+                        return (f.PrinterNo != null && f.PrinterNo.Trim() == printScheme.KitPrintSchemeNo && (f.ChildItems == null || f.ChildItems.Count == 0)) || num > 0;
                     })) as List<SaleItemData>;
                     foreach (SaleItemData item4 in list5)
                     {
