@@ -70,7 +70,7 @@ foreach (var item in noPrintSchemeNoItems)
 {
 // Keeps the first dish for each printer number, so a table change prints one slip per printer
 // rather than one per dish.
-if (template.Find(f => f.ItemData.PrintOptionData.PrinterNo == item.ItemData.PrintOptionData.PrinterNo) == null)
+if (template.Find(f => f.PrinterNo == item.PrinterNo) == null)
 {
 template.Add(item);
 }
@@ -205,7 +205,7 @@ count = f.AttachPositionItemList.Where(child => { return true; }).Count();
 }
 // A plain dish matches on its own scheme number; a dish with parts is matched only through its
 // parts, never by its own number.
-return (f.PrinterNo.Trim() == printScheme.KitPrintSchemeNo && (f.ChildItems == null || f.ChildItems.Count == 0)) || count > 0;
+return ((f.PrinterNo ?? "").Trim() == printScheme.KitPrintSchemeNo && (f.ChildItems == null || f.ChildItems.Count == 0)) || count > 0;
 })) as List<LocalMode.Sale.SaleOrder.SaleItemData>;
 
 #region 纠正厨打商品中套餐子菜
