@@ -214,15 +214,22 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
         private void PrintTaskFucOld(object kitKey)
         {
             string keyName = kitKey.ToString();
+            bool released = false;
             try
             {
                 GC.Collect();
                 while (true)
                 {
-                    var kit = GetKitModelOld(keyName);
-                    if (kit == null)
+                    KitPrintModel kit;
+                    lock (_kitModelListOld)
                     {
-                        return;
+                        kit = GetKitModelOld(keyName);
+                        if (kit == null)
+                        {
+                            _printTaskList[keyName] = null;
+                            released = true;
+                            return;
+                        }
                     }
                     int timecount = 0;
                     // Each failed print is retried 3 times, 1 second apart. After that,
@@ -260,9 +267,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
             finally
             {
                 // Clearing the slot lets the next AddKitModel for this printer see null and start
-                // a fresh worker. A worker exits as soon as its queue is empty, so this is the
-                // only way the key gets a live task again.
-                _printTaskList[keyName] = null;//设置任务为null
+                // a fresh worker. An empty queue already cleared it under the queue's lock, so
+                // here it is cleared only after an exception.
+                if (!released) _printTaskList[keyName] = null;//设置任务为null
             }
         }
         /// <summary>
