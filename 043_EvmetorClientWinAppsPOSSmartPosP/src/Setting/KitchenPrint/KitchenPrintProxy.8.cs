@@ -27,6 +27,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
             // Records the last step reached, so the error log shows how far printing got before it
             // failed. Each value is set just after its step completes.
             int flag = 0;
+            // The driver whose port is open and not yet closed, so it can be released on failure.
+            IPrinterDriver openedDriver = null;
             // A network printer with no IP cannot be reached, so the ticket is skipped and
             // reported as printed. Preview mode needs no printer, so it still runs.
             if (kitPrintModel.Param.PrinterType == PrinterTypeEnum.TCP && string.IsNullOrEmpty(kitPrintModel.Param.Ip) && !m_isPrintPreView)
@@ -62,6 +64,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
                     flag = 4;
 
                     printerDriver.OpenPrinter();
+                    // A document or preview driver holds no port, and closing it would print the
+                    // part of the ticket collected so far.
+                    if (!m_isPrintPreView && printerDriver.GetPrintList() == null) openedDriver = printerDriver;
 
                     for (int beepQty = 0; beepQty < kitPrintModel.Param.BeepQuantity; beepQty++)
                     {
@@ -280,6 +285,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
                     }
                     printerDriver.CutPaper();
                     printerDriver.ClosePrinter();
+                    openedDriver = null;
                     flag = 12;
                 }
                 GLog.Instance.WriteLog(kitPrintModel.KitPrintLog + "完成打印", GLogEnum.Info);
@@ -287,6 +293,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
             }
             catch (Exception ex)
             {
+                if (openedDriver != null)
+                {
+                    try { openedDriver.ClosePrinter(); } catch { }
+                }
                 // The first entry records the flag and the stack trace. The second, at CatchAll
                 // level, stores the whole model as JSON so the failed ticket can be rebuilt.
                 GLog.Instance.WriteLog(string.Format("{0}，flag：{1}，打印异常：{2}；{3}",kitPrintModel.KitPrintLog,flag,ex.Message,ex.StackTrace), GLogEnum.Error);
