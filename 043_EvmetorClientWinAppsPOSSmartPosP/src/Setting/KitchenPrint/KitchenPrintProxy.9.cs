@@ -91,6 +91,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
             // This loop also changes the order. It strips the Z999 property from the item and its
             // child items, so later item lines no longer show it. Once stripped, a repeated call
             // finds nothing, but the package mark is still added by the order flag if that is set.
+            if (orderInfo.ItemList != null)
             foreach (var saleItemData in orderInfo.ItemList)
             {
                 if (saleItemData.AttachPropertyItemList != null)
@@ -106,7 +107,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
                         {
                             foreach (var saleItemData1 in saleItemData.ChildItems)
                             {
-                                saleItemData1.AttachPropertyItemList = saleItemData1.AttachPropertyItemList.FindAll(c => c.PropertyItemCode != "Z999");
+                                saleItemData1.AttachPropertyItemList = saleItemData1.AttachPropertyItemList?.FindAll(c => c.PropertyItemCode != "Z999");
                             }
                         }
                     }
