@@ -33,7 +33,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
             var crtSaleItemData = kitPrintParam.SaleItemDataList;
             var crtKitPrintType = kitPrintParam.PrintType;
             var crtSourceAreaName = kitPrintParam.SourceAreaName;
-            var kitItems = crtSaleItemData.ToList();
+            var kitItems = Microsoft.Common.Serial.Copy(crtSaleItemData) as List<SaleItemData>;
 
             // Other print types, such as BillClose, reach the summary with their item list
             // unfiltered.
@@ -53,9 +53,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
                         {
                             kitItems.Where(f => f.ProgressState == SaleItemProgressStatus.Cooking).ToList().ForEach(f =>
                             {
-                                // Appends to the Memo of the caller's own item objects, not
-                                // copies, so the waiting note stays on those items and is added
-                                // again each time this runs on them.
+                                // Appends to the Memo of copies of the caller's items, so the
+                                // waiting note does not stay on the caller's own objects.
                                 f.Memo += " 待叫，厨师准备中...";
                             });
                         }
@@ -92,7 +91,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
                 case KitPrintType.BillClose:
                 case KitPrintType.BillModify:
                 case KitPrintType.BillModifySingleItem:
-                    if (IsPrintTotalDishBill)
+                    if (IsPrintTotalDishBill && kitItems.Count > 0)
                     {
                         GLog.Instance.WriteLog(string.Format("厨打总单{5}:from {0}.{1}();时间[{2}],单号[{3}],品项条数[{4}]",
                                         new StackTrace().GetFrame(1).GetMethod().ReflectedType.FullName,
@@ -137,8 +136,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
                         }
 
                         // The same position expansion is applied to the filtered items themselves,
-                        // because they later replace the copy's item list; these are the caller's
-                        // objects, so the rebuilt property and child lists stay on them.
+                        // because they later replace the copy's item list; these are copies of the
+                        // caller's objects, so the rebuilt property and child lists stay off them.
                         foreach (var item in kitItems)
                         {
                             if (item.AttachPositionItemList != null && item.AttachPositionItemList.Any())
@@ -152,8 +151,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
                             }
                         }
 
-                        // The channel is resolved from the first filtered item; if every item was
-                        // filtered out, kitItems[0] throws.
+                        // The channel is resolved from the first filtered item; this runs only
+                        // when at least one item remains.
                         var model = new KitPrintModel
                         {
                             Param = GetChannelInitParam(KitPrintType.BillConfirm, kitItems[0], null),
