@@ -335,7 +335,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
             }
             finally
             {
-                _printTaskList[keyName] = null;//设置任务为null
+                _printAbnormalTaskList[keyName] = null;//设置任务为null
             }
         }
         private KitPrintModel GetKitModelOld(string kitKey)

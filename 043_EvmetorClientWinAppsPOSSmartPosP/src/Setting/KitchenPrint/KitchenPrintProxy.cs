@@ -630,9 +630,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
                 _kitModelAbnormalList.Add(kitModel);
             }
 
-            // The dictionary is recreated on each call, so the key check that follows always finds
-            // no entry and a worker is started on every call.
-            _printAbnormalTaskList = new Dictionary<string, Task>();
             switch (kitModel.Param.PrinterType)
             {
                 case PrinterTypeEnum.TCP:
@@ -684,7 +681,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
                 _kitModelAbnormalList.Add(kitModel);
             }
 
-            _printAbnormalTaskList = new Dictionary<string, Task>();
             switch (kitModel.Param.PrinterType)
             {
                 case PrinterTypeEnum.TCP:
