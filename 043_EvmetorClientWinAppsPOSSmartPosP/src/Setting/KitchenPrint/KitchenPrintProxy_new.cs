@@ -170,7 +170,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
                                         ItemCode = j.ItemData.ItemCode,
                                         ItemId = j.ItemData.ItemId,
                                         ItemName = j.ItemData.ItemName,
-                                        UnitName = f.ItemData.UnitName
+                                        UnitName = j.ItemData.UnitName
                                     }
                                 }).ToList() : null,
                                 ItemData = f.ItemData == null ? null : new KitchenItemData
@@ -224,7 +224,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
                                         ItemCode = j.ItemData.ItemCode,
                                         ItemId = j.ItemData.ItemId,
                                         ItemName = j.ItemData.ItemName,
-                                        UnitName = f.ItemData.UnitName
+                                        UnitName = j.ItemData.UnitName
                                     }
                                 }).ToList() : null,
                                 ItemData = f.ItemData == null ? null : new KitchenItemData
