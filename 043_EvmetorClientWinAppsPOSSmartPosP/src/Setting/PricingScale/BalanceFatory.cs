@@ -219,6 +219,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PricingScale
                     {
                         if (_currentBalance == null || !_currentBalance.GetName().Equals(BalanceTypeName))
                         {
+                            if (_currentBalance != null && _currentBalance.IsOpen)
+                            {
+                                _currentBalance.Close();
+                            }
                             _currentBalance = BalanceSetting.GetBll(BalanceType);
                         }
                     }
@@ -476,13 +480,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PricingScale
                 StopTimer();
                 return;
             }
+            isGetWeightWhile = true;
+            var loopToken = new object();
+            _loopToken = loopToken;
             _task = Task.Factory.StartNew(() =>
             {
                 //暂时支持开启线程
-                isGetWeightWhile = true;
                 // Reads continuously with a 50 ms pause; each read also waits up to ResponseTime
                 // inside the driver.
-                while (isGetWeightWhile)
+                while (isGetWeightWhile && !_isTimerStop && _loopToken == loopToken)
                 {
                     GetWeightData();
                     System.Threading.Thread.Sleep(50);
@@ -495,6 +501,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PricingScale
         /// </summary>
         private static bool isGetWeightWhile = true;
         private static Task _task = null;
+        private static object _loopToken = null;
 
         /// <summary>
         /// 获取重量数据
@@ -524,12 +531,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PricingScale
                         CurrentBalance.Cancel = false;
                         CurrentBalance.ResponseTime = Response_Time;
                         bool isSuccess = CurrentBalance.GetData(ref net, ref errorWeight, ref isWD);
-                        // IsWD is written even when the read fails, but the other fields keep the
-                        // last good values.
+                        // IsWD and the success flag are written even when the read fails, but the
+                        // other fields keep the last good values.
                         BalanceInfo.IsWD = isWD;
+                        BalanceInfo.IsSuecess = isSuccess;
                         if (isSuccess)
                         {
-                            BalanceInfo.IsSuecess = isSuccess;
                             BalanceInfo.Net = net;
                             BalanceInfo.Trae = Tare;
                             // IsLW marks an empty scale (net exactly 0), and IsPZ marks that a
