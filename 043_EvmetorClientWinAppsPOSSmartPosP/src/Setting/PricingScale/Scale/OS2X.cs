@@ -34,15 +34,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PricingScale.Scal
             retmsg = "";
             string reBkData = "";
             byte[] b = new byte[] { 0x11 };
-            // The write comes before the IsOpen check, so a closed port fails inside Write and
-            // never reaches the check below.
-            _portCom.Write(b, 0, b.Length);
-            _portCom.DtrEnable = true;
-            System.Threading.Thread.Sleep(this.ResponseTime);
+            // The IsOpen check comes before the write, so a closed port returns false instead of
+            // failing inside Write.
             if (!_portCom.IsOpen)
             {
                 return false;
             }
+            _portCom.Write(b, 0, b.Length);
+            _portCom.DtrEnable = true;
+            System.Threading.Thread.Sleep(this.ResponseTime);
             reBkData = _portCom.ReadExisting();
             GLog.Instance.WriteLog("获取" + GetName() + "串口数据：" + reBkData, GLogEnum.监听日志);
             if (reBkData.Length > 14)
@@ -50,6 +50,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PricingScale.Scal
                 // The pattern's "." is not escaped, so it matches any character between the
                 // integer digits and the three decimals. When nothing matches, Value is empty.
                 reBkData = regex.Match(reBkData).Value;
+                if (reBkData.Length == 0)
+                {
+                    retmsg = "未知数据！" + reBkData;
+                    return false;
+                }
                 // The first character of the matched text decides the outcome. F, S and U return
                 // without parsing, so decValue stays 0 on those paths.
                 string strTag = reBkData.Substring(0, 1);
