@@ -168,9 +168,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PricingScale.Scal
                 decimal decTemp;
                 byte[] str = new byte[32];
                 ret = read_standard_stdcall(str);
-                // A return of -1 is handled the same way as success 240, so the buffer is parsed
-                // even when the library reports a failure.
-                if (ret == 240 || ret == -1)//读取数据成功
+                // Only success 240 parses the buffer; -1 is reported as a failed read below.
+                if (ret == 240)//读取数据成功
                 {
                     int strFirst = 0;
                     try
@@ -199,7 +198,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PricingScale.Scal
                     string strData = System.Text.Encoding.Default.GetString(str, 1, str.Length - 1);
 
                     // The first seven characters after byte 0 are taken as the weight. Text that
-                    // is not a number becomes 0.000 rather than a failure.
+                    // is not a number is reported as unknown data.
                     if (decimal.TryParse(strData.Substring(0, 7), out decTemp))
                     {
                         // The value is rounded to three decimals through text. Example: 1.2345
@@ -208,7 +207,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PricingScale.Scal
                     }
                     else
                     {
-                        strVaue = "0.000";
+                        retmsg = "未知数据！" + strData.Substring(0, 7);
+                        return false;
                     }
                     // The result of this second field's parse is never stored, so it has no effect
                     // on decValue.
@@ -247,9 +247,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PricingScale.Scal
         }
         public override bool SetZero()
         {
-            // Only 240 counts as success, even though the declaration above documents 0 as success
-            // for zeroing.
-            if (send_zero_stdcall() == 240)
+            // The declaration above documents 0 as success for zeroing.
+            if (send_zero_stdcall() == 0)
             {
                 return true;
             }
