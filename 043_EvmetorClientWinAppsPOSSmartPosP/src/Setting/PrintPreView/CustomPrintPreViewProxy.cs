@@ -710,9 +710,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintPreView
                 {
                     rn = newLine;
                 }
-                // Only a centred, line-ending call with a font above 11 pt on a printer without
-                // PrinterNew takes the pixel-based centring path.
-                if (layout == 0 & newLine && font.Size > 11 && !this._InitParam.PrinterNew)
+                // Only a non-empty piece of a centred, line-ending call with a font above 11 pt on
+                // a printer without PrinterNew takes the pixel-based centring path.
+                if (layout == 0 & newLine && font.Size > 11 && !this._InitParam.PrinterNew && texts[i].Length > 0)
                 {//20220317大小不同时，错位（大字体>10.5时）的问题——针对居中带强制性打印空格增加大小字，用每行的6个英文的宽度进行定位打印；
                     this.SendLineText(MakeAlignCenter(texts[i], font, fitChar), rn, font, columnWidth, name);
                 }
@@ -743,6 +743,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintPreView
 
             var personalSize = gra.MeasureString(baseAlphbet, font);
             var baseSize = gra.MeasureString(baseAlphbet, baseFont);
+            gra.Dispose();
+            baseFont.Dispose();
             // Keeps the divisor non-zero when the font measures the dash as zero width.
             if (personalSize.Width == 0)
             {
