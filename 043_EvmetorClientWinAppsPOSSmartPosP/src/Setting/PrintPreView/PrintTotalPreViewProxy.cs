@@ -470,6 +470,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintPreView
 			// characters.
 			SizeF fontSize = gFont.MeasureString(singleDash, font);
 			SizeF defaultSize = gFont.MeasureString(singleDash, defaultFont);
+			gFont.Dispose();
+			defaultFont.Dispose();
 			// Guards against dividing by zero when the measured width is 0.
 			if (fontSize.Width == 0) fontSize.Width = 1;
 			float f = defaultSize.Width / fontSize.Width;//判断字体变大了多少倍
@@ -779,6 +781,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintPreView
 			var byte58 = _bytesOfLine;
 			var strLen = sz.Width; //获取字体的长度
 			var byteLen = _encoding.GetByteCount(str); //获取字符串的字节数
+			if (byteLen == 0) return str;
 			// Pixels per byte of this string in this font, used to turn the page width into a byte
 			// count.
 			var fontSize = (double)strLen / byteLen;
@@ -1000,7 +1003,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintPreView
 				if (_byteLength <= _oriByte.Length)
 				{
 					byte[] _temp = new byte[_byteLength];
-					Array.Copy(_oriByte, _oriByte.Length - _byteLength - 1, _temp, 0, _byteLength);
+					Array.Copy(_oriByte, Math.Max(0, _oriByte.Length - _byteLength - 1), _temp, 0, _byteLength);
 					string _temp1 = _encoding.GetString(_temp);
 					// Same removal of the last character as in LeftByte after the byte cut.
 					_temp1 = _temp1.Substring(0, _temp1.Length - 1);// 汉字偶数问题
