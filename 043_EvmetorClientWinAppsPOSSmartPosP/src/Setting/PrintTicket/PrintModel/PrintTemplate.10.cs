@@ -78,10 +78,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                     }
                 }
 
-                // AttachPropertyItemList is dereferenced here without a null check, though later
-                // code guards it. The size text is wrapped in brackets, so a size of "Large" adds
+                // AttachPropertyItemList may be null here, as later code also allows. The size
+                // text is wrapped in brackets, so a size of "Large" adds
                 // "(Large)".
-                var spec = saleItemData.AttachPropertyItemList.Find(f => f.PropertyCode == "spec");
+                var spec = saleItemData.AttachPropertyItemList?.Find(f => f.PropertyCode == "spec");
                 var sp = "";
                 // _line always holds at least the row number here, so in practice only a missing
                 // size entry skips this.
