@@ -67,10 +67,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
 
             // Any exception from opening, printing or cutting lands in the catch below and starts
             // a retry.
+            PrinterDriver printerDriver = null;
             try
             {
                 //构建打印机操作对象
-                PrinterDriver printerDriver = new PrinterDriver(channelInitParam, printTicketProxy.PrinterByte);
+                printerDriver = new PrinterDriver(channelInitParam, printTicketProxy.PrinterByte);
                 printerDriver.OpenPrinter();
 
                 // The summary header shows the shift period and print time in place of the
@@ -478,12 +479,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
 
                 //切纸
                 printerDriver.CutPaper();
-                // The printer is closed only after a successful cut; an exception skips this call.
+                // On success the printer is closed after the cut; an exception skips this call and the catch closes it.
                 printerDriver.ClosePrinter();
             }
             catch (Exception ex)
             {
                 GLog.Instance.WriteLog(string.Format("交班对账第{0}次打印失败,请检查小票打印设置！\n{1}", tryagain.ToString(), ex.Message), Evmetor.Client.WinApps.POS.SmartLog.GLogEnum.系统异常);
+                // A document driver holds no port, and closing it would print the part collected before the retry.
+                try { if (printerDriver?.GetPrintList() == null) printerDriver?.ClosePrinter(); } catch { }
                 // tryagain starts at 1, so a failing print is tried up to four times in total, one
                 // second apart. Each failed attempt is logged with its number.
                 if (tryagain <= 3)
@@ -492,7 +495,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                     tryagain++;
                     // The retry's result replaces this one, including its error message if every
                     // attempt failed.
-                    result = PrintTransferShift(transferShiftData, handoverPrint, cateSalePrint, itemTypePrint, categoryPrint, tryagain, subdPrint: subdPrint);
+                    result = PrintTransferShift(transferShiftData, handoverPrint, cateSalePrint, itemTypePrint, categoryPrint, tryagain, isItemSaleSummary, subdPrint, operCode, operName, datetime);
                 }
                 else
                 {
