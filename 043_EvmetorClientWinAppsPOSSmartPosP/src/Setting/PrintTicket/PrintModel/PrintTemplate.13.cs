@@ -96,11 +96,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 sQLResult.ErrMessage = String.Format("小票打印参数必须进行设置");
                 return sQLResult;
             }
+            PrinterDriver printerDriver = null;
             try
             {
                 // Column widths here and in the layout below come from
                 // printTicketProxy.PrinterByte, the characters per line.
-                PrinterDriver printerDriver = new PrinterDriver(channelInitParam, printTicketProxy.PrinterByte);
+                printerDriver = new PrinterDriver(channelInitParam, printTicketProxy.PrinterByte);
                 printerDriver.OpenPrinter();
 
                 if (dayHandoverIsOpen)
@@ -334,8 +335,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                     var titleType = $"【会员统计】";
                     printerDriver.PrintLine(titleType);
                     PrintTransferColumn(printerDriver, titlenum, 6, "新开会员数：", $"{transferShiftData.ReturnOrderData.MemberAddNum}");
-                    PrintTransferColumn(printerDriver, titlenum, 6, "储值笔数：", $"{transferShiftData.HandoverDataList.Sum(x => x.RechargeNum)}");
-                    PrintTransferColumn(printerDriver, titlenum, 6, "退款笔数：", $"{transferShiftData.HandoverDataList.Sum(x => x.RechargeReutnNum)}");
+                    PrintTransferColumn(printerDriver, titlenum, 6, "储值笔数：", $"{transferShiftData.HandoverDataList.Where(x => x.PaymentName != "小计").Sum(x => x.RechargeNum)}");
+                    PrintTransferColumn(printerDriver, titlenum, 6, "退款笔数：", $"{transferShiftData.HandoverDataList.Where(x => x.PaymentName != "小计").Sum(x => x.RechargeReutnNum)}");
 
                     // Only rows with a positive member deposit are listed. If there are none, the
                     // sub-heading is left out but the divider is still printed.
@@ -626,6 +627,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
             catch (Exception ex)
             {
                 GLog.Instance.WriteLog(string.Format("交班对账第{0}次打印失败,请检查小票打印设置！\n{1}", tryagain.ToString(), ex.Message), GLogEnum.异常日志名);
+                try
+                {
+                    // A document driver holds no port, and closing it would print the part collected before the retry.
+                    if (printerDriver?.GetPrintList() == null) printerDriver?.ClosePrinter();
+                }
+                catch
+                {
+                }
                 // tryagain starts at 1 and the retry runs while it is at most 3, so there are up
                 // to four attempts in all (1, 2, 3, 4), one second apart. The fourth failure
                 // returns the message and stack trace.
@@ -633,10 +642,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 {
                     Thread.Sleep(1000);
                     tryagain++;
-                    // The retry passes only the data and the counter, so operCode, operName and
-                    // datetime are worked out again from the current login and clock on each
-                    // attempt.
-                    sQLResult = PrintTransferShiftNew(transferShiftData, tryagain);
+                    // The retry passes the data, the counter and the same operCode, operName and
+                    // datetime, so every attempt prints the same values.
+                    sQLResult = PrintTransferShiftNew(transferShiftData, tryagain, operCode, operName, datetime);
                 }
                 else
                 {
