@@ -47,6 +47,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 r.ErrMessage = string.Format("小票打印参数必须进行设置");
                 return r;
             }
+            IPrinterDriver printerHelp = null;
             try
             {
                 //加载税费
@@ -55,7 +56,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 // rows below multiply by this value, so changing it moves the category total and
                 // the tax ranking together.
                 var taxrate = otherSettingProxy.IsCheckTaxrate ? otherSettingProxy.Taxrate : 0.13m;
-                IPrinterDriver printerHelp = null;
                 if (m_isPrintPreView || m_isExport)
                 {
                     var initPrintParam = new ChannelInitParam()
@@ -82,8 +82,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 }
                 else
                     printerHelp = new PrinterDriver(ReceiptInitParam(), printTicketProxy.PrinterByte);
-                // The printer must be open before any print call. It is closed only on the success
-                // path at the end.
+                // The printer must be open before any print call. It is closed at the end, or in
+                // the catch block when printing to a printer fails.
                 printerHelp.OpenPrinter();
                 int columnwith = this.printTicketProxy.PrinterByte;
                 printerHelp.ColumnPrint(SysEnvironment.LoginData.OperatorData.BranchName, 2, 2, false, columnwith, 0, true, false, false);
@@ -412,6 +412,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 // Any failure in the body is returned as an error message that includes the stack
                 // trace, instead of being thrown to the caller.
                 r.ErrMessage = $"打印综合营业统计：{ex.Message}\n{ex.StackTrace}";
+                try { (printerHelp as PrinterDriver)?.ClosePrinter(); } catch { }
             }
             // On success the result comes back with no error message set. Callers tell success
             // from failure by that field alone.
