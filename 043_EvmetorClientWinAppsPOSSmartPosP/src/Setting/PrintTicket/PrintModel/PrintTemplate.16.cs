@@ -198,6 +198,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
 
                 PrinterDriver printerDriver = new PrinterDriver(param, printTicketProxy.PrinterByte, null, null);
                 printerDriver.OpenPrinter();
+                try
+                {
                 printerDriver.ColumnPrint("库存单", 2, 2, true, printTicketProxy.PrinterByte, 0, true, false, false, ' ');
                 printerDriver.PrintDivisionString();
 
@@ -221,7 +223,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 printerDriver.Print(" ", 1, 1, false, true);
                 printerDriver.Print(" ", 1, 1, false, true);
                 printerDriver.CutPaper();
-                printerDriver.ClosePrinter();
+                }
+                finally
+                {
+                    printerDriver.ClosePrinter();
+                }
             }
             catch (Exception e)
             {
@@ -260,6 +266,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
             // straight to the driver.
             PrinterDriver printerDriver = new PrinterDriver(this.ReceiptInitParam(), printTicketProxy.PrinterByte, null, null);
             printerDriver.OpenPrinter();
+            try
+            {
             printerDriver.ColumnPrint((repeat == true) ? "补打充值小票" : "充值小票", 2, 2, false, printTicketProxy.PrinterByte, 0, true, false, false, ' ');
             printerDriver.ColumnPrint("交易单号:" + _data.BillNo, 1, 1, false, printTicketProxy.PrinterByte, -1, true, false, false, ' ');
             printerDriver.ColumnPrint("交易时间:" + _data.OperDate.ToString(), 1, 1, false, printTicketProxy.PrinterByte, -1, true, false, false, ' ');
@@ -290,7 +298,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
             printerDriver.Print(" ", 1, 1, false, true);
             printerDriver.Print(" ", 1, 1, false, true);
             printerDriver.CutPaper();
-            printerDriver.ClosePrinter();
+            }
+            finally
+            {
+                printerDriver.ClosePrinter();
+            }
             return true;
         }
 
@@ -318,6 +330,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
 
             PrinterDriver printerDriver = new PrinterDriver(this.ReceiptInitParam(), printTicketProxy.PrinterByte, null, null);
             printerDriver.OpenPrinter();
+            try
+            {
             printerDriver.ColumnPrint("退充值小票", 2, 2, false, printTicketProxy.PrinterByte, 0, true, false, false, ' ');
             printerDriver.ColumnPrint("交易单号:" + _data.BillNo, 1, 1, false, printTicketProxy.PrinterByte, -1, true, false, false, ' ');
             printerDriver.ColumnPrint("交易时间:" + _data.OperDate.ToString(), 1, 1, false, printTicketProxy.PrinterByte, -1, true, false, false, ' ');
@@ -345,7 +359,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
             printerDriver.Print(" ", 1, 1, false, true);
             printerDriver.Print(" ", 1, 1, false, true);
             printerDriver.CutPaper();
-            printerDriver.ClosePrinter();
+            }
+            finally
+            {
+                printerDriver.ClosePrinter();
+            }
             return true;
         }
 
