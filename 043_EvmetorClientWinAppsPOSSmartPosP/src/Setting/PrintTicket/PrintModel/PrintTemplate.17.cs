@@ -64,11 +64,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 return result;
             }
 
+            PrinterDriver printer = null;
             try
             {
                 // The printer is opened only after every check has passed, so a refused slip never
                 // leaves a connection open.
-                PrinterDriver printer = new PrinterDriver(this.ReceiptInitParam(), printTicketProxy.PrinterByte);
+                printer = new PrinterDriver(this.ReceiptInitParam(), printTicketProxy.PrinterByte);
                 printer.OpenPrinter();
 
                 //存取酒单标题
@@ -168,7 +169,17 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                     result.ErrMessage = string.Format("存/取酒单打印订单[{0}]异常：{1}\n{2}", _storageData.SheetNo, ex.Message, ex.StackTrace);
                 }
 
-                // If printing fails partway, the printer is not closed or cut here.
+                // If printing fails partway, the printer is closed but not cut here.
+                if (printer != null)
+                {
+                    try
+                    {
+                        printer.ClosePrinter();
+                    }
+                    catch
+                    {
+                    }
+                }
                 return result;
             }
 
@@ -202,23 +213,24 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 return result;
             }
 
+            PrinterDriver printer = null;
             try
             {
                 //读取文件
                 string[] lineArray = File.ReadAllLines(filePath, Encoding.Default);
 
-                PrinterDriver printer = new PrinterDriver(this.ReceiptInitParam(), printTicketProxy.PrinterByte);
+                printer = new PrinterDriver(this.ReceiptInitParam(), printTicketProxy.PrinterByte);
                 printer.OpenPrinter();
 
                 if (lineArray != null && lineArray.Length > 0)
                 {
                     List<string> lineList = lineArray.ToList<string>();
+                    int lineIndex = 0;
                     foreach (string printInfo in lineList)
                     {
-                        // IndexOf returns the first match, so a repeated line (for example a
-                        // second blank line) gets the index of its earliest copy and is printed in
-                        // that copy's style.
-                        int index = lineList.IndexOf(printInfo);
+                        // The position is counted as the lines are read, so a repeated line keeps
+                        // its own place and style.
+                        int index = lineIndex++;
 
                         // The first line is printed bold as the title, line 1 in plain style, and
                         // all later lines left-aligned.
@@ -266,6 +278,16 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                     result.ErrMessage = string.Format("工行单据打印异常：{0}\n{1}", ex.Message, ex.StackTrace);
                 }
 
+                if (printer != null)
+                {
+                    try
+                    {
+                        printer.ClosePrinter();
+                    }
+                    catch
+                    {
+                    }
+                }
                 return result;
             }
 
@@ -292,11 +314,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 return false;
             }
 
-            // There is no try/catch here, so printer errors go straight to the caller, and the
-            // barcode temp file is not deleted in that case.
+            // Printer errors go straight to the caller, after the printer is closed and the
+            // barcode temp file is deleted.
             PrinterDriver printer = new PrinterDriver(this.ReceiptInitParam(), printTicketProxy.PrinterByte);
             printer.OpenPrinter();
-
+            string barImg = null;
+            try
+            {
             printer.ColumnPrint("开台收取押金", 2, 2, false, printTicketProxy.PrinterByte, (int)TextAlign.Center);
 
             printer.ColumnPrint("开台单号:" + _data.BillNo, 1, 1, false, printTicketProxy.PrinterByte, (int)TextAlign.Left);
@@ -308,7 +332,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
             printer.ColumnPrint("开台时间:" + _data.CreateTime, 1, 1, false, printTicketProxy.PrinterByte, (int)TextAlign.Left);
             // The barcode is built from the bill number and saved to a file whose path is
             // returned; that file is removed after printing.
-            string barImg = GetBarcodeImg(_data.BillNo);
+            barImg = GetBarcodeImg(_data.BillNo);
 
             printer.Print(" ", 1, 1, false, true);
             printer.Print(" ", 1, 1, false, true);
@@ -324,6 +348,28 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
             printer.Print(" ", 1, 1, false, true);
             printer.Print(" ", 1, 1, false, true);
             printer.CutPaper();
+            }
+            catch
+            {
+                try
+                {
+                    printer.ClosePrinter();
+                }
+                catch
+                {
+                }
+                try
+                {
+                    if (!string.IsNullOrWhiteSpace(barImg))
+                    {
+                        File.Delete(barImg);
+                    }
+                }
+                catch
+                {
+                }
+                throw;
+            }
 
             printer.ClosePrinter();
             // The blank-path check protects the delete call when no barcode image was produced.
