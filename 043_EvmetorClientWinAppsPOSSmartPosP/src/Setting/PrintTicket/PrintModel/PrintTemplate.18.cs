@@ -119,17 +119,18 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
 
                     break;
             }
+            string _orderCardNo = _saleOrderData.CardNo;
             if (_saleOrderData.DeskData!=null && _saleOrderData.DeskData.IsAddOrder == true)
             {
-                // This writes into the order data itself rather than a local copy. Calling this
-                // method again on the same order appends the "(拼n)" suffix a second time.
+                // This writes into a local copy, so the order data keeps its original card number
+                // and the "(拼n)" suffix is added once per print.
                 // OrderIndex is zero-based, so index 0 prints as 拼1.
-                _saleOrderData.CardNo += String.Format("(拼{0})",_saleOrderData.DeskData.OrderIndex+1);
+                _orderCardNo += String.Format("(拼{0})",_saleOrderData.DeskData.OrderIndex+1);
             }
             
 
 
-            string _cardNo = _columnPrintText + _saleOrderData.CardNo + _deskGroupNames;
+            string _cardNo = _columnPrintText + _orderCardNo + _deskGroupNames;
 
             //桌号偏移
             int _titleForder = 0;
@@ -162,7 +163,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                     //扫码点餐,没有取餐号
                     if (!string.IsNullOrWhiteSpace(_saleOrderData.CardNo))
                     {
-                        _printerDriver.ColumnPrint("取餐号:" + _saleOrderData.CardNo, _cardNoFontSize[0], _cardNoFontSize[1], _isTitle, printTotalTicketProxy.PrinterByte, -1, true, false, false, ' ');
+                        _printerDriver.ColumnPrint("取餐号:" + _orderCardNo, _cardNoFontSize[0], _cardNoFontSize[1], _isTitle, printTotalTicketProxy.PrinterByte, -1, true, false, false, ' ');
                     }
                 }
                 else
