@@ -128,6 +128,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 {
                     // A whole order with zero sale amount marks every printed item as free, ahead
                     // of the returned-item check, so a free order never shows "(已退)".
+                    decimal printQty = item.SaleQuantity;
                     if (_saleOrderData.SaleAmount == 0)
                     {
                         PrintItemName = "(免)" + item.PrintItemName;
@@ -135,10 +136,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                     else if (item.SaleQuantity == decimal.Zero && item.ReturnSaleQty > decimal.Zero)//#赠送退菜
                     {
                         PrintItemName = "(已退)" + item.ItemName;
-                        // This changes the caller's item in place: a gift item that was fully
-                        // returned has zero sale quantity, so the returned quantity is written
-                        // into SaleQuantity to print it. Items stay changed after printing.
-                        item.SaleQuantity = item.ReturnSaleQty;
+                        // A gift item that was fully returned has zero sale quantity, so the
+                        // returned quantity is printed instead. The item itself is not changed.
+                        printQty = item.ReturnSaleQty;
                     }
                     else
                     {
@@ -150,7 +150,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                     // PrinterByte. With 48 bytes that is 24, 8 and 16, so names longer than half
                     // the line wrap.
                     printerDriver.ColumnPrint($"{PrintItemName}", contentArr[0], contentArr[1], contentBool, printTicketProxy.PrinterByte / 2, -1, false);
-                    printerDriver.ColumnPrint($"{item.SaleQuantity.ToString("0.###")}"
+                    printerDriver.ColumnPrint($"{printQty.ToString("0.###")}"
                             , contentArr[0], contentArr[1], contentBool, printTicketProxy.PrinterByte / 6, 0, false);//#MARK 数量保留几位有效位数问题
                     // The subtotal adds the item's own real amount to its attached and child
                     // amounts, so set-meal parts roll up into the parent line. For example, 20 + 2
@@ -241,6 +241,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 return rs;
             }
             string fromTypeText = SaleOrderTool.GetFromTypeText(_orisaleOrderData.FromType);
+            string oriTitle = _title;
+            IPrinterDriver print = null;
             try
             {
                 // The order and its items are copied first, so merging same items and any later
@@ -265,7 +267,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 // before ReceiptInitParam and the header, footer and font settings below are read,
                 // so it must stay ahead of creating the driver.
                 new TablePrintSchemeProxy().SetWctTakeAwayParam(_orisaleOrderData, printTicketProxy);
-                IPrinterDriver print = new PrinterDriver(ReceiptInitParam(), printTicketProxy.PrinterByte, null, null);
+                print = new PrinterDriver(ReceiptInitParam(), printTicketProxy.PrinterByte, null, null);
                 print.OpenPrinter();
                 //空打印行
                 for (int i = 0; i < printTicketProxy.ReceiptHeadModel.BillHeadLine; i++)
@@ -418,6 +420,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
             catch (Exception ex)
             {
                 GLog.Instance.WriteLog($"微餐厅外卖单第{tryagain.ToString()}次打印失败,请检查小票打印设置！\n{ex.Message}", GLogEnum.ERROR);
+                try
+                {
+                    // A document driver holds no port, and closing it would print the part collected before the retry.
+                    if (print?.GetPrintList() == null) print?.ClosePrinter();
+                }
+                catch (Exception closeEx)
+                {
+                    GLog.Instance.WriteLog($"微餐厅外卖单关闭打印机失败\n{closeEx.Message}", GLogEnum.ERROR);
+                }
 
                 // The attempt counter is checked after logging, so every failed attempt is logged
                 // with its number even when it goes on to retry.
@@ -429,7 +440,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                     // so merging and copying start over from the caller's data. With tryagain
                     // starting at 1, attempts 1 through 4 recurse, so up to five attempts run with
                     // a 500 ms pause between them, and only the last failure builds ErrMessage.
-                    rs = WctTakeAwayBill(_orisaleOrderData, _orisaleItemDatas, _title, tryagain);
+                    rs = WctTakeAwayBill(_orisaleOrderData, _orisaleItemDatas, oriTitle, tryagain);
                     return rs;
                 }
                 else
