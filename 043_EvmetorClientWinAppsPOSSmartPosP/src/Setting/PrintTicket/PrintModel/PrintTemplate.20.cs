@@ -369,7 +369,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 }
                 else
                 {
-                    _orPrice = (item.ItemData.PriceData.RetailPrice + item.OriginalSpecPrice);
+                    _orPrice = ((item.ItemData.PriceData == null ? 0 : item.ItemData.PriceData.RetailPrice) + item.OriginalSpecPrice);
                 }
                 _sPrice = item.SalePrice;
 
