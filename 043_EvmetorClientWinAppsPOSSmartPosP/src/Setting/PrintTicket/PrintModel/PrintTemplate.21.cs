@@ -44,7 +44,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
 
             if (printTicketProxy.ReceiptDetailModel.IsBillPrintQty)
             {
-                printerDriver.ColumnPrint(_saleQuantity, _contentFont[0], _contentFont[1], contentBold, int.Parse(printTicketProxy.ReceiptDetailModel.BillQtyWidth.ToString()), 0, false, false, false, ' ');
+                isLine = !printTicketProxy.ReceiptDetailModel.IsBillPrintPrice && !printTicketProxy.ReceiptDetailModel.IsBillPrintAmount && !printTicketProxy.ReceiptDetailModel.IsBillPrintSalePrice && !printTicketProxy.ReceiptDetailModel.IsBillPrintSaleAmount;
+                printerDriver.ColumnPrint(_saleQuantity, _contentFont[0], _contentFont[1], contentBold, int.Parse(printTicketProxy.ReceiptDetailModel.BillQtyWidth.ToString()), 0, isLine, false, false, ' ');
             }
             if (printTicketProxy.ReceiptDetailModel.IsBillPrintPrice)
             {
@@ -124,11 +125,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                     printerDriver.ColumnPrint(listStr[i], _contentFont[0], _contentFont[1], contentBold, int.Parse(printTicketProxy.ReceiptDetailModel.BillItemWidth.ToString()), -1, false, false, false, ' ');
                     if (printTicketProxy.ReceiptDetailModel.IsBillPrintQty)
                     {
-                        printerDriver.ColumnPrint(_saleQuantity, _contentFont[0], _contentFont[1], contentBold, int.Parse(printTicketProxy.ReceiptDetailModel.BillQtyWidth.ToString()), 0, false, false, false, ' ');
+                        printerDriver.ColumnPrint(_saleQuantity, _contentFont[0], _contentFont[1], contentBold, int.Parse(printTicketProxy.ReceiptDetailModel.BillQtyWidth.ToString()), 0, !printTicketProxy.ReceiptDetailModel.IsBillPrintPrice && !printTicketProxy.ReceiptDetailModel.IsBillPrintAmount && !printTicketProxy.ReceiptDetailModel.IsBillPrintSalePrice, false, false, ' ');
                     }
                     if (printTicketProxy.ReceiptDetailModel.IsBillPrintPrice)
                     {
-                        printerDriver.ColumnPrint(_price, _contentFont[0], _contentFont[1], contentBold, int.Parse(printTicketProxy.ReceiptDetailModel.BillPriceWidth.ToString()), 1, false, false, false, ' ');
+                        printerDriver.ColumnPrint(_price, _contentFont[0], _contentFont[1], contentBold, int.Parse(printTicketProxy.ReceiptDetailModel.BillPriceWidth.ToString()), 1, !printTicketProxy.ReceiptDetailModel.IsBillPrintAmount && !printTicketProxy.ReceiptDetailModel.IsBillPrintSalePrice, false, false, ' ');
                     }
                     if (printTicketProxy.ReceiptDetailModel.IsBillPrintAmount)
                     {
@@ -139,8 +140,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                     if (printTicketProxy.ReceiptDetailModel.IsBillPrintSalePrice)
                     {
                         // This argument is always true inside this branch, so the sale-price
-                        // column always ends the line. If amount and sale price are both disabled,
-                        // the first line is not ended here.
+                        // column always ends the line.
                         printerDriver.ColumnPrint(_salePrice, _contentFont[0], _contentFont[1], contentBold, int.Parse(printTicketProxy.ReceiptDetailModel.BillSalePriceWidth.ToString()), 1, printTicketProxy.ReceiptDetailModel.IsBillPrintSalePrice, false, false, ' ');
                     }
                 }
