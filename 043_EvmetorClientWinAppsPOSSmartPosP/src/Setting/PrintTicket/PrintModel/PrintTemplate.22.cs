@@ -97,6 +97,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                             ItemData = itemDataList.Find(f => f.ItemId == s.ItemId),
                             Memo = s.Reason
                         }).ToList();
+                        foreach (var item in tmpItemList)
+                        {
+                            SaleOrderTool.CalculateItemDefaultAmount(item);
+                            item.IsReturnPrint = true;
+                        }
                     }
 
                     // This pass covers every item of the copy. FindAll kept the same instances, so
