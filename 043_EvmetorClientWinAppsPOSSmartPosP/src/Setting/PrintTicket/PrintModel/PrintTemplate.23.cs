@@ -339,7 +339,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
             {
                 var k = printLabelProxy.LabelData[i];
                 if (!k.Check)
+                {
+                    if (i >= ccount - 1 && !string.IsNullOrEmpty(str))
+                    {
+                        WriteLine(prints, str, LableToFontSize(k.FontSize), false, ToTextAlign(k.TextAlign), printLabelProxy.CharSize);
+                        str = string.Empty;
+                    }
                     continue;
+                }
                 var labelname = k.Name;
                 switch (labelname)
                 {
@@ -582,10 +589,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                     _param.Port = int.Parse(printTicketProxy.PrinterTcpPort);
                     break;
                 case Setting.Print.PrinterType.COM:
-                    // The port number is the single character at index 3 of the setting, so "COM3"
-                    // gives 3. A setting shorter than four characters, or a non-digit in that
-                    // position, throws.
-                    _param.PortNum = int.Parse(printTicketProxy.PrinterSerialPort.Substring(3, 1));
+                    // The port number is the text from index 3 of the setting on, so "COM3"
+                    // gives 3 and "COM10" gives 10. A setting shorter than four characters, or a
+                    // non-digit in that part, throws.
+                    _param.PortNum = int.Parse(printTicketProxy.PrinterSerialPort.Substring(3));
                     _param.BaudRate = int.Parse(printTicketProxy.BaudRate);
                     _param.Parity = GetParityValue(printTicketProxy.Parity);
                     _param.ByteSize = byte.Parse(printTicketProxy.ByteSize.Trim());
