@@ -51,10 +51,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                     _initParam.Port = int.Parse(printTotalTicketProxy.PrinterTcpPort);
                     break;
                 case PrinterType.COM:
-                    // Takes the single character at index 3 of the port name as the port number,
-                    // so a name like "COM3" gives 3; a two-digit port such as "COM12" gives 1, and
+                    // Takes the characters from index 3 of the port name as the port number,
+                    // so a name like "COM3" gives 3 and "COM12" gives 12, and
                     // a name shorter than four characters throws.
-                    _initParam.PortNum = int.Parse(printTotalTicketProxy.PrinterSerialPort.Substring(3, 1));
+                    _initParam.PortNum = int.Parse(printTotalTicketProxy.PrinterSerialPort.Substring(3));
                     _initParam.BaudRate = int.Parse(printTotalTicketProxy.BaudRate);
                     _initParam.Parity = GetParityValue(printTotalTicketProxy.Parity);
                     _initParam.ByteSize = byte.Parse(printTotalTicketProxy.ByteSize.Trim());
@@ -195,9 +195,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
         /// <returns></returns>
         private int ComputeMemberPoint(SaleOrderData _saleOrderData, bool _rePrint)
         {
+            int _point = 0;
             try
             {
-                int _point = 0;
                 // On a first print the points are computed and stored against the order number; on
                 // a reprint the stored value is read back instead, so a reprint shows the same
                 // points without computing them again.
@@ -225,11 +225,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 }
                 return _point;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                // Any failure, including one while storing the score, yields 0 points rather than
-                // stopping the receipt.
-                return 0;
+                GLog.Instance.WriteLog(string.Format("会员积分计算失败{0}", ex.Message), GLogEnum.Error);
+                // Any failure, including one while storing the score, yields the points computed so
+                // far rather than stopping the receipt.
+                return _point;
             }
         }
 
@@ -251,11 +252,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 return result;
             }
 
+            IPrinterDriver printerDriver = null;
             try
             {
                 // When no retry has succeeded, each attempt opens a new driver with freshly built
                 // settings, so a changed setting takes effect on the next try.
-                IPrinterDriver printerDriver = new PrinterDriver(ReceiptInitParam(), printTicketProxy.PrinterByte);
+                printerDriver = new PrinterDriver(ReceiptInitParam(), printTicketProxy.PrinterByte);
 
                 printerDriver.OpenPrinter();
 
@@ -277,6 +279,19 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
             catch (Exception ex)
             {
                 GLog.Instance.WriteLog(string.Format("银联小票第{0}次打印失败,请检查小票打印设置！\n{1}", tryagain.ToString(), ex.Message), GLogEnum.Error);
+
+                // A document driver holds no port, and closing it would print the part collected before the retry.
+                if (printerDriver != null && printerDriver.GetPrintList() == null)
+                {
+                    try
+                    {
+                        printerDriver.ClosePrinter();
+                    }
+                    catch (Exception closeEx)
+                    {
+                        GLog.Instance.WriteLog(closeEx.Message, GLogEnum.Error);
+                    }
+                }
 
                 // Attempts are numbered from 1, so this allows a first try plus two retries, three
                 // attempts in all, 500 ms apart, before the error is returned.
