@@ -33,6 +33,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 return sqlRet;
             }
             string fromTypeText = SaleOrderTool.GetFromTypeText(_orisaleOrderData.FromType);
+            PrinterDriver printer = null;
             try
             {
                 // Work on a copy so the deliver type set below and any item merge never reach the
@@ -70,7 +71,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 // Receipt settings are loaded before the driver is built, because PrinterByte and
                 // the head, detail and foot models are read from the proxy from here on.
                 printTicketProxy.GetReceip();
-                PrinterDriver printer = new PrinterDriver(ReceiptInitParam(), printTicketProxy.PrinterByte);
+                printer = new PrinterDriver(ReceiptInitParam(), printTicketProxy.PrinterByte);
                 printer.OpenPrinter();
                 for (int i = 0; i < printTicketProxy.ReceiptHeadModel.BillHeadLine; i++)
                 {
@@ -184,15 +185,17 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
             {
                 // Every failed attempt is logged with its number before any retry.
                 GLog.Instance.WriteLog($"微餐厅外卖单第{tryagain.ToString()}次打印失败,请检查小票打印设置！\n{ex.Message}", GLogEnum.ErrorLog);
+                // A document driver holds no port, and closing it would print the part collected before the retry.
+                try { if (printer?.GetPrintList() == null) printer?.ClosePrinter(); } catch { }
                 // While tryagain is 3 or less, a failure waits 500 ms and prints again through
-                // WctTakeAwayBill. The original order and items and the attempt number plus one
+                // DGYDBill. The original order and items and the attempt number plus one
                 // are passed, and that call's result becomes this method's result. After that, the
                 // catch below builds an error message instead.
                 if (tryagain <= 3)
                 {
                     Thread.Sleep(500);
                     tryagain = tryagain + 1;
-                    sqlRet = WctTakeAwayBill(_orisaleOrderData, _orisaleItemDatas, _title, tryagain);
+                    sqlRet = DGYDBill(_orisaleOrderData, _orisaleItemDatas, _title, tryagain);
                 }
                 else
                 {
@@ -265,9 +268,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
             var charge = chronographyItemData.Charge.ToString();
             var records = chronographyItemData.Records;
             #endregion
+            IPrinterDriver printerDriver = null;
             try
             {
-                IPrinterDriver printerDriver = new PrinterDriver(ReceiptInitParam(), printTicketProxy.PrinterByte);
+                printerDriver = new PrinterDriver(ReceiptInitParam(), printTicketProxy.PrinterByte);
                 printerDriver.OpenPrinter();
                 int[] fontsize = ToFontSize(printTicketProxy.TitleFont);
                 var titlefontbold = printTicketProxy.TitleFontBold;
@@ -296,7 +300,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 {
                     // When the order has a flow number and is not a Simple order, the title is
                     // replaced by "#" plus the flow number.
-                    title = string.Format("#{0}{1}", saleOrderData.FlowNo, saleOrderData);
+                    title = string.Format("#{0}", saleOrderData.FlowNo);
                 }
                 printerDriver.ColumnPrint($"{title}", 2, 2, true, printTicketProxy.PrinterByte); //大标题打印
                 //小抬头打印
@@ -391,8 +395,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
             }
             catch (Exception ex)
             {
-                // Only the message is kept. The printer is not closed on this path.
+                // Only the message is kept. The printer is closed on this path.
                 sqlRet.ErrMessage = ex.Message;
+                try { printerDriver?.ClosePrinter(); } catch { }
             }
             //完成
             return sqlRet;
