@@ -6,6 +6,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.TransferShiftNew
     /// <summary>
     /// One row per sales channel in the shift report; the channel is given by FromType.
     /// </summary>
+    [System.Serializable]
     public class ChannelStatsData : BaseData
     {
         public ChannelStatsData()
