@@ -5,6 +5,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.TransferShift
     /// <summary>
     /// BusinessReport 业务统计报表 ：显示交班过程的各类业务数据统计情况。
     /// </summary>
+    [System.Serializable]
     public class BusinessReportData : BaseData
     {
         #region BusinessReport  成员
