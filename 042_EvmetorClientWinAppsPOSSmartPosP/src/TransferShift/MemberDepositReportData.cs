@@ -5,6 +5,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.TransferShift
     /// <summary>
     /// 会员押金
     /// </summary>
+    [System.Serializable]
     public class MemberDepositReportData : BaseData
     {
         #region MemberDepositReport  成员
