@@ -32,8 +32,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.AOP.Promotion
         public static SQLResult<bool> CalculateSing(LocalMode.Sale.SaleOrder.SaleOrderData _saleOrder, LocalMode.Sale.SaleOrder.SaleItemData _saleitemData, LocalMode.Sale.SaleOrder.SaleOrderData _saleCurOrder, string _action = "add")
         {
             ReferParameter _workTime = new ReferParameter();
-            _workTime.WorkDate = DateTime.Now.ToString("yyyy-MM-dd");
-            _workTime.WorkTime = DateTime.Now.ToString("HH:mm:ss");
+            DateTime _now = DateTime.Now;
+            _workTime.WorkDate = _now.ToString("yyyy-MM-dd");
+            _workTime.WorkTime = _now.ToString("HH:mm:ss");
             _workTime.Action = _action;
             Calculator _calc = new Calculator();
             return _calc.CalculateSing(_saleOrder,_saleitemData, _saleCurOrder, _workTime);
@@ -53,8 +54,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.AOP.Promotion
         public static SQLResult<bool> CalculateEffectPromotionList(LocalMode.Sale.SaleOrder.SaleOrderData _saleOrder,long proid)
         {
             ReferParameter _workTime = new ReferParameter();
-            _workTime.WorkDate = DateTime.Now.ToString("yyyy-MM-dd");
-            _workTime.WorkTime = DateTime.Now.ToString("HH:mm:ss");
+            DateTime _now = DateTime.Now;
+            _workTime.WorkDate = _now.ToString("yyyy-MM-dd");
+            _workTime.WorkTime = _now.ToString("HH:mm:ss");
             _workTime.ProId = proid;
             Calculator _calc = new Calculator();
             return _calc.CalculateEffectPromotionList(_saleOrder, _workTime);
