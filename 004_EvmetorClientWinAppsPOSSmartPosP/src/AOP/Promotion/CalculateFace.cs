@@ -56,10 +56,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.AOP.Promotion
         /// <returns></returns>
         public static SQLResult<bool> CalculateSing(SaleOrderData _saleOrder, SaleItemData _saleitemData, SaleOrderData _saleCurOrder, string _action = "add")
         {
+            DateTime _now = DateTime.Now;
             ReferParameter _parameter = new ReferParameter()
             {
-                WorkDate = DateTime.Now.ToString("yyyy-MM-dd"),
-                WorkTime = DateTime.Now.ToString("HH:mm:ss"),
+                WorkDate = _now.ToString("yyyy-MM-dd"),
+                WorkTime = _now.ToString("HH:mm:ss"),
                 Action = _action
             };
 
@@ -84,10 +85,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.AOP.Promotion
         {
             // ProId picks out the one promotion to apply to the order; Action is left at its
             // default.
+            DateTime _now = DateTime.Now;
             ReferParameter _parameter = new ReferParameter()
             {
-                WorkDate = DateTime.Now.ToString("yyyy-MM-dd"),
-                WorkTime = DateTime.Now.ToString("HH:mm:ss"),
+                WorkDate = _now.ToString("yyyy-MM-dd"),
+                WorkTime = _now.ToString("HH:mm:ss"),
                 ProId = proid,
             };
 
