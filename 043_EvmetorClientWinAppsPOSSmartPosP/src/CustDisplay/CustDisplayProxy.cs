@@ -189,9 +189,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.CustDisplay
                 this.m_com.Open(Convert.ToInt32(port.Substring(3)),
                                                          this.m_displayer.Baudrate, Convert.ToChar(this.m_displayer.Parity),
                                                          Convert.ToByte(this.m_displayer.Databit), Convert.ToByte(this.m_displayer.Stopbit));
-              // Once the port is open, the model is read again by the saved display name.
-              // Everything below uses that record, not the displayer argument.
-              this.m_displayer = m_posDisplaiesDao.SelectByName(new PosDisplayData { Name = this.m_disName }).Data;
+              // Once the port is open, the model is read again by the displayer argument's name.
+              // Everything below uses that record, or the argument itself if none matches.
+              this.m_displayer = m_posDisplaiesDao.SelectByName(new PosDisplayData { Name = displayer.Name }).Data ?? displayer;
             }
  
 
