@@ -166,9 +166,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.CustDisplay
                 // data bits and stop bits to bytes.
                 m_com.Open(Convert.ToInt32(port.Substring(3)), m_displayer.Baudrate, Convert.ToChar(m_displayer.Parity),
                            Convert.ToByte(m_displayer.Databit), Convert.ToByte(m_displayer.Stopbit));
-                // From here on, the command strings come from the record looked up by DisName,
-                // replacing the displayer passed in.
-                m_displayer = m_posDisplaiesDao.SelectByName(new PosDisplayData {Name = m_disName}).Data;
+                // From here on, the command strings come from the record looked up by the
+                // displayer's name, or from the displayer passed in if none matches.
+                m_displayer = m_posDisplaiesDao.SelectByName(new PosDisplayData {Name = displayer.Name}).Data ?? displayer;
             }
             catch (Exception ex)
             {
