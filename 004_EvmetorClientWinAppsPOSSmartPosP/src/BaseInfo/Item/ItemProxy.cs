@@ -137,6 +137,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.BaseInfo.Item
                 SQLResult<ItemData> _sqlResult = _itemDao.SelectById(_itemQuery);
                 if (string.IsNullOrEmpty(_sqlResult.ErrMessage) && _sqlResult.Data != null)
                 {
+                    ProcessDisableState(null, _sqlResult.Data);
                     return _sqlResult.Data;
                 }
 
