@@ -102,7 +102,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy
                         TableName = _orderData.DeskData?.DeskName ?? _orderData.CardNo,
                         DishNo = item.ItemCode ?? item.ItemData?.ItemCode,
                         DishName = item.ItemName,
-                        Spec = item.AttachPropertyItemList.Find(f => f.PropertyCode.ToLower().Equals("spec"))?.PropertyItemName,
+                        Spec = item.AttachPropertyItemList?.Find(f => f.PropertyCode != null && f.PropertyCode.ToLower().Equals("spec"))?.PropertyItemName,
                         Id = item.RowNo.ToString(),
                         Num = item.SaleQuantity,
                         NumOut = 0,
@@ -123,9 +123,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy
                     // "spec" in any case, or null if there is none.
                     resultList.Add(nData);
                 }
-                // The return value of Insert is not checked, so Data below holds the built records
-                // even if nothing was stored. Only a thrown exception sets ErrMessage.
-                Insert(resultList);
+                // A failed insert passes its message on; Data below still holds the built records.
+                result.ErrMessage = Insert(resultList).ErrMessage;
             }
             catch (Exception ee)
             {
