@@ -6,6 +6,7 @@ using System.Reflection;
 using Enterprise.Tests.Middleware;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.DCB.Serivce;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.AttachProperty;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
@@ -179,6 +180,32 @@ namespace Enterprise.Tests.Pos
                     Close();
                 }
             }
+            /// <summary>Opens table A2 with dish 1002 carrying a flavour that has no property code, sends it to the kitchen, then serves 1002 from the handheld; answers the messages and the serve.</summary>
+            public string[] ServeADishWithAnUncodedFlavour()
+            {
+                if (!SysCreateDb.TestNpgsql())
+                    return new[] { "no database: " + SysNpgsqlInit.Instance.ConnectionStr };
+                Start();
+                try
+                {
+                    DataExchangeProxy.SaveData(JArray.Parse(@"[{""Id"":32,""Name"":""A2"",""AreaId"":21,""Seats"":4,""Revision"":1,""Code"":""A2"",""SortNo"":2}]"), "tables");
+                    var desk = new DeskProxy().GetTableByDeskCode("A2").Data[0];
+                    desk.IsMaster = "1";
+                    var order = new SaleOrderData { OrderId = Guid.NewGuid().ToString("N"), OrderNo = "T0002", TenantId = 7, BranchId = 3, SaleType = OrderType.SALE, FromType = OrderFromType.Desk, SaleAmount = 18 };
+                    order.DeskList.Add(desk);
+                    var line = new SaleItemData { OrderNo = "T0002", RowNo = 1, ItemCode = "1002", ItemData = new ItemData { ItemCode = "1002", ItemName = "酸辣土豆丝" }, SaleQuantity = 1, SalePrice = 18, SaleAmount = 18 };
+                    line.AttachPropertyItemList.Add(new AttachPropertyItemData { PropertyItemName = "少辣", Checked = "1" });
+                    order.ItemList.Add(line);
+                    var saved = new SaleOrderProxy().Insert(order);
+                    var sent = new DishOutProxy().DishoutSave(order, order.ItemList);
+                    var served = DCBService.Instance.DishMakeOut("", "A2", "1002");
+                    return new[] { (saved.ErrMessage ?? "") + (sent.ErrMessage ?? ""), served.Data + " " + served.ErrMessage };
+                }
+                finally
+                {
+                    Close();
+                }
+            }
         }
 
         private string[] RunTill(Func<Till, string[]> _call)
@@ -229,6 +256,16 @@ namespace Enterprise.Tests.Pos
         public void ADishOrderedOnTwoLinesIsServedFromTheHandheld()
         {
             Assert.Equal(new[] { "", "True " }, RunTill(till => till.ServeADishOrderedOnTwoLines()));
+        }
+
+        /// <summary>
+        /// A dish whose flavour has no property code still goes to the kitchen: its make-out record
+        /// is written and the handheld serves it.
+        /// </summary>
+        [Fact]
+        public void ADishWithAnUncodedFlavourIsStillSentToTheKitchen()
+        {
+            Assert.Equal(new[] { "", "True " }, RunTill(till => till.ServeADishWithAnUncodedFlavour()));
         }
     }
 }
