@@ -17,6 +17,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.PCDataSync
     {
         private PCDataSyncDao _pcDataSyncDao = new PCDataSyncDao();
         private static List<EndPointSyncProxy> _syncSendProxyList = new List<EndPointSyncProxy>();
+        private static readonly object _syncProxyLock = new object();
         private static List<SynCommandData> _commandList = new List<SynCommandData>();
 
         private ZMQResponse _zmqResponse = new ZMQResponse();
@@ -51,16 +52,17 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.PCDataSync
         public EndPointSyncProxy ConnectEndPoint(string ip, int port)
         {
             if (string.IsNullOrEmpty(ip) || port < 1) return null;
-            EndPointSyncProxy endPointSync = _syncSendProxyList.FindLast(s => s.IP == ip && s.Port == port);
-            if (endPointSync != null) return endPointSync;
-            endPointSync = new EndPointSyncProxy();
-            bool flag = endPointSync.ConnectEndPoint(ip, port);
-            if (!flag) return null;
-            lock (_syncSendProxyList)
+            lock (_syncProxyLock)
             {
-                _syncSendProxyList.Add(endPointSync);
+                EndPointSyncProxy endPointSync = _syncSendProxyList.FindLast(s => s.IP == ip && s.Port == port);
+                if (endPointSync != null) return endPointSync;
+                endPointSync = new EndPointSyncProxy();
+                bool flag = endPointSync.ConnectEndPoint(ip, port);
+                if (!flag) return null;
+                // Readers walk the list without the lock, so a new list replaces it.
+                _syncSendProxyList = new List<EndPointSyncProxy>(_syncSendProxyList) { endPointSync };
+                return endPointSync;
             }
-            return endPointSync;
         }
 
         /// <summary>
