@@ -194,7 +194,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Printer
                 // Height comes from the part after 'X' and width from the part before it; a
                 // missing 'X' or a non-numeric part throws and ends up in the catch below.
                 printDoc.DefaultPageSettings.PaperSize = new PaperSize(paperSizeStr, height, width);
-                printDoc.Print();
+                try
+                {
+                    printDoc.Print();
+                }
+                finally
+                {
+                    printDoc.Dispose();
+                }
             }
             catch (Exception ex)
             {
@@ -272,6 +279,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Printer
                         // count.
                         ghTemplate.SetParamsValue(BranchName, BranchPhone, saleOrderData, saleItem, SelfDefine, n, index, barcodeImg);
                         ghTemplate.Paint(g);
+                        if (barcodeImg != null)
+                        {
+                            barcodeImg.Dispose();
+                        }
                     }
 
                 }
