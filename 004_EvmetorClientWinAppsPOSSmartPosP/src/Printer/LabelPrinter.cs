@@ -189,7 +189,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Printer
                 }
                 doc.DefaultPageSettings.PaperSize = new PaperSize(labelSize, height, width);
                 // Print raises PrintPage once per label until HasMorePages is false.
-                doc.Print();
+                try
+                {
+                    doc.Print();
+                }
+                finally
+                {
+                    doc.Dispose();
+                }
 
             }
             catch (Exception ex)
