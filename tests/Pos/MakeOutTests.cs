@@ -6,11 +6,13 @@ using System.Reflection;
 using Enterprise.Tests.Middleware;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.DCB.Serivce;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.AttachProperty;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.MakeOut;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.MakeOut.ItemSummaryOut;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.MakeOut.Set;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.MakeOut.Setting;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
@@ -18,6 +20,7 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Desk;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.DataExchange;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.MakeOut;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.MakeOut.ItemSummaryOut;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.MakeOut.PrintModel;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.MakeOut.Setting;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
@@ -85,6 +88,31 @@ namespace Enterprise.Tests.Pos
         {
             var result = new MakeOutPrintTemplate(7, 3).PrintData(new List<BaseOutData>(), "餐桌上菜单");
             Assert.Equal("空订单不打印小票", result.ErrMessage);
+        }
+
+        /// <summary>
+        /// A seat dish already listed under its own item in the kitchen summary is not listed a
+        /// second time under its seat, so its quantity counts once.
+        /// </summary>
+        [Fact]
+        public void AListedSeatDishIsSummedOnce()
+        {
+            var dish = new BaseOutData();
+            var seatDish = (DishOutData)dish;
+            seatDish.Id = "12-1";
+            seatDish.FlowId = 1;
+            seatDish.ItemId = 1001;
+            seatDish.SubdId = 5;
+            seatDish.DishName = "宫保鸡丁";
+            var item = new ItemSummaryOutItemData { ItemId = 1001, SubdId = 5 };
+            item.DishOutDataList.Add(dish);
+            var subd = new ItemSummaryOutSubdData { SubdId = 5 };
+            subd.ItemDataList.Add(item);
+            var category = new ItemSummaryOutData { CategoryId = 1 };
+            category.SubdDataList.Add(subd);
+            var summary = new List<ItemSummaryOutData> { category };
+            new ItemSummaryOutProxy().AddPositionData(summary, new List<BaseOutData> { dish });
+            Assert.Single(summary.SelectMany(c => c.SubdDataList).SelectMany(s => s.ItemDataList).SelectMany(i => i.DishOutDataList));
         }
 
         public class Till : MarshalByRefObject
