@@ -21,12 +21,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Scale
 
             string tempStr = "";
             byte[] responseCommand = { 0x50 };
-            _portCom.Write(responseCommand, 0, 1);
-            Thread.Sleep(ResponseTime);
             if (!_portCom.IsOpen)
             {
                 return false;
             }
+            _portCom.Write(responseCommand, 0, 1);
+            Thread.Sleep(ResponseTime);
             tempStr = _portCom.ReadExisting();
 
             byte[] end = { 0x02, 0x20 };
