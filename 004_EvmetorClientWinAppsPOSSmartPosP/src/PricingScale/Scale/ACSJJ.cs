@@ -53,9 +53,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.PricingScale.Scale
             }
             if (dd.Length >= 8 && dd.IndexOf('\r') > 0)
             {
-                // Takes six characters after the first, then drops two, so four characters are
+                // Takes seven characters after the first, then drops two, so five characters are
                 // parsed as the weight with no scaling.
-                dd = dd.Substring(1, 6);
+                dd = dd.Substring(1, 7);
                 if (!decimal.TryParse(dd.Substring(2), out decValue))
                 {
                     retmsg = "未知数据！" + dd;
