@@ -65,9 +65,9 @@ namespace EVMETOR.Renbenor.Device.Balance
 
             if (strBuff.Length >= 8 && strBuff.IndexOf('\r') > 0)
             {
-                // Takes 6 characters after the leading byte, then parses from index 2; for
-                // example, a frame starting "?SS1.234" gives "SS1.23" and then "1.23" read.
-                strBuff = strBuff.Substring(1, 6);
+                // Takes 7 characters after the leading byte, then parses from index 2; for
+                // example, a frame starting "?SS1.234" gives "SS1.234" and then "1.234" read.
+                strBuff = strBuff.Substring(1, 7);
 
                 // Parsing uses the current culture's decimal separator.
                 if (!decimal.TryParse(strBuff.Substring(2), out decValue))
