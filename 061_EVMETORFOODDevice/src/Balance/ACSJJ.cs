@@ -51,9 +51,9 @@ namespace EVMETOR.FOOD.Device.Balance
             }
             if (readValue.Length >= 8 && readValue.IndexOf('\r') > 0)
             {
-                // The six characters after the first are taken, then the first two of those are
-                // dropped, so four characters are parsed.
-                readValue = readValue.Substring(1, 6);//去除单位   去除最后换行符
+                // The seven characters after the first are taken, then the first two of those are
+                // dropped, so five characters are parsed.
+                readValue = readValue.Substring(1, 7);//去除单位   去除最后换行符
                 if (!decimal.TryParse(readValue.Substring(2), out decValue))
                 {
                     retmsg = "未知数据！" + readValue;
