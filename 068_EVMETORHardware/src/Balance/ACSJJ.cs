@@ -44,9 +44,9 @@ namespace EVMETOR.Hardware.Balance
             }
             else if (str.Length >= 8 && str.IndexOf('\r') > 0)
             {
-                // Keeps characters 1 to 6 and parses from offset 2 of that, which is the last 4
+                // Keeps characters 1 to 7 and parses from offset 2 of that, which is the last 5
                 // characters of the slice.
-                str = str.Substring(1, 6);
+                str = str.Substring(1, 7);
                 if (!decimal.TryParse(str.Substring(2), out decValue))
                 {
                     retmsg = "未知数据！" + str;
