@@ -186,6 +186,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.PricingScale.Scale
                                 // only by ret.
                                 value = 0.1m;
                                 ret = "负载";
+                                return;
                             }
                             else if (!decimal.TryParse(ddd, out num))
                             {
@@ -240,6 +241,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.PricingScale.Scale
                             {
                                 value = 0.1m;
                                 ret = "负载";
+                                return;
                             }
                             else if (!decimal.TryParse(ddd, out num))
                             {
