@@ -146,12 +146,12 @@ namespace EVMETOR.Hardware.Balance
                                 // Characters 6 to 10 of the frame hold the weight in grams. For
                                 // example " 1250" becomes 1.250 kg.
                                 sz = t.Substring(0, 11).Substring(6, 5).Trim(); 
-                                // "uuuuu" is treated as 0 kg, and the scan continues to older
-                                // frames.
+                                // "uuuuu" is treated as 0 kg and ends the scan.
                                 if (sz == "uuuuu")
                                 {
                                     value = 0.0M;
                                     ret = "负载";
+                                    break;
                                 }
                                 else if (!decimal.TryParse(sz, out wei))
                                 {
