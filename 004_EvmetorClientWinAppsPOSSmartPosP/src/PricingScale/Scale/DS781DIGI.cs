@@ -63,6 +63,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.PricingScale.Scale
                     tempStr = getvalue.ToString();
                     if (ckeckReg.IsMatch(tempStr))
                     {
+                        MatchCollection frames = ckeckReg.Matches(tempStr);
+                        tempStr = frames[frames.Count - 1].Value;
                         _match = getRealValueReg.Match(tempStr);
                         if (_match.Success)
                             durableFlag = true;
