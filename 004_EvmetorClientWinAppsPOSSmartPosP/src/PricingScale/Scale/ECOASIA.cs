@@ -35,11 +35,18 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.PricingScale.Scale
             string strTemp = "";
             int iTryParse = 3;
             int iLocation = 0;
-            System.Text.RegularExpressions.Regex regNum = new System.Text.RegularExpressions.Regex(@"[^0-9.]");
+            System.Text.RegularExpressions.Regex regNum = new System.Text.RegularExpressions.Regex(@"[^0-9.\-]");
             do
             {
                 _portCom.Write("eco000000");
-                strTemp = _portCom.ReadLine().Trim();
+                try
+                {
+                    strTemp = _portCom.ReadLine().Trim();
+                }
+                catch (System.TimeoutException)
+                {
+                    strTemp = "";
+                }
                 iLocation = strTemp.IndexOf("kg");
                 if (iLocation > 6)
                 {
