@@ -40,10 +40,10 @@ namespace EVMETOR.Renbenor.Device.Balance
             [MarshalAs(UnmanagedType.LPArray, SizeConst = 4)] TPlu[] PPLUCluster);
 
         /// <summary>
-        /// Both overloads bind to the same export. The signature picked decides what the native
-        /// function receives.
+        /// Connection-style overload; it binds to the driver's connect export rather than the PLU
+        /// cluster transfer export used by the overload above.
         /// </summary>
-        [DllImport(@"Libraries\PBusDrv.dll")]
+        [DllImport(@"Libraries\PBusDrv.dll", EntryPoint = "PBusConnect")]
         public static extern int PBusTransferPLUCluster(StringBuilder zkfile, StringBuilder cfgfile, int serialno,
                                                         StringBuilder com, int baudrate);
 
