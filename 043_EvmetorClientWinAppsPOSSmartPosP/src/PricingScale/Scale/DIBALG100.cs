@@ -43,14 +43,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Scale
                 decimal[] tpArry = new decimal[] { decimal.MinValue, decimal.MinValue, decimal.MinValue };
                 for (i = 0; i < 3; i++)
                 {
-                    _portCom.Write(responseCommond, 0, 1);
-                    // A fixed 80 ms wait is used here instead of ResponseTime, to keep three polls
-                    // short.
-                    Thread.Sleep(80);
                     if (!_portCom.IsOpen)
                     {
                         return false;
                     }
+                    _portCom.Write(responseCommond, 0, 1);
+                    // A fixed 80 ms wait is used here instead of ResponseTime, to keep three polls
+                    // short.
+                    Thread.Sleep(80);
 
                     tempStr = _portCom.ReadExisting();
 
@@ -132,12 +132,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Scale
                 byte[] responseCommond = { 0x24 };//重量请求命令
                 _portCom.DtrEnable = true;
 
-                _portCom.Write(responseCommond, 0, 1);
-                Thread.Sleep(ResponseTime);
                 if (!_portCom.IsOpen)
                 {
                     return false;
                 }
+                _portCom.Write(responseCommond, 0, 1);
+                Thread.Sleep(ResponseTime);
                 tempStr = _portCom.ReadExisting();
 
                 if (tempStr.Length > 7 && tempStr.IndexOf("\r") > 0)
