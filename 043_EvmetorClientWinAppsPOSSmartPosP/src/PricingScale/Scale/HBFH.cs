@@ -26,14 +26,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Scale
             byte[] responseCommond = { 0x0A, 0x4B, 0x6B, 0x36,
                                     0x0D, 0x4B, 0x6B, 0x36,
                                     0x0A, 0x0D };//重量请求命令kk6
-            // Sends the same poll as the responseCommond bytes ("\nKk6\r" twice), but as a string.
-            // The byte array itself is never used.
-            _portCom.Write("\nKk6\r\nKk6\r");
-
             if (!_portCom.IsOpen)
             {
                 return false;
             }
+
+            // Sends the same poll as the responseCommond bytes ("\nKk6\r" twice), but as a string.
+            // The byte array itself is never used.
+            _portCom.Write("\nKk6\r\nKk6\r");
 
             // Reads until 21 characters arrive or the port's read timeout passes. Only a reply of
             // exactly 21 characters is accepted, and the weight is at index 2.
