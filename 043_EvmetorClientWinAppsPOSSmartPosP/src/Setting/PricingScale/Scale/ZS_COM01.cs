@@ -28,13 +28,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PricingScale.Scal
         {
             durableFlag = false;
             byte[] b = new byte[] { 0x11 };
-            _portCom.Write(b, 0, b.Length);
-            _portCom.DtrEnable = true;
-            System.Threading.Thread.Sleep(this.ResponseTime);
             if (!_portCom.IsOpen)
             {
                 return false;
             }
+            _portCom.Write(b, 0, b.Length);
+            _portCom.DtrEnable = true;
+            System.Threading.Thread.Sleep(this.ResponseTime);
             string reBkData = _portCom.ReadExisting();
             if (reBkData.Length > 14)
             {
