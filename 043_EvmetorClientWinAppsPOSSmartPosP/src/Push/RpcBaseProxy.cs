@@ -1028,8 +1028,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                 _teaFee.ch_typeno = saleItemData.ItemCategoryId.ToString();
                 _teaFee.vch_typename = saleItemData.ItemCategoryName;
                 string disocuntText = "";
-                // The discount label is taken only when the order's progress state is not Gift.
-                if (saleorderdata.ProgressState != SaleItemProgressStatus.Gift)
+                // The discount label is taken only when the line's progress state is not Gift.
+                if (saleItemData.ProgressState != SaleItemProgressStatus.Gift)
                 {
                     disocuntText = LocalMode.Sale.SaleOrder.SaleOrderTool.GetDisocuntText(saleItemData);
                     if (!string.IsNullOrWhiteSpace(disocuntText))
@@ -1245,12 +1245,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                     wctPro.SheetNo = pro.SheetNo;
                     // The add-price is stored as a negative value, so it is flipped to a positive
                     // reduction. A reduction larger than the limit is capped, for example 30 with
-                    // a limit of 20 becomes 20. The sign of the capped value differs from the
-                    // uncapped one.
+                    // a limit of 20 becomes 20. A limit of 0 means no cap.
                     wctPro.ReductionAmount = (double)(pro.AddPrice * -1);
-                    if (wctPro.ReductionAmount + (double)_limitAmount < 0)
+                    if (_limitAmount > 0 && wctPro.ReductionAmount > (double)_limitAmount)
                     {
-                        wctPro.ReductionAmount = -1 * (double)_limitAmount;
+                        wctPro.ReductionAmount = (double)_limitAmount;
                     }
                     proList.Add(wctPro);
                 }
@@ -2386,7 +2385,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
             else
             {
                 Microsoft.Common.SQLResult<LocalMode.Authorize.User.UserData> resultOfWaiter = m_operatorProxy.SelectUserByCode("1001", SysEnvironment.LoginData.OperatorData.TenantCode);
-                if (string.IsNullOrWhiteSpace(resultOfWaiter.ErrMessage))
+                if (string.IsNullOrWhiteSpace(resultOfWaiter.ErrMessage) && resultOfWaiter.Data != null)
                 {
                     operdata = resultOfWaiter.Data;
                 }
