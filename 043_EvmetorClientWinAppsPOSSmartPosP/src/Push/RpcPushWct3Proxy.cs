@@ -184,7 +184,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                         var wpOrders = table.OrderList.FindAll(f => (f.PayList == null || f.PayList.Count == 0) && f.PayState != OrderPayState.Paid);
                         if (!string.IsNullOrEmpty(_sxid))
                         {
-                            wpOrders = wpOrders.FindAll(f => f.sxid.Equals(_sxid));
+                            wpOrders = wpOrders.FindAll(f => _sxid.Equals(f.sxid));
                         }
 
                         if (wpOrders != null && wpOrders.Count > 1)
@@ -275,7 +275,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                 {
                     if (!string.IsNullOrEmpty(_sxid))
                     {
-                        orderList = orderList.FindAll(f => f.sxid.Equals(_sxid));
+                        orderList = orderList.FindAll(f => _sxid.Equals(f.sxid));
                     }
 
                     if (orderList.Count != 1)
@@ -714,7 +714,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                         var wpOrders = table.OrderList.FindAll(f => (f.PayList == null || f.PayList.Count == 0) && f.PayState != OrderPayState.Paid);
                         if (!string.IsNullOrEmpty(_sxid))
                         {
-                            billNoString = wpOrders.Find(f => f.sxid.Equals(_sxid))?.OrderNo ?? "";
+                            billNoString = wpOrders.Find(f => _sxid.Equals(f.sxid))?.OrderNo ?? "";
                         }
                         if (string.IsNullOrEmpty(billNoString) && wpOrders != null && wpOrders.Count > 1)
                         {
@@ -1388,7 +1388,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                 var tenantId = SysEnvironment.LoginData.OperatorData.TenantId;
                 var branchId = SysEnvironment.LoginData.OperatorData.BranchId;
                 var rslt = m_pbwebbrowserproxy.GetCacheConfimOrder(baseUrl, tenantId, branchId, tableno);
-                if (!string.IsNullOrEmpty(rslt.Msg) && !string.IsNullOrEmpty(rslt.Data.ToString()))
+                if (!string.IsNullOrEmpty(rslt.Msg) && rslt.Data == null)
                 {
                     reslt.ErrMessage = rslt.Msg;
                     return reslt;
@@ -1646,7 +1646,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                 foreach (var item in req)
                 {
                     //CH_DISHFAVNO 手持下单不需要保存，直接用列表
-                    decimal couponAmt = o.ItemList.Find(f => f.ItemId == item.itemId && f.SpecId == item.SpecId && f.CouponNo.Contains(item.ch_dishfavno)).SalePrice;
+                    var couponItem = o.ItemList.Find(f => f.ItemId == item.itemId && f.SpecId == item.SpecId && (f.CouponNo ?? "").Contains(item.ch_dishfavno));
+                    if (couponItem == null)
+                    {
+                        reslt.ErrMessage = $"订单[{payno}]未找到券[{item.ch_dishfavno}]对应的菜品！";
+                        return reslt;
+                    }
+                    decimal couponAmt = couponItem.SalePrice;
                     string memberCouponId = item.membercouponId;
                     ticketNo = item.ch_dishfavno;
                     var branchId = baseReq.branchid.ToString();
