@@ -10,7 +10,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
 {
     /// <summary>
     /// Builds the push connection and keeps retrying until RabbitClient reports it is connected.
-    /// Each retry is a recursive call on the calling thread.
+    /// Each retry runs again on the calling thread.
     /// </summary>
     public static class RabbitMQHelper
     {
@@ -33,6 +33,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
         private static int m_count = 1;
         public static void HandlePushMsg()
         {
+            Retry:
             // While the network is marked broken, it waits 10 s and checks again without counting
             // an attempt or changing the backoff.
             while (SysEnvironment.IsBreakNetwork)
@@ -113,8 +114,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
             RabbitClient.IsInitSuc = RabbitClient.Client.ReceiveMsg(config);
             if (RabbitClient.IsInitSuc)
             {
-                // CompleteEvent is added on every successful connect, so if a later call connects
-                // again, the handler is attached again.
+                // CompleteEvent is removed before it is added, so a later connect does not
+                // attach the handler twice.
+                RabbitClient.Client.CompleteEvent -= m_CompleteEvent;
                 RabbitClient.Client.CompleteEvent += m_CompleteEvent;
                 m_count = 1;
                 SysConfig.PushStatus = PushStatus.Connect;
@@ -134,7 +136,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                 {
                     m_count = m_count + 1;
                 }
-                HandlePushMsg();
+                goto Retry;
             }
 
 
