@@ -27,7 +27,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Push
         /// </summary>
         public static void HandlePushMsg()
         {
-
+            Retry:
             // While the network is down, the method waits 10 s and checks again, blocking the
             // caller.
             while (SysEnvironment.IsBreakNetwork)
@@ -86,6 +86,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Push
             RabbitClient.IsInitSuc = RabbitClient.Client.ReceiveMsg(queuemessage);
             if (RabbitClient.IsInitSuc)
             {
+                RabbitClient.Client.CompleteEvent -= m_CompleteEvent;
                 RabbitClient.Client.CompleteEvent += m_CompleteEvent;
                 m_count = 1;
                 GLog.Instance.WriteLog("连接推送服务器成功");
@@ -110,8 +111,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Push
                 m_count = m_count + 1;
             }
 
-            // Each failed attempt recurses instead of looping.
-            HandlePushMsg();
+            // Each failed attempt starts over on the same thread.
+            goto Retry;
         }
         private static EventHandler<RabbitClientArgs> m_CompleteEvent = null;
         private static int m_count =1;
