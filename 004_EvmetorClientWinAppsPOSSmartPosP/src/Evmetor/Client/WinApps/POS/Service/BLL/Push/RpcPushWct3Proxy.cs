@@ -187,7 +187,7 @@ namespace Evmetor.Client.WinApps.POS.Service.BLL.Push
                     {
                         List<SaleOrderData> noPayOrderList = _deskData.OrderList.FindAll(f => (f.PayList == null || f.PayList.Count == 0) && f.PayState != OrderPayState.FullPayment);
                         if (!string.IsNullOrEmpty(_sxid))
-                            noPayOrderList = noPayOrderList.FindAll(f => f.sxid.Equals(_sxid));
+                            noPayOrderList = noPayOrderList.FindAll(f => _sxid.Equals(f.sxid));
                         if (noPayOrderList != null && noPayOrderList.Count > 1)
                         {
                             result.ErrMessage = $"桌位[{_deskName}]存在[{_deskData.OrderList.Count}]张未付款订单";
@@ -270,7 +270,7 @@ namespace Evmetor.Client.WinApps.POS.Service.BLL.Push
                 {
                     if (!string.IsNullOrEmpty(_sxid))
                     {
-                        noPayOrderList = noPayOrderList.FindAll(f => f.sxid.Equals(_sxid));
+                        noPayOrderList = noPayOrderList.FindAll(f => _sxid.Equals(f.sxid));
                     }
 
                     if (noPayOrderList.Count != 1)
@@ -749,7 +749,7 @@ namespace Evmetor.Client.WinApps.POS.Service.BLL.Push
                     {
                         List<SaleOrderData> noPayOrderList = _deskData.OrderList.FindAll(f => (f.PayList == null || f.PayList.Count == 0) && f.PayState != OrderPayState.FullPayment);
                         if (!string.IsNullOrEmpty(_sxid))
-                            orderNo = noPayOrderList.Find(f => f.sxid.Equals(_sxid))?.OrderNo ?? "";
+                            orderNo = noPayOrderList.Find(f => _sxid.Equals(f.sxid))?.OrderNo ?? "";
                         if (string.IsNullOrEmpty(orderNo) && noPayOrderList != null && noPayOrderList.Count > 1)
                         {
                             if (noPayOrderList.Count > 1)
@@ -1345,7 +1345,7 @@ namespace Evmetor.Client.WinApps.POS.Service.BLL.Push
 
                 APIResult apiResult = m_pbwebbrowserproxy.GetCacheConfimOrder(baseUrl, tenantId, branchId, tableno);
 
-                if (!string.IsNullOrEmpty(apiResult.Msg) && !string.IsNullOrEmpty(apiResult.Data.ToString()))
+                if (!string.IsNullOrEmpty(apiResult.Msg) && apiResult.Data == null)
                 {
                     result.ErrMessage = apiResult.Msg;
                     return result;
@@ -1595,10 +1595,17 @@ namespace Evmetor.Client.WinApps.POS.Service.BLL.Push
 
                 foreach (CheckOutDishFavTicket item in checkOutTicketRequestList)
                 {
-                    decimal couponamt = saleOrderData.ItemList.Find(f =>
+                    SaleItemData couponItem = saleOrderData.ItemList.Find(f =>
                     f.ItemId == item.itemId
                     && f.SpecId == item.SpecId
-                    && f.CouponNo.Contains(item.ch_dishfavno)).SalePrice;
+                    && f.CouponNo != null
+                    && f.CouponNo.Contains(item.ch_dishfavno));
+                    if (couponItem == null)
+                    {
+                        result.ErrMessage = string.Format("没有找到优惠券[{0}]对应的菜品", item.ch_dishfavno);
+                        return result;
+                    }
+                    decimal couponamt = couponItem.SalePrice;
 
                     string membercouponId = item.membercouponId;
                     string ticketno = item.ch_dishfavno;
