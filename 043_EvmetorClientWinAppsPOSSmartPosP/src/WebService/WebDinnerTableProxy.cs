@@ -1299,7 +1299,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                     {
                         // With a uuid, only that device's order is kept, and exactly one must
                         // remain.
-                        orderList = orderList.FindAll(f => f.sxid.Equals(uuid));
+                        orderList = orderList.FindAll(f => uuid.Equals(f.sxid));
                     }
                     if (orderList.Count != 1)
                     {
