@@ -63,7 +63,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                     {
                         // On a shared table the seat id narrows the candidates to one order. With
                         // no seat id the list stays longer than one and the request is refused.
-                        if (!string.IsNullOrEmpty(viewSeatId)) orderlist = orderlist.FindAll(f => f.sxid.Equals(viewSeatId));
+                        if (!string.IsNullOrEmpty(viewSeatId)) orderlist = orderlist.FindAll(f => viewSeatId.Equals(f.sxid));
                         if (orderlist.Count != 1)
                         {
                             result.ErrMessage = $"桌位存在拼桌存在[{orderlist.Count}]张订单";
