@@ -65,7 +65,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
                 }
                 this._PortNum = (short)(this._PortNum - 1);
                 this._BaudRate = baudrate;
-                this._DevRwPass = Encoding.Default.GetBytes(devRwPass);
+                this._DevRwPass = Encoding.Default.GetBytes(devRwPass ?? "");
 
 
                 if (!string.IsNullOrEmpty(devRwPass))
@@ -549,7 +549,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
         /// <returns></returns>
         public bool SetIcrwPass()
         {
-            string currentRwPass = System.Text.Encoding.Default.GetString(this._DevRwPass);
+            string currentRwPass = System.Text.Encoding.Default.GetString(this._DevRwPass ?? new byte[0]);
             if (_PortNum < 0)
                 throw new ApplicationException("读写器参数不正确,请先设置读卡器的接口数据!");
 
