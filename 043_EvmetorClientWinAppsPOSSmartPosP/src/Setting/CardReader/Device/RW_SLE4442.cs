@@ -82,7 +82,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
 
                 #region 获取读卡器密码
                 _BaudRate = baudrate;
-                _DevRwPass = Encoding.Default.GetBytes(devRwPass);
+                _DevRwPass = Encoding.Default.GetBytes(devRwPass ?? "");
                 if (!string.IsNullOrEmpty(devRwPass))
                 {
                     char[] strs = devRwPass.ToCharArray();
@@ -377,7 +377,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
         /// <returns>true-设定成功 false-设定不成功</returns>
         public bool SetIcrwPass()
         {
-            string str = System.Text.Encoding.Default.GetString(_DevRwPass);
+            string str = System.Text.Encoding.Default.GetString(_DevRwPass ?? new byte[0]);
             if (_PortNum < 0) { throw new ApplicationException("读写器参数不正确,请先设置读卡器的接口数据!"); }
             int icdev = auto_init(_PortNum, _BaudRate);
             try
@@ -499,7 +499,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
                     return false;
                 }
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
             finally { dv_beep(icdev, 20); ic_exit(icdev); }
             return true;
         }
