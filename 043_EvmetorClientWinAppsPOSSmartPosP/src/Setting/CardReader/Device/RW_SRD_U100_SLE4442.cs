@@ -366,7 +366,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
             decimal dAmount = amount;
             string defaultcardId = cardId;
 
-            string defaultCardPass = Encoding.Default.GetString(_DevRwPass);
+            string defaultCardPass = Encoding.Default.GetString(_DevRwPass ?? new byte[0]);
 
             if (_PortNum < 0)
             {
@@ -446,7 +446,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
         /// <returns></returns>
         public bool SetIcrwPass()
         {
-            String defaultCardPass = Encoding.Default.GetString(_DevRwPass);
+            String defaultCardPass = Encoding.Default.GetString(_DevRwPass ?? new byte[0]);
             if (_PortNum < 0)
             {
                 throw new ApplicationException("读写器参数不正确,请先设置读卡器的接口数据!");
