@@ -671,6 +671,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
                 // 最大尝试3次...
                 if (AuthenticationCount >= 3)
                 {
+                    AuthenticationCount = 1;
                     throw new ApplicationException("验证卡密码失败!");
                 }
                 else
@@ -706,6 +707,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
             {
                 _CurrentCardRwKeyPass = System.Text.Encoding.Default.GetString(_DevRwPass);
             }
+            AuthenticationCount = 1;
 
             return snr;
         }
