@@ -647,6 +647,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
         /// </summary>
         private UInt32 PrepareRwCard()
         {
+            AuthenticationCount = 1;
             return PrepareRwCard(null);
         }
 
@@ -687,7 +688,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
             byte[] snr = new byte[6];
             for (int i = 0; i < snr.Length; i++)
             {
-                snr[i] = 0xff;//必须 
+                snr[i] = (keyPass ?? _DevRwPass)[i];//必须 
             }
             status = rf_authentication_key(_hDev, 0, 8, snr);
             if (status != 0)
@@ -709,7 +710,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
                 {
                     returnValue = PrepareRwCard(_MSTKeyPassNull);
                 }
-                if (returnValue < 0 || AuthenticationCount >= 3)
+                if (returnValue < 0)
                 {
                     throw new ApplicationException("验证卡密码失败!");
                 }
