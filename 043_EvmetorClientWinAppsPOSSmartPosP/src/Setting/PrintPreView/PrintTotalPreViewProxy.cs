@@ -409,7 +409,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintPreView
 		public  void CusPrintImage(string name, string imgPath,
 			PrintImageParam imageParam, Image image = null)
 		{
-			PrintImage(imgPath, imageParam);
+			if (image != null)
+				PrintImage(image, imageParam);
+			else
+				PrintImage(imgPath, imageParam);
 
 		}
 
