@@ -666,11 +666,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintPreView
         /// <param name="customInfo"></param>
         public void CusPrintImage(string name, string imgPath, PrintImageParam imageParam, System.Drawing.Image image = null)
         {
-            // A path is required even when an Image is passed in; without it nothing is queued.
+            // Nothing is queued without a path or an Image.
             if (null == this._InitParam ||
                 this._InitParam.PrinterType != PrinterTypeEnum.WIN ||
                 string.IsNullOrEmpty(this._InitParam.PrinterName) ||
-                string.IsNullOrEmpty(imgPath))
+                (string.IsNullOrEmpty(imgPath) && null == image))
             {
                 return;
             }
