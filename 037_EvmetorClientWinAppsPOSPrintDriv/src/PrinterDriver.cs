@@ -477,7 +477,10 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver
 
         public void CusPrintImage(string name, string imgPath, PrintImageParam imageParam, Image image = null)
         {
-            this.PrintImage(imgPath, imageParam);
+            if (image != null)
+                this.PrintImage(image, imageParam);
+            else
+                this.PrintImage(imgPath, imageParam);
         }
 
 
