@@ -55,7 +55,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.EquipmentOutPut
         {
             // Pixel units make the image rectangle, computed from DpiX, land in device pixels.
             e.Graphics.PageUnit = GraphicsUnit.Pixel;
-            float top = e.MarginBounds.Y + 5;
+            float top = e.MarginBounds.Y * e.Graphics.DpiY / 100f + 5;
             foreach (var item in _listPrint)
             {
                 if (item.IsImaged)
@@ -83,7 +83,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.EquipmentOutPut
                 {
                     // Text items are drawn at the left margin and each advances top by its
                     // measured height, so list order is print order.
-                    e.Graphics.DrawString(item.Text, item.ContentFont, Brushes.Black, e.MarginBounds.X, top);
+                    e.Graphics.DrawString(item.Text, item.ContentFont, Brushes.Black, e.MarginBounds.X * e.Graphics.DpiX / 100f, top);
                     //这个是字体高度
                     top += e.Graphics.MeasureString(item.Text, item.ContentFont).Height;
                 }
