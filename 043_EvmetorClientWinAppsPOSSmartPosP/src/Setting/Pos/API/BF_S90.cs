@@ -440,21 +440,16 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Pos.API
                 // Replies are expected to be 92 bytes. A value of 19 also ends the wait loop.
                 if (Payresult >= 92||Payresult== 19)
                 { break; }
-                int len = this.eventData == null ? 0 : this.eventData.Length;
-                // A reply that came in two chunks is joined only when the chunk lengths add up to
-                // exactly 92. Otherwise the latest chunk replaces everything received before it.
-                if (len + Payresult == 92 && !ReferenceEquals(this.eventData, this.ReceiveData))
+                byte[] chunk = Interlocked.Exchange(ref this.eventData, new byte[0]);
+                int len = chunk == null ? 0 : chunk.Length;
+                // Each chunk is taken once and appended to what was received before it.
+                if (len > 0)
                 {
-                    Payresult = len + Payresult;
                     outputlist = new List<byte>();
                     outputlist.AddRange(this.ReceiveData);
-                    outputlist.AddRange(this.eventData);
+                    outputlist.AddRange(chunk);
                     this.ReceiveData = outputlist.ToArray();
-                }
-                else
-                {
-                    Payresult = len;
-                    this.ReceiveData = this.eventData;
+                    Payresult = this.ReceiveData.Length;
                 }
                 if (Payresult == 0)
                 { continue; }
@@ -485,7 +480,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Pos.API
 
                 // The length field is four ASCII digits at offset 3. The reply code follows at
                 // offset 7.
-                int answer_msg_length = Convert.ToInt32(GetValue(outputlist, 3, 4));//长度
+                int answer_msg_length;
+                int.TryParse(GetValue(outputlist, 3, 4), out answer_msg_length);//长度
                 ////////////
                 string answer_cmd = GetValue(outputlist, 7, 2);
                 //刷卡应答成功 00
@@ -625,7 +621,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Pos.API
                 List<byte> outList = new List<byte>(ReceiveData);
                 //STX
                 GetValue(outList, 1, 2);
-                int answer_msg_length = Convert.ToInt32(GetValue(outList, 3, 4));//长度
+                int answer_msg_length;
+                int.TryParse(GetValue(outList, 3, 4), out answer_msg_length);//长度
                 string msgResult = GetValue(outList, 7, 2);
 
                 if (msgResult == "00")
