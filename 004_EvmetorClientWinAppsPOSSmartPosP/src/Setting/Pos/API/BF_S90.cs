@@ -383,22 +383,17 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.Pos.API
                 {
                     break;
                 }
-                int curcount = eventData == null ? 0 : eventData.Length;
+                byte[] burst = Interlocked.Exchange(ref eventData, new byte[] { });
+                int curcount = burst == null ? 0 : burst.Length;
 
-                // A reply split into two bursts is joined only when the two parts add up to
-                // exactly 92 bytes; otherwise the latest burst replaces what was held.
-                if (curcount + Payresult == 92 && !ReferenceEquals(eventData, ReceiveData))//前一部分加事件缓存等于92
+                // Each burst is taken once and appended to what was held before it.
+                if (curcount > 0)
                 {
-                    Payresult = (curcount + Payresult);
                     outlist = new List<byte>();
                     outlist.AddRange(ReceiveData);
-                    outlist.AddRange(eventData);
+                    outlist.AddRange(burst);
                     ReceiveData = outlist.ToArray();
-                }
-                else
-                {
-                    Payresult = curcount;
-                    ReceiveData = eventData;
+                    Payresult = ReceiveData.Length;
                 }
                 if (Payresult >= 92)
                 {
@@ -419,7 +414,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.Pos.API
                 if (ReceiveData[0] != 2) { outList.Add(2); outList.AddRange(ReceiveData); }
                 else outList.AddRange(ReceiveData);
                 string commandCode = GetValue(outList, 1, 2);
-                int outdatalen = Convert.ToInt32(GetValue(outList, 3, 4));
+                int outdatalen;
+                int.TryParse(GetValue(outList, 3, 4), out outdatalen);
                 string retn = GetValue(outList, 7, 2);
                 if (retn == "00")
                 {
@@ -551,7 +547,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.Pos.API
             {
                 List<byte> outList = new List<byte>(ReceiveData);
                 string commandCode = GetValue(outList, 1, 2);
-                int outdatalen = Convert.ToInt32(GetValue(outList, 3, 4));
+                int outdatalen;
+                int.TryParse(GetValue(outList, 3, 4), out outdatalen);
                 string retn = GetValue(outList, 7, 2);
                 if (retn == "00")
                 {                    
