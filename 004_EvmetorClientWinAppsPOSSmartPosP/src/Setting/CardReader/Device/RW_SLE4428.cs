@@ -117,7 +117,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.CardReader.Device
                 _PortNum = (short)(_PortNum - 1);
                 _BaudRate = baudrate;
 
-                _DevRwPass = System.Text.Encoding.Default.GetBytes(devRwPass);
+                _DevRwPass = System.Text.Encoding.Default.GetBytes(devRwPass ?? "");
                 if (!string.IsNullOrEmpty(devRwPass))
                 {
                     char[] devRwPass_A = devRwPass.ToCharArray();
@@ -313,7 +313,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.CardReader.Device
         {
             Decimal amount_v = amount;
             string cardId_v = cardId;
-            string c_pass = System.Text.Encoding.Default.GetString(_DevRwPass);
+            string c_pass = System.Text.Encoding.Default.GetString(_DevRwPass ?? new byte[0]);
 
 
             if (_PortNum < 0)
@@ -388,7 +388,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.CardReader.Device
         public bool SetIcrwPass()
         {
 
-            string c_pass = System.Text.Encoding.Default.GetString(_DevRwPass);
+            string c_pass = System.Text.Encoding.Default.GetString(_DevRwPass ?? new byte[0]);
 
             if (_PortNum < 0)
                 throw new ApplicationException("读写器参数不正确,请先设置读卡器的接口数据!");
