@@ -76,7 +76,7 @@ namespace EVMETOR.Renbenor.Device
                 {
                     this._PortNum = (short) (this._PortNum - 1);
                     this._BaudRate = baudrate;
-                    this._DevRwPass = Encoding.Default.GetBytes(devRwPass);
+                    this._DevRwPass = Encoding.Default.GetBytes(devRwPass ?? "");
                     if (!string.IsNullOrEmpty(devRwPass))
                     {
                         char[] chArray = devRwPass.ToCharArray(0, devRwPass.Length);
@@ -517,7 +517,7 @@ namespace EVMETOR.Renbenor.Device
         public bool SetIcrwPass()
         {
             int counter;
-            string oldpass = Encoding.Default.GetString(this._DevRwPass);
+            string oldpass = Encoding.Default.GetString(this._DevRwPass ?? new byte[0]);
             if (this._PortNum < 0)
             {
                 throw new ApplicationException("读写器参数不正确,请先设置读卡器的接口数据!");
