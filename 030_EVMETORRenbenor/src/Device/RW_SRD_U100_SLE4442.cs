@@ -624,7 +624,7 @@ namespace EVMETOR.Renbenor.Device
             string CardID;
             decimal Amt = amount;
             CardID = cardId;
-            string _DevRwPass = System.Text.Encoding.Default.GetString(this._DevRwPass);
+            string _DevRwPass = System.Text.Encoding.Default.GetString(this._DevRwPass ?? new byte[0]);
 
             if (_PortNum < 0)
             {
@@ -706,7 +706,7 @@ namespace EVMETOR.Renbenor.Device
         /// <returns></returns>
         public bool SetIcrwPass()
         {
-            string _DevRwPass = System.Text.Encoding.Default.GetString(this._DevRwPass);
+            string _DevRwPass = System.Text.Encoding.Default.GetString(this._DevRwPass ?? new byte[0]);
             if (_PortNum < 0)
             {
                 throw new ApplicationException("读写器参数不正确,请先设置读卡器的接口数据!");
