@@ -643,7 +643,7 @@ namespace EVMETOR.FOOD.Device
         /// </summary>
         public bool SetIcrwPass()
         {
-            string strPws = Encoding.Default.GetString(this._DevRwPass);
+            string strPws = Encoding.Default.GetString(this._DevRwPass ?? new byte[0]);
             if (this._PortNum < 0)
             {
                 throw new ApplicationException("读写器参数不正确,请先设置读卡器的接口数据!");
