@@ -138,7 +138,7 @@ namespace EVMETOR.FOOD.Device
                 _BaudRate = baudrate;
                 // The array length equals the encoded length of devRwPass. The loop below only
                 // overwrites the first characters, up to six, with their low byte.
-                _DevRwPass = Encoding.Default.GetBytes(devRwPass);
+                _DevRwPass = Encoding.Default.GetBytes(devRwPass ?? "");
                 if (!string.IsNullOrEmpty(devRwPass))
                 {
                     char[] mTemp = devRwPass.ToCharArray();
@@ -652,8 +652,7 @@ namespace EVMETOR.FOOD.Device
         /// <returns></returns>
         public bool SetIcrwPass()
         {
-            // Throws if Init never assigned _DevRwPass. Null is then mapped to "" below.
-            string key = Encoding.Default.GetString(_DevRwPass);
+            string key = Encoding.Default.GetString(_DevRwPass ?? new byte[0]);
 
             if (_PortNum < 0) throw new ApplicationException("读写器参数不正确,请先设置读卡器的接口数据!");
             int icdev = auto_init(_PortNum, _BaudRate); //初始化，返回负值表示失败，正值为卡设备标识符，表示成功
