@@ -637,7 +637,7 @@ namespace EVMETOR.Hardware.Card
 
         public bool SetIcrwPass()
         {
-            string strPassword = Encoding.Default.GetString(_DevRwPass);
+            string strPassword = Encoding.Default.GetString(_DevRwPass ?? new byte[0]);
 
             if (_PortNum < 0)
             {
