@@ -612,7 +612,7 @@ namespace EVMETOR.Hardware.Card
         /// <returns></returns>
         public bool SetIcrwPass()
         {
-            string strOldPass = System.Text.Encoding.Default.GetString(_DevRwPass);
+            string strOldPass = System.Text.Encoding.Default.GetString(_DevRwPass ?? new byte[0]);
             if (_PortNum < 0)
             {
                 throw new ApplicationException("读写器参数不正确,请先设置读卡器的接口数据!");
