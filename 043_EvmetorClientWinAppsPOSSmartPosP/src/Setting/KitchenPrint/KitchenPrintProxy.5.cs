@@ -55,7 +55,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
                 return false;
             };
             List<SaleItemData> list2 = list.Where(func).ToList();
-            // On a table change with a source area, only the first item per dish printer number is
+            // On a table change with a source area, only the first item per printer number is
             // kept, so each printer gets one notice rather than one slip per dish.
             if (IsChangeTableNotPrintItems && kitPrintType == KitPrintType.ChangeTable && !string.IsNullOrEmpty(sourceAreaName))
             {
@@ -64,7 +64,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
                 {
                     if (list3.Find(delegate (SaleItemData f)
                     {
-                        return f.ItemData.PrintOptionData.PrinterNo == item.ItemData.PrintOptionData.PrinterNo;
+                        return f.PrinterNo == item.PrinterNo;
                     }) == null)
                     {
                         list3.Add(item);
