@@ -1343,14 +1343,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.KitchenPrint
                 (!string.IsNullOrEmpty(f.PrinterNo) && !f.PrinterNo.Equals("0")))
                 ).ToList();
             // When a table is moved with this option on, the list is reduced to the first item per
-            // print-option printer number. Each printer then gets a single ticket for the move. If
+            // printer number. Each printer then gets a single ticket for the move. If
             // this leaves nothing, the list is kept as it was.
             if (IsChangeTableNotPrintItems && printType == KitPrintType.ChangeTableKitBill && !string.IsNullOrEmpty(sourceAreaName))
             {
                 List<SaleItemData> _newSaleItemData = new List<SaleItemData>();
                 foreach (SaleItemData item in _saleItemData)
                 {
-                    if (_newSaleItemData.Find(f => f.ItemData.PrintOptionData.PrinterNo == item.ItemData.PrintOptionData.PrinterNo) == null)
+                    if (_newSaleItemData.Find(f => f.PrinterNo == item.PrinterNo) == null)
                     {
                         _newSaleItemData.Add(item);
                     }
@@ -1425,7 +1425,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.KitchenPrint
                               _childPrinterCount = f.ChildItems.FindAll(
                                   new Predicate<SaleItemData>(child => child.PrinterNo.Trim() == printScheme.KitPrintSchemeNo)).Count();
                           }
-                          return (f.PrinterNo.Trim() == printScheme.KitPrintSchemeNo && (f.ChildItems == null || f.ChildItems.Count == 0)) ||
+                          return ((f.PrinterNo ?? "").Trim() == printScheme.KitPrintSchemeNo && (f.ChildItems == null || f.ChildItems.Count == 0)) ||
                           _childPrinterCount > 0;
                       }
                       ))) as List<SaleItemData>;
@@ -2375,7 +2375,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.KitchenPrint
             if (item.ChildItems != null && item.ChildItems.Count >= 1)
             {
                 var _logic = new Func<SaleItemData, bool>(
-                            f => f.ItemCategoryId != 0 && ((!string.IsNullOrEmpty(f.ItemData.PrintOptionData.PrinterNo) && !f.ItemData.PrintOptionData.PrinterNo.Equals("0")) ||
+                            f => f.ItemCategoryId != 0 && ((!string.IsNullOrEmpty(f.ItemData?.PrintOptionData.PrinterNo) && !f.ItemData.PrintOptionData.PrinterNo.Equals("0")) ||
                         (!string.IsNullOrEmpty(f.PrinterNo) && !f.PrinterNo.Equals("0")))
                         );
                 // Children go through the same printer number filter as top-level items, so
@@ -2487,7 +2487,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.KitchenPrint
             if (m_kitchenMoreModell.IsKitPrintCurrentDate)
                 printerDriver.ColumnPrint("下单时间:" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), _fontSize[0], _fontSize[1], false, _bytesOfLine, -1, true, false, false, ' ');
             if (m_kitchenMoreModell.IsKitPrintOper)
-                printerDriver.ColumnPrint("下单人:" + saleOrderData.OperatorData.UserName + "(" + saleOrderData.OperatorData.UserCode + ")", _fontSize[0], _fontSize[1], false, _bytesOfLine, -1, true, false, false, ' ');
+                printerDriver.ColumnPrint("下单人:" + saleOrderData.OperatorData?.UserName + "(" + saleOrderData.OperatorData?.UserCode + ")", _fontSize[0], _fontSize[1], false, _bytesOfLine, -1, true, false, false, ' ');
         }
         #endregion
         /// <summary>
