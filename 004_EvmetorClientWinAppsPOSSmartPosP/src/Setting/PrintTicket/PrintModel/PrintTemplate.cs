@@ -3181,9 +3181,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.PrintTicket.PrintMod
                     _printerInitParam.Port = int.Parse(this.printTicketProxy.PrinterTcpPort);
                     break;
                 case Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.Print.PrinterType.COM:
-                    // The port number is the single character after the three-letter prefix, e.g.
-                    // "COM3" gives 3.
-                    _printerInitParam.PortNum = int.Parse(this.printTicketProxy.PrinterSerialPort.Substring(3, 1));
+                    // The port number is the text after the three-letter prefix, e.g. "COM3" gives 3
+                    // and "COM12" gives 12.
+                    _printerInitParam.PortNum = int.Parse(this.printTicketProxy.PrinterSerialPort.Substring(3));
                     _printerInitParam.BaudRate = int.Parse(this.printTicketProxy.BaudRate);
                     _printerInitParam.Parity = this.GetParityValue(this.printTicketProxy.Parity);
                     // Data bits and stop bits are trimmed before parsing because the settings may
