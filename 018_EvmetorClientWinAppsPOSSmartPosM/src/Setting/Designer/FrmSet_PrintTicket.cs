@@ -626,11 +626,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
                     channelInitParam.Port = 9100;
                     break;
                 case PrintDriver.Enum.PrinterTypeEnum.COM:
-                    // The port number is the fourth character of the port text. For example "COM3"
-                    // gives 3, and "COM12" would give 1. Empty text and "NONE" leave PortNum
+                    // The port number is the port text from its fourth character on. For example "COM3"
+                    // gives 3, and "COM12" gives 12. Empty text and "NONE" leave PortNum
                     // unset, and text shorter than four characters makes Substring throw.
                     if (!(baseInfo.cmbPricingScalePort.comboBox.Text == "") && !(baseInfo.cmbPricingScalePort.comboBox.Text == "NONE"))
-                        channelInitParam.PortNum = int.Parse(baseInfo.cmbPricingScalePort.comboBox.Text.Substring(3, 1));
+                        channelInitParam.PortNum = int.Parse(baseInfo.cmbPricingScalePort.comboBox.Text.Substring(3));
                     break;
                 case PrintDriver.Enum.PrinterTypeEnum.LPT:
                     channelInitParam.LptName = baseInfo.cmbPricingScalePort.comboBox.Text;
