@@ -421,7 +421,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                     }
                 }
                 // A spec attribute is appended in brackets after the name.
-                AttachPropertyItemData spec = item.AttachPropertyItemList.Find(f => f.PropertyCode == "spec");
+                AttachPropertyItemData spec = item.AttachPropertyItemList?.Find(f => f.PropertyCode == "spec");
                 if (spec != null && !string.IsNullOrEmpty(itemIndex))
                     itemIndex = itemIndex + "(" + spec.PropertyItemName + ")";
 
@@ -456,7 +456,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 {
                     // Only free, single-quantity flavours and add-ons are joined into one summary
                     // line here; priced or multiple ones print as their own rows below.
-                    item.AttachPropertyItemList.Where(f => (f.PropertyCode == "taste" || f.PropertyCode == "condiments")
+                    item.AttachPropertyItemList?.Where(f => (f.PropertyCode == "taste" || f.PropertyCode == "condiments")
                         && f.Price == 0 && f.Quantity == 1).ToList()?.ForEach(f =>
                     {
                         _attach = _attach + f.PropertyItemName + ",";
