@@ -219,7 +219,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
 							itemText = itemText + spellMark + saleItem.ItemName;
 						}
 						// The "spec" property, if present, is appended in brackets after the name.
-						AttachPropertyItemData attachPropertyItemData = saleItem.AttachPropertyItemList.Find((AttachPropertyItemData f) => f.PropertyCode == "spec");
+						AttachPropertyItemData attachPropertyItemData = saleItem.AttachPropertyItemList?.Find((AttachPropertyItemData f) => f.PropertyCode == "spec");
 						string specText = "";
 						if (attachPropertyItemData != null && !string.IsNullOrEmpty(itemText))
 						{
@@ -279,7 +279,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
 							// Flavours and add-ons with price zero and quantity one are joined
 							// into one comma-separated line. Any other flavours or add-ons get
 							// their own rows below.
-							saleItem.AttachPropertyItemList.Where((AttachPropertyItemData f) => (f.PropertyCode == "taste" || f.PropertyCode == "condiments") && f.Price == decimal.Zero && f.Quantity == decimal.One).ToList()?.ForEach(delegate(AttachPropertyItemData f)
+							saleItem.AttachPropertyItemList?.Where((AttachPropertyItemData f) => (f.PropertyCode == "taste" || f.PropertyCode == "condiments") && f.Price == decimal.Zero && f.Quantity == decimal.One).ToList()?.ForEach(delegate(AttachPropertyItemData f)
 							{
 								_attach = _attach + f.PropertyItemName + ",";
 							});
