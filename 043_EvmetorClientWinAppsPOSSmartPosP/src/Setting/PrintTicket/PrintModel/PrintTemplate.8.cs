@@ -275,7 +275,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                         }
 
                         //插入规格显示
-                        AttachPropertyItemData AttachPropertyItemList = item.AttachPropertyItemList.Find((f) =>
+                        AttachPropertyItemData AttachPropertyItemList = item.AttachPropertyItemList?.Find((f) =>
                         {
                             return f.PropertyCode == "spec";
                         });
@@ -350,7 +350,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
 
                         if (printTotalTicketProxy.ReceiptDetailModel.IsFlavorAdditives)
                         {
-                            item.AttachPropertyItemList.Where((f) =>
+                            item.AttachPropertyItemList?.Where((f) =>
                             {
                                 // Free, single-quantity tastes and condiments are joined into one
                                 // comma-separated line. Priced or multi-quantity ones get their
