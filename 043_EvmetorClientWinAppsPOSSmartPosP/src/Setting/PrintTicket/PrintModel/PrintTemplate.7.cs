@@ -25,6 +25,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
 		{
 			GLog.Instance.WriteLog($"总单-单个菜打印:from {new System.Diagnostics.StackTrace().GetFrame(1).GetMethod().ReflectedType.FullName}.{new System.Diagnostics.StackTrace().GetFrame(1).GetMethod().Name}();时间[{DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")}],单号[{_orisaleOrderData.OrderNo}],品项条数[{_orisaleItemDatas.Count}]");
 			SQLResult<string> result = new SQLResult<string>();
+			string oriTitle = _title;
 			// On a secondary till with MasterServerPrint set to "1", the main till prints the
 			// slip. The local print switches, copy count and printer below are not used on this
 			// path.
@@ -424,10 +425,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
 				}
 				Thread.Sleep(1000);
 				tryagain++;
-				// After a one-second pause the job is handed to TotalReceiptSubtotal with the
-				// attempt count raised by one and the title set back to the default "总单". The
-				// original order and item objects are passed on, not the copies made above.
-				result = TotalReceiptSubtotal(_orisaleOrderData, _orisaleItemDatas, _showPrintAgainText, _isReturn, _rePrint, tryagain, "总单");
+				// After a one-second pause the same slip is printed again with the attempt count
+				// raised by one and the caller's title. The original order and item objects are
+				// passed on, not the copies made above.
+				result = TotalReceiptForSingleDish(_orisaleOrderData, _orisaleItemDatas, _showPrintAgainText, _isReturn, _rePrint, tryagain, oriTitle);
 			}
 			return result;
 		}
