@@ -126,6 +126,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 return result;
             }
 
+            string oriTitle = _title;
             try
             {
                 // Printing changes item data, so the header and totals use a full copy and the
@@ -438,10 +439,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                     Thread.Sleep(1000);
                     tryagain++;
                     // The retry passes the caller's untouched order and items, because every
-                    // attempt makes its own copies. It forces isPrintPreview to false and drops
-                    // _title back to its default. The nested call's result becomes this call's
-                    // result.
-                    result = TotalReceipt(_orisaleOrderData, _orisaleItemDatas, _showPrintAgainText, _isReturn, _rePrint, tryagain, false);
+                    // attempt makes its own copies. It keeps isPrintPreview and the caller's
+                    // _title. The nested call's result becomes this call's result.
+                    result = TotalReceipt(_orisaleOrderData, _orisaleItemDatas, _showPrintAgainText, _isReturn, _rePrint, tryagain, isPrintPreview, oriTitle);
                 }
                 else
                 {
