@@ -1385,8 +1385,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Sale.SaleOrder
             }
 
 
-            itemdata.CategoryId = 1;
-
             ItemPriceData _priceData = new ItemPriceData();
             _priceData.RetailPrice = 15;
             itemdata.PriceData = _priceData;
