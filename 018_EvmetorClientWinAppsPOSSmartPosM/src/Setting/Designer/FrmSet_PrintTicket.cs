@@ -1841,9 +1841,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
                     itemData.CategoryName = "默认类别";
                     break;
             }
-            // CategoryId is set back to 1 after the category name has been chosen, so only the
-            // name differs between the test categories.
-            itemData.CategoryId = 1;
             SmartPosPro.LocalMode.BaseInfo.Item.ItemPriceData itemPriceData = new SmartPosPro.LocalMode.BaseInfo.Item.ItemPriceData();
             itemPriceData.RetailPrice = 15;
             itemData.PriceData = itemPriceData;
