@@ -79,6 +79,25 @@ namespace Enterprise.Tests.Pos
                     ((System.Data.Common.DbConnection)typeof(SysCreateDb).GetField("_connectstring", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Close();
                 }
             }
+
+            /// <summary>Builds an order for bill _billNo, which is not stored yet; answers the message and the order's number.</summary>
+            public string[] CreateByOrderNo(string _billNo)
+            {
+                if (!SysCreateDb.TestNpgsql())
+                    return new[] { "no database: " + SysNpgsqlInit.Instance.ConnectionStr };
+                SysCreateDb.CreateTables();
+                SysEnvironment.LoginData.OperatorData.TenantId = 7;
+                SysEnvironment.LoginData.OperatorData.BranchId = 3;
+                try
+                {
+                    var created = new SaleOrderProxy().CreateInitOrderByOrderNo(_billNo, "MP");
+                    return new[] { created.ErrMessage ?? "", created.Data == null ? "none" : created.Data.OrderNo };
+                }
+                finally
+                {
+                    ((System.Data.Common.DbConnection)typeof(SysCreateDb).GetField("_connectstring", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Close();
+                }
+            }
         }
 
         [Fact]
@@ -96,6 +115,32 @@ namespace Enterprise.Tests.Pos
                 string[] result = till.SaveAndReadBack(fixture.ConnectionString, "F0001");
 
                 Assert.Equal(new[] { "", "F0001 1 Noodles 2 50" }, result);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+                File.Delete(config);
+            }
+        }
+
+        /// <summary>
+        /// A bill number that is not stored yet gets a newly built order, as opening a table
+        /// (043 WebDinnerTableProxy) by its bill number needs.
+        /// </summary>
+        [Fact]
+        public void OrderIsBuiltForABillNumberNotStoredYet()
+        {
+            string config = Path.Combine(Path.GetTempPath(), fixture.DatabaseName + ".config");
+            File.WriteAllText(config, "<configuration><appSettings>"
+                + "<add key=\"PgServerIP\" value=\"127.0.0.1\" /><add key=\"PgDatabase\" value=\"" + fixture.DatabaseName + "\" />"
+                + "<add key=\"PgUser\" value=\"issfoodv6\" /><add key=\"PgPassword\" value=\"&lt;password&gt;;Pooling=false\" />"
+                + "</appSettings></configuration>");
+            AppDomain domain = AppDomain.CreateDomain("till", null, new AppDomainSetup() { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
+            try
+            {
+                var till = (Till)domain.CreateInstanceAndUnwrap(typeof(Till).Assembly.FullName, typeof(Till).FullName);
+
+                Assert.Equal(new[] { "", "MP0107" }, till.CreateByOrderNo("0107"));
             }
             finally
             {
