@@ -103,24 +103,9 @@ namespace Enterprise.Tests.Pos
         [Fact]
         public void SettledOrderIsReadBackFromTheOfflineTables()
         {
-            string config = Path.Combine(Path.GetTempPath(), fixture.DatabaseName + ".config");
-            File.WriteAllText(config, "<configuration><appSettings>"
-                + "<add key=\"PgServerIP\" value=\"127.0.0.1\" /><add key=\"PgDatabase\" value=\"" + fixture.DatabaseName + "\" />"
-                + "<add key=\"PgUser\" value=\"issfoodv6\" /><add key=\"PgPassword\" value=\"&lt;password&gt;;Pooling=false\" />"
-                + "</appSettings></configuration>");
-            AppDomain domain = AppDomain.CreateDomain("till", null, new AppDomainSetup() { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
-            try
-            {
-                var till = (Till)domain.CreateInstanceAndUnwrap(typeof(Till).Assembly.FullName, typeof(Till).FullName);
-                string[] result = till.SaveAndReadBack(fixture.ConnectionString, "F0001");
+            string[] result = RunTill(till => till.SaveAndReadBack(fixture.ConnectionString, "F0001"));
 
-                Assert.Equal(new[] { "", "F0001 1 Noodles 2 50" }, result);
-            }
-            finally
-            {
-                AppDomain.Unload(domain);
-                File.Delete(config);
-            }
+            Assert.Equal(new[] { "", "F0001 1 Noodles 2 50" }, result);
         }
 
         /// <summary>
@@ -129,6 +114,12 @@ namespace Enterprise.Tests.Pos
         /// </summary>
         [Fact]
         public void OrderIsBuiltForABillNumberNotStoredYet()
+        {
+            Assert.Equal(new[] { "", "MP0107" }, RunTill(till => till.CreateByOrderNo("0107")));
+        }
+
+        /// <summary>Runs one call on a till in its own domain, configured for the test database.</summary>
+        private string[] RunTill(Func<Till, string[]> call)
         {
             string config = Path.Combine(Path.GetTempPath(), fixture.DatabaseName + ".config");
             File.WriteAllText(config, "<configuration><appSettings>"
@@ -139,8 +130,7 @@ namespace Enterprise.Tests.Pos
             try
             {
                 var till = (Till)domain.CreateInstanceAndUnwrap(typeof(Till).Assembly.FullName, typeof(Till).FullName);
-
-                Assert.Equal(new[] { "", "MP0107" }, till.CreateByOrderNo("0107"));
+                return call(till);
             }
             finally
             {
