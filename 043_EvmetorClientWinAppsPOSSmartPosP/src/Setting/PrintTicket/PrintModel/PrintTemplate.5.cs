@@ -50,6 +50,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 result.ErrMessage = string.Format("空订单[{0}]不打印小票", orisaleOrderData.OrderNo);
                 return result;
             }
+            IPrinterDriver driver = null;
             try
             {
                 var saleOrderData = SaleOrderTool.CopySaleOrderData(orisaleOrderData);
@@ -60,11 +61,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                     // type prints positive quantities only.
                     toPayItems = toPayItems.FindAll(f => f.SaleQuantity > decimal.Zero);
                 }
-                IPrinterDriver driver = null;
                 driver = new PrinterDriver(ReceiptInitParam(), printTicketProxy.PrinterByte);
                 driver.OpenPrinter();
                 //找零金额;
-                decimal _change = saleOrderData.PayList.FindAll(s => s.PayAction == Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom.PayAction.Give).Sum(p => p.PayAmount);
+                decimal _change = saleOrderData.PayList == null ? decimal.Zero : saleOrderData.PayList.FindAll(s => s.PayAction == Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom.PayAction.Give).Sum(p => p.PayAmount);
                 // Sum the Give-type payments as a magnitude, then sign it by order type: a refund
                 // (WithDraw) adds it and a normal sale subtracts it. For example, payments of 100
                 // with a Give of 20 give 100 + (-20) = 80 on the invoice, while a refund of -100
@@ -121,6 +121,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
             catch (Exception ex)
             {
                 Evmetor.Client.WinApps.POS.SmartLog.GLog.Instance.WriteLog("发票打印失败：" + ex, GLogEnum.ERROR);
+                if (driver != null)
+                {
+                    try { driver.ClosePrinter(); } catch { }
+                }
                 // The caller gets the whole exception text. On success the result carries no data,
                 // only an empty ErrMessage.
                 result.ErrMessage = "发票打印失败：" + ex;
@@ -216,7 +220,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 SaleOrderData _saleOrderData = SaleOrderTool.CopySaleOrderData(_orisaleOrderData);
                 var toPayItems = Serial.Copy(_orisaleItemDatas) as List<SaleItemData>;
                 //部分退单小票也需要打沽清的数据
-                if (_title != "退项单")
+                if (_title != "退项单" && _saleOrderData.SaleType != OrderType.WithDraw)
                 {
                     toPayItems = toPayItems.FindAll(f => f.SaleQuantity > decimal.Zero);
                 }
