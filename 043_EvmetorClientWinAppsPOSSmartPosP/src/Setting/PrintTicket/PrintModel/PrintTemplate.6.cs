@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Microsoft.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using System;
@@ -72,9 +73,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                                 {
                                     foreach (var itemChild in item.ChildItems)
                                     {
-                                        // This assumes every child item has a non-null property
-                                        // list, since only the parent's list is checked.
-                                        itemChild.AttachPropertyItemList = itemChild.AttachPropertyItemList.FindAll(c => c.PropertyItemCode != "Z999");
+                                        // A child item without a property list is left as it is.
+                                        itemChild.AttachPropertyItemList = itemChild.AttachPropertyItemList?.FindAll(c => c.PropertyItemCode != "Z999");
                                     }
                                 }
                             }
@@ -89,15 +89,16 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                         // so the parent's own property list is cleared.
                         item.AttachPropertyItemList = new List<AttachPropertyItemData>();
                         // Position sub-lines already exist, so they are only numbered and not
-                        // rebuilt. Each call prefixes the number again, so a name that already
-                        // carries one gets a second prefix.
+                        // rebuilt. An existing number prefix is replaced, not added to.
                         if (item.ChildItems.Any(c => c.ItemCode == "position"))
                         {
+                            int positionNo = 0;
                             for (int i = 0; i < item.ChildItems.Count; i++)
                             {
-                                // Numbering counts every child, not just position children, so a
-                                // non-position child also gets a number and shifts the rest.
-                                item.ChildItems[i].ItemData.ItemName = string.Format("({0}){1}", i + 1, item.ChildItems[i].ItemData.ItemName);
+                                // Only position children are numbered; other children keep their names.
+                                if (item.ChildItems[i].ItemCode != "position") continue;
+                                positionNo++;
+                                item.ChildItems[i].ItemData.ItemName = string.Format("({0}){1}", positionNo, Regex.Replace(item.ChildItems[i].ItemData.ItemName ?? "", @"^\(\d+\)", ""));
 
                             }
                         }
