@@ -76,6 +76,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
 				result.ErrMessage = string.Format("空订单[{0}]不打印小票总单", _orisaleOrderData.OrderNo);
 				return result;
 			}
+			PrinterDriver _printerDriver = null;
 			try
 			{
 				SaleOrderData printOrder = SaleOrderTool.CopySaleOrderData(_orisaleOrderData);
@@ -90,7 +91,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
 				// closed once for each copy.
 				for (int copyIndex = 0; copyIndex < printTotalTicketProxy.TotalPrinterNoteCount; copyIndex++)
 				{
-					List<SaleItemData> items = itemsCopy as List<SaleItemData>;
+					_title = oriTitle;
+					List<SaleItemData> items = Microsoft.Common.Serial.Copy(itemsCopy) as List<SaleItemData>;
 					if (!printTotalTicketProxy.ReceiptDetailModel.IsBillPrintReturn)
 					{
 						// The list is walked backwards so RemoveAt does not shift indexes not yet
@@ -114,6 +116,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
 							items = mergeResult.Data;
 						}
 					}
+					if (items.Count <= 0)
+					{
+						result.ErrMessage = string.Format("空订单[{0}]不打印小票总单", _orisaleOrderData.OrderNo);
+						return result;
+					}
 					printOrder.ItemList = items;
 					if (_isReturn)
 					{
@@ -127,7 +134,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
 						}
 					}
 					ChannelInitParam channelInitParam = TotalReceiptInitParam();
-					PrinterDriver _printerDriver = new PrinterDriver(channelInitParam, printTotalTicketProxy.PrinterByte);
+					_printerDriver = new PrinterDriver(channelInitParam, printTotalTicketProxy.PrinterByte);
 					_printerDriver.OpenPrinter();
 					// Blank lines are fed at the top, as many as BillHeadLine.
 					for (int i = 0; i < printTotalTicketProxy.ReceiptHeadModel.BillHeadLine; i++)
@@ -289,7 +296,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
 						{
 							// The trailing comma is dropped. For example, "A,B," becomes "A,B".
 							_attach = _attach.Substring(0, _attach.Length - 1);
-							_printerDriver.ColumnPrint(_attach, 1, 1, false, printTicketProxy.PrinterByte, -1, true);
+							_printerDriver.ColumnPrint(_attach, 1, 1, false, printTotalTicketProxy.PrinterByte, -1, true);
 							_attach = "";
 						}
 						if (saleItem.AttachPropertyItemList != null && printTotalTicketProxy.ReceiptDetailModel.IsFlavorAdditives)
@@ -389,6 +396,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
 					_printerDriver.Print(" ", 1, 1, false, true);
 					_printerDriver.CutPaper();
 					_printerDriver.ClosePrinter();
+					_printerDriver = null;
 					// The pause between copies is configured in seconds. It is skipped after the
 					// last copy.
 					if (copyIndex != printTotalTicketProxy.TotalPrinterNoteCount - 1 && printTotalTicketProxy.PrinterNoteSleep > 0)
@@ -400,6 +408,16 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
 			catch (Exception ex)
 			{
 				GLog.Instance.WriteLog($"小票总单单个菜品打印订单第{tryagain.ToString()}次打印失败,请检查小票打印设置！\n{ex.Message}", GLogEnum.Error);
+				if (_printerDriver != null)
+				{
+					try
+					{
+						_printerDriver.ClosePrinter();
+					}
+					catch (Exception)
+					{
+					}
+				}
 				// tryagain starts at 1, so attempts 1 to 3 go on to the retry below. Only when it
 				// exceeds 3 is the error returned, with a hint chosen by matching text in the
 				// exception message.
