@@ -113,6 +113,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 sqlResult.ErrMessage = $"空订单[{_orisaleOrderData.OrderNo}]不打印小票总单";
                 return sqlResult;
             }
+            PrinterDriver _printerDriver = null;
             try
             {
                 // The print loop works on copies, so the edits below do not reach the caller's
@@ -130,9 +131,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 // printed, and the result still has an empty ErrMessage.
                 for (int i = 0; i < printTotalTicketProxy.TotalPrinterNoteCount; i++)
                 {
-                    // Every pass starts from the same copied list, so removals and quantity
-                    // changes made in one pass are still there in the next.
-                    var  saleItemList = _saleItemList as List<SaleItemData>;
+                    // Every pass starts from a fresh copy of the list, so removals and quantity
+                    // changes made in one pass do not carry into the next.
+                    var  saleItemList = Serial.Copy(_saleItemList) as List<SaleItemData>;
                     //删除打印退货数为0的单品项明细
                     if (!printTotalTicketProxy.ReceiptDetailModel.IsBillPrintReturn)
                     {
@@ -160,6 +161,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                     }
 
 
+                    if (saleItemList.Count <= 0)
+                    {
+                        sqlResult.ErrMessage = $"空订单[{_orisaleOrderData.OrderNo}]不打印小票总单";
+                        return sqlResult;
+                    }
                     saleOrderData.ItemList = saleItemList;
                     if (_isReturn)
                     {
@@ -175,7 +181,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                     }
 
                     var printchannel = TotalReceiptInitParam();
-                    var _printerDriver = new PrinterDriver(printchannel, printTotalTicketProxy.PrinterByte);
+                    _printerDriver = new PrinterDriver(printchannel, printTotalTicketProxy.PrinterByte);
                     _printerDriver.OpenPrinter();
 
                     //打印头部
@@ -366,7 +372,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                         {
                             // This drops the trailing comma left by the join.
                             _attach = _attach.Substring(0, _attach.Length - 1);
-                            _printerDriver.ColumnPrint(_attach, 1, 1, false, printTicketProxy.PrinterByte, -1, true);
+                            _printerDriver.ColumnPrint(_attach, 1, 1, false, printTotalTicketProxy.PrinterByte, -1, true);
                             _attach = "";
                         }
                         if (item.AttachPropertyItemList != null && printTotalTicketProxy.ReceiptDetailModel.IsFlavorAdditives)
@@ -503,6 +509,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                     _printerDriver.Print(" ", 1, 1, false, true);
                     _printerDriver.CutPaper();
                     _printerDriver.ClosePrinter();
+                    _printerDriver = null;
                     // PrinterNoteSleep is in seconds. The pause comes only between copies, never
                     // after the last one.
                     if (i != printTotalTicketProxy.TotalPrinterNoteCount - 1 && printTotalTicketProxy.PrinterNoteSleep > 0)
@@ -516,14 +523,24 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 GLog.Instance.WriteLog(
                        $"总单小计第{tryagain.ToString()}次打印失败,请检查小票打印设置！\n" +
                        $"{error.Message}", GLogEnum.Error);
+                if (_printerDriver != null)
+                {
+                    try
+                    {
+                        _printerDriver.ClosePrinter();
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
                 // tryagain starts at 1, so there are up to three retries (four attempts in all),
                 // each after a one-second pause. A retry reprints every copy from the start and
-                // does not pass _title, so it prints with the default title.
+                // passes _title, so it prints with the same title.
                 if (tryagain <= 3)
                 {
                     System.Threading.Thread.Sleep(1 * 1000);
                     tryagain++;
-                    sqlResult = TotalReceiptSubtotal(_orisaleOrderData, _orisaleItemDatas, _showPrintAgainText, _isReturn, _rePrint, tryagain);
+                    sqlResult = TotalReceiptSubtotal(_orisaleOrderData, _orisaleItemDatas, _showPrintAgainText, _isReturn, _rePrint, tryagain, _title);
                     return sqlResult;
                 }
                 else
