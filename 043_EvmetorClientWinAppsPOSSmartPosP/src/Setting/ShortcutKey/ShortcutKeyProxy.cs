@@ -168,7 +168,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.ShortcutKey
                 {
                     if (!m_shortcutKeyDatasCommon.Exists(f => f.Code == tempData.Code))
                     {
-                        m_shortcutKeyDatasCommon.Add(tempData);
+                        m_shortcutKeyDatasCommon.Add(CloneData(tempData));
                     }
                 }
 
@@ -190,9 +190,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.ShortcutKey
             }
             else
             {
-                // The live list and the default list are the same object here, so edits to one
+                // The live list starts as a copy of the default list, so edits to one do not
                 // show in the other.
-                m_shortcutKeyDatasCommon = m_defaultShortcutKeyDatasCommon;
+                m_shortcutKeyDatasCommon = CloneList(m_defaultShortcutKeyDatasCommon);
             }
 
             //desk
@@ -206,7 +206,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.ShortcutKey
                 {
                     if (!m_shortcutKeyDatasDesk.Exists(f => f.Code == tempData.Code))
                     {
-                        m_shortcutKeyDatasDesk.Add(tempData);
+                        m_shortcutKeyDatasDesk.Add(CloneData(tempData));
                     }
                 }
 
@@ -225,7 +225,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.ShortcutKey
             }
             else
             {
-                m_shortcutKeyDatasDesk = m_defaultShortcutKeyDatasDesk;
+                m_shortcutKeyDatasDesk = CloneList(m_defaultShortcutKeyDatasDesk);
             }
 
             //order
@@ -239,7 +239,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.ShortcutKey
                 {
                     if (!m_shortcutKeyDatasOrder.Exists(f => f.Code == tempData.Code))
                     {
-                        m_shortcutKeyDatasOrder.Add(tempData);
+                        m_shortcutKeyDatasOrder.Add(CloneData(tempData));
                     }
                 }
 
@@ -258,7 +258,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.ShortcutKey
             }
             else
             {
-                m_shortcutKeyDatasOrder = m_defaultShortcutKeyDatasOrder;
+                m_shortcutKeyDatasOrder = CloneList(m_defaultShortcutKeyDatasOrder);
             }
         }
 
@@ -280,6 +280,16 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.ShortcutKey
             result = result && SystemParmProxy.SetValue("ShortcutKeyDataOrder", Newtonsoft.Json.JsonConvert.SerializeObject(m_shortcutKeyDatasOrder), -1L, null, 0, SysParmsCategory.HotKey);
 
             return result;
+        }
+
+        private static ShortcutKeyData CloneData(ShortcutKeyData data)
+        {
+            return Newtonsoft.Json.JsonConvert.DeserializeObject<ShortcutKeyData>(Newtonsoft.Json.JsonConvert.SerializeObject(data));
+        }
+
+        private static List<ShortcutKeyData> CloneList(List<ShortcutKeyData> datas)
+        {
+            return datas.Select(CloneData).ToList();
         }
 
         private void InitDefaultShortcutKeyDatas()
