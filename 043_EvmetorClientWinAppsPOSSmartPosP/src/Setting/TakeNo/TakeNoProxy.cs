@@ -88,20 +88,33 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.TakeNo
             }
             // The prepared number is used once; it is cleared below so it is never handed out
             // twice.
-            m_CurrentTakeNo = m_NextTakeNo;
-            if (string.IsNullOrEmpty(m_CurrentTakeNo))
+            lock (this)
             {
-                m_CurrentTakeNo = GetTakeNo().Data;
+                m_CurrentTakeNo = m_NextTakeNo;
+                if (string.IsNullOrEmpty(m_CurrentTakeNo))
+                {
+                    SQLResult<string> takeNoResult = GetTakeNo();
+                    m_CurrentTakeNo = takeNoResult.Data;
+                    result.ErrMessage = takeNoResult.ErrMessage;
+                }
+                result.Data = m_CurrentTakeNo;
                 m_NextTakeNo = string.Empty;
-            }
-            result.Data = m_CurrentTakeNo;
-            m_NextTakeNo = string.Empty;
-            if (string.IsNullOrEmpty(m_NextTakeNo))
-            {
-                // The background draw runs under the same lock as foreground draws and stores its
-                // number for the next call; a failure there leaves nothing prepared, so the next
-                // call draws synchronously.
-                Task.Factory.StartNew(() => { return GetTakeNo(); });
+                if (string.IsNullOrEmpty(m_NextTakeNo))
+                {
+                    // The background draw runs under the same lock as foreground draws and stores its
+                    // number for the next call; a failure there leaves nothing prepared, so the next
+                    // call draws synchronously.
+                    Task.Factory.StartNew(() =>
+                    {
+                        lock (this)
+                        {
+                            if (string.IsNullOrEmpty(m_NextTakeNo))
+                            {
+                                GetTakeNo();
+                            }
+                        }
+                    });
+                }
             }
             return result;
         }
