@@ -107,10 +107,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                         try
                         {
                             var result = takeaway.GetWaitConfirmOrders();
-                            // With no orders the loop sleeps here and again in finally, so an
-                            // empty poll waits two minutes before the next one.
+                            // With no orders the loop skips to finally, which sleeps once before
+                            // the next poll.
                             if (result == null || result.Count == 0)
-                            { System.Threading.Thread.Sleep(interval); continue; }
+                            { continue; }
 
                             foreach (JObject orderDto in result)
                             {
