@@ -1399,6 +1399,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
             catch (Exception ex)
             {
                 GLog.Instance.WriteLog(string.Format("美团外卖单据，保存到本地失败,单号:{0},原因:{1}", order.OrderNo, ex.Message), GLogEnum.SxTW);
+                result.ErrMessage = string.Format("美团外卖单据，保存到本地失败,单号:{0},原因:{1}", order.OrderNo, ex.Message);
             }
 
             return result;
@@ -1687,8 +1688,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                 result = DeliveringOrder(_orderId);
                 if (string.IsNullOrWhiteSpace(result.ErrMessage))
                 {
-                    // After a successful remote update the local order is saved with state 订单取消.
-                    _order.State = OrderState.订单取消;
+                    // After a successful remote update the local order is saved with state 订单完成.
+                    _order.State = OrderState.订单完成;
 
                     SQLResult<string> resultLocal = SaveToLocal(_order, UploadState.None);
                     if (!string.IsNullOrWhiteSpace(resultLocal.ErrMessage))
@@ -1730,7 +1731,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                 result = DeliveredOrder(_orderId);
                 if (string.IsNullOrWhiteSpace(result.ErrMessage))
                 {
-                    _order.State = OrderState.订单取消;
+                    _order.State = OrderState.订单完成;
 
                     SQLResult<string> resultLocal = SaveToLocal(_order, UploadState.None);
                     if (!string.IsNullOrWhiteSpace(resultLocal.ErrMessage))
@@ -2805,9 +2806,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                 saleflow.SalePrice = (decimal)detail.realTimePrice;
                 saleflow.SaleQuantity = (decimal)detail.num;
                 saleflow.OriginalAmount = (decimal)detail.totalPrice;
-                // SaleAmount is realTimeTotalPrice multiplied by num again. For a line of 2 at 12,
-                // with realTimeTotalPrice 24, this gives 48, while OriginalAmount is 24.
-                saleflow.SaleAmount = (decimal)(detail.realTimeTotalPrice * detail.num);
+                // SaleAmount is realTimeTotalPrice, which already covers the quantity. For a line
+                // of 2 at 12, with realTimeTotalPrice 24, this gives 24, as OriginalAmount does.
+                saleflow.SaleAmount = (decimal)detail.realTimeTotalPrice;
                 saleflow.Memo = detail.Memo;
                 saleflow.IsPresented = _item.IsPresented;
                 saleflow.WarnOne = _item.WarnOne;
