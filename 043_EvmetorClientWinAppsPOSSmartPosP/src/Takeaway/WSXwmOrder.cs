@@ -1324,7 +1324,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
     }
 
     /// <summary>
-    /// The result of a query for abnormal orders: a total, a status code and a message.
+    /// The result of a query for abnormal orders: a total, a status code, a message and the
+    /// records.
     /// </summary>
     public class WSXwmAbnormalOrderRst
     {
@@ -1334,7 +1335,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
         public long total { get; set; }
         public long code { get; set; }
         public string message { get; set; }
-        List<WSXwmAbnormalOrder> rows { get; set; }
+        public List<WSXwmAbnormalOrder> rows { get; set; }
     }
 
     /// <summary>
