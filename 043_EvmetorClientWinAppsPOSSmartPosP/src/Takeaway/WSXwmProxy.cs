@@ -340,6 +340,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                 }
 
                 var localOrder = this.ConvertToTakeawayOrder(detailResult.Data);
+                if (localOrder == null)
+                {
+                    tempResult.ErrMessage = string.Format("订单[{0}]转成思迅外卖订单失败", unreadOrder.orderId);
+                    return tempResult;
+                }
                 var insertResult = orderDao.Insert(localOrder);
                 if (!string.IsNullOrWhiteSpace(insertResult.ErrMessage))
                 {
@@ -388,10 +393,20 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                     reason.UpdateTime = unreadOrder.updateTime;
                     cancelReason.Add(reason);
                     // 已取消保存原单为退款单
-                    SaveRefundOrCancelOrderToLocal(unreadOrder.orderId);
+                    var refundResult = SaveRefundOrCancelOrderToLocal(unreadOrder.orderId);
+                    if (!string.IsNullOrWhiteSpace(refundResult.ErrMessage))
+                    {
+                        tempResult.ErrMessage = refundResult.ErrMessage;
+                        return tempResult;
+                    }
                 }
 
-                orderDao.UpdateOrderStatus(unreadOrder.orderId, (TakeawayOrderStatus)unreadOrder.status, cancelReason);
+                var updateResult = orderDao.UpdateOrderStatus(unreadOrder.orderId, (TakeawayOrderStatus)unreadOrder.status, cancelReason);
+                if (!string.IsNullOrWhiteSpace(updateResult.ErrMessage))
+                {
+                    tempResult.ErrMessage = updateResult.ErrMessage;
+                    return tempResult;
+                }
                 GLog.Instance.WriteLog("定时获取思迅外卖未读订单-修改订单:" + unreadOrder.orderId+", 状态为:" + unreadOrder.status.ToString(), GLogEnum._Common);
             }
 
@@ -616,9 +631,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
             }
             catch (Exception ex)
             {
-                // On an exception ErrMessage stays empty, so callers that check only ErrMessage
-                // will read this as success; Data is false.
+                // On an exception ErrMessage carries the exception text; Data is false.
                 tempResult.Data = false;
+                tempResult.ErrMessage = "error from WSXwmProxy.UpdateOrderStatus():" + ex.Message;
                 GLog.Instance.WriteLog($"更新订单状态-更新Sixun订单:{request.orderId}，数据:{Newtonsoft.Json.JsonConvert.SerializeObject(request)}, 异常:{ ex.ToString()}", GLogEnum._Common);
             }
             return tempResult;
@@ -758,11 +773,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                 GLog.Instance.WriteLog("调用思迅外卖接口:" + actionName + "; url:" + SysConfig.TakeawayCandaoUrl + "; 参数:" + Newtonsoft.Json.JsonConvert.SerializeObject(request) + "; 返回:" + Newtonsoft.Json.JsonConvert.SerializeObject(result), GLogEnum._Common);
             }
             // Any status other than 1 counts as failure, and the platform's msg becomes the error
-            // text. That message may be null or empty, in which case callers checking ErrMessage
-            // will treat the call as success.
+            // text. An empty message is replaced by a generic error text.
             if (result.status != 1)
             {
-                _result.ErrMessage = result.msg;
+                _result.ErrMessage = string.IsNullOrWhiteSpace(result.msg) ? "思迅外卖接口返回失败" : result.msg;
                 return _result;
             }
 
@@ -831,7 +845,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                 localTakeawayOrder.invoiceType = (TakeawayInvoiceType)candaoOrder.invoiceType;
                 localTakeawayOrder.invoice = candaoOrder.invoice;
                 localTakeawayOrder.taxNo = candaoOrder.taxNo;
-                if (candaoOrder.peopleNum == 99 || candaoOrder.peopleNum <= 0)
+                if (candaoOrder.peopleNum == 99 || (candaoOrder.peopleNum <= 0 && candaoOrder.peopleNum != -10))
                 {
                     localTakeawayOrder.peopleNum = 1; //小票打印配送单不显示备注，如果需要显示，将该值改成非1即可
                 }
@@ -855,7 +869,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                 // end up as "customer needs cutlery".
                 if (string.IsNullOrWhiteSpace(localTakeawayOrder.userNote))
                 {
-                    if (candaoOrder.peopleNum == 99 || candaoOrder.peopleNum <= 0)
+                    if (candaoOrder.peopleNum == 99 || (candaoOrder.peopleNum <= 0 && candaoOrder.peopleNum != -10))
                     {
                         localTakeawayOrder.userNote = "顾客不需要餐具";
                     }
@@ -975,9 +989,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
             }
             catch (Exception ex)
             {
-                // On any mapping failure the whole order becomes null. Callers such as
-                // SaveUnreadOrder pass that result straight to Insert and read orderStatus, so
-                // they must cope with null.
+                // On any mapping failure the whole order becomes null, so callers must cope with
+                // null; SaveUnreadOrder stops before Insert and leaves the order unread.
                 GLog.Instance.WriteLog("转成思迅外卖订单异常,原因:" + ex.Message, GLogEnum._Exception); 
                 return null;
             }
