@@ -84,12 +84,17 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway.Wwm
                 if (ret_data.Count() > 0)
                 {
                     _data = Select_OffLineOrder(ret_data, _biilnos);
+                    if (_data == null)
+                    {
+                        return_data.ErrMessage = "获取微餐厅外卖离线订单失败";
+                    }
                 }
                 return_data.Data = _data;
             }
             catch (Exception ex)
             {
-                GLog.Instance.WriteLog(string.Format("获取微餐厅外卖单据列表，失败,原因：{0}", ex.Message), GLogEnum.异常);
+                return_data.ErrMessage = string.Format("获取微餐厅外卖单据列表，失败,原因：{0}", ex.Message);
+                GLog.Instance.WriteLog(return_data.ErrMessage, GLogEnum.异常);
             }
             return return_data;
         }
@@ -235,7 +240,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway.Wwm
                 {
                     GLog.Instance.WriteLog(string.Format("微餐厅外卖获取离线订单错误, 原因：{0}", ret_data.ErrMessage), GLogEnum.异常);
                     // Returns null rather than an empty list. Callers must handle null, and
-                    // SelectWWMOrders passes it through as the page data.
+                    // SelectWWMOrders reports it as an error.
                     return null;
                 }
                 foreach (var item in ret_data.Data) // 外卖单转换为微餐厅单
@@ -283,10 +288,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway.Wwm
             JObject body_data = new JObject();
             try
             {
-                // The local takeaway record is updated before the cloud call. If the cloud then
-                // fails, the local state has already moved to cancelled or completed, and the
-                // update's own result is ignored.
-                UpdateTakeawayorderForCancel(_order, isReturn);
                 #region 请求菜到
                 body_data["tenantId"] = _order.TenantId;
                 body_data["branchId"] = _order.BranchId;
@@ -318,6 +319,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway.Wwm
                     }
                     return ret;
                 }
+                // The local takeaway record is updated only after the cloud call succeeds, and the
+                // update's own result is ignored.
+                UpdateTakeawayorderForCancel(_order, isReturn);
                 #endregion
             }
             catch (Exception ex)
@@ -432,8 +436,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway.Wwm
 
             try
             {
-                // As with cancel, the local record is set to delivering before the cloud call, and
-                // that update's result is not checked.
+                // The local record is set to delivering before the cloud call, and that update's
+                // result is not checked.
                 UpdateTakeawayorderForDelivering(_order);
                 #region 请求菜到
                 body_data["tenantId"] = _order.TenantId;
@@ -953,7 +957,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway.Wwm
         {
             // Operator precedence makes this read as (Contains ?? false) ? now : note. When
             // CustomerInfo is null, the note becomes null and no exception is thrown.
-            string _arriveNote = _order.CustomerInfo?.ArriveNote.Contains("1900") ?? false ? DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") : _order.CustomerInfo?.ArriveNote;
+            string _arriveNote = _order.CustomerInfo?.ArriveNote?.Contains("1900") ?? false ? DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") : _order.CustomerInfo?.ArriveNote;
             TakeawayOrder result = new TakeawayOrder();
             result.TenantId = _order.TenantId;
             result.BranchId = _order.BranchId;
