@@ -177,7 +177,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.TransferShiftNew
                 }).ToList();
 
                 // 会员充值统计
-                result.MemberDepositList = handoverReportDao.MemberDepositSum(_transferShiftQuery).Data;
+                var memberDepositResult = handoverReportDao.MemberDepositSum(_transferShiftQuery);
+                if (!string.IsNullOrEmpty(memberDepositResult.ErrMessage))
+                {
+                    GLog.Instance.WriteLog(memberDepositResult.ErrMessage, GLogEnum.Err);
+                    memberDepositResult.Data = new List<MemberDepositReportData>();
+                }
+                result.MemberDepositList = memberDepositResult.Data;
 
                 // 充值渠道统计
                 var channelStatsListColumn = handoverReportDao.GetChannelStatsData(_transferShiftQuery, selectedList, scaleValue);
