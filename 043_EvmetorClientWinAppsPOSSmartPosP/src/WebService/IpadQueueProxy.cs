@@ -84,14 +84,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
             {
                 if (!string.IsNullOrEmpty(memberNo))
                 {
-                    ch_memberflag = "Y";
+                    memberModel = new MemberService().SelectById(new MemberQuery() { MemberCode = memberNo }).Data;
+                    if (memberModel != null)
+                        ch_memberflag = "Y";
                 }
                 else
                 {
                     // The same phone string is tried as both Phone and MemberCode. When a member
-                    // number is passed instead, memberModel stays the freshly constructed
-                    // MemberData. In that case the member fields copied below come from that
-                    // object, not from a lookup.
+                    // number is passed instead, the member is looked up by that number.
                     memberModel = new MemberService().SelectById(new MemberQuery() { Phone = phone, MemberCode = phone }).Data;
                     if (memberModel != null)
                         ch_memberflag = "Y";
@@ -184,8 +184,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                 string dt_end = DateTime.Now.AddMinutes(Convert.ToDouble(voidSeconds)).ToString("yyyy-MM-dd HH:mm:ss");
                 // Convert.ToInt16 on presonNum throws for text that is not a number or for values
                 // outside the Int16 range. The catch below turns that into ErrMessage.
-                // ch_memberflag is "Y" for a passed member number or a found member, and the
-                // member fields follow that flag.
+                // ch_memberflag is "Y" for a found member, and the member fields follow that
+                // flag.
                 IpadQueueData m_data = new IpadQueueData()
                 {
                     ch_type = "R",
@@ -230,7 +230,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
             #region 推送微信
             // This block sits outside the try, so it also runs when taking a number failed above.
             // In that case getFoodNo may still be empty. The ?. handles a lookup that found no
-            // member. A member passed only by memberNo has MemberId from the bare MemberData.
+            // member. A member passed by memberNo has MemberId from the member-number lookup.
             GLog.Instance.WriteLog("====取号推送微信_" + memberModel?.MemberId, GLogEnum.ServerService);
             if (memberModel?.MemberId > 0)
             {
@@ -310,9 +310,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                     order by qn.dt_operdate desc
                     limit 1";
                 // Single quotes in the number are doubled before it is placed inside the SQL
-                // literal. The window start is formatted by DateTime.ToString with the current
-                // culture, not the fixed format used elsewhere.
-                var m_result = m_dao.GetRow(string.Format(sql, quequeno?.Replace("'", "''"), DateTime.Now.ToString("yyyy-MM-dd") + " 00:00:00", DateTime.Now.ToString("yyyy-MM-dd") + " 23:59:59", DateTime.Now.AddMinutes(-voidSeconds)));
+                // literal. The window start uses the same fixed format as the stored times.
+                var m_result = m_dao.GetRow(string.Format(sql, quequeno?.Replace("'", "''"), DateTime.Now.ToString("yyyy-MM-dd") + " 00:00:00", DateTime.Now.ToString("yyyy-MM-dd") + " 23:59:59", DateTime.Now.AddMinutes(-voidSeconds).ToString("yyyy-MM-dd HH:mm:ss")));
                 if (!string.IsNullOrEmpty(m_result.ErrMessage))
                 {
                     GLog.Instance.WriteLog("WaitCount出错了" + m_result.ErrMessage, GLogEnum.ServerService);
@@ -663,14 +662,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
             }
             if (voidSeconds == 0)
                 voidSeconds = 120;
-            // Waiting counts are grouped by ch_type matched against the type code, exclude X and
-            // Y, and keep only entries whose dt_end is later than the window start. The window
-            // start is formatted by culture-dependent DateTime.ToString.
+            // Waiting counts are grouped by ch_queue matched against the type code, exclude X and
+            // Y, and keep only entries sent after the window start, as WaitCount does. The window
+            // start uses the same fixed format as the stored times.
             string where = string.Empty;
             where = string.Format(@"select ch_typeno,vch_name,( select count(1) from t_qu_queue 
-                    where ch_type = selrofen_bt_queuetype.ch_typeno  and ch_state not in('X','Y') and dt_end > '{2}') queNum,int_person1,int_person2 from selrofen_bt_queuetype
+                    where ch_queue = selrofen_bt_queuetype.ch_typeno  and ch_state not in('X','Y') and dt_send > '{2}') queNum,int_person1,int_person2 from selrofen_bt_queuetype
                                         where tenantid ={0} and branchid = {1}", 
-                                         SysEnvironment.LoginData.OperatorData.TenantId, SysEnvironment.LoginData.OperatorData.BranchId, DateTime.Now.AddMinutes(-voidSeconds));
+                                         SysEnvironment.LoginData.OperatorData.TenantId, SysEnvironment.LoginData.OperatorData.BranchId, DateTime.Now.AddMinutes(-voidSeconds).ToString("yyyy-MM-dd HH:mm:ss"));
         
 
             return m_dao.SelectTableType(where);
@@ -791,7 +790,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                     limit 1";
                 // The waiting count uses the same rule as WaitCount: other waiting entries of this
                 // type from today, inside the window.
-                var m_result2 = m_dao.GetRow(string.Format(sql, quequeno?.Replace("'", "''"), DateTime.Now.ToString("yyyy-MM-dd") + " 00:00:00", DateTime.Now.ToString("yyyy-MM-dd") + " 23:59:59", DateTime.Now.AddMinutes(-voidSeconds)));
+                var m_result2 = m_dao.GetRow(string.Format(sql, quequeno?.Replace("'", "''"), DateTime.Now.ToString("yyyy-MM-dd") + " 00:00:00", DateTime.Now.ToString("yyyy-MM-dd") + " 23:59:59", DateTime.Now.AddMinutes(-voidSeconds).ToString("yyyy-MM-dd HH:mm:ss")));
                 if (!string.IsNullOrEmpty(m_result2.ErrMessage))
                 {
                     m_result.ErrMessage = m_result2.ErrMessage;
