@@ -37,6 +37,16 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
         
         protected Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.Archive.MemberProxy m_memberproxy = new Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.Archive.MemberProxy();
         
+        private static readonly object s_tradeNoLock = new object();
+        
+        private static readonly System.Random s_tradeNoRandom = new System.Random();
+        
+        private static string s_lastTradeTime = string.Empty;
+        
+        private static int s_tradeStart;
+        
+        private static int s_tradeCount;
+        
         public WebBaseMobileShopProxy()
         {
         }
@@ -295,19 +305,39 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                 return retActionResult;
             }
             
-            // The trade number is the client code, a 12-digit timestamp and one random digit; with
+            // The trade number is the client code, a 12-digit timestamp and one sequence digit; with
             // a 2-character code that is 2 + 12 + 1 = 15, e.g. "AB" + "250101123045" + "7" gives
             // "AB2501011230457".
             string timeString = System.DateTime.Now.ToString("yyMMddHHmmss");
             string strSeed = string.Empty;
-            // Random.Next(9) returns 0 to 8, so the trailing digit is never 9; two numbers built
-            // in the same second can share all 15 characters.
-            System.Random dom = new System.Random();
+            // Within one second the trailing digit starts at a random value and then steps through
+            // 0 to 9 without repeating; an eleventh number waits for the next second.
+            System.Random dom = s_tradeNoRandom;
+            int seq;
+            lock (s_tradeNoLock)
+            {
+                while (timeString == s_lastTradeTime && s_tradeCount >= 10)
+                {
+                    System.Threading.Thread.Sleep(10);
+                    timeString = System.DateTime.Now.ToString("yyMMddHHmmss");
+                }
+                
+                if (timeString != s_lastTradeTime)
+                {
+                    s_lastTradeTime = timeString;
+                    s_tradeStart = dom.Next(10);
+                    s_tradeCount = 0;
+                }
+                
+                seq = (s_tradeStart + s_tradeCount) % 10;
+                s_tradeCount++;
+            }
+            
             // The loop runs exactly once, so the seed is always a single digit and the length
             // check below depends on that.
             for (int i = 1; (i <= 1); i++)
             {
-                strSeed = (strSeed + dom.Next(9).ToString());
+                strSeed = (strSeed + seq.ToString());
             }
             
             string authorizePayTradeNo = string.Format("{0}{1}{2}", clientCode, timeString, strSeed);
