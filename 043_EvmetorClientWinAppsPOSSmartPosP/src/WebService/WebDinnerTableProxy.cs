@@ -205,7 +205,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                         return false;
                     });
                 }
-                TransferOrder(tmpOrder, deskData, newDeskData);
+                _result = TransferOrder(tmpOrder, deskData, newDeskData);
             }
             else
             {
@@ -868,7 +868,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
 
                 if (string.IsNullOrEmpty(tmpRs.ErrMessage) == false)
                 {
-                    result.ErrMessage = _result.ErrMessage;
+                    result.ErrMessage = tmpRs.ErrMessage;
                     return result;
                 }
                 // A merged order that has a desk id is reloaded after saving.
@@ -1254,7 +1254,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                 orderData.Memo = "开台订单," + memo;
             }
             var operatorData = this.GetOperatorByCode(operId);
-            if (operatorData != null)
+            if (operatorData != null && !string.IsNullOrEmpty(operId))
             {
                 orderData.OperatorData = new UserData
                 {
@@ -1625,6 +1625,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                             return;
                         }
                         string lockFlag = "";
+                        mergeTableNames = "";
+                        mergeTableNos = "";
                         if (o.MasterDesk != null)
                         {
                             // The master is looked up only among desks that have no master of
