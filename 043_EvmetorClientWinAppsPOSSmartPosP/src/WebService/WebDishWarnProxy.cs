@@ -181,6 +181,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
             itemQuery.Where = string.Format("a.branchid='{0}' and a.isdisabled='1'", SysEnvironment.LoginData.OperatorData.BranchId);
             Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Item.ItemProxy itemProxy = new Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Item.ItemProxy();
             SQLResult<List<Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item.ItemData>> itemResult = itemProxy.Select(itemQuery);
+            if (itemResult == null || !string.IsNullOrEmpty(itemResult.ErrMessage))
+            {
+                sqlResult.ErrMessage = "获取品项资料失败:" + (itemResult == null ? string.Empty : itemResult.ErrMessage);
+                return sqlResult;
+            }
 
             for (int i = 0; i < sellOffList.Count; i++)
             {
@@ -192,7 +197,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                     i--;
                 }
             }
+            // Only sell-out rows not marked disabled are kept; the disabled items are merged in below.
+            sellOffList = sellOffList.FindAll(f =>
+            {
+                return f.IsDisabled != "1";
+            });
             //item比较
+            if (itemResult.Data != null)
             itemResult.Data.ForEach(item =>
             {
                 // A disabled item replaces any sell-out row for the same item and tenant, so each
@@ -215,12 +226,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                     itemMnemonic = item.Mnemonic
                 });
             });
-            // Only rows not marked disabled are kept, so the items just added with IsDisabled "1"
-            // are filtered out here.
-            sqlResult.Data = sellOffList.FindAll(f =>
-            {
-                return f.IsDisabled != "1";
-            });
+            sqlResult.Data = sellOffList;
             return sqlResult;
         }
 
