@@ -72,8 +72,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                     fld.Where = string.Format(" a.revision>{0} ", revision);
                 qr = this.m_deskProxy.Select(fld);
                 // When the proxy reports an error, the caller gets null instead of the result. An
-                // exception caught below still returns the result object, without an error
-                // message.
+                // exception caught below still returns the result object, with the exception
+                // text in ErrMessage.
                 if (!string.IsNullOrEmpty(qr.ErrMessage))
                 {
                     GLog.Instance.WriteLog(string.Format("GetTables:[{0}]", qr.ErrMessage));
@@ -84,6 +84,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
             catch(Exception e)
             {
                 GLog.Instance.WriteLog(string.Format("GetTables:[{0}]", e.Message));
+                qr.ErrMessage = e.Message;
             }
             return qr;
         }
@@ -143,6 +144,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
             catch (Exception exception)
             {
                 GLog.Instance.WriteLog(string.Format("GetTables:[{0}]", exception.Message));
+                sQLResult.ErrMessage = exception.Message;
             }
             return sQLResult;
         }
@@ -160,13 +162,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
             {
                 // This reads the list cached in SystemParmProxy, not the database, and returns a
                 // new list sorted by SortNo. A null cache throws, and the caller then gets a
-                // result with no Data and no ErrMessage.
+                // result with no Data and the exception text in ErrMessage.
                 qr.Data = SystemParmProxy.itemDataList.OrderBy(f => f.SortNo).ToList(); //获取缓存方式
 
             }
             catch(Exception e)
             {
                 GLog.Instance.WriteLog(string.Format("GetLocalDishList:[{0}]", e.Message));
+                qr.ErrMessage = e.Message;
             }
 
             return qr;
@@ -247,6 +250,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
             catch (Exception e)
             {
                 GLog.Instance.WriteLog(string.Format("GetLocalDishList:[{0}]", e.Message));
+                qr.ErrMessage = e.Message;
             }
             return qr;
         }
@@ -289,6 +293,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
             catch (Exception e)
             {
                 GLog.Instance.WriteLog(string.Format("GetLocalPromotion:[{0}]", e.Message));
+                qr.ErrMessage = e.Message;
             }
 
             return qr;
