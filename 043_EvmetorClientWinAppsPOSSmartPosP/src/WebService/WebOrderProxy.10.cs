@@ -68,7 +68,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                 return rsl;
             }
 
-            if (!string.IsNullOrEmpty(out_trade_no) && _saleOrdeData.PayList.Where(f => f.PayCardNo == out_trade_no).Count() > 0)
+            if (!string.IsNullOrEmpty(out_trade_no) && _saleOrdeData.PayList != null && _saleOrdeData.PayList.Where(f => f.PayCardNo == out_trade_no).Count() > 0)
             {
                 rsl.ErrMessage = string.Format("订单[{0}]已存在，并已支付，请在订单界面查看！", orderNo);
                 return rsl;
@@ -339,8 +339,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                 if (string.IsNullOrEmpty(payResult.ErrMessage))
                 {
                     CheckoutDetailModel payModel = payResult.Data;
-                    PayItemData payData = CreatePayItemData(payModel.PayModeNo, payModel.RealAmount, payModel.Memo, _saleOrdeData.OrderNo, orderFromType);
-                    _saleOrdeData.PayList.Add(payData);
+                    if (payModel != null)
+                    {
+                        PayItemData payData = CreatePayItemData(payModel.PayModeNo, payModel.RealAmount, payModel.Memo, _saleOrdeData.OrderNo, orderFromType);
+                        _saleOrdeData.PayList.Add(payData);
+                    }
                 }
                 else
                 {
@@ -456,7 +459,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                                 }
                                 if (string.IsNullOrEmpty(buf.Text))
                                 {
-                                    buf.Text = buf.Text.PadLeft(buf.TextWidth, ' ');
+                                    buf.Text = (buf.Text ?? string.Empty).PadLeft(buf.TextWidth, ' ');
                                 }
                                 if (buf.IsOneLine)
                                 {
@@ -488,7 +491,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
             int[] pointList = null;
             if (result2.Data != null)
             {
-                pointList = Evmetor.Client.WinApps.POS.Common.Invoice.ImageHelper.draw2PxPoint(new System.Drawing.Bitmap(result2.Data));
+                using (System.Drawing.Bitmap qrBitmap = new System.Drawing.Bitmap(result2.Data))
+                {
+                    pointList = Evmetor.Client.WinApps.POS.Common.Invoice.ImageHelper.draw2PxPoint(qrBitmap);
+                }
+                result2.Data.Dispose();
             }
             Dictionary<object, object> retData = new Dictionary<object, object>() { { "PosPrintData", pdata }, { "QrCodeData", pointList }, { "QrCodeMsg", result2.ErrMessage } };
             rsl.Data = retData;
