@@ -84,7 +84,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                 }
                 return result;
             }
-            else if (!string.IsNullOrEmpty(out_trade_no) && (_saleOrdeData.PayList.Where(f => f.PayCardNo == out_trade_no).Count()) > 0)
+            else if (!string.IsNullOrEmpty(out_trade_no) && _saleOrdeData.PayList != null && (_saleOrdeData.PayList.Where(f => f.PayCardNo == out_trade_no).Count()) > 0)
             {
                 result.ErrMessage = $@"订单[{orderNo}]已存在，并已支付，请在订单界面查看！";
                 return result;
@@ -323,8 +323,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
             #endregion
 
             // This throws if paymode is null. The "wm" and "other" modes skip the whole
-            // online-charge block, while "cash" enters the block and adds a payment built from an
-            // empty result.
+            // online-charge block, while "cash" enters the block but adds no payment, because its
+            // result is empty.
             paymode = paymode.ToLower();
             if (!paymode.Equals("wm") && !paymode.Equals("other"))
             {
@@ -398,8 +398,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                     // The charged amount is recorded as reported by the payment result, not as
                     // requested, so the final balance check compares against what was actually
                     // paid.
-                    var payItemData = CreatePayItemData(presult.PayModeNo, presult.RealAmount, presult.Memo, _saleOrdeData.OrderNo, orderFromType);
-                    _saleOrdeData.PayList.Add(payItemData);
+                    if (presult != null)
+                    {
+                        var payItemData = CreatePayItemData(presult.PayModeNo, presult.RealAmount, presult.Memo, _saleOrdeData.OrderNo, orderFromType);
+                        _saleOrdeData.PayList.Add(payItemData);
+                    }
                 }
                 else
                 {
@@ -613,7 +616,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                             {
                                 // An empty text is padded to its column width so the fields after
                                 // it stay aligned.
-                                cmd.Text = (cmd.Text).PadLeft(cmd.TextWidth, ' ');
+                                cmd.Text = (cmd.Text ?? string.Empty).PadLeft(cmd.TextWidth, ' ');
                             }
 
                             if (cmd.IsOneLine)
