@@ -52,10 +52,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
             try
             {
                
-                // Only the first desk matching the table code is used; if none matches, _desk
-                // stays null and the temporary-bill query below dereferences it, which lands in
-                // the catch block as a generic settle error.
+                // Only the first desk matching the table code is used; if none matches, the
+                // settle stops with a not-found message.
                 _desk = GetTableByCardNo(_tableno, "", "0").FirstOrDefault();
+                if (_desk == null)
+                {
+                    result.ErrMessage = "桌台不存在";
+                    return result;
+                }
                 if (_desk != null)
                 {
                     if (_desk.OrderList != null)
@@ -121,7 +125,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                     // The desk is reloaded by id so that its full order list comes back; the list
                     // from the card lookup above is replaced below.
                     SQLResult<List<DeskData>> _deskresult = m_deskproxy.GetTableByDeskId(_desk.DeskId.ToString(), sxid, true);
-                    if (_deskresult.Data != null && _deskresult.Data.Any()&& _deskresult.Data.FirstOrDefault().OrderList.Any())
+                    if (_deskresult.Data != null && _deskresult.Data.Any()&& _deskresult.Data.FirstOrDefault().OrderList.Any() && _deskresult.Data.FirstOrDefault().OrderList.Any(c => _tempbill.Data.Select(b => b.BillOrderNo).Contains(c.OrderNo)))
                     {
                         List<SaleItemData> _itemlist = new List<SaleItemData>();
                         var billOrderNos = _tempbill.Data.Select(c => c.BillOrderNo);
@@ -136,7 +140,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                         MemberData _member = null;
                         // tempno holds the order tagged as the table-opening order, but nothing
                         // further in this method reads it.
-                        var temporarilyBilled = _deskresult.Data.FirstOrDefault().OrderList.FirstOrDefault(c => c.Memo.Contains("开台订单"));
+                        var temporarilyBilled = _deskresult.Data.FirstOrDefault().OrderList.FirstOrDefault(c => c.Memo != null && c.Memo.Contains("开台订单"));
                         var tempno = temporarilyBilled?.OrderNo;
                         if (_desk.OrderList.Any(c => c.MemberInfo != null && c.MemberInfo.MemberId > 0))
                         {
@@ -252,10 +256,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
 
 
                 var mold = orderCount > 1 ? "结账总单" : "结账单";
-                // The minimum-spend check runs only for bill kind "0". It dereferences
-                // _saleOrdeData, so an empty merge reaching here throws into the catch block
-                // instead of returning the empty-data message.
-                if (billkind == "0")
+                // The minimum-spend check runs only for bill kind "0" and only when a closing
+                // bill was built, so an empty merge returns the empty-data message.
+                if (billkind == "0" && _saleOrdeData != null)
                 {
                     if (_desk?.OrderList.Count == 1 && !isPrePay && _saleOrdeData.DeskData != null)
                     {
@@ -393,7 +396,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                         {
                             // The QR code is returned as pixel data, and a prompt to scan it for
                             // the e-invoice is added to the receipt lines.
-                            qrCodeData = ImageHelper.draw2PxPoint(new Bitmap(qrRes.Data));
+                            using (Bitmap qrBitmap = new Bitmap(qrRes.Data))
+                            {
+                                qrCodeData = ImageHelper.draw2PxPoint(qrBitmap);
+                            }
                             printData.Add("电子发票请扫描二维码");
                         }
                         // The QR error message is returned beside the data, so the settle still
