@@ -386,7 +386,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                     {
                         continue;
                     }
-                    if (string.IsNullOrEmpty(item.AreaName))
+                    if (!string.IsNullOrEmpty(item.AreaName))
                     {
                         rlt.AreaName = item.AreaName;
                     }
