@@ -540,18 +540,18 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                 // The recorded pay mode follows the wallet the gateway reports, not the "SXP"
                 // entry. Each branch uses SingleOrDefault, so two entries with the same code
                 // throw, and the catch below reports that as a failed payment. Any other wallet
-                // value keeps the "SXP" entry.
+                // value, or a wallet with no entry of its own, keeps the "SXP" entry.
                 if (retProduct.mobile_pay_way == "WX")
                 {
-                    payModeDataT = payModeList.Where(p => p.PayModeCode.Equals("SXP_WX")).SingleOrDefault();
+                    payModeDataT = payModeList.Where(p => p.PayModeCode.Equals("SXP_WX")).SingleOrDefault() ?? payModeDataT;
                 }
                 else if (retProduct.mobile_pay_way == "ALI")
                 {
-                    payModeDataT = payModeList.Where(p => p.PayModeCode.Equals("SXP_ALI")).SingleOrDefault();
+                    payModeDataT = payModeList.Where(p => p.PayModeCode.Equals("SXP_ALI")).SingleOrDefault() ?? payModeDataT;
                 }
                 else if (retProduct.mobile_pay_way == "UNIONPAY")
                 {
-                    payModeDataT = payModeList.Where(p => p.PayModeCode.Equals("SXP_UNIONPAY")).SingleOrDefault();
+                    payModeDataT = payModeList.Where(p => p.PayModeCode.Equals("SXP_UNIONPAY")).SingleOrDefault() ?? payModeDataT;
                 }
                 if (retProduct.tradeflag.ToString() == "0")
                 {
