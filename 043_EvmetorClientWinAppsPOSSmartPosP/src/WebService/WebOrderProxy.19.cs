@@ -202,6 +202,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
             //判断是否是主子台的一部分
             bool isMuiltDesk = false;
             DeskData deskData = GetTableByCardNo(tableNo, "", "0").FirstOrDefault();
+            if (deskData == null)
+            {
+                result.ErrMessage = string.Format("本地无法找到台位[{0}]的数据！", tableNo);
+                return result;
+            }
             if (deskData.MasterDesk != null || deskData.IsExistChildDesk)
             {
                 isMuiltDesk = true;
@@ -247,6 +252,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                     if (item != null && item.PayList != null && item.PayList.Count > 0)
                     {
                         GLog.Instance.WriteLog(string.Format("订单[{0}]已支付,不能进行预结账单！", item.OrderNo), GLogEnum.Error);
+                        result.ErrMessage = string.Format("订单[{0}]已支付,不能进行预结账单！", item.OrderNo);
                         return result;
                     }
 
@@ -333,6 +339,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                     if (!string.IsNullOrEmpty(bResult.ErrMessage))
                     {
                         GLog.Instance.WriteLog(string.Format("预结账单打印出错！{0}", bResult.ErrMessage), GLogEnum.Error);
+                        result.ErrMessage = string.Format("预结账单打印出错！{0}", bResult.ErrMessage);
                         return result;
                     }
                 }
@@ -345,6 +352,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                     if (!string.IsNullOrEmpty(uResult.ErrMessage))
                     {
                         GLog.Instance.WriteLog(string.Format("修改数据状态出错！{0}", uResult.ErrMessage), GLogEnum.Error);
+                        result.ErrMessage = string.Format("修改数据状态出错！{0}", uResult.ErrMessage);
                         return result;
                     }
                 }
@@ -539,7 +547,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                 int[] QrCodeData = null;
                 if (sqlRes_QRCODE.Data != null)
                 {
-                    QrCodeData = ImageHelper.draw2PxPoint(new Bitmap(sqlRes_QRCODE.Data));
+                    using (Image qrImage = sqlRes_QRCODE.Data)
+                    using (Bitmap qrBitmap = new Bitmap(qrImage))
+                    {
+                        QrCodeData = ImageHelper.draw2PxPoint(qrBitmap);
+                    }
                 }
 
 
