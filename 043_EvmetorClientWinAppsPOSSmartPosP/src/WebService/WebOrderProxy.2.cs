@@ -391,9 +391,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                                 }
                                 else if (localOrderByPayMents.Count > 1)
                                 {
-                                    // The message reports the count of all orders on the desk, not
-                                    // only the unpaid ones that triggered the error.
-                                    result.ErrMessage = string.Format("桌位[{0}]存在[{1}]张未付款订单", tableNo, localdesk.OrderList.Count);
+                                    // The message reports the count of the unpaid orders that
+                                    // triggered the error.
+                                    result.ErrMessage = string.Format("桌位[{0}]存在[{1}]张未付款订单", tableNo, localOrderByPayMents.Count);
                                     if (localdesk != null)
                                     {
                                         UnLocked(localdesk.DeskName, string.Format("{0}_{1}", operId, uuid));
@@ -535,7 +535,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                             {
                                 UnLocked(localdesk.DeskName, string.Format("{0}_{1}", operId, uuid));
                             }
-                            result.ErrMessage = saveOrderDataSQLResult.ErrMessage;
                             return result;
                         }
 
@@ -637,7 +636,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                                     {
                                         // An empty label is padded with spaces to its TextWidth,
                                         // which keeps the columns aligned.
-                                        single.Text = single.Text.PadLeft(single.TextWidth, ' ');
+                                        single.Text = (single.Text ?? string.Empty).PadLeft(single.TextWidth, ' ');
                                     }
                                     // Labels are joined until one marked IsOneLine ends the line.
                                     // A run of trailing labels with no IsOneLine marker is
