@@ -129,8 +129,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                     foreach (SaleItemData child in dish.ChildItems)
                     {
                         child.ActionType = SeleItemActionType.Back;
-                        child.SaleQuantity = dish.SaleQuantity * -1;
-                        child.SaleAmount = dish.SaleAmount * -1;
+                        child.SaleQuantity = child.SaleQuantity * -1;
+                        child.SaleAmount = child.SaleAmount * -1;
                     }
                 }
             }
@@ -179,7 +179,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                 returnItem.Quantity = f.SaleQuantity;
                 returnItem.Type = ReturnItemType.OrderRefund;
                 returnItem.CardNo = _returnOrder.CardNo;
-                returnItem.OperId = Evmetor.Client.WinApps.POS.Common.SysEnvironment.LoginData.OperatorData.UserId;
+                returnItem.OperId = m_OperData.Id;
                 returnItem.OperDate = SysEnvironment.WorkTime;
                 returnItem.Reason = _returnOrder.ReturnReason;
                 returnItem.IsPaid = "Y";
@@ -375,7 +375,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                     foreach (var child in item.ChildItems)
                     {
                         child.ActionType = SeleItemActionType.Back;
-                        child.SaleQuantity = item.SaleQuantity * -1;
+                        child.SaleQuantity = item.SaleQuantity;
                         // Child amounts only change sign when the child has a positive real
                         // amount. Children with no charge keep their amounts.
                         if (child.SaleRealAmount > 0)
@@ -394,7 +394,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
             //支付金额=菜品金额+套餐附加金额+子菜品附加金额
             payItem.PayAmount = po.ItemList.Where(f => f.SaleAmount == 0 || (f.SaleAmount != 0 && f.DiscountType != DiscountType.No)).Sum(f => f.SalePrice * f.SaleQuantity + f.AttachAmount + f.ChildAttachAmount) +
                 //正常菜品金额=实际销售数量X销售价
-                po.ItemList.Where(f => f.SaleAmount != 0 && f.DiscountType == DiscountType.No).Sum(f => f.SaleAmount + f.AttachAmount + f.ChildAttachAmount);//菜品金额
+                po.ItemList.Where(f => f.SaleAmount != 0 && f.DiscountType == DiscountType.No).Sum(f => -f.SalePrice * f.SaleQuantity + f.AttachAmount + f.ChildAttachAmount);//菜品金额
             // The partial refund always carries exactly one payment line, of the same mode as the
             // original collection.
             po.PayList = new List<PayItemData>() { payItem };
