@@ -67,7 +67,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
             _returnOrder.TemporayOrderNo = _mother.TemporayOrderNo;
             //重新计算一下退单金额
             _returnOrder.SaleAmount = _returnOrder.ItemList.Where(f => f.SaleAmount == 0 || (f.SaleAmount != 0 && f.DiscountType != DiscountType.None)).Sum(f => f.SalePrice * f.SaleQuantity + f.AttachAmount + f.ChildAttachAmount) +
-                _returnOrder.ItemList.Where(f => f.SaleAmount != 0 && f.DiscountType == DiscountType.None).Sum(f => f.SaleAmount + f.AttachAmount + f.ChildAttachAmount);
+                _returnOrder.ItemList.Where(f => f.SaleAmount != 0 && f.DiscountType == DiscountType.None).Sum(f => -f.SalePrice * f.SaleQuantity + f.AttachAmount + f.ChildAttachAmount);
 
             //退单优惠卡金额的计算
             if (_mother.SaleCardNoFlows != null && _mother.SaleCardNoFlows.Count > 0 && _returnOrder.ItemList != null && _returnOrder.ItemList.Count > 0)
@@ -144,8 +144,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                 //退菜数量加本次退项数量等于原订单数量时，线上付款全部退回
                 if (_data.ReturnInfoList.Sum(y => Math.Abs(y.Quantity)) + _data.ItemList.Sum(y => Math.Abs(y.SaleQuantity)) == _oriOrder.ItemList.Sum(y => Math.Abs(y.SaleQuantity)))
                 {
-                    foreach (PayItemData _payItemData in _onlinePayItemList)
+                    foreach (PayItemData _onlinePayItem in _onlinePayItemList)
                     {
+                        PayItemData _payItemData = Serial.Copy(_onlinePayItem) as PayItemData;
                         // The online amount is added to the refund's sale amount and subtracted
                         // from the running total before the payment is negated, so both use the
                         // original positive value. Reordering these three lines would flip the
@@ -183,9 +184,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                 _payItem = _payItemData;
                 // Each refund line is stored as a negative amount. The total already pushed back
                 // on online payments (held as a negative number) is then subtracted, so it is
-                // added back to this line. Example: a line of 30 with 10 online reversed gives -30
+                // added back to the first line only. Example: a line of 30 with 10 online reversed gives -30
                 // - (-10) = -20.
                 _payItem.PayAmount = -Math.Abs(_payItemData.PayAmount) - _totalBackSubPay;
+                _totalBackSubPay = 0;
                 _payItem.TenantId = SysEnvironment.LoginData.OperatorData.TenantId;
                 _payItem.BranchId = SysEnvironment.LoginData.OperatorData.BranchId;
                 // The pay mode is replaced by the local definition with the same code. If no local
