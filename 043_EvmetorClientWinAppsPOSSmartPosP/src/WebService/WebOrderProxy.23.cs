@@ -175,7 +175,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                 _returnItem.Quantity = f.SaleQuantity;
                 _returnItem.Type = ReturnItemType.Superior;
                 _returnItem.CardNo = returnOrder.CardNo;
-                _returnItem.OperId = SysEnvironment.LoginData.OperatorData.UserId;
+                _returnItem.OperId = mobileUser.Id;
                 _returnItem.OperDate = SysEnvironment.WorkTime;
                 _returnItem.Reason = returnOrder.ReturnReason;
                 _returnItem.IsPaid = "Y";
@@ -390,6 +390,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                     if (!string.IsNullOrEmpty(update.ErrMessage))
                     {
                         GLog.Instance.WriteLog("手机订单进行保存到本地并提加服务器操作失败，ErrMessage：" + update.ErrMessage);
+                        result.ErrMessage = update.ErrMessage;
+                        return result;
                     }
                 }
                 else
@@ -401,6 +403,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                     if (!string.IsNullOrEmpty(update.ErrMessage))
                     {
                         GLog.Instance.WriteLog("打折后需重新计算订单应收金额操作失败，ErrMessage：" + update.ErrMessage);
+                        result.ErrMessage = update.ErrMessage;
+                        return result;
                     }
                 }
                 SpecialOperLogService.WriteSpecialOperLog($"移动pos-品项：“{fixItem.ItemName}”,{string.Format(operType == "2" ? "按金额折让" : "按比例折让，折让比例：{0}%", operValue)},折让后金额：{fixItem.SaleRealAmount.ToString("#.##")}元", fixOrder?.OrderNo, LogAction.ItemFixPriceMobile, operId);
