@@ -72,9 +72,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                         {
                             if (desk != null && orderList.Count > 1)
                             {
-                                // The message counts all orders on the table, not only the open
-                                // ones that triggered the error.
-                                m_SQLResult.ErrMessage = $"桌位[{tableno}]存在[{desk.OrderList.Count}]张未付款订单";
+                                // The message counts the open orders that triggered the error.
+                                m_SQLResult.ErrMessage = $"桌位[{tableno}]存在[{orderList.Count}]张未付款订单";
                                 return m_SQLResult;
                             }
 
@@ -90,11 +89,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                     if (orderList != null)
                     {
                         // Other kinds reuse an order only if exactly one open order is an empty
-                        // table-opening order; the number then comes from the first open order in
-                        // the list, which need not be that one.
+                        // table-opening order; the number then comes from that order.
                         if (orderList.Count(c => c.Memo.Contains("开台订单") && (c.ItemList == null || !c.ItemList.Any())) == 1)
                         {
-                            resStr = orderList[0].OrderNo;
+                            resStr = orderList.First(c => c.Memo.Contains("开台订单") && (c.ItemList == null || !c.ItemList.Any())).OrderNo;
                         }
                     }
                 }
@@ -470,8 +468,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                     targetDesk.OrderList = new List<SaleOrderData>() { targetOrder };
                     targetOrder.DeskList = new List<DeskData>() { targetDesk };
                     #endregion
-                    // The save result is not checked; a failed save still goes on to the transfer.
-                    m_orderProxy.Save(targetOrder, true, true);
+                    // A failed save stops before the transfer.
+                    var saveRet = m_orderProxy.Save(targetOrder, true, true);
+                    if (!string.IsNullOrEmpty(saveRet.ErrMessage))
+                    {
+                        m_SQLResult.ErrMessage = $"在目标桌台[{newTableNo}]生成新订单失败:{saveRet.ErrMessage}";
+                        return m_SQLResult;
+                    }
 
                     if (targetDesk.UseState == DeskState.Free)
                     {
