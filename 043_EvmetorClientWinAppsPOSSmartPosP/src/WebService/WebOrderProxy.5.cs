@@ -124,7 +124,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                             if (m != null && !string.IsNullOrEmpty(m.memberCard))
                             {
                                 var memberDataQuery = ConvertToMember(m.memberCard);
-                                saleorder.MemberInfo = memberDataQuery.Data;
+                                if (!string.IsNullOrEmpty(memberDataQuery.ErrMessage))
+                                {
+                                    result.ErrMessage = memberDataQuery.ErrMessage;
+                                    return result;
+                                }
+                                if (memberDataQuery.Data != null)
+                                {
+                                    saleorder.MemberInfo = memberDataQuery.Data;
+                                }
                             }
                             if (saleorder.MemberInfo != null)
                             {
@@ -302,7 +310,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                                 wheels.Clear();
                                 // 因为笔数前端显示时采用的是 明细: 单笔金额【 num_amt】* 数量
                                 // 故在修改订单明细表时，可能会存在修改的后的金额【salemoney】会比原来的计算多或少 0.01，这里进行处理，正在差差异时 差异处理到最后一行
-                                if (lastitme.ItemId == itm.ItemId)
+                                if (ReferenceEquals(lastitme, itm))
                                 {
                                     decimal difftote = objtitm.num_amt + difAmount;
                                     wheels.Add(("salemoney", typeof(decimal), difftote));
