@@ -329,6 +329,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                             result.ErrMessage = "检验能否埋单失败" + checkResult.ErrMessage;
                             return result;
                         }
+                        if (order.otherPayInfo == null)
+                        {
+                            order.otherPayInfo = new List<OtherPayMode>();
+                        }
                         order.Details.ForEach(p =>
                         {
                             if (p.dishfavticket != null && !string.IsNullOrEmpty(p.dishfavticket.ch_dishfavno))
@@ -339,9 +343,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                                 decimal payCostAmount = p.num_price * p.int_discount / 100;
                                 if (payCostAmount != decimal.Zero)
                                 {
-                                    // otherPayInfo is used here without a null check, so a member
-                                    // payment with dish coupons, a ticket or a balance amount
-                                    // needs a list there already.
+                                    // otherPayInfo has been given an empty list above when the
+                                    // order carried none.
                                     order.otherPayInfo.Add(new OtherPayMode()
                                     {
                                         payModeNo = "COU",
@@ -390,7 +393,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                         }
                         decimal zhje = order.Details.Where(p => p.ch_dishno == "MMCX" && p.ch_type == "1").Sum(p => p.num_amt);
                         decimal mlje = order.mlje;
-                        string jfdk = order.operdate.ToString("yyyy-MM-dd PayCallbackHH:mm");
+                        string jfdk = order.operdate.ToString("yyyy-MM-dd HH:mm");
                         // This takes the first line whose type is not "1". When every line is of
                         // type "1", FirstOrDefault returns null and this throws, which the catch
                         // reports.
