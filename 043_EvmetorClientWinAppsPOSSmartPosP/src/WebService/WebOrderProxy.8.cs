@@ -125,6 +125,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
             _result.ErrMessage = string.Format("本地无法找到订单[{0}]的数据！",
                                                 sorder.billno);
           }
+          if (null != _deskData)
+          {
+            UnLocked(_deskData.DeskName, operId + "_" + sxid);
+          }
           return _result;
         }
         if (memberres?.Data != null && memberres.Data.MemberId > 0)
@@ -189,6 +193,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
           // are not reverted.
           if (!string.IsNullOrEmpty(_result.ErrMessage))
           {
+            if (null != _deskData)
+            {
+              UnLocked(_deskData.DeskName, operId + "_" + sxid);
+            }
             return _result;
           }
         }
@@ -279,7 +287,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
         _result.ErrMessage = "PayCallback！" + ex.Message;
       }
       // The unlock runs after both catch blocks, so it is reached on failure too; early returns
-      // inside the try skip it and leave any lock taken in place.
+      // inside the try after the lock is taken release it themselves before returning.
       if (null != _deskData)
       {
         UnLocked(_deskData.DeskName, operId + "_" + sxid);
