@@ -58,7 +58,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                 }
                 return sqlResult;
             }
-            if (!string.IsNullOrEmpty(out_trade_no))
+            if (!string.IsNullOrEmpty(out_trade_no) && _saleOrdeData.PayList != null)
             {
                 var paycount = _saleOrdeData.PayList.Count(f => f.PayCardNo == out_trade_no);
 
@@ -404,8 +404,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                 if (string.IsNullOrEmpty(sqlResult1.ErrMessage))
                 {
                     var checkRspData = sqlResult1.Data;
-                    var payItem = CreatePayItemData(checkRspData.PayModeNo, checkRspData.RealAmount, checkRspData.Memo, _saleOrdeData.OrderNo, orderFromType);
-                    _saleOrdeData.PayList.Add(payItem);
+                    if (checkRspData != null)
+                    {
+                        var payItem = CreatePayItemData(checkRspData.PayModeNo, checkRspData.RealAmount, checkRspData.Memo, _saleOrdeData.OrderNo, orderFromType);
+                        _saleOrdeData.PayList.Add(payItem);
+                    }
                 }
                 else
                 {
@@ -560,7 +563,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
             bhRange = null;
             if (imageQrCode.Data != null)
             {
-                bhRange = ImageHelper.draw2PxPoint(new System.Drawing.Bitmap(imageQrCode.Data));
+                using (var qrBitmap = new System.Drawing.Bitmap(imageQrCode.Data))
+                {
+                    bhRange = ImageHelper.draw2PxPoint(qrBitmap);
+                }
+                imageQrCode.Data.Dispose();
             }
             result = new Dictionary<Object, object>() { { "PosPrintData", printArray }, { "QrCodeData", bhRange }, { "QrCodeMsg", imageQrCode.ErrMessage } };
             sqlResult.Data = result;
