@@ -121,7 +121,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
 
                 // A table with several orders is refused here; the waiter has to comp at the front
                 // desk, where the order can be chosen.
-                if (desk.OrderList.Count > 1)
+                if (desk.OrderList != null && desk.OrderList.Count > 1)
                 {
                     result.ErrMessage = "餐桌存在多订单，不允许赠，请到前台赠!";
                     return result;
@@ -237,7 +237,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
 
                     // The amount is formatted with "#.##", so 12.50 prints as "12.5".
                     SpecialOperLogService.WriteSpecialOperLog(string.Format("撤赠品项“{0}”，金额：{1}元", tmpSaleItemData.ItemName, tmpSaleItemData.SaleRealAmount.ToString("#.##")),
-                        m_sale?.OrderNo, LogAction.消赠, "");
+                        m_sale?.OrderNo, LogAction.消赠, m_operatorData.Code);
                 }
             }
             catch (Exception ex)
