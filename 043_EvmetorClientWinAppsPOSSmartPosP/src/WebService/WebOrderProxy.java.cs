@@ -121,7 +121,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                 }
                 else
                 {
-                    SQLResult<List<PrintOutContentLable>> _totalInfo = print.MobileShopTotalReceipt(_order, _order.ItemList, false, false, false, 1, "重打印总单");
+                    SQLResult<List<PrintOutContentLable>> _totalInfo = print.MobileShopTotalReceipt(_order, _printData, false, false, false, 1, "重打印总单");
 
                     if (_totalInfo.Data != null && _totalInfo.Data.Count > 0)
                     {
@@ -420,9 +420,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                 }
                 PayType payType = _paycode == "ZFB" ? PayType.AliPay :(_paycode == "SXP_WX" ? PayType.GoeasyWxPay : (_paycode == "SXP_ALI" ? PayType.GoeasyAliPay : PayType.WeChat));
                 GLog.Instance.WriteLog(string.Format("手机订单[{0}]线上退款,payType[{1}]", _order.OrderNo, payType.ToString()), GLogEnum.ShowLog);
-                if (!string.IsNullOrEmpty(order_proxy.UpdateOrderStatus(_jorder, MOrderStatus.Returned, payType).ErrMessage))
+                SQLResult<JObject> _presult = order_proxy.UpdateOrderStatus(_jorder, MOrderStatus.Returned, payType);
+                if (!string.IsNullOrEmpty(_presult.ErrMessage))
                 {
-                    result.ErrMessage = "手机订单[" + _order.OrderNo + "]线上退款失败,原因[" + _order.OrderNo + "]";
+                    result.ErrMessage = "手机订单[" + _order.OrderNo + "]线上退款失败,原因[" + _presult.ErrMessage + "]";
                     return result;
                 }
                
