@@ -149,13 +149,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                 // Status 4 means cancelled, per the status legend above.
                 Operqueryresult.Status = "4";
 
-                deskSubProxy.UpdateOrderStatus(ReservationData, Operqueryresult);
-                // This checks the method's own result, not the one from UpdateOrderStatus, so a
-                // failed status update still reports success.
-                if (!string.IsNullOrEmpty(result.ErrMessage))
+                var statusResult = deskSubProxy.UpdateOrderStatus(ReservationData, Operqueryresult);
+                // This checks the result from UpdateOrderStatus, so a failed status update is
+                // reported.
+                if (!string.IsNullOrEmpty(statusResult.ErrMessage))
                 {
                     result.Data = false;
-                    result.ErrMessage = result.ErrMessage;
+                    result.ErrMessage = statusResult.ErrMessage;
                     return result;
                 }
                 result.Data = true;
@@ -650,9 +650,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                     return result;
                 }
                 var deskSubData = desksubdatas[0];
-                // The date check uses the expiry time, not the booked time, so a booking whose
-                // grace period runs past midnight only opens on the later date.
-                if (string.Compare(deskSubData.ExprieTime.ToString("yyyy-MM-dd"), DateTime.Now.ToString("yyyy-MM-dd"))!=0)
+                // The date check uses the booked time, so a booking whose grace period runs past
+                // midnight still opens on its booked date.
+                if (string.Compare(deskSubData.SubTime.ToString("yyyy-MM-dd"), DateTime.Now.ToString("yyyy-MM-dd"))!=0)
                 {
                     result.ErrMessage = "不是预定日期不能开台！";
                     return result;
@@ -678,13 +678,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                     return result;
                 }
                 // The booking is marked completed only after the table opened successfully. The
-                // update result is not checked; the test below looks at this method's own result.
+                // update result is checked and a failed update is reported.
                 deskSubData.Desksubstate = DeskSubState.已完成;
-                deskSubProxy.Update(deskSubData);
-                if (!string.IsNullOrEmpty(result.ErrMessage))
+                var updateResult = deskSubProxy.Update(deskSubData);
+                if (!string.IsNullOrEmpty(updateResult.ErrMessage))
                 {
                     result.Data = false;
-                    result.ErrMessage = result.ErrMessage;
+                    result.ErrMessage = updateResult.ErrMessage;
                     return result;
                 }
                 result.Data = true;
@@ -815,6 +815,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                 {
                     result.Data = false;
                     result.ErrMessage = insertResult.ErrMessage;
+                    return result;
                 }
                 else
                 {
@@ -823,8 +824,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                     result.ErrMessage = "微餐厅3订单转成本地预订单成功！";
                 }
 
-                // The remote order is set to status 2 even when the insert failed, because this
-                // runs outside the success branch.
+                // The remote order is set to status 2 only after a successful insert; a failed
+                // insert returns before this.
                 var operqueryData = new DeskSubQuery();
                 operqueryData.Status = "2";
                 deskSubProxy.UpdateOrderStatus(_deskSubData, operqueryData);
@@ -868,9 +869,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                     _order = CreateInitOrder();
                     if (_order == null)
                     {
-                        // This path returns null, not a result, when no initial order can be
-                        // created; callers that read ErrMessage will throw on it.
-                        return null;
+                        // This path returns an error result when no initial order can be
+                        // created.
+                        result.Data = false;
+                        result.ErrMessage = string.Format("生成订单[{0}]错误", billno);
+                        return result;
                     }
 
                     _order.FromType = OrderFromType.后台POS;
