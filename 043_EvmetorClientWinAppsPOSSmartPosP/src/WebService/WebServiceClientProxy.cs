@@ -101,13 +101,19 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
 
                         // The items are sent separately, then the caller's ItemList is replaced
                         // with an empty list so SaleOrderData is not sent with the items twice.
-                        // The caller loses its item list; on a retry the items sent are already
-                        // empty.
+                        // The caller's list is put back afterwards.
                         _httpQuery["ItemDatas"] = JsonConvert.SerializeObject(saleOrderData.ItemList);
 
+                        var itemList = saleOrderData.ItemList;
                         saleOrderData.ItemList = new List<LocalMode.Sale.SaleOrder.SaleItemData>();
-
-                        _httpQuery["SaleOrderData"] = JsonConvert.SerializeObject(saleOrderData);
+                        try
+                        {
+                            _httpQuery["SaleOrderData"] = JsonConvert.SerializeObject(saleOrderData);
+                        }
+                        finally
+                        {
+                            saleOrderData.ItemList = itemList;
+                        }
 
                         // Post catches its own errors and returns them as "Message". In practice a
                         // failed request reaches the break below with ErrMessage set and is not
@@ -125,7 +131,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                     catch (Exception ex)
                     {
                         GLog.Instance.WriteLog("本地服务，更新服务器桌位接口：第" + num + "次上传失败,原因：" + ex.Message, GLogEnum.logInfo);
-                        sql.ErrMessage = string.Format("打印厨打失败，原因：" + ex.Message);
+                        sql.ErrMessage = string.Format("打印厨打失败，原因：{0}", ex.Message);
 
                         // Full request details are logged only on the second failed attempt (num
                         // starts at 0), so the log is not flooded three times.
