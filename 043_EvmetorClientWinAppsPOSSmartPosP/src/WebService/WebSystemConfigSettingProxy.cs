@@ -253,12 +253,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                     && x.PayModeCode != "BT"
                     )
                 {
-                    // Old rows are matched by comparing ch_paymodeno against the local PayModeId,
-                    // not against the code. If nothing matches, FindAll returns an empty list, not
+                    // Old rows are matched by comparing ch_paymodeno against the mapped mode code,
+                    // as it is written below. If nothing matches, FindAll returns an empty list, not
                     // null.
                     var oldData = oldPayTable.FindAll(old =>
                    {
-                       return old.ch_paymodeno == x.PayModeId.ToString();
+                       return old.ch_paymodeno == (x.PayModeCode == "SXP" ? "ZU" : (x.PayModeCode == "ZFB" ? "UU" : (x.PayModeCode == "WX" ? "WP" : (x.PayModeCode == "CAS" ? "00" : x.PayModeCode))));
                    });
 
                     // Some local codes are remapped when written: SXP becomes "ZU", ZFB becomes
