@@ -111,10 +111,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
         /// <returns></returns>
         public SQLResult<bool> ConfirmOrderWct3(string tableno)
         {
-            Task.Factory.StartNew(() =>
+            var confirmTask = Task.Factory.StartNew(() =>
             {
-                this.ConfirmWctOrder(tableno);
+                return this.ConfirmWctOrder(tableno);
             });
+            if (!confirmTask.Result)
+            {
+                return new SQLResult<bool>() { Data = false, ErrMessage = "确认订单失败" };
+            }
             return this.DelWaitConfirmOrder(tableno);
         }
 
