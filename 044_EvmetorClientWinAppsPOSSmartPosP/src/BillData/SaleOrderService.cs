@@ -62,7 +62,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.BillData
                 string _jsonResult = _rs.Data;
                 if (!string.IsNullOrEmpty(_rs.ErrorMessage) || _rs.Error!=null)
                 {
-                    _result.ErrMessage = _rs.ErrorMessage;
+                    _result.ErrMessage = string.IsNullOrEmpty(_rs.ErrorMessage) ? _rs.Error.Message : _rs.ErrorMessage;
                     return _result;
                 }
                 _result.Data = new List<SaleOrderData>();
@@ -136,7 +136,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.BillData
                 string _jsonResult = _rs.Data;
                 if (!string.IsNullOrEmpty(_rs.ErrorMessage) || _rs.Error!=null)
                 {
-                    _result.ErrMessage = _rs.ErrorMessage;
+                    _result.ErrMessage = string.IsNullOrEmpty(_rs.ErrorMessage) ? _rs.Error.Message : _rs.ErrorMessage;
                     return _result;
                 }
                 SQLResult<bool> _codeResult = ToResponseCode(_rs);
@@ -881,7 +881,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.BillData
                 OrderCustomerData _customerData = new OrderCustomerData();
                 _customerData.CustomerName = _bill["CusName"].ToString();
                 _customerData.Telephone = _bill["CusPhone"].ToString();
-                _customerData.CustomerName = _bill["CustNum"].ToString();
+                saleOrderData.ConsumerCount = _bill["CustNum"].ToString() == "" ? 1 : Convert.ToInt32(_bill["CustNum"]);
                 saleOrderData.CustomerInfo = _customerData;
                 saleOrderData.BillDate = _bill["OperDate"].ToString();
                 saleOrderData.EndBillDate = _bill["OperDate"].ToString();
