@@ -120,15 +120,17 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.Common
                 return null;
             }
             byte[] data = Encoding.UTF8.GetBytes(encryptString);
-            RijndaelManaged rm = new RijndaelManaged
+            using (RijndaelManaged rm = new RijndaelManaged
             {
                 Key = Convert.FromBase64String(encryptKey),
                 Mode = CipherMode.ECB,
                 Padding = PaddingMode.PKCS7
-            };
-            ICryptoTransform cTransform = rm.CreateEncryptor();
-            byte[] text = cTransform.TransformFinalBlock(data, 0, data.Length);
-            return Convert.ToBase64String(text, 0, text.Length);
+            })
+            using (ICryptoTransform cTransform = rm.CreateEncryptor())
+            {
+                byte[] text = cTransform.TransformFinalBlock(data, 0, data.Length);
+                return Convert.ToBase64String(text, 0, text.Length);
+            }
         }
          
         /// <summary>
