@@ -41,12 +41,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.Coupon
                 JObject _jbRequest = GetMemberCouponRequestData(_query);
                 HttpResult _httpResult = SysHttpHelper.Post(url, _jbRequest.ToString(), true, false);
 
-                // A non-empty error message or an exception object both count as failure. Only
-                // ErrorMessage is copied, so a failure carrying just Error returns an empty
-                // ErrMessage.
+                // A non-empty error message or an exception object both count as failure. With no
+                // error message, the exception's text goes into ErrMessage.
                 if (!string.IsNullOrEmpty(_httpResult.ErrorMessage)||_httpResult.Error!=null)
                 {
-                    _sqlResult.ErrMessage = _httpResult.ErrorMessage;
+                    _sqlResult.ErrMessage = string.IsNullOrEmpty(_httpResult.ErrorMessage) ? _httpResult.Error.Message : _httpResult.ErrorMessage;
                     return _sqlResult;
                 }
                 // The whole result is replaced by the deserializer's, so its ErrMessage and Data
