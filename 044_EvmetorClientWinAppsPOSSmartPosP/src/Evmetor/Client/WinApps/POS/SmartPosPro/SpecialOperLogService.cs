@@ -47,7 +47,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro
                 GLogQuery gLogQuery = new GLogQuery() { ToDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.ffff") }; gLogQuery.TenantId = SysEnvironment.LoginData.OperatorData.TenantId; gLogQuery.BranchId = SysEnvironment.LoginData.OperatorData.BranchId;
                 SQLResult<List<JObject>> sqlResult = GLog.Instance.GetSpecLogs(gLogQuery);
                 if (sqlResult.Data == null) return;
-                Upload(sqlResult.Data, gLogQuery);
+                SQLResult<bool> uploadResult = Upload(sqlResult.Data, gLogQuery);
+                if (!string.IsNullOrEmpty(uploadResult.ErrMessage))
+                {
+                    GLog.Instance.WriteLog(uploadResult.ErrMessage, GLogEnum.Error);
+                }
             }
             catch (Exception ex)
             {
