@@ -159,7 +159,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.Member.Archive
                 result.ErrMessage = "error from MemberService.SaveExist():" + ex.Message;
             }
 
-            return 1;
+            return 0;
         }
 
 
@@ -351,9 +351,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.Member.Archive
                     return result;
                 }
 
-                // Success is taken from the transport alone; the server's Code in the body is not
-                // inspected here.
-                result.Data = true;
+                // Success is taken from the server's Code in the body.
+                result = this.ToResponseCode(httpResult);
             }
             catch (Exception ex)
             {
