@@ -46,11 +46,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.RefundNote
 
                 var serverRst = SysHttpHelper.Post(apiUrl, req.ToString());
 
-                // Error can be set while ErrorMessage is empty. In that case this returns with no
-                // message at all.
+                // Error can be set while ErrorMessage is empty. In that case the message is taken
+                // from Error.
                 if (!(String.IsNullOrEmpty(serverRst.ErrorMessage))||serverRst.Error!=null)
                 {
-                    result.ErrMessage = serverRst.ErrorMessage;
+                    result.ErrMessage = String.IsNullOrEmpty(serverRst.ErrorMessage) ? serverRst.Error.Message : serverRst.ErrorMessage;
                     return result;
                 }
 
