@@ -73,6 +73,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.SellOff
                     _result.ErrMessage = serverRst.ErrorMessage;
                     return _result;
                 }
+                var respond = ToResponseCode(serverRst);
+                if (!(string.IsNullOrEmpty(respond.ErrMessage)) || !(respond.Data))
+                {
+                    _result.ErrMessage = respond.ErrMessage;
+                    return _result;
+                }
+                _result.ErrMessage = null;
 
                 SellOffData _sellOffData = new SellOffData();
 
