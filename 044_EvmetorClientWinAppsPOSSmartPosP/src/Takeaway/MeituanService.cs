@@ -146,6 +146,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.Takeaway
                                 itemSaleFlow.ItemSaleType = SaleFlowItemSaleType.DiscountItem;
                                 itemSaleFlow.ItemName = meituanItem.ItemName;
                                 itemSaleFlow.UnitName = meituanItem.UnitName;
+                                itemSaleFlow.RowNo = (short)rowno;
+                                rowno++;
+                                posSaleFlow.Add(itemSaleFlow);
                             }
                         }
                     }
@@ -173,7 +176,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.Takeaway
             }
             catch (Exception ex)
             {
-                throw ex;
+                throw;
             }
 
             return JObject.FromObject(bill);
@@ -186,7 +189,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.Takeaway
         {
 
             ItemQuery query = new ItemQuery();
-            query.Where = $" TenantId = {SysEnvironment.LoginData.OperatorData.TenantId}  ='MTYH' and a.Name ='美团优惠' ";
+            query.TenantId = SysEnvironment.LoginData.OperatorData.TenantId;
+            query.Where = " a.Code ='MTYH' and a.Name ='美团优惠' ";
             query.IsAttachChildItem = "1";
             query.IsAttachProperty = "1";
             var result = new ItemDao().Select(query);
