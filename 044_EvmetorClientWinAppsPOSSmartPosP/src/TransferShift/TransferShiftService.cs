@@ -59,14 +59,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.TransferShift
                 // meaning belongs to SysHttpHelper.
                 var result = SysHttpHelper.Post(url, json.ToString(), true);
 
-                if (string.IsNullOrEmpty(result.ErrorMessage))
+                if (!string.IsNullOrEmpty(result.ErrorMessage))
                 {
-
+                    GLog.Instance.WriteLog(string.Format("上传交班金额请求异常:{0}", result.ErrorMessage), GLogEnum.GLog_Error);
                 }
             }
             catch (Exception ex)
             {
-
+                GLog.Instance.WriteLog(string.Format("上传交班金额异常:{0}", ex.ToString()), GLogEnum.GLog_Error);
             }
 
 
