@@ -56,14 +56,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.TransferShiftNew
             {
                 var result = SysHttpHelper.Post(url, json.ToString(), true);
 
-                if (string.IsNullOrEmpty(result.ErrorMessage))
+                if (!string.IsNullOrEmpty(result.ErrorMessage))
                 {
-
+                    GLog.Instance.WriteLog(string.Format("上传钱箱核对请求异常:{0}", result.ErrorMessage), GLogEnum.GLog_Error);
                 }
             }
             catch (Exception ex)
             {
-
+                GLog.Instance.WriteLog(string.Format("上传钱箱核对异常:{0}", ex.ToString()), GLogEnum.GLog_Error);
             }
 
 
