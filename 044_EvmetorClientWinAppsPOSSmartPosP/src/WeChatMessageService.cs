@@ -316,12 +316,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL
                 // The "提醒未开启" text means the tenant has this reminder switched off. It is checked
                 // before the generic failure text, is returned with a fixed message and is not
                 // logged as an error.
-                if (postResult.Data.Contains("提醒未开启"))
+                if (postResult.Data != null && postResult.Data.Contains("提醒未开启"))
                 {
                     result.ErrMessage = "提醒未开启";
                     return result;
                 }
-                else if (postResult.Data.Contains("失败"))
+                else if (postResult.Data != null && postResult.Data.Contains("失败"))
                 {
                     result.ErrMessage = postResult.ErrorMessage;
                     GLog.Instance.WriteLog($"发送短信(模板)请求" + url + "_" + _message.Phone + "_" + _message.SMSCode + ":，返回" + JsonConvert.SerializeObject(postResult), GLogEnum.Error);
