@@ -222,33 +222,40 @@ namespace Evmetor.Client.WinApps.POS.SmartUpdatePro
             string savePath = Application.StartupPath + "\\" + Filename;
             HttpWebRequest Myrq = (HttpWebRequest)WebRequest.Create(URL);
             Myrq.Method = "GET";
-            HttpWebResponse myrp = (HttpWebResponse)Myrq.GetResponse();
-            long totalBytes = myrp.ContentLength;
-            Prog.Maximum = (int)totalBytes;
-            Stream st = myrp.GetResponseStream();
-            Stream so = new FileStream(savePath, FileMode.OpenOrCreate, FileAccess.Write);
-            long totalDownloadedByte = 0;
-            byte[] by = new byte[1024];
-            int osize = st.Read(by, 0, (int)by.Length);
-            while (osize > 0)
+            using (HttpWebResponse myrp = (HttpWebResponse)Myrq.GetResponse())
             {
-                Application.DoEvents();
-                totalDownloadedByte = osize + totalDownloadedByte;
-                Application.DoEvents();
-                so.Write(by, 0, osize);
-                so.Flush();
-                osize = st.Read(by, 0, (int)by.Length);
-                if (Prog.Maximum < totalDownloadedByte)
+                long totalBytes = myrp.ContentLength;
+                if (totalBytes > 0)
                 {
-                    Prog.Value = Prog.Maximum;
+                    Prog.Maximum = (int)totalBytes;
                 }
-                else
+                using (Stream st = myrp.GetResponseStream())
+                using (Stream so = new FileStream(savePath, FileMode.OpenOrCreate, FileAccess.Write))
                 {
-                    Prog.Value = (int)totalDownloadedByte;
+                    long totalDownloadedByte = 0;
+                    byte[] by = new byte[1024];
+                    int osize = st.Read(by, 0, (int)by.Length);
+                    while (osize > 0)
+                    {
+                        Application.DoEvents();
+                        totalDownloadedByte = osize + totalDownloadedByte;
+                        Application.DoEvents();
+                        so.Write(by, 0, osize);
+                        so.Flush();
+                        osize = st.Read(by, 0, (int)by.Length);
+                        if (Prog.Maximum < totalDownloadedByte)
+                        {
+                            Prog.Value = Prog.Maximum;
+                        }
+                        else
+                        {
+                            Prog.Value = (int)totalDownloadedByte;
+                        }
+                    }
+                    so.Close();
+                    st.Close();
                 }
             }
-            so.Close();
-            st.Close();
             lbInfos.Text = string.Format("升级包[{0}]下载完毕！", Filename);
             lbInfos.Refresh();
             Prog.Value = Prog.Maximum - 2;
