@@ -136,6 +136,8 @@ namespace Evmetor.Client.WinApps.POS.SysBase.Child.Refund
                 // With no saved reasons, CurSelectNote becomes null, and readers of it must handle
                 // that.
                 CurSelectNote = null;
+                m_memberApplyDataList = null;
+                dgRefundNote.SetListViewSource(new List<RefundNoteData>(), m_dgRefundNoteColumnCount);
             }
             this.Show();
         }
@@ -179,6 +181,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.Child.Refund
                     //功能按钮直接显示符号
                     if (_userData.Id == -99 || _userData.Id == -100)
                     {
+                        _item.OffsetY = -17;
                         _value = _userData.RefundReason;
                     }
                     else
