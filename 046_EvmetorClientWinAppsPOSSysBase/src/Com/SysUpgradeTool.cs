@@ -92,21 +92,26 @@ namespace Evmetor.Client.WinApps.POS.SysBase.Com
                             {
                                 string msg = respon["Message"].ToString();
                                 msg = msg
+                                    .Replace("\\r\\n", "\r\n")
                                     .Replace("\\r", "\r\n")
                                     .Replace("\\n", "\r\n")
-                                    .Replace("\\r\\n", "\r\n")
                                     .Replace(":", "\r\n")
                                     .Replace(" ", "");
                                 int height = 450;
-                                Font font = new Font("微软雅黑", 12);
-                                if (_ctl != null)
+                                using (Font font = new Font("微软雅黑", 12))
                                 {
-                                    height = 200 + (int)_ctl.CreateGraphics().MeasureString(msg, font).Height;
-                                }
+                                    if (_ctl != null)
+                                    {
+                                        using (Graphics g = _ctl.CreateGraphics())
+                                        {
+                                            height = 200 + (int)g.MeasureString(msg, font).Height;
+                                        }
+                                    }
 
-                                if ((isShowConfrim == false && SystemParmProxy.GetValue("AutoUpgrade", "N") != "Y") || SysUIAssistor.ShowYesNo(@"检测到新的版本(v" + respon["Version"] + "" + "" + ")，请确定是否下载更新。\r\n" + msg, 0, height, font) == DialogResult.Cancel)
-                                {
-                                    return;
+                                    if ((isShowConfrim == false && SystemParmProxy.GetValue("AutoUpgrade", "N") != "Y") || SysUIAssistor.ShowYesNo(@"检测到新的版本(v" + respon["Version"] + "" + "" + ")，请确定是否下载更新。\r\n" + msg, 0, height, font) == DialogResult.Cancel)
+                                    {
+                                        return;
+                                    }
                                 }
                             }
                             isUpgrade = true;
@@ -391,6 +396,14 @@ namespace Evmetor.Client.WinApps.POS.SysBase.Com
                     return -1;
                 }
 
+            }
+            for (var i = v1.Length; i < v2.Length; i++)
+            {
+                var v2Rest = 0;
+                if (!int.TryParse(v2[i], out v2Rest) || v2Rest != 0)
+                {
+                    return -1;
+                }
             }
             return 0;
         }
