@@ -80,18 +80,18 @@ namespace Evmetor.Client.WinApps.POS.SysBase.ComDialogs
             vText.Append(vPreText);
 
             // Button n shows the nth character of the full text followed by the prefix text, and
-            // is filled only when that text is longer than n. For example, 4 characters fill btn1
-            // to btn3 and blank btn4 to btn10.
-            this.btn1.MyText = vText.Length > 1 ? vText.ToString().Substring(0, 1) : "";
-            this.btn2.MyText = vText.Length > 2 ? vText.ToString().Substring(1, 1) : "";
-            this.btn3.MyText = vText.Length > 3 ? vText.ToString().Substring(2, 1) : "";
-            this.btn4.MyText = vText.Length > 4 ? vText.ToString().Substring(3, 1) : "";
-            this.btn5.MyText = vText.Length > 5 ? vText.ToString().Substring(4, 1) : "";
-            this.btn6.MyText = vText.Length > 6 ? vText.ToString().Substring(5, 1) : "";
-            this.btn7.MyText = vText.Length > 7 ? vText.ToString().Substring(6, 1) : "";
-            this.btn8.MyText = vText.Length > 8 ? vText.ToString().Substring(7, 1) : "";
-            this.btn9.MyText = vText.Length > 9 ? vText.ToString().Substring(8, 1) : "";
-            this.btn10.MyText = vText.Length > 10 ? vText.ToString().Substring(9, 1) : "";
+            // is filled only when that text has at least n characters. For example, 4 characters
+            // fill btn1 to btn4 and blank btn5 to btn10.
+            this.btn1.MyText = vText.Length >= 1 ? vText.ToString().Substring(0, 1) : "";
+            this.btn2.MyText = vText.Length >= 2 ? vText.ToString().Substring(1, 1) : "";
+            this.btn3.MyText = vText.Length >= 3 ? vText.ToString().Substring(2, 1) : "";
+            this.btn4.MyText = vText.Length >= 4 ? vText.ToString().Substring(3, 1) : "";
+            this.btn5.MyText = vText.Length >= 5 ? vText.ToString().Substring(4, 1) : "";
+            this.btn6.MyText = vText.Length >= 6 ? vText.ToString().Substring(5, 1) : "";
+            this.btn7.MyText = vText.Length >= 7 ? vText.ToString().Substring(6, 1) : "";
+            this.btn8.MyText = vText.Length >= 8 ? vText.ToString().Substring(7, 1) : "";
+            this.btn9.MyText = vText.Length >= 9 ? vText.ToString().Substring(8, 1) : "";
+            this.btn10.MyText = vText.Length >= 10 ? vText.ToString().Substring(9, 1) : "";
 
 
         }
