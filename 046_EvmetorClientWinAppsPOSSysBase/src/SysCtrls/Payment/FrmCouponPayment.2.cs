@@ -29,16 +29,19 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
         /// </summary>
         public bool ShowMember(MemberData _memberData, string errmsg = "", bool IsNotUsePass = false)
         {
-            GLog.Instance.WriteLog(
-                string.Format("查询会员信息：会员[{0}/{1}]储值余额[{2}]剩余积分[{3}]挂账余额[{4}]", _memberData.MemberId,
-                    _memberData.MemberCode, _memberData.RemainAmount, _memberData.RemainScore, _memberData.BookUpAmount));
+            if (_memberData != null)
+            {
+                GLog.Instance.WriteLog(
+                    string.Format("查询会员信息：会员[{0}/{1}]储值余额[{2}]剩余积分[{3}]挂账余额[{4}]", _memberData.MemberId,
+                        _memberData.MemberCode, _memberData.RemainAmount, _memberData.RemainScore, _memberData.BookUpAmount));
+            }
 
             SaleOrderData _saleOrder = m_cacheOrder;
             if (_saleOrder.MemberInfo == null)
             {
                 _saleOrder.MemberInfo = _memberData;
             }
-            else if (_saleOrder.MemberInfo.MemberId != _memberData.MemberId)
+            else if (_memberData != null && _saleOrder.MemberInfo.MemberId != _memberData.MemberId)
             {
                 // When a different member is already on the order, the cashier chooses whether to
                 // replace the main member or only use this one to pay.
