@@ -135,7 +135,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
                         }
                         else
                         {
-                            data = string.Format("消费满{0}元可用", coupon.MiniConsume.ToString(".00"));
+                            data = string.Format("消费满{0}元可用", coupon.MiniConsume.ToString("0.00"));
                         }
                     }
                     // This is checked independently of the Amount branch. A SkuPlan coupon with an
@@ -173,7 +173,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
                 case "Value":
                     // Only Amount coupons show a face value. A null Value shows as 0.00, and all
                     // other types always show the currency symbol followed by 0.00.
-                    data = coupon.CouponType == ECouponType.Amount ? EasyConfig.EasyGParam.CurrencySymbol + coupon.Value.GetValueOrDefault().ToString(".00") : (EasyConfig.EasyGParam.CurrencySymbol + "0.00");
+                    data = coupon.CouponType == ECouponType.Amount ? EasyConfig.EasyGParam.CurrencySymbol + coupon.Value.GetValueOrDefault().ToString("0.00") : (EasyConfig.EasyGParam.CurrencySymbol + "0.00");
                     break;
                 case "buttons":
                     data = string.Format("{0}∨",coupon.CouponType == ECouponType.SkuPlan ? "品项券" : "代金券");
