@@ -30,7 +30,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
         /// <param name="_memberData">会员信息</param>
         public bool ShowMember(MemberData _memberData, string errmsg = "", bool IsNotUsePass = false)
         {
-            GLog.Instance.WriteLog(string.Format("查询会员信息：会员[{0}/{1}]储值余额[{2}]剩余积分[{3}]挂账余额[{4}]", _memberData.MemberId, _memberData.MemberCode, _memberData.RemainAmount, _memberData.RemainScore, _memberData.BookUpAmount), GLogEnum.GLogPath_MEMBER);
+            GLog.Instance.WriteLog(string.Format("查询会员信息：会员[{0}/{1}]储值余额[{2}]剩余积分[{3}]挂账余额[{4}]", _memberData?.MemberId, _memberData?.MemberCode, _memberData?.RemainAmount, _memberData?.RemainScore, _memberData?.BookUpAmount), GLogEnum.GLogPath_MEMBER);
             SaleOrderData saleOrder = m_cacheOrder;
             if (saleOrder.MemberInfo == null)
             {
@@ -38,7 +38,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
             }
             else
             {
-                if (saleOrder.MemberInfo.MemberId == _memberData.MemberId)//主会员、当前会员
+                if (_memberData == null || saleOrder.MemberInfo.MemberId == _memberData.MemberId)//主会员、当前会员
                 {
                 }
                 else
@@ -60,7 +60,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
                 CalculatePromotion(null);
             }
 
-            if (PayModeCode == "SAV")//储值卡支付
+            if (PayModeCode == "SAV" && _memberData != null)//储值卡支付
             {
                 //补贴计算
                 var proxy1 = m_allowanceProxy;
@@ -152,11 +152,11 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
                     }
                     isSuccess = true;
 
-                    // The shortfall handling only runs when the payable maximum exceeds the main
+                    // The shortfall handling only runs when the payable maximum exceeds the paying
                     // member's stored balance, so a balance that covers the amount skips it.
-                    if (PayModeCode == "SAV" && m_maxPayAmount > m_cacheOrder.MemberInfo.RemainAmount)
+                    if (PayModeCode == "SAV" && m_maxPayAmount > _memberData.RemainAmount)
                     {
-                        CalculateSmallSaving(m_cacheOrder.MemberInfo);
+                        CalculateSmallSaving(_memberData);
                     }
                 }
 
@@ -328,7 +328,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
                     if (_sheetData.IsSavingLimit)
                     {
                         // This parse throws on an empty or non-numeric amount; the outer catch
-                        // only logs, so the dialog stays open without a result.
+                        // logs and prompts, so the dialog stays open without a result.
                         var _amount = decimal.Parse(txtPayAmount.Text.Trim());
                         var _bookDatas = m_cacheOrder.PayList.Where(p => (p.PayMode.PayModeCode == "BT" || p.PayMode.PayModeCode == "SAV") && p.MemberId == m_cacheOrder.MemberInfoNow.MemberId);
                         //原先设置的补贴金额 || 储值支付金额上限
@@ -468,6 +468,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
             catch (Exception ex)
             {
                 GLog.Instance.WriteLog("FrmStoreCard.save() err" + ex?.ToString(), GLogEnum.GLogPath_ERROR);
+                SysUIAssistor.ShowPrompt("会员消费失败", ex.Message, win: this);
             }
         }
         #endregion
