@@ -395,7 +395,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
                 }
                 else if (lb.Name.Equals("btnCancel"))
                 {
-                    lb.BackColor = System.Drawing.Color.Silver;
+                    lb.BackColor = System.Drawing.Color.LightGray;
                     return;
                 }
                 else if (lb.Name.Equals("btnConfirm"))
