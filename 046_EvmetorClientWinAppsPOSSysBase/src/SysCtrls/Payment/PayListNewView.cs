@@ -692,9 +692,12 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
                     Array.Copy(allByte, useByte, _byteLength);
                     string getString = codeType.GetString(useByte);
                     // A cut can land inside a two-byte character. The last decoded character is
-                    // always dropped in this branch. For example, "ab" followed by one Chinese
+                    // then dropped. For example, "ab" followed by one Chinese
                     // character is 4 bytes; cutting at 3 gives "ab".
-                    getString = getString.Substring(0, getString.Length - 1);
+                    if (!_oriString.StartsWith(getString, StringComparison.Ordinal))
+                    {
+                        getString = getString.Substring(0, getString.Length - 1);
+                    }
                     result.Append(getString);
                 }
                 else
@@ -710,7 +713,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
             }
             catch (Exception e)
             {
-                // A length of 0 makes Substring(0, -1) throw. That error is logged here and an
+                // A negative length makes the byte array throw. That error is logged here and an
                 // empty string is returned.
                 GLog.Instance.WriteLog(string.Format("error from PrinterDriver.RightByte,参数oriString[{0}],Length[{1}];原因{2}", _oriString, _byteLength.ToString(), e.Message));
             }
@@ -803,9 +806,9 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
         {
             GLog.Instance.WriteLog($"支付方式分组[{_payMode.Group}]代号[{_payMode.PayModeCode}]:{"Payment.PayListView"}", GLogEnum.advlog);
 
-            // Shortcut path: Group 4 goes to mobile pay by group alone, except SXYKT and SXYKTQ,
-            // which keep their own dialogs.
-            if (_payMode.Group == 4 && _payMode.PayModeCode != "SXYKT" && _payMode.PayModeCode != "SXYKTQ")
+            // Shortcut path: Group 4 goes to mobile pay by group alone, except SXYKT, SXYKTQ and
+            // SXYLP, which keep their own handling.
+            if (_payMode.Group == 4 && _payMode.PayModeCode != "SXYKT" && _payMode.PayModeCode != "SXYKTQ" && _payMode.PayModeCode != "SXYLP")
             {
                 ShowMobilePay(_payMode.PayModeCode);
             }
@@ -857,6 +860,18 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
                         break;
                     case "MTQ"://请美团券
                         ShowMTQ();
+                        break;
+                    case "ZDYDYQ":
+                    case "ZDYDYQA":
+                        ShowDYQCASH(_payMode.PayModeCode);
+                        break;
+                    case "SXYLP":// 银联支付
+                        if (SysEnvironment.TenantData.UnionPayStatus != 1)
+                        {
+                            SysUIAssistor.ShowPrompt("银联支付此电脑没启用,请核实！");
+                            break;
+                        }
+                        ShowMobilePay(_payMode.PayModeCode);
                         break;
                     default:
                         ShowCustom(_payMode);
@@ -1441,7 +1456,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
             
             #region 烘焙逻辑---start
             // With baked mode on, scheduled-cake orders need a member on the order.
-            if (SysEnvironment.IsBaked && SaleOrder.CakeScheduledData != null)
+            if (SysEnvironment.IsBaked && SaleOrder?.CakeScheduledData != null)
             {
                 if ((SaleOrder?.MemberInfo == null))
                 {
@@ -1454,14 +1469,14 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
             {
                 // With no CakeScheduledData, both sides are null and compare equal, so only a
                 // scheduled cake with a deposit different from its amount is stopped.
-                if (SaleOrder.CakeScheduledData?.Deposit != SaleOrder.CakeScheduledData?.Amount)
+                if (SaleOrder?.CakeScheduledData?.Deposit != SaleOrder?.CakeScheduledData?.Amount)
                 {
                     SysUIAssistor.ShowPromptWithOffset("储值卡支付请全额预订");
                     return;
                 }
             }
 
-            if (SysEnvironment.IsBaked && SaleOrder.BakingBookOrder != null)
+            if (SysEnvironment.IsBaked && SaleOrder?.BakingBookOrder != null && _frm.PayModeCode == "SAV")
             {
                 SysUIAssistor.ShowPromptWithOffset("不支持储值卡支付尾款");
                 return;
@@ -1473,6 +1488,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
             if ((_isDefaultDialog ? SysUIAssistor.ShowDialog(_frm) : SysUIAssistor.ShowMaskFlatDialog(_frm, false, this.ParentForm)) != DialogResult.OK)
             {
                 this.AfterCancelDialog?.Invoke(_frm, null);
+                _frm.Dispose();
                 return;
             }
             // The coupon form can replace the order. That order is taken back only when an
@@ -1486,6 +1502,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
                 }
                 this.AfterShowDialog.Invoke(_frm, null);
             }
+            _frm.Dispose();
         }
 
         /// <summary>
@@ -1508,12 +1525,14 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
             if (_frm.ShowDialog() != DialogResult.OK)
             {
                 this.AfterCancelDialog?.Invoke(_frm, null);
+                _frm.Dispose();
                 return;
             }
             if (this.AfterShowDialog != null)
             {
                 this.AfterShowDialog.Invoke(_frm, null);
             }
+            _frm.Dispose();
         }
 
         /// <summary>
@@ -1535,12 +1554,14 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
             if (_frm.ShowDialog() != DialogResult.OK)
             {
                 this.AfterCancelDialog?.Invoke(_frm, null);
+                _frm.Dispose();
                 return;
             }
             if (this.AfterShowDialog != null)
             {
                 this.AfterShowDialog.Invoke(_frm, null);
             }
+            _frm.Dispose();
         }
 
         /// <summary>
@@ -1578,6 +1599,10 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
             }
 
             BeforeShowDialog?.Invoke(_frm, null);
+            if (_frm.IsCancel)
+            {
+                return;
+            }
             UnionPayProxy unionpayProxy = new UnionPayProxy();
 
             BankParm param = new BankParm()
@@ -1872,7 +1897,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
             {
                 //计算出当页数里面的最小数和最大数
 
-                _min = (m_pageData.PageIndex - 1) * m_pageData.PageSize + 1;
+                _min = (m_pageData.PageIndex - 1) * m_pageData.PageSize + (m_pageData.PageIndex > 1 ? 2 : 1);
                 _max = _min + m_pageData.PageSize - 1;
                 // Page 1 has no "previous" tile, so it takes one extra mode. With PageSize 10 and
                 // 15 modes, page 1 shows modes 1 to 11 plus the "next" tile, filling all 12 slots.
