@@ -739,6 +739,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
                 {
                     this.AfterCancelDialog(_frm, null);
                 }
+                _frm.Dispose();
                 return;
             }
 
@@ -746,6 +747,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
             {
                 this.AfterShowDialog(_frm, null);
             }
+            _frm.Dispose();
         }
 
         /// <summary>
@@ -771,6 +773,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
                 {
                     this.AfterCancelDialog(_frm, null);
                 }
+                _frm.Dispose();
                 return;
             }
 
@@ -778,6 +781,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
             {
                 this.AfterShowDialog(_frm, null);
             }
+            _frm.Dispose();
         }
 
         /// <summary>
@@ -802,6 +806,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
                 {
                     this.AfterCancelDialog(_frm, null);
                 }
+                _frm.Dispose();
                 return;
             }
 
@@ -809,6 +814,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
             {
                 this.AfterShowDialog(_frm, null);
             }
+            _frm.Dispose();
         }
         #endregion
 
