@@ -77,9 +77,9 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment.Recharge.Child
             // Ignores any sender that is not a TextBoxEx with an owner.
             if (txt == null || txt.Owner == null) { return; }
             decimal d = 0M;
-            if (!decimal.TryParse(this.txtRecharge.Text, out d))
+            if (!decimal.TryParse(this.txtRecharge.Text, out d) && this.txtRecharge.Text.Contains("-"))
             {
-                this.txtRecharge.Text.Replace("-", "");
+                this.txtRecharge.Text = this.txtRecharge.Text.Replace("-", "");
             }
             // Text over six characters is cut to its last six only when the value is out of range
             // or zero. Zero also covers text that failed to parse. "123456.78" has nine characters
