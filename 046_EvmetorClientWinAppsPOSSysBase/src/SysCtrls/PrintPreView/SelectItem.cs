@@ -232,7 +232,10 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.PrintPreView
             m_source = datas;
             // This also removes the designer labels. A null or empty list leaves the control with
             // no labels.
+            List<Control> oldControls = this.Controls.Cast<Control>().ToList();
             this.Controls.Clear();
+            oldControls.ForEach(c => c.Dispose());
+            m_curSelectLable = null;
             if (m_source == null || m_source.Count == 0)
             {
                 return;
@@ -279,8 +282,20 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.PrintPreView
         /// <param name="_text">选项文本</param>
         public void SetCurrentItem(string _text, bool _isTriggerClick)
         {
-            // Selection goes through SelectText, which raises ItemClick on a match.
-            SelectText = _text;
+            // Selection goes through SelectText; ItemClick is raised on a match only when requested.
+            EventHandler handler = m_itemClick;
+            if (!_isTriggerClick)
+            {
+                m_itemClick = null;
+            }
+            try
+            {
+                SelectText = _text;
+            }
+            finally
+            {
+                m_itemClick = handler;
+            }
         }
 
         /// <summary>
@@ -492,16 +507,18 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.PrintPreView
         {
             if (m_isMultiple)
             {
-                // In multiple mode the colour follows the item's Checked flag as it stands. A
-                // label whose tag is not a ComItemData keeps its colour.
+                // In multiple mode a click toggles the item's Checked flag and the colour follows
+                // it. A label whose tag is not a ComItemData keeps its colour.
                 if (sender.Tag is ComItemData)
                 {
                     if ((sender.Tag as ComItemData).Checked == "1")
                     {
+                        (sender.Tag as ComItemData).Checked = "0";
                         sender.BackColor = m_itemBackColor;
                     }
                     else
                     {
+                        (sender.Tag as ComItemData).Checked = "1";
                         sender.BackColor = m_itemSelectBackColor;
                     }
                 }
