@@ -545,7 +545,8 @@ namespace EVMETOR.ConfigAction.BLL
                 {
                     // These editions only search number and name. They read alias b, which is the
                     // item table in the retail SELECT, and apply no category filter.
-                    if (AppSetting.ProductName.ToLower().Contains("eshop小牛6") ||AppSetting.ProductName.ToLower().Contains("考拉6") || AppSetting.ProductName.ToLower().Contains("烘焙e家") || AppSetting.ProductName.ToLower().Contains("eshop") || AppSetting.ProductName.ToLower().Contains("小象称重5"))
+                    if (AppSetting.ProductName.ToLower().Contains("eshop小牛6") ||AppSetting.ProductName.ToLower().Contains("考拉6") || AppSetting.ProductName.ToLower().Contains("烘焙e家") || AppSetting.ProductName.ToLower().Contains("eshop") || AppSetting.ProductName.ToLower().Contains("小象称重5") || AppSetting.ProductName.ToLower().Contains("秤心管家")
+                    || AppSetting.ProductName.ToLower().Contains("商云") || AppSetting.ProductName.ToLower().Contains("烘焙") || AppSetting.ProductName.ToLower().Contains("商慧") || AppSetting.ProductName.ToLower().Contains("商锐")  || AppSetting.ProductName.ToLower().Contains("e店通") || AppSetting.ProductName.ToLower().Contains("专卖10"))
                     {
                       
                         if (filter != "")
