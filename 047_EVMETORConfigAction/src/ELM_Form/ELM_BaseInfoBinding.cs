@@ -215,7 +215,7 @@ namespace EVMETOR.ConfigAction.ELM_Form
                 string elmAuthorizeUrl = CommonFunction.GetIniFileValue("ELM_2.0", "ElemAuthorizeUrl", "");
                 string Client_Key = CommonFunction.GetIniFileValue("ELM_2.0", "Client_Key", "");//应用的ID
                 string RedirecAuthorizeUrl = CommonFunction.GetIniFileValue("ELM_2.0", "RedirecAuthorizeUrl", "");
-                RedirecAuthorizeUrl = HttpUtility.UrlEncode(HttpUtility.HtmlEncode(RedirecAuthorizeUrl), Encoding.UTF8);
+                RedirecAuthorizeUrl = HttpUtility.UrlEncode(RedirecAuthorizeUrl, Encoding.UTF8);
                 // This builds an authorization-code request. response_type is always "code", scope
                 // is always "all" and state is always "1". Process.Start hands the URL to the
                 // shell, which opens it in the default browser.
@@ -579,7 +579,7 @@ namespace EVMETOR.ConfigAction.ELM_Form
             }
 
             XmlNode node = doc.SelectSingleNode("/Configuration/ServiceAddress");
-            XmlAttribute ipAttr = node.Attributes["ip"];
+            XmlAttribute ipAttr = node == null ? null : node.Attributes["ip"];
 
             string iniFilePath = System.Windows.Forms.Application.StartupPath + "\\ThridPara.ini";
             string perDevId = CommonFunction.GetIniFileValue("MT", "DeveloperId", "");
@@ -589,7 +589,7 @@ namespace EVMETOR.ConfigAction.ELM_Form
             // The settings count as present only when the server, the database, the ServiceAddress
             // ip attribute and the MT DeveloperId are all non-empty. User and password may be
             // empty.
-            if (string.IsNullOrEmpty(DbServer) || string.IsNullOrEmpty(DbName) || string.IsNullOrEmpty(ipAttr.Value.ToString()) || string.IsNullOrEmpty(perDevId))
+            if (string.IsNullOrEmpty(DbServer) || string.IsNullOrEmpty(DbName) || ipAttr == null || string.IsNullOrEmpty(ipAttr.Value) || string.IsNullOrEmpty(perDevId))
             {
                 lbSetting.Text = "本地尚未进行配置";
             }
@@ -759,6 +759,7 @@ namespace EVMETOR.ConfigAction.ELM_Form
                 if (s.Status == ServiceControllerStatus.Running)
                 {
                     s.Stop();
+                    s.WaitForStatus(ServiceControllerStatus.Stopped);
                     lbService.Text = "服务已停止";
                 }
                 using (Process p = new Process())
