@@ -153,7 +153,7 @@ namespace EVMETOR.ConfigAction.MT_Form
 
             XmlNode tempNode2 = doc.SelectSingleNode("/Configuration/ServiceAddress");
             // The ip attribute's value is tested for emptiness in the configuration check below.
-            XmlAttribute tempAttr = tempNode2.Attributes["ip"];
+            XmlAttribute tempAttr = tempNode2 == null ? null : tempNode2.Attributes["ip"];
 
             // Only the token and the online restaurant id come from this file. The developer id
             // and sign key are read through CommonFunction without this path.
@@ -168,7 +168,7 @@ namespace EVMETOR.ConfigAction.MT_Form
             string ePoiId = EVMETOR.Core.Utils.IniFileHelper.GetLocalSysParam("MT", "ePoiId", string.Empty, devidPara);
 
             //检查连接是否可用，并加载相关计数
-            if (string.IsNullOrEmpty(dbServer) || string.IsNullOrEmpty(dbName) || string.IsNullOrEmpty(tempAttr.Value.ToString()) || string.IsNullOrEmpty(developerId))
+            if (string.IsNullOrEmpty(dbServer) || string.IsNullOrEmpty(dbName) || tempAttr == null || string.IsNullOrEmpty(tempAttr.Value) || string.IsNullOrEmpty(developerId))
             {
                 // Reached when DbServer, DbName, the ip attribute of ServiceAddress or the MT
                 // DeveloperId is empty. DbUser, DbPwd and DbType are not checked.
@@ -603,6 +603,7 @@ namespace EVMETOR.ConfigAction.MT_Form
             if (webService.Status == ServiceControllerStatus.Running)
             {
                 webService.Stop();
+                webService.WaitForStatus(ServiceControllerStatus.Stopped);
                 lbService.Text = "服务已停止";
             }
 
