@@ -168,8 +168,9 @@ namespace EVMETOR.ConfigAction.MT_Form
 
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
 
 
             }
@@ -439,6 +440,11 @@ namespace EVMETOR.ConfigAction.MT_Form
                 // Batch k takes rows from (k-1)*15: k = 3 with 31 rows yields only the 31st row.
                 List<MT_DishSpecModel> tempModellist = modellist.Skip((k - 1) * num).Take(num).ToList();
                 _strResult = _mtService.DishMapping(tempModellist, _CurrentRestrantId, _BranchNo);
+                CommonResponseModel batchModel = Newtonsoft.Json.JsonConvert.DeserializeObject<CommonResponseModel>(_strResult);
+                if (batchModel == null || batchModel.data == null || batchModel.data.ToLower() != "ok")
+                {
+                    break;
+                }
 
             }
 
