@@ -66,16 +66,6 @@ namespace EVMETOR.DataImport.Utils
                 
                     _refreshUI(string.Format("开始导入：{0}", typeName));
                     watch.Restart();
-                    if (delete) // 需要先清空表中数据
-                    {
-                        // 清除历史数据
-                        var result = this.Delete(columnMapping.Key, typeName);
-                        if (!result)
-                        {
-                            continue;
-                        }
-                    }
-
                     // 读取文件数据
                     _refreshUI(string.Format("读取文件：{0}", typeName));
                     var data = excelReader.ReadData(fileName, columnMapping.Value);
@@ -89,6 +79,16 @@ namespace EVMETOR.DataImport.Utils
                         continue;
                     }
                     _refreshUI(string.Format("{0}：读取完成", typeName));
+
+                    if (delete) // 需要先清空表中数据
+                    {
+                        // 清除历史数据
+                        var result = this.Delete(columnMapping.Key, typeName);
+                        if (!result)
+                        {
+                            continue;
+                        }
+                    }
 
                     this.RemoveEmptyRow(data);
 
@@ -312,6 +312,9 @@ namespace EVMETOR.DataImport.Utils
                         dict.Add("DELETE FROM [t_rm_vip_info]", null);
                         dict.Add("DELETE FROM t_rm_vip_acclist", null);
                         break;
+                    case "寄存数据":
+                        dict.Add("DELETE FROM [t_rm_tend_luggage_info]", null);
+                        break;
                 }
                 _dbHelper.ExecuteNonQuery(dict, 60);
                 _refreshUI(String.Format("{0}：清除完成", typeName));
@@ -503,7 +506,8 @@ namespace EVMETOR.DataImport.Utils
                     {
 
                         var branchNo = r["branch_no"].ToString().Trim();
-                        var flow_no = branchNo.Substring(0, 4) + branchNo.Substring(0, 4) + date; // 本地流水号
+                        var branchPrefix = branchNo.Length > 4 ? branchNo.Substring(0, 4) : branchNo;
+                        var flow_no = branchPrefix + branchPrefix + date; // 本地流水号
                         r["flow_no"] = flow_no;
                     }
                     break;
@@ -1264,7 +1268,7 @@ namespace EVMETOR.DataImport.Utils
             // 在SQL Server临时表上创建主键所在字段的索引
             this.CreateIndexOnSrcTable(destTable, srcTable);
 
-            DateTime operDate = Convert.ToDateTime(data.Rows[0]["oper_date"]);
+            DateTime operDate = Convert.ToDateTime(data.Columns["oper_date"].DefaultValue);
 
             CheckTempTable(destTable, operDate.ToString("yyyy-MM-dd HH:mm:ss"));
 
@@ -1278,6 +1282,12 @@ namespace EVMETOR.DataImport.Utils
                 new SqlParameter("@msg", string.Empty) { SqlDbType = SqlDbType.NVarChar, Size = DataImporter.MAX_TEXT_LENGTH, Direction = ParameterDirection.InputOutput }}; // 如果上传成功，则@msg为空，否则表示错误的原因
 
             var ret = _dbHelper.ExecuteQueryAsSingle("pr_import_transferdata", CommandType.StoredProcedure, parameters);
+            var transferMsg = parameters[3].Value == null ? string.Empty : parameters[3].Value.ToString();
+            if (!string.IsNullOrEmpty(transferMsg))
+            {
+                _refreshUI(string.Format("{0} 导入失败：{1} 将继续导入其它数据。", typeName, transferMsg));
+                return new System.Tuple<bool, int, int>(false, 0, 0);
+            }
             var dt = _dbHelper.ExecuteQueryAsDataTable(string.Format(@"SELECT ISNULL(COUNT(0), 0) FROM dbo.{0} WHERE REPLACE(CONVERT(VARCHAR(20), oper_date, 120), '/', '-') = '{1}' UNION ALL SELECT ISNULL(COUNT(0),0) FROM dbo.{0} WHERE ISNULL({2}, '') = '' AND REPLACE(CONVERT(VARCHAR(20), oper_date, 120), '/', '-') = '{1}'",
 destTable, operDate.ToString("yyyy-MM-dd HH:mm:ss"), ERROR_MSG_COLUMN_NAME),
                 CommandType.Text);
