@@ -299,7 +299,7 @@ namespace EVMETOR.DataImport.Views
 	
 	            CREATE TABLE #temp_pk(TableId INT NOT NULL, ColumnName VARCHAR(200), SqlType VARCHAR(100))
 
-	            DECLARE @PK VARCHAR(50), @Fields VARCHAR(300)	/* 目标表的主键字段 */, @OnFilter VARCHAR(1000)		/* 交叉查询与目标表主键重复数据的筛选条件 */
+	            DECLARE @PK VARCHAR(50), @Fields VARCHAR(MAX)	/* 目标表的主键字段 */, @OnFilter VARCHAR(1000)		/* 交叉查询与目标表主键重复数据的筛选条件 */
 	            SET @Fields = ''
 	            SET @OnFilter = ''
 
@@ -311,7 +311,7 @@ namespace EVMETOR.DataImport.Views
 	            WHILE @@FETCH_STATUS = 0
 	            BEGIN
 		            SET @Fields = @Fields + ',' + @PK
-		            SET @OnFilter = @OnFilter + 'AND a.' +@PK + ' = b.' + @PK
+		            SET @OnFilter = @OnFilter + 'AND a.' +@PK + ' = b.' + @PK + ' '
 		            FETCH NEXT FROM cursor_select_primarykey INTO @PK
 	            END
 	            CLOSE cursor_select_primarykey
