@@ -178,10 +178,12 @@ namespace EVMETOR.DataImport.Views
 
                         txtProgress.Clear();
                         // Import runs off the UI thread; controls are disabled first and
-                        // re-enabled at the end. If Import throws, RefreshUI(true) is skipped and
-                        // the form stays disabled.
+                        // re-enabled at the end. If Import throws, the error is logged and shown
+                        // and the form is re-enabled.
                         var task = new Task(() =>
                         {
+                            try
+                            {
                             RefreshUI(false);
                             // tableName is never assigned in this method, so this message always
                             // shows an empty name.
@@ -191,7 +193,16 @@ namespace EVMETOR.DataImport.Views
                             var result = _importer.Import(delete, dic);
                             sw.Stop();
                             RefreshUI(string.Format("所有数据导入完成，总耗时：{0}毫秒", sw.ElapsedMilliseconds.ToString()));
-                            RefreshUI(true);
+                            }
+                            catch (Exception ex)
+                            {
+                                Logger.Error(ex, "");
+                                RefreshUI(string.Format("导入失败：{0}", ex.Message));
+                            }
+                            finally
+                            {
+                                RefreshUI(true);
+                            }
 
                         });
 
@@ -211,13 +222,24 @@ namespace EVMETOR.DataImport.Views
                     txtProgress.Clear();
                     var task = new Task(() =>
                     {
+                        try
+                        {
                         RefreshUI(false);
                         RefreshUI(string.Format("开始导入：{0}", tableName));
                         sw.Start();
                         var result = _importer.Import(delete, dic);
                         sw.Stop();
                         RefreshUI(string.Format("所有数据导入完成，总耗时：{0}毫秒", sw.ElapsedMilliseconds.ToString()));
-                        RefreshUI(true);
+                        }
+                        catch (Exception ex)
+                        {
+                            Logger.Error(ex, "");
+                            RefreshUI(string.Format("导入失败：{0}", ex.Message));
+                        }
+                        finally
+                        {
+                            RefreshUI(true);
+                        }
 
                     });
 
