@@ -128,8 +128,12 @@ namespace EVMETOR.DataImport.Views
         private void lbBatch_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             DataRowView row = lbBatch.SelectedItem as DataRowView;
-            // SelectedItem can be null when the selection is cleared; then row is null and this
-            // line throws.
+            // SelectedItem can be null when the selection is cleared; then there is no batch to
+            // load and the grid is left as it is.
+            if (row == null)
+            {
+                return;
+            }
             DateTime oper_date = Convert.ToDateTime(row["oper_date"]);
 
              DataTable dt= _importer.GetAbnormalData(_dataType, oper_date );
