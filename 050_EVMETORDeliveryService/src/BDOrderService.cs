@@ -53,7 +53,7 @@ namespace EVMETOR.DeliveryService
             };
             CommonModel.cmd = CommonFunction.GetIniFileValue("BD", "QueryDetail", "order.get"); ;
             DateTime dt = DateTime.Now;
-            CommonModel.timestamp = Convert.ToInt64(dt.Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+            CommonModel.timestamp = Convert.ToInt64(dt.ToUniversalTime().Subtract(new DateTime(1970, 1, 1)).TotalSeconds);
             CommonModel.ticket = GetTicket(dt);
             CommonModel.source = source;
             CommonModel.secret = secret;
@@ -273,7 +273,7 @@ namespace EVMETOR.DeliveryService
             };
             CommonModel.cmd = CommonFunction.GetIniFileValue("BD", "Confirm", "order.confirm");
             DateTime dt = DateTime.Now;
-            CommonModel.timestamp = Convert.ToInt64(dt.Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+            CommonModel.timestamp = Convert.ToInt64(dt.ToUniversalTime().Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
             CommonModel.ticket = GetTicket(dt);
             CommonModel.source = source;
             CommonModel.secret = secret;
@@ -314,7 +314,7 @@ namespace EVMETOR.DeliveryService
             };
             CommonModel.cmd = CommonFunction.GetIniFileValue("BD", "Cancel", "order.cancel"); ;
             DateTime dt = DateTime.Now;
-            CommonModel.timestamp = Convert.ToInt64(dt.Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+            CommonModel.timestamp = Convert.ToInt64(dt.ToUniversalTime().Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
             CommonModel.ticket = GetTicket(dt);
             CommonModel.source = source;
             CommonModel.secret = secret;
@@ -384,8 +384,8 @@ namespace EVMETOR.DeliveryService
             };
             BDShop.encrypt = "";
             BDShop.invoice_support = 2;
-            BDShop.latitude = "116.524067";
-            BDShop.longitude = "39.923371";
+            BDShop.latitude = "39.923371";
+            BDShop.longitude = "116.524067";
             BDShop.name = "siss百度外卖测试";
             BDShop.package_box_price = 1;
             BDShop.phone = "010-59929653";
@@ -397,7 +397,7 @@ namespace EVMETOR.DeliveryService
             BDShop.supplier_id = "0";
 
             DateTime dt = DateTime.Now;
-            BDResponse.timestamp = Convert.ToInt64(dt.Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+            BDResponse.timestamp = Convert.ToInt64(dt.ToUniversalTime().Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
             BDResponse.ticket = GetTicket(dt);
 
             var BaseURL = CommonFunction.GetIniFileValue("BD", "BaseURL", "http://api.waimai.baidu.com");
@@ -460,8 +460,8 @@ namespace EVMETOR.DeliveryService
             };
             BDShop.encrypt = "";
             BDShop.invoice_support = 2;
-            BDShop.latitude = "116.524067";
-            BDShop.longitude = "39.923371";
+            BDShop.latitude = "39.923371";
+            BDShop.longitude = "116.524067";
             BDShop.name = "siss百度外卖测试";
             BDShop.package_box_price = 1;
             BDShop.phone = "010-59929653";
@@ -472,7 +472,7 @@ namespace EVMETOR.DeliveryService
             BDShop.supplier_id = "0";
 
             DateTime dt = DateTime.Now;
-            BDResponse.timestamp = Convert.ToInt64(dt.Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+            BDResponse.timestamp = Convert.ToInt64(dt.ToUniversalTime().Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
             BDResponse.ticket = GetTicket(dt);
 
             var BaseURL = CommonFunction.GetIniFileValue("BD", "BaseURL", "http://api.waimai.baidu.com");
@@ -517,7 +517,7 @@ namespace EVMETOR.DeliveryService
             };
             puploadAptitude.cmd = CommonFunction.GetIniFileValue("BD", "ShopAptitude", "shop.aptitude.upload");
             DateTime dt = DateTime.Now;
-            puploadAptitude.timestamp = Convert.ToInt64(dt.Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+            puploadAptitude.timestamp = Convert.ToInt64(dt.ToUniversalTime().Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
             puploadAptitude.ticket = GetTicket(dt);
 
             var BaseURL = CommonFunction.GetIniFileValue("BD", "BaseURL", "http://api.waimai.baidu.com");
@@ -551,7 +551,7 @@ namespace EVMETOR.DeliveryService
             };
             pustoreAptitude.cmd = CommonFunction.GetIniFileValue("BD", "ShopAptitude", "shop.aptitude.upload");
             DateTime dt1 = DateTime.Now;
-            pustoreAptitude.timestamp = Convert.ToInt64(dt1.Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+            pustoreAptitude.timestamp = Convert.ToInt64(dt1.ToUniversalTime().Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
             pustoreAptitude.ticket = GetTicket(dt1);
             var BaseURL1 = CommonFunction.GetIniFileValue("BD", "BaseURL", "http://api.waimai.baidu.com");
             var dicList1 = new Dictionary<string, string>();
@@ -575,7 +575,7 @@ namespace EVMETOR.DeliveryService
             };
             AptitudeGet.cmd = CommonFunction.GetIniFileValue("BD", "ShopOffline", "shop.offline");
             DateTime dt = DateTime.Now;
-            AptitudeGet.timestamp = Convert.ToInt64(dt.Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+            AptitudeGet.timestamp = Convert.ToInt64(dt.ToUniversalTime().Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
             AptitudeGet.ticket = GetTicket(dt);
 
             var BaseURL = CommonFunction.GetIniFileValue("BD", "BaseURL", "http://api.waimai.baidu.com");
@@ -602,9 +602,9 @@ namespace EVMETOR.DeliveryService
             {
                 baidu_shop_id = baiduShopId
             };
-            ShopOnline.cmd = CommonFunction.GetIniFileValue("BD", "ShopOffline", "shop.offline");
+            ShopOnline.cmd = CommonFunction.GetIniFileValue("BD", "ShopOnline", "shop.online");
             DateTime dt = DateTime.Now;
-            ShopOnline.timestamp = Convert.ToInt64(dt.Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+            ShopOnline.timestamp = Convert.ToInt64(dt.ToUniversalTime().Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
             ShopOnline.ticket = GetTicket(dt);
 
             var BaseURL = CommonFunction.GetIniFileValue("BD", "BaseURL", "http://api.waimai.baidu.com");
@@ -629,7 +629,7 @@ namespace EVMETOR.DeliveryService
             BDResponse.body = "";
             BDResponse.cmd = CommonFunction.GetIniFileValue("BD", "SupplierList", "supplier.list");
             DateTime dt = DateTime.Now;
-            BDResponse.timestamp = Convert.ToInt64(dt.Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+            BDResponse.timestamp = Convert.ToInt64(dt.ToUniversalTime().Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
             BDResponse.ticket = GetTicket(dt);
             var BaseURL = CommonFunction.GetIniFileValue("BD", "BaseURL", "http://api.waimai.baidu.com");
             BDResponse.source = source;
@@ -660,7 +660,7 @@ namespace EVMETOR.DeliveryService
             };
             BDResponse.cmd = CommonFunction.GetIniFileValue("BD", "ShopList", "shop.list");
             DateTime dt = DateTime.Now;
-            BDResponse.timestamp = Convert.ToInt64(dt.Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+            BDResponse.timestamp = Convert.ToInt64(dt.ToUniversalTime().Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
             BDResponse.ticket = GetTicket(dt);
             var BaseURL = CommonFunction.GetIniFileValue("BD", "BaseURL", "http://api.waimai.baidu.com");
             BDResponse.source = source;
@@ -691,7 +691,7 @@ namespace EVMETOR.DeliveryService
             };
             AptitudeGet.cmd = CommonFunction.GetIniFileValue("BD", "ShopAptiudeGet", "shop.aptitude.get");
             DateTime dt = DateTime.Now;
-            AptitudeGet.timestamp = Convert.ToInt64(dt.Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+            AptitudeGet.timestamp = Convert.ToInt64(dt.ToUniversalTime().Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
             AptitudeGet.ticket = GetTicket(dt);
 
             var BaseURL = CommonFunction.GetIniFileValue("BD", "BaseURL", "http://api.waimai.baidu.com");
@@ -719,7 +719,7 @@ namespace EVMETOR.DeliveryService
             };
             ShopOpen.cmd = CommonFunction.GetIniFileValue("BD", "ShopOpen", "shop.open");
             DateTime dt = DateTime.Now;
-            ShopOpen.timestamp = Convert.ToInt64(dt.Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+            ShopOpen.timestamp = Convert.ToInt64(dt.ToUniversalTime().Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
             ShopOpen.ticket = GetTicket(dt);
             var BaseURL = CommonFunction.GetIniFileValue("BD", "BaseURL", "http://api.waimai.baidu.com");
             Dictionary<string, string> dicList = new Dictionary<string, string>();
@@ -748,7 +748,7 @@ namespace EVMETOR.DeliveryService
                 };
                 DishMenu.cmd = CommonFunction.GetIniFileValue("BD", "ShopMenu", "dish.menu.get");
                 DateTime dt = DateTime.Now;
-                DishMenu.timestamp = Convert.ToInt64(dt.Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+                DishMenu.timestamp = Convert.ToInt64(dt.ToUniversalTime().Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
                 DishMenu.ticket = GetTicket(dt);
                 var BaseURL = CommonFunction.GetIniFileValue("BD", "BaseURL", "http://api.waimai.baidu.com");
 
@@ -805,7 +805,7 @@ namespace EVMETOR.DeliveryService
                 };
                 Dish.cmd = CommonFunction.GetIniFileValue("BD", "ShopDish", "dish.get");
                 DateTime dt = DateTime.Now;
-                Dish.timestamp = Convert.ToInt64(dt.Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+                Dish.timestamp = Convert.ToInt64(dt.ToUniversalTime().Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
                 Dish.ticket = GetTicket(dt);
 
                 var BaseURL = CommonFunction.GetIniFileValue("BD", "BaseURL", "http://api.waimai.baidu.com");
@@ -846,7 +846,7 @@ namespace EVMETOR.DeliveryService
                 };
                 updishCreate.cmd = CommonFunction.GetIniFileValue("BD", "batchupdate", "dishes.id.batchupdate");
                 DateTime dt = DateTime.Now;
-                updishCreate.timestamp = Convert.ToInt64(dt.Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+                updishCreate.timestamp = Convert.ToInt64(dt.ToUniversalTime().Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
                 updishCreate.ticket = GetTicket(dt);
 
                 var BaseURL = CommonFunction.GetIniFileValue("BD", "BaseURL", "http://api.waimai.baidu.com");
@@ -857,8 +857,9 @@ namespace EVMETOR.DeliveryService
                 text = CommonFunction.FromUnicodeString(text).Replace("\\", "");
                 var model = JsonConvert.DeserializeObject<BD_CommonModel>(text.ToString());
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                LogHelper.Error(ex, "BD");
             }
         }
         #endregion
@@ -878,7 +879,7 @@ namespace EVMETOR.DeliveryService
             };
             DishOnline.cmd = CommonFunction.GetIniFileValue("BD", "ShopDishOnline", "dish.online");
             DateTime dt = DateTime.Now;
-            DishOnline.timestamp = Convert.ToInt64(dt.Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+            DishOnline.timestamp = Convert.ToInt64(dt.ToUniversalTime().Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
             DishOnline.ticket = GetTicket(dt);
             DishOnline.source = source;
             DishOnline.secret = secret;
@@ -909,7 +910,7 @@ namespace EVMETOR.DeliveryService
             };
             BDResponse.body = "{}";
             DateTime dt = DateTime.Now;
-            BDResponse.timestamp = Convert.ToInt64(dt.Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+            BDResponse.timestamp = Convert.ToInt64(dt.ToUniversalTime().Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
 
             byte[] timeStr = MD5.ComputeHash(Encoding.UTF8.GetBytes(dt.ToString("yyyyMMddHHmmss")));
             string timeStrMD5 = BitConverter.ToString(timeStr).Replace("-", "").ToUpper();
@@ -1083,7 +1084,7 @@ namespace EVMETOR.DeliveryService
             BDResponse.body = "{category_id:'179'}";//body参数
             DateTime dt = DateTime.Now;
 
-            BDResponse.timestamp = Convert.ToInt64(dt.Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+            BDResponse.timestamp = Convert.ToInt64(dt.ToUniversalTime().Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
             MD5 MD5 = new MD5CryptoServiceProvider();
             byte[] timeStr = MD5.ComputeHash(Encoding.UTF8.GetBytes(dt.ToString("yyyyMMddHHmmss")));
             string timeStrMD5 = BitConverter.ToString(timeStr).Replace("-", "").ToUpper();
@@ -1333,7 +1334,7 @@ namespace EVMETOR.DeliveryService
                     error = "success",
                     data = new { source_order_id = Guid.NewGuid().ToString() }
                 };
-                CommonModel.timestamp = Convert.ToInt64(dt.Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+                CommonModel.timestamp = Convert.ToInt64(dt.ToUniversalTime().Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
                 CommonModel.ticket = System.Guid.NewGuid().ToString().ToUpper();
                 CommonModel.source = source;
                 CommonModel.secret = secret;
