@@ -172,8 +172,8 @@ namespace EVMETOR.DeliveryService
                 for (int i = 0; i < reqData.Length; i++)
                 {
                     string[] data = reqData[i].Split("=".ToArray());
-                    if (data.Length == 0)
-                        return null;
+                    if (data.Length < 2)
+                        continue;
                     // When a name appears more than once, the first occurrence is kept and later
                     // ones are ignored.
                     if (!reqDataDictionary.ContainsKey(data[0].ToString()))
@@ -208,7 +208,7 @@ namespace EVMETOR.DeliveryService
                             {
                                 DateTimeZoneHandling = DateTimeZoneHandling.Local
                             });
-                            if (detailModel != null)
+                            if (extrasModel != null)
                             {
                                 model.order.Extrases = extrasModel;
                             }
@@ -268,8 +268,8 @@ namespace EVMETOR.DeliveryService
                     for (int i = 0; i < reqData.Length; i++)
                     {
                         string[] data = reqData[i].Split("=".ToArray());
-                        if (data.Length == 0)
-                            return null;
+                        if (data.Length < 2)
+                            continue;
                         if (!reqDataDictionary.ContainsKey(data[0].ToString()))
                             reqDataDictionary.Add(data[0].ToString(), data[1].ToString());
                     }
@@ -404,6 +404,8 @@ namespace EVMETOR.DeliveryService
             }
             catch (WebException ex)
             {
+                if (ex.Response == null)
+                    throw;
                 using (StreamReader sr = new StreamReader(ex.Response.GetResponseStream(), Encoding.UTF8))
                 {
                     return sr.ReadToEnd();
@@ -567,8 +569,8 @@ namespace EVMETOR.DeliveryService
                 for (int i = 0; i < reqData.Length; i++)
                 {
                     string[] data = reqData[i].Split("=".ToArray());
-                    if (data.Length == 0)
-                        return null;
+                    if (data.Length < 2)
+                        continue;
                     if (!reqDataDictionary.ContainsKey(data[0].ToString()))
                         reqDataDictionary.Add(data[0].ToString(), data[1].ToString());
                 }
@@ -722,15 +724,17 @@ namespace EVMETOR.DeliveryService
             byte[] bytes = System.Text.Encoding.UTF8.GetBytes(context);
             httpRequest.Method = "POST";
             //创建输入流
-            Stream stream = httpRequest.GetRequestStream();
-            stream.Write(bytes, 0, bytes.Length);
-            stream.Close();
+            using (Stream stream = httpRequest.GetRequestStream())
+            {
+                stream.Write(bytes, 0, bytes.Length);
+            }
             //发送请求并获取相应回应数据
-            Stream rs = ((HttpWebResponse)httpRequest.GetResponse()).GetResponseStream();
-            StreamReader sr = new StreamReader(rs);
-            String strRet = sr.ReadToEnd();
-            rs.Close();
-            sr.Close();
+            String strRet;
+            using (HttpWebResponse response = (HttpWebResponse)httpRequest.GetResponse())
+            using (StreamReader sr = new StreamReader(response.GetResponseStream()))
+            {
+                strRet = sr.ReadToEnd();
+            }
             //直到request.GetResponse()程序才开始向目标网页发送Post请求
             return strRet;
         }
@@ -845,16 +849,17 @@ namespace EVMETOR.DeliveryService
                     ran.GetBytes(buffer);
                     // Clearing the sign bit keeps num non-negative, so the remainders below stay
                     // in range. An even num gives a digit and an odd num gives an upper-case
-                    // letter. For example, 14 gives '4', and 37 gives 37 % 26 = 11, which is 'L'.
+                    // letter, both chosen from num / 2. For example, 14 gives 7 % 10 = 7, which is
+                    // '7', and 37 gives 18 % 26 = 18, which is 'S'.
                     // A codeCount of zero or less returns "".
                     int num = BitConverter.ToInt32(buffer, 0) & 0x7FFFFFFF;
                     if (num % 2 == 0)
                     {
-                        r = (char)(0x30 + ((ushort)(num % 10)));
+                        r = (char)(0x30 + ((ushort)((num / 2) % 10)));
                     }
                     else
                     {
-                        r = (char)(0x41 + ((ushort)(num % 0x1A)));
+                        r = (char)(0x41 + ((ushort)((num / 2) % 0x1A)));
                     }
                     strTemp += r;
                 }
@@ -875,7 +880,7 @@ namespace EVMETOR.DeliveryService
             {
                 int chrnum = (int)str[i];
 
-                if (chrnum >= 0x4e00 && chrnum <= 0x29fa5)//中文范围
+                if (chrnum >= 0x4e00 && chrnum <= 0x9fa5)//中文范围
                 {
                     result += "\\u" + Convert.ToString(int.Parse(chrnum.ToString()), 16);//unicode编码
                 }
