@@ -14,16 +14,18 @@ namespace EVMETOR.DeliveryService.DataQueue
         private static object _lock = new object();
 
         /// <summary>
-        /// The singleton is created lazily without a lock, so concurrent first access may build two
-        /// instances.
+        /// The null check and the assignment run under _lock, so only one instance is created.
         /// </summary>
         public static ElmDataBaseQueueTask Current
         {
             get
             {
-                if (Singleton<ElmDataBaseQueueTask>.Instance == null)
-                    Singleton<ElmDataBaseQueueTask>.Instance = new ElmDataBaseQueueTask();
-                return Singleton<ElmDataBaseQueueTask>.Instance;
+                lock (_lock)
+                {
+                    if (Singleton<ElmDataBaseQueueTask>.Instance == null)
+                        Singleton<ElmDataBaseQueueTask>.Instance = new ElmDataBaseQueueTask();
+                    return Singleton<ElmDataBaseQueueTask>.Instance;
+                }
             }
         }
         private IDatabaseHelper _dataHelper;
@@ -79,11 +81,15 @@ namespace EVMETOR.DeliveryService.DataQueue
                         LogHelper.Error(new Exception("美团订单处理异常：" + ex.Message + "-- 请求信息：" + item.Args), "MT");
                     }
                 }
-            } while (_currentInvokeQueue.Count > 0);
-            lock (_lock)
-            {
-                _threadlockState = false;
-            }
+                lock (_lock)
+                {
+                    if (_currentInvokeQueue.Count == 0)
+                    {
+                        _threadlockState = false;
+                        return;
+                    }
+                }
+            } while (true);
         }
     }
 }
