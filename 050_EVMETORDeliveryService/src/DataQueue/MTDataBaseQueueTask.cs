@@ -14,16 +14,18 @@ namespace EVMETOR.DeliveryService.DataQueue
         private static object _lock = new object();
 
         /// <summary>
-        /// The singleton is created lazily without a lock, so concurrent first access may build two
-        /// instances.
+        /// The null check and the assignment run under _lock, so only one instance is created.
         /// </summary>
         public static MTDataBaseQueueTask Current
         {
             get
             {
-                if (Singleton<MTDataBaseQueueTask>.Instance == null)
-                    Singleton<MTDataBaseQueueTask>.Instance = new MTDataBaseQueueTask();
-                return Singleton<MTDataBaseQueueTask>.Instance;
+                lock (_lock)
+                {
+                    if (Singleton<MTDataBaseQueueTask>.Instance == null)
+                        Singleton<MTDataBaseQueueTask>.Instance = new MTDataBaseQueueTask();
+                    return Singleton<MTDataBaseQueueTask>.Instance;
+                }
             }
         }
         private IDatabaseHelper _dataHelper;
@@ -79,10 +81,17 @@ namespace EVMETOR.DeliveryService.DataQueue
                         LogHelper.Error(new Exception("美团订单处理异常：" + ex.Message + "-- 请求信息：" + item.Args), "MT");
                     }
                 }
-            } while (_currentInvokeQueue.Count > 0);
+            } while (HasPendingOrRelease());
+        }
+
+        private bool HasPendingOrRelease()
+        {
             lock (_lock)
             {
+                if (_currentInvokeQueue.Count > 0)
+                    return true;
                 _threadlockState = false;
+                return false;
             }
         }
     }
