@@ -14,16 +14,18 @@ namespace EVMETOR.DeliveryService.DataQueue
         private static object _lock = new object();
 
         /// <summary>
-        /// The null check and the assignment run without a lock, so two first callers racing here
-        /// may each create an instance.
+        /// The null check and the assignment run under _lock, so only one instance is created.
         /// </summary>
         public static MTRefundDataBaseQueueTask Current
         {
             get
             {
-                if (Singleton<MTRefundDataBaseQueueTask>.Instance == null)
-                    Singleton<MTRefundDataBaseQueueTask>.Instance = new MTRefundDataBaseQueueTask();
-                return Singleton<MTRefundDataBaseQueueTask>.Instance;
+                lock (_lock)
+                {
+                    if (Singleton<MTRefundDataBaseQueueTask>.Instance == null)
+                        Singleton<MTRefundDataBaseQueueTask>.Instance = new MTRefundDataBaseQueueTask();
+                    return Singleton<MTRefundDataBaseQueueTask>.Instance;
+                }
             }
         }
         private IDatabaseHelper _dataHelper;
@@ -83,7 +85,16 @@ namespace EVMETOR.DeliveryService.DataQueue
             } while (_currentInvokeQueue.Count > 0);
             lock (_lock)
             {
-                _threadlockState = false;
+                if (_currentInvokeQueue.Count > 0)
+                {
+                    _workThread = new Thread(DequeueSyncToDb);
+                    _workThread.IsBackground = true;
+                    _workThread.Start();
+                }
+                else
+                {
+                    _threadlockState = false;
+                }
             }
         }
     }
