@@ -20,6 +20,7 @@ namespace EVMETOR.Client.Common.Jobs
     {
         IDatabaseHelper _dataHelper;
         private Timer _jobTimer;
+        private int _running;
 
         DeliveryService.DeliveryService _service = new DeliveryService.DeliveryService();
 
@@ -49,14 +50,18 @@ namespace EVMETOR.Client.Common.Jobs
         {
             LogHelper.Info(string.Format("DoWork:开始检查取消订单任务,当前时间:{0}{1}", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), Environment.NewLine), "Comon");
             int dueTime = 1000 * 60;
-            // The first run is one minute after Start and then every minute after that. Runs are
-            // not serialized, so a run that takes over a minute can overlap the next.
+            // The first run is one minute after Start and then every minute after that. A tick that
+            // fires while a run is still in progress is skipped.
             _jobTimer.Change(dueTime, dueTime);
         }
 
         //检查订单，
         void DoWork(object obj)
         {
+            if (Interlocked.CompareExchange(ref _running, 1, 0) != 0)
+            {
+                return;
+            }
             string sql;
             try
             {
@@ -117,7 +122,7 @@ namespace EVMETOR.Client.Common.Jobs
                             if (list.data == null || list.data.ToLower()!= "ok")
                             {
                                 //更新cyhq_u_tmp_orderdish_qu 的int_tscount 字段(不为空) +1
-                                sql = "update dbo.cyhq_u_tmp_orderdish_qu set int_tsCount = isnull(int_tsCount,0)+1  WHERE   left(ch_billno,2) = 'MT' AND ISNULL(ch_billno_old,'') <> '' and orderno = @orderno";
+                                sql = "update dbo.cyhq_u_tmp_orderdish_qu set int_tsCount = isnull(int_tsCount,0)+1  WHERE   left(ch_billno,2) = 'MT' and orderno = @orderno";
                             }
                             else
                             {
@@ -133,9 +138,9 @@ namespace EVMETOR.Client.Common.Jobs
                         {
                             //出现异常，更新cyhq_u_tmp_orderdish_qu 的int_tscount 字段(不为空) +1
                             LogHelper.Error(ex, "MT");
-                            // Same narrowed update as above. A row without ch_billno_old is
+                            // Same update as above, so a failing row is not
                             // retried every minute after an exception.
-                            sql = "update dbo.cyhq_u_tmp_orderdish_qu set int_tsCount = isnull(int_tsCount,0)+1  WHERE  left(ch_billno,2) = 'MT' AND ISNULL(ch_billno_old,'') <> '' and orderno = @orderno";
+                            sql = "update dbo.cyhq_u_tmp_orderdish_qu set int_tsCount = isnull(int_tsCount,0)+1  WHERE  left(ch_billno,2) = 'MT' and orderno = @orderno";
                             if (AppSetting.DbType != null && AppSetting.DbType!="1")
                             {
                                 sql = sql.Replace("cyhq_u_tmp_orderdish_qu", "selrofen_u_tmp_orderdish_qu");
@@ -175,6 +180,8 @@ namespace EVMETOR.Client.Common.Jobs
                         //查询饿了么门店编号
                         var elmResult = string.Empty;
                         var elmBranchId = string.Empty;
+                        try
+                        {
                         // Maps the local branch to the platform store id. The relation table is
                         // always selrofen_, whatever the DbType.
                         var execResult = _dataHelper.ExecuteQueryAsSingle("select elm_branchno From dbo.selrofen_bt_branch_elm_relation where branchno=@branchno", CommandType.Text, new SqlParameter("@branchno", ch_branchno));
@@ -215,8 +222,6 @@ namespace EVMETOR.Client.Common.Jobs
                             elmResult = _elmSercice.CancelOrder2(elmBranchId, orderno, "卖完啦");
                         }
 
-                        try
-                        {
                             if (!elmResult.ToLower().Equals("ok"))
                             {
                                 //更新cyhq_u_tmp_orderdish_qu 的int_tscount 字段(不为空) +1
@@ -275,10 +280,12 @@ namespace EVMETOR.Client.Common.Jobs
                         sql = sql.Replace("cyhq_u_tmp_orderdish_qu", "selrofen_u_tmp_orderdish_qu");
                     }
                     DataTable dt = _dataHelper.ExecuteQueryAsDataTable(sql, System.Data.CommandType.Text);
-                    // There is no null check on dt here and no try block per row. One failing
-                    // order aborts the rest of this pass until the next run.
+                    // There is no null check on dt here. A failing order has its counter
+                    // bumped and the rest of this pass continues.
                     foreach (DataRow drr in dt.Rows)
                     {
+                        try
+                        {
                         var result = _bdService.QueryOrderDetail(drr["orderno"].ToString());
 
                         // The response is URL-decoded, then unwrapped in three steps: envelope,
@@ -319,6 +326,17 @@ namespace EVMETOR.Client.Common.Jobs
                                 _dataHelper.ExecuteNonQuery(sql, System.Data.CommandType.Text, new SqlParameter("@orderno", drr["orderno"].ToString()));
                             }
                         }
+                        }
+                        catch (Exception ex)
+                        {
+                            LogHelper.Error(ex, "BD");
+                            sql = "update dbo.cyhq_u_tmp_orderdish_qu set int_tsCount = isnull(int_tsCount,0)+1  WHERE  left(ch_billno,2) = 'BD'  and orderno = @orderno";
+                            if (AppSetting.DbType != null && AppSetting.DbType != "1")
+                            {
+                                sql = sql.Replace("cyhq_u_tmp_orderdish_qu", "selrofen_u_tmp_orderdish_qu");
+                            }
+                            _dataHelper.ExecuteNonQuery(sql, System.Data.CommandType.Text, new SqlParameter("@orderno", drr["orderno"].ToString()));
+                        }
                     }
                 }
                 catch (Exception ex)
@@ -331,6 +349,7 @@ namespace EVMETOR.Client.Common.Jobs
             }
             #endregion
 
+            Interlocked.Exchange(ref _running, 0);
         }
 
         #endregion
