@@ -34,6 +34,8 @@ namespace EVMETOR.Client.Common.Jobs
 
         private BDOrderService _bdService = new BDOrderService();
 
+        private int _isRunning;//0 空闲, 1 执行中
+
         /// <summary>
         /// Both values come from the ELM_2.0 section of the ini file and default to empty when the
         /// entry is missing.
@@ -51,8 +53,8 @@ namespace EVMETOR.Client.Common.Jobs
             int intervalOfExp = 60000;//每隔60秒执行一次
 
             // A due time of Timeout.Infinite keeps the timer idle until Start sets it. Once
-            // started it fires every 60000 ms on a thread-pool thread, so a run that takes longer
-            // than a minute can overlap the next one.
+            // started it fires every 60000 ms on a thread-pool thread; a tick that arrives while
+            // a run is still going returns at once, so runs never overlap.
             _jobTimer = new Timer(DoWork, null, Timeout.Infinite, intervalOfExp);
         }
 
@@ -88,6 +90,13 @@ namespace EVMETOR.Client.Common.Jobs
         /// </summary>
         private void DoWork(object obj)
         {
+            if (Interlocked.CompareExchange(ref _isRunning, 1, 0) != 0)
+            {
+                return;
+            }
+
+            try
+            {
             #region 美团处理
             try
             {
@@ -231,6 +240,8 @@ namespace EVMETOR.Client.Common.Jobs
                         string elmResult = string.Empty;
                         string elmBranchId = string.Empty;
 
+                        try
+                        {
                         // The local branch number is mapped to the platform's branch id. If there
                         // is no mapping row, the id stays empty and no platform call is made.
                         object resultValue = this._dataHelper.ExecuteQueryAsSingle("select elm_branchno From dbo.selrofen_bt_branch_elm_relation where branchno=@branchno", CommandType.Text, new DbParameter[] { new SqlParameter("@branchno", shopNo) });
@@ -263,8 +274,6 @@ namespace EVMETOR.Client.Common.Jobs
                             elmResult = _elmSercice.ConfirmOrder2(elmBranchId, orderId);
                         }
 
-                        try
-                        {
                             // With no branch mapping, elmResult is still the empty string, so the
                             // order is counted as a failure.
                             if (!elmResult.ToLower().Equals("ok"))
@@ -323,23 +332,23 @@ namespace EVMETOR.Client.Common.Jobs
 
                var baiduOrders = this._dataHelper.ExecuteQueryAsDataTable(sqlBaidu);
 
-               // There is no null check on the table here, unlike the other blocks. An exception
-               // anywhere in this loop is caught by the outer handler and ends the rest of the BD
-               // orders for this run.
+               // There is no null check on the table here, unlike the other blocks. An order that
+               // throws has its int_tsCount increased and the loop moves on.
                foreach (DataRow row in baiduOrders.Rows)
                {
+                   try
+                   {
                    string callBackResult = this._bdService.ConfirmOrder(row["orderno"].ToString());
 
                    if (callBackResult.ToLower() == "ok")
                    {
-                       // Both BD updates only touch rows in ch_state 1 or 2. An order in any other
-                       // state keeps its int_tsCount unchanged and will be selected again on the
-                       // next run.
-                       sqlBaidu = "update dbo.cyhq_u_tmp_orderdish_qu set isConfirm = 'Y',int_tsCount= 0  WHERE (ch_state = '1' or ch_state = '2') AND left(ch_billno,2) = 'BD' AND ISNULL(ch_billno_old,'') <> '' and orderno = @orderno";
+                       // Both BD updates touch the same states as the select, so every selected
+                       // order is either confirmed or has its int_tsCount increased.
+                       sqlBaidu = "update dbo.cyhq_u_tmp_orderdish_qu set isConfirm = 'Y',int_tsCount= 0  WHERE ch_state not in('4','5') AND left(ch_billno,2) = 'BD' AND ISNULL(ch_billno_old,'') <> '' and orderno = @orderno";
                    }
                    else
                    {
-                       sqlBaidu = "update dbo.cyhq_u_tmp_orderdish_qu set int_tsCount = isnull(int_tsCount,0)+1  WHERE (ch_state = '1' or ch_state = '2') AND left(ch_billno,2) = 'BD' and orderno = @orderno";
+                       sqlBaidu = "update dbo.cyhq_u_tmp_orderdish_qu set int_tsCount = isnull(int_tsCount,0)+1  WHERE ch_state not in('4','5') AND left(ch_billno,2) = 'BD' and orderno = @orderno";
                    }
 
                    if (AppSetting.DbType != null && AppSetting.DbType != "1")
@@ -348,6 +357,19 @@ namespace EVMETOR.Client.Common.Jobs
                    }
 
                    this._dataHelper.ExecuteNonQuery(sqlBaidu, CommandType.Text, new DbParameter[] { new SqlParameter("@orderno", row["orderno"].ToString()) });
+                   }
+                   catch (Exception ex)
+                   {
+                       LogHelper.Error(ex, "BD");
+                       sqlBaidu = "update dbo.cyhq_u_tmp_orderdish_qu set int_tsCount = isnull(int_tsCount,0)+1  WHERE ch_state not in('4','5') AND left(ch_billno,2) = 'BD' and orderno = @orderno";
+
+                       if (AppSetting.DbType != null && AppSetting.DbType != "1")
+                       {
+                           sqlBaidu = sqlBaidu.Replace("cyhq_u_tmp_orderdish_qu", "selrofen_u_tmp_orderdish_qu");
+                       }
+
+                       this._dataHelper.ExecuteNonQuery(sqlBaidu, CommandType.Text, new DbParameter[] { new SqlParameter("@orderno", row["orderno"].ToString()) });
+                   }
                }
 
             }
@@ -357,6 +379,11 @@ namespace EVMETOR.Client.Common.Jobs
             }
 
             #endregion
+            }
+            finally
+            {
+                Interlocked.Exchange(ref _isRunning, 0);
+            }
         }
 
 
