@@ -25,9 +25,9 @@ namespace EVMETOR.DeliveryService
             byte[] byStr = System.Text.Encoding.UTF8.GetBytes(str); //默认是System.Text.Encoding.Default.GetBytes(str)
             for (int i = 0; i < byStr.Length; i++)
             {
-                // Convert.ToString(b, 16) gives lowercase hex without padding, so byte 0x0A
-                // becomes "%a", not "%0A"; every byte is escaped, including ASCII letters.
-                sb.Append(@"%" + Convert.ToString(byStr[i], 16));
+                // Convert.ToString(b, 16) gives lowercase hex, padded here to two digits, so byte
+                // 0x0A becomes "%0a"; every byte is escaped, including ASCII letters.
+                sb.Append(@"%" + Convert.ToString(byStr[i], 16).PadLeft(2, '0'));
             }
             return (sb.ToString());
         }
@@ -79,14 +79,13 @@ namespace EVMETOR.DeliveryService
                 {
                     n = n + 256;
                 }
-                // X2 already pads to two digits, so byte 0x05 is emitted as "005"; values below 16
-                // take three characters here.
+                // X does not pad, so the leading zero is added here; byte 0x05 is emitted as "05".
                 if (n < 16)//小于16的数据 则需要拼接0位串
                 {
                     sb.Append("0");
                 }
                 //提取n的十六位进制转换结果
-                sb.Append(n.ToString("X2"));
+                sb.Append(n.ToString("X"));
             }
             return sb.ToString();
         }
