@@ -40,9 +40,9 @@ namespace EVMETOR.DeliveryService
             string iniPath = System.Windows.Forms.Application.StartupPath + @"\" + "CommonApi.ini";
             string baseUrl = IniFileHelper.GetLocalSysParam("ELM", "BaseURL", string.Empty, iniPath);
             string orderConfirm = IniFileHelper.GetLocalSysParam("ELM", "OrderConfirm", string.Empty, iniPath).Replace("{0}", orderno);
-            // Elapsed time since 1970-01-01 by the local clock, with no UTC conversion. The offset
-            // from UTC carries into the signed timestamp.
-            TimeSpan ts = DateTime.Now.Subtract(DateTime.Parse("1970-01-01"));
+            // Elapsed time since 1970-01-01 by the UTC clock, so the signed timestamp does not
+            // depend on the local time zone.
+            TimeSpan ts = DateTime.UtcNow.Subtract(DateTime.Parse("1970-01-01"));
 
             var data = new Dictionary<string, string>();
             var dataBody = new Dictionary<string, string>();
@@ -171,9 +171,8 @@ namespace EVMETOR.DeliveryService
                 // between calls.
                 int timeSpan = CommonFunction.GetTimeSpan(0);
                 var model = new { version = "1.0.0", id = Guid.NewGuid(), metas = new { appKey = key, timestamp = timeSpan }, @params = new { orderId = orderNo, reason = reason, type ="others" }, action = "eleme.order.cancelOrderLite", token = para.AccessToken, signature = "signatureWateValue" };
-                // In the signed list the reason is named "remark", but in @params it is named
-                // "reason".
-                var signatureBuilder = new List<string> { String.Format("orderId=\"{0}\"", orderNo), String.Format("remark=\"{0}\"", reason), String.Format("type=\"{0}\"", "others") };
+                // In the signed list the reason is named "reason", as it is in @params.
+                var signatureBuilder = new List<string> { String.Format("orderId=\"{0}\"", orderNo), String.Format("reason=\"{0}\"", reason), String.Format("type=\"{0}\"", "others") };
                 var reqUrl = CommonFunction.RequestElemSignature(signatureBuilder, model.ToJson(), timeSpan, model.action, model.token);
                 var ss = CommonFunction.CreatePostHttpResponse(CommonFunction.GetIniFileValue("ELM_2.0", "GetShopDataUrl", ""), reqUrl);
                 var result = ss.ToObject<ElemOrdrResponse<object>>();
