@@ -44,9 +44,11 @@ namespace EVMETOR.DeliveryService.Expand
         {
             byte[] targetBytes = Encoding.UTF8.GetBytes(value);
 
-            MD5CryptoServiceProvider md5Service = new MD5CryptoServiceProvider();
-
-            byte[] resultBytes = md5Service.ComputeHash(targetBytes);
+            byte[] resultBytes;
+            using (MD5CryptoServiceProvider md5Service = new MD5CryptoServiceProvider())
+            {
+                resultBytes = md5Service.ComputeHash(targetBytes);
+            }
 
             string resultStr = BitConverter.ToString(resultBytes).Replace("-", "");
 
