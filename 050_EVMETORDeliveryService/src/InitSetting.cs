@@ -195,6 +195,11 @@ namespace EVMETOR.DeliveryService
 
             //服务器ip和端口port
             XElement x1 = xDoc.Root.Element("ServiceAddress");
+            if (x1 == null)
+            {
+                x1 = new XElement("ServiceAddress");
+                xDoc.Root.Add(x1);
+            }
             x1.SetAttributeValue("ip", this.txtIp.Text.Trim());
             x1.SetAttributeValue("port", this.txtIpPort.Text.Trim());
 
@@ -446,10 +451,9 @@ namespace EVMETOR.DeliveryService
             XmlNode xn1 = doc.SelectSingleNode("/Configuration/ServiceAddress");
             if (xn1 != null)
             {
-                // An empty ip or port attribute falls back to "localhost" and "8090". If the
-                // attribute is missing entirely, this line throws.
-                txtIp.Text = xn1.Attributes["ip"].Value.ToString() == "" ? "localhost" : xn1.Attributes["ip"].Value.ToString();
-                txtIpPort.Text = xn1.Attributes["port"].Value.ToString() == "" ? "8090" : xn1.Attributes["port"].Value.ToString();
+                // An empty or missing ip or port attribute falls back to "localhost" and "8090".
+                txtIp.Text = xn1.Attributes["ip"] == null || xn1.Attributes["ip"].Value.ToString() == "" ? "localhost" : xn1.Attributes["ip"].Value.ToString();
+                txtIpPort.Text = xn1.Attributes["port"] == null || xn1.Attributes["port"].Value.ToString() == "" ? "8090" : xn1.Attributes["port"].Value.ToString();
             }
 
             xn = doc.SelectSingleNode("/Configuration/Product");
@@ -490,6 +494,22 @@ namespace EVMETOR.DeliveryService
             if (xdMemberYear != null)
             {
                 this.txtMemberYear.Text = xdMemberYear.InnerText;
+            }
+
+            xn = doc.SelectSingleNode("/Configuration/BD_Source");
+            if (xn != null)
+            {
+                bdSource = xn.InnerText;
+            }
+            xn = doc.SelectSingleNode("/Configuration/BD_Secret");
+            if (xn != null)
+            {
+                bdSecret = xn.InnerText;
+            }
+            xn = doc.SelectSingleNode("/Configuration/BD_BindBranchUrl");
+            if (xn != null)
+            {
+                bdBindBranchUrl = xn.InnerText;
             }
         }
 
