@@ -89,6 +89,8 @@ namespace EVMETOR.DeliveryService.Jobs
                     // without reporting.
                     JsonConvert.DeserializeObject<List<ExceptionOrder>>(strExceptionJson).ForEach(model =>
                     {
+                        try
+                        {
                         Stream stream = null;
                         MemoryStream memoryStream = new MemoryStream(Encoding.UTF8.GetBytes(model.Message));
                         switch (model.BusinessType)
@@ -117,6 +119,11 @@ namespace EVMETOR.DeliveryService.Jobs
                             {
                                 operSucessOrderList.Add(model);
                             }
+                        }
+                        }
+                        catch (Exception itemEx)
+                        {
+                            LogHelper.Info("处理异常订单失败：" + itemEx.Message, "Comon");
                         }
                     });
                     // Sent even when the list is empty, so the server receives "[]" after every
