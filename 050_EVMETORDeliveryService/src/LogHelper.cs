@@ -46,8 +46,7 @@ namespace EVMETOR.DeliveryService
                     _commonlog.Info(message);
                     break;
 
-                // "Dish" exists only for Info; Error has no such case, so dish-binding errors are
-                // discarded.
+                // "Dish" routes to the dish-binding logger for both Info and Error.
                 case "Dish":
                     _dishlog.Info(message);
                     break;
@@ -76,6 +75,9 @@ namespace EVMETOR.DeliveryService
                     break;
                 case "Comon":
                     _commonlog.Error(message);
+                    break;
+                case "Dish":
+                    _dishlog.Error(message);
                     break;
                 default:
                     break;
