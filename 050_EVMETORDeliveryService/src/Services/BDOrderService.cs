@@ -63,7 +63,7 @@ namespace EVMETOR.DeliveryService.Services
             };
             BDModel.cmd = CommonFunction.GetIniFileValue("BD", "QueryDetail", "order.get");
             DateTime nowTime = DateTime.Now;
-            BDModel.timestamp = Convert.ToInt64(nowTime.Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+            BDModel.timestamp = Convert.ToInt64(nowTime.ToUniversalTime().Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
             BDModel.ticket = GetTicket(nowTime);
             BDModel.source = source;
             BDModel.secret = secret;
@@ -213,7 +213,7 @@ namespace EVMETOR.DeliveryService.Services
 
                 //结算单主表记录
                 var objBranchNo = _dataHelper.ExecuteQueryAsSingle("select branchno from selrofen_bt_branch_online_relation where online_branchno = @online_branchno", System.Data.CommandType.Text,
-                    new DbParameter[] { new SqlParameter("@online_branchno", bdOrderModel.order.order_id ?? "") });
+                    new DbParameter[] { new SqlParameter("@online_branchno", bdOrderModel.shop.baidu_shop_id ?? "") });
                 if (objBranchNo != null)
                 {
                     branchNo = objBranchNo.ToString();
@@ -380,8 +380,8 @@ namespace EVMETOR.DeliveryService.Services
               };
             Shopmodel.encrypt = "";
             Shopmodel.invoice_support = 2;
-            Shopmodel.latitude = "116.524067";
-            Shopmodel.longitude = "39.923371";
+            Shopmodel.latitude = "39.923371";
+            Shopmodel.longitude = "116.524067";
             Shopmodel.name = "siss百度外卖测试";
             Shopmodel.package_box_price = 1;
             Shopmodel.phone = "010-55550100";
@@ -392,7 +392,7 @@ namespace EVMETOR.DeliveryService.Services
             Shopmodel.shop_logo = "";
             Shopmodel.supplier_id = "0";
             DateTime nowTime = DateTime.Now;
-            BDModel.timestamp = Convert.ToInt64(nowTime.Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+            BDModel.timestamp = Convert.ToInt64(nowTime.ToUniversalTime().Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
             BDModel.ticket = GetTicket(nowTime);
             string baseUrl = CommonFunction.GetIniFileValue("BD", "BaseURL", "http://api.waimai.baidu.com");
 
@@ -479,8 +479,8 @@ namespace EVMETOR.DeliveryService.Services
               };
             Shopmodel.encrypt = "";
             Shopmodel.invoice_support = 2;
-            Shopmodel.latitude = "116.524067";
-            Shopmodel.longitude = "39.923371";
+            Shopmodel.latitude = "39.923371";
+            Shopmodel.longitude = "116.524067";
             Shopmodel.name = "siss百度外卖测试";
             Shopmodel.package_box_price = 1;
             Shopmodel.phone = "010-55550100";
@@ -490,7 +490,7 @@ namespace EVMETOR.DeliveryService.Services
             Shopmodel.shop_id = "6666";
             Shopmodel.supplier_id = "0";
             DateTime nowTime = DateTime.Now;
-            BDModel.timestamp = Convert.ToInt64(nowTime.Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+            BDModel.timestamp = Convert.ToInt64(nowTime.ToUniversalTime().Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
             BDModel.ticket = GetTicket(nowTime);
             string baseUrl = CommonFunction.GetIniFileValue("BD", "BaseURL", "http://api.waimai.baidu.com");
             BDModel.body = Shopmodel;
@@ -540,7 +540,7 @@ namespace EVMETOR.DeliveryService.Services
             BDModel.cmd = CommonFunction.GetIniFileValue("BD", "ShopAptitude", "shop.aptitude.upload");
 
             DateTime nowTime = DateTime.Now;
-            BDModel.timestamp = Convert.ToInt64(nowTime.Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+            BDModel.timestamp = Convert.ToInt64(nowTime.ToUniversalTime().Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
             BDModel.ticket = GetTicket(nowTime);
             string baseUrl = CommonFunction.GetIniFileValue("BD", "BaseURL", "http://api.waimai.baidu.com");
             Dictionary<string, string> dic = new Dictionary<string, string>();
@@ -579,7 +579,7 @@ namespace EVMETOR.DeliveryService.Services
             BDModel2.cmd = CommonFunction.GetIniFileValue("BD", "ShopAptitude", "shop.aptitude.upload");
 
             DateTime nowTime2 = DateTime.Now;
-            BDModel2.timestamp = Convert.ToInt64(nowTime2.Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+            BDModel2.timestamp = Convert.ToInt64(nowTime2.ToUniversalTime().Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
             BDModel2.ticket = GetTicket(nowTime2);
             baseUrl = CommonFunction.GetIniFileValue("BD", "BaseURL", "http://api.waimai.baidu.com");
             Dictionary<string, string> dic2 = new Dictionary<string, string>();
@@ -609,7 +609,7 @@ namespace EVMETOR.DeliveryService.Services
             BDModel.cmd = CommonFunction.GetIniFileValue("BD", "ShopOffline", "shop.offline");
 
             DateTime nowTime = DateTime.Now;
-            BDModel.timestamp = Convert.ToInt64(nowTime.Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+            BDModel.timestamp = Convert.ToInt64(nowTime.ToUniversalTime().Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
             BDModel.ticket = GetTicket(nowTime);
             string baseUrl = CommonFunction.GetIniFileValue("BD", "BaseURL", "http://api.waimai.baidu.com");
             Dictionary<string, string> dic = new Dictionary<string, string>();
@@ -634,10 +634,10 @@ namespace EVMETOR.DeliveryService.Services
 
             };
 
-            BDModel.cmd = CommonFunction.GetIniFileValue("BD", "ShopOffline", "shop.offline");
+            BDModel.cmd = CommonFunction.GetIniFileValue("BD", "ShopOnline", "shop.online");
 
             DateTime nowTime = DateTime.Now;
-            BDModel.timestamp = Convert.ToInt64(nowTime.Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+            BDModel.timestamp = Convert.ToInt64(nowTime.ToUniversalTime().Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
             BDModel.ticket = GetTicket(nowTime);
             string baseUrl = CommonFunction.GetIniFileValue("BD", "BaseURL", "http://api.waimai.baidu.com");
             Dictionary<string, string> dic = new Dictionary<string, string>();
@@ -659,7 +659,7 @@ namespace EVMETOR.DeliveryService.Services
             BDModel.body = "";
             BDModel.cmd = CommonFunction.GetIniFileValue("BD", "SupplierList", "supplier.list");
             DateTime nowTime = DateTime.Now;
-            BDModel.timestamp = Convert.ToInt64(nowTime.Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+            BDModel.timestamp = Convert.ToInt64(nowTime.ToUniversalTime().Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
             BDModel.ticket = GetTicket(nowTime);
             BDModel.source = source;
             BDModel.secret = secret;
@@ -685,7 +685,7 @@ namespace EVMETOR.DeliveryService.Services
             };
             BDModel.cmd = CommonFunction.GetIniFileValue("BD", "ShopList", "shop.list");
             DateTime nowTime = DateTime.Now;
-            BDModel.timestamp = Convert.ToInt64(nowTime.Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+            BDModel.timestamp = Convert.ToInt64(nowTime.ToUniversalTime().Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
             BDModel.ticket = GetTicket(nowTime);
             BDModel.source = source;
             BDModel.secret = secret;
@@ -715,7 +715,7 @@ namespace EVMETOR.DeliveryService.Services
             };
             BDModel.cmd = CommonFunction.GetIniFileValue("BD", "ShopAptiudeGet", "shop.aptitude.get");
             DateTime nowTime = DateTime.Now;
-            BDModel.timestamp = Convert.ToInt64(nowTime.Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+            BDModel.timestamp = Convert.ToInt64(nowTime.ToUniversalTime().Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
             BDModel.ticket = GetTicket(nowTime);
             string baseUrl = CommonFunction.GetIniFileValue("BD", "BaseURL", "http://api.waimai.baidu.com");
             Dictionary<string, string> dic = new Dictionary<string, string>();
@@ -743,7 +743,7 @@ namespace EVMETOR.DeliveryService.Services
             };
             BDModel.cmd = CommonFunction.GetIniFileValue("BD", "ShopOpen", "shop.open");
             DateTime nowTime = DateTime.Now;
-            BDModel.timestamp = Convert.ToInt64(nowTime.Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+            BDModel.timestamp = Convert.ToInt64(nowTime.ToUniversalTime().Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
             BDModel.ticket = GetTicket(nowTime);
             string baseUrl = CommonFunction.GetIniFileValue("BD", "BaseURL", "http://api.waimai.baidu.com");
             Dictionary<string, string> dic = new Dictionary<string, string>();
@@ -769,7 +769,7 @@ namespace EVMETOR.DeliveryService.Services
 
                 BDModel.cmd = CommonFunction.GetIniFileValue("BD", "ShopMenu", "dish.menu.get");
                 DateTime nowTime = DateTime.Now;
-                BDModel.timestamp = Convert.ToInt64(nowTime.Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+                BDModel.timestamp = Convert.ToInt64(nowTime.ToUniversalTime().Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
                 BDModel.ticket = GetTicket(nowTime);
                 string baseUrl = CommonFunction.GetIniFileValue("BD", "BaseURL", "http://api.waimai.baidu.com");
                 Dictionary<string, string> dic = new Dictionary<string, string>();
@@ -824,7 +824,7 @@ namespace EVMETOR.DeliveryService.Services
                 };
                 BDModel.cmd = CommonFunction.GetIniFileValue("BD", "ShopDish", "dish.get");
                 DateTime nowTime = DateTime.Now;
-                BDModel.timestamp = Convert.ToInt64(nowTime.Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+                BDModel.timestamp = Convert.ToInt64(nowTime.ToUniversalTime().Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
                 BDModel.ticket = GetTicket(nowTime);
                 string baseUrl = CommonFunction.GetIniFileValue("BD", "BaseURL", "http://api.waimai.baidu.com");
                 Dictionary<string, string> dic = new Dictionary<string, string>();
@@ -863,7 +863,7 @@ namespace EVMETOR.DeliveryService.Services
                 };
                 BDModel.cmd = CommonFunction.GetIniFileValue("BD", "batchupdate", "dishes.id.batchupdate");
                 DateTime nowTime = DateTime.Now;
-                BDModel.timestamp = Convert.ToInt64(nowTime.Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+                BDModel.timestamp = Convert.ToInt64(nowTime.ToUniversalTime().Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
                 BDModel.ticket = GetTicket(nowTime);
                 string baseUrl = CommonFunction.GetIniFileValue("BD", "BaseURL", "http://api.waimai.baidu.com");
                 Dictionary<string, string> dic = new Dictionary<string, string>();
@@ -876,8 +876,9 @@ namespace EVMETOR.DeliveryService.Services
 
                 BD_CommonModel data1 = JsonConvert.DeserializeObject<BD_CommonModel>(aaa);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                LogHelper.Error(ex, "BD");//记录错误日志
             }
         }
 
@@ -891,7 +892,7 @@ namespace EVMETOR.DeliveryService.Services
             };
             BDModel.cmd = CommonFunction.GetIniFileValue("BD", "ShopDishOnline", "dish.online");
             DateTime nowTime = DateTime.Now;
-            BDModel.timestamp = Convert.ToInt64(nowTime.Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+            BDModel.timestamp = Convert.ToInt64(nowTime.ToUniversalTime().Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
             BDModel.ticket = GetTicket(nowTime);
             BDModel.source = source;
             BDModel.secret = secret;
@@ -905,6 +906,11 @@ namespace EVMETOR.DeliveryService.Services
         public void BaiDuDishUpload(string baiduShopId)
         {
             var body = QueryDishMenu(baiduShopId);
+            if (body.data == null)
+            {
+                LogHelper.Info(body.error, "BD");
+                return;
+            }
 
             foreach (BD_DishMenu menu in body.data)
             {
@@ -932,7 +938,7 @@ namespace EVMETOR.DeliveryService.Services
                     BDModel.body = uploadDish;
                     BDModel.cmd = CommonFunction.GetIniFileValue("BD", "ShopDishCreate", "dish.create");
                     DateTime nowTime = DateTime.Now;
-                    BDModel.timestamp = Convert.ToInt64(nowTime.Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+                    BDModel.timestamp = Convert.ToInt64(nowTime.ToUniversalTime().Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
                     BDModel.ticket = GetTicket(nowTime);
                     BDModel.source = source;
                     BDModel.secret = secret;
@@ -951,8 +957,9 @@ namespace EVMETOR.DeliveryService.Services
             MD5CryptoServiceProvider get_md5 = new MD5CryptoServiceProvider();
             BD_CommonModel BDModel = new BD_CommonModel() { cmd = "common.expresslist" };
             BDModel.body = "{}";
+            BDModel.source = this.source;
             DateTime nowTime = DateTime.Now;
-            BDModel.timestamp = Convert.ToInt64(nowTime.Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+            BDModel.timestamp = Convert.ToInt64(nowTime.ToUniversalTime().Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
             string ticketHas = BitConverter.ToString(get_md5.ComputeHash(Encoding.UTF8.GetBytes(nowTime.ToString("yyyyMMddHHmmss")))).Replace("-", "").ToUpper();
             BDModel.ticket = ticketHas.Substring(0, 8) + "-" + ticketHas.Substring(8, 4) + "-" + ticketHas.Substring(12, 4) + "-" + ticketHas.Substring(16, 4) + "-" + ticketHas.Substring(20, ticketHas.Length - 20);
             string signParam = "";
@@ -1003,7 +1010,6 @@ namespace EVMETOR.DeliveryService.Services
             jsonStr2 = CommonFunction.chinaToUnicode(jsonStr2);
             var bytes = UTF8Encoding.UTF8.GetBytes(jsonStr2);
             jsonStr2 = UTF8Encoding.UTF8.GetString(bytes);
-            CommonFunction.HttpPost(baseUrl, jsonStr2);
             return CommonFunction.BD_Post(baseUrl, dic);
         }
         public string QueryShopType()
@@ -1078,7 +1084,7 @@ namespace EVMETOR.DeliveryService.Services
             BDModel.body = "{category_id:'179'}";
 
             DateTime nowTime = DateTime.Now;
-            BDModel.timestamp = Convert.ToInt64(nowTime.Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+            BDModel.timestamp = Convert.ToInt64(nowTime.ToUniversalTime().Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
             string ticketHas = BitConverter.ToString(get_md5.ComputeHash(Encoding.UTF8.GetBytes(nowTime.ToString("yyyyMMddHHmmss")))).Replace("-", "").ToUpper();
             BDModel.ticket = ticketHas.Substring(0, 8) + "-" + ticketHas.Substring(8, 4) + "-" + ticketHas.Substring(12, 4) + "-" + ticketHas.Substring(16, 4) + "-" + ticketHas.Substring(20, ticketHas.Length - 20);
             string signParam = "";
@@ -1284,7 +1290,7 @@ namespace EVMETOR.DeliveryService.Services
                     error = "success",
                     data = new { order_id = Guid.NewGuid().ToString() }
                 };
-                request.timestamp = Convert.ToInt64(nowTime.Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+                request.timestamp = Convert.ToInt64(nowTime.ToUniversalTime().Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
                 request.ticket = Guid.NewGuid().ToString().ToUpper();
                 request.source = source;
                 request.secret = secret;
@@ -1317,7 +1323,7 @@ namespace EVMETOR.DeliveryService.Services
             };
             CommonModel.cmd = CommonFunction.GetIniFileValue("BD", "Confirm", "order.confirm");
             DateTime dt = DateTime.Now;
-            CommonModel.timestamp = Convert.ToInt64(dt.Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+            CommonModel.timestamp = Convert.ToInt64(dt.ToUniversalTime().Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
             CommonModel.ticket = GetTicket(dt);
             CommonModel.source = source;
             CommonModel.secret = secret;
@@ -1354,7 +1360,7 @@ namespace EVMETOR.DeliveryService.Services
             };
             CommonModel.cmd = CommonFunction.GetIniFileValue("BD", "Cancel", "order.cancel"); ;
             DateTime dt = DateTime.Now;
-            CommonModel.timestamp = Convert.ToInt64(dt.Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+            CommonModel.timestamp = Convert.ToInt64(dt.ToUniversalTime().Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
             CommonModel.ticket = GetTicket(dt);
             CommonModel.source = source;
             CommonModel.secret = secret;
