@@ -484,7 +484,7 @@ namespace EVMETOR.DeliveryService.Services
                                 , new SqlParameter("@orderno", elemRefundOrderRequest.orderId)
                                 , new SqlParameter("@totalmoney", elemRefundOrderRequest.totalPrice)
                                 , new SqlParameter("@memo", elemRefundOrderRequest.reason)
-                                , new SqlParameter("@orderTime", DateTime.Now.ToString("yyyy-MM-dd HH:ss:mm"))
+                                , new SqlParameter("@orderTime", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"))
                                 , new SqlParameter("@itemDetail", itemDetail)
                                 , new SqlParameter("@productName", AppSetting.ProductName.Contains("星食客") ? "星食客" : AppSetting.ProductName)
                                 , new SqlParameter("@decCH", m_activityAmout)
@@ -678,8 +678,9 @@ namespace EVMETOR.DeliveryService.Services
                 }
 
                 // Without pr_wxsf_takeout_dish_write_last in the database, automatic acceptance
-                // does nothing and the transaction is left open.
+                // does nothing and the transaction is rolled back.
                 object objIsExits = _dataHelper.ExecuteQueryAsSingle("SELECT 1 FROM sysobjects WHERE name = 'pr_wxsf_takeout_dish_write_last'", System.Data.CommandType.Text);
+                if (objIsExits == null || string.IsNullOrEmpty(objIsExits.ToString())) { tran.Rollback(); return; }
                 if (objIsExits != null)
                 {
                     LogHelper.Info("判断过程是否存在pr_wxsf_takeout_dish_write_last：" + objIsExits.ToString(), "Comon");
@@ -687,8 +688,8 @@ namespace EVMETOR.DeliveryService.Services
                     if (!string.IsNullOrEmpty(objIsExits.ToString()))
                     {
                         DbParameter[] parames = new DbParameter[]{new SqlParameter("@orderno ",orderId),
-                    new SqlParameter("@result",""){Direction=ParameterDirection.Output},
-                    new SqlParameter("@is_upstate","") { Direction=ParameterDirection.Output }};
+                    new SqlParameter("@result",""){Direction=ParameterDirection.Output, Size = -1},
+                    new SqlParameter("@is_upstate","") { Direction=ParameterDirection.Output, Size = -1 }};
                         DataSet dsResult = _dataHelper.ExecuteQueryAsDataSet("exec pr_wxsf_takeout_dish_write_last @orderno,@result output,@is_upstate output", CommandType.Text, parames);
                         LogHelper.Info("自动接单调用过程pr_wxsf_takeout_dish_write_last：" + parames[1].Value.ToString() + parames[2].Value.ToString(), "Comon");
                         string isExceute = parames[2].Value.ToString();
@@ -699,7 +700,7 @@ namespace EVMETOR.DeliveryService.Services
                         if (!string.IsNullOrEmpty(isExceute) && isExceute.ToUpper().Equals("Y"))
                         {
                             if (parames[1].Value.ToString().ToUpper() == "N")
-                            { tran.Rollback(); }
+                            { tran.Rollback(); return; }
                             string jsonParameters = CommonFunction
                              .InovkeQuery(ExpandJson.ToJson(new
                              {
@@ -963,9 +964,9 @@ namespace EVMETOR.DeliveryService.Services
             string iniPath = System.Windows.Forms.Application.StartupPath + @"\" + "CommonApi.ini";
             string baseUrl = IniFileHelper.GetLocalSysParam("ELM", "BaseURL", string.Empty, iniPath);
             string orderConfirm = IniFileHelper.GetLocalSysParam("ELM", "OrderConfirm", string.Empty, iniPath).Replace("{0}", orderno);
-            // Elapsed time since 1970-01-01 by the local clock, with no UTC conversion. The offset
-            // from UTC carries into the signed timestamp.
-            TimeSpan ts = DateTime.Now.Subtract(DateTime.Parse("1970-01-01"));
+            // Elapsed time since 1970-01-01 by the UTC clock, so the signed timestamp does not
+            // depend on the local time zone.
+            TimeSpan ts = DateTime.UtcNow.Subtract(DateTime.Parse("1970-01-01"));
 
             var data = new Dictionary<string, string>();
             var dataBody = new Dictionary<string, string>();
@@ -1093,9 +1094,8 @@ namespace EVMETOR.DeliveryService.Services
                 // between calls.
                 int timeSpan = CommonFunction.GetTimeSpan(0);
                 var model = new { version = "1.0.0", id = Guid.NewGuid(), metas = new { appKey = key, timestamp = timeSpan }, @params = new { orderId = orderNo, reason = reason, type ="others" }, action = "eleme.order.cancelOrderLite", token = para.AccessToken, signature = "signatureWateValue" };
-                // In the signed list the reason is named "remark", but in @params it is named
-                // "reason".
-                var signatureBuilder = new List<string> { String.Format("orderId=\"{0}\"", orderNo), String.Format("remark=\"{0}\"", reason), String.Format("type=\"{0}\"", "others") };
+                // In the signed list the reason is named "reason", as it is in @params.
+                var signatureBuilder = new List<string> { String.Format("orderId=\"{0}\"", orderNo), String.Format("reason=\"{0}\"", reason), String.Format("type=\"{0}\"", "others") };
                 var reqUrl = CommonFunction.RequestElemSignature(signatureBuilder, model.ToJson(), timeSpan, model.action, model.token);
                 var ss = CommonFunction.CreatePostHttpResponse(CommonFunction.GetIniFileValue("ELM_2.0", "GetShopDataUrl", ""), reqUrl);
                 var result = ss.ToObject<ElemOrdrResponse<object>>();
