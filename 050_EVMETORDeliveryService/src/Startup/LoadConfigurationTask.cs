@@ -121,9 +121,8 @@ namespace EVMETOR.DeliveryService.Startup
             }
 
             xmlNode = doc.SelectSingleNode("/Configuration/ServiceAddress");
-            // A ServiceAddress node without a port attribute throws a NullReferenceException here;
-            // an empty port keeps 8080.
-            if (xmlNode != null && !string.IsNullOrEmpty(xmlNode.Attributes["port"].Value.ToString()))
+            // A ServiceAddress node without a port attribute, or with an empty port, keeps 8080.
+            if (xmlNode != null && xmlNode.Attributes["port"] != null && !string.IsNullOrEmpty(xmlNode.Attributes["port"].Value.ToString()))
             {
                 port = Convert.ToInt32(xmlNode.Attributes["port"].Value);
             }
@@ -142,9 +141,9 @@ namespace EVMETOR.DeliveryService.Startup
                 AppSetting.BusinessTypeStr = xmlNode.InnerText;
             }
 
-            // Throws if the ServiceAddress node is missing, since its Attributes are read without
-            // a null check.
-            XmlAttribute xmlAttributeIp = doc.SelectSingleNode("/Configuration/ServiceAddress").Attributes["ip"];
+            // Null if the ServiceAddress node or its ip attribute is missing.
+            XmlNode serviceAddressNode = doc.SelectSingleNode("/Configuration/ServiceAddress");
+            XmlAttribute xmlAttributeIp = serviceAddressNode != null ? serviceAddressNode.Attributes["ip"] : null;
 
             //门店秘钥方式
             string ThridParaPath = Application.StartupPath + "\\ThridPara.ini";
@@ -164,7 +163,7 @@ namespace EVMETOR.DeliveryService.Startup
 
             // Missing server, database, service IP or developer ID opens the setup dialog and ends
             // the process, so later tasks never run with partial settings.
-            if (string.IsNullOrEmpty(server) || string.IsNullOrEmpty(database) || string.IsNullOrEmpty(xmlAttributeIp.Value.ToString()) || string.IsNullOrEmpty(developerId))
+            if (string.IsNullOrEmpty(server) || string.IsNullOrEmpty(database) || xmlAttributeIp == null || string.IsNullOrEmpty(xmlAttributeIp.Value.ToString()) || string.IsNullOrEmpty(developerId))
             {
                 //少信息,弹出设置对话框
                 InitSetting frm = new InitSetting();
