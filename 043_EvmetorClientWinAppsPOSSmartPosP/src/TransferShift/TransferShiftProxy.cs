@@ -153,7 +153,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.TransferShift
                                                   }).ToList();
                 // Member deposits use the unsampled query with no order filter or amount factor,
                 // so this section never reflects the scale.
-                transferShiftData.MemberDepositList = handoverReportDao.MemberDepositSum(_transferShiftQuery).Data;
+                SQLResult<List<MemberDepositReportData>> memberDepositResult = handoverReportDao.MemberDepositSum(_transferShiftQuery);
+                if (!string.IsNullOrEmpty(memberDepositResult.ErrMessage))
+                {
+                    GLog.Instance.WriteLog(memberDepositResult.ErrMessage);
+                    memberDepositResult.Data = new List<MemberDepositReportData>();
+                }
+                transferShiftData.MemberDepositList = memberDepositResult.Data;
             }
             return transferShiftData;
         }
