@@ -127,6 +127,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
             }
 
             string oriTitle = _title;
+            IPrinterDriver printerDriver = null;
             try
             {
                 // Printing changes item data, so the header and totals use a full copy and the
@@ -197,8 +198,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                             SaleOrderTool.CalculateItemDefaultAmount(item);
                         }
                     }
-                    IPrinterDriver printerDriver = null;
-
                     var channelInitParam = new ChannelInitParam();
                     if (m_isPrintPreView)
                     {
@@ -245,9 +244,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                     }
 
                     // The flow number goes in front of the title, e.g. FlowNo "12" gives "#12总单".
-                    // AI orders never get it. _title keeps the prefix, so from the second copy on
-                    // the title shows it again.
-                    if (!string.IsNullOrEmpty(orisaleOrderData.FlowNo) && orisaleOrderData.FromType != OrderFromType.AI)
+                    // AI orders never get it. _title keeps the prefix, so it is added only once.
+                    if (!string.IsNullOrEmpty(orisaleOrderData.FlowNo) && orisaleOrderData.FromType != OrderFromType.AI && !_title.StartsWith("#" + orisaleOrderData.FlowNo))
                     {
                         _title = string.Format("#{0}{1}", orisaleOrderData.FlowNo, _title);
                     }
@@ -418,6 +416,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                     printerDriver.Print(" ");
                     printerDriver.CutPaper();
                     printerDriver.ClosePrinter();
+                    printerDriver = null;
                     // The pause of PrinterNoteSleep seconds sits only between copies, never after
                     // the last one.
                     if (i != printTotalTicketProxy.TotalPrinterNoteCount - 1 && printTotalTicketProxy.PrinterNoteSleep > 0)
@@ -430,6 +429,17 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
             catch (Exception ex)
             {
                 GLog.Instance.WriteLog(string.Format("总单第{0}次打印失败,请检查小票打印设置！\n{1}", tryagain.ToString(), ex.Message), GLogEnum.ErrorDetail);
+                // A preview holds no printer, and closing it would add the lines collected so far.
+                if (printerDriver != null && !m_isPrintPreView)
+                {
+                    try
+                    {
+                        printerDriver.ClosePrinter();
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
                 // tryagain starts at 1 and a retry runs while it is at most 3, so a failing job
                 // gets up to four attempts, one second apart. A retry starts the copy loop again
                 // from the first copy, so copies that already printed before the exception print
