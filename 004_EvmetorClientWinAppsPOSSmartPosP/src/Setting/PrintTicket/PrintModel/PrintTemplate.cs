@@ -2484,6 +2484,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.PrintTicket.PrintMod
                 _result.ErrMessage = string.Format("空订单[{0}]不打印小票总单", _orisaleOrderData.OrderNo);
                 return _result;
             }
+            PrinterDriver printerDriver = null;
             try
             {
                 SaleOrderData _saleOrderData = SaleOrderTool.CopySaleOrderData(_orisaleOrderData);
@@ -2492,7 +2493,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.PrintTicket.PrintMod
                 for (int i = 0; i < this.printTicketProxy.TotalPrinterNoteCount; i++)
                 {
                     //如果不打印退菜
-                    List<SaleItemData> _saleItemList = _object as List<SaleItemData>;
+                    List<SaleItemData> _saleItemList = Serial.Copy(_object) as List<SaleItemData>;
                     //去除退菜的数据
                     if (this.printTicketProxy.ReceiptDetailModel.IsBillPrintReturn == false)
                     {
@@ -2528,7 +2529,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.PrintTicket.PrintMod
                         }
                     }
 
-                    PrinterDriver printerDriver = new PrinterDriver(ReceiptInitParam(), this.printTicketProxy.PrinterByte, null);
+                    printerDriver = new PrinterDriver(ReceiptInitParam(), this.printTicketProxy.PrinterByte, null);
 
                     printerDriver.OpenPrinter();
 
@@ -2566,8 +2567,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.PrintTicket.PrintMod
                         else if (saleItemData.SaleQuantity == 0 && saleItemData.ReturnSaleQty > 0)
                         {
                             _itemname = _itemname + "(已退)" + saleItemData.ItemName;
-                            // The returned quantity is written into the shared list, so later
-                            // copies show it without the 已退 tag.
+                            // The returned quantity is written into this copy's own list, so later
+                            // copies still show the 已退 tag.
                             saleItemData.SaleQuantity = saleItemData.ReturnSaleQty;
                         }
                         else if (true == this.printTicketProxy.ReceiptDetailModel.IsBillPrintItemMark)
@@ -2682,6 +2683,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.PrintTicket.PrintMod
                     // 切纸
                     printerDriver.CutPaper();
                     printerDriver.ClosePrinter();
+                    printerDriver = null;
 
                     #endregion
 
@@ -2698,6 +2700,16 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.PrintTicket.PrintMod
             catch (Exception ex)
             {
                 GLog.Instance.WriteLog(string.Format("总单第{0}次打印失败,请检查小票打印设置！\n{1}", tryagain.ToString(), ex.Message), GLogEnum.Error);
+                if (printerDriver != null)
+                {
+                    try
+                    {
+                        printerDriver.ClosePrinter();
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
                 if (tryagain <= 3)
                 {
                     Thread.Sleep(1000);
