@@ -70,12 +70,17 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Takeaway.Wwm
                 if (billList.Count() > 0)
                 {
                     savelist = Select_OffLineOrder(billList, orderNos);
+                    if (savelist == null)
+                    {
+                        paginationResult.ErrMessage = "获取微餐厅外卖离线订单失败";
+                    }
                 }
                 paginationResult.Data = savelist;
             }
             catch (Exception error)
             {
-                GLog.Instance.WriteLog(string.Format("获取微餐厅外卖单据列表，失败,原因：{0}", error.Message), GLogEnum.Tip);
+                paginationResult.ErrMessage = string.Format("获取微餐厅外卖单据列表，失败,原因：{0}", error.Message);
+                GLog.Instance.WriteLog(paginationResult.ErrMessage, GLogEnum.Tip);
             }
             return paginationResult;
         }
@@ -166,8 +171,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Takeaway.Wwm
                 if (!string.IsNullOrEmpty(offresult.ErrMessage))
                 {
                     GLog.Instance.WriteLog(string.Format("微餐厅外卖获取离线订单错误, 原因：{0}", offresult.ErrMessage), GLogEnum.Tip);
-                    // Returns null rather than an empty list, so SelectWWMOrders then hands a null
-                    // Data to its caller.
+                    // Returns null rather than an empty list, which SelectWWMOrders reports as an
+                    // error.
                     return null;
                 }
                 foreach (var item in offresult.Data)
