@@ -238,10 +238,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Candao
                     cancelReason.UpdateTime = unreadOrder.updateTime;
                     cancelReasons.Add(cancelReason);
 
-                    // The return record is written before the local status update, and its result
-                    // is ignored, so a failure here does not stop the status change or the read
-                    // callback.
-                    SaveRefundOrCancelOrderToLocal(unreadOrder.orderId, false);
+                    // The return record is written before the local status update; a failure here
+                    // stops before the order is marked read, so it is retried on the next poll.
+                    var refundResult = SaveRefundOrCancelOrderToLocal(unreadOrder.orderId, false);
+                    if (!string.IsNullOrWhiteSpace(refundResult.ErrMessage))
+                    {
+                        result.ErrMessage = refundResult.ErrMessage;
+                        return result;
+                    }
                 }
                 var updateOrderStatusSql = dbTakeawayOrder.UpdateOrderStatus(unreadOrder.orderId, unreadOrder.status, cancelReasons);
                 if (!string.IsNullOrWhiteSpace(updateOrderStatusSql.ErrMessage))
@@ -595,11 +599,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Candao
             {
                 GLog.Instance.WriteLog("调用餐道接口:" + actionName + "; url:" + SysConfig.TakeawayCandaoUrl + "; 参数:" + JsonConvert.SerializeObject(req) + "; 返回:" + JsonConvert.SerializeObject(apiResponse), GLogEnum.Takeaway);
             }
-            // Only status 1 counts as success; any other value turns the platform message into the
-            // error, and data is ignored.
+            // Only status 1 counts as success; any other value turns the platform message, or a
+            // generic text when it is empty, into the error, and data is ignored.
             if (apiResponse.status != 1)
             {
-                result.ErrMessage = apiResponse.msg;
+                result.ErrMessage = string.IsNullOrWhiteSpace(apiResponse.msg) ? "餐道接口返回失败" : apiResponse.msg;
                 return result;
             }
             // When the platform returns no data for a boolean action, success is taken from status
@@ -691,9 +695,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Candao
                 if (string.IsNullOrWhiteSpace(takeawayOrder.userNote))
                 {
                     // This tests the raw platform peopleNum, not the mapped value, so 99 or a
-                    // non-positive count yields the no-cutlery note even though peopleNum was
-                    // stored as 1. A note sent by the platform is never overwritten.
-                    if (candaoOrder.peopleNum == 99 || candaoOrder.peopleNum <= 0)
+                    // non-positive count other than -10 yields the no-cutlery note even though
+                    // peopleNum was stored as 1. A note sent by the platform is never overwritten.
+                    if (candaoOrder.peopleNum == 99 || (candaoOrder.peopleNum <= 0 && candaoOrder.peopleNum != -10))
                     {
                         takeawayOrder.userNote = "顾客不需要餐具";
                     }
