@@ -155,10 +155,18 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                                 if (memInfo != null && !string.IsNullOrEmpty(memInfo.memberCard))
                                 {
                                     var imemberinfo = ConvertToMember(memInfo.memberCard);//根据会员卡号查询线下会员信息
+                                    if (!string.IsNullOrEmpty(imemberinfo.ErrMessage))
+                                    {
+                                        sr.ErrMessage = imemberinfo.ErrMessage;
+                                        return sr;
+                                    }
                                     // The member found by card number replaces whatever member the
                                     // order held. Promotions are then recalculated against that
                                     // member.
-                                    item.MemberInfo = imemberinfo.Data;
+                                    if (imemberinfo.Data != null)
+                                    {
+                                        item.MemberInfo = imemberinfo.Data;
+                                    }
                                 }
                                 if (item.MemberInfo != null)
                                 {
