@@ -131,6 +131,31 @@ namespace Enterprise.Tests.Pos.WebService
                 }
             }
 
+            /// <summary>Builds the partial refund of 1 from a row of 3 x 10 paid 30 in cash; answers its message, its sale amount and its pay amount.</summary>
+            public string[] PartialRefundOfOne()
+            {
+                if (!SysCreateDb.TestNpgsql())
+                    return new[] { "no database: " + SysNpgsqlInit.Instance.ConnectionStr };
+                SysCreateDb.CreateTables();
+                Evmetor.Client.WinApps.POS.Common.SQLite.SQLiteHelper.Instance.InitFace(); // as FrmBackground does at start: the local store's folder
+                SysEnvironment.LoginData.OperatorData.TenantId = 7;
+                SysEnvironment.LoginData.OperatorData.BranchId = 3;
+                try
+                {
+                    var order = new SaleOrderData { OrderNo = "F0005", CardNo = "A1", FromType = OrderFromType.Fast, SaleAmount = 30 };
+                    order.ItemList.Add(new SaleItemData { ItemId = 1, RowNo = 1, SalePrice = 10, SaleQuantity = 3, SaleAmount = 30 });
+                    order.PayList.Add(new PayItemData { PayAction = PayAction.Collectionc, PayAmount = 30, PayMode = new PayModeData { PayModeCode = "CAS" } });
+                    var result = new WebOrderProxy().GetReturnData(order, new List<SaleItemData> { new SaleItemData { ItemId = 1, RowNo = 1, SaleQuantity = 1 } });
+                    if (result.Data == null)
+                        return new[] { result.ErrMessage };
+                    return new[] { result.ErrMessage ?? "", result.Data.SaleAmount.ToString("0.##") + " " + result.Data.PayList[0].PayAmount.ToString("0.##") };
+                }
+                finally
+                {
+                    ((System.Data.Common.DbConnection)typeof(SysCreateDb).GetField("_connectstring", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Close();
+                }
+            }
+
             /// <summary>Saves bill F0003 on desk-less order rows; answers the lookup's message and the order found.</summary>
             public string[] SaveAndFindByBillNo()
             {
@@ -229,6 +254,16 @@ namespace Enterprise.Tests.Pos.WebService
                 Assert.Equal(new[] { "付款失败!", "0" }, RunTill(till => till.CheckOutSumByScanCode("134567890123456789")));
                 Assert.Equal(0, server.Requests);
             }
+        }
+
+        /// <summary>
+        /// A partial refund of fewer units than the row sold pays back and books only the units
+        /// returned (1 x 10), not the whole row.
+        /// </summary>
+        [Fact]
+        public void PartialRefundPaysBackOnlyTheUnitsReturned()
+        {
+            Assert.Equal(new[] { "", "-10 -10" }, RunTill(till => till.PartialRefundOfOne()));
         }
 
         /// <summary>
