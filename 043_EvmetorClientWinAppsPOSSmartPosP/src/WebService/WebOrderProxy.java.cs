@@ -448,33 +448,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
         /// <returns>授权支付交易码</returns>
         private static SQLResult<string> GenerateAuthorizePayTradeNo(string billNo)
         {
-            SQLResult<string> result = new SQLResult<string>();
-            string strTermNo = SysEnvironment.LoginData.OperatorData.ClientCode;
-            if (string.IsNullOrEmpty(strTermNo) && !string.IsNullOrEmpty(SysEnvironment.LoginData.OperatorData.BranchCode))
-            {
-                strTermNo = SysEnvironment.LoginData.OperatorData.BranchCode.Substring(0, 2);
-            }
-            if (string.IsNullOrEmpty(strTermNo))
-            {
-                result.ErrMessage = "生成的移动支付商户订单号失败：获取终端号异常！";
-                return result;
-            }
-            string strTime = System.DateTime.Now.ToString("yyMMddHHmmss");
-            string strRandom = string.Empty;
-            System.Random rand = new System.Random();
-            for (int i = 1; i <= 1; i++)
-            {
-                strRandom += rand.Next(9);
-            }
-            string strMobileOrderNo = string.Format("{0}{1}{2}", strTermNo, strTime, strRandom);
-            if (strMobileOrderNo.Length != 15)
-            {
-                result.ErrMessage = string.Format("生成的移动支付商户订单号[{0}]有异常", strMobileOrderNo);
-                return result;
-            }
-            result.Data = strMobileOrderNo;
-
-            return result;
+            // The same generator as the other mobile payments, so numbers made in one second on
+            // this terminal do not repeat.
+            return new WebBaseMobileShopProxy().GenerateAuthorizePayTradeNo();
         }
 
         /// <summary>
