@@ -97,7 +97,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.WebService
                         // The attempt index i is zero-based, so the first failure is logged as
                         // attempt 0.
                         GLog.Instance.WriteLog($"本地服务，更新服务器桌位接口：第{i.ToString()}次上传失败,原因：{e.Message}", GLogEnum.RUNDATA);
-                        result.ErrMessage = string.Format($"打印厨打失败，原因：{e.Message}");
+                        result.ErrMessage = $"打印厨打失败，原因：{e.Message}";
                         // The full request and result are dumped once only, on the second failed
                         // attempt.
                         if (i == 1)
@@ -167,7 +167,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.WebService
                     catch (Exception e)
                     {
                         GLog.Instance.WriteLog($"调用主收银打印{printType}接口:第{i}次上传失败,原因:{e.Message}", GLogEnum.RUNDATA);
-                        result.ErrMessage = string.Format($"打印{printType}失败，原因:{e.Message}");
+                        result.ErrMessage = $"打印{printType}失败，原因:{e.Message}";
                         if (i == 1)
                         {
                             GLog.Instance.WriteLog("(WebService)请求：" + _url, GLogEnum.RUNDATA);
