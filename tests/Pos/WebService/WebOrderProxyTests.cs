@@ -156,6 +156,17 @@ namespace Enterprise.Tests.Pos.WebService
                 }
             }
 
+            /// <summary>Makes twenty mobile pay trade numbers for till 01 at once; answers how many differ.</summary>
+            public string[] TradeNumbers()
+            {
+                SysEnvironment.LoginData.OperatorData.ClientCode = "01";
+                var proxy = new WebBaseMobileShopProxy();
+                var numbers = new HashSet<string>();
+                for (int i = 0; i < 20; i++)
+                    numbers.Add(proxy.GenerateAuthorizePayTradeNo().Data);
+                return new[] { numbers.Count.ToString() };
+            }
+
             /// <summary>Saves bill F0003 on desk-less order rows; answers the lookup's message and the order found.</summary>
             public string[] SaveAndFindByBillNo()
             {
@@ -264,6 +275,15 @@ namespace Enterprise.Tests.Pos.WebService
         public void PartialRefundPaysBackOnlyTheUnitsReturned()
         {
             Assert.Equal(new[] { "", "-10 -10" }, RunTill(till => till.PartialRefundOfOne()));
+        }
+
+        /// <summary>
+        /// Mobile pays made within a second or two on one till get distinct merchant order numbers.
+        /// </summary>
+        [Fact]
+        public void TradeNumbersMadeAtOnceDiffer()
+        {
+            Assert.Equal(new[] { "20" }, RunTill(till => till.TradeNumbers()));
         }
 
         /// <summary>
