@@ -166,6 +166,17 @@ namespace EVMETOR.DataImport.Utils
 
                 case CellType.Boolean:
                     return cell.BooleanCellValue;
+                case CellType.Formula:
+                    switch (cell.CachedFormulaResultType)
+                    {
+                        case CellType.String:
+                            return cell.StringCellValue;
+                        case CellType.Numeric:
+                            return DateUtil.IsCellDateFormatted(cell) ? cell.DateCellValue : (object)cell.NumericCellValue;
+                        case CellType.Boolean:
+                            return cell.BooleanCellValue;
+                    }
+                    return DBNull.Value;
                 default:
                     if (dc.DataType == typeof(DateTime))
                     {
