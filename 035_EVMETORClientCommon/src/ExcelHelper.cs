@@ -202,6 +202,17 @@ namespace EVMETOR.Client.Common
                     }
                 case CellType.String: // 字符串型
                     return cell.StringCellValue;
+                case CellType.Formula: // 公式，取计算结果
+                    switch (cell.CachedFormulaResultType)
+                    {
+                        case CellType.String:
+                            return cell.StringCellValue;
+                        case CellType.Numeric:
+                            return DateUtil.IsCellDateFormatted(cell) ? (object)cell.DateCellValue : cell.NumericCellValue;
+                        case CellType.Boolean:
+                            return cell.BooleanCellValue;
+                    }
+                    return DBNull.Value;
                 default:
                     // Columns are always created as string, so this DateTime branch is not reached
                     // for mappings built by ReadData.
