@@ -14,16 +14,18 @@ namespace EVMETOR.DeliveryService.DataQueue
         private static object _lock = new object();
 
         /// <summary>
-        /// The null check and the assignment run without a lock, so two first callers racing here
-        /// may each create an instance.
+        /// The null check and the assignment run under _lock, so only one instance is created.
         /// </summary>
         public static ElmRefundDataBaseQueueTask Current
         {
             get
             {
-                if (Singleton<ElmRefundDataBaseQueueTask>.Instance == null)
-                    Singleton<ElmRefundDataBaseQueueTask>.Instance = new ElmRefundDataBaseQueueTask();
-                return Singleton<ElmRefundDataBaseQueueTask>.Instance;
+                lock (_lock)
+                {
+                    if (Singleton<ElmRefundDataBaseQueueTask>.Instance == null)
+                        Singleton<ElmRefundDataBaseQueueTask>.Instance = new ElmRefundDataBaseQueueTask();
+                    return Singleton<ElmRefundDataBaseQueueTask>.Instance;
+                }
             }
         }
         private IDatabaseHelper _dataHelper;
@@ -80,11 +82,15 @@ namespace EVMETOR.DeliveryService.DataQueue
                         LogHelper.Error(new Exception("美团订单处理异常：" + ex.Message + "-- 请求信息：" + item.Args), "MT");
                     }
                 }
-            } while (_currentInvokeQueue.Count > 0);
-            lock (_lock)
-            {
-                _threadlockState = false;
-            }
+                lock (_lock)
+                {
+                    if (_currentInvokeQueue.Count == 0)
+                    {
+                        _threadlockState = false;
+                        return;
+                    }
+                }
+            } while (true);
         }
     }
 }
