@@ -439,6 +439,7 @@ namespace EVMETOR.DeliveryService
                                                                                                                                         new SqlParameter("@refundStatus", refundStatus));
                     LogHelper.Info(string.Format("门店：{0},订单ID：{1}执行存储过程结果:{2}", elmRefundOrderModel.shopId, elmRefundOrderModel.orderId, Newtonsoft.Json.JsonConvert.SerializeObject(partRefund)), "ELM");
                 }
+                webResponseModel.Sucess = true;
                 result = AppSetting.ObjectToJsonString(webResponseModel);
                 LogHelper.Info("返回结果：" + result, "ELM");
                 return new MemoryStream(Encoding.UTF8.GetBytes(result));
