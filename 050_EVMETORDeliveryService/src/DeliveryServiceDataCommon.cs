@@ -48,7 +48,7 @@ namespace EVMETOR.DeliveryService
         {
             //请求目的
             string url = CommonFunction.GetIniFileValue("MT", "OpenBranch", "");
-            TimeSpan stat = DateTime.Now.Subtract(DateTime.Parse("1970-01-01"));
+            TimeSpan stat = DateTime.UtcNow.Subtract(DateTime.Parse("1970-01-01"));
             string appAuthToken = GetAppAuthToken(branchno);
             url += string.Format("?appAuthToken={0}&charset={1}&timestamp={2}&version=1", appAuthToken, "UTF-8", Convert.ToInt64(stat.TotalSeconds));
             string reSign = CommonFunction.CalcSign(url);
@@ -65,7 +65,7 @@ namespace EVMETOR.DeliveryService
         {
             //请求目的
             string url = CommonFunction.GetIniFileValue("MT", "CloseBranch", "");
-            TimeSpan stat = DateTime.Now.Subtract(DateTime.Parse("1970-01-01"));
+            TimeSpan stat = DateTime.UtcNow.Subtract(DateTime.Parse("1970-01-01"));
             string appAuthToken = GetAppAuthToken(branchno);
             url += string.Format("?appAuthToken={0}&charset={1}&timestamp={2}&version=1", appAuthToken, "UTF-8", Convert.ToInt64(stat.TotalSeconds));
             string reSign = CommonFunction.CalcSign(url);
@@ -605,7 +605,7 @@ namespace EVMETOR.DeliveryService
         {
             //1、url  + 报文
             string url = CommonFunction.GetIniFileValue("MT", "GetDishesByEPoiId", "");
-            TimeSpan stat = DateTime.Now.Subtract(DateTime.Parse("1970-01-01"));
+            TimeSpan stat = DateTime.UtcNow.Subtract(DateTime.Parse("1970-01-01"));
             string appAuthToken = GetAppAuthToken(branchno);
             url += string.Format("?appAuthToken={0}&charset={1}&ePoiId={3}&timestamp={2}&version=1", appAuthToken, "UTF-8", Convert.ToInt64(stat.TotalSeconds), poiId);
             string reSign = CommonFunction.CalcSign(url);
@@ -626,7 +626,7 @@ namespace EVMETOR.DeliveryService
             {
                 //请求目的
                 string url = "http://api.open.cater.meituan.com/waimai/order/agreeRefund";
-                TimeSpan stat = DateTime.Now.Subtract(DateTime.Parse("1970-01-01"));
+                TimeSpan stat = DateTime.UtcNow.Subtract(DateTime.Parse("1970-01-01"));
                 string appAuthToken = GetAppAuthToken(branchno);
                 url += string.Format("?appAuthToken={0}&charset={1}&orderId={3}&timestamp={2}&version=1&reason={4}", appAuthToken, "UTF-8", Convert.ToInt64(stat.TotalSeconds), orderId, "同意退款");
                 string reSign = CommonFunction.CalcSign(url);
@@ -647,7 +647,7 @@ namespace EVMETOR.DeliveryService
         public string ConfirmOrder(string orderId, string branchno)
         {
             string url = "http://api.open.cater.meituan.com/waimai/order/confirm";
-            TimeSpan stat = DateTime.Now.Subtract(DateTime.Parse("1970-01-01"));
+            TimeSpan stat = DateTime.UtcNow.Subtract(DateTime.Parse("1970-01-01"));
             string appAuthToken = GetAppAuthToken(branchno);
             url += string.Format("?appAuthToken={0}&charset={1}&orderId={3}&timestamp={2}&version=1", appAuthToken, "UTF-8", Convert.ToInt64(stat.TotalSeconds), orderId);
             string reSign = CommonFunction.CalcSign(url);
@@ -661,7 +661,7 @@ namespace EVMETOR.DeliveryService
         public string CancelOrder(string orderId, string branchno)
         {
             string url = "http://api.open.cater.meituan.com/waimai/order/cancel";
-            TimeSpan stat = DateTime.Now.Subtract(DateTime.Parse("1970-01-01"));
+            TimeSpan stat = DateTime.UtcNow.Subtract(DateTime.Parse("1970-01-01"));
             string appAuthToken = GetAppAuthToken(branchno);
             url += string.Format("?appAuthToken={0}&charset={1}&orderId={3}&timestamp={2}&version=1&reasonCode={4}&reason={5}", appAuthToken, "UTF-8", Convert.ToInt64(stat.TotalSeconds), orderId, "2007", "商家取消订单");
             string reSign = CommonFunction.CalcSign(url);
@@ -675,7 +675,7 @@ namespace EVMETOR.DeliveryService
         public MTOrder QueryMtOrder(string orderId, string branchno)
         {
             string url = "http://api.open.cater.meituan.com/waimai/order/queryById";
-            TimeSpan stat = DateTime.Now.Subtract(DateTime.Parse("1970-01-01"));
+            TimeSpan stat = DateTime.UtcNow.Subtract(DateTime.Parse("1970-01-01"));
             string appAuthToken = GetAppAuthToken(branchno);
             url += string.Format("?appAuthToken={0}&charset={1}&orderId={3}&timestamp={2}&version=1", appAuthToken, "UTF-8", Convert.ToInt64(stat.TotalSeconds), orderId);
             string reSign = CommonFunction.CalcSign(url);
@@ -700,7 +700,7 @@ namespace EVMETOR.DeliveryService
             {
                 //请求目的
                 string url = "http://api.open.cater.meituan.com/waimai/order/rejectRefund";
-                TimeSpan stat = DateTime.Now.Subtract(DateTime.Parse("1970-01-01"));
+                TimeSpan stat = DateTime.UtcNow.Subtract(DateTime.Parse("1970-01-01"));
                 string appAuthToken = GetAppAuthToken(branchno);
                 url += string.Format("?appAuthToken={0}&charset={1}&orderId={3}&timestamp={2}&version=1&reason={4}", appAuthToken, "UTF-8", Convert.ToInt64(stat.TotalSeconds), orderId, "拒绝退款");
                 string reSign = CommonFunction.CalcSign(url);
@@ -718,7 +718,7 @@ namespace EVMETOR.DeliveryService
         {
             //请求目的
             string url = CommonFunction.GetIniFileValue("MT", "DishMapping", "");
-            TimeSpan stat = DateTime.Now.Subtract(DateTime.Parse("1970-01-01"));
+            TimeSpan stat = DateTime.UtcNow.Subtract(DateTime.Parse("1970-01-01"));
             string appAuthToken = GetAppAuthToken(branchno);
             List<MT_DishMappings> listDish = new List<MT_DishMappings>();
             foreach (var item in list)
@@ -947,8 +947,8 @@ namespace EVMETOR.DeliveryService
                     {
                         //判断自动接单参数是否开启、检查销售方案
                         DbParameter DParameter0 = new SqlParameter("@orderno ", orderId);
-                        DbParameter DParameter1 = new SqlParameter("@result", "") { Direction = ParameterDirection.Output };
-                        DbParameter DParameter2 = new SqlParameter("@is_upstate", "") { Direction = ParameterDirection.Output };
+                        DbParameter DParameter1 = new SqlParameter("@result", "") { Direction = ParameterDirection.Output, Size = -1 };
+                        DbParameter DParameter2 = new SqlParameter("@is_upstate", "") { Direction = ParameterDirection.Output, Size = -1 };
 
                         DbParameter[] sqlParameters = new DbParameter[] { DParameter0, DParameter1, DParameter2 };
 
