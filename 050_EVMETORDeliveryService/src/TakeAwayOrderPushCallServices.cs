@@ -1209,7 +1209,7 @@ namespace EVMETOR.DeliveryService
                     {
                         DbParameter[] dbParameter = new DbParameter[]
                         {
-                            new SqlParameter("@orderno ",orderId),new SqlParameter("@result","") { Direction = ParameterDirection.Output },new SqlParameter("@is_upstate","") { Direction = ParameterDirection.Output }
+                            new SqlParameter("@orderno ",orderId),new SqlParameter("@result","") { Direction = ParameterDirection.Output, Size = -1 },new SqlParameter("@is_upstate","") { Direction = ParameterDirection.Output, Size = -1 }
                         };
                         var dbSet = _dataHelper.ExecuteQueryAsDataSet("exec pr_wxsf_takeout_dish_write_last @orderno,@result output,@is_upstate output", CommandType.Text, dbParameter);
                         LogHelper.Info("自动接单调用过程pr_wxsf_takeout_dish_write_last：" + dbParameter[1].Value.ToString() + dbParameter[2].Value.ToString(), "Comon");
