@@ -916,8 +916,8 @@ namespace EVMETOR.DeliveryService.Services
                 {
                     integrationUrl = "http://203.0.113.10:8080/MiddleWareService/OrderOper";
                 }
-                // The acceptance procedure is optional. When it is not installed, this method does
-                // nothing, and the transaction is neither committed nor rolled back.
+                // The acceptance procedure is optional. When it is not installed, the transaction
+                // is rolled back and nothing else is done.
                 object procedureInfo = _dataHelper.ExecuteQueryAsSingle("SELECT 1 FROM sysobjects WHERE name = 'pr_wxsf_takeout_dish_write_last'", CommandType.Text);
                 if (procedureInfo != null)
                 {
@@ -926,8 +926,8 @@ namespace EVMETOR.DeliveryService.Services
                     if (!string.IsNullOrEmpty(procedureInfo.ToString()))
                     {
                         DbParameter[] dbparameter = new DbParameter[] { new SqlParameter("@orderno ", orderId),
-                        new SqlParameter("@result","") { Direction = ParameterDirection.Output },
-                        new SqlParameter("@is_upstate","") { Direction = ParameterDirection.Output }};
+                        new SqlParameter("@result","") { Direction = ParameterDirection.Output, Size = -1 },
+                        new SqlParameter("@is_upstate","") { Direction = ParameterDirection.Output, Size = -1 }};
                         // @result and @is_upstate come back as output parameters. The procedure
                         // may also return a table, which is read only when @is_upstate is not "Y".
                         DataSet dataSet = _dataHelper.ExecuteQueryAsDataSet("exec pr_wxsf_takeout_dish_write_last @orderno,@result output,@is_upstate output", CommandType.Text, dbparameter);
@@ -993,6 +993,10 @@ namespace EVMETOR.DeliveryService.Services
                             }
                         }
                     }
+                }
+                else
+                {
+                    transaction.Rollback();
                 }
 
             }
