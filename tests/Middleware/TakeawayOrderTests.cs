@@ -82,6 +82,17 @@ namespace Enterprise.Tests.Middleware
             Assert.Equal("0001", db.ExecuteQueryAsSingle("select distinct ch_branchno from selrofen_u_tmp_orderdish_qu", CommandType.Text));
         }
 
+        // A push whose form ends in '&' (an empty last pair) still gives the order.
+        [Fact]
+        public void MeituanOrderEndingInAmpersandIsRead()
+        {
+            var model = CommonFunction.CreateOrderModel(Order("900003", "[" + Dish("E3", 20, 1, "", "") + "]", "[{}]") + "&");
+
+            Assert.Equal("MT100", model.ePoiId);
+            Assert.Equal("900003", model.order.orderId);
+            Assert.Equal("E3", model.order.dishes.Single().app_food_code);
+        }
+
         // A repeated cancel push of a CanDao order copies its settlement (state 8) to state 9 once.
         [Fact]
         public void RepeatedCanDaoCancelKeepsOneClosedSettlement()
