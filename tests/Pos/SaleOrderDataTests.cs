@@ -58,5 +58,25 @@ namespace Enterprise.Tests.Pos
 
             Assert.Equal("营业", order.FromTypeStr);
         }
+
+        /// <summary>
+        /// A bill of the cloud bill list keeps its customer's name, and its consumer count
+        /// becomes the order's.
+        /// </summary>
+        [Fact]
+        public void BillListKeepsCustomerNameAndConsumerCount()
+        {
+            string json = @"{""Bills"":[{""HexId"":""1f"",""ClientCode"":""01"",""BillNo"":""B001"",""SaleMoney"":""88"",
+                ""CardNo"":"""",""DiscountType"":""0"",""SaleWay"":""0"",""OperatorCode"":""1001"",""Memo"":"""",
+                ""CusName"":""张三"",""CusPhone"":""13800000000"",""CustNum"":""3"",""OperDate"":""2024-05-01 12:00:00"",
+                ""SourceBillNo"":"""",""ReturnReason"":"""",""MobileOrderStatus"":""0"",""PayStatus"":""0"",
+                ""PayFlows"":[],""FromType"":""0"",""SaleStatus"":""0""}]}";
+            var bills = new List<SaleOrderData>();
+
+            new Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.BillData.SaleOrderService().DeserializeBills(bills, json);
+
+            Assert.Equal("张三", bills[0].CustomerInfo.CustomerName);
+            Assert.Equal(3, bills[0].ConsumerCount);
+        }
     }
 }
