@@ -168,7 +168,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.ShortcutKey
                 {
                     if (!m_shortcutKeyDatasCommon.Exists(f => f.Code == tempData.Code))
                     {
-                        m_shortcutKeyDatasCommon.Add(CloneData(tempData));
+                        m_shortcutKeyDatasCommon.Add(tempData.CloneJson());
                     }
                 }
 
@@ -192,7 +192,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.ShortcutKey
             {
                 // The live list starts as a copy of the default list, so edits to one do not
                 // show in the other.
-                m_shortcutKeyDatasCommon = CloneList(m_defaultShortcutKeyDatasCommon);
+                m_shortcutKeyDatasCommon = m_defaultShortcutKeyDatasCommon.CloneJson();
             }
 
             //desk
@@ -206,7 +206,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.ShortcutKey
                 {
                     if (!m_shortcutKeyDatasDesk.Exists(f => f.Code == tempData.Code))
                     {
-                        m_shortcutKeyDatasDesk.Add(CloneData(tempData));
+                        m_shortcutKeyDatasDesk.Add(tempData.CloneJson());
                     }
                 }
 
@@ -225,7 +225,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.ShortcutKey
             }
             else
             {
-                m_shortcutKeyDatasDesk = CloneList(m_defaultShortcutKeyDatasDesk);
+                m_shortcutKeyDatasDesk = m_defaultShortcutKeyDatasDesk.CloneJson();
             }
 
             //order
@@ -239,7 +239,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.ShortcutKey
                 {
                     if (!m_shortcutKeyDatasOrder.Exists(f => f.Code == tempData.Code))
                     {
-                        m_shortcutKeyDatasOrder.Add(CloneData(tempData));
+                        m_shortcutKeyDatasOrder.Add(tempData.CloneJson());
                     }
                 }
 
@@ -258,7 +258,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.ShortcutKey
             }
             else
             {
-                m_shortcutKeyDatasOrder = CloneList(m_defaultShortcutKeyDatasOrder);
+                m_shortcutKeyDatasOrder = m_defaultShortcutKeyDatasOrder.CloneJson();
             }
         }
 
@@ -280,16 +280,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.ShortcutKey
             result = result && SystemParmProxy.SetValue("ShortcutKeyDataOrder", Newtonsoft.Json.JsonConvert.SerializeObject(m_shortcutKeyDatasOrder), -1L, null, 0, SysParmsCategory.HotKey);
 
             return result;
-        }
-
-        private static ShortcutKeyData CloneData(ShortcutKeyData data)
-        {
-            return Newtonsoft.Json.JsonConvert.DeserializeObject<ShortcutKeyData>(Newtonsoft.Json.JsonConvert.SerializeObject(data));
-        }
-
-        private static List<ShortcutKeyData> CloneList(List<ShortcutKeyData> datas)
-        {
-            return datas.Select(CloneData).ToList();
         }
 
         private void InitDefaultShortcutKeyDatas()
