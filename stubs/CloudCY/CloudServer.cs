@@ -189,7 +189,7 @@ namespace CloudCYStandIn
                 return MemberSaving(tenant, _request);
             if (_path == "api/clientbill/savcommit")
                 return SavCommit(tenant, (JObject)_request["Bill"]);
-            // --- issue 47: 数据下传's 沽清 (SellOffItems) answers the remaining counts kept above ---
+            // 数据下传's 沽清 (SellOffItems) answers the remaining counts kept above
             if (_path == "api/clientitem/selloffitems")
             {
                 var rows = new JArray(_exceptSaleQty.Where(q => q.Key.StartsWith(tenant["TenantCode"] + "\t")).Select(q => new JObject
@@ -198,7 +198,6 @@ namespace CloudCYStandIn
                 }));
                 return new JObject { ["Code"] = 0, ["Total"] = rows.Count, ["Count"] = rows.Count, ["PartialEntityList"] = rows };
             }
-            // --- end issue 47 ---
             if (_request["StartId"] != null)
                 return Download(tenant, _path.Substring(_path.LastIndexOf('/') + 1), (long)_request["StartId"], (int?)_request["RequestCount"] ?? 0);
             return null;
