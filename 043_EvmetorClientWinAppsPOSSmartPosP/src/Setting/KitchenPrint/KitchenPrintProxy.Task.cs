@@ -20,7 +20,7 @@ using KitPrintParam = Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.P
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
 {
     /// <summary>
-    /// The kitchen print queue and the task state that KitchenPrintProxy.12's Operate reads.
+    /// The kitchen print queue and the task state that KitchenPrintProxy.TaskOperate's Operate reads.
     /// </summary>
     public partial class KitchenPrintProxy
     {
