@@ -9,7 +9,7 @@ using EVMETOR.Renbenor.Util;
 namespace EVMETOR.FOOD.Base
 {
     /// <summary>
-    /// Promotions on the server (PromoteBll while connected): the queries of SqliteDal.10 in T-SQL,
+    /// Promotions on the server (PromoteBll while connected): the queries of SqliteDal.Promote in T-SQL,
     /// the same tables, filters and columns. A plan's week mask holds Monday..Sunday in
     /// characters 1..7 (datepart(weekday) is 1 for Sunday).
     /// </summary>

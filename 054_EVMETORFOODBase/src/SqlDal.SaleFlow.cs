@@ -9,7 +9,7 @@ namespace EVMETOR.FOOD.Base
 {
     /// <summary>
     /// Sale and payment flows on the server (SaleBillBll while connected): the local insert
-    /// statements and values of SqliteDal.4, the look-ups of SqliteDal.3 in T-SQL.
+    /// statements and values of SqliteDal.SaleFlow, the look-ups of SqliteDal.Lookups in T-SQL.
     /// </summary>
     public partial class SqlDal
     {
@@ -128,7 +128,7 @@ namespace EVMETOR.FOOD.Base
         }
 
         /// <summary>
-        /// The sale lines of one receipt with the item's name, unit and size (SqliteDal.3's columns).
+        /// The sale lines of one receipt with the item's name, unit and size (SqliteDal.Lookups's columns).
         /// </summary>
         public DataTable GetSaleFlowData(string branchNo, string FlowNo)
         {

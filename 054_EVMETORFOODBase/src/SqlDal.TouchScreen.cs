@@ -6,7 +6,7 @@ using System.Data.SqlClient;
 namespace EVMETOR.FOOD.Base
 {
     /// <summary>
-    /// Server counterparts of the touch-screen item and class pages of SqliteDal.3 (TouchScreenBll
+    /// Server counterparts of the touch-screen item and class pages of SqliteDal.Lookups (TouchScreenBll
     /// while connected): same tables, columns, order and paging.
     /// </summary>
     public partial class SqlDal

@@ -10,7 +10,7 @@ namespace EVMETOR.FOOD.Base
 {
     /// <summary>
     /// Members on the server (VipBll, VipRalvibexBll while connected): the look-ups of SqliteDalvip
-    /// and SqliteDal.11 in T-SQL, the same tables and columns. JMVipUsedRange "1" keeps a member to
+    /// and SqliteDal.VipPoints in T-SQL, the same tables and columns. JMVipUsedRange "1" keeps a member to
     /// its own branch (a franchise branch, trade type 4) or to the non-franchise branches; "2" to the
     /// branches of its group.
     /// </summary>
@@ -179,7 +179,7 @@ namespace EVMETOR.FOOD.Base
         }
 
         /// <summary>
-        /// A member point record, with the local insert statement and values (SqliteDal.11).
+        /// A member point record, with the local insert statement and values (SqliteDal.VipPoints).
         /// </summary>
         public int Insert(t_rm_vip_acclist modelInterface, IDbTransaction objTrans)
         {
