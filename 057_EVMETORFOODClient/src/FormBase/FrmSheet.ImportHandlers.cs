@@ -21,7 +21,7 @@ namespace EVMETOR.FOOD.Client.FormBase
 {
     /// <summary>
     /// The sheet base's import, copy/paste, item-pick and number-pad handlers that the other pieces
-    /// and the designer wire up (line A's sheet base holds the same in its FrmSheet.6/.8).
+    /// and the designer wire up (line A's sheet base holds the same in its FrmSheet.CopyItems/.StocktakeImport).
     /// </summary>
     public partial class FrmSheet : FrmBase
     {
