@@ -53,30 +53,29 @@ namespace EVMETOR.UnionPay
 		{
 			BankParm bankParm = default(BankParm);
 			bankParm.Response = 0;
-			string text = "C:\\RPC\\bank\\Receipt.txt";
+			string receiptFile = "C:\\RPC\\bank\\Receipt.txt";
 			int num = System.Convert.ToInt32(input.Amount * 100m);
-			string str = Util.fun(num.ToString(), 12, '0', true);
-			string str2 = Util.fun(input.PosID.Trim(), 10, ' ', false);
-			string str3 = Util.fun(input.OperID.Trim(), 10, ' ', false);
-			string text2 = "";
-			string text3 = "";
-			string text4 = string.Empty;
+			string amountText = Util.fun(num.ToString(), 12, '0', true);
+			string posIdText = Util.fun(input.PosID.Trim(), 10, ' ', false);
+			string operIdText = Util.fun(input.OperID.Trim(), 10, ' ', false);
+			string request = "";
+			string payType = "";
+			string randomDigits = string.Empty;
 			Random random = new Random();
 			// Two random digits from 0 to 8, since Next(9) never returns 9.
-			while (text4.Length < 2)
+			while (randomDigits.Length < 2)
 			{
-				string str4 = text4;
 				num = random.Next(9);
-				text4 = str4 + num.ToString();
+				randomDigits = randomDigits + num.ToString();
 			}
-			string text5 = DateTime.Now.ToString("yyMMddHHmmssffff");
-			string text6 = string.Empty;
+			string timeStamp = DateTime.Now.ToString("yyMMddHHmmssffff");
+			string orderNo = string.Empty;
 			if (!string.IsNullOrEmpty(input.MerchantNo))
 			{
 				// Order number: the last 12 characters of the merchant number, then a 16-digit
 				// time stamp, then 2 random digits, 30 characters in all. It stays empty when
 				// there is no merchant number.
-				text6 = this.GetLastStr(input.MerchantNo, 12) + text5 + text4;
+				orderNo = this.GetLastStr(input.MerchantNo, 12) + timeStamp + randomDigits;
 			}
 			string text12;
 			switch (ls_transType)
@@ -85,13 +84,13 @@ namespace EVMETOR.UnionPay
 				bankParm.TransType = TransType.Pay;
 				if (string.IsNullOrEmpty(input.PayCode))
 				{
-					text3 = "银行卡";
-					text2 = "01" + str + this.Space(6) + str2 + str3 + this.Space(29) + "H" + text6.PadRight(76, ' ') + this.Space(256);
+					payType = "银行卡";
+					request = "01" + amountText + this.Space(6) + posIdText + operIdText + this.Space(29) + "H" + orderNo.PadRight(76, ' ') + this.Space(256);
 				}
 				else
 				{
-					text3 = "聚合支付";
-					text2 = "72" + str + this.Space(6) + str2 + str3 + this.Space(29) + "H" + text6.PadRight(76, ' ') + this.Space(37) + input.PayCode.PadRight(219, ' ');
+					payType = "聚合支付";
+					request = "72" + amountText + this.Space(6) + posIdText + operIdText + this.Space(29) + "H" + orderNo.PadRight(76, ' ') + this.Space(37) + input.PayCode.PadRight(219, ' ');
 				}
 				break;
 			case "D":
@@ -102,75 +101,75 @@ namespace EVMETOR.UnionPay
 						bankParm.MessageText = "退货信息异常";
 						return bankParm;
 					}
-					string[] array = input.Memo.Split(new char[]
+					string[] memoParts = input.Memo.Split(new char[]
 					{
 						'/'
 					});
-					text3 = array[0];
-					if (text3 == "银行卡" || text3 == "立减银行卡" || text3 == "分期付款" || text3 == "立减银行卡挥卡")
+					payType = memoParts[0];
+					if (payType == "银行卡" || payType == "立减银行卡" || payType == "分期付款" || payType == "立减银行卡挥卡")
 					{
 						bankParm.TransType = TransType.Return;
-						string text13 = (text3 == "分期付款") ? array[4] : array[3];
-						string text14 = (text3 == "分期付款") ? array[5] : array[4];
-						// The stored amount and a replacement field (array[4], or array[5] for
+						string originalAmount = (payType == "分期付款") ? memoParts[4] : memoParts[3];
+						string originalAuthCode = (payType == "分期付款") ? memoParts[5] : memoParts[4];
+						// The stored amount and a replacement field (memoParts[4], or memoParts[5] for
 						// installments) are used only when the refund amount equals the original.
 						// This works only because Memo keeps the amount as the same 12-digit
 						// padded string.
-						if (str == text13 && !string.IsNullOrEmpty(text14))
+						if (amountText == originalAmount && !string.IsNullOrEmpty(originalAuthCode))
 						{
-							if (text3 == "分期付款")
+							if (payType == "分期付款")
 							{
-								text2 = "29" + text14 + this.Space(6) + str2 + str3 + Util.fun(array[2], 15, ' ', false) + Util.fun(array[3], 6, ' ', false) + input.OperDate.ToString("yyyyMMdd") + "H" + text6.PadRight(76, ' ') + this.Space(256);
+								request = "29" + originalAuthCode + this.Space(6) + posIdText + operIdText + Util.fun(memoParts[2], 15, ' ', false) + Util.fun(memoParts[3], 6, ' ', false) + input.OperDate.ToString("yyyyMMdd") + "H" + orderNo.PadRight(76, ' ') + this.Space(256);
 							}
 							else
 							{
-								text2 = "09" + text14 + Util.fun(array[1], 6, ' ', false) + str2 + str3 + Util.fun(array[2], 15, ' ', false) + this.Space(6) + input.OperDate.ToString("yyyyMMdd") + "H" + text6.PadRight(76, ' ') + this.Space(256);
+								request = "09" + originalAuthCode + Util.fun(memoParts[1], 6, ' ', false) + posIdText + operIdText + Util.fun(memoParts[2], 15, ' ', false) + this.Space(6) + input.OperDate.ToString("yyyyMMdd") + "H" + orderNo.PadRight(76, ' ') + this.Space(256);
 							}
 						}
-						else if (text3 == "分期付款")
+						else if (payType == "分期付款")
 						{
-							text2 = "29" + str + this.Space(6) + str2 + str3 + Util.fun(array[2], 15, ' ', false) + Util.fun(array[3], 6, ' ', false) + input.OperDate.ToString("yyyyMMdd") + "H" + text6.PadRight(76, ' ') + this.Space(256);
+							request = "29" + amountText + this.Space(6) + posIdText + operIdText + Util.fun(memoParts[2], 15, ' ', false) + Util.fun(memoParts[3], 6, ' ', false) + input.OperDate.ToString("yyyyMMdd") + "H" + orderNo.PadRight(76, ' ') + this.Space(256);
 						}
 						else
 						{
-							text2 = "09" + str + Util.fun(array[1], 6, ' ', false) + str2 + str3 + Util.fun(array[2], 15, ' ', false) + this.Space(6) + input.OperDate.ToString("yyyyMMdd") + "H" + text6.PadRight(76, ' ') + this.Space(256);
+							request = "09" + amountText + Util.fun(memoParts[1], 6, ' ', false) + posIdText + operIdText + Util.fun(memoParts[2], 15, ' ', false) + this.Space(6) + input.OperDate.ToString("yyyyMMdd") + "H" + orderNo.PadRight(76, ' ') + this.Space(256);
 						}
 					}
-					else if (text3 == "聚合支付")
+					else if (payType == "聚合支付")
 					{
 						// A QR Memo is type/code/amount/extra, so its indexes differ from the card
 						// Memo.
-						text12 = array[2];
-						string text15 = array[3];
+						text12 = memoParts[2];
+						string originalAuthCode = memoParts[3];
 						bankParm.TransType = TransType.Return;
-						if (str == text12 && !string.IsNullOrEmpty(text15))
+						if (amountText == text12 && !string.IsNullOrEmpty(originalAuthCode))
 						{
-							text2 = "73" + text15 + this.Space(6) + str2 + str3 + this.Space(29) + "H" + text6.PadRight(76, ' ') + this.Space(37) + Util.fun(array[1], 219, ' ', false);
+							request = "73" + originalAuthCode + this.Space(6) + posIdText + operIdText + this.Space(29) + "H" + orderNo.PadRight(76, ' ') + this.Space(37) + Util.fun(memoParts[1], 219, ' ', false);
 						}
 						else
 						{
-							text2 = "73" + str + this.Space(6) + str2 + str3 + this.Space(29) + "H" + text6.PadRight(76, ' ') + this.Space(37) + Util.fun(array[1], 219, ' ', false);
+							request = "73" + amountText + this.Space(6) + posIdText + operIdText + this.Space(29) + "H" + orderNo.PadRight(76, ' ') + this.Space(37) + Util.fun(memoParts[1], 219, ' ', false);
 						}
 					}
-					else if (text3 == "立减聚合支付")
+					else if (payType == "立减聚合支付")
 					{
 						bankParm.TransType = TransType.Return;
-						text2 = "73" + str + this.Space(6) + str2 + str3 + this.Space(29) + "H" + text6.PadRight(76, ' ') + this.Space(37) + Util.fun(array[1], 219, ' ', false);
+						request = "73" + amountText + this.Space(6) + posIdText + operIdText + this.Space(29) + "H" + orderNo.PadRight(76, ' ') + this.Space(37) + Util.fun(memoParts[1], 219, ' ', false);
 					}
 					else
 					{
-						bankParm.MessageText = string.Format("[{0}]不支持退货！", text3);
+						bankParm.MessageText = string.Format("[{0}]不支持退货！", payType);
 						return bankParm;
 					}
 					break;
 				}
 			case "I":
 				bankParm.TransType = TransType.Query;
-				text2 = "03" + this.Space(12) + this.Space(6) + str2 + str3 + this.Space(29) + "H" + text6.PadRight(76, ' ') + this.Space(256);
+				request = "03" + this.Space(12) + this.Space(6) + posIdText + operIdText + this.Space(29) + "H" + orderNo.PadRight(76, ' ') + this.Space(256);
 				break;
 			case "0":
 				bankParm.TransType = TransType.Settle;
-				text2 = "14" + this.Space(12) + this.Space(6) + str2 + str3 + this.Space(29) + "H" + text6.PadRight(76, ' ') + this.Space(256);
+				request = "14" + this.Space(12) + this.Space(6) + posIdText + operIdText + this.Space(29) + "H" + orderNo.PadRight(76, ' ') + this.Space(256);
 				break;
 			case "P":
 				bankParm.TransType = TransType.PrintTheTrans;
@@ -179,21 +178,21 @@ namespace EVMETOR.UnionPay
 					input.ReferenceNo = "000000";
 					bankParm.TransType = TransType.PrintLast;
 				}
-				text2 = "12" + this.Space(12) + Util.fun(input.ReferenceNo, 6, '0', true) + str2 + str3 + this.Space(29) + "H" + text6.PadRight(76, ' ') + this.Space(256);
+				request = "12" + this.Space(12) + Util.fun(input.ReferenceNo, 6, '0', true) + posIdText + operIdText + this.Space(29) + "H" + orderNo.PadRight(76, ' ') + this.Space(256);
 				break;
 			case "F":
 				bankParm.TransType = TransType.lookup;
 				if (input.ReferenceNo.Length == 0)
 				{
-					text2 = "74" + this.Space(67) + "H" + text6.PadRight(76, ' ') + this.Space(256);
+					request = "74" + this.Space(67) + "H" + orderNo.PadRight(76, ' ') + this.Space(256);
 				}
 				else
 				{
-					text2 = "74" + this.Space(67) + "H" + text6.PadRight(76, ' ') + this.Space(37) + input.ReferenceNo.PadRight(219, ' ');
+					request = "74" + this.Space(67) + "H" + orderNo.PadRight(76, ' ') + this.Space(37) + input.ReferenceNo.PadRight(219, ' ');
 				}
 				break;
 			case "A":
-				text2 = "35" + this.Space(18) + str2 + str3 + this.Space(29) + "H" + text6.PadRight(76, ' ') + this.Space(256);
+				request = "35" + this.Space(18) + posIdText + operIdText + this.Space(29) + "H" + orderNo.PadRight(76, ' ') + this.Space(256);
 				break;
 			default:
 				bankParm.MessageText = "没有此交易类型";
@@ -202,9 +201,9 @@ namespace EVMETOR.UnionPay
 			StringBuilder str_output = new StringBuilder(Util.Space(1024));
 			try
 			{
-				if (File.Exists(text))
+				if (File.Exists(receiptFile))
 				{
-					File.Delete(text);
+					File.Delete(receiptFile);
 				}
 				// IsCancelPay is false only while the blocking library call runs, and FrmManager
 				// is shown on a separate thread at that time. The finally block makes sure the
@@ -219,8 +218,8 @@ namespace EVMETOR.UnionPay
 					};
 					method.BeginInvoke(null, null);
 				}
-				GLog.WriteLog("传入参数：" + text2);
-				Bank281.CardTrans(text2, str_output);
+				GLog.WriteLog("传入参数：" + request);
+				Bank281.CardTrans(request, str_output);
 				Config.IsCancelPay = true;
 				GLog.WriteLog("传出参数：" + str_output.ToString());
 			}
@@ -241,48 +240,47 @@ namespace EVMETOR.UnionPay
 				bankParm.MessageText = "银联接口异常：" + str_output.ToString().Trim();
 				return bankParm;
 			}
-			string text9 = str_output.ToString().Substring(0, 6);
-			string text11 = "是";
+			string responseCode = str_output.ToString().Substring(0, 6);
+			string retryAnswer = "是";
 			// When a QR payment returns no success and a code other than P000X9, the order number
 			// from the sale is looked up again until it succeeds or the cashier gives up.
-			if (text9 != "000000" && text3 == "聚合支付" && text9 != "P000X9" && !string.IsNullOrEmpty(input.MerchantNo))
+			if (responseCode != "000000" && payType == "聚合支付" && responseCode != "P000X9" && !string.IsNullOrEmpty(input.MerchantNo))
 			{
-				bool flag = true;
-				while (flag)
+				bool keepQuerying = true;
+				while (keepQuerying)
 				{
-					if (text11 == "是")
+					if (retryAnswer == "是")
 					{
-						string text8 = string.Empty;
-						Random random2 = new Random();
-						while (text8.Length < 2)
+						string queryRandomDigits = string.Empty;
+						Random queryRandom = new Random();
+						while (queryRandomDigits.Length < 2)
 						{
-							string str5 = text8;
-							num = random2.Next(9);
-							text8 = str5 + num.ToString();
+							num = queryRandom.Next(9);
+							queryRandomDigits = queryRandomDigits + num.ToString();
 						}
-						string text10 = DateTime.Now.ToString("yyMMddHHmmssffff");
-						// Each lookup gets a new number of its own, while text6 (the sale's order
+						string queryTimeStamp = DateTime.Now.ToString("yyMMddHHmmssffff");
+						// Each lookup gets a new number of its own, while orderNo (the sale's order
 						// number) goes into the query field.
-						text12 = this.GetLastStr(input.MerchantNo, 12) + text10 + text8;
-						text2 = "74" + this.Space(67) + "H" + text12.PadRight(76, ' ') + this.Space(37) + text6.PadRight(219, ' ');
-						GLog.WriteLog("查询传入参数：" + text2);
+						text12 = this.GetLastStr(input.MerchantNo, 12) + queryTimeStamp + queryRandomDigits;
+						request = "74" + this.Space(67) + "H" + text12.PadRight(76, ' ') + this.Space(37) + orderNo.PadRight(219, ' ');
+						GLog.WriteLog("查询传入参数：" + request);
 						str_output = new StringBuilder(Util.Space(1024));
-						Bank281.CardTrans(text2, str_output);
+						Bank281.CardTrans(request, str_output);
 						GLog.WriteLog("查询传出参数：" + str_output.ToString());
 						if (str_output.Length < 1)
 						{
-							flag = true;
+							keepQuerying = true;
 						}
 						else
 						{
-							text9 = str_output.ToString().Substring(0, 6);
-							if (text9 != "000000")
+							responseCode = str_output.ToString().Substring(0, 6);
+							if (responseCode != "000000")
 							{
-								flag = true;
+								keepQuerying = true;
 							}
 							else
 							{
-								flag = false;
+								keepQuerying = false;
 								break;
 							}
 						}
@@ -291,8 +289,8 @@ namespace EVMETOR.UnionPay
 					// stops the loop and leaves the real result to the terminal.
 					FrmBankSelectquery0981 frmBankSelectquery = new FrmBankSelectquery0981();
 					frmBankSelectquery.ShowDialog();
-					text11 = frmBankSelectquery.bankNo;
-					if (text11 == "否")
+					retryAnswer = frmBankSelectquery.bankNo;
+					if (retryAnswer == "否")
 					{
 						bankParm.MessageText = "操作员人工取消交易查询结果,实际交易结果以机器为准！";
 						GLog.WriteLog(bankParm.MessageText);
@@ -305,8 +303,8 @@ namespace EVMETOR.UnionPay
 			}
 			Encoding encoding = Encoding.GetEncoding("GB2312");
 			byte[] bytes = encoding.GetBytes(str_output.ToString());
-			text9 = encoding.GetString(bytes, 0, 6).Trim();
-			if (text9 == "000000")
+			responseCode = encoding.GetString(bytes, 0, 6).Trim();
+			if (responseCode == "000000")
 			{
 				if (ls_transType == "C" || ls_transType == "D" || ls_transType == "R")
 				{
@@ -315,72 +313,72 @@ namespace EVMETOR.UnionPay
 					{
 						txt_cleared_card_id = "9999999999999999999";
 					}
-					string text16 = "";
+					string memo = "";
 					// The 12 bytes at offset 183 are stored as the last part of the Memo; the
-					// refund code above reads them as array[4] for card payments (array[5] for
-					// installments) or array[3] for QR payments.
-					string text17 = encoding.GetString(bytes, 183, 12).Trim();
-					string text18 = encoding.GetString(bytes, 46, 6).Trim();
+					// refund code above reads them as memoParts[4] for card payments (memoParts[5] for
+					// installments) or memoParts[3] for QR payments.
+					string authCode = encoding.GetString(bytes, 183, 12).Trim();
+					string referenceNo = encoding.GetString(bytes, 46, 6).Trim();
 					string text19 = encoding.GetString(bytes, 89, 12).Trim();
-					if (text3 == "分期付款")
+					if (payType == "分期付款")
 					{
-						text16 = string.Concat(new string[]
+						memo = string.Concat(new string[]
 						{
-							text3,
+							payType,
 							"/",
-							text18,
+							referenceNo,
 							"/",
 							text19,
 							"/",
 							encoding.GetString(bytes, 159, 2),
 							"/",
-							str,
+							amountText,
 							"/",
-							text17
+							authCode
 						});
 					}
-					else if (text3 == "聚合支付")
+					else if (payType == "聚合支付")
 					{
 						// Here 32 bytes are read at offset 273, where Bank273 reads 30.
-						string text20 = encoding.GetString(bytes, 273, 32).Trim();
-						text16 = string.Concat(new string[]
+						string qrOrderId = encoding.GetString(bytes, 273, 32).Trim();
+						memo = string.Concat(new string[]
 						{
-							text3,
+							payType,
 							"/",
-							text20.Trim(),
+							qrOrderId.Trim(),
 							"/",
-							str,
+							amountText,
 							"/",
-							text17
+							authCode
 						});
 					}
-					else if (text3 == "银行卡" || text3 == "立减银行卡" || text3 == "立减银行卡挥卡")
+					else if (payType == "银行卡" || payType == "立减银行卡" || payType == "立减银行卡挥卡")
 					{
-						text16 = string.Concat(new string[]
+						memo = string.Concat(new string[]
 						{
-							text3,
+							payType,
 							"/",
-							text18,
+							referenceNo,
 							"/",
 							text19,
 							"/",
-							str,
+							amountText,
 							"/",
-							text17
+							authCode
 						});
 					}
-					else if (text3 == "立减聚合支付")
+					else if (payType == "立减聚合支付")
 					{
 						text12 = encoding.GetString(bytes, 273, 32).Trim();
-						text16 = string.Concat(new string[]
+						memo = string.Concat(new string[]
 						{
-							text3,
+							payType,
 							"/",
 							text12.Trim(),
 							"/",
-							str,
+							amountText,
 							"/",
-							text17
+							authCode
 						});
 					}
 					bankParm.Response = 1;
@@ -388,18 +386,18 @@ namespace EVMETOR.UnionPay
 					bankParm.Amount = input.Amount;
 					bankParm.MerchantNo = encoding.GetString(bytes, 101, 15).Trim();
 					bankParm.TerminalNo = encoding.GetString(bytes, 116, 15).Trim();
-					if (string.IsNullOrEmpty(text18))
+					if (string.IsNullOrEmpty(referenceNo))
 					{
 						bankParm.ReferenceNo = "123456";
 					}
 					else
 					{
-						bankParm.ReferenceNo = text18;
+						bankParm.ReferenceNo = referenceNo;
 					}
-					bankParm.PrintFile = text;
+					bankParm.PrintFile = receiptFile;
 					bankParm.OperID = input.OperID;
 					bankParm.OperName = input.OperName;
-					bankParm.Memo = text16;
+					bankParm.Memo = memo;
 					bankParm.MessageText = "";
 				}
 				else
@@ -408,7 +406,7 @@ namespace EVMETOR.UnionPay
 					bankParm.CardNo = "";
 					bankParm.Amount = 0m;
 					bankParm.ReferenceNo = "";
-					bankParm.PrintFile = text;
+					bankParm.PrintFile = receiptFile;
 					bankParm.OperID = input.OperID;
 					bankParm.OperName = input.OperName;
 					bankParm.Memo = "";
@@ -418,7 +416,7 @@ namespace EVMETOR.UnionPay
 			else
 			{
 				bankParm.Response = 0;
-				bankParm.MessageText = "返回码:" + text9 + ",详细信息如下:\r\n" + str_output.ToString().Trim();
+				bankParm.MessageText = "返回码:" + responseCode + ",详细信息如下:\r\n" + str_output.ToString().Trim();
 			}
 			return bankParm;
 		}
