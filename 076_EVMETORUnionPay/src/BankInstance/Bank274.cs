@@ -73,42 +73,42 @@ namespace EVMETOR.UnionPay.BankInstance
 			case "R":
 				{
 					bankParm.TransType = TransType.Cancel;
-					string[] array = input.Memo.Split(new char[]
+					string[] memoParts = input.Memo.Split(new char[]
 					{
 						'/'
 					});
-					// array[3] is the "02" that this class writes into the sale Memo; any other
+					// memoParts[3] is the "02" that this class writes into the sale Memo; any other
 					// Memo returns a failure with no message. A Memo with fewer than four parts
 					// returns the refund-information error.
-					if (array.Length < 4)
+					if (memoParts.Length < 4)
 					{
 						bankParm.MessageText = "退款信息有误!";
 						return bankParm;
 					}
-					text2 = array[3].Trim();
+					text2 = memoParts[3].Trim();
 					if (!(text2 == "02"))
 					{
 						return bankParm;
 					}
 					bankParm.TransType = TransType.Return;
-					string[] array2 = input.Memo.Split(new char[]
+					string[] memoFields = input.Memo.Split(new char[]
 					{
 						'/'
 					});
-					string str2 = string.Empty;
+					string parCode = string.Empty;
 					// Never filled in, so orderNo is always set to empty.
-					string text3 = string.Empty;
-					string text4 = string.Empty;
-					string a2 = string.Empty;
+					string orderNo = string.Empty;
+					string orderNoSx = string.Empty;
+					string marker = string.Empty;
 					// A Memo counts as one of ours only if its fifth part is the marker
 					// "ICBCPayRetInfo".
-					if (array2.Length >= 5)
+					if (memoFields.Length >= 5)
 					{
-						str2 = array2[0];
-						text4 = array2[1];
-						a2 = array2[4];
+						parCode = memoFields[0];
+						orderNoSx = memoFields[1];
+						marker = memoFields[4];
 					}
-					if (a2 != "ICBCPayRetInfo")
+					if (marker != "ICBCPayRetInfo")
 					{
 						bankParm.MessageText = "退款信息有误!";
 						return bankParm;
@@ -117,9 +117,9 @@ namespace EVMETOR.UnionPay.BankInstance
 					iCBCPayManager.ShowDialog();
 					iCBCPayRetParam = iCBCPayManager.Ret;
 					iCBCPayManager.Dispose();
-					iCBCPayRetParam.parCode = str2;
-					iCBCPayRetParam.orderNo = text3;
-					iCBCPayRetParam.orderNo_SX = text4;
+					iCBCPayRetParam.parCode = parCode;
+					iCBCPayRetParam.orderNo = orderNo;
+					iCBCPayRetParam.orderNo_SX = orderNoSx;
 					break;
 				}
 			default:
@@ -131,7 +131,7 @@ namespace EVMETOR.UnionPay.BankInstance
 				if (iCBCPayRetParam.status == "02")
 				{
 					// The amount in cents is kept in the Memo; for example 5.00 is stored as 500.
-					string text6 = SISString.TryStr(SISString.TryInt(input.Amount * 100m));
+					string amountInCents = SISString.TryStr(SISString.TryInt(input.Amount * 100m));
 					bankParm.Response = 1;
 					// A placeholder card number of 20 nines, because a QR payment has no card.
 					bankParm.CardNo = "99999999999999999999";
@@ -147,7 +147,7 @@ namespace EVMETOR.UnionPay.BankInstance
 						"/",
 						iCBCPayRetParam.orderNo_SX,
 						"/",
-						text6,
+						amountInCents,
 						"/",
 						text2,
 						"/ICBCPayRetInfo"
@@ -157,13 +157,13 @@ namespace EVMETOR.UnionPay.BankInstance
 					// payway is left unchanged.
 					if (!string.IsNullOrEmpty(iCBCPayRetParam.parCode.Trim()) && (input.jalvinoPayType == 3 || input.jalvinoPayType == 0))
 					{
-						string a3 = Util.confirmPayType(iCBCPayRetParam.parCode);
-						if (a3 == "支付宝")
+						string walletName = Util.confirmPayType(iCBCPayRetParam.parCode);
+						if (walletName == "支付宝")
 						{
 							bankParm.payway = UnionPayType.YL2;
 							bankParm.payname = "银联|支付宝";
 						}
-						else if (a3 == "微信")
+						else if (walletName == "微信")
 						{
 							bankParm.payway = UnionPayType.YL3;
 							bankParm.payname = "银联|微信";
