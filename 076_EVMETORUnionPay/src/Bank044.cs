@@ -22,27 +22,26 @@ namespace EVMETOR.UnionPay
             BankParm parm = new BankParm();
             MIS_POS_STR mis_pos_str = new MIS_POS_STR();
             parm.Response = 0;
-            string str5 = string.Empty;
+            string amountText = string.Empty;
             // This pads the POS ID to 8 characters. An ID longer than 8 gives Space a negative
             // count, and PadLeft throws on that.
-            string str6 = input.PosID.Trim() + this.Space(8 - input.PosID.Trim().Length);
-            string str7 = input.OperID.Trim() + this.Space(8 - input.OperID.Trim().Length);
-            mis_pos_str.pos_client_no = str6;
-            mis_pos_str.oper_no = str7;
-            string str8 = @"c:\gmc\bank\receipt.txt";
-            string s = "";
+            string posIdText = input.PosID.Trim() + this.Space(8 - input.PosID.Trim().Length);
+            string operIdText = input.OperID.Trim() + this.Space(8 - input.OperID.Trim().Length);
+            mis_pos_str.pos_client_no = posIdText;
+            mis_pos_str.oper_no = operIdText;
+            string receiptFile = @"c:\gmc\bank\receipt.txt";
+            string response = "";
             // The output buffer is filled with 1024 spaces before the call, so the native side
             // writes into a buffer that already has this length.
-            string str13 = Util.Space(0x400);
             StringBuilder ls_str_out = new StringBuilder();
-            ls_str_out.Append(str13);
-            string str14 = "";
+            ls_str_out.Append(Util.Space(0x400));
+            string randomDigits = "";
             Random random = new Random();
             // This builds three random digits for the 3-wide lrcno slot. Random.Next(9) yields 0
             // to 8, so a digit 9 never appears.
-            while (str14.Length < 3)
+            while (randomDigits.Length < 3)
             {
-                str14 = str14 + random.Next(9).ToString();
+                randomDigits = randomDigits + random.Next(9).ToString();
             }
             string ls_str_in = "";
             switch (ls_transType)
@@ -51,29 +50,29 @@ namespace EVMETOR.UnionPay
                     parm.TransType = TransType.Pay;
                     // Amount is sent in cents, zero-padded to 12. For example, 12.34 becomes 1234
                     // and then "000000001234".
-                    int num2 = Convert.ToInt32((decimal) (input.Amount * 100));
-                    str5 = num2.ToString().PadLeft(12, '0');
+                    int payAmountInCents = Convert.ToInt32((decimal) (input.Amount * 100));
+                    amountText = payAmountInCents.ToString().PadLeft(12, '0');
                     mis_pos_str.txn_type = "00";
-                    mis_pos_str.tr_amount = str5;
-                    mis_pos_str.pos_client_no = str6;
-                    mis_pos_str.oper_no = str7;
+                    mis_pos_str.tr_amount = amountText;
+                    mis_pos_str.pos_client_no = posIdText;
+                    mis_pos_str.oper_no = operIdText;
                     // Request layout: POS number 8, operator 8, type 2, amount 12, date 8,
                     // reference 12, trade number 6, random 3, reserved 100. That is 159 characters
                     // in total. Every branch must keep these widths so the fields line up.
-                    ls_str_in = mis_pos_str.pos_client_no + mis_pos_str.oper_no + mis_pos_str.txn_type + mis_pos_str.tr_amount + this.Space(8) + this.Space(12) + this.Space(6) + str14 + this.Space(100);
+                    ls_str_in = mis_pos_str.pos_client_no + mis_pos_str.oper_no + mis_pos_str.txn_type + mis_pos_str.tr_amount + this.Space(8) + this.Space(12) + this.Space(6) + randomDigits + this.Space(100);
                     break;
 
                 case "D":
                 case "R":
                     parm.TransType = TransType.Cancel;
-                    DateTime time2 = DateTime.Now;
-                    DateTime date = time2.Date;
-                    DateTime time3 = input.OperDate.Date;
-                    string str17 = time3.Year.ToString() + time3.Month.ToString().PadLeft(2, '0') + time3.Day.ToString().PadLeft(2, '0');
-                    TimeSpan span = (TimeSpan) (date - time3);
-                    int days = span.Days;
-                    int num3 = Convert.ToInt32((decimal) (input.Amount * 100));
-                    str5 = num3.ToString().PadLeft(12, '0');
+                    DateTime now = DateTime.Now;
+                    DateTime today = now.Date;
+                    DateTime saleDate = input.OperDate.Date;
+                    string saleDateText = saleDate.Year.ToString() + saleDate.Month.ToString().PadLeft(2, '0') + saleDate.Day.ToString().PadLeft(2, '0');
+                    TimeSpan age = (TimeSpan) (today - saleDate);
+                    int days = age.Days;
+                    int returnAmountInCents = Convert.ToInt32((decimal) (input.Amount * 100));
+                    amountText = returnAmountInCents.ToString().PadLeft(12, '0');
                     // A difference of 0 days means the original sale was today, so it is sent as a
                     // void (type 01). Any other difference, including a future OperDate, is sent
                     // as a refund (type 02).
@@ -84,38 +83,38 @@ namespace EVMETOR.UnionPay
                         char[] separator = new char[] { '/' };
                         // Memo must hold "trade/reference", the same form this method writes on
                         // success. Without a '/', index 1 throws.
-                        string[] strArray = input.Memo.Split(separator);
-                        mis_pos_str.mis_trade_number = strArray[0].ToString();
-                        mis_pos_str.ref_no = strArray[1].ToString();
-                        mis_pos_str.tr_amount = str5;
-                        ls_str_in = mis_pos_str.pos_client_no + mis_pos_str.oper_no + mis_pos_str.txn_type + mis_pos_str.tr_amount + this.Space(8) + this.Space(12) + mis_pos_str.mis_trade_number + str14 + this.Space(100);
+                        string[] memoParts = input.Memo.Split(separator);
+                        mis_pos_str.mis_trade_number = memoParts[0].ToString();
+                        mis_pos_str.ref_no = memoParts[1].ToString();
+                        mis_pos_str.tr_amount = amountText;
+                        ls_str_in = mis_pos_str.pos_client_no + mis_pos_str.oper_no + mis_pos_str.txn_type + mis_pos_str.tr_amount + this.Space(8) + this.Space(12) + mis_pos_str.mis_trade_number + randomDigits + this.Space(100);
                     }
                     else
                     {
                         parm.TransType = TransType.Return;
                         mis_pos_str.txn_type = "02";
-                        char[] chArray2 = new char[] { '/' };
-                        string[] strArray2 = input.Memo.Split(chArray2);
-                        mis_pos_str.mis_trade_number = strArray2[0].ToString();
-                        mis_pos_str.ref_no = strArray2[1].ToString();
-                        mis_pos_str.tr_amount = str5;
+                        char[] separator = new char[] { '/' };
+                        string[] memoParts = input.Memo.Split(separator);
+                        mis_pos_str.mis_trade_number = memoParts[0].ToString();
+                        mis_pos_str.ref_no = memoParts[1].ToString();
+                        mis_pos_str.tr_amount = amountText;
                         // A refund replaces the blank date and reference slots with the original
                         // date (yyyyMMdd) and reference number, and leaves the trade number slot
                         // blank.
-                        ls_str_in = mis_pos_str.pos_client_no + mis_pos_str.oper_no + mis_pos_str.txn_type + mis_pos_str.tr_amount + str17 + mis_pos_str.ref_no + this.Space(6) + str14 + this.Space(100);
+                        ls_str_in = mis_pos_str.pos_client_no + mis_pos_str.oper_no + mis_pos_str.txn_type + mis_pos_str.tr_amount + saleDateText + mis_pos_str.ref_no + this.Space(6) + randomDigits + this.Space(100);
                     }
                     break;
 
                 case "I":
                     parm.TransType = TransType.Query;
                     mis_pos_str.txn_type = "03";
-                    ls_str_in = mis_pos_str.pos_client_no + mis_pos_str.oper_no + mis_pos_str.txn_type + this.Space(12) + this.Space(8) + this.Space(12) + this.Space(6) + str14 + this.Space(100);
+                    ls_str_in = mis_pos_str.pos_client_no + mis_pos_str.oper_no + mis_pos_str.txn_type + this.Space(12) + this.Space(8) + this.Space(12) + this.Space(6) + randomDigits + this.Space(100);
                     break;
 
                 case "0":
                     parm.TransType = TransType.Settle;
                     mis_pos_str.txn_type = "06";
-                    ls_str_in = mis_pos_str.pos_client_no + mis_pos_str.oper_no + mis_pos_str.txn_type + this.Space(12) + this.Space(8) + this.Space(12) + this.Space(6) + str14 + this.Space(100);
+                    ls_str_in = mis_pos_str.pos_client_no + mis_pos_str.oper_no + mis_pos_str.txn_type + this.Space(12) + this.Space(8) + this.Space(12) + this.Space(6) + randomDigits + this.Space(100);
                     break;
 
                 case "P":
@@ -126,18 +125,18 @@ namespace EVMETOR.UnionPay
                     if (input.ReferenceNo.Length > 0)
                     {
                         mis_pos_str.ref_no = input.ReferenceNo;
-                        ls_str_in = mis_pos_str.pos_client_no + mis_pos_str.oper_no + mis_pos_str.txn_type + this.Space(12) + this.Space(8) + this.Space(12) + mis_pos_str.ref_no + str14 + this.Space(100);
+                        ls_str_in = mis_pos_str.pos_client_no + mis_pos_str.oper_no + mis_pos_str.txn_type + this.Space(12) + this.Space(8) + this.Space(12) + mis_pos_str.ref_no + randomDigits + this.Space(100);
                     }
                     else
                     {
-                        ls_str_in = mis_pos_str.pos_client_no + mis_pos_str.oper_no + mis_pos_str.txn_type + this.Space(12) + this.Space(8) + this.Space(12) + this.Space(6) + str14 + this.Space(100);
+                        ls_str_in = mis_pos_str.pos_client_no + mis_pos_str.oper_no + mis_pos_str.txn_type + this.Space(12) + this.Space(8) + this.Space(12) + this.Space(6) + randomDigits + this.Space(100);
                     }
                     break;
 
                 case "A":
                     parm.TransType = TransType.SignIn;
                     mis_pos_str.txn_type = "05";
-                    ls_str_in = mis_pos_str.pos_client_no + mis_pos_str.oper_no + mis_pos_str.txn_type + this.Space(12) + this.Space(8) + this.Space(12) + this.Space(6) + str14 + this.Space(100);
+                    ls_str_in = mis_pos_str.pos_client_no + mis_pos_str.oper_no + mis_pos_str.txn_type + this.Space(12) + this.Space(8) + this.Space(12) + this.Space(6) + randomDigits + this.Space(100);
                     break;
 
                 // An unknown code returns before the terminal is called, and Response stays 0.
@@ -147,12 +146,12 @@ namespace EVMETOR.UnionPay
             }
             try
             {
-                s = "";
+                response = "";
                 // The old receipt file is removed first, so any file found at this path afterwards
                 // belongs to this call.
-                if (File.Exists(str8))
+                if (File.Exists(receiptFile))
                 {
-                    File.Delete(str8);
+                    File.Delete(receiptFile);
                 }
                 // The terminal library receives a leading "0" in front of the request body built
                 // above, so the body itself starts at the second character.
@@ -163,24 +162,24 @@ namespace EVMETOR.UnionPay
             {
                 throw exception;
             }
-            s = ls_str_out.ToString();
+            response = ls_str_out.ToString();
             // The first two characters are the result code. Only "00" counts as success; any other
             // code returns the raw response as the message.
-            string str19 = s.Length < 2 ? s : s.Substring(0, 2);
+            string resultCode = response.Length < 2 ? response : response.Substring(0, 2);
             // The raw response is written to this log file on every call, replacing the previous
             // content.
             if (File.Exists(Application.StartupPath + @"\returnbank1.txt"))
             {
                 File.Delete(Application.StartupPath + @"\returnbank1.txt");
-                File.WriteAllText(Application.StartupPath + @"\returnbank1.txt", s + "营销联盟MISPOS测试日志");
+                File.WriteAllText(Application.StartupPath + @"\returnbank1.txt", response + "营销联盟MISPOS测试日志");
             }
             else
             {
-                File.WriteAllText(Application.StartupPath + @"\returnbank1.txt", s + "营销联盟MISPOS测试日志");
+                File.WriteAllText(Application.StartupPath + @"\returnbank1.txt", response + "营销联盟MISPOS测试日志");
             }
-            if (str19 != "00")
+            if (resultCode != "00")
             {
-                parm.MessageText = s;
+                parm.MessageText = response;
             }
             else
             {
@@ -191,10 +190,10 @@ namespace EVMETOR.UnionPay
                     // Response offsets are as follows: card number 6–25, reference 26–31, amount
                     // 32–43, and the 12 characters at 123–134 that are stored after the slash in
                     // Memo.
-                    string cardNo = s.Substring(6, 20);
-                    string str21 = s.Substring(0x20, 12);
-                    string str22 = s.Substring(0x1a, 6);
-                    string str23 = s.Substring(0x7b, 12);
+                    string cardNo = response.Substring(6, 20);
+                    string replyAmount = response.Substring(0x20, 12);
+                    string referenceNo = response.Substring(0x1a, 6);
+                    string str23 = response.Substring(0x7b, 12);
                     if (cardNo.Trim().Length == 0)
                     {
                         // A blank card number is replaced by twenty 9s, so CardNo is never empty
@@ -202,18 +201,18 @@ namespace EVMETOR.UnionPay
                         cardNo = "99999999999999999999";
                     }
                     // The amount comes back in cents. For example, "000000001234" becomes 12.34.
-                    decimal num4 = Math.Round((decimal) (Convert.ToDecimal(str21) / 100M), 2);
+                    decimal amount = Math.Round((decimal) (Convert.ToDecimal(replyAmount) / 100M), 2);
                     // This is stored as "reference/trade value" so that a later void or refund can
                     // split it back on '/'.
-                    string str25 = str22 + "/" + str23;
+                    string memo = referenceNo + "/" + str23;
                     parm.Response = 1;
                     parm.CardNo = cardNo;
-                    parm.Amount = num4;
-                    parm.ReferenceNo = str22;
-                    parm.PrintFile = str8;
+                    parm.Amount = amount;
+                    parm.ReferenceNo = referenceNo;
+                    parm.PrintFile = receiptFile;
                     parm.OperID = input.OperID;
                     parm.OperName = input.OperName;
-                    parm.Memo = str25;
+                    parm.Memo = memo;
                     parm.MessageText = "";
                 }
                 else
@@ -222,7 +221,7 @@ namespace EVMETOR.UnionPay
                     parm.CardNo = "";
                     parm.Amount = 0M;
                     parm.ReferenceNo = "";
-                    parm.PrintFile = str8;
+                    parm.PrintFile = receiptFile;
                     parm.OperID = input.OperID;
                     parm.OperName = input.OperName;
                     parm.Memo = "";
