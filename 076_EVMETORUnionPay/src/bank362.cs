@@ -73,20 +73,20 @@ namespace EVMETOR.UnionPay
             string ls_operId = input.OperID.Trim();
             ls_operId = Util.fun(ls_operId, 10, ' ', false);
 
-            string hyks = "";
-            string unused = "";
+            string originalAmount = "";
+            string originalAuthCode = "";
 
             string ks = "";
 
             string sendStr = "";
 
-            string num = string.Empty;
+            string randomDigits = string.Empty;
             // Two random digits 0–8 (Next(9) excludes 9) are appended so orders created in the
             // same 0.1 ms tick still differ.
             System.Random rd = new System.Random();
-            while (num.Length < 2)
+            while (randomDigits.Length < 2)
             {
-                num += rd.Next(9);
+                randomDigits += rd.Next(9);
             }
           
             DateTime curTime = DateTime.Now;
@@ -101,7 +101,7 @@ namespace EVMETOR.UnionPay
             // lookup loop below is skipped.
             if (!string.IsNullOrEmpty(input.MerchantNo))
             {
-                wsnm = GetLastStr(input.MerchantNo,12).ToString() + orderId + num;///银联收单机构编号（12）+ 支付订单号(16)+随机数（2）
+                wsnm = GetLastStr(input.MerchantNo,12).ToString() + orderId + randomDigits;///银联收单机构编号（12）+ 支付订单号(16)+随机数（2）
             }
 
             switch (ls_transType)
@@ -146,18 +146,18 @@ namespace EVMETOR.UnionPay
                         {
                             output.TransType = TransType.Return;
 
-                            hyks = memo[3];
-                            unused = memo[4];
+                            originalAmount = memo[3];
+                            originalAuthCode = memo[4];
                             //退货消费金额和原交易消费金额相同，且原交易存在授权码
-                            if (ls_amount == hyks && !string.IsNullOrEmpty(unused))
+                            if (ls_amount == originalAmount && !string.IsNullOrEmpty(originalAuthCode))
                             {
                                 if (ks == "分期付款")
                                 {
-                                    sendStr = "29" + unused + Space(6) + ls_posId + ls_operId + Util.fun(memo[2], 15, ' ', false) + Util.fun(memo[3], 6, ' ', false) + input.OperDate.ToString("yyyyMMdd") + "H" + wsnm.PadRight(76, ' ') + Space(256);
+                                    sendStr = "29" + originalAuthCode + Space(6) + ls_posId + ls_operId + Util.fun(memo[2], 15, ' ', false) + Util.fun(memo[3], 6, ' ', false) + input.OperDate.ToString("yyyyMMdd") + "H" + wsnm.PadRight(76, ' ') + Space(256);
                                 }
                                 else
                                 {
-                                    sendStr = "09" + unused + Util.fun(memo[1], 6, ' ', false) + ls_posId + ls_operId + Util.fun(memo[2], 15, ' ', false) + Space(6) + input.OperDate.ToString("yyyyMMdd") + "H" + wsnm.PadRight(76, ' ') + Space(256);
+                                    sendStr = "09" + originalAuthCode + Util.fun(memo[1], 6, ' ', false) + ls_posId + ls_operId + Util.fun(memo[2], 15, ' ', false) + Space(6) + input.OperDate.ToString("yyyyMMdd") + "H" + wsnm.PadRight(76, ' ') + Space(256);
                                 }
                             }
                             else
@@ -175,15 +175,15 @@ namespace EVMETOR.UnionPay
                         }
                         else if (ks == "聚合支付" )
                         {
-                            hyks = memo[2];
-                            unused = memo[3];
+                            originalAmount = memo[2];
+                            originalAuthCode = memo[3];
                             output.TransType = TransType.Return;
-                            if (ls_amount == hyks && !string.IsNullOrEmpty(unused))
+                            if (ls_amount == originalAmount && !string.IsNullOrEmpty(originalAuthCode))
                             {
                                 
                                 // memo[1] is the original QR order id, padded to the 219-character
                                 // code field (38 + 181).
-                                sendStr = "73" + unused + Space(6) + ls_posId + ls_operId + Space(29) + "U" + wsnm.PadRight(76, ' ') + Space(37) + Util.fun(memo[1], (38 + 181), ' ', false);
+                                sendStr = "73" + originalAuthCode + Space(6) + ls_posId + ls_operId + Space(29) + "U" + wsnm.PadRight(76, ' ') + Space(37) + Util.fun(memo[1], (38 + 181), ' ', false);
                             }
                             else
                             {
@@ -318,18 +318,18 @@ namespace EVMETOR.UnionPay
                     {
                         // Fresh random digits and timestamp for each lookup attempt so every query
                         // request id differs.
-                        string num1 = string.Empty;
+                        string queryRandomDigits = string.Empty;
                         System.Random rd1 = new System.Random();
-                        while (num1.Length < 2)
+                        while (queryRandomDigits.Length < 2)
                         {
-                            num1 += rd1.Next(9);
+                            queryRandomDigits += rd1.Next(9);
                         }
 
                         DateTime curTime1 = DateTime.Now;
 
 
                         string orderId1 = curTime1.ToString("yyMMddHHmmssffff");
-                        string wsnm1 = GetLastStr(input.MerchantNo, 12).ToString() + orderId1 + num1;///银联收单机构编号（12）+ 支付订单号(16)+随机数（2）
+                        string wsnm1 = GetLastStr(input.MerchantNo, 12).ToString() + orderId1 + queryRandomDigits;///银联收单机构编号（12）+ 支付订单号(16)+随机数（2）
 
                         // The lookup needs its own fresh structured id, while the original sale's
                         // id wsnm goes in the reference field so the terminal finds that order.
@@ -401,7 +401,7 @@ namespace EVMETOR.UnionPay
                     //备注
                     string ls_cardMemo = "";
 
-                    string unused1 = eco.GetString(result, 183, 12).Trim(); //授权码 
+                    string authCode = eco.GetString(result, 183, 12).Trim(); //授权码 
 
 
                     string ls_refno = eco.GetString(result, 46, 6).Trim(); //系统参考号(退货检索参考号)
@@ -412,23 +412,23 @@ namespace EVMETOR.UnionPay
                         // The two bytes at 159 are written where a refund later reads memo[3] as
                         // the original amount, so for instalments that value is compared against
                         // the 12-digit amount.
-                        ls_cardMemo = ks + "/" + ls_refno + "/" + ls_czckh + "/" + eco.GetString(result, 159, 2) + "/" + ls_amount + "/" + unused1;
+                        ls_cardMemo = ks + "/" + ls_refno + "/" + ls_czckh + "/" + eco.GetString(result, 159, 2) + "/" + ls_amount + "/" + authCode;
                     }
                     else if (ks == "聚合支付")
                     {
                         // For QR payments the 32-byte order id at offset 273 replaces the request
                         // id in the saved memo and is what a later refund sends back.
                         wsnm = eco.GetString(result, 273, 32).Trim();
-                        ls_cardMemo = ks + "/" + wsnm.Trim() + "/" + ls_amount + "/" + unused1;
+                        ls_cardMemo = ks + "/" + wsnm.Trim() + "/" + ls_amount + "/" + authCode;
                     }
                     else if (ks == "银行卡" || ks == "立减银行卡"|| ks == "立减银行卡挥卡")
                     {
-                        ls_cardMemo = ks + "/" + ls_refno + "/" + ls_czckh + "/" + ls_amount + "/" + unused1;
+                        ls_cardMemo = ks + "/" + ls_refno + "/" + ls_czckh + "/" + ls_amount + "/" + authCode;
                     }
                     else if (ks == "立减聚合支付")
                     {
                         wsnm = eco.GetString(result, 273, 32).Trim();
-                        ls_cardMemo = ks + "/" + wsnm.Trim() + "/" + ls_amount + "/" + unused1;
+                        ls_cardMemo = ks + "/" + wsnm.Trim() + "/" + ls_amount + "/" + authCode;
                     }
                     output.Response = 1;
                     output.CardNo = cardId;
@@ -491,11 +491,11 @@ namespace EVMETOR.UnionPay
         /// <returns></returns>
         protected string GetLastStr(string str, int num)
         {
-            int num1 = 0;
+            int startIndex = 0;
             if (str.Length > num)
             {
-                num1 = str.Length - num;
-                str = str.Substring(num1, num);
+                startIndex = str.Length - num;
+                str = str.Substring(startIndex, num);
             }
             return str;
         }
