@@ -647,22 +647,22 @@ namespace EVMETOR.UnionPay.BankInstance
                         // and time, of which only the first 8 characters are kept. A short
                         // response that lacks these fields throws IndexOutOfRangeException.
                         GLog.WriteLog("凭证号：" + splitResult[15] + "参考号：" + splitResult[18] + "交易日期：" + splitResult[16]);
-                        string text1 = splitResult[15];
-                        string text2 = splitResult[18];
-                        string text3 = splitResult[16].Substring(0, 8);
+                        string voucherNo = splitResult[15];
+                        string referenceNo = splitResult[18];
+                        string tradeDate = splitResult[16].Substring(0, 8);
                         string Amount = SISString.TryStr(Math.Round(SISString.TryDec(input.Amount), 2));
                         // This Memo is what a later reversal splits on "/": pay type, voucher,
                         // reference number, date and amount. The reversal code above reads it back
                         // by index, so the order must not change.
-                        string strRetVal1 = payType + "/" + text1 + "/" + text2 + "/" + text3 + "/" + Amount;
+                        string memo = payType + "/" + voucherNo + "/" + referenceNo + "/" + tradeDate + "/" + Amount;
                         bankParm.Response = 1;
                         bankParm.CardNo = shangHum;
                         bankParm.Amount = input.Amount;
-                        bankParm.ReferenceNo = text1;
+                        bankParm.ReferenceNo = voucherNo;
                         bankParm.PrintFile = lastprint;
                         bankParm.OperID = input.OperID;
                         bankParm.OperName = input.OperName;
-                        bankParm.Memo = strRetVal1;
+                        bankParm.Memo = memo;
                         bankParm.MessageText = "";
                     }
                     else
