@@ -147,7 +147,7 @@ namespace EVMETOR.UnionPay
                     DateTime currentDate = DateTime.Now.Date; //当前操作日期
                     DateTime transDate = input.OperDate.Date;
                     // Refund requests carry the original date as MMDD, e.g. "0315".
-                    string week = transDate.Month.ToString().PadLeft(2, '0') + transDate.Day.ToString().PadLeft(2, '0');
+                    string monthDay = transDate.Month.ToString().PadLeft(2, '0') + transDate.Day.ToString().PadLeft(2, '0');
                     datetime = transDate.Year.ToString() + transDate.Month.ToString().PadLeft(2, '0') + transDate.Day.ToString().PadLeft(2, '0') + transDate.Hour.ToString().PadLeft(2, '0') + transDate.Minute.ToString().PadLeft(2, '0') + transDate.Second.ToString().PadLeft(2, '0');
                     // Only calendar days count, because both dates are truncated to midnight; a
                     // sale at 23:59 yesterday gives 1 and goes down the refund path.
@@ -202,7 +202,7 @@ namespace EVMETOR.UnionPay
                         objRequest.PutValue("CardType", CardType_new);         //M卡种类型
                         objRequest.PutValue("Amount", lsCurrAmount);        //交易金额
                         objRequest.PutValue("HostSerialNumber", ls_HostSeriaNumber);   //  原主机流水
-                        objRequest.PutValue("TransDate", week); // M 交易日期 4
+                        objRequest.PutValue("TransDate", monthDay); // M 交易日期 4
                     }
                     break;
                 case "P":
@@ -247,9 +247,9 @@ namespace EVMETOR.UnionPay
             }
 
             // 调用平台
-            object obj1 = objRequest;
-            object obj2 = objResponse;
-            ll_Ret = objInterface.TransProcess(ref obj1, ref obj2);
+            object requestArg = objRequest;
+            object responseArg = objResponse;
+            ll_Ret = objInterface.TransProcess(ref requestArg, ref responseArg);
 
             // A nonzero return means the component call itself failed; the reply fields are not
             // read and Response stays 0.
