@@ -146,7 +146,7 @@ namespace EVMETOR.UnionPay
             MIS_POS_STR pos_str = new MIS_POS_STR();
             string Oplrc = string.Empty; //业务流水号：8位
             output.Response = 0;
-            string e = string.Empty;
+            string amountText = string.Empty;
             //基本值
             string posid = input.PosID.Trim() + Space(8 - input.PosID.Trim().Length);//终端节点 不足8位后补空格
             string operid = input.OperID.Trim() + Space(8 - input.OperID.Trim().Length);//操作员号 不足8位后补空格 
@@ -208,8 +208,8 @@ namespace EVMETOR.UnionPay
                 }
                 else if (payType.Substring(0, 3) == "POS")
                 {
-                    string[] arr = payType.Split('/');
-                    scan = arr[1];
+                    string[] payTypeParts = payType.Split('/');
+                    scan = payTypeParts[1];
                     transType = "01";
                 }
             }
@@ -217,9 +217,9 @@ namespace EVMETOR.UnionPay
             {
                 case "C"://消费                 
                     output.TransType = TransType.Pay;
-                    int num = Convert.ToInt32(input.Amount * 100);
-                    e = num.ToString().PadLeft(12, '0');
-                    pos_str.amount = e;
+                    int payAmountInCents = Convert.ToInt32(input.Amount * 100);
+                    amountText = payAmountInCents.ToString().PadLeft(12, '0');
+                    pos_str.amount = amountText;
                     pos_str.trans = transType;
                     if (transType == "00")
                     {
@@ -241,17 +241,17 @@ namespace EVMETOR.UnionPay
                     output.TransType = TransType.Cancel;
                     DateTime now = DateTime.Now.Date;
                     DateTime oldDeta = input.OperDate.Date;
-                    int days1 = (now - oldDeta).Days;
-                    int num1 = Convert.ToInt32(input.Amount * 100);
-                    e = num1.ToString().PadLeft(12, '0');
+                    int daysSinceSale = (now - oldDeta).Days;
+                    int returnAmountInCents = Convert.ToInt32(input.Amount * 100);
+                    amountText = returnAmountInCents.ToString().PadLeft(12, '0');
                     // A same-day original is voided (card "01", scan "62"); older ones are
                     // refunded (card "02", scan "62"). The caller's Cancel or Return choice is
                     // overridden by the date.
-                    if (days1 >= 0 && days1 < 1)//消费撤消
+                    if (daysSinceSale >= 0 && daysSinceSale < 1)//消费撤消
                     {
                         output.TransType = TransType.Cancel;
                         ////消费撤消
-                        pos_str.amount = e;
+                        pos_str.amount = amountText;
                         string[] memo = input.Memo.Split(new char[] { '/' });
                         if(transType == "00")
                         {
@@ -275,7 +275,7 @@ namespace EVMETOR.UnionPay
                     {
                         output.TransType = TransType.Return; 
                         //退货
-                        pos_str.amount = e;
+                        pos_str.amount = amountText;
                         string[] memo = input.Memo.Split(new char[] { '/' });
                         if (transType == "00")
                         {
