@@ -23,11 +23,11 @@ namespace EVMETOR.UnionPay
 					break;
 				}
 				memoryStream.Write(buffer, 0, count);
-				string text = Encoding.GetEncoding("UTF-8").GetString(memoryStream.ToArray());
+				string reply = Encoding.GetEncoding("UTF-8").GetString(memoryStream.ToArray());
 				try
 				{
-					JToken.Parse(text);
-					return text;
+					JToken.Parse(reply);
+					return reply;
 				}
 				catch (JsonException)
 				{
@@ -46,137 +46,137 @@ namespace EVMETOR.UnionPay
 				try
 				{
 					GLog.WriteLog("交易开始:");
-					string paramValue = BankIniFileHelper.GetLocalSysParam("info", "signKey", "", Application.StartupPath + "\\bankinfos421.ini");
-					string paramValue2 = BankIniFileHelper.GetLocalSysParam("info", "accessKey", "", Application.StartupPath + "\\bankinfos421.ini");
-					string paramValue3 = BankIniFileHelper.GetLocalSysParam("info", "payUrl", "", Application.StartupPath + "\\bankinfos421.ini");
-					string paramValue4 = BankIniFileHelper.GetLocalSysParam("info", "queryUrl", "", Application.StartupPath + "\\bankinfos421.ini");
-					string paramValue5 = BankIniFileHelper.GetLocalSysParam("info", "refundUrl", "", Application.StartupPath + "\\bankinfos421.ini");
-					string paramValue6 = BankIniFileHelper.GetLocalSysParam("info", "refqueryUrl", "", Application.StartupPath + "\\bankinfos421.ini");
-					string paramValue7 = BankIniFileHelper.GetLocalSysParam("info", "mer", "", Application.StartupPath + "\\bankinfos421.ini");
-					string paramValue8 = BankIniFileHelper.GetLocalSysParam("info", "payAccountCode", "", Application.StartupPath + "\\bankinfos421.ini");
+					string signKey = BankIniFileHelper.GetLocalSysParam("info", "signKey", "", Application.StartupPath + "\\bankinfos421.ini");
+					string accessKey = BankIniFileHelper.GetLocalSysParam("info", "accessKey", "", Application.StartupPath + "\\bankinfos421.ini");
+					string payUrl = BankIniFileHelper.GetLocalSysParam("info", "payUrl", "", Application.StartupPath + "\\bankinfos421.ini");
+					string queryUrl = BankIniFileHelper.GetLocalSysParam("info", "queryUrl", "", Application.StartupPath + "\\bankinfos421.ini");
+					string refundUrl = BankIniFileHelper.GetLocalSysParam("info", "refundUrl", "", Application.StartupPath + "\\bankinfos421.ini");
+					string refundQueryUrl = BankIniFileHelper.GetLocalSysParam("info", "refqueryUrl", "", Application.StartupPath + "\\bankinfos421.ini");
+					string mer = BankIniFileHelper.GetLocalSysParam("info", "mer", "", Application.StartupPath + "\\bankinfos421.ini");
+					string payAccountCode = BankIniFileHelper.GetLocalSysParam("info", "payAccountCode", "", Application.StartupPath + "\\bankinfos421.ini");
 					GLog.WriteLog("交易开始");
-					if (string.IsNullOrEmpty(paramValue3))
+					if (string.IsNullOrEmpty(payUrl))
 					{
 						callBackAction(2, "付款失败，支付接口URL地址为空，请检查配置文件bankinfos421.ini");
 						GLog.WriteLog("付款失败，支付接口URL地址为空，请检查配置文件bankinfos421.ini");
 					}
-					else if (string.IsNullOrEmpty(paramValue4))
+					else if (string.IsNullOrEmpty(queryUrl))
 					{
 						callBackAction.Invoke(2, "付款失败，查询接口URL地址为空，请检查配置文件bankinfos421.ini");
 						GLog.WriteLog("付款失败，查询接口URL地址为空，请检查配置文件bankinfos421.ini");
 					}
-					else if (string.IsNullOrEmpty(paramValue5))
+					else if (string.IsNullOrEmpty(refundUrl))
 					{
 						callBackAction.Invoke(2, "付款失败，退款接口URL地址为空，请检查配置文件bankinfos421.ini");
 						GLog.WriteLog("付款失败，退款接口URL地址为空，请检查配置文件bankinfos421.ini");
 					}
-					else if (string.IsNullOrEmpty(paramValue6))
+					else if (string.IsNullOrEmpty(refundQueryUrl))
 					{
 						callBackAction.Invoke(2, "付款失败，退款查询接口URL地址为空，请检查配置文件bankinfos421.ini");
 						GLog.WriteLog("付款失败，退款查询接口URL地址为空，请检查配置文件bankinfos421.ini");
 					}
-					else if (string.IsNullOrEmpty(paramValue2))
+					else if (string.IsNullOrEmpty(accessKey))
 					{
 						callBackAction.Invoke(2, "付款失败，accessKey为空，请检查配置文件bankinfos421.ini");
 						GLog.WriteLog("付款失败，accessKey为空，请检查配置文件bankinfos421.ini");
 					}
-					else if (string.IsNullOrEmpty(paramValue))
+					else if (string.IsNullOrEmpty(signKey))
 					{
 						callBackAction.Invoke(2, "付款失败，签名signKey为空，请检查配置文件bankinfos421.ini");
 						GLog.WriteLog("付款失败，签名signKey为空，请检查配置文件bankinfos421.ini");
 					}
-					else if (string.IsNullOrEmpty(paramValue7))
+					else if (string.IsNullOrEmpty(mer))
 					{
 						callBackAction.Invoke(2, "付款失败，mer为空，请检查配置文件bankinfos421.ini");
 						GLog.WriteLog("付款失败，mer为空，请检查配置文件bankinfos421.ini");
 					}
-					else if (string.IsNullOrEmpty(paramValue8))
+					else if (string.IsNullOrEmpty(payAccountCode))
 					{
 						callBackAction.Invoke(2, "付款失败，payAccountCode为空，请检查配置文件bankinfos421.ini");
 						GLog.WriteLog("付款失败，payAccountCode为空，请检查配置文件bankinfos421.ini");
 					}
 					else
 					{
-						basedata421 @object = new basedata421();
-						@object.money = input.Amount;
-						@object.outOrderCode = input.FlowNo;
-						@object.mer = paramValue7;
-						@object.payAccountCode = paramValue8;
-						@object.authCode = input.PayCode;
-						@object.timeout = "1m";
-						string text = HttpClient.SerializeObject(@object);
-						string text2 = text.ToString();
-						string text3 = AlipaySignature.HmacSHA256_2(text2, paramValue);
-						baseparm421 baseparm = new baseparm421();
-						baseparm.version = "0.1";
-						baseparm.accessKey = paramValue2;
-						baseparm.signature = text3;
-						baseparm.data = text;
-						string text4 = HttpClient.SerializeObject(baseparm);
-						GLog.WriteLog("请求接口地址：" + paramValue3);
-						GLog.WriteLog("请求报文：" + text4.ToString());
-						string text5 = HttpClient.HttpReqJson(paramValue3, text4, 60);
-						GLog.WriteLog("响应报文：" + text5);
-						if (!string.IsNullOrEmpty(text5) && text5 != "")
+						basedata421 payData = new basedata421();
+						payData.money = input.Amount;
+						payData.outOrderCode = input.FlowNo;
+						payData.mer = mer;
+						payData.payAccountCode = payAccountCode;
+						payData.authCode = input.PayCode;
+						payData.timeout = "1m";
+						string payDataJson = HttpClient.SerializeObject(payData);
+						string payDataToSign = payDataJson.ToString();
+						string paySignature = AlipaySignature.HmacSHA256_2(payDataToSign, signKey);
+						baseparm421 payParm = new baseparm421();
+						payParm.version = "0.1";
+						payParm.accessKey = accessKey;
+						payParm.signature = paySignature;
+						payParm.data = payDataJson;
+						string payRequest = HttpClient.SerializeObject(payParm);
+						GLog.WriteLog("请求接口地址：" + payUrl);
+						GLog.WriteLog("请求报文：" + payRequest.ToString());
+						string response = HttpClient.HttpReqJson(payUrl, payRequest, 60);
+						GLog.WriteLog("响应报文：" + response);
+						if (!string.IsNullOrEmpty(response) && response != "")
 						{
-							baseret421 baseret = HttpClient.DeserializeObject<baseret421>(text5);
-							string text6 = baseret.code.ToString();
-							string text7 = baseret.msg.ToString();
-							if (text6 != "0")
+							baseret421 baseret = HttpClient.DeserializeObject<baseret421>(response);
+							string retCode = baseret.code.ToString();
+							string retMsg = baseret.msg.ToString();
+							if (retCode != "0")
 							{
-								GLog.WriteLog("付款失败！银行接口响应：" + text6 + text7);
-								callBackAction(2, "付款失败！银行接口响应：" + text6 + text7);
+								GLog.WriteLog("付款失败！银行接口响应：" + retCode + retMsg);
+								callBackAction(2, "付款失败！银行接口响应：" + retCode + retMsg);
 							}
 							else
 							{
 								HttpClient.DeserializeObject<baseretdata421>(baseret.data.ToString());
 								GLog.WriteLog("组装交易查询数据");
-								basedata421 basedata = new basedata421();
-								basedata.outOrderCode = input.FlowNo;
-								basedata.mer = paramValue7;
-								string text9 = HttpClient.SerializeObject(basedata);
-								string text10 = text9.ToString();
-								string text11 = AlipaySignature.HmacSHA256_2(text10, paramValue);
-								baseparm421 baseparm2 = new baseparm421();
-								baseparm2.version = "0.1";
-								baseparm2.accessKey = paramValue2;
-								baseparm2.signature = text11;
-								baseparm2.data = text9;
-								string text12 = HttpClient.SerializeObject(baseparm2);
-								long num = 0L;
+								basedata421 queryData = new basedata421();
+								queryData.outOrderCode = input.FlowNo;
+								queryData.mer = mer;
+								string queryDataJson = HttpClient.SerializeObject(queryData);
+								string queryDataToSign = queryDataJson.ToString();
+								string querySignature = AlipaySignature.HmacSHA256_2(queryDataToSign, signKey);
+								baseparm421 queryParm = new baseparm421();
+								queryParm.version = "0.1";
+								queryParm.accessKey = accessKey;
+								queryParm.signature = querySignature;
+								queryParm.data = queryDataJson;
+								string queryRequest = HttpClient.SerializeObject(queryParm);
+								long pollCount = 0L;
 								do
 								{
-									if (num != 0L)
+									if (pollCount != 0L)
 									{
 										System.Threading.Thread.Sleep(3000);
 									}
-									GLog.WriteLog("需要进行第" + (num + 1L).ToString() + "次轮询，开始查询");
-									num += 1L;
+									GLog.WriteLog("需要进行第" + (pollCount + 1L).ToString() + "次轮询，开始查询");
+									pollCount += 1L;
 									callBackAction.Invoke(0, "正在等待用户支付...");
-									GLog.WriteLog("请求接口地址：" + paramValue4);
-									GLog.WriteLog("请求报文：" + text12.ToString());
-									text5 = HttpClient.HttpReqJson(paramValue4, text12, 60);
-									GLog.WriteLog("响应报文：" + text5);
-									if (!string.IsNullOrEmpty(text5) && text5 != "")
+									GLog.WriteLog("请求接口地址：" + queryUrl);
+									GLog.WriteLog("请求报文：" + queryRequest.ToString());
+									response = HttpClient.HttpReqJson(queryUrl, queryRequest, 60);
+									GLog.WriteLog("响应报文：" + response);
+									if (!string.IsNullOrEmpty(response) && response != "")
 									{
-										baseret = HttpClient.DeserializeObject<baseret421>(text5);
-										text6 = baseret.code.ToString();
-										text7 = baseret.msg.ToString();
-										if (text6 != "0")
+										baseret = HttpClient.DeserializeObject<baseret421>(response);
+										retCode = baseret.code.ToString();
+										retMsg = baseret.msg.ToString();
+										if (retCode != "0")
 										{
-											GLog.WriteLog("付款失败！银行接口响应：" + text6 + text7);
-											callBackAction.Invoke(2, "付款失败！银行接口响应：" + text6 + text7);
+											GLog.WriteLog("付款失败！银行接口响应：" + retCode + retMsg);
+											callBackAction.Invoke(2, "付款失败！银行接口响应：" + retCode + retMsg);
 											return;
 										}
-										baseretdata421 baseretdata2 = HttpClient.DeserializeObject<baseretdata421>(baseret.data.ToString());
-										string text13 = baseretdata2.payStatus.ToString();
-										string text14 = baseretdata2.channelOrderCode == null ? "" : baseretdata2.channelOrderCode.ToString();
-										if (!(text13 == "SUCCESS"))
+										baseretdata421 queryRetData = HttpClient.DeserializeObject<baseretdata421>(baseret.data.ToString());
+										string payStatus = queryRetData.payStatus.ToString();
+										string channelOrderCode = queryRetData.channelOrderCode == null ? "" : queryRetData.channelOrderCode.ToString();
+										if (!(payStatus == "SUCCESS"))
 										{
-											if (!(text13 == "ING"))
+											if (!(payStatus == "ING"))
 											{
-												GLog.WriteLog("付款失败！银行接口响应：" + text6 + text7 + ",付款状态payStatus码为" + text13);
-												callBackAction.Invoke(2, "付款失败！银行接口响应：" + text6 + text7 + ",付款状态payStatus码为" + text13);
+												GLog.WriteLog("付款失败！银行接口响应：" + retCode + retMsg + ",付款状态payStatus码为" + payStatus);
+												callBackAction.Invoke(2, "付款失败！银行接口响应：" + retCode + retMsg + ",付款状态payStatus码为" + payStatus);
 												return;
 											}
 											callBackAction.Invoke(0, "正在等待用户支付...");
@@ -184,7 +184,7 @@ namespace EVMETOR.UnionPay
 										else
 										{
 											GLog.WriteLog("付款成功！");
-											callBackAction.Invoke(1, input.FlowNo + "/" + text14);
+											callBackAction.Invoke(1, input.FlowNo + "/" + channelOrderCode);
 											return;
 										}
 									}
@@ -227,61 +227,61 @@ namespace EVMETOR.UnionPay
 				try
 				{
 					GLog.WriteLog("开始组装查询接口数据！");
-					string paramValue = BankIniFileHelper.GetLocalSysParam("info", "signKey", "", Application.StartupPath + "\\bankinfos421.ini");
-					string paramValue2 = BankIniFileHelper.GetLocalSysParam("info", "accessKey", "", Application.StartupPath + "\\bankinfos421.ini");
+					string signKey = BankIniFileHelper.GetLocalSysParam("info", "signKey", "", Application.StartupPath + "\\bankinfos421.ini");
+					string accessKey = BankIniFileHelper.GetLocalSysParam("info", "accessKey", "", Application.StartupPath + "\\bankinfos421.ini");
 					BankIniFileHelper.GetLocalSysParam("info", "payUrl", "", Application.StartupPath + "\\bankinfos421.ini");
-					string paramValue3 = BankIniFileHelper.GetLocalSysParam("info", "queryUrl", "", Application.StartupPath + "\\bankinfos421.ini");
+					string queryUrl = BankIniFileHelper.GetLocalSysParam("info", "queryUrl", "", Application.StartupPath + "\\bankinfos421.ini");
 					BankIniFileHelper.GetLocalSysParam("info", "refundUrl", "", Application.StartupPath + "\\bankinfos421.ini");
 					BankIniFileHelper.GetLocalSysParam("info", "refqueryUrl", "", Application.StartupPath + "\\bankinfos421.ini");
-					string paramValue4 = BankIniFileHelper.GetLocalSysParam("info", "mer", "", Application.StartupPath + "\\bankinfos421.ini");
+					string mer = BankIniFileHelper.GetLocalSysParam("info", "mer", "", Application.StartupPath + "\\bankinfos421.ini");
 					BankIniFileHelper.GetLocalSysParam("info", "payAccountCode", "", Application.StartupPath + "\\bankinfos421.ini");
-					basedata421 @object = new basedata421();
-					@object.outOrderCode = input.Memo;
-					@object.mer = paramValue4;
-					string text = HttpClient.SerializeObject(@object);
-					string text2 = text.ToString();
-					string text3 = AlipaySignature.HmacSHA256_2(text2, paramValue);
-					string text4 = HttpClient.SerializeObject(new baseparm421
+					basedata421 queryData = new basedata421();
+					queryData.outOrderCode = input.Memo;
+					queryData.mer = mer;
+					string queryDataJson = HttpClient.SerializeObject(queryData);
+					string queryDataToSign = queryDataJson.ToString();
+					string querySignature = AlipaySignature.HmacSHA256_2(queryDataToSign, signKey);
+					string queryRequest = HttpClient.SerializeObject(new baseparm421
 					{
 						version = "0.1",
-						accessKey = paramValue2,
-						signature = text3,
-						data = text
+						accessKey = accessKey,
+						signature = querySignature,
+						data = queryDataJson
 					});
-					long num = 0L;
+					long pollCount = 0L;
 					do
 					{
-						if (num != 0L)
+						if (pollCount != 0L)
 						{
 							System.Threading.Thread.Sleep(3000);
 						}
-						GLog.WriteLog("需要进行第" + (num + 1L).ToString() + "次轮询，开始查询");
-						num += 1L;
+						GLog.WriteLog("需要进行第" + (pollCount + 1L).ToString() + "次轮询，开始查询");
+						pollCount += 1L;
 						callBackAction.Invoke(0, "正在查询订单支付状态...");
-						GLog.WriteLog("请求接口地址：" + paramValue3);
-						GLog.WriteLog("请求报文：" + text4.ToString());
-						string text5 = HttpClient.HttpReqJson(paramValue3, text4, 60);
-						GLog.WriteLog("响应报文：" + text5);
-						if (!string.IsNullOrEmpty(text5) && text5 != "")
+						GLog.WriteLog("请求接口地址：" + queryUrl);
+						GLog.WriteLog("请求报文：" + queryRequest.ToString());
+						string response = HttpClient.HttpReqJson(queryUrl, queryRequest, 60);
+						GLog.WriteLog("响应报文：" + response);
+						if (!string.IsNullOrEmpty(response) && response != "")
 						{
-							baseret421 baseret = HttpClient.DeserializeObject<baseret421>(text5);
-							string text6 = baseret.code.ToString();
-							string text7 = baseret.msg.ToString();
-							if (text6 != "0")
+							baseret421 baseret = HttpClient.DeserializeObject<baseret421>(response);
+							string retCode = baseret.code.ToString();
+							string retMsg = baseret.msg.ToString();
+							if (retCode != "0")
 							{
-								GLog.WriteLog("查询失败！银行接口响应：" + text6 + text7);
-								callBackAction.Invoke(2, "查询失败！银行接口响应：" + text6 + text7);
+								GLog.WriteLog("查询失败！银行接口响应：" + retCode + retMsg);
+								callBackAction.Invoke(2, "查询失败！银行接口响应：" + retCode + retMsg);
 								return;
 							}
-							baseretdata421 baseretdata = HttpClient.DeserializeObject<baseretdata421>(baseret.data.ToString());
-							string text8 = baseretdata.payStatus.ToString();
-							string text9 = baseretdata.channelOrderCode == null ? "" : baseretdata.channelOrderCode.ToString();
-							if (!(text8 == "SUCCESS"))
+							baseretdata421 queryRetData = HttpClient.DeserializeObject<baseretdata421>(baseret.data.ToString());
+							string payStatus = queryRetData.payStatus.ToString();
+							string channelOrderCode = queryRetData.channelOrderCode == null ? "" : queryRetData.channelOrderCode.ToString();
+							if (!(payStatus == "SUCCESS"))
 							{
-								if (!(text8 == "ING"))
+								if (!(payStatus == "ING"))
 								{
-									GLog.WriteLog("付款失败！银行接口响应：" + text6 + text7 + ",付款状态payStatus码为" + text8);
-									callBackAction.Invoke(2, "付款失败！银行接口响应：" + text6 + text7 + ",付款状态payStatus码为" + text8);
+									GLog.WriteLog("付款失败！银行接口响应：" + retCode + retMsg + ",付款状态payStatus码为" + payStatus);
+									callBackAction.Invoke(2, "付款失败！银行接口响应：" + retCode + retMsg + ",付款状态payStatus码为" + payStatus);
 									return;
 								}
 								callBackAction.Invoke(0, "正在查询订单支付状态...");
@@ -289,7 +289,7 @@ namespace EVMETOR.UnionPay
 							else
 							{
 								GLog.WriteLog("付款成功！");
-								callBackAction.Invoke(1, input.Memo + "/" + text9);
+								callBackAction.Invoke(1, input.Memo + "/" + channelOrderCode);
 								return;
 							}
 						}
@@ -324,94 +324,94 @@ namespace EVMETOR.UnionPay
 				try
 				{
 					GLog.WriteLog("开始组装退款接口数据！");
-					string paramValue = BankIniFileHelper.GetLocalSysParam("info", "signKey", "", Application.StartupPath + "\\bankinfos421.ini");
-					string paramValue2 = BankIniFileHelper.GetLocalSysParam("info", "accessKey", "", Application.StartupPath + "\\bankinfos421.ini");
+					string signKey = BankIniFileHelper.GetLocalSysParam("info", "signKey", "", Application.StartupPath + "\\bankinfos421.ini");
+					string accessKey = BankIniFileHelper.GetLocalSysParam("info", "accessKey", "", Application.StartupPath + "\\bankinfos421.ini");
 					BankIniFileHelper.GetLocalSysParam("info", "payUrl", "", Application.StartupPath + "\\bankinfos421.ini");
 					BankIniFileHelper.GetLocalSysParam("info", "queryUrl", "", Application.StartupPath + "\\bankinfos421.ini");
-					string paramValue3 = BankIniFileHelper.GetLocalSysParam("info", "refundUrl", "", Application.StartupPath + "\\bankinfos421.ini");
-					string paramValue4 = BankIniFileHelper.GetLocalSysParam("info", "refqueryUrl", "", Application.StartupPath + "\\bankinfos421.ini");
-					string paramValue5 = BankIniFileHelper.GetLocalSysParam("info", "mer", "", Application.StartupPath + "\\bankinfos421.ini");
-					string paramValue6 = BankIniFileHelper.GetLocalSysParam("info", "payAccountCode", "", Application.StartupPath + "\\bankinfos421.ini");
-					string[] array = input.Memo.Split('/');
-					basedata421 @object = new basedata421();
-					@object.outOrderCode = input.FlowNo;
-					@object.money = input.Amount;
-					@object.originalOutOrderCode = array[1];
-					@object.mer = paramValue5;
-					@object.payAccountCode = paramValue6;
-					string text = HttpClient.SerializeObject(@object);
-					string text2 = text.ToString();
-					string text3 = AlipaySignature.HmacSHA256_2(text2, paramValue);
-					string text4 = HttpClient.SerializeObject(new baseparm421
+					string refundUrl = BankIniFileHelper.GetLocalSysParam("info", "refundUrl", "", Application.StartupPath + "\\bankinfos421.ini");
+					string refundQueryUrl = BankIniFileHelper.GetLocalSysParam("info", "refqueryUrl", "", Application.StartupPath + "\\bankinfos421.ini");
+					string mer = BankIniFileHelper.GetLocalSysParam("info", "mer", "", Application.StartupPath + "\\bankinfos421.ini");
+					string payAccountCode = BankIniFileHelper.GetLocalSysParam("info", "payAccountCode", "", Application.StartupPath + "\\bankinfos421.ini");
+					string[] memoParts = input.Memo.Split('/');
+					basedata421 refundData = new basedata421();
+					refundData.outOrderCode = input.FlowNo;
+					refundData.money = input.Amount;
+					refundData.originalOutOrderCode = memoParts[1];
+					refundData.mer = mer;
+					refundData.payAccountCode = payAccountCode;
+					string refundDataJson = HttpClient.SerializeObject(refundData);
+					string refundDataToSign = refundDataJson.ToString();
+					string refundSignature = AlipaySignature.HmacSHA256_2(refundDataToSign, signKey);
+					string refundRequest = HttpClient.SerializeObject(new baseparm421
 					{
 						version = "0.1",
-						accessKey = paramValue2,
-						signature = text3,
-						data = text
+						accessKey = accessKey,
+						signature = refundSignature,
+						data = refundDataJson
 					});
-					GLog.WriteLog("请求接口地址：" + paramValue3);
-					GLog.WriteLog("请求报文：" + text4.ToString());
-					string text5 = HttpClient.HttpReqJson(paramValue3, text4, 60);
-					GLog.WriteLog("响应报文：" + text5);
-					if (!string.IsNullOrEmpty(text5) && text5 != "")
+					GLog.WriteLog("请求接口地址：" + refundUrl);
+					GLog.WriteLog("请求报文：" + refundRequest.ToString());
+					string response = HttpClient.HttpReqJson(refundUrl, refundRequest, 60);
+					GLog.WriteLog("响应报文：" + response);
+					if (!string.IsNullOrEmpty(response) && response != "")
 					{
-						baseret421 baseret = HttpClient.DeserializeObject<baseret421>(text5);
-						string text6 = baseret.code.ToString();
-						string text7 = baseret.msg.ToString();
-						if (text6 != "0")
+						baseret421 baseret = HttpClient.DeserializeObject<baseret421>(response);
+						string retCode = baseret.code.ToString();
+						string retMsg = baseret.msg.ToString();
+						if (retCode != "0")
 						{
-							GLog.WriteLog("退款失败！银行接口响应：" + text6 + text7);
-							callBackAction.Invoke(2, "退款失败！银行接口响应：" + text6 + text7);
+							GLog.WriteLog("退款失败！银行接口响应：" + retCode + retMsg);
+							callBackAction.Invoke(2, "退款失败！银行接口响应：" + retCode + retMsg);
 						}
 						else
 						{
 							HttpClient.DeserializeObject<baseretdata421>(baseret.data.ToString());
 							GLog.WriteLog("组装退款查询数据");
-							basedata421 basedata = new basedata421();
-							basedata.outOrderCode = input.FlowNo;
-							basedata.mer = paramValue5;
-							string text9 = HttpClient.SerializeObject(basedata);
-							string text10 = text9.ToString();
-							string text11 = AlipaySignature.HmacSHA256_2(text10, paramValue);
-							baseparm421 baseparm = new baseparm421();
-							baseparm.version = "0.1";
-							baseparm.accessKey = paramValue2;
-							baseparm.signature = text11;
-							baseparm.data = text9;
-							string text12 = HttpClient.SerializeObject(baseparm);
-							long num = 0L;
+							basedata421 queryData = new basedata421();
+							queryData.outOrderCode = input.FlowNo;
+							queryData.mer = mer;
+							string queryDataJson = HttpClient.SerializeObject(queryData);
+							string queryDataToSign = queryDataJson.ToString();
+							string querySignature = AlipaySignature.HmacSHA256_2(queryDataToSign, signKey);
+							baseparm421 queryParm = new baseparm421();
+							queryParm.version = "0.1";
+							queryParm.accessKey = accessKey;
+							queryParm.signature = querySignature;
+							queryParm.data = queryDataJson;
+							string queryRequest = HttpClient.SerializeObject(queryParm);
+							long pollCount = 0L;
 							do
 							{
-								if (num != 0L)
+								if (pollCount != 0L)
 								{
 									System.Threading.Thread.Sleep(3000);
 								}
-								GLog.WriteLog("需要进行第" + (num + 1L).ToString() + "次轮询");
-								num += 1L;
+								GLog.WriteLog("需要进行第" + (pollCount + 1L).ToString() + "次轮询");
+								pollCount += 1L;
 								callBackAction.Invoke(0, "正在查询退款状态...");
-								GLog.WriteLog("请求接口地址：" + paramValue4);
-								GLog.WriteLog("请求报文：" + text12.ToString());
-								text5 = HttpClient.HttpReqJson(paramValue4, text12, 60);
-								GLog.WriteLog("响应报文：" + text5);
-								if (!string.IsNullOrEmpty(text5) && text5 != "")
+								GLog.WriteLog("请求接口地址：" + refundQueryUrl);
+								GLog.WriteLog("请求报文：" + queryRequest.ToString());
+								response = HttpClient.HttpReqJson(refundQueryUrl, queryRequest, 60);
+								GLog.WriteLog("响应报文：" + response);
+								if (!string.IsNullOrEmpty(response) && response != "")
 								{
-									baseret = HttpClient.DeserializeObject<baseret421>(text5);
-									text6 = baseret.code.ToString();
-									text7 = baseret.msg.ToString();
-									if (text6 != "0")
+									baseret = HttpClient.DeserializeObject<baseret421>(response);
+									retCode = baseret.code.ToString();
+									retMsg = baseret.msg.ToString();
+									if (retCode != "0")
 									{
-										GLog.WriteLog("退款失败！银行接口响应：" + text6 + text7);
-										callBackAction.Invoke(2, "退款失败！银行接口响应：" + text6 + text7);
+										GLog.WriteLog("退款失败！银行接口响应：" + retCode + retMsg);
+										callBackAction.Invoke(2, "退款失败！银行接口响应：" + retCode + retMsg);
 										return;
 									}
-									baseretdata421 baseretdata2 = HttpClient.DeserializeObject<baseretdata421>(baseret.data.ToString());
-									string text13 = baseretdata2.refundStatus.ToString();
-									if (!(text13 == "SUCCESS"))
+									baseretdata421 queryRetData = HttpClient.DeserializeObject<baseretdata421>(baseret.data.ToString());
+									string refundStatus = queryRetData.refundStatus.ToString();
+									if (!(refundStatus == "SUCCESS"))
 									{
-										if (!(text13 == "ING"))
+										if (!(refundStatus == "ING"))
 										{
-											GLog.WriteLog("退款失败！银行接口响应：" + text6 + text7 + ",付款状态payStatus码为" + text13);
-											callBackAction.Invoke(2, "退款失败！银行接口响应：" + text6 + text7 + ",付款状态payStatus码为" + text13);
+											GLog.WriteLog("退款失败！银行接口响应：" + retCode + retMsg + ",付款状态payStatus码为" + refundStatus);
+											callBackAction.Invoke(2, "退款失败！银行接口响应：" + retCode + retMsg + ",付款状态payStatus码为" + refundStatus);
 											return;
 										}
 										callBackAction.Invoke(0, "正在查询退款状态...");
@@ -460,72 +460,70 @@ namespace EVMETOR.UnionPay
 			{
 				try
 				{
-					string paramValue = BankIniFileHelper.GetLocalSysParam("info", "URL", "", Application.StartupPath + "\\bankinfo423.ini");
-					string paramValue2 = BankIniFileHelper.GetLocalSysParam("info", "PORT", "", Application.StartupPath + "\\bankinfo423.ini");
-					string paramValue3 = BankIniFileHelper.GetLocalSysParam("info", "MCHTID", "", Application.StartupPath + "\\bankinfo423.ini");
-					string paramValue4 = BankIniFileHelper.GetLocalSysParam("info", "POSID", "", Application.StartupPath + "\\bankinfo423.ini");
-					string paramValue5 = BankIniFileHelper.GetLocalSysParam("info", "BRANCHID", "", Application.StartupPath + "\\bankinfo423.ini");
-					string paramValue6 = BankIniFileHelper.GetLocalSysParam("info", "KEY", "", Application.StartupPath + "\\bankinfo423.ini");
+					string url = BankIniFileHelper.GetLocalSysParam("info", "URL", "", Application.StartupPath + "\\bankinfo423.ini");
+					string port = BankIniFileHelper.GetLocalSysParam("info", "PORT", "", Application.StartupPath + "\\bankinfo423.ini");
+					string mchtId = BankIniFileHelper.GetLocalSysParam("info", "MCHTID", "", Application.StartupPath + "\\bankinfo423.ini");
+					string posId = BankIniFileHelper.GetLocalSysParam("info", "POSID", "", Application.StartupPath + "\\bankinfo423.ini");
+					string branchId = BankIniFileHelper.GetLocalSysParam("info", "BRANCHID", "", Application.StartupPath + "\\bankinfo423.ini");
+					string signKey = BankIniFileHelper.GetLocalSysParam("info", "KEY", "", Application.StartupPath + "\\bankinfo423.ini");
 					GLog.WriteLog("交易开始");
-					string text = paramValue;
-					if (string.IsNullOrEmpty(text))
+					if (string.IsNullOrEmpty(url))
 					{
 						callBackAction.Invoke(2, "付款失败，URL地址为空，请检查配置文件bankinfo423.ini");
 						GLog.WriteLog("付款失败，URL地址为空，请检查配置文件bankinfo423.ini");
 					}
-					else if (string.IsNullOrEmpty(paramValue2))
+					else if (string.IsNullOrEmpty(port))
 					{
 						callBackAction.Invoke(2, "付款失败，端口PORT为空，请检查配置文件bankinfo423.ini");
 						GLog.WriteLog("付款失败，端口PORT为空，请检查配置文件bankinfo423.ini");
 					}
-					else if (string.IsNullOrEmpty(paramValue3))
+					else if (string.IsNullOrEmpty(mchtId))
 					{
 						callBackAction.Invoke(2, "付款失败，商户代码MCHTID为空，请检查配置文件bankinfo423.ini");
 						GLog.WriteLog("付款失败，商户代码MCHTID为空，请检查配置文件bankinfo423.ini");
 					}
-					else if (string.IsNullOrEmpty(paramValue4))
+					else if (string.IsNullOrEmpty(posId))
 					{
 						callBackAction.Invoke(2, "付款失败，柜台代码POSID为空，请检查配置文件bankinfo423.ini");
 						GLog.WriteLog("付款失败，柜台代码POSID为空，请检查配置文件bankinfo423.ini");
 					}
-					else if (string.IsNullOrEmpty(paramValue5))
+					else if (string.IsNullOrEmpty(branchId))
 					{
 						callBackAction.Invoke(2, "付款失败，分行代码BRANCHID为空，请检查配置文件bankinfo423.ini");
 						GLog.WriteLog("付款失败，分行代码BRANCHID为空，请检查配置文件bankinfo423.ini");
 					}
-					else if (string.IsNullOrEmpty(paramValue6))
+					else if (string.IsNullOrEmpty(signKey))
 					{
 						callBackAction.Invoke(2, "付款失败，签名Key为空，请检查配置文件bankinfo423.ini");
 						GLog.WriteLog("付款失败，签名Key为空，请检查配置文件bankinfo423.ini");
 					}
 					else
 					{
-						string value = DateTime.Now.ToString("yyyyMMddHHmmss");
-						int num = Convert.ToInt32(paramValue2);
+						string requestTime = DateTime.Now.ToString("yyyyMMddHHmmss");
+						int portNumber = Convert.ToInt32(port);
 						Dictionary<string, string> dictionary = new Dictionary<string, string>();
-						dictionary.Add("MCHTID", paramValue3);
-						dictionary.Add("POSID", paramValue4);
-						dictionary.Add("BRANCHID", paramValue5);
+						dictionary.Add("MCHTID", mchtId);
+						dictionary.Add("POSID", posId);
+						dictionary.Add("BRANCHID", branchId);
 						dictionary.Add("AUTH_CODE", input.PayCode);
 						dictionary.Add("OUTORDERID", input.FlowNo);
 						dictionary.Add("AMOUNT", Convert.ToInt32(input.Amount * 100m).ToString());
 						dictionary.Add("FUNCODE", "SST003");
-						dictionary.Add("NTIME", value);
-						string text2 = AlipaySignature.CreateLinkString_new4(dictionary, true, false, Encoding.UTF8);
-						text2 = text2 + "&" + paramValue6;
-						GLog.WriteLog("接口地址：" + text);
-						GLog.WriteLog("端口：" + paramValue2);
-						string str2str = text2.ToString();
-						GLog.WriteLog("MD5加签串：" + str2str.Replace(paramValue6, "******"));
-						string text3 = SwiftPass.MD5Util.GetMD5(str2str.ToString(), "utf-8").ToLower();
-						dictionary.Add("SIGN", text3);
+						dictionary.Add("NTIME", requestTime);
+						string signString = AlipaySignature.CreateLinkString_new4(dictionary, true, false, Encoding.UTF8);
+						signString = signString + "&" + signKey;
+						GLog.WriteLog("接口地址：" + url);
+						GLog.WriteLog("端口：" + port);
+						GLog.WriteLog("MD5加签串：" + signString.Replace(signKey, "******"));
+						string signature = SwiftPass.MD5Util.GetMD5(signString.ToString(), "utf-8").ToLower();
+						dictionary.Add("SIGN", signature);
 						string requestContent = HttpClient.SerializeObject_new(dictionary);
-						string text4 = string.Empty;
+						string reply = string.Empty;
 						TcpClient tcpClient = new TcpClient();
 						NetworkStream networkStream;
 						try
 						{
-							tcpClient.Connect(text, num);
+							tcpClient.Connect(url, portNumber);
 							if (!tcpClient.Connected)
 							{
 								GLog.WriteLog("建立Socket通信失败！");
@@ -539,9 +537,9 @@ namespace EVMETOR.UnionPay
 							networkStream.Write(bytes, 0, bytes.Length);
 							GLog.WriteLog("向服务发送消息：" + requestContent.ToString());
 							networkStream.ReadTimeout = 30000;
-							text4 = ReadJsonReply(networkStream);
+							reply = ReadJsonReply(networkStream);
 							tcpClient.Close();
-							GLog.WriteLog("服务响应数据：" + text4);
+							GLog.WriteLog("服务响应数据：" + reply);
 						}
 						catch (Exception ex)
 						{
@@ -553,56 +551,54 @@ namespace EVMETOR.UnionPay
 							callBackAction.Invoke(2, ex.Message);
 							return;
 						}
-						string text5 = text4;
-						if (string.IsNullOrEmpty(text5))
+						if (string.IsNullOrEmpty(reply))
 						{
 							callBackAction.Invoke(2, "支付接口返回信息为空，付款失败");
 							GLog.WriteLog("支付接口返回信息为空，付款失败");
 						}
 						else
 						{
-							JObject jObject = (JObject)JsonConvert.DeserializeObject(text5.ToString());
-							string text6 = jObject["SUCCESS"].ToString();
-							if (text6 == "00")
+							JObject jObject = (JObject)JsonConvert.DeserializeObject(reply.ToString());
+							string successCode = jObject["SUCCESS"].ToString();
+							if (successCode == "00")
 							{
-								string value2 = jObject["ORDERID"].ToString();
-								callBackAction.Invoke(1, value2 + "/" + Convert.ToInt32(input.Amount * 100m).ToString());
+								string orderId = jObject["ORDERID"].ToString();
+								callBackAction.Invoke(1, orderId + "/" + Convert.ToInt32(input.Amount * 100m).ToString());
 							}
-							else if (text6 == "IN")
+							else if (successCode == "IN")
 							{
-								long num2 = 0L;
+								long pollCount = 0L;
 								do
 								{
-									if (num2 != 0L)
+									if (pollCount != 0L)
 									{
 										Thread.Sleep(3000);
 									}
-									GLog.WriteLog("需要进行第" + (num2 + 1L).ToString() + "次轮询，开始组装查询接口数据");
-									num2 += 1L;
+									GLog.WriteLog("需要进行第" + (pollCount + 1L).ToString() + "次轮询，开始组装查询接口数据");
+									pollCount += 1L;
 									callBackAction.Invoke(0, "正在等待用户支付...");
-									string value3 = DateTime.Now.ToString("yyyyMMddHHmmss");
+									string queryTime = DateTime.Now.ToString("yyyyMMddHHmmss");
 									dictionary = new Dictionary<string, string>();
-									dictionary.Add("MCHTID", paramValue3);
-									dictionary.Add("POSID", paramValue4);
-									dictionary.Add("BRANCHID", paramValue5);
+									dictionary.Add("MCHTID", mchtId);
+									dictionary.Add("POSID", posId);
+									dictionary.Add("BRANCHID", branchId);
 									dictionary.Add("OUTORDERID", input.FlowNo);
 									dictionary.Add("AMOUNT", Convert.ToInt32(input.Amount * 100m).ToString());
 									dictionary.Add("FUNCODE", "SST002");
-									dictionary.Add("NTIME", value3);
-									text2 = AlipaySignature.CreateLinkString_new4(dictionary, true, false, Encoding.UTF8);
-									text2 = text2 + "&" + paramValue6;
-									GLog.WriteLog("接口地址：" + text);
-									GLog.WriteLog("端口：" + paramValue2);
-									str2str = text2.ToString();
-									GLog.WriteLog("MD5加签串：" + str2str.Replace(paramValue6, "******"));
-									text3 = SwiftPass.MD5Util.GetMD5(str2str.ToString(), "utf-8").ToLower();
-									dictionary.Add("SIGN", text3);
+									dictionary.Add("NTIME", queryTime);
+									signString = AlipaySignature.CreateLinkString_new4(dictionary, true, false, Encoding.UTF8);
+									signString = signString + "&" + signKey;
+									GLog.WriteLog("接口地址：" + url);
+									GLog.WriteLog("端口：" + port);
+									GLog.WriteLog("MD5加签串：" + signString.Replace(signKey, "******"));
+									signature = SwiftPass.MD5Util.GetMD5(signString.ToString(), "utf-8").ToLower();
+									dictionary.Add("SIGN", signature);
 									requestContent = HttpClient.SerializeObject_new(dictionary);
-									text4 = string.Empty;
+									reply = string.Empty;
 									tcpClient = new TcpClient();
 									try
 									{
-										tcpClient.Connect(text, num);
+										tcpClient.Connect(url, portNumber);
 										if (!tcpClient.Connected)
 										{
 											GLog.WriteLog("建立Socket通信失败！");
@@ -611,67 +607,66 @@ namespace EVMETOR.UnionPay
 										}
 										networkStream = tcpClient.GetStream();
 										networkStream = tcpClient.GetStream();
-										byte[] bytes2 = Encoding.GetEncoding("UTF-8").GetBytes(requestContent.ToString());
+										byte[] bytes = Encoding.GetEncoding("UTF-8").GetBytes(requestContent.ToString());
 										tcpClient.SendTimeout = 30000;
-										networkStream.Write(bytes2, 0, bytes2.Length);
+										networkStream.Write(bytes, 0, bytes.Length);
 										GLog.WriteLog("向服务发送消息：" + requestContent.ToString());
 										networkStream.ReadTimeout = 30000;
-										text4 = ReadJsonReply(networkStream);
+										reply = ReadJsonReply(networkStream);
 										tcpClient.Close();
-										GLog.WriteLog("服务响应数据：" + text4);
+										GLog.WriteLog("服务响应数据：" + reply);
 									}
-									catch (Exception ex2)
+									catch (Exception ex)
 									{
 										if (tcpClient != null)
 										{
 											tcpClient.Close();
 										}
-										GLog.WriteLog("支付查询异常！" + ex2.Message);
-										callBackAction.Invoke(2, ex2.Message);
+										GLog.WriteLog("支付查询异常！" + ex.Message);
+										callBackAction.Invoke(2, ex.Message);
 										return;
 									}
-									text5 = text4;
-									if (string.IsNullOrEmpty(text5))
+									if (string.IsNullOrEmpty(reply))
 									{
 										callBackAction.Invoke(2, "支付查询接口返回信息为空，付款失败");
 										GLog.WriteLog("支付查询接口返回信息为空，付款失败");
 										return;
 									}
-									jObject = (JObject)JsonConvert.DeserializeObject(text5.ToString());
-									text6 = jObject["SUCCESS"].ToString();
-									if (text6 == "00")
+									jObject = (JObject)JsonConvert.DeserializeObject(reply.ToString());
+									successCode = jObject["SUCCESS"].ToString();
+									if (successCode == "00")
 									{
-										string text7 = jObject["PAYRESULT"].ToString();
-										if (text7 == "00")
+										string payResult = jObject["PAYRESULT"].ToString();
+										if (payResult == "00")
 										{
-											string value4 = jObject["ORDERID"].ToString();
-											callBackAction.Invoke(1, value4 + "/" + Convert.ToInt32(input.Amount * 100m).ToString());
+											string orderId = jObject["ORDERID"].ToString();
+											callBackAction.Invoke(1, orderId + "/" + Convert.ToInt32(input.Amount * 100m).ToString());
 											return;
 										}
-										if (text7 == "IN")
+										if (payResult == "IN")
 										{
 											callBackAction.Invoke(0, "正在等待用户支付...");
 										}
-										else if (text7 == "A0")
+										else if (payResult == "A0")
 										{
-											callBackAction.Invoke(2, "付款失败！通信响应码：" + text7 + "签名失败");
+											callBackAction.Invoke(2, "付款失败！通信响应码：" + payResult + "签名失败");
 											return;
 										}
 										else
 										{
-											string value5 = jObject["ADDI"].ToString();
-											callBackAction.Invoke(2, "付款失败！通信响应码：" + text7 + "/" + value5);
+											string addInfo = jObject["ADDI"].ToString();
+											callBackAction.Invoke(2, "付款失败！通信响应码：" + payResult + "/" + addInfo);
 											return;
 										}
 									}
-									else if (text6 == "IN")
+									else if (successCode == "IN")
 									{
 										callBackAction.Invoke(0, "正在等待用户支付...");
 									}
 									else
 									{
-										string value6 = jObject["ADDI"].ToString();
-										callBackAction.Invoke(2, "付款失败！通信响应码：" + text6 + "/" + value6);
+										string addInfo = jObject["ADDI"].ToString();
+										callBackAction.Invoke(2, "付款失败！通信响应码：" + successCode + "/" + addInfo);
 										return;
 									}
 								}
@@ -680,27 +675,27 @@ namespace EVMETOR.UnionPay
 								GLog.WriteLog("操作员取消交易.");
 								callBackAction.Invoke(2, "操作员取消了付款,请让顾客取消付款！");
 							}
-							else if (text6 == "A0")
+							else if (successCode == "A0")
 							{
-								callBackAction.Invoke(2, "付款失败！银行通信响应：" + text6 + "/签名失败");
+								callBackAction.Invoke(2, "付款失败！银行通信响应：" + successCode + "/签名失败");
 							}
-							else if (text6 == "EE")
+							else if (successCode == "EE")
 							{
-								string value7 = jObject["ADDI"].ToString();
-								callBackAction.Invoke(2, "付款失败！银行通信响应：" + text6 + "/" + value7);
+								string addInfo = jObject["ADDI"].ToString();
+								callBackAction.Invoke(2, "付款失败！银行通信响应：" + successCode + "/" + addInfo);
 							}
 							else
 							{
-								string value8 = jObject["ADDI"].ToString();
-								callBackAction.Invoke(2, "付款失败！银行通信响应：" + text6 + "/" + value8);
+								string addInfo = jObject["ADDI"].ToString();
+								callBackAction.Invoke(2, "付款失败！银行通信响应：" + successCode + "/" + addInfo);
 							}
 						}
 					}
 				}
-				catch (Exception ex3)
+				catch (Exception ex)
 				{
-					callBackAction.Invoke(2, "付款失败！" + ex3.Message + '/');
-					GLog.WriteLog("执行[CCBPay]时出错" + ex3.Message);
+					callBackAction.Invoke(2, "付款失败！" + ex.Message + '/');
+					GLog.WriteLog("执行[CCBPay]时出错" + ex.Message);
 				}
 			}).BeginInvoke("", null, null);
 		}
