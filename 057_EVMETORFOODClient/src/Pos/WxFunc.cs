@@ -268,7 +268,7 @@ namespace EVMETOR.FOOD.Client.Pos
             string thisSql = "";
 
 
-            List<string> list2 = new List<string>();
+            List<string> sqlList = new List<string>();
 
             string sheet_no, orderman, ordertel, item_no, oper_date;
 
@@ -326,7 +326,7 @@ namespace EVMETOR.FOOD.Client.Pos
                     if (thisSql != "")
                     {
                         thisSql = thisSql + " \r\n end ";
-                        list2.Add(thisSql);
+                        sqlList.Add(thisSql);
                     }
                     thisSql = "";
                     thisSql = "if not exists(select 1 from t_order_bill_weixin where sheet_no =" + sheet_no + ") \r\n begin ";
@@ -340,13 +340,13 @@ namespace EVMETOR.FOOD.Client.Pos
                 if (i == list.Count - 1)
                 {
                     thisSql = thisSql + " \r\n end ";
-                    list2.Add(thisSql);
+                    sqlList.Add(thisSql);
                 }
             }
 
 
 
-            return list2;
+            return sqlList;
         }
 
         /// <summary>
