@@ -236,22 +236,22 @@ namespace EVMETOR.FOOD.Client.Pos
 			this._myButtonSize.Width = (this.plItem.Width - 10) / this._xItemNum - this._spaceItemLen;
 			this._myButtonSize.Height = (this.plItem.Height - 10) / this._yItemNum - this._spaceItemLen;
 			// Half the unused width and height, so the grid is centred in the panel.
-			int num1 = (this.plItem.Width - (this._myButtonSize.Width + this._spaceItemLen) * this._xItemNum) / 2;
-			int num2 = (this.plItem.Height - (this._myButtonSize.Height + this._spaceItemLen) * this._yItemNum) / 2;
+			int leftMargin = (this.plItem.Width - (this._myButtonSize.Width + this._spaceItemLen) * this._xItemNum) / 2;
+			int topMargin = (this.plItem.Height - (this._myButtonSize.Height + this._spaceItemLen) * this._yItemNum) / 2;
 			if (this._xItemNum > 0 || this._yItemNum > 0)
 			{
 				this.plItem.Controls.Clear();
-				for (int index1 = 0; index1 < this._yItemNum; ++index1)
+				for (int row = 0; row < this._yItemNum; ++row)
 				{
-					for (int index2 = 0; index2 < this._xItemNum; ++index2)
+					for (int column = 0; column < this._xItemNum; ++column)
 					{
 						ButtonForPos buttonForPos = new ButtonForPos();
-						buttonForPos.Location = new Point(this._spaceItemLen / 2 + num1 + this._myButtonSize.Width * index2 + this._spaceItemLen * index2, this._spaceItemLen / 2 + num2 + this._myButtonSize.Height * index1 + this._spaceItemLen * index1);
+						buttonForPos.Location = new Point(this._spaceItemLen / 2 + leftMargin + this._myButtonSize.Width * column + this._spaceItemLen * column, this._spaceItemLen / 2 + topMargin + this._myButtonSize.Height * row + this._spaceItemLen * row);
 						buttonForPos.Width = this._myButtonSize.Width;
 						buttonForPos.Height = this._myButtonSize.Height;
 						buttonForPos.MyFont = this._myButtonFont;
 						buttonForPos.MyForeColor = this._itemFontColor;
-						buttonForPos.Text = "商品" + index1.ToString() + "_" + index2.ToString();
+						buttonForPos.Text = "商品" + row.ToString() + "_" + column.ToString();
 						buttonForPos.Click += new EventHandler(this.btnTouchScreenForItem_Click);
 						buttonForPos.BeginColor = this._itemEndColor;
 						buttonForPos.BaseColor = this._itemEndColor;
@@ -261,7 +261,7 @@ namespace EVMETOR.FOOD.Client.Pos
 						buttonForPos.Visible = false;
 						// The bottom-right cell is reserved as the "next page" button from the
 						// start, so it is visible before any data is loaded.
-						if (index1 == this._yItemNum - 1 && index2 == this._xItemNum - 1)
+						if (row == this._yItemNum - 1 && column == this._xItemNum - 1)
 						{
 							buttonForPos.IsDirection = true;
 							buttonForPos.Visible = true;
@@ -287,23 +287,23 @@ namespace EVMETOR.FOOD.Client.Pos
 			if (this._xItemPredictNum > 0 || this._yItemPredictNum > 0)
 			{
 				this.plItemPredict.Controls.Clear();
-				for (int index1 = 0; index1 < this._yItemPredictNum; ++index1)
+				for (int row = 0; row < this._yItemPredictNum; ++row)
 				{
-					for (int index2 = 0; index2 < this._xItemPredictNum; ++index2)
+					for (int column = 0; column < this._xItemPredictNum; ++column)
 					{
 						ButtonForPos buttonForPos = new ButtonForPos();
-						buttonForPos.Location = new Point(this._spacePredictItemLen / 2 + 4 + this._myPredictButtonSize.Width * index2 + this._spacePredictItemLen * index2, this._spacePredictItemLen / 2 + this._myPredictButtonSize.Height * index1 + 4 + this._spacePredictItemLen * index1);
+						buttonForPos.Location = new Point(this._spacePredictItemLen / 2 + 4 + this._myPredictButtonSize.Width * column + this._spacePredictItemLen * column, this._spacePredictItemLen / 2 + this._myPredictButtonSize.Height * row + 4 + this._spacePredictItemLen * row);
 						buttonForPos.Width = this._myPredictButtonSize.Width;
 						buttonForPos.Height = this._myPredictButtonSize.Height;
 						buttonForPos.MyFont = this._myButtonFont;
 						buttonForPos.MyForeColor = this._itemFontColor;
-						buttonForPos.Text = "商品" + index1.ToString() + "_" + index2.ToString();
+						buttonForPos.Text = "商品" + row.ToString() + "_" + column.ToString();
 						buttonForPos.Click += new EventHandler(this.btnTouchScreenForItem_Click);
 						buttonForPos.BaseColor = this._itemEndColor;
 						buttonForPos.BeginColor = this._itemEndColor;
 						buttonForPos.DisplayStyle = DisplayStyle.UpText;
 						buttonForPos.Visible = false;
-						if (index1 == this._yItemPredictNum - 1 && index2 == this._xItemPredictNum - 1)
+						if (row == this._yItemPredictNum - 1 && column == this._xItemPredictNum - 1)
 						{
 							buttonForPos.IsDirection = true;
 							buttonForPos.MyText = ">";
@@ -354,11 +354,11 @@ namespace EVMETOR.FOOD.Client.Pos
 			{
 				// Page 0 has room for one item fewer than the number of cells. Later pages have
 				// room for two fewer.
-				int num2 = this._curItemPredictPageIndex != 0 ? this._xItemPredictNum * this._yItemPredictNum - 2 : this._xItemPredictNum * this._yItemPredictNum - 1;
+				int pageSize = this._curItemPredictPageIndex != 0 ? this._xItemPredictNum * this._yItemPredictNum - 2 : this._xItemPredictNum * this._yItemPredictNum - 1;
 				// Start row is p*(size-2)+1 from page 1 onward, so items follow straight on from
 				// the size-1 rows on page 0.
-				int num3 = this._curItemPredictPageIndex == 0 ? this._curItemPredictPageIndex * num2 : this._curItemPredictPageIndex * num2 + 1;
-				items = this._itemKeyBll.GetItemPage(GSale.StoreNo, num3, num2, ref this._itemPredictCount, GParam.ItemSort, GParam.ItemNoComponent);
+				int startRow = this._curItemPredictPageIndex == 0 ? this._curItemPredictPageIndex * pageSize : this._curItemPredictPageIndex * pageSize + 1;
+				items = this._itemKeyBll.GetItemPage(GSale.StoreNo, startRow, pageSize, ref this._itemPredictCount, GParam.ItemSort, GParam.ItemNoComponent);
 			}
 			catch (Exception ex)
 			{
@@ -403,11 +403,11 @@ namespace EVMETOR.FOOD.Client.Pos
 			{
 				if (isNextPage)
 				{
-					int num1 = this._xItemNum * this._yItemNum - 1;
+					int firstPageSize = this._xItemNum * this._yItemNum - 1;
 					// Number of items already shown up to and including the current page, using
 					// the same size-1 / size-2 page sizes.
-					int num3 = this._curItemPageIndex == 0 ? num1 : num1 + (this._curItemPageIndex - 1) * (this._xItemNum * this._yItemNum - 2);
-					if (num3 > this._itemCount)
+					int shownCount = this._curItemPageIndex == 0 ? firstPageSize : firstPageSize + (this._curItemPageIndex - 1) * (this._xItemNum * this._yItemNum - 2);
+					if (shownCount > this._itemCount)
 						return false;
 					++this._curItemPageIndex;
 				}
@@ -427,21 +427,21 @@ namespace EVMETOR.FOOD.Client.Pos
 			this.Cursor = Cursors.WaitCursor;
 			try
 			{
-				int num2 = this._curItemPageIndex != 0 ? this._xItemNum * this._yItemNum - 2 : this._xItemNum * this._yItemNum - 1;
-				int num3 = this._curItemPageIndex == 0 ? this._curItemPageIndex * num2 : this._curItemPageIndex * num2 + 1;
+				int pageSize = this._curItemPageIndex != 0 ? this._xItemNum * this._yItemNum - 2 : this._xItemNum * this._yItemNum - 1;
+				int startRow = this._curItemPageIndex == 0 ? this._curItemPageIndex * pageSize : this._curItemPageIndex * pageSize + 1;
 				switch (dtFlag)
 				{
 					case 0:
-						myTable = this._itemKeyBll.GetItemPage(GSale.StoreNo, num3, num2, ref this._itemCount, GParam.ItemSort, GParam.ItemNoComponent);
+						myTable = this._itemKeyBll.GetItemPage(GSale.StoreNo, startRow, pageSize, ref this._itemCount, GParam.ItemSort, GParam.ItemNoComponent);
 						break;
 					case 1:
-						myTable = this._touchScreenBll.GetItemPage(GSale.StoreNo, SIString.TryStr(this.plClsSmall.Tag).Trim(), num3, num2, ref this._itemCount, GParam.ItemSort, GParam.ItemNoComponent);
+						myTable = this._touchScreenBll.GetItemPage(GSale.StoreNo, SIString.TryStr(this.plClsSmall.Tag).Trim(), startRow, pageSize, ref this._itemCount, GParam.ItemSort, GParam.ItemNoComponent);
 						break;
 					case 2:
-						myTable = !GParam.IsZjmPLU ? this._touchScreenBll.GetItemAllByRem(this.dtZjm, this._txtZjmIput, num3, num2, ref this._itemCount) : this._touchScreenBll.GetItemAllByRemOrItemNO(this.dtZjm, this._txtZjmIput, num3, num2, ref this._itemCount);
+						myTable = !GParam.IsZjmPLU ? this._touchScreenBll.GetItemAllByRem(this.dtZjm, this._txtZjmIput, startRow, pageSize, ref this._itemCount) : this._touchScreenBll.GetItemAllByRemOrItemNO(this.dtZjm, this._txtZjmIput, startRow, pageSize, ref this._itemCount);
 						break;
 					case 3:
-						myTable = this._touchScreenBll.GetItemPage(GSale.StoreNo, num3, num2, ref this._itemCount, GParam.ItemSort, GParam.ItemNoComponent);
+						myTable = this._touchScreenBll.GetItemPage(GSale.StoreNo, startRow, pageSize, ref this._itemCount, GParam.ItemSort, GParam.ItemNoComponent);
 						break;
 				}
 			}
@@ -498,8 +498,8 @@ namespace EVMETOR.FOOD.Client.Pos
 				return false;
 			// Picks the button to auto-click. This is index 0 ("Hot") while best-sellers are being
 			// shown; otherwise it is the first real category after the fixed buttons.
-			int num2 = this._predictCount != 0 ? (this._showPredict ? 0 : 1 + Convert.ToInt32(GParam.IsShowFreshItem)) : Convert.ToInt32(GParam.IsShowFreshItem);
-			this.btnTouchScreenForSmallCls_Click((object)this.plClsSmall.Controls[num2] as ButtonForPos, (EventArgs)null);
+			int autoClickIndex = this._predictCount != 0 ? (this._showPredict ? 0 : 1 + Convert.ToInt32(GParam.IsShowFreshItem)) : Convert.ToInt32(GParam.IsShowFreshItem);
+			this.btnTouchScreenForSmallCls_Click((object)this.plClsSmall.Controls[autoClickIndex] as ButtonForPos, (EventArgs)null);
 			return false;
 		}
 
@@ -557,11 +557,11 @@ namespace EVMETOR.FOOD.Client.Pos
 			}
 			if (myPanel.Controls.Count <= 0)
 				return false;
-			int index1 = 0;
-			for (int index2 = 0; index2 < myPanel.Controls.Count; ++index2)
+			int rowIndex = 0;
+			for (int cellIndex = 0; cellIndex < myPanel.Controls.Count; ++cellIndex)
 			{
-				ButtonForPos buttonForPos = (ButtonForPos)myPanel.Controls[index2];
-				if (index2 == 0)
+				ButtonForPos buttonForPos = (ButtonForPos)myPanel.Controls[cellIndex];
+				if (cellIndex == 0)
 				{
 					if (pageIndex > 0)
 					{
@@ -572,12 +572,12 @@ namespace EVMETOR.FOOD.Client.Pos
 						continue;
 					}
 				}
-				else if (index2 == myPanel.Controls.Count - 1)
+				else if (cellIndex == myPanel.Controls.Count - 1)
 				{
 					// Items shown through this page. For example, with size 12 on page 2 holding 5
 					// rows, this is 11 + 10 + 5 = 26.
-					int num3 = pageIndex != 0 ? size - 1 + (pageIndex - 1) * (size - 2) + itemDt.Rows.Count : itemDt.Rows.Count;
-					if (num3 < itemCount)
+					int shownCount = pageIndex != 0 ? size - 1 + (pageIndex - 1) * (size - 2) + itemDt.Rows.Count : itemDt.Rows.Count;
+					if (shownCount < itemCount)
 					{
 						buttonForPos.Visible = true;
 						buttonForPos.IsDirection = true;
@@ -590,9 +590,9 @@ namespace EVMETOR.FOOD.Client.Pos
 					// hold an item.
 					buttonForPos.Visible = false;
 				}
-				if (index1 < itemDt.Rows.Count)
+				if (rowIndex < itemDt.Rows.Count)
 				{
-					ButtonForPos control = (ButtonForPos)myPanel.Controls[index2];
+					ButtonForPos control = (ButtonForPos)myPanel.Controls[cellIndex];
 					buttonForPos.IsDirection = false;
 					control.DisplayStyle = DisplayStyle.UpText;
 					if (GParam.ItemDisplayPrice)
@@ -602,24 +602,24 @@ namespace EVMETOR.FOOD.Client.Pos
 							decimal result = 0M;
 							// An unparsable price shows as 0.00, because TryParse leaves the
 							// result at zero.
-							decimal.TryParse(itemDt.Rows[index1]["sale_price"].ToString(), out result);
-							string str = result.ToString("#0.00");
-							control.MyUpText = str;
+							decimal.TryParse(itemDt.Rows[rowIndex]["sale_price"].ToString(), out result);
+							string priceText = result.ToString("#0.00");
+							control.MyUpText = priceText;
 						}
 						catch (Exception)
 						{
-							control.MyUpText = SIString.TryStr(itemDt.Rows[index1][colForNo]).Trim();
+							control.MyUpText = SIString.TryStr(itemDt.Rows[rowIndex][colForNo]).Trim();
 						}
 					}
 					else
-						control.MyUpText = SIString.TryStr(itemDt.Rows[index1][colForNo]).Trim();
-					string str1 = SIString.TryStr(itemDt.Rows[index1]["unit_no"]).Trim();
-					string str2 = !GParam.ItemDisplayUnit || string.IsNullOrEmpty(str1) ? string.Empty : "单位:" + str1 + "\n";
-					control.MyText = str2 + SIString.TryStr(itemDt.Rows[index1][colForName]).Trim();
+						control.MyUpText = SIString.TryStr(itemDt.Rows[rowIndex][colForNo]).Trim();
+					string unitNo = SIString.TryStr(itemDt.Rows[rowIndex]["unit_no"]).Trim();
+					string unitLine = !GParam.ItemDisplayUnit || string.IsNullOrEmpty(unitNo) ? string.Empty : "单位:" + unitNo + "\n";
+					control.MyText = unitLine + SIString.TryStr(itemDt.Rows[rowIndex][colForName]).Trim();
 					control.MyForeColor = this._itemFontColor;
 					// The item number in Tag is what the click handler reads. Paging buttons
 					// instead carry the "Item&..." markers.
-					control.Tag = (object)SIString.TryStr(itemDt.Rows[index1][colForNo]).Trim();
+					control.Tag = (object)SIString.TryStr(itemDt.Rows[rowIndex][colForNo]).Trim();
 					if (GParam.pos_itemset_check)
 					{
 						if (this._itemSetPageFont == null || this._itemSetPageFont.Size != (float)GParam.itemFontSize)
@@ -629,11 +629,11 @@ namespace EVMETOR.FOOD.Client.Pos
 						control.DownFont = this._itemSetPageFont;
 					}
 					control.Visible = true;
-					++index1;
+					++rowIndex;
 				}
 				else
 				{
-					ButtonForPos control = (ButtonForPos)myPanel.Controls[index2];
+					ButtonForPos control = (ButtonForPos)myPanel.Controls[cellIndex];
 					buttonForPos.IsDirection = false;
 					control.DisplayStyle = DisplayStyle.UpText;
 					control.MyText = string.Empty;
@@ -653,39 +653,39 @@ namespace EVMETOR.FOOD.Client.Pos
 		{
 			if (itemDt == null || itemDt.Rows.Count == 0 || myPanel.Controls.Count <= 0)
 				return false;
-			bool flag = myPanel.Name.Equals("plClsSmall");
-			int index1 = 0;
-			int num = 0;
-			for (; index1 < myPanel.Controls.Count; ++index1, ++num)
+			bool isSmallClsPanel = myPanel.Name.Equals("plClsSmall");
+			int cellIndex = 0;
+			int rowIndex = 0;
+			for (; cellIndex < myPanel.Controls.Count; ++cellIndex, ++rowIndex)
 			{
-				ButtonForPos controlButton = (ButtonForPos)myPanel.Controls[index1];
+				ButtonForPos controlButton = (ButtonForPos)myPanel.Controls[cellIndex];
 				controlButton.IsDirection = false;
 				controlButton.DisplayStyle = DisplayStyle.UpText;
-				if (num < itemDt.Rows.Count)
+				if (rowIndex < itemDt.Rows.Count)
 				{
 					controlButton.Visible = true;
-					if (flag)
+					if (isSmallClsPanel)
 					{
-						if (index1 == 0 && this._predictCount > 0)
+						if (cellIndex == 0 && this._predictCount > 0)
 						{
 							controlButton.MyUpText = "Hot";
 							controlButton.MyText = "畅销商品";
 							controlButton.Tag = (object)"Hot";
-							--num;
+							--rowIndex;
 							continue;
 						}
-						if (GParam.IsShowFreshItem && (index1 == 1 && this._predictCount > 0 || index1 == 0 && this._predictCount == 0))
+						if (GParam.IsShowFreshItem && (cellIndex == 1 && this._predictCount > 0 || cellIndex == 0 && this._predictCount == 0))
 						{
 							controlButton.MyUpText = "Fresh";
 							controlButton.MyText = "鲜榨商品";
 							controlButton.Tag = (object)"Fresh";
-							--num;
+							--rowIndex;
 							continue;
 						}
 					}
-					controlButton.MyUpText = SIString.TryStr(itemDt.Rows[num][colForNo]).Trim();
-					controlButton.MyText = SIString.TryStr(itemDt.Rows[num][colForName]).Trim();
-					controlButton.Tag = (object)SIString.TryStr(itemDt.Rows[num][colForNo]).Trim();
+					controlButton.MyUpText = SIString.TryStr(itemDt.Rows[rowIndex][colForNo]).Trim();
+					controlButton.MyText = SIString.TryStr(itemDt.Rows[rowIndex][colForName]).Trim();
+					controlButton.Tag = (object)SIString.TryStr(itemDt.Rows[rowIndex][colForNo]).Trim();
 				}
 				else
 				{

@@ -851,19 +851,19 @@ namespace EVMETOR.FOOD.Client.Pos
             retCode = DIGI5800.read_standard(WeightEx);
             // The buffer is split as follows: byte 0 is the status, bytes 1 to 7 are net, byte 8
             // is skipped, and bytes 9 to 16 are tare.
-            byte[] temp = new byte[7];
+            byte[] netBytes = new byte[7];
             //净重
-            byte[] temp1 = new byte[8];
+            byte[] tareBytes = new byte[8];
             //皮重
             for (int i = 1; i <= 16; i++)
             {
                 if (i <= 7)
                 {
-                    temp[i - 1] = WeightEx[i];
+                    netBytes[i - 1] = WeightEx[i];
                 }
                 else if (i > 8)
                 {
-                    temp1[i - 9] = WeightEx[i];
+                    tareBytes[i - 9] = WeightEx[i];
                 }
             }
             if (retCode == 0xf0)
@@ -885,21 +885,21 @@ namespace EVMETOR.FOOD.Client.Pos
                     else
                         PZ = "0";
 
-                    net = System.Text.Encoding.ASCII.GetString(temp);
+                    net = System.Text.Encoding.ASCII.GetString(netBytes);
 
-                    decimal num = net.TryDec() * 2;
+                    decimal doubledNet = net.TryDec() * 2;
                     if (GParam.IsQtyMultiply)
-                        net = num.ToString();
+                        net = doubledNet.ToString();
 
                     // Net is corrected by the global zero and tare. For example, 1.500 − 0.010 −
                     // 0.100 = 1.390. Tare below adds the global tare back.
                     net = (net.TryDec() - GParam.GlobalZero - GParam.GlobalTare).ToString();
 
-                    tare = System.Text.Encoding.ASCII.GetString(temp1);
+                    tare = System.Text.Encoding.ASCII.GetString(tareBytes);
 
-                    decimal num1 = tare.TryDec() * 2;
+                    decimal doubledTare = tare.TryDec() * 2;
                     if (GParam.IsQtyMultiply)
-                        tare = num1.ToString();
+                        tare = doubledTare.ToString();
 
                     tare = (tare.TryDec() + GParam.GlobalTare).ToString();
                 }
