@@ -105,21 +105,21 @@ namespace EVMETOR.FOOD.Client.Pos
         #region
         private void KeZhi_AllCancel()
         {
-            bool flag = false;
+            bool hasKeZhiPay = false;
             foreach (var item in _listPayFlow)
             {
                 // Unlike CancelKeZhi, this match does not trim pay_way. A "kz" value with spaces
                 // is not found here.
                 if (item.pay_way.Equals("kz", StringComparison.CurrentCultureIgnoreCase))
                 {
-                    flag = true;
+                    hasKeZhiPay = true;
                     break;
                 }
 
             }
             // This branch needs KeZhiPayResult to be set whenever a "kz" flow exists. Its
             // payDetails and keys are read without a null check.
-            if (flag)
+            if (hasKeZhiPay)
             {
                 double kPrice = 0;
                 // kPrice is the sum of the service's detail fees. Fees of 5 and 3.5 give 8.5.
@@ -522,15 +522,15 @@ namespace EVMETOR.FOOD.Client.Pos
                 {
                     rng.GetBytes(bytes);
                 }
-                int num1 = bytes[0] % 10;
-                int num2 = bytes[1] % 10;
-                int num3 = bytes[2] % 10;
-                int num4 = bytes[3] % 10;
-                int num5 = bytes[4] % 10;
+                int digit1 = bytes[0] % 10;
+                int digit2 = bytes[1] % 10;
+                int digit3 = bytes[2] % 10;
+                int digit4 = bytes[3] % 10;
+                int digit5 = bytes[4] % 10;
                 // "D" keeps each digit as one character, so the code is always five digits and may
                 // start with 0. There are 100000 possible codes.
-                RandCode = num1.ToString("D") + num2.ToString("D") + num3.ToString("D") +
-                           num4.ToString("D") + num5.ToString("D");
+                RandCode = digit1.ToString("D") + digit2.ToString("D") + digit3.ToString("D") +
+                           digit4.ToString("D") + digit5.ToString("D");
                 // On a clash with a stored code, the method calls itself again until an unused
                 // code comes back. There is no depth limit.
                 if (_certificatebll.IsExistGiftRandCode(RandCode.Trim())) //验证是否有重复礼卷 

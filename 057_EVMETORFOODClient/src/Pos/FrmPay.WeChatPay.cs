@@ -488,7 +488,7 @@ namespace EVMETOR.FOOD.Client.Pos
                                         break;
                                     case "payesc":
                                         {
-                                            bool flag = true;
+                                            bool confirmExit = true;
                                             using (List<t_rm_payflow>.Enumerator enumerator2 = _listPayFlow.GetEnumerator())
                                             {
                                                 while (enumerator2.MoveNext())
@@ -519,14 +519,14 @@ namespace EVMETOR.FOOD.Client.Pos
                                             {
                                                 if (MsgBox.ShowYesNo("存在订金付款,退出将取消订金付款,确认是否退出？") == DialogResult.No)
                                                 {
-                                                    flag = false;
+                                                    confirmExit = false;
                                                 }
                                             }
                                             if (_listPayFlow.Count > 0 && MsgBox.ShowYesNo("在未付款完毕时退出，将取消付款，确认是否退出？") == DialogResult.No)
                                             {
-                                                flag = false;
+                                                confirmExit = false;
                                             }
-                                            if (flag)
+                                            if (confirmExit)
                                             {
                                                 GLog.WriteKZLog(false, "CallKeyFunc ESC 退出调用撤销");
                                                 if (_frmMain.OrderInfo.isOrderStatus)
@@ -554,22 +554,22 @@ namespace EVMETOR.FOOD.Client.Pos
                                                     completion.operId = GSale.Operator.oper_id;
                                                     completion.time = _kzTimeStr;
                                                     KzMemberPay.Command.PaymentMethod paymentMethod = new KzMemberPay.Command.PaymentMethod();
-                                                    bool flag2 = true;
+                                                    bool retryCancel = true;
                                                     // This retries until the cancel returns retCode "0"
                                                     // or the user declines. The form closes either way.
-                                                    while (flag2)
+                                                    while (retryCancel)
                                                     {
                                                         KzMemberPay.Model.Result result = paymentMethod.SettleOrCancel(completion);
                                                         if (result == null || string.IsNullOrEmpty(result.retCode) || result.retCode.ToString().Trim() != "0")
                                                         {
                                                             if (MsgBox.ShowYesNo("客至撤销支付失败！原因：" + ((result == null) ? "" : result.msg) + "\r\n是否重试？") == DialogResult.No)
                                                             {
-                                                                flag2 = false;
+                                                                retryCancel = false;
                                                             }
                                                         }
                                                         else
                                                         {
-                                                            flag2 = false;
+                                                            retryCancel = false;
                                                         }
                                                     }
                                                 }
@@ -628,7 +628,7 @@ namespace EVMETOR.FOOD.Client.Pos
 		/// </summary>
 		public decimal CalcBalancePayAmt()
 		{
-			decimal num = 0m;
+			decimal roundedAmt = 0m;
 			// A Wdd sheet already paid by Wx is due in full, with no rounding.
 			if (!string.IsNullOrEmpty(_frmMain.WddSheetNo) && _frmMain.PaiedByWx)
 			{
@@ -639,39 +639,39 @@ namespace EVMETOR.FOOD.Client.Pos
 			{
 				// Cents modulo 100 drops the fraction of a unit: 1234 % 100 = 34, and (1234 - 34)
 				// / 100 = 12.00.
-				num = (_totalAmt * 100m - _totalAmt * 100m % 100m) / 100m;
+				roundedAmt = (_totalAmt * 100m - _totalAmt * 100m % 100m) / 100m;
 			}
 			else if (GParam.PosDctMax == 0.1m)
 			{
-				num = (_totalAmt * 100m - _totalAmt * 100m % 10m) / 100m;
+				roundedAmt = (_totalAmt * 100m - _totalAmt * 100m % 10m) / 100m;
 			}
 			else if (GParam.PosDctMax == 0.5m)
 			{
-				num = Math.Round(_totalAmt, 0, MidpointRounding.AwayFromZero);
+				roundedAmt = Math.Round(_totalAmt, 0, MidpointRounding.AwayFromZero);
 			}
 			else if (GParam.PosDctMax == 0.05m)
 			{
-				num = Math.Round(_totalAmt, 1, MidpointRounding.AwayFromZero);
+				roundedAmt = Math.Round(_totalAmt, 1, MidpointRounding.AwayFromZero);
 			}
 			else if (GParam.PosDctMax == 2m)
 			{
-				num = Math.Truncate(_totalAmt);
-				if (num != _totalAmt)
+				roundedAmt = Math.Truncate(_totalAmt);
+				if (roundedAmt != _totalAmt)
 				{
-					num += 1m;
+					roundedAmt += 1m;
 				}
 			}
 			else if (GParam.PosDctMax == 10m)
 			{
 				// Cents modulo 1000 drops everything below ten units: 1234 % 1000 = 234, which
 				// gives 10.00.
-				num = (_totalAmt * 100m - _totalAmt * 100m % 1000m) / 100m;
+				roundedAmt = (_totalAmt * 100m - _totalAmt * 100m % 1000m) / 100m;
 			}
 			else
 			{
-				num = _totalAmt;
+				roundedAmt = _totalAmt;
 			}
-			_balancePayAmt = num;
+			_balancePayAmt = roundedAmt;
 			_balancePayAmt = Math.Round(_balancePayAmt, 2);
 			return _balancePayAmt;
 		}
@@ -682,41 +682,41 @@ namespace EVMETOR.FOOD.Client.Pos
 		/// </summary>
 		public decimal RoundAmt(decimal inputAmt)
 		{
-			decimal num = 0m;
+			decimal roundedAmt = 0m;
 			if (GParam.PosDctMax == 1.0m)
 			{
-				num = (inputAmt * 100m - inputAmt * 100m % 100m) / 100m;
+				roundedAmt = (inputAmt * 100m - inputAmt * 100m % 100m) / 100m;
 			}
 			else if (GParam.PosDctMax == 0.1m)
 			{
-				num = (inputAmt * 100m - inputAmt * 100m % 10m) / 100m;
+				roundedAmt = (inputAmt * 100m - inputAmt * 100m % 10m) / 100m;
 			}
 			else if (GParam.PosDctMax == 0.5m)
 			{
-				num = Math.Round(inputAmt, 0, MidpointRounding.AwayFromZero);
+				roundedAmt = Math.Round(inputAmt, 0, MidpointRounding.AwayFromZero);
 			}
 			else if (GParam.PosDctMax == 0.05m)
 			{
-				num = Math.Round(inputAmt, 1, MidpointRounding.AwayFromZero);
+				roundedAmt = Math.Round(inputAmt, 1, MidpointRounding.AwayFromZero);
 			}
 			else if (GParam.PosDctMax == 2m)
 			{
-				num = Math.Truncate(inputAmt);
-				if (num != inputAmt)
+				roundedAmt = Math.Truncate(inputAmt);
+				if (roundedAmt != inputAmt)
 				{
-					num += 1m;
+					roundedAmt += 1m;
 				}
 			}
 			else if (GParam.PosDctMax == 10m)
 			{
-				num = (inputAmt * 100m - inputAmt * 100m % 1000m) / 100m;
+				roundedAmt = (inputAmt * 100m - inputAmt * 100m % 1000m) / 100m;
 			}
 			else
 			{
-				num = inputAmt;
+				roundedAmt = inputAmt;
 			}
-			num = Math.Round(num, 2);
-			return num;
+			roundedAmt = Math.Round(roundedAmt, 2);
+			return roundedAmt;
 		}
 
 		/// <summary>
@@ -726,7 +726,7 @@ namespace EVMETOR.FOOD.Client.Pos
 		/// </summary>
 		public decimal GetTotalPayedAmt()
 		{
-			decimal d = 0m;
+			decimal totalPayedAmt = 0m;
 			foreach (t_rm_payflow current in _listPayFlow)
 			{
 				if (!(current.pay_way == "SHP") || !(current.sell_way == "D"))
@@ -735,16 +735,16 @@ namespace EVMETOR.FOOD.Client.Pos
 					{
 						if (current.pay_way.Equals("LEV"))
 						{
-							d -= current.convert_amt;
+							totalPayedAmt -= current.convert_amt;
 						}
 						else
 						{
-							d += current.convert_amt + current.chg_amt;
+							totalPayedAmt += current.convert_amt + current.chg_amt;
 						}
 					}
 				}
 			}
-			return d = SIString.ToKeepDecimal(d, 2);
+			return SIString.ToKeepDecimal(totalPayedAmt, 2);
 		}
 
 		/// <summary>
@@ -778,12 +778,12 @@ namespace EVMETOR.FOOD.Client.Pos
 		/// </summary>
 		public decimal GetTotalQty()
 		{
-			decimal num = 0m;
+			decimal totalQty = 0m;
 			foreach (t_rm_saleflow current in _frmMain.ListSaleFlow)
 			{
-				num += Convert.ToDecimal(current.sale_qnty.ToString(GParam.FormatQty));
+				totalQty += Convert.ToDecimal(current.sale_qnty.ToString(GParam.FormatQty));
 			}
-			return num = SIString.TryDec(num.ToString(GParam.FormatQty));
+			return SIString.TryDec(totalQty.ToString(GParam.FormatQty));
 		}
 
 		/// <summary>
@@ -792,15 +792,15 @@ namespace EVMETOR.FOOD.Client.Pos
 		/// </summary>
 		public decimal GetDisAmt()
 		{
-			decimal d = 0m;
+			decimal disAmt = 0m;
 			foreach (t_rm_saleflow current in _frmMain.ListSaleFlow)
 			{
 				if (current.sale_price != current.source_price)
 				{
-					d += (current.source_price - Math.Round(current.sale_price, 2, MidpointRounding.AwayFromZero)) * current.sale_qnty;
+					disAmt += (current.source_price - Math.Round(current.sale_price, 2, MidpointRounding.AwayFromZero)) * current.sale_qnty;
 				}
 			}
-			return d = Math.Round(d, 2);
+			return Math.Round(disAmt, 2);
 		}
 
 		/// <summary>
@@ -809,12 +809,12 @@ namespace EVMETOR.FOOD.Client.Pos
 		/// </summary>
 		public decimal GetSourceAmt()
 		{
-			decimal d = 0m;
+			decimal sourceAmt = 0m;
 			foreach (t_rm_saleflow current in _frmMain.ListSaleFlow)
 			{
-				d += Math.Round(current.source_price * current.sale_qnty, 2, MidpointRounding.AwayFromZero);
+				sourceAmt += Math.Round(current.source_price * current.sale_qnty, 2, MidpointRounding.AwayFromZero);
 			}
-			return d;
+			return sourceAmt;
 		}
 	}
 }
