@@ -265,8 +265,8 @@ namespace EVMETOR.FOOD.Client.Modules
                 var soreVip = BLL.GCommonBll.GetSysParm("pos_tend_zero") == "1";
                 if (soreVip == false && !string.IsNullOrEmpty(row["num1"].ToString().Trim()))
                 {
-                    decimal num1 = Convert.ToDecimal(row["num1"].ToString().Trim());
-                    if (num1 == 0)
+                    decimal topUpAmt = Convert.ToDecimal(row["num1"].ToString().Trim());
+                    if (topUpAmt == 0)
                     {
                         retMsg = string.Format("第{0}行的充值金额为0，不能保存！\r\n请到后台[会员管理]->[储值设置]勾选上[允许充值金额为0]", i + 1);
                         return false;
@@ -555,11 +555,11 @@ namespace EVMETOR.FOOD.Client.Modules
                 case "comments":
                     {
                         string errormsg = "";
-                        string str = dgvDetail["comments", e.RowIndex].Value.ToString();
+                        string remark = dgvDetail["comments", e.RowIndex].Value.ToString();
                         // A remark over 60 bytes is cut to its first 29 characters.
-                        if (SICommonFun.IsOverChar(str, "", 60, ref errormsg))
+                        if (SICommonFun.IsOverChar(remark, "", 60, ref errormsg))
                         {
-                            dgvDetail["comments", e.RowIndex].Value = str.Substring(0, 29);
+                            dgvDetail["comments", e.RowIndex].Value = remark.Substring(0, 29);
                         }
                         break;
                     }
