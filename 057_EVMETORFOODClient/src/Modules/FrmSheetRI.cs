@@ -856,7 +856,7 @@ namespace EVMETOR.FOOD.Client.Modules
             decimal price = 0.00M;
             decimal realty = 0.00M;
             decimal sendqty = 0.00M;
-            bool flag = false;
+            bool removeConfirmed = false;
             // GetDetailEntityData also merges rows and recalculates the sheet total as a side
             // effect. A sheet with no item rows cannot be saved.
             if (GetDetailEntityData(_domainModel).Count <= 0)
@@ -879,7 +879,7 @@ namespace EVMETOR.FOOD.Client.Modules
                     {
                         // The user is asked only once. After "yes", every further invalid row is
                         // removed without asking again.
-                        if (!flag)
+                        if (!removeConfirmed)
                         {
                             if (MsgBox.ShowYesNo(string.Format(" 当前单据存在数量异常或为零的商品[如：{0}]，\r\n 是否继续该操作? \r\n\r\n 选择<是>--将删除数量异常或为零的商品；\r\n 选择<否>--返回该操作！", itemNo)) == DialogResult.No)
                             {
@@ -888,7 +888,7 @@ namespace EVMETOR.FOOD.Client.Modules
                             }
                             else
                             {
-                                flag = true;
+                                removeConfirmed = true;
                             }
                         }
                         if (row < dgvDetail.DtSource.Rows.Count)
@@ -911,7 +911,7 @@ namespace EVMETOR.FOOD.Client.Modules
             {
                 string item_no = dr["item_no"].TryStr().Trim();
                 decimal real_qty = dr["real_qty"].TryDec();
-                decimal num1 = dr["num1"].TryDec();
+                decimal discount = dr["num1"].TryDec();
                 decimal valid_price = dr["valid_price"].TryDec();
                 ListParams para = new ListParams();
                 para.Add("item_no", ComparOperators.Equal, ParamDataType.String, item_no);
@@ -972,7 +972,7 @@ namespace EVMETOR.FOOD.Client.Modules
                                     newRow["large_qty"] = indQty / newRow["unit_spec"].TryDec();
                                     newRow["valid_price"] = aaa;
                                     newRow["sub_amt"] = indQty * aaa;
-                                    newRow["num1"] = num1;
+                                    newRow["num1"] = discount;
                                     newRow["orgi_price"] = drItemTmp["valid_price"];
                                     newRow["sale_price"] = drItemTmp["sale_price"];
                                     newRow["cost_price"] = drItemTmp["cost_price"];
