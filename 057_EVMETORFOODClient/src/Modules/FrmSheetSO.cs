@@ -1102,14 +1102,14 @@ namespace EVMETOR.FOOD.Client.Modules
                         ListParams listParams = new ListParams();
                         listParams.Add("sheet_no", ComparOperators.Equal, ParamDataType.String, ucOrder.Value);
                         listParams.Add("item_no", ComparOperators.Equal, ParamDataType.String, itemNo2);
-                        DataTable dt = wsd.Select(listParams);
-                        if (dt.Rows.Count > 0)
+                        DataTable orderDetail = wsd.Select(listParams);
+                        if (orderDetail.Rows.Count > 0)
                         {
-                            decimal qty = SIString.TryDec(dt.Rows[0]["real_qty"].ToString()) - SIString.TryDec(dt.Rows[0]["order_qty"].ToString());
-                            if (SIString.TryDec(curRow["real_qty"]) > qty)
+                            decimal unshippedQty = SIString.TryDec(orderDetail.Rows[0]["real_qty"].ToString()) - SIString.TryDec(orderDetail.Rows[0]["order_qty"].ToString());
+                            if (SIString.TryDec(curRow["real_qty"]) > unshippedQty)
                             {
-                                MsgBox.Show(string.Format("本单销售数量大于订单未发货数量，实际未发货数量为 {0}", qty.ToString(GVar.NumberFormat)));
-                                curRow["real_qty"] = qty;
+                                MsgBox.Show(string.Format("本单销售数量大于订单未发货数量，实际未发货数量为 {0}", unshippedQty.ToString(GVar.NumberFormat)));
+                                curRow["real_qty"] = unshippedQty;
                             }
                         }
                     }
@@ -1129,15 +1129,15 @@ namespace EVMETOR.FOOD.Client.Modules
                         ListParams listParams1 = new ListParams();
                         listParams1.Add("sheet_no", ComparOperators.Equal, ParamDataType.String, ucOrder.Value);
                         listParams1.Add("item_no", ComparOperators.Equal, ParamDataType.String, itemNo1);
-                        DataTable dt1 = wsd1.Select(listParams1);
-                        if (dt1.Rows.Count > 0)
+                        DataTable orderDetail = wsd1.Select(listParams1);
+                        if (orderDetail.Rows.Count > 0)
                         {
-                            decimal qty1 = SIString.TryDec(dt1.Rows[0]["real_qty"].ToString()) - SIString.TryDec(dt1.Rows[0]["order_qty"].ToString());
-                            if (SIString.TryDec(curRow["real_qty"]) > qty1)
+                            decimal unshippedQty = SIString.TryDec(orderDetail.Rows[0]["real_qty"].ToString()) - SIString.TryDec(orderDetail.Rows[0]["order_qty"].ToString());
+                            if (SIString.TryDec(curRow["real_qty"]) > unshippedQty)
                             {
-                                MsgBox.Show(string.Format("本单销售数量大于订单未发货数量，实际未发货数量为 {0}", qty1.ToString(GVar.NumberFormat)));
-                                curRow["real_qty"] = qty1;
-                                curRow["large_qty"] = qty1 / SIString.TryDec(curRow["unit_spec"]);
+                                MsgBox.Show(string.Format("本单销售数量大于订单未发货数量，实际未发货数量为 {0}", unshippedQty.ToString(GVar.NumberFormat)));
+                                curRow["real_qty"] = unshippedQty;
+                                curRow["large_qty"] = unshippedQty / SIString.TryDec(curRow["unit_spec"]);
                             }
                         }
                     }
