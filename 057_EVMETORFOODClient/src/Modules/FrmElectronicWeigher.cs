@@ -527,27 +527,27 @@ namespace EVMETOR.FOOD.Client.Modules
             // scaleaddress.ini holds no scales. Its sections are "scale01", "scale02", and so on.
             if (THREADNUMI == 0 && ls_barscale == "K")
             {
-                int num = 0;
-                int.TryParse(EVMETOR.Renbenor.Util.SIIniFile.GetLocalSysParam("config", "scales", "0", iniFile1), out num);
+                int scaleCount = 0;
+                int.TryParse(EVMETOR.Renbenor.Util.SIIniFile.GetLocalSysParam("config", "scales", "0", iniFile1), out scaleCount);
 
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < scaleCount; i++)
                 {
                     // A two-digit id, so the first section read is "scale01".
                     string sid = (i + 1).ToString("00");
-                    DataRow dr1 = weighterSet.NewRow();
-                    dr1["id"] = sid;
-                    dr1["ip"] = EVMETOR.Renbenor.Util.SIIniFile.GetLocalSysParam("scale" + sid, "IPAddress", "127.0.0.1", iniFile1);
-                    dr1["port"] = EVMETOR.Renbenor.Util.SIIniFile.GetLocalSysParam("scale" + sid, "TxPort", "3001", iniFile1);
-                    dr1["as_rxport"] = EVMETOR.Renbenor.Util.SIIniFile.GetLocalSysParam("scale" + sid, "RxPort", "3000", iniFile1);
-                    dr1["type_id"] = "K";
-                    dr1["as_model"] = EVMETOR.Renbenor.Util.SIIniFile.GetLocalSysParam("scale" + sid, "Model", "GAMMA500", iniFile1);
-                    dr1["as_display"] = EVMETOR.Renbenor.Util.SIIniFile.GetLocalSysParam("scale" + sid, "Display", "0", iniFile1);
-                    dr1["as_sections"] = EVMETOR.Renbenor.Util.SIIniFile.GetLocalSysParam("scale" + sid, "Sections", "0", iniFile1);
-                    dr1["as_group"] = EVMETOR.Renbenor.Util.SIIniFile.GetLocalSysParam("scale" + sid, "Group", "0", iniFile1);
-                    dr1["as_logpath"] = EVMETOR.Renbenor.Util.SIIniFile.GetLocalSysParam("scale" + sid, "LogsPath", AppDomain.CurrentDomain.SetupInformation.ApplicationBase, iniFile1);
-                    dr1["as_isk"] = "1";
-                    dr1["tag"] = "1";
-                    weighterSet.Rows.Add(dr1);
+                    DataRow scaleRow = weighterSet.NewRow();
+                    scaleRow["id"] = sid;
+                    scaleRow["ip"] = EVMETOR.Renbenor.Util.SIIniFile.GetLocalSysParam("scale" + sid, "IPAddress", "127.0.0.1", iniFile1);
+                    scaleRow["port"] = EVMETOR.Renbenor.Util.SIIniFile.GetLocalSysParam("scale" + sid, "TxPort", "3001", iniFile1);
+                    scaleRow["as_rxport"] = EVMETOR.Renbenor.Util.SIIniFile.GetLocalSysParam("scale" + sid, "RxPort", "3000", iniFile1);
+                    scaleRow["type_id"] = "K";
+                    scaleRow["as_model"] = EVMETOR.Renbenor.Util.SIIniFile.GetLocalSysParam("scale" + sid, "Model", "GAMMA500", iniFile1);
+                    scaleRow["as_display"] = EVMETOR.Renbenor.Util.SIIniFile.GetLocalSysParam("scale" + sid, "Display", "0", iniFile1);
+                    scaleRow["as_sections"] = EVMETOR.Renbenor.Util.SIIniFile.GetLocalSysParam("scale" + sid, "Sections", "0", iniFile1);
+                    scaleRow["as_group"] = EVMETOR.Renbenor.Util.SIIniFile.GetLocalSysParam("scale" + sid, "Group", "0", iniFile1);
+                    scaleRow["as_logpath"] = EVMETOR.Renbenor.Util.SIIniFile.GetLocalSysParam("scale" + sid, "LogsPath", AppDomain.CurrentDomain.SetupInformation.ApplicationBase, iniFile1);
+                    scaleRow["as_isk"] = "1";
+                    scaleRow["tag"] = "1";
+                    weighterSet.Rows.Add(scaleRow);
                 }
 
             }
@@ -720,32 +720,32 @@ namespace EVMETOR.FOOD.Client.Modules
                                 Win32Uility.TPlu plu = new Win32Uility.TPlu();
                                 Win32Uility.TPlu[] plus = new Win32Uility.TPlu[4];
                                 plus[0] = plu;
-                                foreach (DataRow dr2 in dataSource)
+                                foreach (DataRow itemRow in dataSource)
                                 {
                                     // The name is always exactly 18 characters. Shorter names are
                                     // padded with spaces and longer ones are cut, so "Apple"
                                     // becomes "Apple" followed by 13 spaces.
-                                    plu.Name = dr2["item_name"].ToString().Trim().PadRight(18).Substring(0, 18);
+                                    plu.Name = itemRow["item_name"].ToString().Trim().PadRight(18).Substring(0, 18);
                                     int lfNo = 0;
                                     // A non-numeric item_no leaves LFCode at 0, while code still
                                     // carries the raw trimmed text.
-                                    int.TryParse(dr2["item_no"].ToString().Trim(), out lfNo);
+                                    int.TryParse(itemRow["item_no"].ToString().Trim(), out lfNo);
                                     plu.LFCode = lfNo;
-                                    plu.code = dr2["item_no"].ToString().Trim();
+                                    plu.code = itemRow["item_no"].ToString().Trim();
                                     int bcodetype = 0;
-                                    int.TryParse(dr2["bartype"].ToString().Trim(), out  bcodetype);
+                                    int.TryParse(itemRow["bartype"].ToString().Trim(), out  bcodetype);
                                     plu.barcode = bcodetype;
                                     // The price is rounded to 2 places with halves going away from
                                     // zero, then scaled to cents. For example, 12.345 becomes
                                     // 12.35, then 1235.00, which is sent as 1235. An empty or
                                     // non-numeric sale_price makes decimal.Parse throw, and the
                                     // catch-less try stops the whole send.
-                                    decimal price = Math.Round(decimal.Parse(dr2["sale_price"].ToString().Trim()), 2, MidpointRounding.AwayFromZero) * 100;
+                                    decimal price = Math.Round(decimal.Parse(itemRow["sale_price"].ToString().Trim()), 2, MidpointRounding.AwayFromZero) * 100;
                                     plu.unitprice = int.Parse(price.ToString("0"));
                                     // weighing "2" selects unit code 9 or 10, and any other value
                                     // selects 7 or 4. The bs_weight_unit setting "7" picks the
                                     // first of each pair.
-                                    if (dr2["weighing"].ToString().Trim() == "2")
+                                    if (itemRow["weighing"].ToString().Trim() == "2")
                                     {
                                         if (for_weigh_unit == "7")
                                         {
@@ -768,37 +768,37 @@ namespace EVMETOR.FOOD.Client.Modules
                                         }
                                     }
                                     int deptment = 0;
-                                    int.TryParse(dr2["partno"].ToString().Trim(), out deptment);
+                                    int.TryParse(itemRow["partno"].ToString().Trim(), out deptment);
                                     plu.deptment = deptment;
                                     int shleftime = 0;
                                     plu.shleftime = shleftime;
                                     int packagetype = 0;
-                                    int.TryParse(dr2["packtype"].ToString().Trim(), out packagetype);
+                                    int.TryParse(itemRow["packtype"].ToString().Trim(), out packagetype);
                                     plu.packagetype = packagetype;
                                     double tare = 0;
-                                    double.TryParse(dr2["tare"].ToString().Trim(), out tare);
+                                    double.TryParse(itemRow["tare"].ToString().Trim(), out tare);
                                     plu.tare = tare;
                                     int packageweight = 0;
-                                    int.TryParse(dr2["packweight"].ToString().Trim(), out packageweight);
+                                    int.TryParse(itemRow["packweight"].ToString().Trim(), out packageweight);
                                     // packweight is parsed a second time as a decimal and
                                     // formatted with "0", which rounds to a whole number, so 1.5
                                     // is sent as 2. A blank or non-numeric packweight gives 0.
-                                    decimal.TryParse(dr2["packweight"].ToString().Trim(), out price);
+                                    decimal.TryParse(itemRow["packweight"].ToString().Trim(), out price);
                                     plu.packageweight = int.Parse(price.ToString("0"));
 
                                     byte messge1 = 0;
                                     // Only the first character of other1 is used. PadRight(1)
                                     // keeps an empty value from failing on [0]. A non-digit
                                     // character parses to 0.
-                                    char c = dr2["other1"].ToString().Trim().PadRight(1)[0];
+                                    char c = itemRow["other1"].ToString().Trim().PadRight(1)[0];
                                     byte.TryParse(c.ToString(), out messge1);
                                     plu.message1 = messge1;
                                     byte messge2 = 0;
-                                    c = dr2["other2"].ToString().Trim().PadRight(1)[0];
+                                    c = itemRow["other2"].ToString().Trim().PadRight(1)[0];
                                     byte.TryParse(c.ToString(), out messge2);
                                     plu.message2 = messge2;
                                     byte messge3 = 0;
-                                    c = dr2["other3"].ToString().Trim().PadRight(1)[0];
+                                    c = itemRow["other3"].ToString().Trim().PadRight(1)[0];
                                     byte.TryParse(c.ToString(), out messge3);
                                     plu.multilabel = 0;
                                     
@@ -820,9 +820,9 @@ namespace EVMETOR.FOOD.Client.Modules
                                     // disconnect call below still runs.
                                     dt = new DataTable();
                                 }
-                                foreach (DataRow dr3 in dt.Rows)
+                                foreach (DataRow msgRow in dt.Rows)
                                 {
-                                    string scale = SIString.TryStr(dr3["m1"]).Trim();
+                                    string scale = SIString.TryStr(msgRow["m1"]).Trim();
                                     int le = 0;
                                     // m1 is used both as the message number and as the first text
                                     // line. A non-numeric m1 parses to 0, so a non-empty row is
@@ -830,7 +830,7 @@ namespace EVMETOR.FOOD.Client.Modules
                                     int.TryParse(scale, out le);
                                     if (scale.Length != 0 && le >= 0)
                                     {
-                                        scale = (SIString.TryStr(dr3["m1"]).Trim() + "\r\n" + SIString.TryStr(dr3["m2"]).Trim() + "\r\n" + SIString.TryStr(dr3["m3"]).Trim() + "\r\n" + SIString.TryStr(dr3["m4"]).Trim() + "\r\n" + SIString.TryStr(dr3["m5"]).Trim() + "\r\n" + SIString.TryStr(dr3["m6"]).Trim() + "\r\n" + SIString.TryStr(dr3["m7"]).Trim() + "\r\n" + SIString.TryStr(dr3["m8"]).Trim());
+                                        scale = (SIString.TryStr(msgRow["m1"]).Trim() + "\r\n" + SIString.TryStr(msgRow["m2"]).Trim() + "\r\n" + SIString.TryStr(msgRow["m3"]).Trim() + "\r\n" + SIString.TryStr(msgRow["m4"]).Trim() + "\r\n" + SIString.TryStr(msgRow["m5"]).Trim() + "\r\n" + SIString.TryStr(msgRow["m6"]).Trim() + "\r\n" + SIString.TryStr(msgRow["m7"]).Trim() + "\r\n" + SIString.TryStr(msgRow["m8"]).Trim());
                                         // Blank lines are collapsed first and the trailing line
                                         // break is removed afterwards. For example,
                                         // "A\r\n\r\n\r\nB\r\n" becomes "A\r\nB". A row whose
@@ -1482,16 +1482,16 @@ namespace EVMETOR.FOOD.Client.Modules
                         swPLU.WriteLine("R");
 
                         DateTime dtb = DateTime.Now;
-                        string str = "";
+                        string ctrlReply = "";
                         bool isConnected = true;
                         do
                         {
                             System.IO.FileStream fsReadctrl = new System.IO.FileStream(dir1 + "ctrl.txt", System.IO.FileMode.Open, System.IO.FileAccess.Read);
                             System.IO.StreamReader swReadctrl = new System.IO.StreamReader(fsReadctrl, Encoding.GetEncoding("gb2312"));
-                            str = swReadctrl.ReadLine();
+                            ctrlReply = swReadctrl.ReadLine();
                             // A '*' at the third character of the first line of ctrl.txt is taken
                             // as the reply from a reachable scale.
-                            if (str.Length >= 3 && str.Substring(2, 1) == "*")
+                            if (ctrlReply.Length >= 3 && ctrlReply.Substring(2, 1) == "*")
                             {
                                 isConnected = true;
                                 break;
@@ -1578,13 +1578,13 @@ namespace EVMETOR.FOOD.Client.Modules
                                 break;
                         }
 
-                        foreach (DataRow dr2 in dataSource)
+                        foreach (DataRow itemRow in dataSource)
                         {
-                            string itemName = dr2["item_name"].ToString();
-                            string itemNo = dr2["item_no"].ToString();
-                            decimal itemPrice = decimal.Parse(dr2["sale_price"].ToString());
-                            string itemFlow = dr2["flow"].ToString();
-                            string UBD = dr2["usedate"].ToString();
+                            string itemName = itemRow["item_name"].ToString();
+                            string itemNo = itemRow["item_no"].ToString();
+                            decimal itemPrice = decimal.Parse(itemRow["sale_price"].ToString());
+                            string itemFlow = itemRow["flow"].ToString();
+                            string UBD = itemRow["usedate"].ToString();
                             int Sx = 0;
                             int Sxd = 0;
                             // labelformat is read from the app_env section of scaleaddress.ini,
@@ -1594,11 +1594,11 @@ namespace EVMETOR.FOOD.Client.Modules
 
                             // partno must be an integer or int.Parse throws and stops the whole
                             // send.
-                            int departno = int.Parse(dr2["partno"].ToString());
+                            int departno = int.Parse(itemRow["partno"].ToString());
                             int wisitem = 0;
                             // Only the exact text "计数" marks a counted item. Everything else is
                             // sent as weighed.
-                            if (dr2["weighing"].ToString() == "计数")
+                            if (itemRow["weighing"].ToString() == "计数")
                             {
                                 wisitem = 1;
                             }
@@ -1640,9 +1640,9 @@ namespace EVMETOR.FOOD.Client.Modules
                             o += "000000";
                             sw2.WriteLine(actiCode + o);
                             //把商品说明打印出来
-                            string itemanme1 = dr2["other3"].ToString();
-                            string itemanme2 = dr2["other4"].ToString();
-                            string itemanme3 = dr2["other5"].ToString();
+                            string itemanme1 = itemRow["other3"].ToString();
+                            string itemanme2 = itemRow["other4"].ToString();
+                            string itemanme3 = itemRow["other5"].ToString();
                             // Description lines are written only when the checkbox is ticked. The
                             // checkbox is shown only when the dibal_item_memo setting is "1".
                             if (checkBox1.Checked)
@@ -1686,7 +1686,7 @@ namespace EVMETOR.FOOD.Client.Modules
                     swctrl2.WriteLine("R");
 
                     DateTime dt = DateTime.Now;
-                    string str1 = "";
+                    string replyLine = "";
                     bool isConnected1 = false;
                     do
                     {
@@ -1694,15 +1694,15 @@ namespace EVMETOR.FOOD.Client.Modules
                         // '*' at the second or third character counts as a reply.
                         System.IO.FileStream fsReadctrl = new System.IO.FileStream(dirTxt, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                         System.IO.StreamReader swReadctrl = new System.IO.StreamReader(fsReadctrl, Encoding.GetEncoding("gb2312"));
-                        str1 = swReadctrl.ReadLine();
+                        replyLine = swReadctrl.ReadLine();
                         // An empty first line ends the wait with a failure box. A null line, from
                         // an empty file, would throw on Trim instead.
-                        if (str1.Trim().Length == 0)
+                        if (replyLine.Trim().Length == 0)
                         {
                             MsgBox.Show("下传失败！");
                             break;
                         }
-                        if (str1.Substring(1, 1) == "*" || str1.Substring(2, 1) == "*")
+                        if (replyLine.Substring(1, 1) == "*" || replyLine.Substring(2, 1) == "*")
                         {
                             isConnected1 = true;
                             break;
@@ -1712,20 +1712,20 @@ namespace EVMETOR.FOOD.Client.Modules
                     //如果弹出dibalcom的提示框，所有电子秤都下传成功
                     if (isConnected1)
                     {
-                        string str2 = "";
+                        string replyText = "";
                         do
                         {
                             System.IO.FileStream fsReadctrl = new System.IO.FileStream(dirTxt, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                             System.IO.StreamReader swReadctrl = new System.IO.StreamReader(fsReadctrl, Encoding.GetEncoding("gb2312"));
-                            str2 = swReadctrl.ReadToEnd();
+                            replyText = swReadctrl.ReadToEnd();
                             // Padding to 133 lets the last 133 characters be taken even from a
                             // short file. The loop repeats every 2 seconds while that tail starts
                             // with '*' or has its first '*' beyond position 10. It stops when
                             // there is no '*', or when the first one is at positions 1 to 10.
                             // There is no time limit.
-                            str2 = str2.PadRight(133);
+                            replyText = replyText.PadRight(133);
                             Thread.Sleep(2000);
-                        } while (str2.Substring(str2.Length - 133).IndexOf("*") == 0 || str2.Substring(str2.Length - 133).IndexOf("*") > 10);
+                        } while (replyText.Substring(replyText.Length - 133).IndexOf("*") == 0 || replyText.Substring(replyText.Length - 133).IndexOf("*") > 10);
                     }
                     //必须加上这句，程序下次下传时dibalcom反馈正确
                     if (isConnected1)
@@ -1846,14 +1846,14 @@ namespace EVMETOR.FOOD.Client.Modules
                         swPLU.WriteLine("R");
 
                         DateTime dtb = DateTime.Now;
-                        string str = "";
+                        string ctrlReply = "";
                         bool isConnected = true;
                         do
                         {
                             System.IO.FileStream fsReadctrl = new System.IO.FileStream(dir1 + "ctrl.txt", System.IO.FileMode.Open, System.IO.FileAccess.Read);
                             System.IO.StreamReader swReadctrl = new System.IO.StreamReader(fsReadctrl, Encoding.GetEncoding("gb2312"));
-                            str = swReadctrl.ReadLine();
-                            if (str.Length >= 3 && str.Substring(2, 1) == "*")
+                            ctrlReply = swReadctrl.ReadLine();
+                            if (ctrlReply.Length >= 3 && ctrlReply.Substring(2, 1) == "*")
                             {
                                 isConnected = true;
                                 break;
@@ -1936,20 +1936,20 @@ namespace EVMETOR.FOOD.Client.Modules
                                 break;
                         }
 
-                        foreach (DataRow dr2 in dataSource)
+                        foreach (DataRow itemRow in dataSource)
                         {
-                            string itemName = dr2["item_name"].ToString();
-                            string itemNo = dr2["item_no"].ToString();
-                            decimal itemPrice = decimal.Parse(dr2["sale_price"].ToString());
-                            string itemFlow = dr2["flow"].ToString();
-                            string UBD = dr2["usedate"].ToString();
+                            string itemName = itemRow["item_name"].ToString();
+                            string itemNo = itemRow["item_no"].ToString();
+                            decimal itemPrice = decimal.Parse(itemRow["sale_price"].ToString());
+                            string itemFlow = itemRow["flow"].ToString();
+                            string UBD = itemRow["usedate"].ToString();
                             int Sx = 0;
                             int Sxd = 0;
                             string seltag = SIIniFile.GetLocalSysParam("app_env", "labelformat", "1", initFile);
 
-                            int departno = int.Parse(dr2["partno"].ToString());
+                            int departno = int.Parse(itemRow["partno"].ToString());
                             int wisitem = 0;
-                            if (dr2["weighing"].ToString() == "计数")
+                            if (itemRow["weighing"].ToString() == "计数")
                             {
                                 wisitem = 1;
                             }
@@ -1984,9 +1984,9 @@ namespace EVMETOR.FOOD.Client.Modules
                             o = o.PadRight(128, '0');
                             sw2.WriteLine(actiCode + o);
                             //把商品说明打印出来
-                            string itemanme1 = dr2["other3"].ToString();
-                            string itemanme2 = dr2["other4"].ToString();
-                            string itemanme3 = dr2["other5"].ToString();
+                            string itemanme1 = itemRow["other3"].ToString();
+                            string itemanme2 = itemRow["other4"].ToString();
+                            string itemanme3 = itemRow["other5"].ToString();
                             if (checkBox1.Checked)
                             {
                                 if (itemanme1.Trim().Length > 0)
@@ -2032,19 +2032,19 @@ namespace EVMETOR.FOOD.Client.Modules
                     swctrl2.WriteLine("R");
 
                     DateTime dt = DateTime.Now;
-                    string str1 = "";
+                    string replyLine = "";
                     bool isConnected1 = false;
                     do
                     {
                         System.IO.FileStream fsReadctrl = new System.IO.FileStream(tfile, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                         System.IO.StreamReader swReadctrl = new System.IO.StreamReader(fsReadctrl, Encoding.GetEncoding("gb2312"));
-                        str1 = swReadctrl.ReadLine();
-                        if (str1.Trim().Length == 0)
+                        replyLine = swReadctrl.ReadLine();
+                        if (replyLine.Trim().Length == 0)
                         {
                             MsgBox.Show("下传失败！");
                             break;
                         }
-                        if (str1.Substring(1, 1) == "*" || str1.Substring(2, 1) == "*")
+                        if (replyLine.Substring(1, 1) == "*" || replyLine.Substring(2, 1) == "*")
                         {
                             isConnected1 = true;
                             break;
@@ -2054,14 +2054,14 @@ namespace EVMETOR.FOOD.Client.Modules
                     //如果弹出dibalcom的提示框，所有电子秤都下传成功
                     if (isConnected1)
                     {
-                        string str2 = "";
+                        string replyText = "";
                         do
                         {
                             System.IO.FileStream fsReadctrl = new System.IO.FileStream(tfile, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                             System.IO.StreamReader swReadctrl = new System.IO.StreamReader(fsReadctrl, Encoding.GetEncoding("gb2312"));
-                            str2 = swReadctrl.ReadToEnd().PadRight(133);
+                            replyText = swReadctrl.ReadToEnd().PadRight(133);
                             Thread.Sleep(2000);
-                        } while (str2.Substring(str2.Length - 133).IndexOf("*") == 0 || str2.Substring(str2.Length - 133).IndexOf("*") > 10);
+                        } while (replyText.Substring(replyText.Length - 133).IndexOf("*") == 0 || replyText.Substring(replyText.Length - 133).IndexOf("*") > 10);
                     }
                     //必须加上这句，程序下次下传时dibalcom反馈正确
                     if (isConnected1)
