@@ -177,16 +177,16 @@ namespace EVMETOR.Renbenor.Client.Modules
 
         private void FrmSysNoticeInput_FormClosing(object sender, FormClosingEventArgs e)
         {
-            string text1 = this.txtMsgDetail.Text.Trim();
-            string text2 = this.txtMsgSubject.Value.ToString().Trim();
-            string text3 = this.txtMsgBranch.Value.ToString().Trim();
+            string msgDetail = this.txtMsgDetail.Text.Trim();
+            string msgSubject = this.txtMsgSubject.Value.ToString().Trim();
+            string msgBranch = this.txtMsgBranch.Value.ToString().Trim();
             // Only a new entry is guarded. An existing entry opens read-only, so it closes without
             // asking.
             if (_newflag)
             {
                 // Any one non-blank field is enough to ask. Whitespace counts as blank because of
                 // the Trim calls.
-                if (!string.IsNullOrEmpty(text1) || !string.IsNullOrEmpty(text2) || !string.IsNullOrEmpty(text3))
+                if (!string.IsNullOrEmpty(msgDetail) || !string.IsNullOrEmpty(msgSubject) || !string.IsNullOrEmpty(msgBranch))
                 {
                     if (MsgBox.ShowYesNo("数据未保存，是否退出！") == DialogResult.No)
                     {
