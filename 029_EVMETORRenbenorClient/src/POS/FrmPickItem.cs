@@ -162,13 +162,13 @@ namespace EVMETOR.Renbenor.Client.POS
             for (int i = 0; i < this.dgvItem.Rows.Count; i++)
             {
                 DataGridViewRow dr = this.dgvItem.Rows[i];
-                object obj = this.dgvItem.Rows[i].Cells["select_flag"].Value;
-                object obj1 = this.dgvItem.Rows[i].Cells["take_qnty"].Value;
-                if (SIString.TryStr(obj).Trim() == "1")
+                object selectFlag = this.dgvItem.Rows[i].Cells["select_flag"].Value;
+                object takeQnty = this.dgvItem.Rows[i].Cells["take_qnty"].Value;
+                if (SIString.TryStr(selectFlag).Trim() == "1")
                 {
                     // One ticked row with a quantity of zero or less stops the whole confirmation,
                     // and the dialog stays open.
-                    if (EVMETOR.Renbenor.Util.SIString.TryDec(obj1) <= 0)
+                    if (EVMETOR.Renbenor.Util.SIString.TryDec(takeQnty) <= 0)
                     {
                         MsgBox.Show("取货数量不能零！");
                         return;
