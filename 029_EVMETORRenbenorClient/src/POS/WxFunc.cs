@@ -275,7 +275,7 @@ namespace EVMETOR.Renbenor.Client.POS
             string thisSql = "";
 
 
-            List<string> list2 = new List<string>();
+            List<string> insertSqls = new List<string>();
 
             string sheet_no, orderman, ordertel, item_no, oper_date;
 
@@ -333,7 +333,7 @@ namespace EVMETOR.Renbenor.Client.POS
                     if (thisSql != "")
                     {
                         thisSql = thisSql + " \r\n end ";
-                        list2.Add(thisSql);
+                        insertSqls.Add(thisSql);
                     }
                     thisSql = "";
                     thisSql = "if not exists(select 1 from t_order_bill_weixin where sheet_no =" + sheet_no + ") \r\n begin ";
@@ -347,13 +347,13 @@ namespace EVMETOR.Renbenor.Client.POS
                 if (i == list.Count - 1)
                 {
                     thisSql = thisSql + " \r\n end ";
-                    list2.Add(thisSql);
+                    insertSqls.Add(thisSql);
                 }
             }
 
 
 
-            return list2;
+            return insertSqls;
         }
 
         /// <summary>
