@@ -88,8 +88,8 @@ namespace EVMETOR.Renbenor.Client.Modules
                 {
                     if (string.IsNullOrEmpty(dr["num1"].ToString().Trim()) == false)
                     {
-                        var num1 = Convert.ToDecimal(dr["num1"].ToString().Trim());
-                        if (num1 == 0)
+                        var topUpAmount = Convert.ToDecimal(dr["num1"].ToString().Trim());
+                        if (topUpAmount == 0)
                         {
                             retMsg = string.Format("第{0}行的充值金额为0，不能保存！\r\n请到后台[会员管理]->[储值设置]勾选上[允许充值金额为0]", (i + 1));
                             return false;
