@@ -458,12 +458,12 @@ namespace EVMETOR.Renbenor.Client.Modules
                             drv["num1"] = 1;
                         }
 
-                        decimal num1 = SIString.TryDec(drv["num1"]);
+                        decimal discount = SIString.TryDec(drv["num1"]);
 
                         // A derived discount outside 0 to 1 means the price is above the original
                         // or negative. The row is then reset to the original price with a discount
                         // of 1.
-                        if (num1 < 0 || num1 > 1)
+                        if (discount < 0 || discount > 1)
                         {
                             MsgBox.Show("输入价格反算折扣范围超出,单据中折扣请在0～1间输入");
 
@@ -492,9 +492,9 @@ namespace EVMETOR.Renbenor.Client.Modules
                     }
                 case "num1":
                     {
-                        decimal num1 = SIString.TryDec(drv["num1"]);
+                        decimal discount = SIString.TryDec(drv["num1"]);
 
-                        if (num1 < 0 || num1 > 1)
+                        if (discount < 0 || discount > 1)
                         {
                             MsgBox.Show("单据中折扣请在0～1间输入");
 
