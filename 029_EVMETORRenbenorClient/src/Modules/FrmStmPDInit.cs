@@ -590,19 +590,19 @@ namespace EVMETOR.Renbenor.Client.Modules
             {
                 File.Delete(strPath);
             }
-            DataTable dataTable2 = new DataTable();
-            dataTable2.Columns.Add("商品编码", typeof(string));//18
-            dataTable2.Columns.Add("商品名称", typeof(string));//40
-            dataTable2.Columns.Add("商品单位", typeof(string));//4
-            dataTable2.Columns.Add("盘点标记", typeof(char));//1
-            dataTable2.Columns.Add("盘点数量", typeof(decimal));//8
-            dataTable2.Columns.Add("参考数量", typeof(decimal));//8
-            dataTable2.Columns.Add("单据标志", typeof(decimal));//4
-            dataTable2.Columns.Add("进价", typeof(decimal));//8
-            dataTable2.Columns.Add("销价", typeof(decimal));//8
+            DataTable dtTxtFile = new DataTable();
+            dtTxtFile.Columns.Add("商品编码", typeof(string));//18
+            dtTxtFile.Columns.Add("商品名称", typeof(string));//40
+            dtTxtFile.Columns.Add("商品单位", typeof(string));//4
+            dtTxtFile.Columns.Add("盘点标记", typeof(char));//1
+            dtTxtFile.Columns.Add("盘点数量", typeof(decimal));//8
+            dtTxtFile.Columns.Add("参考数量", typeof(decimal));//8
+            dtTxtFile.Columns.Add("单据标志", typeof(decimal));//4
+            dtTxtFile.Columns.Add("进价", typeof(decimal));//8
+            dtTxtFile.Columns.Add("销价", typeof(decimal));//8
             foreach (DataRowView item in dtPDDataTmp.DefaultView)
             {
-                DataRow itemRow = dataTable2.NewRow();
+                DataRow itemRow = dtTxtFile.NewRow();
                 itemRow[0] = item["item_no"];
                 // Double quotes and commas are stripped because the output is comma-separated. A
                 // name such as "A,B" would otherwise split into two fields and shift every later
@@ -615,13 +615,13 @@ namespace EVMETOR.Renbenor.Client.Modules
                 itemRow[6] = 0;
                 itemRow[7] = item["in_price"];
                 itemRow[8] = item["sale_price"];
-                dataTable2.Rows.Add(itemRow);
+                dtTxtFile.Rows.Add(itemRow);
             }
 
             // Field widths line up one-to-one with the columns added above: 18, 40, 4, 1, 8, 8, 4,
             // 8, 8. Adding, removing or reordering a column means changing this array at the same
             // position, or every later field lands in the wrong slot.
-            DBFUility.SetTxtData(dataTable2, strPath, ",", new int[] { 18, 40, 4, 1, 8, 8, 4, 8, 8 });
+            DBFUility.SetTxtData(dtTxtFile, strPath, ",", new int[] { 18, 40, 4, 1, 8, 8, 4, 8, 8 });
 
             string SYU_revWife = string.Empty;
             SYU_revWife = "库存盘点";
@@ -653,14 +653,14 @@ namespace EVMETOR.Renbenor.Client.Modules
             DataTable dtItemBar = itemBarBLL.Select();
 
             #region 商品盘点表
-            DataTable dataTable2 = GetPDData();
+            DataTable dtPDData = GetPDData();
 
-            if (bl && CheckExistsItemSubno(dataTable2) == true)
+            if (bl && CheckExistsItemSubno(dtPDData) == true)
             {
                 return;
             }
 
-            foreach (DataRow i in dataTable2.Rows)
+            foreach (DataRow i in dtPDData.Rows)
             {
                 string strNo = SIString.TryStr(i["item_no"]).Trim();
                 if (strNo.Length == 0)
@@ -780,7 +780,7 @@ namespace EVMETOR.Renbenor.Client.Modules
         private void write_data_to_sx3700(string sissli_port, long sissll_baud, int sissgi_pdj_sn, string pdjType, bool sale_price, bool pdj_price, bool pdj_stock_qty)
         {
             String SYU_revWife = string.Empty;
-            DataTable dataTable1 = new DataTable();
+            DataTable dtTxtFile = new DataTable();
 
             string path = AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "ePos.Txt";
 
@@ -876,21 +876,21 @@ namespace EVMETOR.Renbenor.Client.Modules
             #endregion
             dtPDDataTmp.DefaultView.Sort = "item_no";
 
-            dataTable1.Columns.Add("单号", typeof(string));//12
-            dataTable1.Columns.Add("供应商编码", typeof(string));//10
-            dataTable1.Columns.Add("商品编码", typeof(string));//30
-            dataTable1.Columns.Add("商品名称", typeof(string));//40
-            dataTable1.Columns.Add("编码类型", typeof(int));//1
-            dataTable1.Columns.Add("商品单位", typeof(string));//8
-            dataTable1.Columns.Add("盘点标记", typeof(string));//1
-            dataTable1.Columns.Add("盘点数量", typeof(decimal));//8
-            dataTable1.Columns.Add("参考数量", typeof(decimal));//8
-            dataTable1.Columns.Add("单据标志", typeof(int));//4
-            dataTable1.Columns.Add("进价", typeof(decimal));//8
-            dataTable1.Columns.Add("销价", typeof(decimal));//8
+            dtTxtFile.Columns.Add("单号", typeof(string));//12
+            dtTxtFile.Columns.Add("供应商编码", typeof(string));//10
+            dtTxtFile.Columns.Add("商品编码", typeof(string));//30
+            dtTxtFile.Columns.Add("商品名称", typeof(string));//40
+            dtTxtFile.Columns.Add("编码类型", typeof(int));//1
+            dtTxtFile.Columns.Add("商品单位", typeof(string));//8
+            dtTxtFile.Columns.Add("盘点标记", typeof(string));//1
+            dtTxtFile.Columns.Add("盘点数量", typeof(decimal));//8
+            dtTxtFile.Columns.Add("参考数量", typeof(decimal));//8
+            dtTxtFile.Columns.Add("单据标志", typeof(int));//4
+            dtTxtFile.Columns.Add("进价", typeof(decimal));//8
+            dtTxtFile.Columns.Add("销价", typeof(decimal));//8
             foreach (DataRowView item in dtPDDataTmp.DefaultView)
             {
-                DataRow itemRow = dataTable1.NewRow();
+                DataRow itemRow = dtTxtFile.NewRow();
                 itemRow[0] = "";//单号
                 itemRow[1] = "";//供应商编码
                 itemRow[2] = item["item_no"];//商品编码
@@ -903,14 +903,14 @@ namespace EVMETOR.Renbenor.Client.Modules
                 itemRow[9] = 0;//单据标志
                 itemRow[10] = item["in_price"];//进价
                 itemRow[11] = item["sale_price"];//零售价
-                dataTable1.Rows.Add(itemRow);
+                dtTxtFile.Rows.Add(itemRow);
             }
 
 
-            // Twelve widths match the twelve columns of dataTable1 in order: 12, 10, 30, 40, 1, 8,
+            // Twelve widths match the twelve columns of dtTxtFile in order: 12, 10, 30, 40, 1, 8,
             // 1, 8, 8, 4, 8, 8. The item code field here is 30 wide, where the SX3500 layout uses
             // 18.
-            DBFUility.SetTxtData(dataTable1, path, ",", new int[] { 12, 10, 30, 40, 1, 8, 1, 8, 8, 4, 8, 8 });
+            DBFUility.SetTxtData(dtTxtFile, path, ",", new int[] { 12, 10, 30, 40, 1, 8, 1, 8, 8, 4, 8, 8 });
 
 
             SYU_revWife = "库存盘点";
