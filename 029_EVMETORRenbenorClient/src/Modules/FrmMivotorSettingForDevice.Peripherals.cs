@@ -114,11 +114,11 @@ namespace EVMETOR.Renbenor.Client.Modules
 					{
 						combPrintName.Text = "NONE";
 					}
-					foreach (Control control2 in tpPrinter.Controls)
+					foreach (Control control in tpPrinter.Controls)
 					{
-						if (control2.Name != "btnPrintTest")
+						if (control.Name != "btnPrintTest")
 						{
-							control2.Enabled = true;
+							control.Enabled = true;
 						}
 					}
 				}
@@ -374,11 +374,11 @@ namespace EVMETOR.Renbenor.Client.Modules
 			}
 			else
 			{
-				foreach (Control control2 in tpCashBox.Controls)
+				foreach (Control control in tpCashBox.Controls)
 				{
-					if (control2.Name != "btnTest")
+					if (control.Name != "btnTest")
 					{
-						control2.Enabled = true;
+						control.Enabled = true;
 					}
 				}
 			}
@@ -457,11 +457,11 @@ namespace EVMETOR.Renbenor.Client.Modules
 			}
 			else
 			{
-				foreach (Control control2 in tpDisplayer.Controls)
+				foreach (Control control in tpDisplayer.Controls)
 				{
-					if (control2.Name != "btnDispTest")
+					if (control.Name != "btnDispTest")
 					{
-						control2.Enabled = true;
+						control.Enabled = true;
 					}
 				}
 			}
@@ -740,27 +740,27 @@ namespace EVMETOR.Renbenor.Client.Modules
 
 		private void ResetColor()
 		{
-			short num = SIString.TryShort(tbRed.Text.Trim());
-			short num2 = SIString.TryShort(tbGreen.Text.Trim());
-			short num3 = SIString.TryShort(tbBlue.Text.Trim());
+			short red = SIString.TryShort(tbRed.Text.Trim());
+			short green = SIString.TryShort(tbGreen.Text.Trim());
+			short blue = SIString.TryShort(tbBlue.Text.Trim());
 			// A non-numeric field is taken to parse to 0, while out-of-range values become 255 and
 			// the box is rewritten. This keeps FromArgb within 0–255, so it cannot throw.
-			if (num < 0 || num > 255)
+			if (red < 0 || red > 255)
 			{
-				num = 255;
-				tbRed.Text = num.ToString();
+				red = 255;
+				tbRed.Text = red.ToString();
 			}
-			if (num2 < 0 || num2 > 255)
+			if (green < 0 || green > 255)
 			{
-				num2 = 255;
-				tbGreen.Text = num2.ToString();
+				green = 255;
+				tbGreen.Text = green.ToString();
 			}
-			if (num3 < 0 || num3 > 255)
+			if (blue < 0 || blue > 255)
 			{
-				num3 = 255;
-				tbBlue.Text = num3.ToString();
+				blue = 255;
+				tbBlue.Text = blue.ToString();
 			}
-			lbColor.BackColor = Color.FromArgb(num, num2, num3);
+			lbColor.BackColor = Color.FromArgb(red, green, blue);
 		}
 	}
 }
