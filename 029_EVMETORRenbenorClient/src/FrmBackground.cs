@@ -320,7 +320,7 @@ namespace EVMETOR.Renbenor.Client
       string fileName = "posupdate_bakev9.ZIP";
       string str = Application.StartupPath + "\\updatebakv9.ini";
       this.UpdatePOSUpdate(fileName, str);
-      bool flag1 = false;
+      bool hasNewVersion = false;
       DataTable updateZipFileName = GCommonBll.GetUpdateZipFileName(fileName, false);
       if (updateZipFileName != null)
       {
@@ -331,12 +331,12 @@ namespace EVMETOR.Renbenor.Client
           string localSysParam = SIIniFile.GetLocalSysParam("POSUpdate", fileName1, "V9 20120101", str);
           if (SIVersion.CheckVersion(posUpdateVersion, localSysParam))
           {
-            flag1 = true;
+            hasNewVersion = true;
             break;
           }
         }
       }
-      if (flag1)
+      if (hasNewVersion)
       {
         if (MsgBox.ShowYesNo("检测到服务器有更新版本，是否立即升级?\r\n\r\n注意:1.升级需要上传本地数据，请确认现在程序处于联网状态！\r\n\r\n     2.确认已将前台升级文件传入后台数据库中!") == DialogResult.No)
           return;
