@@ -118,12 +118,12 @@ namespace EVMETOR.Renbenor.Client.FormBase
                 StringBuilder builder = new StringBuilder();
                 if ((this.dgvDetail.DataSource is DataTable) && (this.dgvDetail.DtSource != null))
                 {
-                    string text = string.Empty;
-                    decimal num = 0M;
+                    string itemNo = string.Empty;
+                    decimal qty = 0M;
                     foreach (DataRow row in this.dgvDetail.DtSource.Rows)
                     {
-                        text = SIString.TryStr(row["item_no"]);
-                        if (text != string.Empty)
+                        itemNo = SIString.TryStr(row["item_no"]);
+                        if (itemNo != string.Empty)
                         {
                             if (isQty)
                             {
@@ -132,20 +132,20 @@ namespace EVMETOR.Renbenor.Client.FormBase
                                 // back as c_qty=1, f_qty=2, qty=3.
                                 if (this._transNo.Equals(SheetTransNo.拷货盘点录入))
                                 {
-                                    decimal num2 = SIString.TryDec(row["c_qty"]);
-                                    decimal num3 = SIString.TryDec(row["f_qty"]);
-                                    num = SIString.TryDec(row["m_qty"]);
-                                    builder.AppendLine(text + "\t" + num2.ToString("0.00") + "\t" + num3.ToString("0.00") + "\t" + num.ToString("0.00"));
+                                    decimal cQty = SIString.TryDec(row["c_qty"]);
+                                    decimal fQty = SIString.TryDec(row["f_qty"]);
+                                    qty = SIString.TryDec(row["m_qty"]);
+                                    builder.AppendLine(itemNo + "\t" + cQty.ToString("0.00") + "\t" + fQty.ToString("0.00") + "\t" + qty.ToString("0.00"));
                                 }
                                 else
                                 {
-                                    num = SIString.TryDec(row["real_qty"]);
-                                    builder.AppendLine(text + "\t" + num.ToString("0.00"));
+                                    qty = SIString.TryDec(row["real_qty"]);
+                                    builder.AppendLine(itemNo + "\t" + qty.ToString("0.00"));
                                 }
                             }
                             else
                             {
-                                builder.AppendLine(text + "\t");
+                                builder.AppendLine(itemNo + "\t");
                             }
                         }
                     }
@@ -157,66 +157,66 @@ namespace EVMETOR.Renbenor.Client.FormBase
                 {
                     IList dataSource = this.dgvDetail.DataSource as IList;
                     Type type = this.dgvDetail.DataSource.GetType().GetGenericArguments().FirstOrDefault<Type>();
-                    PropertyInfo info = type.GetProperties().SingleOrDefault<PropertyInfo>(delegate (PropertyInfo prop) {
+                    PropertyInfo itemNoProp = type.GetProperties().SingleOrDefault<PropertyInfo>(delegate (PropertyInfo prop) {
                         return prop.Name.Equals("item_no");
                     });
-                    if (info == null)
+                    if (itemNoProp == null)
                     {
                         throw new ArgumentException("数据源数据不正确...");
                     }
-                    PropertyInfo info2 = null;
-                    PropertyInfo info3 = null;
-                    PropertyInfo info4 = null;
-                    PropertyInfo info5 = null;
+                    PropertyInfo realQtyProp = null;
+                    PropertyInfo cQtyProp = null;
+                    PropertyInfo fQtyProp = null;
+                    PropertyInfo mQtyProp = null;
                     if (this._transNo.Equals(SheetTransNo.拷货盘点录入))
                     {
-                        info3 = type.GetProperties().SingleOrDefault<PropertyInfo>(delegate (PropertyInfo prop) {
+                        cQtyProp = type.GetProperties().SingleOrDefault<PropertyInfo>(delegate (PropertyInfo prop) {
                             return prop.Name.Equals("c_qty");
                         });
-                        info4 = type.GetProperties().SingleOrDefault<PropertyInfo>(delegate (PropertyInfo prop) {
+                        fQtyProp = type.GetProperties().SingleOrDefault<PropertyInfo>(delegate (PropertyInfo prop) {
                             return prop.Name.Equals("f_qty");
                         });
-                        info5 = type.GetProperties().SingleOrDefault<PropertyInfo>(delegate (PropertyInfo prop) {
+                        mQtyProp = type.GetProperties().SingleOrDefault<PropertyInfo>(delegate (PropertyInfo prop) {
                             return prop.Name.Equals("m_qty");
                         });
-                        if ((info3 == null) || (info4 == null) || (info5 == null))
+                        if ((cQtyProp == null) || (fQtyProp == null) || (mQtyProp == null))
                         {
                             throw new ArgumentException("数据源数据不正确...");
                         }
                     }
                     else
                     {
-                        info2 = type.GetProperties().SingleOrDefault<PropertyInfo>(delegate (PropertyInfo prop) {
+                        realQtyProp = type.GetProperties().SingleOrDefault<PropertyInfo>(delegate (PropertyInfo prop) {
                             return prop.Name.Equals("real_qty");
                         });
-                        if (info2 == null)
+                        if (realQtyProp == null)
                         {
                             throw new ArgumentException("数据源数据不正确...");
                         }
                     }
-                    foreach (object obj2 in dataSource)
+                    foreach (object item in dataSource)
                     {
-                        object obj3 = info.GetValue(obj2, null);
-                        if ((obj3 != null) && !string.IsNullOrWhiteSpace(obj3.ToString()))
+                        object itemNo = itemNoProp.GetValue(item, null);
+                        if ((itemNo != null) && !string.IsNullOrWhiteSpace(itemNo.ToString()))
                         {
-                            decimal num = 0M;
+                            decimal qty = 0M;
                             if (!isQty)
                             {
-                                builder.AppendLine(string.Format("{0}\t", obj3.ToString()));
+                                builder.AppendLine(string.Format("{0}\t", itemNo.ToString()));
                             }
                             else if (this._transNo.Equals(SheetTransNo.拷货盘点录入))
                             {
-                                decimal num4 = SIString.TryDec(info3.GetValue(obj2, null));
-                                decimal num5 = SIString.TryDec(info4.GetValue(obj2, null));
-                                num = SIString.TryDec(info5.GetValue(obj2, null));
+                                decimal cQty = SIString.TryDec(cQtyProp.GetValue(item, null));
+                                decimal fQty = SIString.TryDec(fQtyProp.GetValue(item, null));
+                                qty = SIString.TryDec(mQtyProp.GetValue(item, null));
                                 // Unlike the DataTable branch, these numbers use the default
                                 // decimal ToString with no fixed two decimals.
-                                builder.AppendLine(string.Format("{0}\t{1}\t{2}\t{3}", new object[] { obj3.ToString(), num4.ToString(), num5.ToString(), num.ToString() }));
+                                builder.AppendLine(string.Format("{0}\t{1}\t{2}\t{3}", new object[] { itemNo.ToString(), cQty.ToString(), fQty.ToString(), qty.ToString() }));
                             }
                             else
                             {
-                                num = SIString.TryDec(info2.GetValue(obj2, null));
-                                builder.AppendLine(string.Format("{0}\t{1}", obj3.ToString(), num.ToString()));
+                                qty = SIString.TryDec(realQtyProp.GetValue(item, null));
+                                builder.AppendLine(string.Format("{0}\t{1}", itemNo.ToString(), qty.ToString()));
                             }
                         }
                     }
@@ -253,46 +253,46 @@ namespace EVMETOR.Renbenor.Client.FormBase
             {
                 try
                 {
-                    string[] strArray = File.ReadAllLines(fileName, Encoding.UTF8);
-                    string[] strArray2 = null;
-                    foreach (string str2 in strArray)
+                    string[] lines = File.ReadAllLines(fileName, Encoding.UTF8);
+                    string[] fields = null;
+                    foreach (string line in lines)
                     {
                         // Blank lines are skipped. A line is split on tabs if it has any;
                         // otherwise it is split on commas, so "A01,5" and "A01\t5" give the same
                         // result.
-                        if (str2.Trim() != string.Empty)
+                        if (line.Trim() != string.Empty)
                         {
-                            if (str2.Contains("\t"))
+                            if (line.Contains("\t"))
                             {
-                                strArray2 = str2.Split(new char[] { '\t' });
+                                fields = line.Split(new char[] { '\t' });
                             }
                             else
                             {
-                                strArray2 = str2.Split(new char[] { ',' });
+                                fields = line.Split(new char[] { ',' });
                             }
                             string item = string.Empty;
-                            decimal num = 0M;
-                            decimal num2 = 0M;
-                            decimal num3 = 0M;
+                            decimal qty = 0M;
+                            decimal cQty = 0M;
+                            decimal fQty = 0M;
                             // A line with only an item code imports with quantity 0.
-                            if (strArray2.Length == 1)
+                            if (fields.Length == 1)
                             {
-                                item = strArray2[0];
-                                num = 0M;
+                                item = fields[0];
+                                qty = 0M;
                             }
                             else
                             {
-                                item = strArray2[0];
-                                num = isQty ? SIString.TryDec(strArray2[1]) : 0M;
+                                item = fields[0];
+                                qty = isQty ? SIString.TryDec(fields[1]) : 0M;
                                 // Copy-check sheets expect four columns: item, c_qty, f_qty,
                                 // quantity. Here the quantity comes from the fourth column and
                                 // replaces the value read from the second; a shorter line keeps
                                 // the second.
-                                if (this._transNo.Equals(SheetTransNo.拷货盘点录入) && (strArray2.Length > 3))
+                                if (this._transNo.Equals(SheetTransNo.拷货盘点录入) && (fields.Length > 3))
                                 {
-                                    num2 = isQty ? SIString.TryDec(strArray2[1]) : 0M;
-                                    num3 = isQty ? SIString.TryDec(strArray2[2]) : 0M;
-                                    num = isQty ? SIString.TryDec(strArray2[3]) : 0M;
+                                    cQty = isQty ? SIString.TryDec(fields[1]) : 0M;
+                                    fQty = isQty ? SIString.TryDec(fields[2]) : 0M;
+                                    qty = isQty ? SIString.TryDec(fields[3]) : 0M;
                                 }
                             }
                             // Codes containing a single quote are rejected with a reason instead
@@ -307,11 +307,11 @@ namespace EVMETOR.Renbenor.Client.FormBase
                                 // above sees the untrimmed text.
                                 DataRow row = this._DtImportInput.NewRow();
                                 row["item_no"] = item.Trim();
-                                row["qty"] = num;
+                                row["qty"] = qty;
                                 if (this._transNo.Equals(SheetTransNo.拷货盘点录入))
                                 {
-                                    row["c_qty"] = num2;
-                                    row["f_qty"] = num3;
+                                    row["c_qty"] = cQty;
+                                    row["f_qty"] = fQty;
                                 }
                                 this._DtImportInput.Rows.Add(row);
                             }
@@ -451,81 +451,81 @@ namespace EVMETOR.Renbenor.Client.FormBase
                 ToolStripSeparator separator = new ToolStripSeparator();
                 separator.Name = "detail_separator1";
                 this.tlDetailList.Items.Add(separator);
-                ToolStripSplitButton button = new ToolStripSplitButton();
-                button.Name = "detail_copy";
-                button.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
-                button.Image = EVMETOR.Renbenor.Client.Properties.Resources.sheet_detail_copy;
-                button.Text = "拷贝(&P)";
-                this.tlDetailList.Items.Add(button);
-                ToolStripMenuItem item2 = new ToolStripMenuItem();
-                item2.Text = "货号拷贝";
-                item2.Click += new EventHandler(this.tliBtnCopyItemForItem_Click);
-                ToolStripMenuItem item3 = new ToolStripMenuItem();
-                item3.Name = "detail_copy_qty";
-                item3.Text = "数量拷贝";
-                item3.Click += new EventHandler(this.tliBtnCopyItemForQty_Click);
-                ToolStripMenuItem item4 = new ToolStripMenuItem();
-                item4.Text = "粘贴";
-                item4.Click += new EventHandler(this.tliBtnCopyItemForPaste_Click);
-                button.DropDownItems.AddRange(new ToolStripItem[] { item2, item3, item4 });
-                ToolStripSplitButton button2 = new ToolStripSplitButton();
-                button2.Name = "detail_getin";
-                button2.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
-                button2.Text = "导入(&I)";
-                button2.Image = EVMETOR.Renbenor.Client.Properties.Resources.sheet_detail_in;
-                this.tlDetailList.Items.Add(button2);
-                ToolStripMenuItem item5 = new ToolStripMenuItem();
-                item5.Text = "货号导入";
-                item5.Click += new EventHandler(this.tliBtnGetInItemForItem_Click);
-                ToolStripMenuItem item6 = new ToolStripMenuItem();
-                item6.Text = "手持终端导入";
-                item6.Click += new EventHandler(this.tliBtnGetInItemForQty_Click);
-                ToolStripMenuItem item7 = new ToolStripMenuItem();
-                item7.Name = "detail_pdj_3300_import";
-                item7.Text = "盘点机(3300)导入";
-                item7.Click += new EventHandler(this.tliBtnGetPdjItemForQty_Click);
-                ToolStripMenuItem item8 = new ToolStripMenuItem();
-                item8.Name = "detail_pdj_3500_import";
-                item8.Text = "盘点机(3500)导入";
-                item8.Click += new EventHandler(this.tliBtnGetPdj3500ItemForQty_Click);
-                ToolStripMenuItem item9 = new ToolStripMenuItem();
-                item9.Name = "detail_pdj_3700_import";
-                item9.Text = "盘点机(3700)导入";
-                item9.Click += new EventHandler(this.tliBtnGetPdj3700ItemForQty_Click);
-                button2.DropDownItems.AddRange(new ToolStripItem[] { item5, item6, item7, item8, item9 });
+                ToolStripSplitButton copyButton = new ToolStripSplitButton();
+                copyButton.Name = "detail_copy";
+                copyButton.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
+                copyButton.Image = EVMETOR.Renbenor.Client.Properties.Resources.sheet_detail_copy;
+                copyButton.Text = "拷贝(&P)";
+                this.tlDetailList.Items.Add(copyButton);
+                ToolStripMenuItem copyItemNoMenu = new ToolStripMenuItem();
+                copyItemNoMenu.Text = "货号拷贝";
+                copyItemNoMenu.Click += new EventHandler(this.tliBtnCopyItemForItem_Click);
+                ToolStripMenuItem copyQtyMenu = new ToolStripMenuItem();
+                copyQtyMenu.Name = "detail_copy_qty";
+                copyQtyMenu.Text = "数量拷贝";
+                copyQtyMenu.Click += new EventHandler(this.tliBtnCopyItemForQty_Click);
+                ToolStripMenuItem pasteMenu = new ToolStripMenuItem();
+                pasteMenu.Text = "粘贴";
+                pasteMenu.Click += new EventHandler(this.tliBtnCopyItemForPaste_Click);
+                copyButton.DropDownItems.AddRange(new ToolStripItem[] { copyItemNoMenu, copyQtyMenu, pasteMenu });
+                ToolStripSplitButton importButton = new ToolStripSplitButton();
+                importButton.Name = "detail_getin";
+                importButton.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
+                importButton.Text = "导入(&I)";
+                importButton.Image = EVMETOR.Renbenor.Client.Properties.Resources.sheet_detail_in;
+                this.tlDetailList.Items.Add(importButton);
+                ToolStripMenuItem importItemNoMenu = new ToolStripMenuItem();
+                importItemNoMenu.Text = "货号导入";
+                importItemNoMenu.Click += new EventHandler(this.tliBtnGetInItemForItem_Click);
+                ToolStripMenuItem importTerminalMenu = new ToolStripMenuItem();
+                importTerminalMenu.Text = "手持终端导入";
+                importTerminalMenu.Click += new EventHandler(this.tliBtnGetInItemForQty_Click);
+                ToolStripMenuItem importPdj3300Menu = new ToolStripMenuItem();
+                importPdj3300Menu.Name = "detail_pdj_3300_import";
+                importPdj3300Menu.Text = "盘点机(3300)导入";
+                importPdj3300Menu.Click += new EventHandler(this.tliBtnGetPdjItemForQty_Click);
+                ToolStripMenuItem importPdj3500Menu = new ToolStripMenuItem();
+                importPdj3500Menu.Name = "detail_pdj_3500_import";
+                importPdj3500Menu.Text = "盘点机(3500)导入";
+                importPdj3500Menu.Click += new EventHandler(this.tliBtnGetPdj3500ItemForQty_Click);
+                ToolStripMenuItem importPdj3700Menu = new ToolStripMenuItem();
+                importPdj3700Menu.Name = "detail_pdj_3700_import";
+                importPdj3700Menu.Text = "盘点机(3700)导入";
+                importPdj3700Menu.Click += new EventHandler(this.tliBtnGetPdj3700ItemForQty_Click);
+                importButton.DropDownItems.AddRange(new ToolStripItem[] { importItemNoMenu, importTerminalMenu, importPdj3300Menu, importPdj3500Menu, importPdj3700Menu });
             }
-            ToolStripSplitButton button3 = new ToolStripSplitButton();
-            button3.Name = "detail_getout";
-            button3.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
-            button3.Text = "导出(&X)";
-            button3.Image = EVMETOR.Renbenor.Client.Properties.Resources.sheet_detail_out;
-            this.tlDetailList.Items.Add(button3);
-            ToolStripMenuItem item10 = new ToolStripMenuItem();
-            item10.Text = "货号导出";
-            item10.Click += new EventHandler(this.tliBtnGetOutItemForItem_Click);
-            button3.DropDownItems.Add(item10);
-            ToolStripMenuItem item11 = new ToolStripMenuItem();
-            item11.Text = "手持终端导出";
-            item11.Click += new EventHandler(this.tliBtnGetOutItemForQty_Click);
-            button3.DropDownItems.AddRange(new ToolStripItem[] { item10, item11 });
-            ToolStripMenuItem item12 = new ToolStripMenuItem();
-            item12.Text = "导出到Excel";
+            ToolStripSplitButton exportButton = new ToolStripSplitButton();
+            exportButton.Name = "detail_getout";
+            exportButton.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
+            exportButton.Text = "导出(&X)";
+            exportButton.Image = EVMETOR.Renbenor.Client.Properties.Resources.sheet_detail_out;
+            this.tlDetailList.Items.Add(exportButton);
+            ToolStripMenuItem exportItemNoMenu = new ToolStripMenuItem();
+            exportItemNoMenu.Text = "货号导出";
+            exportItemNoMenu.Click += new EventHandler(this.tliBtnGetOutItemForItem_Click);
+            exportButton.DropDownItems.Add(exportItemNoMenu);
+            ToolStripMenuItem exportTerminalMenu = new ToolStripMenuItem();
+            exportTerminalMenu.Text = "手持终端导出";
+            exportTerminalMenu.Click += new EventHandler(this.tliBtnGetOutItemForQty_Click);
+            exportButton.DropDownItems.AddRange(new ToolStripItem[] { exportItemNoMenu, exportTerminalMenu });
+            ToolStripMenuItem exportExcelMenu = new ToolStripMenuItem();
+            exportExcelMenu.Text = "导出到Excel";
             // Excel export is added but hidden, so it does not appear in the menu.
-            item12.Visible = false;
-            item12.Click += new EventHandler(this.tliBtnExportExcel_Click);
-            button3.DropDownItems.AddRange(new ToolStripItem[] { item12 });
-            ToolStripItem item13 = new ToolStripSeparator();
-            item13.Name = "detail_separator2";
-            this.tlDetailList.Items.Add(item13);
+            exportExcelMenu.Visible = false;
+            exportExcelMenu.Click += new EventHandler(this.tliBtnExportExcel_Click);
+            exportButton.DropDownItems.AddRange(new ToolStripItem[] { exportExcelMenu });
+            ToolStripItem separator2 = new ToolStripSeparator();
+            separator2.Name = "detail_separator2";
+            this.tlDetailList.Items.Add(separator2);
             item = this.tlDetailList.Items.Add("设置(&H)", EVMETOR.Renbenor.Client.Properties.Resources.sheet_detail_set, new EventHandler(this.tlDetailList_Setting));
             item.Name = "detail_setting";
             if (this._transNo != SheetTransNo.更改pos机)
             {
-                ToolStripSplitButton button4 = new ToolStripSplitButton();
-                button4.Name = "detail_edit";
-                button4.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
-                button4.Text = "编辑";
-                button4.Image = EVMETOR.Renbenor.Client.Properties.Resources.sheet_detail_edit;
+                ToolStripSplitButton editButton = new ToolStripSplitButton();
+                editButton.Name = "detail_edit";
+                editButton.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
+                editButton.Text = "编辑";
+                editButton.Image = EVMETOR.Renbenor.Client.Properties.Resources.sheet_detail_edit;
                 // The edit (formula) button is shown only for the sheet types listed here. All
                 // other types still get the button, but it is hidden.
                 if ((((this.TransNo != SheetTransNo.供应商退货单) && (this.TransNo != SheetTransNo.门店退货单))
@@ -535,13 +535,13 @@ namespace EVMETOR.Renbenor.Client.FormBase
                     && (((this.TransNo != SheetTransNo.无采购入库单) && (this.TransNo != SheetTransNo.直配出库单))
                     && ((this.TransNo != SheetTransNo.更改pos机) && (this.TransNo != SheetTransNo.拷货盘点录入))))
                 {
-                    button4.Visible = false;
+                    editButton.Visible = false;
                 }
-                this.tlDetailList.Items.Add(button4);
-                ToolStripMenuItem item14 = new ToolStripMenuItem();
-                item14.Text = "公式";
-                item14.Click += new EventHandler(this.tliExpr_Click);
-                button4.DropDownItems.Add(item14);
+                this.tlDetailList.Items.Add(editButton);
+                ToolStripMenuItem formulaMenu = new ToolStripMenuItem();
+                formulaMenu.Text = "公式";
+                formulaMenu.Click += new EventHandler(this.tliExpr_Click);
+                editButton.DropDownItems.Add(formulaMenu);
             }
         }
 
@@ -556,11 +556,11 @@ namespace EVMETOR.Renbenor.Client.FormBase
             {
                 int count = this._DtImportInput.Rows.Count;
                 DataTable dataTable = this._DtImportInput.Clone();
-                int num2 = (this._DtImportInput.Rows.Count % this._ProcPerCount) == 0 ? (this._DtImportInput.Rows.Count / this._ProcPerCount) : ((this._DtImportInput.Rows.Count / this._ProcPerCount) + 1);
-                for (int j = 0; j < num2; j++)
+                int batchCount = (this._DtImportInput.Rows.Count % this._ProcPerCount) == 0 ? (this._DtImportInput.Rows.Count / this._ProcPerCount) : ((this._DtImportInput.Rows.Count / this._ProcPerCount) + 1);
+                for (int j = 0; j < batchCount; j++)
                 {
                     // The last batch runs to the actual row count rather than a full batch size.
-                    if (j == (num2 - 1))
+                    if (j == (batchCount - 1))
                     {
                         dataTable = this._DtImportInput.Clone();
                         for (int i = j * this._ProcPerCount; i < count; i++)
