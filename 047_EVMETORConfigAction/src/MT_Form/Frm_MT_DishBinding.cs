@@ -421,24 +421,24 @@ namespace EVMETOR.ConfigAction.MT_Form
             }
 
             //分批映射，因为映射时线上限定次数
-            int num = 15;//每批映射次数
-            int num2 = 0;//总需要映射次数
-            // Ceiling division into batches of num: 31 unmapped rows give 3 batches (15, 15, 1),
+            int batchSize = 15;//每批映射次数
+            int batchCount = 0;//总需要映射次数
+            // Ceiling division into batches of batchSize: 31 unmapped rows give 3 batches (15, 15, 1),
             // and 30 give exactly 2.
-            if (modellist.Count % num > 0)
+            if (modellist.Count % batchSize > 0)
             {
-                num2 = modellist.Count / num + 1;
+                batchCount = modellist.Count / batchSize + 1;
             }
             else
             {
-                num2 = modellist.Count / num;
+                batchCount = modellist.Count / batchSize;
             }
 
             string _strResult = string.Empty;
-            for (int k = 1; k <= num2; k++)
+            for (int k = 1; k <= batchCount; k++)
             {
                 // Batch k takes rows from (k-1)*15: k = 3 with 31 rows yields only the 31st row.
-                List<MT_DishSpecModel> tempModellist = modellist.Skip((k - 1) * num).Take(num).ToList();
+                List<MT_DishSpecModel> tempModellist = modellist.Skip((k - 1) * batchSize).Take(batchSize).ToList();
                 _strResult = _mtService.DishMapping(tempModellist, _CurrentRestrantId, _BranchNo);
                 CommonResponseModel batchModel = Newtonsoft.Json.JsonConvert.DeserializeObject<CommonResponseModel>(_strResult);
                 if (batchModel == null || batchModel.data == null || batchModel.data.ToLower() != "ok")
