@@ -138,8 +138,8 @@ namespace EVMETOR.UnionPay
 
                 // Pads the POS and operator IDs to a width of 10. An ID longer than 10 characters
                 // after trimming is kept as is, without padding.
-                string value = input.PosID.Trim() + Space(Math.Max(0, 10 - input.PosID.Trim().Length));
-                string value2 = input.OperID.Trim() + Space(Math.Max(0, 10 - input.OperID.Trim().Length));
+                string paddedPosId = input.PosID.Trim() + Space(Math.Max(0, 10 - input.PosID.Trim().Length));
+                string paddedOperId = input.OperID.Trim() + Space(Math.Max(0, 10 - input.OperID.Trim().Length));
 
                 switch (ls_transType)
                 {
@@ -197,7 +197,7 @@ namespace EVMETOR.UnionPay
                 // later cancels and refunds split on '/'.
                 if (commonRetParam2.status == "02")
                 {
-                    string a2 = SISString.TryStr(SISString.TryInt(input.Amount * 100));
+                    string amountInCents = SISString.TryStr(SISString.TryInt(input.Amount * 100));
                     a.Response = 1;
                     a.CardNo = "99999999999999999999";
                     a.Amount = input.Amount;
