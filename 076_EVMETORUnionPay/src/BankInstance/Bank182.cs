@@ -487,7 +487,7 @@ namespace EVMETOR.UnionPay.BankInstance
                     {
                         '\0'
                     }), 4);
-                    decimal num4 = Math.Round(Convert.ToDecimal(transAmount) / 100m, 2);
+                    decimal amountInYuan = Math.Round(Convert.ToDecimal(transAmount) / 100m, 2);
                     // This memo layout is what the void/refund path parses later. Changing the
                     // field order or separator breaks the Split indexes used there.
                     string memo = referNo + "/" + transDate + "/" + terminalId + "/" + payMode + "/" + "999";
