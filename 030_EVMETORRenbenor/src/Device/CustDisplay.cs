@@ -464,34 +464,34 @@ namespace EVMETOR.Renbenor.Device
             {
                 necDisplay.ClearText();
                 
-                string text1 = "";
-                string text2 = "";
+                string label = "";
+                string lineText = "";
 
                 switch (state)
                 {
                     case PosOpState.点货中:
                         if (!string.IsNullOrEmpty(line1))
                         {
-                            text1 = "Price:";
+                            label = "Price:";
                             // Example: "Price:" is 6 characters and "12.50" is 5, so the label is
                             // padded to 15 and the line is exactly 20. A longer value is joined
                             // without padding and may run past the width.
-                            if (text1.Length + line1.Length >= 20)
-                                text2 = text1 + line1;
+                            if (label.Length + line1.Length >= 20)
+                                lineText = label + line1;
                             else
-                                text2 = text1.PadRight(20 - line1.Length) + line1;
+                                lineText = label.PadRight(20 - line1.Length) + line1;
 
-                            necDisplay.DisplayTextAt(0, 0, text2, 0);
+                            necDisplay.DisplayTextAt(0, 0, lineText, 0);
                         }
 
                         if (!string.IsNullOrEmpty(line2))
                         {
-                            text1 = "Total:";
-                            if (text1.Length + line2.Length >= 20)
-                                text2 = text1 + line2;
+                            label = "Total:";
+                            if (label.Length + line2.Length >= 20)
+                                lineText = label + line2;
                             else
-                                text2 = text1.PadRight(20 - line2.Length) + line2;
-                            necDisplay.DisplayTextAt(1, 0, text2, 0);
+                                lineText = label.PadRight(20 - line2.Length) + line2;
+                            necDisplay.DisplayTextAt(1, 0, lineText, 0);
                         }
 
                         break;
@@ -500,26 +500,26 @@ namespace EVMETOR.Renbenor.Device
                            
                              if (!string.IsNullOrEmpty(line1))
                             {
-                                text1 = "PAY:";
-                                if (text1.Length + line1.Length >= 20)
-                                    text2 = text1 + line1;
+                                label = "PAY:";
+                                if (label.Length + line1.Length >= 20)
+                                    lineText = label + line1;
                                 else
-                                    text2 = text1.PadRight(20 - line1.Length) + line1;
-                                necDisplay.DisplayTextAt(0, 0, text2, 0);
+                                    lineText = label.PadRight(20 - line1.Length) + line1;
+                                necDisplay.DisplayTextAt(0, 0, lineText, 0);
                             }
                              if (!string.IsNullOrEmpty(line2))
                              {
                                  // When the amount paid is "0.00", the second line is labeled as
                                  // the total. Otherwise it is labeled as the remaining amount.
                                  if (line1 == "0.00")
-                                     text1 = "Total:";
+                                     label = "Total:";
                                  else
-                                     text1 = "Remain:";
-                                if (text1.Length + line2.Length >= 20)
-                                    text2 = text1 + line2;
+                                     label = "Remain:";
+                                if (label.Length + line2.Length >= 20)
+                                    lineText = label + line2;
                                 else
-                                    text2 = text1.PadRight(20 - line2.Length) + line2;
-                                 necDisplay.DisplayTextAt(1, 0, text2, 0);
+                                    lineText = label.PadRight(20 - line2.Length) + line2;
+                                 necDisplay.DisplayTextAt(1, 0, lineText, 0);
                              }   
                                
 
@@ -527,21 +527,21 @@ namespace EVMETOR.Renbenor.Device
                     case PosOpState.找零中:
                         if (!string.IsNullOrEmpty(line1))
                         {
-                            text1 = "PAY:";
-                            if (text1.Length + line1.Length >= 20)
-                                text2 = text1 + line1;
+                            label = "PAY:";
+                            if (label.Length + line1.Length >= 20)
+                                lineText = label + line1;
                             else
-                                text2 = text1.PadRight(20 - line1.Length) + line1;
-                            necDisplay.DisplayTextAt(0, 0, text2, 0);
+                                lineText = label.PadRight(20 - line1.Length) + line1;
+                            necDisplay.DisplayTextAt(0, 0, lineText, 0);
                         }
                         if (!string.IsNullOrEmpty(line2))
                         {
-                            text1 = "CHG:";
-                            if (text1.Length + line2.Length >= 20)
-                                text2 = text1 + line2;
+                            label = "CHG:";
+                            if (label.Length + line2.Length >= 20)
+                                lineText = label + line2;
                             else
-                                text2 = text1.PadRight(20 - line2.Length) + line2;
-                            necDisplay.DisplayTextAt(1, 0, text2, 0);
+                                lineText = label.PadRight(20 - line2.Length) + line2;
+                            necDisplay.DisplayTextAt(1, 0, lineText, 0);
                         }  
                         break;
                 }
