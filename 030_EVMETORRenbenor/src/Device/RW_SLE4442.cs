@@ -184,16 +184,16 @@ namespace EVMETOR.Renbenor.Device
                 }
                 return this.of_convert_icrw_pass(icdev);
             }
-            int num2 = 0;
-            int num3 = rsct_4442(icdev, out num2);
-            if (num3 < 0)
+            int counter = 0;
+            int readStatus = rsct_4442(icdev, out counter);
+            if (readStatus < 0)
             {
                 ic_exit(icdev);
                 throw new ApplicationException("读密码计数器失败!");
             }
-            if ((num2 < 3) && (this.mCurrentInfo != null))
+            if ((counter < 3) && (this.mCurrentInfo != null))
             {
-                result = this.mCurrentInfo("你的IC卡操作密码尝试次数只有" + num2 + "次,少于正常的3次。可能是在其它设备上被错误读写。多次尝试不正确的密码可能导致IC卡报废。是否继续？");
+                result = this.mCurrentInfo("你的IC卡操作密码尝试次数只有" + counter + "次,少于正常的3次。可能是在其它设备上被错误读写。多次尝试不正确的密码可能导致IC卡报废。是否继续？");
                 if (result == DialogResult.No)
                 {
                     ic_exit(icdev);
@@ -205,8 +205,8 @@ namespace EVMETOR.Renbenor.Device
             StringBuilder hex = new StringBuilder();
             asc_hex(r_string, hex, 3);
             byte[] p_string = Encoding.Default.GetBytes(hex.ToString());
-            short num5 = csc_4442(icdev, 3, p_string);
-            if (num5 != 0)
+            short checkStatus = csc_4442(icdev, 3, p_string);
+            if (checkStatus != 0)
             {
                 ic_exit(icdev);
                 throw new ApplicationException("密码校验失败! 非法卡!");
@@ -220,11 +220,11 @@ namespace EVMETOR.Renbenor.Device
             string s = cardId.PadRight(0x1f) + "/";
             s = RW_X86_MW_RF35LT_M1.Encrypt(s);
             byte[] bytes = Encoding.Default.GetBytes(s);
-            int num2 = swr_4442(icdev, 0x20, 0x20, bytes);
-            if (num2 != 0)
+            int writeStatus = swr_4442(icdev, 0x20, 0x20, bytes);
+            if (writeStatus != 0)
             {
                 dv_beep(icdev, 20);
-                string message = num2 + ",";
+                string message = writeStatus + ",";
                 ic_exit(icdev);
                 throw new ApplicationException(message);
             }
@@ -274,39 +274,39 @@ namespace EVMETOR.Renbenor.Device
                     dv_beep(icdev, 20);
                     throw new ApplicationException("读卡号失败!不能写卡!");
                 }
-                string str2 = r_string.ToString();
-                if (str2.Length >= 0x20)
+                string readCardId = r_string.ToString();
+                if (readCardId.Length >= 0x20)
                 {
-                    str2 = str2.Substring(0, 0x20);
+                    readCardId = readCardId.Substring(0, 0x20);
                 }
-                int index = str2.IndexOf('\0');
+                int index = readCardId.IndexOf('\0');
                 if (index > 0)
                 {
-                    str2 = str2.Substring(0, index);
+                    readCardId = readCardId.Substring(0, index);
                 }
-                str2 = str2.TrimEnd(new char[1]);
-                if (str2.Length > 0x20)
+                readCardId = readCardId.TrimEnd(new char[1]);
+                if (readCardId.Length > 0x20)
                 {
-                    str2 = str2.Substring(0, 0x20);
+                    readCardId = readCardId.Substring(0, 0x20);
                 }
-                str2 = RW_X86_MW_RF35LT_M1.Decrypt(str2).Trim();
-                if (str2.Length > 0)
+                readCardId = RW_X86_MW_RF35LT_M1.Decrypt(readCardId).Trim();
+                if (readCardId.Length > 0)
                 {
-                    str2 = str2.Remove(str2.Length - 1).Trim();
+                    readCardId = readCardId.Remove(readCardId.Length - 1).Trim();
                 }
-                if (str2 != cardId)
+                if (readCardId != cardId)
                 {
                     dv_beep(icdev, 20);
-                    throw new ApplicationException("读出的卡号和当前充值的卡号不一致,不能写卡!|" + str2);
+                    throw new ApplicationException("读出的卡号和当前充值的卡号不一致,不能写卡!|" + readCardId);
                 }
                 str = password.PadRight(0x1f) + "/";
                 str = RW_X86_MW_RF35LT_M1.Encrypt(str);
                 byte[] bytes = Encoding.Default.GetBytes(str.Trim());
-                int num4 = swr_4442(icdev, 0x40, 0x20, bytes);
-                if (num4 != 0)
+                int writeStatus = swr_4442(icdev, 0x40, 0x20, bytes);
+                if (writeStatus != 0)
                 {
                     dv_beep(icdev, 20);
-                    message = num4 + ",";
+                    message = writeStatus + ",";
                     throw new ApplicationException(message);
                 }
             }
@@ -343,13 +343,13 @@ namespace EVMETOR.Renbenor.Device
             {
                 s = s.Substring(0, 0x20);
             }
-            string str3 = RW_X86_MW_RF35LT_M1.Decrypt(s).Trim();
-            if (str3.Length > 0)
+            string amountText = RW_X86_MW_RF35LT_M1.Decrypt(s).Trim();
+            if (amountText.Length > 0)
             {
-                str3 = str3.Remove(str3.Length - 1).Trim();
+                amountText = amountText.Remove(amountText.Length - 1).Trim();
             }
             decimal result = 0M;
-            decimal.TryParse(str3, out result);
+            decimal.TryParse(amountText, out result);
             ic_exit(icdev);
             return result;
         }
@@ -465,16 +465,16 @@ namespace EVMETOR.Renbenor.Device
                 ic_exit(icdev);
                 throw new ApplicationException("空卡不能转换，请换卡！");
             }
-            int num2 = 0;
-            int num3 = rsct_4442(icdev, out num2);
-            if (num3 < 0)
+            int counter = 0;
+            int readStatus = rsct_4442(icdev, out counter);
+            if (readStatus < 0)
             {
                 ic_exit(icdev);
                 throw new ApplicationException("读密码计数器失败!");
             }
-            if ((num2 < 3) && (this.mCurrentInfo != null))
+            if ((counter < 3) && (this.mCurrentInfo != null))
             {
-                DialogResult result = this.mCurrentInfo("你的IC卡操作密码尝试次数只有" + num2 + "次,少于正常的3次。可能是在其它设备上被错误读写。多次尝试不正确的密码可能导致IC卡报废。是否继续？");
+                DialogResult result = this.mCurrentInfo("你的IC卡操作密码尝试次数只有" + counter + "次,少于正常的3次。可能是在其它设备上被错误读写。多次尝试不正确的密码可能导致IC卡报废。是否继续？");
                 if (result == DialogResult.No)
                 {
                     ic_exit(icdev);
@@ -486,8 +486,8 @@ namespace EVMETOR.Renbenor.Device
             StringBuilder hex = new StringBuilder();
             asc_hex(r_string, hex, 3);
             byte[] p_string = Encoding.Default.GetBytes(hex.ToString());
-            short num5 = csc_4442(icdev, 3, p_string);
-            if (num5 != 0)
+            short checkStatus = csc_4442(icdev, 3, p_string);
+            if (checkStatus != 0)
             {
                 ic_exit(icdev);
                 throw new ApplicationException("密码校验失败! 请确认后台数据库中的IC卡标识设置正确!");
@@ -497,8 +497,8 @@ namespace EVMETOR.Renbenor.Device
             hex.Remove(0, hex.Length);
             asc_hex(r_string, hex, 3);
             byte[] w_string = Encoding.Default.GetBytes(hex.ToString());
-            int num6 = wsc_4442(icdev, 3, w_string);
-            if (num6 != 0)
+            int changeStatus = wsc_4442(icdev, 3, w_string);
+            if (changeStatus != 0)
             {
                 ic_exit(icdev);
                 throw new ApplicationException("改密码失败!");
@@ -576,8 +576,8 @@ namespace EVMETOR.Renbenor.Device
                 StringBuilder hex = new StringBuilder();
                 asc_hex(r_string, hex, 3);
                 byte[] p_string = Encoding.Default.GetBytes(hex.ToString());
-                short num5 = csc_4442(icdev, 3, p_string);
-                if (num5 != 0)
+                short checkStatus = csc_4442(icdev, 3, p_string);
+                if (checkStatus != 0)
                 {
                     throw new ApplicationException("密码校验失败! 请确认后台数据库中的IC卡标识设置正确");
                 }
@@ -586,8 +586,8 @@ namespace EVMETOR.Renbenor.Device
                 hex.Remove(0, hex.Length);
                 asc_hex(r_string, hex, 3);
                 byte[] w_string = Encoding.Default.GetBytes(hex.ToString());
-                int num6 = wsc_4442(icdev, 3, w_string);
-                if (num6 != 0)
+                int changeStatus = wsc_4442(icdev, 3, w_string);
+                if (changeStatus != 0)
                 {
                     throw new ApplicationException("改密码失败!");
                 }
@@ -618,22 +618,22 @@ namespace EVMETOR.Renbenor.Device
             {
                 throw new ApplicationException("读写器参数不正确,请先设置读卡器的接口数据!");
             }
-            int counter = auto_init(this._PortNum, this._BaudRate);
+            int icdev = auto_init(this._PortNum, this._BaudRate);
             try
             {
-                if (counter < 0)
+                if (icdev < 0)
                 {
                     throw new ApplicationException("初始化读卡器接口失败!");
                 }
-                if (!this.of_check_icrw_pass(counter))
+                if (!this.of_check_icrw_pass(icdev))
                 {
-                    ic_exit(counter);
+                    ic_exit(icdev);
                     return false;
                 }
                 else
                 {
                     StringBuilder r_string = new StringBuilder(32);
-                    if (srd_4442(counter, 0x20, 0x20, r_string) != 0)
+                    if (srd_4442(icdev, 0x20, 0x20, r_string) != 0)
                     {
                         throw new ApplicationException("读卡号失败!不能写卡!");
                     }
@@ -655,15 +655,15 @@ namespace EVMETOR.Renbenor.Device
                     }
                     if (source != str)
                     {
-                        dv_beep(counter, 20);
-                        ic_exit(counter);
+                        dv_beep(icdev, 20);
+                        ic_exit(icdev);
                         throw new ApplicationException("读出的卡号和当前充值的卡号不一致,不能写卡!|" + source);
                     }
                     string s = cardNum.ToString();
                     s = s.PadRight(0x1f) + "/";
                     s = RW_X86_MW_RF35LT_M1.Encrypt(s);
                     byte[] bytes = Encoding.Default.GetBytes(s);
-                    if (swr_4442(counter, 0x87, 0x20, bytes) != 0)
+                    if (swr_4442(icdev, 0x87, 0x20, bytes) != 0)
                     {
                         return false;
                     }
@@ -676,8 +676,8 @@ namespace EVMETOR.Renbenor.Device
             }
             finally
             {
-                dv_beep(counter, 20);
-                ic_exit(counter);
+                dv_beep(icdev, 20);
+                ic_exit(icdev);
             }
             return true;
         }
