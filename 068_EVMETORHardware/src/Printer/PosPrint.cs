@@ -591,12 +591,12 @@ namespace EVMETOR.Hardware.Printer
                         // a non-number throws, and OpenPrinter does not catch it here.
                         if (!string.IsNullOrEmpty(printer.PrinterInit))
                         {
-                            string[] strArray = printer.PrinterInit.Split(',');
-                            if (strArray.Length != 0)
+                            string[] initCmdParts = printer.PrinterInit.Split(',');
+                            if (initCmdParts.Length != 0)
                             {
-                                this._InitCmd = new byte[strArray.Length];
-                                for (int index = 0; index < strArray.Length; ++index)
-                                    this._InitCmd[index] = Convert.ToByte(Convert.ToInt16(strArray[index].Trim()));
+                                this._InitCmd = new byte[initCmdParts.Length];
+                                for (int index = 0; index < initCmdParts.Length; ++index)
+                                    this._InitCmd[index] = Convert.ToByte(Convert.ToInt16(initCmdParts[index].Trim()));
                             }
                         }
 
@@ -605,15 +605,15 @@ namespace EVMETOR.Hardware.Printer
                         // "cancel" sequence: 13 entries with the placeholder at index 6.
                         this._DoubleHeightCmd = (byte[])null;
                         this._positionInDoubleHeightCmd = -1;
-                        string str1 = "27,33,16,28,33,8";//倍高倍宽
+                        string doubleOnCmd = "27,33,16,28,33,8";//倍高倍宽
                         value = "27,33,0,28,33,0";//取消倍高倍宽
-                        string[] strArray1 = (str1 + ",d," + value).Split(',');
-                        if (strArray1.Length != 0)
+                        string[] doubleHeightParts = (doubleOnCmd + ",d," + value).Split(',');
+                        if (doubleHeightParts.Length != 0)
                         {
-                            this._DoubleHeightCmd = new byte[strArray1.Length];
-                            for (int index = 0; index < strArray1.Length; ++index)
+                            this._DoubleHeightCmd = new byte[doubleHeightParts.Length];
+                            for (int index = 0; index < doubleHeightParts.Length; ++index)
                             {
-                                value = strArray1[index].Trim();
+                                value = doubleHeightParts[index].Trim();
                                 if (value == "d" || value == "D")
                                 {
                                     this._DoubleHeightCmd[index] = (byte)0;
@@ -639,13 +639,13 @@ namespace EVMETOR.Hardware.Printer
                         // and PrintOutBig prints nothing.
                         if (!string.IsNullOrEmpty(printer.PrinterBig))
                         {
-                            string[] strArray2 = printer.PrinterBig.Split(',');
-                            if (strArray2.Length != 0)
+                            string[] doubleWidthParts = printer.PrinterBig.Split(',');
+                            if (doubleWidthParts.Length != 0)
                             {
-                                this._DoubleWidthCmd = new byte[strArray2.Length];
-                                for (int index = 0; index < strArray2.Length; ++index)
+                                this._DoubleWidthCmd = new byte[doubleWidthParts.Length];
+                                for (int index = 0; index < doubleWidthParts.Length; ++index)
                                 {
-                                    value = strArray2[index].Trim();
+                                    value = doubleWidthParts[index].Trim();
                                     if (value == "d" || value == "D")
                                     {
                                         this._DoubleWidthCmd[index] = (byte)0;
@@ -662,12 +662,12 @@ namespace EVMETOR.Hardware.Printer
                         // nothing for port printers.
                         if (!string.IsNullOrEmpty(printer.PrinterCut))
                         {
-                            string[] strArray2 = printer.PrinterCut.Split(',');
-                            if (strArray2.Length != 0)
+                            string[] cutCmdParts = printer.PrinterCut.Split(',');
+                            if (cutCmdParts.Length != 0)
                             {
-                                this._CutCmd = new byte[strArray2.Length];
-                                for (int index = 0; index < strArray2.Length; ++index)
-                                    this._CutCmd[index] = Convert.ToByte(Convert.ToInt16(strArray2[index].Trim()));
+                                this._CutCmd = new byte[cutCmdParts.Length];
+                                for (int index = 0; index < cutCmdParts.Length; ++index)
+                                    this._CutCmd[index] = Convert.ToByte(Convert.ToInt16(cutCmdParts[index].Trim()));
                             }
                         }
                     }
