@@ -612,20 +612,20 @@ namespace EVMETOR.Hardware.Printer
                     {
                         // The pad is counted in printed characters. With itemWidth 20 and "abc" at
                         // width 2: (20 - 6) / 2 = 7 spaces.
-                        int num = (itemWidth - Encoding.Default.GetByteCount(print.PrtSrt) * width) / width;
-                        print.PrtSrt = "".PadLeft(num, ' ') + print.PrtSrt;
+                        int padCount = (itemWidth - Encoding.Default.GetByteCount(print.PrtSrt) * width) / width;
+                        print.PrtSrt = "".PadLeft(padCount, ' ') + print.PrtSrt;
                     }
                     else if (alignment == "2") //2居中对齐
                     {
                         // Only the left half of the free space is padded, so centred text is not
                         // padded on the right.
-                        int num2 = (itemWidth - Encoding.Default.GetByteCount(print.PrtSrt) * width) / width / 2;
-                        print.PrtSrt = "".PadLeft(num2, ' ') + print.PrtSrt;
+                        int padCount = (itemWidth - Encoding.Default.GetByteCount(print.PrtSrt) * width) / width / 2;
+                        print.PrtSrt = "".PadLeft(padCount, ' ') + print.PrtSrt;
                     }
                     else //默认为0左对齐
                     {
-                        int num3 = (itemWidth - Encoding.Default.GetByteCount(print.PrtSrt) * width) / width;
-                        print.PrtSrt += "".PadLeft(num3, ' ');
+                        int padCount = (itemWidth - Encoding.Default.GetByteCount(print.PrtSrt) * width) / width;
+                        print.PrtSrt += "".PadLeft(padCount, ' ');
                     }
                 }
                 else
@@ -671,18 +671,18 @@ namespace EVMETOR.Hardware.Printer
                         PrintString p = output[output.Count - 1];
                         if (alignment == "1")
                         {
-                            int num4 = (itemWidth - Encoding.Default.GetByteCount(p.PrtSrt) * width) / width;
-                            p.PrtSrt = "".PadLeft(num4, ' ') + p.PrtSrt;
+                            int padCount = (itemWidth - Encoding.Default.GetByteCount(p.PrtSrt) * width) / width;
+                            p.PrtSrt = "".PadLeft(padCount, ' ') + p.PrtSrt;
                         }
                         else if (alignment == "2")
                         {
-                            int num5 = (itemWidth - Encoding.Default.GetByteCount(p.PrtSrt) * width) / width / 2;
-                            p.PrtSrt = "".PadLeft(num5, ' ') + p.PrtSrt;
+                            int padCount = (itemWidth - Encoding.Default.GetByteCount(p.PrtSrt) * width) / width / 2;
+                            p.PrtSrt = "".PadLeft(padCount, ' ') + p.PrtSrt;
                         }
                         else
                         {
-                            int num6 = (itemWidth - Encoding.Default.GetByteCount(p.PrtSrt) * width) / width;
-                            p.PrtSrt += "".PadLeft(num6, ' ');
+                            int padCount = (itemWidth - Encoding.Default.GetByteCount(p.PrtSrt) * width) / width;
+                            p.PrtSrt += "".PadLeft(padCount, ' ');
                         }
 
                     }
