@@ -201,7 +201,7 @@ namespace EVMETOR.AutoOrder.UCControl
             }
 
 
-            decimal num = 0;
+            decimal fullPriceQty = 0;
             // A zero price stops the flow unless ZeroPriceFlag allows it.
             if (!_orderSetting.ZeroPriceFlag)
             {
@@ -241,11 +241,11 @@ namespace EVMETOR.AutoOrder.UCControl
                     if ((string.IsNullOrEmpty(CurrentOrderDishItem.ChSpecialflag) ? "N" : CurrentOrderDishItem.ChSpecialflag) == "N")
                     {
                         List<OrderDishModel> list = this._ListCurrentOrderDish;
-                        // num is the net quantity (ordered minus returned) of full-price,
+                        // fullPriceQty is the net quantity (ordered minus returned) of full-price,
                         // undiscounted, non-set rows of the same dish and spec. IndexOf on "12"
                         // also returns 0 for an empty ChConsult, so those rows are excluded too. A
                         // null ChConsult would throw.
-                        num = list.Where(x => x.ChSpecialflag == "N")
+                        fullPriceQty = list.Where(x => x.ChSpecialflag == "N")
                                               .Where(x => x.ChAllowanceflag == "N")
                                               .Where(x => x.ChPresentflag == "N")
                                               .Where(x => x.IntDiscount == 100)
@@ -255,19 +255,19 @@ namespace EVMETOR.AutoOrder.UCControl
                                               .Where(x => x.ChDishno.Trim().Equals(CurrentOrderDishItem.ChDishno))
                                               .Where(x => x.VchSpec.Trim().Equals(CurrentOrderDishItem.VchSpec.Trim()))
                                               .Sum(x => x.NumNum - x.NumBack);
-                        // num2 is the net quantity of the same dish and spec already sold at half
+                        // halfPriceQty is the net quantity of the same dish and spec already sold at half
                         // price.
-                        decimal num2 = list.Where(x => "H".Equals(x.ChSpecialflag, StringComparison.CurrentCultureIgnoreCase))
+                        decimal halfPriceQty = list.Where(x => "H".Equals(x.ChSpecialflag, StringComparison.CurrentCultureIgnoreCase))
                                              .Where(x => x.ChDishno.Trim().Equals(CurrentOrderDishItem.ChDishno))
                                              .Where(x => x.VchSpec.Trim().Equals(CurrentOrderDishItem.VchSpec.Trim()))
                                              .Sum(x => x.NumNum - x.NumBack);
-                        decimal num3 = 0m;
+                        decimal presentDeductQty = 0m;
                         // Requires _dishGivePresentRules to be non-null. Rules match the trimmed
                         // dish number and spec exactly.
                         var rules = _dishGivePresentRules.Where(r => r.DishNo.Equals(CurrentOrderDishItem.ChDishno.Trim()) && r.Spec.Equals(CurrentOrderDishItem.VchSpec.Trim())).ToList();
                         if (rules == null || rules.Count == 0)
                         {
-                            num3 = 0m;
+                            presentDeductQty = 0m;
                         }
                         else
                         {
@@ -275,25 +275,25 @@ namespace EVMETOR.AutoOrder.UCControl
                             {
                                 // Counts hand-marked gift rows given against this dish and spec
                                 // that carry the rule's gift dish and gift spec.
-                                decimal num4 = list.Where(d => d.ChHand.IsTrue())
+                                decimal givenQty = list.Where(d => d.ChHand.IsTrue())
                                                    .Where(d => d.ChOrdishno == null ? "".Equals(CurrentOrderDishItem.ChDishno.Trim()) : d.ChOrdishno.Trim().Equals(CurrentOrderDishItem.ChDishno.Trim()))
                                                    .Where(d => d.VchOrdishSpec == null ? false : d.VchOrdishSpec.Trim().Equals(CurrentOrderDishItem.VchSpec.Trim()))
                                                    .Where(d => d.ChDishno.Trim().Equals(curRule.PresentNo.Trim()))
                                                    .Where(d => d.VchSpec.Trim().Equals(curRule.PreSpec == null ? "" : curRule.PreSpec.Trim()))
                                                    .Sum(x => x.NumNum - x.NumBack);
-                                if (num4 > 0m)
+                                if (givenQty > 0m)
                                 {
                                     // For example, Num 3, Base 1 and 7 given units add
                                     // floor(7/3)*1 = 2 units.
-                                    num3 += Math.Floor(num4 / (decimal)curRule.Num) * (decimal)curRule.Base;
+                                    presentDeductQty += Math.Floor(givenQty / (decimal)curRule.Num) * (decimal)curRule.Base;
                                 }
                             }
                         }
-                        num -= num3;
+                        fullPriceQty -= presentDeductQty;
                         // The new item is half price only while eligible full-price units
                         // outnumber half-price ones. For example, 2 full and 1 half gives half
                         // price, while 1 full and 1 half gives full price.
-                        if (num2 < num && num > 0m)
+                        if (halfPriceQty < fullPriceQty && fullPriceQty > 0m)
                         {
                             // Only NumPrice is halved. NumPriceOrg keeps the full price.
                             this.CurrentOrderDishItem.NumPrice /= 2m;
@@ -310,7 +310,7 @@ namespace EVMETOR.AutoOrder.UCControl
                                                   && x.ChSpecialflag != "H")
                                                   .OrderByDescending(x => x.IntId)
                                                   .FirstOrDefault();
-                            // num > 0 implies at least one row matched num's filter, and this
+                            // fullPriceQty > 0 implies at least one row matched fullPriceQty's filter, and this
                             // filter is wider, so parent is never null here. The newest eligible
                             // row becomes the parent.
                             CurrentOrderDishItem.ParentFlowid = parent.IntId;
