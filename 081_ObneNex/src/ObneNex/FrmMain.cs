@@ -163,13 +163,13 @@ namespace ObneNex
             }
             else
             {
-                bool flag = true;
+                bool isSale = true;
                 if (!string.IsNullOrEmpty(this.payinfo.sell_way) && (this.payinfo.sell_way.Trim().ToUpper() == "B"))
                 {
-                    flag = false;
+                    isSale = false;
                 }
                 string authCode = this.txtBarCode.Text.Trim();
-                if (flag && string.IsNullOrEmpty(authCode))
+                if (isSale && string.IsNullOrEmpty(authCode))
                 {
                     this.lblMessage.Text = "手机条码不能为空！";
                     this.lblMessage.Visible = true;
@@ -184,12 +184,12 @@ namespace ObneNex
                         authCode = MU.ToBj(authCode);
                     }
                     this._returnMoney = SIString.TryDec(this.payinfo.total_amount);
-                    if (flag && (this._returnMoney <= 0M))
+                    if (isSale && (this._returnMoney <= 0M))
                     {
                         this.lblMessage.Text = "销售付款金额不能小于等于0";
                         this.lblMessage.Visible = true;
                     }
-                    else if (!flag && (this._returnMoney == 0M))
+                    else if (!isSale && (this._returnMoney == 0M))
                     {
                         this.lblMessage.Text = "退货金额不能等于0";
                         this.lblMessage.Visible = true;
@@ -198,19 +198,19 @@ namespace ObneNex
                     {
                         try
                         {
-                            string str2 = this.MakeOutTradeNo(this.payinfo);
+                            string outTradeNo = this.MakeOutTradeNo(this.payinfo);
                             this.payinfo.auth_code = authCode;
-                            if (flag)
+                            if (isSale)
                             {
-                                this.payinfo.out_trade_no = str2;
+                                this.payinfo.out_trade_no = outTradeNo;
                             }
                             else
                             {
-                                this.payinfo.out_request_no = str2;
+                                this.payinfo.out_request_no = outTradeNo;
                             }
                             this._copyPay = this.payinfo.ShallowCopy();
                             this.isBusy = true;
-                            if (flag)
+                            if (isSale)
                             {
                                 BarCodePay(this.payinfo, this._copyPay);
                             }
@@ -342,14 +342,14 @@ namespace ObneNex
         {
             string dirName = Path.GetDirectoryName(Assembly.GetExecutingAssembly().ManifestModule.FullyQualifiedName);
             fileFullName = "";
-            string str2 = theFileName + ".jpg";
-            GLog.WLog("filename;" + str2);
+            string imageFileName = theFileName + ".jpg";
+            GLog.WLog("filename;" + imageFileName);
             string path = Path.Combine(dirName, "ali_qrcode");
             GLog.WLog("filepath;" + path);
-            string str4 = Path.Combine(path, str2);
-            fileFullName = str4;
-            GLog.WLog("fFullName;" + str4);
-            if (!File.Exists(str4) && !string.IsNullOrEmpty(qr_code))
+            string imagePath = Path.Combine(path, imageFileName);
+            fileFullName = imagePath;
+            GLog.WLog("fFullName;" + imagePath);
+            if (!File.Exists(imagePath) && !string.IsNullOrEmpty(qr_code))
             {
                 GLog.WLog("qr_code 不为空;");
                 QRCodeEncoder encoder = new QRCodeEncoder
@@ -371,7 +371,7 @@ namespace ObneNex
                 {
                 }
                 using (image)
-                using (FileStream stream = new FileStream(str4, FileMode.OpenOrCreate, FileAccess.Write))
+                using (FileStream stream = new FileStream(imagePath, FileMode.OpenOrCreate, FileAccess.Write))
                 {
                     image.Save(stream, ImageFormat.Jpeg);
                 }
@@ -606,11 +606,11 @@ namespace ObneNex
             }
             catch (Exception exception)
             {
-                string str3 = "load:" + exception.Message;
-                GLog.WLog(str3);
+                string message = "load:" + exception.Message;
+                GLog.WLog(message);
                 if (GParam.interface_type != 0)
                 {
-                    MU.ShowOK_top(str3);
+                    MU.ShowOK_top(message);
                 }
                 Application.Exit();
             }
@@ -896,11 +896,11 @@ namespace ObneNex
             DateTime now = DateTime.Now;
             string strResult = MU.HttpReq(requestUrl, request_data, 15);
             double totalSeconds = (DateTime.Now - now).TotalSeconds;
-            string str5 = " 耗时：" + totalSeconds.ToString("N2") + "秒";
-            GLog.WLog("查询交易结束：" + str5 + " 。" + strResult);
+            string elapsedText = " 耗时：" + totalSeconds.ToString("N2") + "秒";
+            GLog.WLog("查询交易结束：" + elapsedText + " 。" + strResult);
             if (totalSeconds >= 6.0)
             {
-                GLog.WLog("通讯耗时超过6秒" + str5);
+                GLog.WLog("通讯耗时超过6秒" + elapsedText);
             }
             AlipayV2QueryResult result = JsonConvert.DeserializeObject<AlipayV2QueryResult>(strResult);
             if ((result != null) && (result.alipay_trade_query_response != null))
@@ -980,11 +980,11 @@ namespace ObneNex
                 this.strRst = MU.HttpReq(requestUrl, request_data);
                 DateTime t2 = DateTime.Now;
                 double totalSeconds = (t2 - now).TotalSeconds;
-                string str5 = " 耗时：" + totalSeconds.ToString("N2") + "秒";
-                GLog.WLog("创建交易，通讯结束:" + str5 + " 。" + this.strRst);
+                string elapsedText = " 耗时：" + totalSeconds.ToString("N2") + "秒";
+                GLog.WLog("创建交易，通讯结束:" + elapsedText + " 。" + this.strRst);
                 if (totalSeconds >= 6.0)
                 {
-                    GLog.WLog("通讯耗时超过6秒" + str5);
+                    GLog.WLog("通讯耗时超过6秒" + elapsedText);
                 }
                 AlipayV2PayResult payResult = JsonConvert.DeserializeObject<AlipayV2PayResult>(this.strRst);
                 if (((payResult != null) && (payResult.alipay_trade_pay_response != null)) && (((payResult.alipay_trade_pay_response.code == "10000") || (payResult.alipay_trade_pay_response.code == "10003"))))
@@ -1081,17 +1081,17 @@ namespace ObneNex
                 this.strRst = MU.HttpReq(requestUrl, request_data);
                 DateTime t2 = DateTime.Now;
                 double totalSeconds = (t2 - now).TotalSeconds;
-                string str4 = " 耗时：" + totalSeconds.ToString("N2") + "秒";
-                GLog.WLog(" 通讯结束:" + str4 + " 。" + this.strRst);
+                string elapsedText = " 耗时：" + totalSeconds.ToString("N2") + "秒";
+                GLog.WLog(" 通讯结束:" + elapsedText + " 。" + this.strRst);
                 if (totalSeconds >= 6.0)
                 {
-                    GLog.WLog("通讯耗时超过6秒" + str4);
+                    GLog.WLog("通讯耗时超过6秒" + elapsedText);
                 }
-                AlipayV2BillUrlResult result2 = JsonConvert.DeserializeObject<AlipayV2BillUrlResult>(this.strRst);
-                if (((result2 != null) && (result2.alipay_data_dataservice_bill_downloadurl_query_response != null)) && ((result2.alipay_data_dataservice_bill_downloadurl_query_response.code != null) && (result2.alipay_data_dataservice_bill_downloadurl_query_response.code == "10000")))
+                AlipayV2BillUrlResult billUrlResult = JsonConvert.DeserializeObject<AlipayV2BillUrlResult>(this.strRst);
+                if (((billUrlResult != null) && (billUrlResult.alipay_data_dataservice_bill_downloadurl_query_response != null)) && ((billUrlResult.alipay_data_dataservice_bill_downloadurl_query_response.code != null) && (billUrlResult.alipay_data_dataservice_bill_downloadurl_query_response.code == "10000")))
                 {
-                    SIIniFile.SetLocalSysParam(GParam.IniSectionName, "bill_download_url", result2.alipay_data_dataservice_bill_downloadurl_query_response.bill_download_url, GParam.ResultIniFullName);
-                    SIIniFile.SetLocalSysParam(GParam.IniSectionName, "bill_download_url_len", result2.alipay_data_dataservice_bill_downloadurl_query_response.bill_download_url.Length.ToString(), GParam.ResultIniFullName);
+                    SIIniFile.SetLocalSysParam(GParam.IniSectionName, "bill_download_url", billUrlResult.alipay_data_dataservice_bill_downloadurl_query_response.bill_download_url, GParam.ResultIniFullName);
+                    SIIniFile.SetLocalSysParam(GParam.IniSectionName, "bill_download_url_len", billUrlResult.alipay_data_dataservice_bill_downloadurl_query_response.bill_download_url.Length.ToString(), GParam.ResultIniFullName);
                     string path = Path.Combine(Application.StartupPath, "Temp");
                     path = Path.Combine(path, "Ali2Bill");
                     if (!Directory.Exists(path))
@@ -1099,7 +1099,7 @@ namespace ObneNex
                         Directory.CreateDirectory(path);
                     }
                     string toFileName = Path.Combine(path, this.payinfo.bill_date + ".zip");
-                    MU.DownLoadFile(result2.alipay_data_dataservice_bill_downloadurl_query_response.bill_download_url, toFileName);
+                    MU.DownLoadFile(billUrlResult.alipay_data_dataservice_bill_downloadurl_query_response.bill_download_url, toFileName);
                     SIIniFile.SetLocalSysParam(GParam.IniSectionName, "bill_zip_fullname", toFileName, GParam.ResultIniFullName);
                     RT.bill_zip_fullname = toFileName;
                     this._isCancel = false;
@@ -1114,19 +1114,19 @@ namespace ObneNex
 
         private void splitInput2014(string inputstr)
         {
-            string[] strArray = new string[] { "[sp]" };
-            string[] strArray2 = inputstr.Split(strArray, StringSplitOptions.None);
-            this.payinfo.app_id = strArray2[0];
-            this.payinfo.total_amount = strArray2[1];
-            this.payinfo.trade_no = strArray2[2];
-            this.payinfo.server_ip = strArray2[3];
+            string[] separators = new string[] { "[sp]" };
+            string[] fields = inputstr.Split(separators, StringSplitOptions.None);
+            this.payinfo.app_id = fields[0];
+            this.payinfo.total_amount = fields[1];
+            this.payinfo.trade_no = fields[2];
+            this.payinfo.server_ip = fields[3];
         }
 
         private void splitInput2016(string inputstr)
         {
-            string[] strArray = new string[] { "\n" };
-            string[] strArray2 = inputstr.Split(strArray, StringSplitOptions.None);
-            foreach (string str in strArray2)
+            string[] separators = new string[] { "\n" };
+            string[] lines = inputstr.Split(separators, StringSplitOptions.None);
+            foreach (string str in lines)
             {
                 if (str.ToLower().StartsWith("app_id"))
                 {
@@ -1285,8 +1285,8 @@ namespace ObneNex
                 string requestUrl = "http://" + ipv4str + ":" + GParam.serverPort + "/PayServer/AlipayV2precreate";
                 this._strPrecreate = MU.HttpReq(requestUrl, request_data);
                 GLog.WLog("创建二维码结束：" + this._strPrecreate);
-                AlipayV2PrecreateResult result2 = JsonConvert.DeserializeObject<AlipayV2PrecreateResult>(this._strPrecreate);
-                if ((result2 == null) || (result2.alipay_trade_precreate_response == null))
+                AlipayV2PrecreateResult precreateResult = JsonConvert.DeserializeObject<AlipayV2PrecreateResult>(this._strPrecreate);
+                if ((precreateResult == null) || (precreateResult.alipay_trade_precreate_response == null))
                 {
                     MU.ShowOK_top("支付失败:未能连接到服务。");
                     this._isCancel = true;
@@ -1294,7 +1294,7 @@ namespace ObneNex
                 }
                 else
                 {
-                    alipay_trade_precreate_response responsePay = result2.alipay_trade_precreate_response;
+                    alipay_trade_precreate_response responsePay = precreateResult.alipay_trade_precreate_response;
                     if (!string.IsNullOrEmpty(responsePay.code) && (responsePay.code.Trim().ToUpper() == "10000"))
                     {
                         RT.out_trade_no = this.payinfo.out_trade_no;
@@ -1306,9 +1306,9 @@ namespace ObneNex
                         if (GParam.gen_qrcode_img == "1")
                         {
                             GLog.WLog("gen_qrcode_img为1");
-                            string str2;
-                            GenQrCodeFromUrl(responsePay.qr_code, RT.out_trade_no, out str2);
-                            RT.qr_code_img_full_name = str2;
+                            string qrImagePath;
+                            GenQrCodeFromUrl(responsePay.qr_code, RT.out_trade_no, out qrImagePath);
+                            RT.qr_code_img_full_name = qrImagePath;
                         }
                         this._isCancel = false;
                         this.EnvExit();
@@ -1479,14 +1479,14 @@ namespace ObneNex
                 if (lineNum >= 0)
                 {
                     string dirName = Path.GetDirectoryName(Assembly.GetExecutingAssembly().ManifestModule.FullyQualifiedName);
-                    string str6 = Path.Combine(dirName, "JalvinoVoicePlay.exe");
+                    string playerPath = Path.Combine(dirName, "JalvinoVoicePlay.exe");
                     StringBuilder sb = new StringBuilder();
                     sb.Append(" \"");
                     sb.Append(text.Replace("\"", ""));
                     sb.Append("\" \"");
                     sb.Append(localSysParam);
                     sb.Append("\"");
-                    ProcessStartInfo startInfo = new ProcessStartInfo(str6, sb.ToString());
+                    ProcessStartInfo startInfo = new ProcessStartInfo(playerPath, sb.ToString());
                     startInfo.CreateNoWindow = true;
                     startInfo.UseShellExecute = false;
                     using (Process process = new Process {
