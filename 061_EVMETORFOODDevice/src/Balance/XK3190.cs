@@ -64,12 +64,12 @@ namespace EVMETOR.FOOD.Device.Balance
         public string Reverse(string text)
         {
             char[] array = text.ToCharArray();
-            string text2 = string.Empty;
+            string reversed = string.Empty;
             for (int i = array.Length - 1; i > -1; i--)
             {
-                text2 += array[i];
+                reversed += array[i];
             }
-            return text2;
+            return reversed;
         }
     }
 }
