@@ -67,14 +67,14 @@ namespace EVMETOR.UnionPay.BankInstance
                             var strList = input.Memo.Split('/');
                             string parCode = string.Empty;
                             string orderNo_SX = string.Empty;
-                            string flag242 = string.Empty;
+                            string memoMarker = string.Empty;
                             if (strList.Length >= 4)
                             {
                                 parCode = strList[0];
                                 orderNo_SX = strList[1];
                                 var amt = strList[2];
-                                flag242 = strList[3];
-                                if (flag242 != "NXRetInfo")
+                                memoMarker = strList[3];
+                                if (memoMarker != "NXRetInfo")
                                 {
                                     output.MessageText = "退款信息有误!";
                                     return output;
