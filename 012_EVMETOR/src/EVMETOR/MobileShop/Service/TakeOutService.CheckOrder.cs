@@ -359,12 +359,12 @@ namespace EVMETOR.MobileShop.Service
                     // This call writes the order, checkout and takeaway records. Printing and the
                     // success count both depend on its result, so a false return leaves nothing
                     // printed and the order state is written back as "4" further down.
-                    bool flag2 = _togoService.CheckWS(orderModel, togoModel, _checkout);
+                    bool isSaved = _togoService.CheckWS(orderModel, togoModel, _checkout);
 
                     #endregion
 
                    //先执行CheckWS()方法，能保证生成orderModel、togoModel、_checkout信息
-                    if (flag2)
+                    if (isSaved)
                     {
                         authNum++;
                         //记录审核人
