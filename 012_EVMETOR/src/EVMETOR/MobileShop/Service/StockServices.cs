@@ -311,10 +311,10 @@ namespace EVMETOR.MobileShop.Service
             queryModel.EndDate = Convert.ToDateTime(strEndDate);
             queryModel.BranchNo = ClientConfig.Current.OwnerBranch.ChBranchno;
             var modelChainMasterP = _chainService.QueryDistributionSheets(queryModel);
-            var list1 = modelChainMasterP.OrderByDescending(s => s.Operdate);
-            if (list1 != null)
+            var directSheets = modelChainMasterP.OrderByDescending(s => s.Operdate);
+            if (directSheets != null)
             {
-                list1.ToList().ForEach(s =>
+                directSheets.ToList().ForEach(s =>
                 {
                     var item = new
                     {
