@@ -45,8 +45,8 @@ namespace EVMETOR.MobileShop.Service
 				}
 				string cmdText = "select vch_value from selrofen_sys_parameter where vch_parameter = 'sys_ReturnDishOperatorReason'";
 				string item = this._dbHelper.ExecuteQueryAsSingle(cmdText, CommandType.Text, null).TryStr();
-				bool flag = Convert.ToBoolean(item);
-				if (flag && string.IsNullOrEmpty(reason))
+				bool reasonRequired = Convert.ToBoolean(item);
+				if (reasonRequired && string.IsNullOrEmpty(reason))
 				{
 					return new APIResult
 					{
@@ -54,8 +54,8 @@ namespace EVMETOR.MobileShop.Service
 						Msg = "请输入退菜原因！"
 					};
 				}
-				string text = string.Empty;
-				string empty = string.Empty;
+				string billNo = string.Empty;
+				string lockFlag = string.Empty;
 				string sqlTableNo = (tableNo ?? string.Empty).Replace("'", "''");
 				string sqlDishNo = (dishNo ?? string.Empty).Replace("'", "''");
 				string sqlDishIntId = (dishIntId ?? string.Empty).Replace("'", "''");
@@ -69,9 +69,9 @@ namespace EVMETOR.MobileShop.Service
 						Msg = "台未开台,退菜失败"
 					};
 				}
-				text = string.IsNullOrEmpty(shareBillNo) ? dataTable.Rows[0]["ch_billno"].ToString() : shareBillNo.Trim();
-				empty = dataTable.Rows[0]["ch_lockflag"].ToString();
-				if (string.IsNullOrEmpty(text))
+				billNo = string.IsNullOrEmpty(shareBillNo) ? dataTable.Rows[0]["ch_billno"].ToString() : shareBillNo.Trim();
+				lockFlag = dataTable.Rows[0]["ch_lockflag"].ToString();
+				if (string.IsNullOrEmpty(billNo))
 				{
 					return new APIResult
 					{
@@ -79,7 +79,7 @@ namespace EVMETOR.MobileShop.Service
 						Msg = "台未开台,退菜失败"
 					};
 				}
-				if (empty == "Y")
+				if (lockFlag == "Y")
 				{
 					return new APIResult
 					{
@@ -87,7 +87,7 @@ namespace EVMETOR.MobileShop.Service
 						Msg = "退菜失败，此台已锁！"
 					};
 				}
-				string sqlBillNo = text.Replace("'", "''");
+				string sqlBillNo = billNo.Replace("'", "''");
 				cmdText = string.Format("\tselect COUNT(1)\tfrom selrofen_u_tmp_table where trim(ch_tableno) ='{0}' and trim(ch_billno)='{1}' and ch_state = '1' " + " and coalesce( ch_payno,'') = '' ", sqlTableNo, sqlBillNo);
 				if (Convert.ToInt32(this._dbHelper.ExecuteQueryAsSingle(cmdText, CommandType.Text, null)) == 0)
 				{
@@ -105,30 +105,30 @@ namespace EVMETOR.MobileShop.Service
 			sqlDishNo
 		});
 				dataTable = this._dbHelper.ExecuteQueryAsDataTable(cmdText, CommandType.Text, null);
-				int num = 0;
-				string text2 = string.Empty;
-				string text3 = string.Empty;
-				string text4 = string.Empty;
-				decimal d = default(decimal);
-				decimal d2 = default(decimal);
-				int t;
+				int flowId = 0;
+				string suitFlag = string.Empty;
+				string spec = string.Empty;
+				string specialFlag = string.Empty;
+				decimal dishQty = default(decimal);
+				decimal backQty = default(decimal);
+				int parentFlowId;
 				if (dataTable.Rows.Count > 0)
 				{
-					num = Convert.ToInt32(dataTable.Rows[0]["li_numxx"]);
-					text2 = dataTable.Rows[0]["suitFlag"].ToString();
+					flowId = Convert.ToInt32(dataTable.Rows[0]["li_numxx"]);
+					suitFlag = dataTable.Rows[0]["suitFlag"].ToString();
 					dataTable.Rows[0]["hungflag"].ToString();
-					text3 = dataTable.Rows[0]["spec"].ToString();
-					text4 = dataTable.Rows[0]["ch_specialflag"].ToString();
-					d = Convert.ToDecimal(dataTable.Rows[0]["ldec_num"]);
-					d2 = Convert.ToDecimal(dataTable.Rows[0]["ldec_back1"]);
+					spec = dataTable.Rows[0]["spec"].ToString();
+					specialFlag = dataTable.Rows[0]["ch_specialflag"].ToString();
+					dishQty = Convert.ToDecimal(dataTable.Rows[0]["ldec_num"]);
+					backQty = Convert.ToDecimal(dataTable.Rows[0]["ldec_back1"]);
 					Convert.ToDecimal(dataTable.Rows[0]["ldec_backprice"]);
-					t = dataTable.Rows[0]["ParentFlowid"].TryInt();
+					parentFlowId = dataTable.Rows[0]["ParentFlowid"].TryInt();
 				}
 				else
 				{
-					t = 0;
+					parentFlowId = 0;
 				}
-				if (num == 0)
+				if (flowId == 0)
 				{
 					return new APIResult
 					{
@@ -136,7 +136,7 @@ namespace EVMETOR.MobileShop.Service
 						Msg = "台没点过此菜品或已退菜"
 					};
 				}
-				if (text2 == "Y")
+				if (suitFlag == "Y")
 				{
 					return new APIResult
 					{
@@ -144,7 +144,7 @@ namespace EVMETOR.MobileShop.Service
 						Msg = "套菜明细不允许退菜"
 					};
 				}
-				if (d < d2 + (decimal)Convert.ToInt32(returnQty))
+				if (dishQty < backQty + (decimal)Convert.ToInt32(returnQty))
 				{
 					return new APIResult
 					{
@@ -152,18 +152,18 @@ namespace EVMETOR.MobileShop.Service
 						Msg = "菜品超出可退菜数量"
 					};
 				}
-				string text5 = string.Empty;
+				string halfFlag = string.Empty;
 				cmdText = string.Format("Select ch_halfflag from selrofen_bt_dish where trim(ch_dishno) ='{0}'", sqlDishNo);
 				object obj = this._dbHelper.ExecuteQueryAsSingle(cmdText, CommandType.Text, null);
 				if (obj != null)
 				{
-					text5 = obj.ToString();
+					halfFlag = obj.ToString();
 				}
-				decimal d3 = default(decimal);
-				decimal d4 = default(decimal);
-				if (text5 == "Y")
+				decimal halfPriceQty = default(decimal);
+				decimal fullPriceQty = default(decimal);
+				if (halfFlag == "Y")
 				{
-					string sqlSpec = text3.Replace("'", "''");
+					string sqlSpec = spec.Replace("'", "''");
 					cmdText = string.Format("SELECT SUM(num_num - num_back)\r\n\t\t\t                               from selrofen_u_tmp_orderdish\r\n\t\t\t                               where ch_billno='{0}' and ch_tableno ='{1}' and coalesce(ch_payno,'') = ''\t\t \r\n\t\t\t                               and ch_specialflag = 'N' and ch_presentflag = 'N' and ch_suitflag <> 'Y' and trim(ch_dishno) ='{2}' and vch_spec ='{3}' ", new object[]
 			{
 				sqlBillNo,
@@ -174,7 +174,7 @@ namespace EVMETOR.MobileShop.Service
 					obj = this._dbHelper.ExecuteQueryAsSingle(cmdText, CommandType.Text, null);
 					if (obj != null && !(obj is DBNull))
 					{
-						d4 = Convert.ToDecimal(obj);
+						fullPriceQty = Convert.ToDecimal(obj);
 					}
 					cmdText = string.Format("SELECT  coalesce(SUM(num_num - num_back),0)\r\n\t\t\t                              from selrofen_u_tmp_orderdish\r\n\t\t\t                              where ch_billno ='{0}' and ch_tableno ='{1}' and coalesce(ch_payno,'') = ''\t\t \r\n\t\t\t                              and ch_specialflag = 'H' and trim(ch_dishno) ='{2}' and vch_spec ='{3}' ", new object[]
 			{
@@ -186,17 +186,17 @@ namespace EVMETOR.MobileShop.Service
 					obj = this._dbHelper.ExecuteQueryAsSingle(cmdText, CommandType.Text, null);
 					if (obj != null)
 					{
-						d3 = Convert.ToDecimal(obj);
+						halfPriceQty = Convert.ToDecimal(obj);
 					}
-					if (text4 == "H")
+					if (specialFlag == "H")
 					{
-						d3 = d3 + d - d2 - (decimal)returnQty;
+						halfPriceQty = halfPriceQty + dishQty - backQty - (decimal)returnQty;
 					}
 					else
 					{
-						d4 = d4 + d - d2 - (decimal)returnQty;
+						fullPriceQty = fullPriceQty + dishQty - backQty - (decimal)returnQty;
 					}
-					if (d4 <= 0m && d3 < 0m && Math.Abs(d3) > Math.Abs(d4))
+					if (fullPriceQty <= 0m && halfPriceQty < 0m && Math.Abs(halfPriceQty) > Math.Abs(fullPriceQty))
 					{
 						return new APIResult
 						{
@@ -204,7 +204,7 @@ namespace EVMETOR.MobileShop.Service
 							Msg = "存在偶数份半价的菜品，原价菜品的数量不能小于半价菜品的数量！"
 						};
 					}
-					if (d4 >= 0m && d3 > d4)
+					if (fullPriceQty >= 0m && halfPriceQty > fullPriceQty)
 					{
 						return new APIResult
 						{
@@ -215,7 +215,7 @@ namespace EVMETOR.MobileShop.Service
 				}
 				try
 				{
-					if (t <= 0)
+					if (parentFlowId <= 0)
 					{
 						cmdText = string.Format("Select * from selrofen_u_tmp_orderdish\r\n                                          where ch_billno = '{0}' and ch_tableno = '{1}'", sqlBillNo, sqlTableNo.Trim());
 						this._dbHelper.ExecuteQueryAsListWithMapper<OrderTempDish>(cmdText, CommandType.Text, null);
@@ -224,16 +224,16 @@ namespace EVMETOR.MobileShop.Service
 				catch
 				{
 				}
-				var request = new { billNo = text, tableNo, wayNo = shareWayNo ?? "", dishIntId, dishNo, orderQty, returnQty, reason, operId };
+				var request = new { billNo = billNo, tableNo, wayNo = shareWayNo ?? "", dishIntId, dishNo, orderQty, returnQty, reason, operId };
 				JObject jObject = new JObject();
 				jObject.Add("OrderActionReturnDish", JToken.FromObject(request));
-				string text6 = NORVANIXHelper.ReturnDish(jObject);
-				if (text6 != "Y")
+				string returnResult = NORVANIXHelper.ReturnDish(jObject);
+				if (returnResult != "Y")
 				{
 					return new APIResult
 					{
 						State = false,
-						Msg = text6
+						Msg = returnResult
 					};
 				}
 				return new APIResult
