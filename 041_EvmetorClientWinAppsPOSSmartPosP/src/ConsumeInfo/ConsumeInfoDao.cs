@@ -112,13 +112,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.ConsumeInfo
                         // Each pay row is added to the first row with the same OrderNo. For
                         // example, an order with salemoney 100 and pay rows of 10 and 5 ends with
                         // ItemSaleAmount 115 and OffSaleAmount 15.
-                        var list2 = list.Where(x => x.OrderNo == item.OrderNo).FirstOrDefault();
-                        if (list2 != null)
+                        var orderRow = list.Where(x => x.OrderNo == item.OrderNo).FirstOrDefault();
+                        if (orderRow != null)
                         {
                             // The same PayAmount goes into both totals, so OffSaleAmount is always
                             // a part of ItemSaleAmount for the order.
-                            list2.OffSaleAmount += item.PayAmount; //优免金额
-                            list2.ItemSaleAmount += item.PayAmount; //消费金额
+                            orderRow.OffSaleAmount += item.PayAmount; //优免金额
+                            orderRow.ItemSaleAmount += item.PayAmount; //消费金额
                         }
                     }
                 }
