@@ -688,9 +688,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.DataExchange
                 return dt;
             for (var i = 0; i < jarr.Count(); i++)
             {
-                var obj2 = (JObject)jarr[i];
+                var paramObj = (JObject)jarr[i];
                 System.Data.DataRow row = dt.NewRow();
-                SetCustomPrintParamRow(row, obj2, obj);
+                SetCustomPrintParamRow(row, paramObj, obj);
                 dt.Rows.Add(row);
             }
             return dt;
