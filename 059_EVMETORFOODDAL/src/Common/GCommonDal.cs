@@ -2030,7 +2030,7 @@ namespace EVMETOR.FOOD.DAL.Common
 
             int mege1 = (autoFlg == "itemno") ? 1 : 2;
 
-            int num1 = 1;
+            int serialNum = 1;
             object result = null;
 
             int prefixLen = 0;
@@ -2043,8 +2043,8 @@ namespace EVMETOR.FOOD.DAL.Common
                     prefixLen = SIString.TryInt(strParams[6]);
                     if (prefixLen > 0 && supNo.Length >= prefixLen)
                     {
-                        string str1 = supNo.Substring(supNo.Length - prefixLen, prefixLen);
-                        matSearch += str1;
+                        string supSuffix = supNo.Substring(supNo.Length - prefixLen, prefixLen);
+                        matSearch += supSuffix;
                     }
                 }
             }
@@ -2060,8 +2060,8 @@ namespace EVMETOR.FOOD.DAL.Common
                     prefixLen = SIString.TryInt(strParams[6]);
                     if (prefixLen > 0 && supNo.Length >= prefixLen)
                     {
-                        string str2 = supNo.Substring(supNo.Length - prefixLen, prefixLen);
-                        matSearch += str2;
+                        string supSuffix = supNo.Substring(supNo.Length - prefixLen, prefixLen);
+                        matSearch += supSuffix;
                     }
                 }
             }
@@ -2073,8 +2073,8 @@ namespace EVMETOR.FOOD.DAL.Common
                     prefixLen = SIString.TryInt(strParams[1]);
                     if (prefixLen > 0 && itemNo.Length >= prefixLen)
                     {
-                        string str3 = itemNo.Substring(itemNo.Length - prefixLen, prefixLen);
-                        matSearch = str3;
+                        string itemSuffix = itemNo.Substring(itemNo.Length - prefixLen, prefixLen);
+                        matSearch = itemSuffix;
                     }
                 }
             }
@@ -2085,29 +2085,29 @@ namespace EVMETOR.FOOD.DAL.Common
             result = DBHelper.GetSingle(strSql, new SqlParameter[] { new SqlParameter("@item_clsno", matSearch) });
             if (result != null)
             {
-                num1 = SIString.TryInt(result) + SIString.TryInt(PrefixLen, 1);
+                serialNum = SIString.TryInt(result) + SIString.TryInt(PrefixLen, 1);
                 if (SIString.TryInt(iLen) >= matSearch.Length)
                 {
-                    strItemNo = matSearch + num1.ToString().PadLeft(SIString.TryInt(iLen) - matSearch.Length, '0');
+                    strItemNo = matSearch + serialNum.ToString().PadLeft(SIString.TryInt(iLen) - matSearch.Length, '0');
                 }
                 else
                 {
                     strItemNo = matSearch;
                 }
 
-                strSql = string.Format("UPDATE t_bd_auto_subno SET num1={0} WHERE item_clsno = @item_clsno and auto_num={1} ", num1, mege1);
+                strSql = string.Format("UPDATE t_bd_auto_subno SET num1={0} WHERE item_clsno = @item_clsno and auto_num={1} ", serialNum, mege1);
             }
             else
             {
                 if (SIString.TryInt(iLen) >= matSearch.Length)
                 {
-                    strItemNo = matSearch + num1.ToString().PadLeft(SIString.TryInt(iLen) - matSearch.Length, '0');
+                    strItemNo = matSearch + serialNum.ToString().PadLeft(SIString.TryInt(iLen) - matSearch.Length, '0');
                 }
                 else
                 {
                     strItemNo = matSearch;
                 }
-                strSql = string.Format(" INSERT into t_bd_auto_subno (item_clsno,auto_num,num1) VALUES (@item_clsno,{0},{1})", mege1, num1);
+                strSql = string.Format(" INSERT into t_bd_auto_subno (item_clsno,auto_num,num1) VALUES (@item_clsno,{0},{1})", mege1, serialNum);
             }
 
             //逻辑处理，是否向商品表插入数据（QPOS向商品编号和分销编号插）
