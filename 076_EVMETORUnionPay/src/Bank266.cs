@@ -715,11 +715,11 @@ namespace EVMETOR.UnionPay
 					File.Delete(ls_PrintFile);
 				}
 				GLog.WriteLog("请求信息：" + Util.ToHexString(_strReqVar));
-				byte[] bytes2 = Encoding.ASCII.GetBytes(ls_dir + "\0");
+				byte[] configFileBytes = Encoding.ASCII.GetBytes(ls_dir + "\0");
 				// A non-zero return means the library failed before a reply was produced, and the
 				// reply buffer is not parsed. A 0 return only means the exchange ran; the
 				// transaction result is the first reply field.
-				int ls_port = ccbDoTradeSingle(bytes2, _strReqVar, str_Output);
+				int ls_port = ccbDoTradeSingle(configFileBytes, _strReqVar, str_Output);
 				if (ls_port != 0)
 				{
 					string backMessAge;
@@ -792,17 +792,17 @@ namespace EVMETOR.UnionPay
 			GLog.WriteLog("返回信息：" + Util.ToHexString(pbuffs));
 			_strResVar = gbk.GetString(str_Output, 0, str_Output.Length);
 			GLog.WriteLog("返回信息(转换)：" + _strResVar);
-			string[] strArray2 = transData.ToString().Split(new char[]
+			string[] replyFields = transData.ToString().Split(new char[]
 			{
 				'|'
 			});
 			// string.Split always returns at least one element, even for an empty string.
-			if (strArray2.Length == 0)
+			if (replyFields.Length == 0)
 			{
 				ReturnParm.MessageText = "交易失败，返回参数有问题!";
 				return ReturnParm;
 			}
-			string ls_RespCode = strArray2[0];
+			string ls_RespCode = replyFields[0];
 			// "00" in the first field is success. Anything else is reported with its raw code and
 			// Response stays 0.
 			if (ls_RespCode == "00")
@@ -812,7 +812,7 @@ namespace EVMETOR.UnionPay
 					// Fixed reply positions: 10 is the card number, 15 the voucher number, 16 the
 					// date and time, and 18 the reference number. A reply with fewer than 19
 					// fields throws IndexOutOfRangeException.
-					string _strCardNo = strArray2[10].Trim();
+					string _strCardNo = replyFields[10].Trim();
 					if (_strCardNo.Length == 0)
 					{
 						// An empty card field, as with QR payments, is replaced by twenty 9s so
@@ -830,17 +830,17 @@ namespace EVMETOR.UnionPay
 					GLog.WriteLog(string.Concat(new string[]
 					{
 						"凭证号：",
-						strArray2[15],
+						replyFields[15],
 						"参考号：",
-						strArray2[18],
+						replyFields[18],
 						"交易日期：",
-						strArray2[16]
+						replyFields[16]
 					}));
-					string pzh = strArray2[15];
-					string ckh = strArray2[18];
+					string pzh = replyFields[15];
+					string ckh = replyFields[18];
 					// Keeps only yyyyMMdd. The date field must be at least 8 characters, or
 					// Substring throws.
-					string date = strArray2[16].Substring(0, 8);
+					string date = replyFields[16].Substring(0, 8);
 					string BankType = "";
 					// ls_Key is only set by the payment dialog. For voids and returns it is still
 					// "00", so their record shows "00" and 其他.
