@@ -61,15 +61,15 @@ namespace EVMETOR.UnionPay
 		{
 			BankParm bankParm = new BankParm();
 			bankParm.Response = 0;
-			string text = "C:\\RPC\\bank\\Receipt.txt";
+			string receiptFile = "C:\\RPC\\bank\\Receipt.txt";
 			// Amount is sent in cents, e.g. 12.34 becomes 1234 and then the 12-character field
 			// "000000001234". Convert.ToInt32 throws for amounts above int.MaxValue cents.
-			int num = System.Convert.ToInt32(input.Amount * 100m);
-			string str = Util.fun(num.ToString(), 12, '0', true);
-			string str2 = Util.fun(input.PosID.Trim(), 10, ' ', false);
-			string str3 = Util.fun(input.OperID.Trim(), 10, ' ', false);
-			string text2 = "";
-			string text3 = "";
+			int amountCents = System.Convert.ToInt32(input.Amount * 100m);
+			string amountField = Util.fun(amountCents.ToString(), 12, '0', true);
+			string posIdField = Util.fun(input.PosID.Trim(), 10, ' ', false);
+			string operIdField = Util.fun(input.OperID.Trim(), 10, ' ', false);
+			string request = "";
+			string payType = "";
 			// Always empty here, so each PadRight(76) on it yields 76 spaces for that field.
 			string str5 = string.Empty;
 			switch (ls_transType)
@@ -80,41 +80,41 @@ namespace EVMETOR.UnionPay
 					using (FrmBankchoose273 frmBankchoose = new FrmBankchoose273())
 					{
 					frmBankchoose.ShowDialog();
-					text3 = frmBankchoose.bankNo;
+					payType = frmBankchoose.bankNo;
 					// An empty choice means the cashier closed the dialog; nothing is sent to the
 					// terminal.
-					if (string.IsNullOrEmpty(text3))
+					if (string.IsNullOrEmpty(payType))
 					{
 						bankParm.MessageText = "收银员取消交易!";
 						return bankParm;
 					}
-					switch (text3)
+					switch (payType)
 					{
 					case "银行卡":
 						// Field widths must stay as they are because the library reads by
 						// position: a 2-character code, a 12-digit amount, a 6-character
 						// reference, 10-character POS and operator fields, 29 spaces, "H", 76
 						// characters and a 256-character tail.
-						text2 = "01" + str + this.Space(6) + str2 + str3 + this.Space(29) + "H" + str5.PadRight(76, ' ') + this.Space(256);
+						request = "01" + amountField + this.Space(6) + posIdField + operIdField + this.Space(29) + "H" + str5.PadRight(76, ' ') + this.Space(256);
 						break;
 					case "立减银行卡":
 						// The discount value takes the first 37 characters of the tail, so the
 						// tail stays 256 long (37 + 219).
-						text2 = "01" + str + this.Space(6) + str2 + str3 + this.Space(29) + "H" + str5.PadRight(76, ' ') + frmBankchoose.Prefer.PadRight(37, ' ') + this.Space(219);
+						request = "01" + amountField + this.Space(6) + posIdField + operIdField + this.Space(29) + "H" + str5.PadRight(76, ' ') + frmBankchoose.Prefer.PadRight(37, ' ') + this.Space(219);
 						break;
 					case "分期付款":
-						text2 = "19" + str + this.Space(6) + str2 + str3 + this.Space(15) + frmBankchoose.Prefer.PadRight(6, ' ') + this.Space(8) + "H" + str5.PadRight(76, ' ') + this.Space(256);
+						request = "19" + amountField + this.Space(6) + posIdField + operIdField + this.Space(15) + frmBankchoose.Prefer.PadRight(6, ' ') + this.Space(8) + "H" + str5.PadRight(76, ' ') + this.Space(256);
 						break;
 					case "聚合支付":
 						// The scanned QR code fills the last 219 characters of the tail, after 37
 						// blank characters.
-						text2 = "72" + str + this.Space(6) + str2 + str3 + this.Space(29) + "H" + str5.PadRight(76, ' ') + this.Space(37) + frmBankchoose.QrCode.PadRight(219, ' ');
+						request = "72" + amountField + this.Space(6) + posIdField + operIdField + this.Space(29) + "H" + str5.PadRight(76, ' ') + this.Space(37) + frmBankchoose.QrCode.PadRight(219, ' ');
 						break;
 					case "立减聚合支付":
-						text2 = "72" + str + this.Space(6) + str2 + str3 + this.Space(29) + "H" + str5.PadRight(76, ' ') + frmBankchoose.Prefer.PadRight(37, ' ') + frmBankchoose.QrCode.PadRight(219, ' ');
+						request = "72" + amountField + this.Space(6) + posIdField + operIdField + this.Space(29) + "H" + str5.PadRight(76, ' ') + frmBankchoose.Prefer.PadRight(37, ' ') + frmBankchoose.QrCode.PadRight(219, ' ');
 						break;
 					case "立减银行卡挥卡":
-						text2 = "66" + str + this.Space(6) + str2 + str3 + this.Space(29) + "H" + str5.PadRight(76, ' ') + frmBankchoose.Prefer.PadRight(37, ' ') + frmBankchoose.QrCode.PadRight(219, ' ');
+						request = "66" + amountField + this.Space(6) + posIdField + operIdField + this.Space(29) + "H" + str5.PadRight(76, ' ') + frmBankchoose.Prefer.PadRight(37, ' ') + frmBankchoose.QrCode.PadRight(219, ' ');
 						break;
 					default:
 						bankParm.MessageText = "未知交易方式!";
@@ -133,75 +133,75 @@ namespace EVMETOR.UnionPay
 						bankParm.MessageText = "退货信息异常";
 						return bankParm;
 					}
-					string[] array = input.Memo.Split(new char[]
+					string[] memoParts = input.Memo.Split(new char[]
 					{
 						'/'
 					});
 					// The indexes below assume the Memo layout written after a successful sale
 					// further down. A Memo with too few parts throws IndexOutOfRangeException,
 					// which is not caught here.
-					text3 = array[0];
-					if (text3 == "银行卡" || text3 == "立减银行卡" || text3 == "分期付款" || text3 == "立减银行卡挥卡")
+					payType = memoParts[0];
+					if (payType == "银行卡" || payType == "立减银行卡" || payType == "分期付款" || payType == "立减银行卡挥卡")
 					{
-						DateTime date = DateTime.Now.Date;
-						DateTime date2 = input.OperDate.Date;
-						TimeSpan timeSpan = date - date2;
+						DateTime today = DateTime.Now.Date;
+						DateTime operDate = input.OperDate.Date;
+						TimeSpan timeSpan = today - operDate;
 						int days = timeSpan.Days;
 						// Only a sale from today can be voided; anything older is sent as a refund
 						// with its original date.
 						if (days >= 0 && days < 1)
 						{
 							bankParm.TransType = TransType.Cancel;
-							if (text3 == "分期付款")
+							if (payType == "分期付款")
 							{
-								// array[1] is put in unpadded, so it must already be exactly 6
+								// memoParts[1] is put in unpadded, so it must already be exactly 6
 								// characters or every later field moves.
-								text2 = "25" + str + array[1] + str2 + str3 + this.Space(15) + Util.fun(array[3], 6, ' ', false) + this.Space(8) + "H" + str5.PadRight(76, ' ') + this.Space(256);
+								request = "25" + amountField + memoParts[1] + posIdField + operIdField + this.Space(15) + Util.fun(memoParts[3], 6, ' ', false) + this.Space(8) + "H" + str5.PadRight(76, ' ') + this.Space(256);
 							}
 							else
 							{
-								text2 = "02" + str + array[1] + str2 + str3 + this.Space(29) + "H" + str5.PadRight(76, ' ') + this.Space(256);
+								request = "02" + amountField + memoParts[1] + posIdField + operIdField + this.Space(29) + "H" + str5.PadRight(76, ' ') + this.Space(256);
 							}
 						}
 						else
 						{
 							bankParm.TransType = TransType.Return;
-							if (text3 == "分期付款")
+							if (payType == "分期付款")
 							{
 								// The refund carries the original date as yyyyMMdd in place of the
 								// 8 blank characters that a sale uses.
-								text2 = "29" + str + this.Space(6) + str2 + str3 + Util.fun(array[2], 15, ' ', false) + Util.fun(array[3], 6, ' ', false) + input.OperDate.ToString("yyyyMMdd") + "H" + str5.PadRight(76, ' ') + this.Space(256);
+								request = "29" + amountField + this.Space(6) + posIdField + operIdField + Util.fun(memoParts[2], 15, ' ', false) + Util.fun(memoParts[3], 6, ' ', false) + input.OperDate.ToString("yyyyMMdd") + "H" + str5.PadRight(76, ' ') + this.Space(256);
 							}
 							else
 							{
-								text2 = "09" + str + Util.fun(array[1], 6, ' ', false) + str2 + str3 + Util.fun(array[2], 15, ' ', false) + this.Space(6) + input.OperDate.ToString("yyyyMMdd") + "H" + str5.PadRight(76, ' ') + this.Space(256);
+								request = "09" + amountField + Util.fun(memoParts[1], 6, ' ', false) + posIdField + operIdField + Util.fun(memoParts[2], 15, ' ', false) + this.Space(6) + input.OperDate.ToString("yyyyMMdd") + "H" + str5.PadRight(76, ' ') + this.Space(256);
 							}
 						}
 					}
-					else if (text3 == "聚合支付")
+					else if (payType == "聚合支付")
 					{
 						bankParm.TransType = TransType.Return;
-						text2 = "73" + str + this.Space(6) + str2 + str3 + this.Space(29) + "H" + str5.PadRight(76, ' ') + this.Space(37) + Util.fun(array[1], 219, ' ', false);
+						request = "73" + amountField + this.Space(6) + posIdField + operIdField + this.Space(29) + "H" + str5.PadRight(76, ' ') + this.Space(37) + Util.fun(memoParts[1], 219, ' ', false);
 					}
-					else if (text3 == "立减聚合支付")
+					else if (payType == "立减聚合支付")
 					{
 						bankParm.TransType = TransType.Return;
-						text2 = "73" + str + this.Space(6) + str2 + str3 + this.Space(29) + "H" + str5.PadRight(76, ' ') + this.Space(37) + Util.fun(array[1], 219, ' ', false);
+						request = "73" + amountField + this.Space(6) + posIdField + operIdField + this.Space(29) + "H" + str5.PadRight(76, ' ') + this.Space(37) + Util.fun(memoParts[1], 219, ' ', false);
 					}
 					else
 					{
-						bankParm.MessageText = string.Format("[{0}]不支持退货！", text3);
+						bankParm.MessageText = string.Format("[{0}]不支持退货！", payType);
 						return bankParm;
 					}
 					break;
 				}
 			case "I":
 				bankParm.TransType = TransType.Query;
-				text2 = "03" + this.Space(12) + this.Space(6) + str2 + str3 + this.Space(29) + "H" + str5.PadRight(76, ' ') + this.Space(256);
+				request = "03" + this.Space(12) + this.Space(6) + posIdField + operIdField + this.Space(29) + "H" + str5.PadRight(76, ' ') + this.Space(256);
 				break;
 			case "0":
 				bankParm.TransType = TransType.Settle;
-				text2 = "14" + this.Space(12) + this.Space(6) + str2 + str3 + this.Space(29) + "H" + str5.PadRight(76, ' ') + this.Space(256);
+				request = "14" + this.Space(12) + this.Space(6) + posIdField + operIdField + this.Space(29) + "H" + str5.PadRight(76, ' ') + this.Space(256);
 				break;
 			case "P":
 				bankParm.TransType = TransType.PrintTheTrans;
@@ -210,21 +210,21 @@ namespace EVMETOR.UnionPay
 					input.ReferenceNo = "000000";
 					bankParm.TransType = TransType.PrintLast;
 				}
-				text2 = "12" + this.Space(12) + Util.fun(input.ReferenceNo, 6, '0', true) + str2 + str3 + this.Space(29) + "H" + str5.PadRight(76, ' ') + this.Space(256);
+				request = "12" + this.Space(12) + Util.fun(input.ReferenceNo, 6, '0', true) + posIdField + operIdField + this.Space(29) + "H" + str5.PadRight(76, ' ') + this.Space(256);
 				break;
 			case "F":
 				if (input.ReferenceNo.Length == 0)
 				{
 					bankParm.TransType = TransType.lookup;
-					text2 = "74" + this.Space(67) + "H" + str5.PadRight(76, ' ') + this.Space(256);
+					request = "74" + this.Space(67) + "H" + str5.PadRight(76, ' ') + this.Space(256);
 				}
 				else
 				{
-					text2 = "74" + this.Space(67) + "H" + str5.PadRight(76, ' ') + this.Space(37) + input.ReferenceNo.PadRight(219, ' ');
+					request = "74" + this.Space(67) + "H" + str5.PadRight(76, ' ') + this.Space(37) + input.ReferenceNo.PadRight(219, ' ');
 				}
 				break;
 			case "A":
-				text2 = "35" + this.Space(18) + str2 + str3 + this.Space(29) + "H" + str5.PadRight(76, ' ') + this.Space(256);
+				request = "35" + this.Space(18) + posIdField + operIdField + this.Space(29) + "H" + str5.PadRight(76, ' ') + this.Space(256);
 				break;
 			default:
 				bankParm.MessageText = "没有此交易类型";
@@ -237,12 +237,12 @@ namespace EVMETOR.UnionPay
 			{
 				// The old receipt is deleted first, so that a receipt found after the call belongs
 				// to this transaction.
-				if (File.Exists(text))
+				if (File.Exists(receiptFile))
 				{
-					File.Delete(text);
+					File.Delete(receiptFile);
 				}
-				GLog.WriteLog("传入参数：" + text2);
-				Bank273.CardTrans(text2, str_output);
+				GLog.WriteLog("传入参数：" + request);
+				Bank273.CardTrans(request, str_output);
 				GLog.WriteLog("传出参数：" + str_output.ToString());
 			}
 			catch (Exception ex)
@@ -256,16 +256,16 @@ namespace EVMETOR.UnionPay
 			// plus its length throws ArgumentException.
 			Encoding encoding = Encoding.GetEncoding("GB2312");
 			byte[] bytes = encoding.GetBytes(str_output.ToString());
-			string text9 = encoding.GetString(bytes, 0, 6).Trim();
+			string respCode = encoding.GetString(bytes, 0, 6).Trim();
 			// A success without a fresh receipt file is still reported as a failure, because the
 			// till relies on that file to print.
-			if (!File.Exists("C:\\RPC\\bank\\Receipt.txt") && (ls_transType == "C" || ls_transType == "D" || ls_transType == "R" || ls_transType == "0") && text9 == "000000")
+			if (!File.Exists("C:\\RPC\\bank\\Receipt.txt") && (ls_transType == "C" || ls_transType == "D" || ls_transType == "R" || ls_transType == "0") && respCode == "000000")
 			{
 				GLog.WriteLog("生成打印文件异常.");
 				bankParm.MessageText = "生成打印文件异常.接口返回结果成功";
 				return bankParm;
 			}
-			if (text9 == "000000")
+			if (respCode == "000000")
 			{
 				if (ls_transType == "C" || ls_transType == "D" || ls_transType == "R")
 				{
@@ -276,17 +276,17 @@ namespace EVMETOR.UnionPay
 						// number, as with QR payments.
 						txt_cleared_card_id = "9999999999999999999";
 					}
-					string text10 = "";
+					string memo = "";
 					string text12 = encoding.GetString(bytes, 46, 6).Trim();
 					string text13 = encoding.GetString(bytes, 89, 12).Trim();
 					// The Memo built here is what a later void or refund splits on "/". The
 					// instalment entry adds a fourth part of 2 bytes that the refund reads as
-					// array[3].
-					if (text3 == "分期付款")
+					// memoParts[3].
+					if (payType == "分期付款")
 					{
-						text10 = string.Concat(new string[]
+						memo = string.Concat(new string[]
 						{
-							text3,
+							payType,
 							"/",
 							text12,
 							"/",
@@ -295,19 +295,19 @@ namespace EVMETOR.UnionPay
 							encoding.GetString(bytes, 159, 2)
 						});
 					}
-					else if (text3 == "聚合支付")
+					else if (payType == "聚合支付")
 					{
 						str5 = encoding.GetString(bytes, 273, 30).Trim();
-						text10 = text3 + "/" + str5.Trim();
+						memo = payType + "/" + str5.Trim();
 					}
-					else if (text3 == "银行卡" || text3 == "立减银行卡" || text3 == "立减银行卡挥卡")
+					else if (payType == "银行卡" || payType == "立减银行卡" || payType == "立减银行卡挥卡")
 					{
-						text10 = text3 + "/" + text12 + "/" + text13;
+						memo = payType + "/" + text12 + "/" + text13;
 					}
-					else if (text3 == "立减聚合支付")
+					else if (payType == "立减聚合支付")
 					{
 						str5 = encoding.GetString(bytes, 273, 30).Trim();
-						text10 = text3 + "/" + str5.Trim();
+						memo = payType + "/" + str5.Trim();
 					}
 					bankParm.Response = 1;
 					bankParm.CardNo = txt_cleared_card_id;
@@ -324,10 +324,10 @@ namespace EVMETOR.UnionPay
 					{
 						bankParm.ReferenceNo = text12;
 					}
-					bankParm.PrintFile = text;
+					bankParm.PrintFile = receiptFile;
 					bankParm.OperID = input.OperID;
 					bankParm.OperName = input.OperName;
-					bankParm.Memo = text10;
+					bankParm.Memo = memo;
 					bankParm.MessageText = "";
 				}
 				else
@@ -336,7 +336,7 @@ namespace EVMETOR.UnionPay
 					bankParm.CardNo = "";
 					bankParm.Amount = 0m;
 					bankParm.ReferenceNo = "";
-					bankParm.PrintFile = text;
+					bankParm.PrintFile = receiptFile;
 					bankParm.OperID = input.OperID;
 					bankParm.OperName = input.OperName;
 					bankParm.Memo = "";
@@ -346,7 +346,7 @@ namespace EVMETOR.UnionPay
 			else
 			{
 				bankParm.Response = 0;
-				bankParm.MessageText = "返回码:" + text9 + ",详细信息如下:\r\n" + str_output.ToString().Trim();
+				bankParm.MessageText = "返回码:" + respCode + ",详细信息如下:\r\n" + str_output.ToString().Trim();
 			}
 			return bankParm;
 		}
