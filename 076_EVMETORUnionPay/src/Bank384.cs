@@ -227,17 +227,17 @@ namespace EVMETOR.UnionPay
 
         /// <summary>
         /// Runs one terminal or QR transaction and returns the result in a new BankParm. Response
-        /// is 1 on success and 0 otherwise, and MessageText gives the reason for a failure. str2
+        /// is 1 on success and 0 otherwise, and MessageText gives the reason for a failure. channel
         /// selects the channel: "01" sends the request to the card terminal through misposTrans,
         /// and any other value sends it to the QR client through QrCodeTranMain. For a card payment
-        /// or refund, str2 is also written as the fourth "/"-separated field of the returned Memo.
+        /// or refund, channel is also written as the fourth "/"-separated field of the returned Memo.
         /// </summary>
         public BankParm CallMeth(BankParm input, string ls_transType)
         {
             BankParm parm = new BankParm();
             parm.Response = 0;
             string printFile = @"c:\gmc\ICBCPRTTKT.txt";
-            string str2 = "";
+            string channel = "";
             string ss = "";
             string smsName = string.Empty;
             // AutoFlag "2" lets the cashier choose card or QR at checkout. An empty choice means
@@ -258,12 +258,12 @@ namespace EVMETOR.UnionPay
                 if (smsName == "银行卡")
                 {
                     input.PayCode = "";
-                    str2 = "01";
+                    channel = "01";
                 }
                 else
                 {
                     input.PayCode = qrCode;
-                    str2 = "02";
+                    channel = "02";
                 }
             }
             // Checked again after the dialog because PayCode may have come straight from the
@@ -274,11 +274,11 @@ namespace EVMETOR.UnionPay
                 if (string.IsNullOrEmpty(input.PayCode))
                 {
                     ss = "银联卡";
-                    str2 = "01";
+                    channel = "01";
                 }
                 else
                 {
-                    str2 = "02";
+                    channel = "02";
                     ss = Util.confirmPayType(input.PayCode);
                     if (string.IsNullOrEmpty(ss) || ss == "")
                     {
@@ -293,21 +293,21 @@ namespace EVMETOR.UnionPay
             // empty or unknown, route the request to the QR path. This line throws if Memo is null.
             if ((ls_transType == "D") || (ls_transType == "R"))
             {             
-                string[] strArray = input.Memo.Split(new char[] { '/' });
-                if ((((strArray[0] == "微信") || (strArray[0] == "支付宝")) || (strArray[0] == "银联二维码")) || (strArray[0] == "工银二维码") || (strArray[strArray.Length - 1] == "扫码"))
+                string[] memoParts = input.Memo.Split(new char[] { '/' });
+                if ((((memoParts[0] == "微信") || (memoParts[0] == "支付宝")) || (memoParts[0] == "银联二维码")) || (memoParts[0] == "工银二维码") || (memoParts[memoParts.Length - 1] == "扫码"))
                 {
-                    str2 = "02";
+                    channel = "02";
                 }
                 else
                 {
-                    str2 = "01";
+                    channel = "01";
                 }
             }
             // Sign-in, settlement, reprint and query always go to the card terminal, even after a
             // QR sale.
             if ((((ls_transType == "A") || (ls_transType == "0")) || (ls_transType == "P")) || (ls_transType == "I"))
             {
-                str2 = "01";
+                channel = "01";
             }
             // PayCode "11" on a sale is a request to recover a QR order left pending, not a real
             // pay code. The log file name uses UTC+8, so the day boundary stays fixed whatever the
@@ -316,11 +316,11 @@ namespace EVMETOR.UnionPay
             if ((input.PayCode == "11") && (ls_transType == "C"))
             {
                 DateTime now = DateTime.UtcNow;
-                DateTime time2 = now.AddHours(8.0);
-                string str9 = "UnionPayHistoryOrder_" + time2.ToString("yyyy-MM-dd") + ".txt";
+                DateTime utc8Time = now.AddHours(8.0);
+                string logFileName = "UnionPayHistoryOrder_" + utc8Time.ToString("yyyy-MM-dd") + ".txt";
 
                 string directoryName = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().ManifestModule.FullyQualifiedName);
-                string path = $@"{directoryName}\log\UnionPayHistoryOrder\{str9}";
+                string path = $@"{directoryName}\log\UnionPayHistoryOrder\{logFileName}";
                 if (File.Exists(path))
                 {
                     var form2 = new FormVerification();
@@ -336,8 +336,8 @@ namespace EVMETOR.UnionPay
                     // The selected line is "|"-separated: [0] is the order number, [1] the amount
                     // formatted with two decimals, [3] the pay code. Recovery is refused unless
                     // [1] matches this sale's amount exactly, for example "12.50".
-                    string[] strArray2 = retinfo.Split(new char[] { '|' });
-                    if (input.Amount.ToString("F2") != strArray2[1])
+                    string[] selectedFields = retinfo.Split(new char[] { '|' });
+                    if (input.Amount.ToString("F2") != selectedFields[1])
                     {
                         parm.MessageText = "金额不一样，无需异常订单查询！";
                         return parm;
@@ -345,20 +345,20 @@ namespace EVMETOR.UnionPay
                     // Switching to "M" turns the sale into a QR status query for the recovered
                     // order number. Only the QR branch handles "M".
                     ls_transType = "M";
-                    input.Memo = strArray2[0];
-                    input.PayCode = strArray2[3];
+                    input.Memo = selectedFields[0];
+                    input.PayCode = selectedFields[3];
                     GLog.WriteLog("银联接口查询结果,接口订单号" + input.Memo);
                     // An empty pay code in the log means the pending order was paid by card, and
                     // this path cannot close it.
-                    if (string.IsNullOrEmpty(strArray2[3]))
+                    if (string.IsNullOrEmpty(selectedFields[3]))
                     {
-                        str2 = "01";
+                        channel = "01";
                         parm.MessageText = "刷卡不支持核销！";
                         return parm;
                     }
                     else
                     {
-                        str2 = "02";
+                        channel = "02";
 
                     }
                 }
@@ -368,7 +368,7 @@ namespace EVMETOR.UnionPay
                     return parm;
                 }
             }
-            if (str2 == "01")
+            if (channel == "01")
             { 
                 MIS_POS_STR mis_pos_str = new MIS_POS_STR
                 {
@@ -382,32 +382,32 @@ namespace EVMETOR.UnionPay
                 // Amounts cross the interface as whole fen. Convert.ToInt32 rounds half to even,
                 // so 12.345 gives 1234, and 12.5 alone gives 1250.
                 int num = Convert.ToInt32(input.Amount * 100M);
-                string str12 = num.ToString();
+                string amountText = num.ToString();
                 string pl_zdh = "";
                 // These date and time strings are built but never sent. The void and refund path
                 // uses the original sale's date from Memo instead.
-                string str14 = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString().PadLeft(2, '0') + DateTime.Now.Day.ToString().PadLeft(2, '0');
-                string str15 = str14 + DateTime.Now.Hour.ToString().PadLeft(2, '0') + DateTime.Now.Minute.ToString().PadLeft(2, '0') + DateTime.Now.Second.ToString().PadLeft(2, '0');
+                string nowDate = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString().PadLeft(2, '0') + DateTime.Now.Day.ToString().PadLeft(2, '0');
+                string nowDateTime = nowDate + DateTime.Now.Hour.ToString().PadLeft(2, '0') + DateTime.Now.Minute.ToString().PadLeft(2, '0') + DateTime.Now.Second.ToString().PadLeft(2, '0');
                 switch (ls_transType)
                 {
                     case "C":
                         parm.TransType = TransType.Pay;
                         num = Convert.ToInt32(input.Amount * 100M);
-                        str12 = num.ToString().PadLeft(12, '0');
+                        amountText = num.ToString().PadLeft(12, '0');
                         mis_pos_str.transType = this.fun(2, "05");
-                        mis_pos_str.transAmount = this.fun(12, str12);
+                        mis_pos_str.transAmount = this.fun(12, amountText);
                         // Inside the card path PayCode is normally empty, so the QR case below
                         // runs only when a caller sends a pay code with a "01" channel. In that
-                        // case the terminal scans the code (transaction type 46), and str2 records
+                        // case the terminal scans the code (transaction type 46), and channel records
                         // the wallet for the Memo.
                         if (string.IsNullOrEmpty(input.PayCode))
                         {
-                            str2 = "01";
+                            channel = "01";
                             mis_pos_str.transType = this.fun(2, "05");
                         }
                         else
                         {
-                            str2 = "02";
+                            channel = "02";
                             pl_zdh = input.PayCode;
                             // The pay code is padded to 50 characters twice, first with Space and
                             // then inside fun. A code longer than 50 characters makes Space throw.
@@ -416,15 +416,15 @@ namespace EVMETOR.UnionPay
                             var payType = Util.confirmPayType(input.PayCode);
                             if (payType == "支付宝")
                             {
-                                str2 = "02";
+                                channel = "02";
                             }
                             else if (payType == "微信")
                             {
-                                str2 = "03";
+                                channel = "03";
                             }
                             else if (payType == "银联码")
                             {
-                                str2 = "04";
+                                channel = "04";
                             }
 
                         }
@@ -438,26 +438,26 @@ namespace EVMETOR.UnionPay
                         parm.TransType = TransType.Cancel;
 
                         DateTime nowTime = DateTime.Now.Date;
-                        DateTime time3 = input.OperDate.Date;
-                        num = time3.Year;
-                        string str16 = num.ToString();
-                        num = time3.Month;
-                        string str17 = num.ToString().PadLeft(2, '0');
-                        num = time3.Day;
-                        string str18 = str16 + str17 + num.ToString().PadLeft(2, '0');
-                        string str26 = str18 + time3.Hour.ToString().PadLeft(2, '0') + time3.Minute.ToString().PadLeft(2, '0') + time3.Second.ToString().PadLeft(2, '0');
-                        int days = (nowTime - time3).Days;
+                        DateTime operDate = input.OperDate.Date;
+                        num = operDate.Year;
+                        string operYear = num.ToString();
+                        num = operDate.Month;
+                        string operMonth = num.ToString().PadLeft(2, '0');
+                        num = operDate.Day;
+                        string operDateText = operYear + operMonth + num.ToString().PadLeft(2, '0');
+                        string operDateTimeText = operDateText + operDate.Hour.ToString().PadLeft(2, '0') + operDate.Minute.ToString().PadLeft(2, '0') + operDate.Second.ToString().PadLeft(2, '0');
+                        int days = (nowTime - operDate).Days;
                         num = Convert.ToInt32(input.Amount * 100M);
-                        str12 = num.ToString().PadLeft(12, '0');
-                        string[] strArray6 = input.Memo.Split(new char[] { '/' });
-                        if (strArray6.Length < 4)
+                        amountText = num.ToString().PadLeft(12, '0');
+                        string[] memoParts = input.Memo.Split(new char[] { '/' });
+                        if (memoParts.Length < 4)
                         {
                             parm.MessageText = "请确认您是否输入有误!";
                             return parm;
                         }
-                        var _Paytype = strArray6[3].Trim();
+                        var _Paytype = memoParts[3].Trim();
                        
-                        str2 = _Paytype;
+                        channel = _Paytype;
                         // Codes 02 to 04 mark a QR payment that went through the terminal. Its
                         // refund needs the QR card number and order number, typed by the cashier
                         // as "card/order".
@@ -474,16 +474,16 @@ namespace EVMETOR.UnionPay
                                 MessageBox.Show("二维码信息为空,不能退货！");
                                 return parm;
                             }
-                            string[] strArray3 = retinfo.Split(new char[] { '/' });
-                            if (strArray3.Length < 2)
+                            string[] qrParts = retinfo.Split(new char[] { '/' });
+                            if (qrParts.Length < 2)
                             {
                                 MessageBox.Show("请确认您是否输入有误!");
                                 return parm;
                             }
                             mis_pos_str.transType = this.fun(2, "47");
-                            mis_pos_str.QRCardNo = this.fun(50, strArray3[0]);
-                            mis_pos_str.QROrderNo = this.fun(50, strArray3[1]);
-                            mis_pos_str.transAmount = this.fun(12, str12);
+                            mis_pos_str.QRCardNo = this.fun(50, qrParts[0]);
+                            mis_pos_str.QROrderNo = this.fun(50, qrParts[1]);
+                            mis_pos_str.transAmount = this.fun(12, amountText);
                             break;
                         }
                         // Transaction type 04 is sent as a same-day void. When the sale is older
@@ -496,7 +496,7 @@ namespace EVMETOR.UnionPay
                         if ((days >= 0) && (days < 1))
                         {
                             parm.TransType = TransType.Cancel;
-                            mis_pos_str.transAmount = this.fun(12, str12);
+                            mis_pos_str.transAmount = this.fun(12, amountText);
                             // 0x12 = 18. A Memo of 18 characters or fewer is too short to hold the
                             // reference, date and terminal fields, so the request is refused
                             // before it reaches the terminal.
@@ -507,19 +507,19 @@ namespace EVMETOR.UnionPay
                             }
                             // fun pads the value but never truncates it, so these Memo fields must
                             // not be longer than their fixed widths of 8 and 15.
-                            mis_pos_str.ReferNo = this.fun(8, strArray6[0].ToString());
+                            mis_pos_str.ReferNo = this.fun(8, memoParts[0].ToString());
 
-                            mis_pos_str.TransDate = this.fun(8, strArray6[1].ToString());
+                            mis_pos_str.TransDate = this.fun(8, memoParts[1].ToString());
 
                             break;
                         }
                         parm.TransType = TransType.Return;
-                        mis_pos_str.transAmount = this.fun(12, str12);
+                        mis_pos_str.transAmount = this.fun(12, amountText);
                         if (input.Memo.Length > 0x12)
                         {
-                            mis_pos_str.ReferNo = this.fun(8, strArray6[0].ToString());
-                            mis_pos_str.TransDate = this.fun(8, strArray6[1].ToString());
-                            mis_pos_str.TerminalId = this.fun(15, strArray6[2].ToString());
+                            mis_pos_str.ReferNo = this.fun(8, memoParts[0].ToString());
+                            mis_pos_str.TransDate = this.fun(8, memoParts[1].ToString());
+                            mis_pos_str.TerminalId = this.fun(15, memoParts[2].ToString());
                             break;
                         }
                         parm.MessageText = "请确认您是否输入有误!";
@@ -585,12 +585,12 @@ namespace EVMETOR.UnionPay
                     Config.IsCancelPay = true;
                     GLog.GetTData(mis_Pos_Restr, BankCode + "输出参数:");
                 }
-                catch (Exception exception1)
+                catch (Exception exception)
                 {
 
                     Config.IsCancelPay = true;
-                    GLog.WriteLog("连接银联pos失败:" + exception1.Message);
-                    parm.MessageText = "连接银联pos失败:" + exception1.Message;
+                    GLog.WriteLog("连接银联pos失败:" + exception.Message);
+                    parm.MessageText = "连接银联pos失败:" + exception.Message;
                     return parm;
                 }
                 finally
@@ -599,29 +599,29 @@ namespace EVMETOR.UnionPay
                 }
                 // "00" is the only success code. Any other code is returned together with the
                 // terminal's own message.
-                string str19 = new string(mis_Pos_Restr.RspCode).TrimEnd(new char[] { '\0' }).Trim();
-                if (str19 == "00")
+                string rspCode = new string(mis_Pos_Restr.RspCode).TrimEnd(new char[] { '\0' }).Trim();
+                if (rspCode == "00")
                 {
-                    string str21;
-                    string str22;
-                    string str23;
-                    string str24;
+                    string cardNo;
+                    string referenceNo;
+                    string transDate;
+                    string terminalId;
                     if ((ls_transType == "C") || ((ls_transType == "D") || (ls_transType == "R")))
                     {
-                        str21 = new string(mis_Pos_Restr.CardNo).TrimEnd(new char[] { '\0' }).Trim();
-                        if (str21.Length == 0)
+                        cardNo = new string(mis_Pos_Restr.CardNo).TrimEnd(new char[] { '\0' }).Trim();
+                        if (cardNo.Length == 0)
                         {
                             // A placeholder card number of nineteen 9s is used whenever no real
                             // card number exists, for example for scanned payments and non-payment
                             // operations.
-                            str21 = "9999999999999999999";
+                            cardNo = "9999999999999999999";
                         }
-                        str22 = new string(str2 == "01" ? mis_Pos_Restr.ReferNo : mis_Pos_Restr.QROrderNo).TrimEnd(new char[] { '\0' }).Trim();
-                        str23 = new string(mis_Pos_Restr.TransDate).TrimEnd(new char[] { '\0' }).Trim();
-                        str24 = new string(mis_Pos_Restr.TerminalId).TrimEnd(new char[] { '\0' }).Trim();
+                        referenceNo = new string(channel == "01" ? mis_Pos_Restr.ReferNo : mis_Pos_Restr.QROrderNo).TrimEnd(new char[] { '\0' }).Trim();
+                        transDate = new string(mis_Pos_Restr.TransDate).TrimEnd(new char[] { '\0' }).Trim();
+                        terminalId = new string(mis_Pos_Restr.TerminalId).TrimEnd(new char[] { '\0' }).Trim();
                         string source = new string(mis_pos_str.transAmount).TrimEnd(new char[] { '\0' }).Trim();
                         parm.Response = 1;
-                        parm.CardNo = str21;
+                        parm.CardNo = cardNo;
                         // The amount is read back from the request rather than the reply, so it
                         // reports what was asked for. For example, "000000001250" gives 12.50.
                         parm.Amount = Math.Round((decimal.Parse(source) / new decimal(100)), 2);
@@ -634,7 +634,7 @@ namespace EVMETOR.UnionPay
 
                         // This Memo is the exact input that the void and refund path later splits
                         // on "/": reference (order for a scanned code)/date/terminal/channel.
-                        parm.Memo = str22 + "/" + str23 + "/" + str24 + "/" + str2;
+                        parm.Memo = referenceNo + "/" + transDate + "/" + terminalId + "/" + channel;
                         parm.MessageText = "";
                     }
                     else if ((ls_transType == "P") || (ls_transType == "0"))
@@ -668,33 +668,33 @@ namespace EVMETOR.UnionPay
                 }
                 else
                 {
-                    string str25 = new string(mis_Pos_Restr.RspMessage).TrimEnd(new char[] { '\0' }).Trim();
+                    string rspMessage = new string(mis_Pos_Restr.RspMessage).TrimEnd(new char[] { '\0' }).Trim();
                     parm.Response = 0;
 
-                    parm.MessageText = "返回码:" + str19 + ",详细信息如下:\r\n" + str25;
+                    parm.MessageText = "返回码:" + rspCode + ",详细信息如下:\r\n" + rspMessage;
                 }
             }
             else
             {
                 QRCODE_IN qrcode_in = new QRCODE_IN();
-                int num;
+                int amountFen;
                 printFile = @"C:\QrCode\QrPay.txt";
                 // The merchant order number is built from yyyyMMddHH followed by HHmmssffff, so
                 // the hour appears twice. For example, 2024-03-01 14:05:09.1234 gives
                 // "20240301141405091234". The same value is used as the refund number for voids
                 // and refunds, and it is the key for status polling.
-                string str28 = DateTime.Now.ToString("yyyyMMddHH") + DateTime.Now.ToString("HHmmssffff");
+                string merchantOrderNo = DateTime.Now.ToString("yyyyMMddHH") + DateTime.Now.ToString("HHmmssffff");
                 string pl_skm8583;
                 switch (ls_transType)
                 {
                     case "C":
                         qrcode_in.transtype = "01";
                         parm.TransType = TransType.Pay;
-                        num = Convert.ToInt32(input.Amount * 100M);
-                        qrcode_in.order_amt = num.ToString().PadLeft(12, '0');
+                        amountFen = Convert.ToInt32(input.Amount * 100M);
+                        qrcode_in.order_amt = amountFen.ToString().PadLeft(12, '0');
                         qrcode_in.platId = input.PosID.PadRight(20, ' ');
                         qrcode_in.operId = input.OperID.PadRight(20, ' ');
-                        qrcode_in.out_trade_no = str28;
+                        qrcode_in.out_trade_no = merchantOrderNo;
                         qrcode_in.qr_code = input.PayCode;
                         break;
 
@@ -706,17 +706,17 @@ namespace EVMETOR.UnionPay
                             // "channel/order/扫码".
                             pl_skm8583 = "03";
                             string temp = "";
-                            string[] strArray4;
+                            string[] memoParts;
                             if (input.Memo.Length > 0)
                             {
-                                strArray4 = input.Memo.Split(new char[] { '/' });
-                                if (strArray4.Length <= 1)
+                                memoParts = input.Memo.Split(new char[] { '/' });
+                                if (memoParts.Length <= 1)
                                 {
                                     parm.Response = 0;
                                     parm.MessageText = "Memo信息有误";
                                     return parm;
                                 }
-                                temp = strArray4[1];
+                                temp = memoParts[1];
                             }
                             else
                             {
@@ -726,9 +726,9 @@ namespace EVMETOR.UnionPay
                             }
 
                             qrcode_in.transtype = pl_skm8583;
-                            qrcode_in.reject_no = str28;
-                            num = Convert.ToInt32(input.Amount * 100M);
-                            qrcode_in.order_amt = num.ToString().PadLeft(12, '0');
+                            qrcode_in.reject_no = merchantOrderNo;
+                            amountFen = Convert.ToInt32(input.Amount * 100M);
+                            qrcode_in.order_amt = amountFen.ToString().PadLeft(12, '0');
                             qrcode_in.out_trade_no = temp;
                             qrcode_in.platId = input.PosID.PadRight(20, ' ');
                             qrcode_in.operId = input.OperID.PadRight(20, ' ');
@@ -763,7 +763,7 @@ namespace EVMETOR.UnionPay
                     // be recovered later through the PayCode "11" path.
                     if (ls_transType == "C")
                     {
-                        GLog.WriteLog_error_new(input.FlowNo, input.PayCode, str28, input.Amount.ToString("F2"));
+                        GLog.WriteLog_error_new(input.FlowNo, input.PayCode, merchantOrderNo, input.Amount.ToString("F2"));
                     }
                     GLog.WriteLog("银联接口异常，" + exception.Message);
                     parm.MessageText = "银联接口异常，" + exception.Message;
@@ -776,61 +776,61 @@ namespace EVMETOR.UnionPay
                 {
                     if ((ls_transType == "C") || (ls_transType == "R") || (ls_transType == "M"))
                     {
-                        string str32 = qrcode_out.card_no;
-                        if (str32.Trim().Length == 0)
+                        string cardNo = qrcode_out.card_no;
+                        if (cardNo.Trim().Length == 0)
                         {
-                            str32 = "9999999999999999999";
+                            cardNo = "9999999999999999999";
                         }
                         // Any card number longer than 20 characters is cut to 20. card_no is
                         // marshalled with SizeConst 20, so at most 19 characters come back anyway.
-                        if (str32.Trim().Length >= 20)
+                        if (cardNo.Trim().Length >= 20)
                         {
-                            str32 = str32.Trim().Substring(0, 20);
+                            cardNo = cardNo.Trim().Substring(0, 20);
                         }
 
-                        string str33 = qrcode_out.total_amt.Trim();
-                        string str34 = qrcode_out.order_id.Trim();
-                        string str35 = qrcode_out.out_trade_no.Trim();
+                        string totalAmt = qrcode_out.total_amt.Trim();
+                        string orderId = qrcode_out.order_id.Trim();
+                        string outTradeNo = qrcode_out.out_trade_no.Trim();
                         // Channel codes are turned into the wallet names that the void and refund
                         // routing above checks for. An unknown code is stored as the raw code; the
                         // last Memo field "扫码" still routes a later refund of that sale to the QR
                         // path.
-                        string str36 = qrcode_out.channel.Trim();
-                        switch (str36)
+                        string channelName = qrcode_out.channel.Trim();
+                        switch (channelName)
                         {
                             case "91":
-                                str36 = "微信";
+                                channelName = "微信";
                                 break;
 
                             case "92":
-                                str36 = "支付宝";
+                                channelName = "支付宝";
                                 break;
 
                             case "93":
-                                str36 = "银联二维码";
+                                channelName = "银联二维码";
                                 break;
 
                             case "99":
-                                str36 = "工银二维码";
+                                channelName = "工银二维码";
                                 break;
                         }
 
-                        string str37 = str36 + "/" + str35.Trim()+"/扫码";
+                        string memo = channelName + "/" + outTradeNo.Trim()+"/扫码";
 
                         parm.Response = 1;
-                        parm.CardNo = str32.Trim();
+                        parm.CardNo = cardNo.Trim();
                         parm.MerchantNo = qrcode_out.mer_id.Trim();
                         // total_amt is in fen and rounds away from zero. For example,
                         // "000000001250" gives 12.50.
-                        parm.Amount = Math.Round((decimal.Parse(str33.Trim()) / new decimal(100)), 2, MidpointRounding.AwayFromZero);
-                        parm.ReferenceNo = str34.Trim();
+                        parm.Amount = Math.Round((decimal.Parse(totalAmt.Trim()) / new decimal(100)), 2, MidpointRounding.AwayFromZero);
+                        parm.ReferenceNo = orderId.Trim();
 
                         parm.OperDate = input.OperDate;
                         parm.PrintFile = printFile;
                         parm.OperID = input.OperID;
                         parm.OperName = input.OperName;
 
-                        parm.Memo = str37.ToString();
+                        parm.Memo = memo.ToString();
 
                         parm.MessageText = "";
                     }
@@ -857,26 +857,26 @@ namespace EVMETOR.UnionPay
                     // other failure ends the sale at once.
                     if ((qrcode_out.return_code.Trim() == "Q1") && (qrcode_out.error_code.Trim() == "LC000000000Q1"))
                     {
-                        long num4 = 0;
-                        bool flag = true;
+                        long pollCount = 0;
+                        bool keepPolling = true;
                         // The loop makes up to 10 status queries, 3 s apart, with no wait before
                         // the first, so the wait can reach about 27 s. Each query uses the same
-                        // order number str28, and the loop blocks the calling UI thread while it
+                        // order number merchantOrderNo, and the loop blocks the calling UI thread while it
                         // runs.
-                        while (flag)
+                        while (keepPolling)
                         {
-                            if (num4 != 0)
+                            if (pollCount != 0)
                             {
                                 Thread.Sleep(3000);
                             }
-                            GLog.WriteLog("需要进行第" + (num4 + 1).ToString() + "次轮询，开始组装查询接口数据");
-                            num4 += 1;
+                            GLog.WriteLog("需要进行第" + (pollCount + 1).ToString() + "次轮询，开始组装查询接口数据");
+                            pollCount += 1;
                             QRCODE_IN qrcode_in2 = new QRCODE_IN();
                             QRCODE_OUT qrcode_out2 = new QRCODE_OUT();
                             try
                             {
                                 qrcode_in2.transtype = "02";
-                                qrcode_in2.out_trade_no = str28;
+                                qrcode_in2.out_trade_no = merchantOrderNo;
                                 // The QR receipt file is cleared before every query, so on success
                                 // it holds only the final result.
                                 if (File.Exists(printFile))
@@ -888,43 +888,43 @@ namespace EVMETOR.UnionPay
                                 GLog.GetTData(qrcode_out2, "传出数据:");
                                 if (qrcode_out2.return_code.Trim() == "00")
                                 {
-                                    string str38 = qrcode_out2.card_no;
-                                    if (str38.Trim().Length == 0)
+                                    string cardNo = qrcode_out2.card_no;
+                                    if (cardNo.Trim().Length == 0)
                                     {
-                                        str38 = "9999999999999999999";
+                                        cardNo = "9999999999999999999";
                                     }
-                                    if (str38.Trim().Length >= 20)
+                                    if (cardNo.Trim().Length >= 20)
                                     {
-                                        str38 = str38.Trim().Substring(0, 20);
+                                        cardNo = cardNo.Trim().Substring(0, 20);
                                     }
-                                    string str39 = qrcode_out2.total_amt.Trim();
-                                    string str40 = qrcode_out2.order_id.Trim();
-                                    string str41 = qrcode_out2.out_trade_no.Trim();
-                                    string str42 = qrcode_out2.channel.Trim();
-                                    string str43 = str42;
-                                    if (str42 == "91")
+                                    string totalAmt = qrcode_out2.total_amt.Trim();
+                                    string orderId = qrcode_out2.order_id.Trim();
+                                    string outTradeNo = qrcode_out2.out_trade_no.Trim();
+                                    string channelCode = qrcode_out2.channel.Trim();
+                                    string channelName = channelCode;
+                                    if (channelCode == "91")
                                     {
-                                        str43 = "微信";
+                                        channelName = "微信";
                                     }
-                                    else if (str42 == "92")
+                                    else if (channelCode == "92")
                                     {
-                                        str43 = "支付宝";
+                                        channelName = "支付宝";
                                     }
-                                    else if (str42 == "93")
+                                    else if (channelCode == "93")
                                     {
-                                        str43 = "银联二维码";
+                                        channelName = "银联二维码";
                                     }
-                                    else if (str42 == "99")
+                                    else if (channelCode == "99")
                                     {
-                                        str43 = "工银二维码";
+                                        channelName = "工银二维码";
                                     }
-                                    string str44 = str43 + "/" + str41.Trim()+"/扫码";
+                                    string memo = channelName + "/" + outTradeNo.Trim()+"/扫码";
 
                                     parm.Response = 1;
-                                    parm.CardNo = str38.Trim();
+                                    parm.CardNo = cardNo.Trim();
                                     parm.MerchantNo = qrcode_out2.mer_id.Trim();
-                                    parm.Amount = Math.Round((decimal.Parse(str39.Trim()) / new decimal(100)), 2, MidpointRounding.AwayFromZero);
-                                    parm.ReferenceNo = str40.Trim();
+                                    parm.Amount = Math.Round((decimal.Parse(totalAmt.Trim()) / new decimal(100)), 2, MidpointRounding.AwayFromZero);
+                                    parm.ReferenceNo = orderId.Trim();
 
                                     parm.OperDate = input.OperDate;
                                     parm.PrintFile = printFile;
@@ -932,33 +932,33 @@ namespace EVMETOR.UnionPay
                                     parm.OperName = input.OperName;
 
 
-                                    parm.Memo = str44.ToString();
+                                    parm.Memo = memo.ToString();
                                     parm.MessageText = "";
 
-                                    flag = false;
+                                    keepPolling = false;
                                 }
                                 else if ((qrcode_out2.return_code.Trim() == "Q1") && (qrcode_out2.error_code.Trim() == "LC000000000Q1"))
                                 {
                                     // Still pending, so the loop polls again unless the limit
                                     // below is reached.
-                                    flag = true;
+                                    keepPolling = true;
                                 }
                                 else
                                 {
-                                    flag = false;
+                                    keepPolling = false;
 
                                     parm.Response = 0;
                                     parm.MessageText = "交易失败，响应信息：" + qrcode_out2.error_msg.Trim().Trim();
                                     // Every final failure, whether declined, thrown or timed out,
                                     // records the order number so it can be recovered later.
-                                    GLog.WriteLog_error_new(input.FlowNo, input.PayCode, str28, input.Amount.ToString("F2"));
+                                    GLog.WriteLog_error_new(input.FlowNo, input.PayCode, merchantOrderNo, input.Amount.ToString("F2"));
                                 }
                             }
-                            catch (Exception exception3)
+                            catch (Exception exception)
                             {
-                                flag = false;
-                                GLog.WriteLog_error_new(input.FlowNo, input.PayCode, str28, input.Amount.ToString("F2"));
-                                var error= "连接银联pos失败:" + exception3.Message;
+                                keepPolling = false;
+                                GLog.WriteLog_error_new(input.FlowNo, input.PayCode, merchantOrderNo, input.Amount.ToString("F2"));
+                                var error= "连接银联pos失败:" + exception.Message;
                                 MessageBox.Show(error);
                                 GLog.WriteLog("银联接口异常：" + error);
                                 parm.Response = 0;
@@ -967,12 +967,12 @@ namespace EVMETOR.UnionPay
                             }
                             // The check runs after the query, so the 10th query still gets its
                             // chance to succeed before the sale is reported as failed.
-                            if (num4 >= 10L && flag)
+                            if (pollCount >= 10L && keepPolling)
                             {
-                                flag = false;
+                                keepPolling = false;
                                 parm.Response = 0;
                                 parm.MessageText = "交易失败，响应信息：" + qrcode_out2.error_msg.Trim().Trim();
-                                GLog.WriteLog_error_new(input.FlowNo, input.PayCode, str28, input.Amount.ToString("F2"));
+                                GLog.WriteLog_error_new(input.FlowNo, input.PayCode, merchantOrderNo, input.Amount.ToString("F2"));
                             }
                         }
                     }
@@ -980,7 +980,7 @@ namespace EVMETOR.UnionPay
                     {
                         parm.Response = 0;
                         parm.MessageText = "交易失败，响应信息：" + qrcode_out.error_msg.Trim().Trim();
-                        GLog.WriteLog_error_new(input.FlowNo, input.PayCode, str28, input.Amount.ToString("F2"));
+                        GLog.WriteLog_error_new(input.FlowNo, input.PayCode, merchantOrderNo, input.Amount.ToString("F2"));
                     }
                 }
                 else
