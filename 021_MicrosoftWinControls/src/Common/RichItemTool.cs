@@ -25,13 +25,13 @@ namespace Microsoft.WinControls.Common
 			Rectangle rectangle = _rect;
 			int x = rectangle.X;
 			int y = rectangle.Y;
-			// num and num2 are the x and y offsets of the layout cursor from the origin, and num3
+			// offsetX and offsetY are the x and y offsets of the layout cursor from the origin, and rowHeight
 			// is the tallest element on the current row.
-			int num = 0;
-			int num2 = 0;
-			int num3 = 0;
+			int offsetX = 0;
+			int offsetY = 0;
+			int rowHeight = 0;
 			Rectangle srect = rectangle;
-			List<HotArea> list = new List<HotArea>();
+			List<HotArea> hotAreas = new List<HotArea>();
 			foreach (RichLabelItem item in _items)
 			{
 				if (!item.Visible)
@@ -40,31 +40,31 @@ namespace Microsoft.WinControls.Common
 				}
 				_g.TextRenderingHint = item.Quality;
 				// -9999 marks an unset margin, which is treated as 0.
-				int num4 = (item.RightMargin != -9999) ? item.RightMargin : 0;
+				int rightMargin = (item.RightMargin != -9999) ? item.RightMargin : 0;
 				string action = "";
-				bool flag = false;
+				bool hotAreaAllowed = false;
 				switch (item.LabelType)
 				{
 				case RichLabelType.Text:
 				case RichLabelType.List:
 				case RichLabelType.NumericSpinner:
 				{
-					srect = DrawText(_g, rectangle, x, y, num, num2, item, _data, _args, _checked);
+					srect = DrawText(_g, rectangle, x, y, offsetX, offsetY, item, _data, _args, _checked);
 					// A text element whose text came out empty returns Rectangle.Empty, so it
 					// never gets a hot area.
 					if (IsCreateHotArea(item) && srect != Rectangle.Empty)
 					{
-						flag = true;
+						hotAreaAllowed = true;
 						action = item.Action;
 					}
 					break;
 				}
 				case RichLabelType.Image:
 				{
-					srect = DrawImage(_g, rectangle, x, y, num, num2, item, _data, _args, _checked);
+					srect = DrawImage(_g, rectangle, x, y, offsetX, offsetY, item, _data, _args, _checked);
 					if (IsCreateHotArea(item))
 					{
-						flag = true;
+						hotAreaAllowed = true;
 						action = item.Action;
 					}
 					break;
@@ -72,10 +72,10 @@ namespace Microsoft.WinControls.Common
 				case RichLabelType.NumericTip:
 				case RichLabelType.TextTip:
 				{
-					srect = DrawTip(_g, rectangle, x, y, num, num2, item, _data, _args, _checked);
+					srect = DrawTip(_g, rectangle, x, y, offsetX, offsetY, item, _data, _args, _checked);
 					if (IsCreateHotArea(item))
 					{
-						flag = true;
+						hotAreaAllowed = true;
 						action = item.Action;
 					}
 					break;
@@ -88,11 +88,11 @@ namespace Microsoft.WinControls.Common
 					if (_checked)
 					{
 						string text = ((item.LabelType == RichLabelType.CircleAdd) ? "+" : "-");
-						srect = GetRichElementBounds(rectangle, item, x + num, y + num2, item.Width, item.Height, 0);
+						srect = GetRichElementBounds(rectangle, item, x + offsetX, y + offsetY, item.Width, item.Height, 0);
 						NumericSpinnerData config = CreateNumericSpinnerConfig(item);
 						IconProvider.DrawSpinnerChar(_g, srect, config, text);
 						action = ((text == "+") ? "add" : "sub");
-						flag = true;
+						hotAreaAllowed = true;
 					}
 					break;
 				}
@@ -101,11 +101,11 @@ namespace Microsoft.WinControls.Common
 					if (_checked)
 					{
 						string operater = ((item.LabelType == RichLabelType.ArrowSubtract) ? "-" : "+");
-						srect = GetRichElementBounds(rectangle, item, x + num, y + num2, item.Width, item.Height, 0);
+						srect = GetRichElementBounds(rectangle, item, x + offsetX, y + offsetY, item.Width, item.Height, 0);
 						NumericSpinnerData config2 = CreateNumericSpinnerConfig(item);
 						IconProvider.DrawSpinnerArrow(_g, srect, config2, operater);
 						action = "sub";
-						flag = true;
+						hotAreaAllowed = true;
 					}
 					break;
 				}
@@ -113,18 +113,18 @@ namespace Microsoft.WinControls.Common
 				{
 					if (_checked)
 					{
-						srect = GetRichElementBounds(rectangle, item, x + num, y + num2, item.Width, item.Height, 0);
+						srect = GetRichElementBounds(rectangle, item, x + offsetX, y + offsetY, item.Width, item.Height, 0);
 						NumericSpinnerData config3 = CreateNumericSpinnerConfig(item);
 						IconProvider.DrawRectText(_g, srect, config3);
 						action = "clear";
-						flag = true;
+						hotAreaAllowed = true;
 					}
 					break;
 				}
 				case RichLabelType.BottomLine:
 				{
 					Point point = new Point(rectangle.Left + item.OffsetX, rectangle.Bottom + item.OffsetY);
-					Point point2 = new Point(rectangle.Right - num4, point.Y);
+					Point point2 = new Point(rectangle.Right - rightMargin, point.Y);
 					{
 						using (Pen pen = new Pen(item.BorderColor))
 						{
@@ -136,14 +136,14 @@ namespace Microsoft.WinControls.Common
 				}
 				// A hot area is recorded only if the item asks for one, the case above allowed it,
 				// and something was actually laid out.
-				if (item.IsHotArea && flag && srect != Rectangle.Empty)
+				if (item.IsHotArea && hotAreaAllowed && srect != Rectangle.Empty)
 				{
-					CreateHotArea(item, rectangle, srect, _args, list, action);
+					CreateHotArea(item, rectangle, srect, _args, hotAreas, action);
 				}
 				// Empty bounds do not count toward the row height.
-				if (srect != Rectangle.Empty && srect.Height > num3)
+				if (srect != Rectangle.Empty && srect.Height > rowHeight)
 				{
-					num3 = srect.Height;
+					rowHeight = srect.Height;
 				}
 				// A Top-docked or fill-line item ends the row. The cursor returns to the left and
 				// moves down by the tallest element on that row. A fill-line item docked Bottom
@@ -152,14 +152,14 @@ namespace Microsoft.WinControls.Common
 				{
 					if (item.Dock != ContentItemDockStyle.Bottom)
 					{
-						num = 0;
-						num2 += num3;
-						num3 = 0;
+						offsetX = 0;
+						offsetY += rowHeight;
+						rowHeight = 0;
 					}
 				}
 				else if (item.Dock == ContentItemDockStyle.Fill)
 				{
-					num += srect.Width;
+					offsetX += srect.Width;
 				}
 			}
 			// Restores the caller's graphics state, since each item changes the text hint.
@@ -167,8 +167,8 @@ namespace Microsoft.WinControls.Common
 			_g.SmoothingMode = smoothingMode;
 			return new RichItemsDrawResult
 			{
-				OffsetY = num2,
-				HotAreas = list
+				OffsetY = offsetY,
+				HotAreas = hotAreas
 			};
 		}
 		private static NumericSpinnerData CreateNumericSpinnerConfig(RichLabelItem _item)
@@ -308,8 +308,8 @@ namespace Microsoft.WinControls.Common
 				rectangle = new Rectangle(rectangle.X, rectangle.Y - _sy, rectangle.Width, rectangle.Height);
 				_args.Bounds = rectangle;
 			}
-			string text2 = GetText(_g, _item, _data, text, defaultLineCount, _args);
-			SizeF sizeF2 = _g.MeasureString(text2, _item.Font, _icc.Width);
+			string displayText = GetText(_g, _item, _data, text, defaultLineCount, _args);
+			SizeF sizeF2 = _g.MeasureString(displayText, _item.Font, _icc.Width);
 			int left = _sx + _ox;
 			int top = _sy + _oy;
 			int width = (int)sizeF2.Width;
@@ -320,34 +320,34 @@ namespace Microsoft.WinControls.Common
 			}
 			Rectangle richElementBounds = GetRichElementBounds(_icc, _item, left, top, width, height, 2, width);
 			// With IsDrawWhenEmpty off, an empty item draws nothing and adds no row height.
-			if (!_item.IsDrawWhenEmpty && string.IsNullOrEmpty(text2))
+			if (!_item.IsDrawWhenEmpty && string.IsNullOrEmpty(displayText))
 			{
 				richElementBounds = Rectangle.Empty;
 				return richElementBounds;
 			}
-			Color color = (!_checked) ? _item.BorderColor : _item.SelectedBorderColor;
-			Color color2 = (!_checked) ? _item.BackColor : _item.SelectedBackColor;
-			color2 = ((_item.HotArea != null && _item.HotArea.IsIn && _item.MouseOverBackColor != Color.Empty) ? _item.MouseOverBackColor : color2);
+			Color borderColor = (!_checked) ? _item.BorderColor : _item.SelectedBorderColor;
+			Color backColor = (!_checked) ? _item.BackColor : _item.SelectedBackColor;
+			backColor = ((_item.HotArea != null && _item.HotArea.IsIn && _item.MouseOverBackColor != Color.Empty) ? _item.MouseOverBackColor : backColor);
 			if (!_item.Enabled)
 			{
-				color = _item.DisabledBorderColor;
-				color2 = _item.DisabledBackColor;
+				borderColor = _item.DisabledBorderColor;
+				backColor = _item.DisabledBackColor;
 			}
 			// For square corners, the border color fills the whole rectangle and the back color
 			// then paints over it, so the order matters. If both colors are set and the back fill
 			// covers everything, the border is hidden.
 			if (_item.Radius == 0 && _item.ArcArgs == null)
 			{
-				if (_item.BorderWidth > 0 && color != Color.Empty)
+				if (_item.BorderWidth > 0 && borderColor != Color.Empty)
 				{
-					using (SolidBrush brush = new SolidBrush(color))
+					using (SolidBrush brush = new SolidBrush(borderColor))
 					{
 						_g.FillRectangle(brush, richElementBounds);
 					}
 				}
-				if (color2 != Color.Empty)
+				if (backColor != Color.Empty)
 				{
-					using (SolidBrush brush2 = new SolidBrush(color2))
+					using (SolidBrush brush2 = new SolidBrush(backColor))
 					{
 						_g.FillRectangle(brush2, richElementBounds);
 					}
@@ -358,37 +358,37 @@ namespace Microsoft.WinControls.Common
 				Rectangle rectangle2 = new Rectangle(richElementBounds.Left, richElementBounds.Top, richElementBounds.Width, richElementBounds.Height);
 				if (_item.ArcArgs == null)
 				{
-					BorderTool.FillArcArea(_g, rectangle2, color2, _item.ParentColor, _item.Radius);
+					BorderTool.FillArcArea(_g, rectangle2, backColor, _item.ParentColor, _item.Radius);
 				}
 				else
 				{
-					BorderTool.FillArcArea(_g, rectangle2, color2, _item.ParentColor, _item.ArcArgs);
+					BorderTool.FillArcArea(_g, rectangle2, backColor, _item.ParentColor, _item.ArcArgs);
 				}
 				// The border is drawn one pixel larger than the fill area.
 				rectangle2 = new Rectangle(rectangle2.Left, rectangle2.Top, rectangle2.Width + 1, rectangle2.Height + 1);
 				if (_item.ArcArgs == null)
 				{
-					BorderTool.DrawArcBorder(_g, rectangle2, color, _item.Radius, 1);
+					BorderTool.DrawArcBorder(_g, rectangle2, borderColor, _item.Radius, 1);
 				}
 				else
 				{
-					BorderTool.DrawArcBorder(_g, rectangle2, color, _item.ArcArgs);
+					BorderTool.DrawArcBorder(_g, rectangle2, borderColor, _item.ArcArgs);
 				}
 			}
-			if (_item.LabelType == RichLabelType.NumericSpinner && !string.IsNullOrEmpty(text2))
+			if (_item.LabelType == RichLabelType.NumericSpinner && !string.IsNullOrEmpty(displayText))
 			{
 				DrawNumericSpinner(_g, _item, richElementBounds);
 			}
-			Color color3 = (_item.HotArea != null && _item.HotArea.IsIn && _item.MouseOverForeColor != Color.Empty) ? _item.MouseOverForeColor : ((!_checked) ? _item.ForeColor : _item.SelectedForeColor);
+			Color foreColor = (_item.HotArea != null && _item.HotArea.IsIn && _item.MouseOverForeColor != Color.Empty) ? _item.MouseOverForeColor : ((!_checked) ? _item.ForeColor : _item.SelectedForeColor);
 			if (!_item.Enabled)
 			{
-				color3 = Color.Silver;
+				foreColor = Color.Silver;
 			}
 			// For every alignment, the layout box starts at the element's left edge and
 			// StringAlignment does the aligning.
 			left = 0;
 			top = 0;
-			sizeF2 = _g.MeasureString(text2, _item.Font, richElementBounds.Width);
+			sizeF2 = _g.MeasureString(displayText, _item.Font, richElementBounds.Width);
 			if (_item.TextWidth > width)
 			{
 				width = _item.TextWidth;
@@ -412,8 +412,8 @@ namespace Microsoft.WinControls.Common
 			{
 				// Centers the text vertically. For a height of 30 and text 14 high, the offset is
 				// 8.
-				int num = (int)((float)richElementBounds.Height - sizeF2.Height) / 2;
-				top = richElementBounds.Top + num;
+				int verticalOffset = (int)((float)richElementBounds.Height - sizeF2.Height) / 2;
+				top = richElementBounds.Top + verticalOffset;
 			}
 			else
 			{
@@ -439,16 +439,16 @@ namespace Microsoft.WinControls.Common
 				Alignment = alignment
 			};
 			Rectangle layoutRectangle = new Rectangle(left + _item.TextOffsetX, top + _item.TextOffsetY, width, richElementBounds.Height);
-			using (SolidBrush brush3 = new SolidBrush(color3))
+			using (SolidBrush brush3 = new SolidBrush(foreColor))
 			{
-				_g.DrawString(text2, _item.Font, brush3, layoutRectangle, format);
+				_g.DrawString(displayText, _item.Font, brush3, layoutRectangle, format);
 			}
 			format.Dispose();
 			_g.SmoothingMode = smoothingMode;
 			_g.TextRenderingHint = textRenderingHint;
 			// When IsDrawWhenEmpty is on, the background is painted but Empty is still returned,
 			// so no hot area or row height is recorded.
-			if (!string.IsNullOrEmpty(text2))
+			if (!string.IsNullOrEmpty(displayText))
 			{
 				return richElementBounds;
 			}
@@ -594,12 +594,12 @@ namespace Microsoft.WinControls.Common
 			else if (_item.Dock == ContentItemDockStyle.Top_Center)
 			{
 				// Centering is clamped so an element wider than the cell starts at the left edge.
-				int num = (_icc.Width - _width) / 2;
-				if (num < 0)
+				int centerOffset = (_icc.Width - _width) / 2;
+				if (centerOffset < 0)
 				{
-					num = 0;
+					centerOffset = 0;
 				}
-				int x2 = _icc.Left + num + _item.OffsetX;
+				int x2 = _icc.Left + centerOffset + _item.OffsetX;
 				int y2 = _icc.Top + _item.OffsetY;
 				rectangle = new Rectangle(x2, y2, _width + _ow, _height);
 			}
@@ -630,12 +630,12 @@ namespace Microsoft.WinControls.Common
 			else if (_item.Dock == ContentItemDockStyle.Bottom_Center)
 			{
 				// Bottom_Center centers on _tw, not on _width.
-				int num2 = (_icc.Width - _tw) / 2;
-				if (num2 < 0)
+				int centerOffset = (_icc.Width - _tw) / 2;
+				if (centerOffset < 0)
 				{
-					num2 = 0;
+					centerOffset = 0;
 				}
-				int x7 = _icc.Left + num2 + _item.OffsetX;
+				int x7 = _icc.Left + centerOffset + _item.OffsetX;
 				int y7 = _icc.Bottom - _height + _item.OffsetY;
 				rectangle = new Rectangle(x7, y7, _width + _ow, _height);
 			}
@@ -659,31 +659,31 @@ namespace Microsoft.WinControls.Common
 			}
 			// A positive Width or Height overrides the computed size, and OffsetWidth and
 			// OffsetHeight are always added on top.
-			int num3 = rectangle.Width;
+			int width = rectangle.Width;
 			if (_item.Width > 0)
 			{
-				num3 = _item.Width;
+				width = _item.Width;
 			}
-			num3 += _item.OffsetWidth;
-			int num4 = rectangle.Height;
+			width += _item.OffsetWidth;
+			int height = rectangle.Height;
 			if (_item.Height > 0)
 			{
-				num4 = _item.Height;
+				height = _item.Height;
 				if (_item.Dock == ContentItemDockStyle.Bottom)
 				{
 					// For a Bottom dock with a fixed Height, the rectangle is moved up so its
 					// bottom edge meets the cell bottom.
-					rectangle = new Rectangle(rectangle.Left + _item.OffsetX, _icc.Bottom - num4 + _item.OffsetY, rectangle.Width + _item.OffsetWidth, rectangle.Height + _item.OffsetHeight);
+					rectangle = new Rectangle(rectangle.Left + _item.OffsetX, _icc.Bottom - height + _item.OffsetY, rectangle.Width + _item.OffsetWidth, rectangle.Height + _item.OffsetHeight);
 				}
 			}
 			else if (_item.BottomMargin != -9999)
 			{
 				// With no fixed Height and a bottom margin set, the height becomes the cell height
 				// minus the margin. For example, 40 - 10 = 30.
-				num4 = _icc.Height - _item.BottomMargin;
+				height = _icc.Height - _item.BottomMargin;
 			}
-			num4 += _item.OffsetHeight;
-			rectangle = new Rectangle(rectangle.Left, rectangle.Top, num3, num4);
+			height += _item.OffsetHeight;
+			rectangle = new Rectangle(rectangle.Left, rectangle.Top, width, height);
 			return rectangle;
 		}
 		private static string GetText(Graphics _g, RichLabelItem _item, object _data, string _defaultText, int _defaultLineCount, RichItemGetContentHandlerConfig _args)
@@ -813,19 +813,19 @@ namespace Microsoft.WinControls.Common
 		/// </summary>
 		private static HotArea GetHotArea(RichLabelItem _item, Rectangle _rect)
 		{
-			int num = (_item.ClickOffsetX > 0) ? _item.ClickOffsetX : _item.ClickOffset;
-			int num2 = (_item.ClickOffsetY > 0) ? _item.ClickOffsetY : _item.ClickOffset;
-			int left = _rect.X - num;
+			int clickOffsetX = (_item.ClickOffsetX > 0) ? _item.ClickOffsetX : _item.ClickOffset;
+			int clickOffsetY = (_item.ClickOffsetY > 0) ? _item.ClickOffsetY : _item.ClickOffset;
+			int left = _rect.X - clickOffsetX;
 			if (left < 0)
 			{
 				left = 0;
 			}
-			int top = _rect.Y - num2;
+			int top = _rect.Y - clickOffsetY;
 			if (top < 0)
 			{
 				top = 0;
 			}
-			Rectangle rectangle = new Rectangle(left, top, _rect.Width + 2 * num, _rect.Height + 2 * num2);
+			Rectangle rectangle = new Rectangle(left, top, _rect.Width + 2 * clickOffsetX, _rect.Height + 2 * clickOffsetY);
 			HotArea result = new HotArea
 			{
 				Action = _item.Name,
