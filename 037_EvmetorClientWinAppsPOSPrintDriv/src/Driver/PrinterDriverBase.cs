@@ -402,34 +402,34 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver.Driver
             return ctrStr;
         }
 
-        protected virtual byte[] BytesAddBytes(byte[] array1, byte[] array2)
+        protected virtual byte[] BytesAddBytes(byte[] head, byte[] tail)
         {
-            if (array1 == null)
+            if (head == null)
             {
-                return array2;
+                return tail;
             }
-            if (array2 == null)
+            if (tail == null)
             {
-                return array1;
+                return head;
             }
             // When both arrays start with the same two command bytes and the first has a third
             // byte, the third bytes are added together instead of concatenated. This lets repeated
-            // size commands in TextFont accumulate into one command, and it modifies array2 in
+            // size commands in TextFont accumulate into one command, and it modifies tail in
             // place.
-            if (array1.Length > 2
-                && array2.Length >= array1.Length
-                && array1[0] == array2[0]
-                && array1[1] == array2[1])
+            if (head.Length > 2
+                && tail.Length >= head.Length
+                && head[0] == tail[0]
+                && head[1] == tail[1])
             {
                 // Byte addition wraps silently above 255.
-                array2[2] += array1[2];
-                return array2;
+                tail[2] += head[2];
+                return tail;
             }
             else
             {
-                var resultByte = new byte[array1.Length + array2.Length];
-                array1.CopyTo(resultByte, 0);
-                array2.CopyTo(resultByte, array1.Length);
+                var resultByte = new byte[head.Length + tail.Length];
+                head.CopyTo(resultByte, 0);
+                tail.CopyTo(resultByte, head.Length);
                 return resultByte;
             }
         }
