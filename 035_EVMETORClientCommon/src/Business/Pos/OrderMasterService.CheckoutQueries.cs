@@ -361,20 +361,20 @@ WHERE ch_paymodeno='{0}' AND vch_memo LIKE '%{1}'", EscapeSqlValue(payway.Paymod
             DateTime min = System.Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
 
             string sql1 = string.Format(" SELECT min(dt_operdate) FROM selrofen_u_orderdish where trim(ch_billno)='{0}'", EscapeSqlValue(Billno));
-            object obj = this._masterRepository.DatabaseHelper.ExecuteQueryAsSingle(sql1);
+            object firstOperDate = this._masterRepository.DatabaseHelper.ExecuteQueryAsSingle(sql1);
             // An aggregate over no rows comes back as null or as an empty value, and both count as
             // "not found".
-            if (obj != null && !obj.ToString().Equals(""))
+            if (firstOperDate != null && !firstOperDate.ToString().Equals(""))
             {
-                min = System.Convert.ToDateTime(obj);
+                min = System.Convert.ToDateTime(firstOperDate);
             }
             else
             {
                 string sql2 = string.Format(" SELECT min(dt_operdate) FROM selrofen_u_tmp_orderdish where trim(ch_billno)='{0}'", EscapeSqlValue(Billno));
-                var obj1 = this._masterRepository.DatabaseHelper.ExecuteQueryAsSingle(sql2);
-                if (obj1 != null && !obj1.ToString().Equals(""))
+                var firstTmpOperDate = this._masterRepository.DatabaseHelper.ExecuteQueryAsSingle(sql2);
+                if (firstTmpOperDate != null && !firstTmpOperDate.ToString().Equals(""))
                 {
-                    min = System.Convert.ToDateTime(obj1);
+                    min = System.Convert.ToDateTime(firstTmpOperDate);
                 }
             }
             return min;
