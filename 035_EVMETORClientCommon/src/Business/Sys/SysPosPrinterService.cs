@@ -38,8 +38,8 @@ namespace EVMETOR.Client.Common.Business.Sys
         /// </summary>
         public IList<SysPosPrinterSettingModel> GetPrintList()
         {
-            var list1 = _posPrinterRepository.DatabaseHelper.GetAll<SysPosPrinter>();
-            var list = AutoMapper.Mapper.Map<IList<SysPosPrinterSettingModel>>(list1);
+            var storedPrinters = _posPrinterRepository.DatabaseHelper.GetAll<SysPosPrinter>();
+            var list = AutoMapper.Mapper.Map<IList<SysPosPrinterSettingModel>>(storedPrinters);
 
             //如果本地设置了打印机，用本地的设置覆盖列表中同名的打印机
             var printer = (ClientConfig.Current.GetLocalSetting(new SysPosPrinterSetting().LocalSettingName) as SysPosPrinterSetting);
