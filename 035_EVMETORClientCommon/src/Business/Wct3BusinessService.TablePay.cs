@@ -517,10 +517,10 @@ namespace EVMETOR.Client.Common.Business
                                         memo += "方案折扣";
                                         if (!string.IsNullOrEmpty(mod.MType.Projectno))
                                         {
-                                            object obj1 = repository.DatabaseHelper.ExecuteQueryAsSingle("SELECT vch_projectname FROM selrofen_bt_project WHERE ch_projectno = '" + SqlText(mod.MType.Projectno) + "'", CommandType.Text);
-                                            if (obj1 != null)
+                                            object projectName = repository.DatabaseHelper.ExecuteQueryAsSingle("SELECT vch_projectname FROM selrofen_bt_project WHERE ch_projectno = '" + SqlText(mod.MType.Projectno) + "'", CommandType.Text);
+                                            if (projectName != null)
                                             {
-                                                memo += ":" + obj1.ToString();
+                                                memo += ":" + projectName.ToString();
                                             }
                                         }
                                     }
