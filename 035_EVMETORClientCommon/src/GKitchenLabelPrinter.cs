@@ -509,25 +509,25 @@ namespace EVMETOR.Client.Common
                     // Mode "3" prints first, then "1", "2" and "4". Any other PrinterMode value is
                     // never printed. Each call gets the full dish list and picks its dishes by
                     // plan.
-                    List<CpProjectModel> list2 = cpProjectList.Where(x => x.PrinterMode == "3").ToList();
-                    if (list2 != null && list2.Count > 0)
+                    List<CpProjectModel> modeProjects = cpProjectList.Where(x => x.PrinterMode == "3").ToList();
+                    if (modeProjects != null && modeProjects.Count > 0)
                     {
-                        CommonKitchenPrint(list2, Order, "3", printName, _ListOrderDishes);
+                        CommonKitchenPrint(modeProjects, Order, "3", printName, _ListOrderDishes);
                     }
-                    list2 = cpProjectList.FindAll(x => x.PrinterMode == "1").ToList();
-                    if (list2 != null && list2.Count > 0)
+                    modeProjects = cpProjectList.FindAll(x => x.PrinterMode == "1").ToList();
+                    if (modeProjects != null && modeProjects.Count > 0)
                     {
-                        CommonKitchenPrint(list2, Order, "1", printName, _ListOrderDishes);
+                        CommonKitchenPrint(modeProjects, Order, "1", printName, _ListOrderDishes);
                     }
-                    list2 = cpProjectList.FindAll(x => x.PrinterMode == "2").ToList();
-                    if (list2 != null && list2.Count > 0)
+                    modeProjects = cpProjectList.FindAll(x => x.PrinterMode == "2").ToList();
+                    if (modeProjects != null && modeProjects.Count > 0)
                     {
-                        CommonKitchenPrint(list2, Order, "2", printName, _ListOrderDishes);
+                        CommonKitchenPrint(modeProjects, Order, "2", printName, _ListOrderDishes);
                     }
-                    list2 = cpProjectList.FindAll(x => x.PrinterMode == "4").ToList();
-                    if (list2 != null && list2.Count > 0)
+                    modeProjects = cpProjectList.FindAll(x => x.PrinterMode == "4").ToList();
+                    if (modeProjects != null && modeProjects.Count > 0)
                     {
-                        CommonKitchenPrint(list2, Order, "4", printName, _ListOrderDishes);
+                        CommonKitchenPrint(modeProjects, Order, "4", printName, _ListOrderDishes);
                     }
 
                 }
