@@ -497,15 +497,15 @@ namespace EVMETOR.Mobile.Common.Business
                 {
                     List<DataModel> list = new List<DataModel>();
 
-                    var list2 = new List<string>();
+                    var tableNos = new List<string>();
                     foreach (DataRow dr in dt.Rows)
                     {
-                        list2.Add(dr["ch_tableno"].ToString());
+                        tableNos.Add(dr["ch_tableno"].ToString());
                     }
-                    var list3 = new List<byte>();
-                    list3.AddRange(StringToByteArray(string.Join(",", list2), 200));
+                    var tableNoBytes = new List<byte>();
+                    tableNoBytes.AddRange(StringToByteArray(string.Join(",", tableNos), 200));
 
-                    list.Add(new DataModel { Index = 1, Data = list3.ToArray(), Length = list3.Count });
+                    list.Add(new DataModel { Index = 1, Data = tableNoBytes.ToArray(), Length = tableNoBytes.Count });
                     return new ReturnModel { Code = SystemCode.Successful, Datas = GetSuccessResponse(list) };
 
                 }
@@ -537,15 +537,15 @@ namespace EVMETOR.Mobile.Common.Business
                 {
                     List<DataModel> list = new List<DataModel>();
 
-                    var list2 = new List<string>();
+                    var tableNos = new List<string>();
                     foreach (DataRow dr in dt.Rows)
                     {
-                        list2.Add(dr["ch_tableno"].ToString());
+                        tableNos.Add(dr["ch_tableno"].ToString());
                     }
-                    var list3 = new List<byte>();
-                    list3.AddRange(StringToByteArray(string.Join(",", list2), 200));
+                    var tableNoBytes = new List<byte>();
+                    tableNoBytes.AddRange(StringToByteArray(string.Join(",", tableNos), 200));
 
-                    list.Add(new DataModel { Index = 1, Data = list3.ToArray(), Length = list3.Count });
+                    list.Add(new DataModel { Index = 1, Data = tableNoBytes.ToArray(), Length = tableNoBytes.Count });
                     return new ReturnModel { Code = SystemCode.Successful, Datas = GetSuccessResponse(list) };
 
                 }
