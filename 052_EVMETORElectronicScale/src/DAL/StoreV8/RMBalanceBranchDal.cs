@@ -93,9 +93,9 @@ namespace EVMETOR.ElectronicScale.DAL.StoreV8
                     ";
 
             // The parameters are bound by name, so their order does not have to match the SQL.
-            object obj = DBHelper.GetSingle(cmdText, new SqlParameter("@itemNo", itemNo),
+            object price = DBHelper.GetSingle(cmdText, new SqlParameter("@itemNo", itemNo),
                 new SqlParameter("@branchNo", branchNo));
-            return SIString.TryDec(obj);
+            return SIString.TryDec(price);
         }
     }
 }
