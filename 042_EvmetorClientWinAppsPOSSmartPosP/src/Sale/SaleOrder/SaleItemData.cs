@@ -987,19 +987,19 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder {
                     // the returned state.
                     if (this.AttachPositionItemList != null && this.AttachPositionItemList.Any() || this.ItemData?.IsItemPosition == "Y" || this.ItemData?.ItemCode == "position")
                     {
-                        int num = this.ActionType != SeleItemActionType.RETURN ? 1 : -1;
+                        int actionSign = this.ActionType != SeleItemActionType.RETURN ? 1 : -1;
                         if (this.SaleQuantity == 0 || m_progressState == SaleItemProgressStatus.Return)
                         {
-                            num = 0;
+                            actionSign = 0;
                         }
-                        m_attachAmout += Math.Abs(item.Price * item.Quantity) * num;
+                        m_attachAmout += Math.Abs(item.Price * item.Quantity) * actionSign;
                     }
                     else
                     {
                         if (!item.IsItemNumEqual)
                         {
-                            int num = this.ActionType != SeleItemActionType.RETURN ? 1 : -1;
-                            m_attachAmout += Math.Abs(item.Price * item.Quantity) * num;
+                            int actionSign = this.ActionType != SeleItemActionType.RETURN ? 1 : -1;
+                            m_attachAmout += Math.Abs(item.Price * item.Quantity) * actionSign;
                             continue;
                         }
                         // For example, option 2 × 1 per dish on a quantity of -3 gives -6, so
@@ -1054,16 +1054,16 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder {
 
                             if (!attachItem.IsItemNumEqual)
                             {
-                                int num = this.ActionType != SeleItemActionType.RETURN ? 1 : -1;
-                                m_childAttachAmout += Math.Abs(attachItem.Price * attachItem.Quantity) * num;
+                                int actionSign = this.ActionType != SeleItemActionType.RETURN ? 1 : -1;
+                                m_childAttachAmout += Math.Abs(attachItem.Price * attachItem.Quantity) * actionSign;
                                 continue;
                             }
 
                             // Tied child options are scaled by the child's quantity and then
                             // signed by the parent's action. If the child's quantity is already
                             // negative, the two signs combine.
-                            int num1 = this.ActionType != SeleItemActionType.RETURN ? 1 : -1;
-                            m_childAttachAmout += (attachItem.Price * attachItem.Quantity) * item.SaleQuantity * num1;
+                            int tiedActionSign = this.ActionType != SeleItemActionType.RETURN ? 1 : -1;
+                            m_childAttachAmout += (attachItem.Price * attachItem.Quantity) * item.SaleQuantity * tiedActionSign;
                         }
                     }
 
