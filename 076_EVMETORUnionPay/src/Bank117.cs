@@ -23,11 +23,11 @@ namespace EVMETOR.UnionPay
         {
             BankParm parm;
             MIS_POS_STR structure;
-            string str5;
+            string reply;
             string str7 = string.Empty;
-            string str17;
+            string memo;
             dotNetPOS.FrmBankSelect060 select;
-            string str2 = string.Empty;
+            string amountText = string.Empty;
             parm = new BankParm();
             parm.Response = 0;
             structure = new MIS_POS_STR();   
@@ -40,29 +40,29 @@ namespace EVMETOR.UnionPay
             string printfile = "receipt.txt";
            
             // Timestamp in the form yyyyMMddHHmmss, 14 characters.
-            string str3 = string.Format("{0:yyyy}", DateTime.Now) + string.Format("{0:MM}", DateTime.Now).PadLeft(2, '0') + string.Format("{0:dd}", DateTime.Now).PadLeft(2, '0') + string.Format("{0:HH}", DateTime.Now).PadLeft(2, '0') + string.Format("{0:mm}", DateTime.Now).PadLeft(2, '0') + string.Format("{0:ss}", DateTime.Now).PadLeft(2, '0');
+            string timestamp = string.Format("{0:yyyy}", DateTime.Now) + string.Format("{0:MM}", DateTime.Now).PadLeft(2, '0') + string.Format("{0:dd}", DateTime.Now).PadLeft(2, '0') + string.Format("{0:HH}", DateTime.Now).PadLeft(2, '0') + string.Format("{0:mm}", DateTime.Now).PadLeft(2, '0') + string.Format("{0:ss}", DateTime.Now).PadLeft(2, '0');
             "".PadRight(12, '0');
             string str4 = "";
             // The output builder is pre-filled with 1024 spaces so it holds that much content
             // before the native call writes into it.
-            str5 = misDLL.Util.Space(0x400);
+            reply = misDLL.Util.Space(0x400);
             StringBuilder ls_str_out = new StringBuilder();
-            ls_str_out.Append(str5);
-            string str6 = "";
+            ls_str_out.Append(reply);
+            string lrcNo = "";
             Random random = new Random();
-            while (str6.Length < 6)
+            while (lrcNo.Length < 6)
             {
-                str6 = str6 + random.Next(9).ToString();
+                lrcNo = lrcNo + random.Next(9).ToString();
             }
             // The random six-digit number is padded to 18 characters, the lrcno field width.
-            str6 = str6 + this.Space(0x12 - str6.Length);
-            string str = "11";
+            lrcNo = lrcNo + this.Space(0x12 - lrcNo.Length);
+            string channel = "11";
             if ((ls_transType == "D") || (ls_transType == "R"))
             {
                 // For void and refund, the channel comes from the last two characters of the
                 // stored memo, which always end with "/00" or "/01". "00" means a card terminal
                 // and "01" means a QR payment.
-                str = this.GetLastStr(input.Memo, 2);
+                channel = this.GetLastStr(input.Memo, 2);
             }
             else if (ls_transType == "C")
             {
@@ -76,11 +76,11 @@ namespace EVMETOR.UnionPay
                 }
                 if (str7 == "银行卡")
                 {
-                    str = "00";
+                    channel = "00";
                 }
                 else if (str7 == "扫码支付")
                 {
-                    str = "01";
+                    channel = "01";
                 }
             }
             string oldrefno = "";
@@ -98,23 +98,23 @@ namespace EVMETOR.UnionPay
                         // 12.34 becomes 1234, then "000000001234". Convert.ToInt32 rounds any
                         // fraction below a fen to the nearest even value, and it throws
                         // OverflowException above int.MaxValue.
-                        int num = Convert.ToInt32((decimal)(input.Amount * 100M));
-                        str2 = num.ToString().PadLeft(12, '0');
+                        int amountInFen = Convert.ToInt32((decimal)(input.Amount * 100M));
+                        amountText = amountInFen.ToString().PadLeft(12, '0');
                         structure.txn_type = "000";
-                        structure.tr_amount = str2;
+                        structure.tr_amount = amountText;
                         structure.pos_client_no = posid;
                         structure.oper_no = newid;
                         // Field order and widths follow MIS_POS_STR: 8+8+3+12+8+15+6+18+50+60, so
                         // the request is 188 characters. Every branch must keep this total and
                         // order, or later fields shift.
-                        str4 = structure.pos_client_no + structure.oper_no + structure.txn_type + structure.tr_amount + this.Space(8) + this.Space(15) + this.Space(6) + str6 + this.Space(50) + this.Space(60);
-                        if (str == "01")
+                        str4 = structure.pos_client_no + structure.oper_no + structure.txn_type + structure.tr_amount + this.Space(8) + this.Space(15) + this.Space(6) + lrcNo + this.Space(50) + this.Space(60);
+                        if (channel == "01")
                         {
                             // This switches off the cross-thread UI check for the whole process,
                             // not just for this window.
                             Control.CheckForIllegalCrossThreadCalls = false;
-                            int num2 = Convert.ToInt32((decimal)(input.Amount * 100M));
-                            str2 = num2.ToString().PadLeft(12, '0');
+                            int qrAmountInFen = Convert.ToInt32((decimal)(input.Amount * 100M));
+                            amountText = qrAmountInFen.ToString().PadLeft(12, '0');
                             FrmPayFlb117 have = new FrmPayFlb117(input.Amount);
                             have.ShowDialog();
                             GLog.WriteLog("返回结果" + have.str_outputret.rescode);
@@ -131,45 +131,45 @@ namespace EVMETOR.UnionPay
                         parm.TransType = TransType.Cancel;
                         DateTime now = DateTime.Now.Date;
                         str4 = input.OperDate.Date.Year.ToString() + input.OperDate.Date.Month.ToString().PadLeft(2, '0') + input.OperDate.Date.Day.ToString().PadLeft(2, '0');
-                        str3 = input.OperDate.Date.Year.ToString() + input.OperDate.Date.Month.ToString().PadLeft(2, '0') + input.OperDate.Date.Day.ToString().PadLeft(2, '0') + input.OperDate.Date.Hour.ToString().PadLeft(2, '0') + input.OperDate.Date.Minute.ToString().PadLeft(2, '0') + input.OperDate.Date.Second.ToString().PadLeft(2, '0');
+                        timestamp = input.OperDate.Date.Year.ToString() + input.OperDate.Date.Month.ToString().PadLeft(2, '0') + input.OperDate.Date.Day.ToString().PadLeft(2, '0') + input.OperDate.Date.Hour.ToString().PadLeft(2, '0') + input.OperDate.Date.Minute.ToString().PadLeft(2, '0') + input.OperDate.Date.Second.ToString().PadLeft(2, '0');
                         // Whole calendar days since the original sale. Zero means the same day,
                         // which sends a void ("001") keyed by the trade number. Any other value
                         // sends a refund ("002") that carries the original date from str4 and the
                         // reference number.
                         int days = (now - input.OperDate.Date).Days;
-                        int num = Convert.ToInt32((decimal)(input.Amount * 100M));
-                        str2 = num.ToString().PadLeft(12, '0');
+                        int amountInFen = Convert.ToInt32((decimal)(input.Amount * 100M));
+                        amountText = amountInFen.ToString().PadLeft(12, '0');
                         // Memo is expected as "part0/part1/channel", as built at the success
                         // points below. The card branch indexes [1] without a length check, so a
                         // memo with no '/' throws IndexOutOfRangeException there.
-                        string[] strArray = input.Memo.Split(new char[] { '/' });
-                        if (!(str == "01"))
+                        string[] memoParts = input.Memo.Split(new char[] { '/' });
+                        if (!(channel == "01"))
                         {
                             if ((days >= 0) && (days < 1))
                             {
                                 parm.TransType = TransType.Cancel;
                                 structure.txn_type = "001";
-                                structure.mis_trade_number = strArray[0].ToString();
-                                structure.ref_no = strArray[1].ToString();
-                                structure.tr_amount = str2;
-                                str4 = structure.pos_client_no + structure.oper_no + structure.txn_type + structure.tr_amount + this.Space(8) + this.Space(15) + structure.mis_trade_number + str6 + this.Space(110);
+                                structure.mis_trade_number = memoParts[0].ToString();
+                                structure.ref_no = memoParts[1].ToString();
+                                structure.tr_amount = amountText;
+                                str4 = structure.pos_client_no + structure.oper_no + structure.txn_type + structure.tr_amount + this.Space(8) + this.Space(15) + structure.mis_trade_number + lrcNo + this.Space(110);
                             }
                             else
                             {
                                 parm.TransType = TransType.Return;
                                 structure.txn_type = "002";
-                                structure.mis_trade_number = strArray[0].ToString();
-                                structure.ref_no = strArray[1].ToString();
-                                structure.tr_amount = str2;
-                                str4 = structure.pos_client_no + structure.oper_no + structure.txn_type + structure.tr_amount + str4 + structure.ref_no + this.Space(6) + str6 + this.Space(110);
+                                structure.mis_trade_number = memoParts[0].ToString();
+                                structure.ref_no = memoParts[1].ToString();
+                                structure.tr_amount = amountText;
+                                str4 = structure.pos_client_no + structure.oper_no + structure.txn_type + structure.tr_amount + str4 + structure.ref_no + this.Space(6) + lrcNo + this.Space(110);
                             }
                             break;
                         }
-                        if (strArray.Length >= 2)
+                        if (memoParts.Length >= 2)
                         {
                             // The refund number is written to bankinfos.ini before the QR window
                             // opens, so the window can pick it up from the same file.
-                            this.IniWriteValue("info", "refundno", strArray[1]);
+                            this.IniWriteValue("info", "refundno", memoParts[1]);
                             if ((days >= 0) && (days < 1))
                             {
                                 this.IniWriteValue("info", "refundtype", "2");
@@ -181,8 +181,8 @@ namespace EVMETOR.UnionPay
                             // The QR window gets a negative amount for a refund.
                             FrmPayFlb117 have2 = new FrmPayFlb117(0M - input.Amount);
                             have2.ShowDialog();
-                            oldrefno = strArray[0];
-                            oldorderref = strArray[1];
+                            oldrefno = memoParts[0];
+                            oldorderref = memoParts[1];
                             GLog.WriteLog("返回结果" + have2.str_outputret.rescode);
                             oldpkcode = have2.str_outputret.rescode;
                             oldorderno = have2.str_outputret.orderno;
@@ -194,13 +194,13 @@ namespace EVMETOR.UnionPay
                 case "I":
                     parm.TransType = TransType.Query;
                     structure.txn_type = "003";
-                    str4 = structure.pos_client_no + structure.oper_no + structure.txn_type + this.Space(12) + this.Space(8) + this.Space(15) + this.Space(6) + str6 + this.Space(110);
+                    str4 = structure.pos_client_no + structure.oper_no + structure.txn_type + this.Space(12) + this.Space(8) + this.Space(15) + this.Space(6) + lrcNo + this.Space(110);
                     break;
 
                 case "0":
                     parm.TransType = TransType.Settle;
                     structure.txn_type = "006";
-                    str4 = structure.pos_client_no + structure.oper_no + structure.txn_type + this.Space(12) + this.Space(8) + this.Space(15) + this.Space(6) + str6 + this.Space(110);
+                    str4 = structure.pos_client_no + structure.oper_no + structure.txn_type + this.Space(12) + this.Space(8) + this.Space(15) + this.Space(6) + lrcNo + this.Space(110);
                     break;
 
                 case "P":
@@ -209,18 +209,18 @@ namespace EVMETOR.UnionPay
                     if (input.ReferenceNo.Length > 0)
                     {
                         structure.ref_no = input.ReferenceNo;
-                        str4 = structure.pos_client_no + structure.oper_no + structure.txn_type + this.Space(12) + this.Space(8) + this.Space(15) + structure.ref_no + str6 + this.Space(110);
+                        str4 = structure.pos_client_no + structure.oper_no + structure.txn_type + this.Space(12) + this.Space(8) + this.Space(15) + structure.ref_no + lrcNo + this.Space(110);
                     }
                     else
                     {
-                        str4 = structure.pos_client_no + structure.oper_no + structure.txn_type + this.Space(12) + this.Space(8) + this.Space(15) + this.Space(6) + str6 + this.Space(110);
+                        str4 = structure.pos_client_no + structure.oper_no + structure.txn_type + this.Space(12) + this.Space(8) + this.Space(15) + this.Space(6) + lrcNo + this.Space(110);
                     }
                     break;
 
                 case "A":
                     parm.TransType = TransType.SignIn;
                     structure.txn_type = "005";
-                    str4 = structure.pos_client_no + structure.oper_no + structure.txn_type + this.Space(12) + this.Space(8) + this.Space(15) + this.Space(6) + str6 + this.Space(110);
+                    str4 = structure.pos_client_no + structure.oper_no + structure.txn_type + this.Space(12) + this.Space(8) + this.Space(15) + this.Space(6) + lrcNo + this.Space(110);
                     break;
 
                 default:
@@ -232,8 +232,8 @@ namespace EVMETOR.UnionPay
             string errMsg = "";
             try
             {
-                str5 = "";
-                if (str == "01") //扫码
+                reply = "";
+                if (channel == "01") //扫码
                 {
                     // QR receipts go to a fixed path that WritePrintFiles also writes. The old
                     // file is removed first so a failed payment leaves no receipt.
@@ -282,7 +282,7 @@ namespace EVMETOR.UnionPay
                             // This memo is stored with the sale and fed back into a later void or
                             // refund. The first two parts are split on '/', and the last two
                             // characters select the channel, so this format must stay stable.
-                            parm.Memo = str7 + @"/" + str10 + @"/" + str;
+                            parm.Memo = str7 + @"/" + str10 + @"/" + channel;
                             parm.MessageText = "";
                             // The receipt is written from the memo just built. Its first part
                             // selects the wallet name and its second part is printed as the
@@ -321,13 +321,13 @@ namespace EVMETOR.UnionPay
                     GLog.WriteLog("请求信息" + str4);
                     StringBuilder ls_str_in = new StringBuilder(str4);
                     bankall(ls_str_in, ls_str_out);
-                    str5 = ls_str_out.ToString();
-                    GLog.WriteLog("返回信息" + str5.ToString());
+                    reply = ls_str_out.ToString();
+                    GLog.WriteLog("返回信息" + reply.ToString());
                     // The reply is read by GB2312 byte offsets: response code at 0-1, card number
                     // at 6-25, trace number at 26-31 and reference at 123-137. The offsets count
                     // bytes, so the encoding must match what the terminal returns.
                     Encoding encoding = Encoding.GetEncoding("GB2312");
-                    byte[] bytes = encoding.GetBytes(str5);
+                    byte[] bytes = encoding.GetBytes(reply);
                     s = encoding.GetString(bytes, 0, 2);
                     if (s == "00")
                     {
@@ -340,17 +340,17 @@ namespace EVMETOR.UnionPay
                             {
                                 cardno = "99999999999999999999";
                             }
-                            string str15 = encoding.GetString(bytes, 0x1a, 6);
-                            string str16 = encoding.GetString(bytes, 0x7b, 15);
-                            str17 = str15 + @"/" + str16 + @"/" + str;
+                            string traceNo = encoding.GetString(bytes, 0x1a, 6);
+                            string referenceNo = encoding.GetString(bytes, 0x7b, 15);
+                            memo = traceNo + @"/" + referenceNo + @"/" + channel;
                             parm.Response = 1;
                             parm.CardNo = cardno;
                             parm.Amount = input.Amount;
-                            parm.ReferenceNo = str15;
+                            parm.ReferenceNo = traceNo;
                             parm.PrintFile = printfile;
                             parm.OperID = input.OperID;
                             parm.OperName = input.OperName;
-                            parm.Memo = str17;
+                            parm.Memo = memo;
                             parm.MessageText = "";
                         }
                         else
@@ -368,7 +368,7 @@ namespace EVMETOR.UnionPay
                     }
                     else
                     {
-                        parm.MessageText = "交易失败，响应信息：" + str5;
+                        parm.MessageText = "交易失败，响应信息：" + reply;
                     }
                 }
                 return parm;
@@ -465,31 +465,31 @@ namespace EVMETOR.UnionPay
         public bool WritePrintFiles(BankParm input, string strPrint)
         {
             string str = "\r\n\r\n";
-            string str2 = "";
+            string walletName = "";
             string[] strArray = strPrint.Split(new char[] { '/' });
             if (strArray[0] == "mcpay")
             {
-                str2 = "微信";
+                walletName = "微信";
             }
             else if (strArray[0] == "alipay")
             {
-                str2 = "支付宝";
+                walletName = "支付宝";
             }
             else if (strArray[0] == "qqpay")
             {
-                str2 = "qq钱包";
+                walletName = "qq钱包";
             }
             else if (strArray[0] == "bestpay")
             {
-                str2 = "翼支付";
+                walletName = "翼支付";
             }
             else if (strArray[0] == "ylpay")
             {
-                str2 = "银联钱包";
+                walletName = "银联钱包";
             }
             else if (strArray[0] == "jdpay")
             {
-                str2 = "京东钱包";
+                walletName = "京东钱包";
             }
             str = str + "          银联签购单           \r\n";
             str = str + "------------------------------\r\n";
@@ -518,7 +518,7 @@ namespace EVMETOR.UnionPay
             str = str + "金额(AMOUNT)：\r\n";
             str = str + "　　" + input.Amount.ToString("0.00") + "\r\n";
             str = str + "备注(REFERENCE)：\r\n";
-            str = str + "　　" + str2 + "\r\n";
+            str = str + "　　" + walletName + "\r\n";
             str = str + "------------------------------\r\n";
             str = str + "\r\n";
             try
