@@ -550,16 +550,16 @@ namespace EVMETOR.DeliveryService
                  }
             };
             pustoreAptitude.cmd = CommonFunction.GetIniFileValue("BD", "ShopAptitude", "shop.aptitude.upload");
-            DateTime dt1 = DateTime.Now;
-            pustoreAptitude.timestamp = Convert.ToInt64(dt1.ToUniversalTime().Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
-            pustoreAptitude.ticket = GetTicket(dt1);
+            DateTime now = DateTime.Now;
+            pustoreAptitude.timestamp = Convert.ToInt64(now.ToUniversalTime().Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+            pustoreAptitude.ticket = GetTicket(now);
             var BaseURL1 = CommonFunction.GetIniFileValue("BD", "BaseURL", "http://api.waimai.baidu.com");
             var dicList1 = new Dictionary<string, string>();
             CalcSign(pustoreAptitude, ref dicList1);
 
-            var text1 = CommonFunction.BD_Post(BaseURL1, dicList1);
+            var responseText = CommonFunction.BD_Post(BaseURL1, dicList1);
 
-            var res1 = JsonConvert.DeserializeObject<BD_CommonModel>(text1);
+            var res1 = JsonConvert.DeserializeObject<BD_CommonModel>(responseText);
         }
         #endregion
 
@@ -1063,8 +1063,7 @@ namespace EVMETOR.DeliveryService
             byte[] bs = Encoding.UTF8.GetBytes(json);
             string json1 = Encoding.UTF8.GetString(bs);
 
-            string text1 = CommonFunction.HttpPost(BaseURL, json1);
-            return text1;
+            return CommonFunction.HttpPost(BaseURL, json1);
         }
         #endregion
 
@@ -1154,9 +1153,7 @@ namespace EVMETOR.DeliveryService
             byte[] bs = Encoding.UTF8.GetBytes(json);
             string json1 = Encoding.UTF8.GetString(bs);
 
-            string text1 = CommonFunction.HttpPost(BaseURL, json1);
-
-            return text1;
+            return CommonFunction.HttpPost(BaseURL, json1);
         }
         #endregion
 
@@ -1230,8 +1227,7 @@ namespace EVMETOR.DeliveryService
             byte[] bs = Encoding.UTF8.GetBytes(json);
             string json1 = Encoding.UTF8.GetString(bs);
 
-            string text1 = CommonFunction.HttpPost(BaseURL, json1);
-            return text1;
+            return CommonFunction.HttpPost(BaseURL, json1);
         }
         #endregion
 
