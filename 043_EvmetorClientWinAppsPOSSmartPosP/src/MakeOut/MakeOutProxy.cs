@@ -151,12 +151,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.MakeOut
         public SQLResult<bool> ReverseMakeOut(List<BaseOutData> baseOutDatas)
         {
             SQLResult<bool> result = new SQLResult<bool>();
-            List<string> list2 = (from x in baseOutDatas
+            List<string> flowIds = (from x in baseOutDatas
                                   select ((DishOutData)x).Id).Distinct().Where(x => long.TryParse(x, out _)).ToList();
             // Only Ids that parse as long survive, so the IN list holds bare numbers. If none
             // parse, the clause becomes "in ()", and the empty or failed result returns the
             // not-found message below.
-            string s_where_express = "AND a.int_flowid in (" + string.Join(",", list2) + ") ";
+            string s_where_express = "AND a.int_flowid in (" + string.Join(",", flowIds) + ") ";
             SQLResult<List<BaseOutData>> sQLResult = _makeOutDao.SelectDataList(12000, s_where_express);
             List<BaseOutData> data = sQLResult?.Data;
             if (data == null || data.Count <= 0)
@@ -329,12 +329,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.MakeOut
                                                                  select s).FirstOrDefault();
                                     if (saleItemData != null && saleItemData.ChildItems != null && saleItemData.ChildItems.Count > 0)
                                     {
-                                        List<SaleItemData> list3 = (from x in saleItemData.ChildItems
+                                        List<SaleItemData> matchedChildItems = (from x in saleItemData.ChildItems
                                                                     where x.OrderNo == ((DishOutData)baseOutData).BillNo && x.FlowId == ((DishOutData)baseOutData).FlowId
                                                                     select x).ToList();
-                                        if (list3.Count > 0)
+                                        if (matchedChildItems.Count > 0)
                                         {
-                                            baseOutData.NumBack += Math.Abs(list3.Sum((SaleItemData x) => x.SaleQuantity));
+                                            baseOutData.NumBack += Math.Abs(matchedChildItems.Sum((SaleItemData x) => x.SaleQuantity));
                                         }
                                     }
                                 }
@@ -433,12 +433,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.MakeOut
                                                               select x into x
                                                               group x by ((DishOutData)x).DishNo).ToDictionary((IGrouping<string, BaseOutData> x) => x.Key, (IGrouping<string, BaseOutData> x) => x.ToList());
             List<string> list = listMake.Keys.ToList();
-            List<SaleFlowData> list2 = new List<SaleFlowData>();
-            list2.AddRange(saleFlowData);
-            list2.AddRange(offSaleFlowData);
+            List<SaleFlowData> allSaleFlows = new List<SaleFlowData>();
+            allSaleFlows.AddRange(saleFlowData);
+            allSaleFlows.AddRange(offSaleFlowData);
             // Online and offline flows are merged and keyed by FlowId only. Where several share an
             // id, the group's first entry decides.
-            Dictionary<long, List<SaleFlowData>> listSaleFlow = (from x in list2
+            Dictionary<long, List<SaleFlowData>> listSaleFlow = (from x in allSaleFlows
                                                                  select x into x
                                                                  group x by x.FlowId).ToDictionary((IGrouping<long, SaleFlowData> x) => x.Key, (IGrouping<long, SaleFlowData> x) => x.ToList());
             foreach (string item in list)
