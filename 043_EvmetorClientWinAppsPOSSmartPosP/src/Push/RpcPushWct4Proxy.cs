@@ -323,8 +323,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                 var saleorderno = cardbill.FirstOrDefault()?.OrderNo;
                 //判断是否存在下单中的数据
                 //先查询是否存在下单中的数据
-                var list2 = m_saleorderproxy.GetWctTablePendingOrders(new SaleOrderQuery() { OrderNo = saleorderno ,StateValues = "1" })?.Data;
-                if (list2 != null && list2.Count > 0)
+                var pendingOrders = m_saleorderproxy.GetWctTablePendingOrders(new SaleOrderQuery() { OrderNo = saleorderno ,StateValues = "1" })?.Data;
+                if (pendingOrders != null && pendingOrders.Count > 0)
                 {
                     result.ErrMessage = "当前桌台已有订单正在下单中,请稍后！";
                     return result;
