@@ -54,32 +54,32 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
                 }
                 return false;
             };
-            List<SaleItemData> list2 = list.Where(func).ToList();
+            List<SaleItemData> printItems = list.Where(func).ToList();
             // On a table change with a source area, only the first item per printer number is
             // kept, so each printer gets one notice rather than one slip per dish.
             if (IsChangeTableNotPrintItems && kitPrintType == KitPrintType.ChangeTable && !string.IsNullOrEmpty(sourceAreaName))
             {
-                List<SaleItemData> list3 = new List<SaleItemData>();
-                foreach (SaleItemData item in list2)
+                List<SaleItemData> onePerPrinter = new List<SaleItemData>();
+                foreach (SaleItemData item in printItems)
                 {
-                    if (list3.Find(delegate (SaleItemData f)
+                    if (onePerPrinter.Find(delegate (SaleItemData f)
                     {
                         return f.PrinterNo == item.PrinterNo;
                     }) == null)
                     {
-                        list3.Add(item);
+                        onePerPrinter.Add(item);
                     }
                 }
 
                 // If deduplication yields nothing, the full filtered list is kept.
-                if (list3 != null && list3.Count > 0)
+                if (onePerPrinter != null && onePerPrinter.Count > 0)
                 {
-                    list2 = list3;
+                    printItems = onePerPrinter;
                 }
             }
 
-            // Stop here when no item qualified; later steps index list2[0].
-            if (list2.Count <= 0)
+            // Stop here when no item qualified; later steps index printItems[0].
+            if (printItems.Count <= 0)
             {
                 return;
             }
@@ -93,7 +93,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
                         // waiting, weight-confirmed or serve-printed items go through.
                         if (IsPrintWaitItems)
                         {
-                            list2 = list2.Where(delegate (SaleItemData f)
+                            printItems = printItems.Where(delegate (SaleItemData f)
                             {
                                 return f.ProgressState == SaleItemProgressStatus.KitWaitProcess || f.ProgressState == SaleItemProgressStatus.KitWeightConfirmed || f.ProgressState == SaleItemProgressStatus.ServePrinted;
                             }).ToList();
@@ -101,7 +101,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
                             // to their memo. This changes the shared item objects, not copies.
                             if (m_printWaitItemType == "2")
                             {
-                                list2.Where(delegate (SaleItemData f)
+                                printItems.Where(delegate (SaleItemData f)
                                 {
                                     return f.ProgressState == SaleItemProgressStatus.ServePrinted;
                                 }).ToList().ForEach(delegate (SaleItemData f)
@@ -122,14 +122,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
                         // only items already waiting or weight-confirmed go out.
                         if (!otherSettingProxy.KitWeightConfrim)
                         {
-                            list2 = list2.Where(delegate (SaleItemData f)
+                            printItems = printItems.Where(delegate (SaleItemData f)
                             {
                                 return f.ProgressState == SaleItemProgressStatus.KitNoProcess || f.ProgressState == SaleItemProgressStatus.KitWaitProcess || f.ProgressState == SaleItemProgressStatus.KitWeightConfirmed;
                             }).ToList();
                         }
                         else
                         {
-                            list2 = list2.Where(delegate (SaleItemData f)
+                            printItems = printItems.Where(delegate (SaleItemData f)
                             {
                                 return f.ProgressState == SaleItemProgressStatus.KitWaitProcess || f.ProgressState == SaleItemProgressStatus.KitWeightConfirmed;
                             }).ToList();
@@ -139,7 +139,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
                     }
                 // Take-out prints only items in the TasteOrdered state.
                 case KitPrintType.SZ_TakeOut:
-                    list2 = list2.Where(delegate (SaleItemData f)
+                    printItems = printItems.Where(delegate (SaleItemData f)
                     {
                         return f.ProgressState == SaleItemProgressStatus.TasteOrdered;
                     }).ToList();
@@ -151,7 +151,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
             if (IsHxPrintWeightNotice && kitPrintType == KitPrintType.HXWeightNotice)
             {
                 string tempHxPrintWeightNoticeSchemeNo = HxPrintWeightNoticeSchemeNo;
-                foreach (SaleItemData item2 in list2)
+                foreach (SaleItemData item2 in printItems)
                 {
                     if (item2.ProgressState == SaleItemProgressStatus.KitNoProcess)
                     {
@@ -177,9 +177,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
 
             // Child printer numbers are added too, because a set item may route only through its
             // children; duplicates here do no harm since the list is used only for Contains.
-            List<string> printSchnemesNos = (from s in list2
+            List<string> printSchnemesNos = (from s in printItems
                                              select s.PrinterNo).Distinct().ToList();
-            foreach (SaleItemData item3 in list2)
+            foreach (SaleItemData item3 in printItems)
             {
                 if (item3.ChildItems != null && item3.ChildItems.Count > 0)
                 {
@@ -189,19 +189,19 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
             }
 
             // Schemes not configured locally are skipped silently, and so are their items.
-            List<KitPrintSchemesData> list4 = (from s in GetKitchenPrintSchemes()
+            List<KitPrintSchemesData> matchedSchemes = (from s in GetKitchenPrintSchemes()
                                                where printSchnemesNos.Contains(s.KitPrintSchemeNo)
                                                select s).ToList();
-            if (list4 != null && list4.Count > 0)
+            if (matchedSchemes != null && matchedSchemes.Count > 0)
             {
                 KitPrintBillTypePrintParam kitPrintBillTypePrintParam = null;
-                foreach (KitPrintSchemesData printScheme in list4)
+                foreach (KitPrintSchemesData printScheme in matchedSchemes)
                 {
                     // Each scheme gets a deep copy of the items, so trimming ChildItems and
-                    // rewriting PrinterNo below leaves list2 and the other schemes unchanged. A
+                    // rewriting PrinterNo below leaves printItems and the other schemes unchanged. A
                     // parent with children is chosen only when one of its children maps to this
                     // scheme; its own PrinterNo is ignored.
-                    List<SaleItemData> list5 = Microsoft.Common.Serial.Copy(list2.FindAll(delegate (SaleItemData f)
+                    List<SaleItemData> schemeItems = Microsoft.Common.Serial.Copy(printItems.FindAll(delegate (SaleItemData f)
                     {
                         int num = 0;
                         if (f.ChildItems != null)
@@ -213,7 +213,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
                         }
                         return (f.PrinterNo != null && f.PrinterNo.Trim() == printScheme.KitPrintSchemeNo && (f.ChildItems == null || f.ChildItems.Count == 0)) || num > 0;
                     })) as List<SaleItemData>;
-                    foreach (SaleItemData item4 in list5)
+                    foreach (SaleItemData item4 in schemeItems)
                     {
                         if (item4.ChildItems != null)
                         {
@@ -242,26 +242,26 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
                         });
                     }
 
-                    kitPrintBillTypePrintParam = new KitPrintBillTypePrintParam(printScheme, backKitPrintSchemesData, kitPrintType, saleOrderData, list5, sourceAreaName);
+                    kitPrintBillTypePrintParam = new KitPrintBillTypePrintParam(printScheme, backKitPrintSchemesData, kitPrintType, saleOrderData, schemeItems, sourceAreaName);
                     KitPrintModelStart(kitPrintBillTypePrintParam);
                     // KitData1 gets its own print of the same items, with no backup.
                     if (printScheme.KitData1 != null)
                     {
-                        kitPrintBillTypePrintParam = new KitPrintBillTypePrintParam(printScheme.KitData1, null, kitPrintType, saleOrderData, list5, sourceAreaName);
+                        kitPrintBillTypePrintParam = new KitPrintBillTypePrintParam(printScheme.KitData1, null, kitPrintType, saleOrderData, schemeItems, sourceAreaName);
                         KitPrintModelStart(kitPrintBillTypePrintParam);
                     }
                 }
             }
 
-            // The total-dish slip also covers BillPrint and uses the filtered list2, not the raw
+            // The total-dish slip also covers BillPrint and uses the filtered printItems, not the raw
             // list; the log records the raw count.
-            if ((kitPrintType == KitPrintType.Normal || kitPrintType == KitPrintType.BillPrint || kitPrintType == KitPrintType.SbtPrintPreTicket || kitPrintType == KitPrintType.SzUpFoodNotice) && IsPrintTotalDishBill && list2.Count > 0)
+            if ((kitPrintType == KitPrintType.Normal || kitPrintType == KitPrintType.BillPrint || kitPrintType == KitPrintType.SbtPrintPreTicket || kitPrintType == KitPrintType.SzUpFoodNotice) && IsPrintTotalDishBill && printItems.Count > 0)
             {
                 GLog.Instance.WriteLog($"厨打总单{kitPrintType.ToString()}:from {new System.Diagnostics.StackTrace().GetFrame(1).GetMethod().ReflectedType.FullName}.{new System.Diagnostics.StackTrace().GetFrame(1).GetMethod().Name}();时间[{DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")}],单号[{saleOrderData.OrderNo}],品项条数[{list.Count}]", GLogEnum.KitPrint);
-                KitPrintModel item5 = new KitPrintModel
+                KitPrintModel totalDishModel = new KitPrintModel
                 {
                     TemplateId = 0,
-                    Param = GetChannelInitParam(KitPrintType.OrderFinance, list2[0], null),
+                    Param = GetChannelInitParam(KitPrintType.OrderFinance, printItems[0], null),
                     BackUpParam = null,
                     PrintType = ((kitPrintType == KitPrintType.SbtPrintPreTicket) ? KitPrintType.SbtPreTicket : KitPrintType.OrderFinance),
                     PrintCategory = KitPrintCategory.TotalDish,
@@ -270,30 +270,30 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
                 };
                 if (kitPrintType == KitPrintType.BillPrint)
                 {
-                    item5.PrintType = KitPrintType.DMPrtTotal_Kitchen;
+                    totalDishModel.PrintType = KitPrintType.DMPrtTotal_Kitchen;
                 }
 
                 // Merged lines are used only when merging reports no error and returns a non-empty
                 // list; otherwise the unmerged items print.
                 if (IsMergeSameItemKit)
                 {
-                    SQLResult<List<SaleItemData>> sQLResult = SaleOrderTool.MergeSameSaleItemData_TotalKitPrint(list2);
+                    SQLResult<List<SaleItemData>> sQLResult = SaleOrderTool.MergeSameSaleItemData_TotalKitPrint(printItems);
                     if (string.IsNullOrEmpty(sQLResult.ErrMessage) && sQLResult.Data != null && sQLResult.Data.Count > 0)
                     {
-                        list2 = sQLResult.Data;
+                        printItems = sQLResult.Data;
                     }
                 }
 
-                item5.OrderData.ItemList = list2;
+                totalDishModel.OrderData.ItemList = printItems;
                 // The new kitchen design scheme takes a batch queue; the older path queues one
                 // model.
                 if (SysEnvironment.IsNewKitchenDesignScheme)
                 {
-                    AddKitModelNew(new List<KitPrintModel> { item5 });
+                    AddKitModelNew(new List<KitPrintModel> { totalDishModel });
                 }
                 else
                 {
-                    AddKitModel(item5);
+                    AddKitModel(totalDishModel);
                 }
             }
         }
