@@ -237,22 +237,22 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintPreView
         /// <param name="fontHeigh">字体高度：1-3</param>
         public void PrintTwoColumn(string text1, string text2, int fontWith = 1, int fontHeigh = 1, bool isBold = false, int layout = -1)
         {
-            string text3 = text1 + text2;
+            string joinedText = text1 + text2;
             // The join is measured against the bytes still left on the current line, not against
             // the full line width.
-            string firstTexts = GetFirstLineString(_bytesOfLeft, text3, fontWith);
+            string firstTexts = GetFirstLineString(_bytesOfLeft, joinedText, fontWith);
             // The one-line width is checked in bytes of the encoding, so a two-byte character
             // counts twice. The second test applies only to a 1x2 or 2x1 font (width plus height
             // equals 3). It asks the first line to hold at least 14/18 of the characters, in
             // integer arithmetic: for 18 characters that is 14.
-            if (firstTexts.Length < text3.Length || (fontWith + fontHeigh == 3 && firstTexts.Length < (text3.Length * 14 / 18)))
+            if (firstTexts.Length < joinedText.Length || (fontWith + fontHeigh == 3 && firstTexts.Length < (joinedText.Length * 14 / 18)))
             {//长度不够一行，分两行打；或者总宽度大于_bytesOfLeft*_bytesOfLeft===1*3的情况下；
                 this.PrintLine(text1, fontWith, fontHeigh, isBold, layout);
                 this.PrintLine(text2, fontWith, fontHeigh, isBold, layout);
             }
             else
             {
-                this.PrintLine(text3, fontWith, fontHeigh, isBold, layout);
+                this.PrintLine(joinedText, fontWith, fontHeigh, isBold, layout);
             }
         }
         /// <summary>
@@ -265,18 +265,18 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintPreView
         /// <param name="fontHeigh">字体高度：1-3</param>
         public void PrintTwoColumnForDiyFont(string text1, string text2, string diyFont, int fontWith = 1, int fontHeigh = 1, bool isBold = false, int layout = -1)
         {
-            string text3 = text1 + text2;
-            string firstTexts = GetFirstLineString(_bytesOfLeft, text3, fontWith);
+            string joinedText = text1 + text2;
+            string firstTexts = GetFirstLineString(_bytesOfLeft, joinedText, fontWith);
             // Same rule as PrintTwoColumn: split into two lines when the joined text does not fit,
             // or when a 1x2 or 2x1 font fits less than 14/18 of it.
-            if (firstTexts.Length < text3.Length || (fontWith + fontHeigh == 3 && firstTexts.Length < (text3.Length * 14 / 18)))
+            if (firstTexts.Length < joinedText.Length || (fontWith + fontHeigh == 3 && firstTexts.Length < (joinedText.Length * 14 / 18)))
             {//长度不够一行，分两行打；或者总宽度大于_bytesOfLeft*_bytesOfLeft===1*3的情况下；
                 this.PrintLineForDiyFont(text1, diyFont, fontWith, fontHeigh, isBold, layout);
                 this.PrintLineForDiyFont(text2, diyFont, fontWith, fontHeigh, isBold, layout);
             }
             else
             {
-                this.PrintLineForDiyFont(text3, diyFont, fontWith, fontHeigh, isBold, layout);
+                this.PrintLineForDiyFont(joinedText, diyFont, fontWith, fontHeigh, isBold, layout);
             }
         }
         #endregion
