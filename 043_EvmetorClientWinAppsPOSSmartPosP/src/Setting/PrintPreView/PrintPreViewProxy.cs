@@ -539,14 +539,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintPreView
                 width = width - 2;
             }
 
-            string str1 = "-";
+            string sampleDash = "-";
             Font fontDefault = new Font("宋体", 9);
 
             Graphics graphics = Graphics.FromHwnd(IntPtr.Zero);
             graphics.PageUnit = GraphicsUnit.Millimeter;//测量单位为毫米
 
-            SizeF testSize = graphics.MeasureString(str1, font);/*测量字符串长度*/
-            SizeF defSize = graphics.MeasureString(str1, fontDefault);/*测量字符串长度*/
+            SizeF testSize = graphics.MeasureString(sampleDash, font);/*测量字符串长度*/
+            SizeF defSize = graphics.MeasureString(sampleDash, fontDefault);/*测量字符串长度*/
             graphics.Dispose(); fontDefault.Dispose();
             // Guards the division below. A zero-width measurement would otherwise give an infinite
             // rate.
@@ -914,21 +914,21 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintPreView
             }
             else
             {
-                var str1 = str;
-                string str2 = "";
+                var restText = str;
+                string rowText = "";
                 StringBuilder sb = new StringBuilder();
                 // Cuts full rows of numRow bytes until the rest fits on one row. The final row is
                 // then centred with the same padding rule.
                 do
                 {
-                    str2 = CutString(str1, 0, numRow);
-                    sb.Append(str2 + "\r\n");
-                    var i = _encoding.GetByteCount(str2);
-                    str1 = CutString(str1, str2.Length, rnum - i);
-                    rnum = _encoding.GetByteCount(str1);
+                    rowText = CutString(restText, 0, numRow);
+                    sb.Append(rowText + "\r\n");
+                    var i = _encoding.GetByteCount(rowText);
+                    restText = CutString(restText, rowText.Length, rnum - i);
+                    rnum = _encoding.GetByteCount(restText);
                 } while (rnum > numRow);
                 var llen = (numRow - rnum) / 2;//左侧Padding
-                sb.Append("".PadLeft(llen, _fitChar) + str1 + "".PadLeft(llen, _fitChar));
+                sb.Append("".PadLeft(llen, _fitChar) + restText + "".PadLeft(llen, _fitChar));
                 str = sb.ToString();
             }
             #endregion
