@@ -45,16 +45,16 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.TransferShift
                 {
                     offlineOrderDataResult.Data = SysTool.GetRamdonList(offlineOrderDataResult.Data, (int)num);
                     List<string> items = offlineOrderDataResult.Data.Select(x => "'" + x.OrderNo + "'").ToList();
-                    int num2 = 1000;
+                    int chunkSize = 1000;
                     // Ceiling division: 2,500 order numbers in chunks of 1,000 give three groups
                     // (1,000, 1,000, 500), each a parenthesised quoted list for an IN clause.
-                    int num3 = (items.Count % num2 > 0) ? (items.Count / num2 + 1) : (items.Count / num2);
-                    for (int i = 1; i < num3 + 1; i++)
+                    int chunkCount = (items.Count % chunkSize > 0) ? (items.Count / chunkSize + 1) : (items.Count / chunkSize);
+                    for (int i = 1; i < chunkCount + 1; i++)
                     {
                         // Take then Skip picks the i-th chunk of 1,000; the last chunk holds the
                         // remainder.
-                        List<string> list2 = items.Take(i * num2).Skip((i - 1) * num2).ToList();
-                        string s = string.Join(",", list2);
+                        List<string> chunkOrderNos = items.Take(i * chunkSize).Skip((i - 1) * chunkSize).ToList();
+                        string s = string.Join(",", chunkOrderNos);
                         ids.Add("(" + s + ")");
                     }
                 }
