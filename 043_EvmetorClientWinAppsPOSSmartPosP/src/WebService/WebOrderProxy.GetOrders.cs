@@ -278,7 +278,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
 
                         // Minimum-spend handling for a table can change SaleAmount, so rounding is
                         // derived again here. This second value is not saved by the update above.
-                        if (kind == "1" && !isFast && new DeskAreaProxy().IsAccordLowConsumer(item, out decimal num3, out string _, true, true, false))
+                        if (kind == "1" && !isFast && new DeskAreaProxy().IsAccordLowConsumer(item, out decimal lowConsumerAmount, out string _, true, true, false))
                         {
                             if (item != null && item.PayList != null && item.RoundAmount == (decimal)0.00)
                             {
