@@ -259,8 +259,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Member.Coupon
 				}
 				// The ".00" format always gives two decimals but no leading zero, so 50 shows as
 				// "50.00" and 0.5 as ".50".
-				object obj2 = string.Format("消费满{0}元可用", memberCoupon.MiniConsume.ToString(".00"));
-				obj = obj2;
+				obj = string.Format("消费满{0}元可用", memberCoupon.MiniConsume.ToString(".00"));
 				break;
 			}
 			case "TermValidity":
@@ -275,7 +274,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Member.Coupon
 				{
 					// For fixed-date coupons a missing begin or end date falls back to today's
 					// date.
-					string[] obj3 = new string[5]
+					string[] validityParts = new string[5]
 					{
 						"有效期:",
 						(memberCoupon.ValidBeginDate ?? DateTime.Now).ToString("yyyy-MM-dd"),
@@ -284,8 +283,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Member.Coupon
 						null
 					};
 					DateTime? validEndDate = memberCoupon.ValidEndDate;
-					obj3[3] = (validEndDate ?? DateTime.Now).ToString("yyyy-MM-dd");
-					obj = string.Concat(obj3);
+					validityParts[3] = (validEndDate ?? DateTime.Now).ToString("yyyy-MM-dd");
+					obj = string.Concat(validityParts);
 				}
 				break;
 			case "Value":
