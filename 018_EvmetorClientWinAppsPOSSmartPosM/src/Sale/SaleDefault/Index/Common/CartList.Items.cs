@@ -81,21 +81,21 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
                     {
                         // Only lines marked ischeck "1" count toward the threshold, and the reward
                         // line added below is marked the same way.
-                        decimal num = this.mainForm.Bean.SaleProOrder.ItemList.Where(x => x.ischeck == "1").Sum(y => y.OriginalSpecAmount + y.OriginalRealAmount);
-                        int num2 = Convert.ToInt32(_regularData.ReduceAmount);
+                        decimal checkedTotal = this.mainForm.Bean.SaleProOrder.ItemList.Where(x => x.ischeck == "1").Sum(y => y.OriginalSpecAmount + y.OriginalRealAmount);
+                        int rewardQuantity = Convert.ToInt32(_regularData.ReduceAmount);
                         // Whole multiples of the threshold scale the reward count, with at least
                         // one unit. Example: checked total 250, FullAmount 100, ReduceAmount 2
                         // gives 250/100 = 2.5, truncated to 2, so 2*2 = 4 reward units. Below the
                         // threshold the quotient is 0 and the count stays 2. A FullAmount of zero
                         // makes this division throw.
-                        int num3 = (int)(num / _regularData.FullAmount);
-                        num2 *= (num3 == 0) ? 1 : num3;
+                        int thresholdMultiple = (int)(checkedTotal / _regularData.FullAmount);
+                        rewardQuantity *= (thresholdMultiple == 0) ? 1 : thresholdMultiple;
                         ItemData itemData = SystemParmProxy.itemDataList.Where(x => x.ItemId == dataView.ItemId).FirstOrDefault<ItemData>();
                         if (itemData != null)
                         {
                             SaleItemData data4 = new SaleItemData();
                             data4 = this.SetSpec(this.CreateSaleItem(itemData).Data, dataView);
-                            data4.SaleQuantity = num2;
+                            data4.SaleQuantity = rewardQuantity;
                             if ((_regularData.FullReductionType == FullReductionType.SaleAmountReduce) || (_regularData.FullReductionType == FullReductionType.CashForGoodsWithdraw))
                             {
                                 // Only CashForGoodsWithdraw can reach this branch, because the
@@ -106,7 +106,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
                                 // The rate is the share of the original amount left after the
                                 // added price, taken from 100. Example: AddPrice 10, 4 units,
                                 // original 80 gives 10*4/80*100 = 50, so DiscountRate is 50.
-                                data4.DiscountRate = 100M - ((((_regularData.AddPrice * num2) / (data4.OriginalRealAmount + data4.OriginalSpecPrice)) * 100));
+                                data4.DiscountRate = 100M - ((((_regularData.AddPrice * rewardQuantity) / (data4.OriginalRealAmount + data4.OriginalSpecPrice)) * 100));
                             }
                             else
                             {
@@ -425,7 +425,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
                 return;
             }
             bool flag = false;
-            bool flag2 = this.IsPromotionsToofer(this.dg.CurrentCell.RowIndex);
+            bool isToofer = this.IsPromotionsToofer(this.dg.CurrentCell.RowIndex);
             _data.OriginalAmount = 0M;
             _data.SaleAmount = 0M;
             if (this.cart.IsReturnStatus)
