@@ -92,14 +92,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Detai
                     this.lblArriveAddress.Text = "取餐号:";
                     this.txtArriveAddress.Text = orderData.CardNo;
                 }
-                string text2 = "尽快送达";
+                string arriveTimeHint = "尽快送达";
                 if (orderData.OrderDeliverType == OrderDeliverType.SelfTake)
                 {
-                    text2 = "现在下单";
+                    arriveTimeHint = "现在下单";
                 }
                 // An arrival note starting with "1900" counts as no requested time. It shows the
                 // placeholder text instead, which is different for self-take orders.
-                this.txtArriveTime.Text = (orderData.CustomerInfo.ArriveNote.StartsWith("1900") ? text2 : orderData.CustomerInfo.ArriveNote);
+                this.txtArriveTime.Text = (orderData.CustomerInfo.ArriveNote.StartsWith("1900") ? arriveTimeHint : orderData.CustomerInfo.ArriveNote);
                 this.txtPayState.Text = SaleOrderTool.GetPayStateText(orderData.PayState);
 
                 btnCopy.Enabled = true;
