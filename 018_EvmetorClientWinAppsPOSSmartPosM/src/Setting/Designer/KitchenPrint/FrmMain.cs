@@ -596,9 +596,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPr
             // column there silently stops its cells from being blanked for disabled schemes.
             DataGridViewColumn col = this.dg.Columns[e.ColumnIndex];
             DataGridViewCell cell = this.dg.Rows[e.RowIndex].Cells[e.ColumnIndex];
-            KitPrintSchemesData data2 = data as KitPrintSchemesData;
+            KitPrintSchemesData schemeData = data as KitPrintSchemesData;
             object obj2 = new object();
-            if (data2.IsEnableKitPrint == 0) {
+            if (schemeData.IsEnableKitPrint == 0) {
                 // A zero flag means the scheme's kitchen printing is off, and its five kitchen
                 // columns then return a different value in place of _defaultValue. Equals rather
                 // than Contains keeps these checks off the "KitData1." columns, which follow their
@@ -607,7 +607,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPr
                     return Type.GetType("");
                 }
             }
-            if (data2.IsEnableManuf == 0) {
+            if (schemeData.IsEnableManuf == 0) {
                 if (col.Name.Equals("ManufPrinterType") || col.Name.Equals("ManufPrinter") || col.Name.Equals("ManufBillType") || col.Name.Equals("ManufPaperWidth") || col.Name.Equals("ManufCopies")) {
                     return Type.GetType("");
                 }
@@ -616,12 +616,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPr
             // second-set columns keep _defaultValue. Contains is safe here because every name it
             // could also match, such as "KitData1.KitPrinterType" for "KitData1.KitPrinter",
             // belongs to the same set.
-            if (data2.KitData1?.IsEnableKitPrint == 0) {
+            if (schemeData.KitData1?.IsEnableKitPrint == 0) {
                 if (col.Name.Contains("KitData1.KitPrinterType") || col.Name.Contains("KitData1.KitPrinter") || col.Name.Contains("KitData1.KitPrintBillType") || col.Name.Contains("KitData1.KitPrintPaperWidth") || col.Name.Contains("KitData1.KitPrintCopies")) {
                     return Type.GetType("");
                 }
             }
-            if (data2.KitData1?.IsEnableManuf == 0) {
+            if (schemeData.KitData1?.IsEnableManuf == 0) {
                 if (col.Name.Contains("KitData1.ManufPrinterType") || col.Name.Contains("KitData1.ManufPrinter") || col.Name.Contains("KitData1.ManufBillType") || col.Name.Contains("KitData1.ManufPaperWidth") || col.Name.Contains("KitData1.ManufCopies")) {
                     return Type.GetType("");
                 }
