@@ -158,39 +158,39 @@ namespace EVMETOR.FOOD.Promote
         {
             if (this.dgvItem.Columns[e.ColumnIndex].Name.ToLower().Equals("real_qty") && (e.RowIndex >= 0))
             {
-                decimal num = SIString.TryDec(this.dgvItem.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
-                decimal num2 = SIString.TryDec(((DataTable) this.dgvItem.DataSource).Rows[e.RowIndex]["base_real_qty"]);
+                decimal enteredQty = SIString.TryDec(this.dgvItem.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
+                decimal baseQty = SIString.TryDec(((DataTable) this.dgvItem.DataSource).Rows[e.RowIndex]["base_real_qty"]);
                 // A base of zero or less means the plan data is bad. The cell is reset to that
                 // same base value.
-                if (num2 <= 0M)
+                if (baseQty <= 0M)
                 {
                     MsgBox.Show("促销方案数据异常，请检查！");
-                    this.dgvItem.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = num2;
+                    this.dgvItem.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = baseQty;
                 }
                 else
                 {
                     // The ratio is the multiple of the base quantity; e.g. base 2 and entry 6 give
                     // 3. Every rejection below resets the cell to the base quantity.
-                    decimal num3 = num / num2;
-                    if (num3 <= 0M)
+                    decimal qtyMultiple = enteredQty / baseQty;
+                    if (qtyMultiple <= 0M)
                     {
                         MsgBox.Show("输入的数量错误！");
-                        this.dgvItem.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = num2;
+                        this.dgvItem.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = baseQty;
                     }
-                    else if (num3 > this.maxMultiCount)
+                    else if (qtyMultiple > this.maxMultiCount)
                     {
                         MsgBox.Show("输入的数量超出了允许赠送的最大值！");
-                        this.dgvItem.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = num2;
+                        this.dgvItem.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = baseQty;
                     }
                     else
                     {
-                        int num4 = SIString.TryInt(num3);
+                        int wholeMultiple = SIString.TryInt(qtyMultiple);
                         // No int can equal a fractional ratio, so an entry such as 5 against base
                         // 2 (2.5) is rejected.
-                        if (num4 != num3)
+                        if (wholeMultiple != qtyMultiple)
                         {
-                            MsgBox.Show("输入的数量必需是[" + num2 + "]的整数倍！");
-                            this.dgvItem.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = num2;
+                            MsgBox.Show("输入的数量必需是[" + baseQty + "]的整数倍！");
+                            this.dgvItem.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = baseQty;
                         }
                     }
                 }
