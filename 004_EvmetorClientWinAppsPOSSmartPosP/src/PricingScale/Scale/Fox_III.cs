@@ -41,10 +41,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.PricingScale.Scale
             Thread.Sleep(ResponseTime);
             strTemp = _portCom.ReadExisting();
             byte[] dat2 = new byte[] { 0x02, 0x20 };
-            int num2 = strTemp.IndexOf(Encoding.ASCII.GetString(dat2));
-            if (strTemp.Length >= 7 && num2 >= 0 && num2 + 8 <= strTemp.Length)
+            int headerIndex = strTemp.IndexOf(Encoding.ASCII.GetString(dat2));
+            if (strTemp.Length >= 7 && headerIndex >= 0 && headerIndex + 8 <= strTemp.Length)
             {
-                strTemp = strTemp.Substring(num2 + 2, 6);
+                strTemp = strTemp.Substring(headerIndex + 2, 6);
                 if (!decimal.TryParse(strTemp, out decValue))
                 {
                     retmsg = "未知数据！" + strTemp;
