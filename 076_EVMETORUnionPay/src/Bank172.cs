@@ -522,14 +522,14 @@ namespace EVMETOR.UnionPay
         /// <returns></returns>
         protected string GetLastStr(string str, int num)
         {
-            int num1 = 0;
+            int startIndex = 0;
 
             // Strings with length up to num are returned unchanged, so a short memo gives the
             // whole memo as s_bankNo; a null str throws.
             if (str.Length > num)
             {
-                num1 = str.Length - num;
-                str = str.Substring(num1, num);
+                startIndex = str.Length - num;
+                str = str.Substring(startIndex, num);
             }
             return str;
         }
