@@ -53,11 +53,11 @@ namespace EVMETOR.Win
                     if (File.Exists(fname))
                     {
                         float length = (float)new FileInfo(fname).Length;
-                        float num2 = length / 1048576f;
+                        float sizeInMb = length / 1048576f;
                         // At 5 MB or more (5 × 1048576 bytes) the day's file is copied to a
                         // millisecond-stamped name and removed, so this write starts a fresh file; a
                         // second rollover in the same minute keeps the earlier copy.
-                        if (num2 >= 5f)
+                        if (sizeInMb >= 5f)
                         {
                             string destFileName = string.Format("{0}\\{2}{1}.log", dirname, System.DateTime.Now.ToString("yyyyMMddHHmmssfff"), name);
                             File.Copy(fname, destFileName, true);
