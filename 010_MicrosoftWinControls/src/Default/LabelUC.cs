@@ -304,9 +304,9 @@ namespace Microsoft.WinControls.Default {
                 // PrefixOffsetY/TailOffsetY are added to that.
                 float y = this.Padding.Top + (Height - da.PrefixSize.Height) / 2f + m_prefixOffsetY ;
                 Font font = PrefixFont != null ? PrefixFont : Font;
-                SolidBrush b1 = new SolidBrush(ForeColor);
-                _g.DrawString(Prefix, font, b1, x, y);
-                b1.Dispose();
+                SolidBrush foreBrush = new SolidBrush(ForeColor);
+                _g.DrawString(Prefix, font, foreBrush, x, y);
+                foreBrush.Dispose();
             }
             if (!string.IsNullOrEmpty(Text)) {
                 // The main text starts right after the measured prefix width; PrefixOffsetX moves
@@ -314,17 +314,17 @@ namespace Microsoft.WinControls.Default {
                 float x = da.X + da.PrefixSize.Width;
                 float y =this.Padding.Top + (Height - da.TextSize.Height) / 2f ;
                 Font font = Font;
-                SolidBrush b1 = new SolidBrush(ForeColor);
-                _g.DrawString(Text, font, b1, x, y);
-                b1.Dispose();
+                SolidBrush foreBrush = new SolidBrush(ForeColor);
+                _g.DrawString(Text, font, foreBrush, x, y);
+                foreBrush.Dispose();
             }
             if (!string.IsNullOrEmpty(Tail)) {
                 float x = da.X +da.PrefixSize.Width+da.TextSize.Width+TailOffsetX;
                 float y = this.Padding.Top + (Height - da.TailSize.Height) / 2f +TailOffsetY;
                 Font font = TailFont != null ? TailFont : Font;
-                SolidBrush b1 = new SolidBrush(ForeColor);
-                _g.DrawString(Tail, font, b1, x, y);
-                b1.Dispose();
+                SolidBrush foreBrush = new SolidBrush(ForeColor);
+                _g.DrawString(Tail, font, foreBrush, x, y);
+                foreBrush.Dispose();
             }
         }
         /// <summary>
@@ -337,26 +337,26 @@ namespace Microsoft.WinControls.Default {
             string sTest = Prefix;
             if (!string.IsNullOrEmpty(sTest)) {
                 Font font = PrefixFont != null ? PrefixFont : Font;
-                SizeF s1 = _g.MeasureString(sTest, font);
-                p.PrefixSize = s1;
-                s.Width += s1.Width;
-                if (s.Height < s1.Height) s.Height = s1.Height;
+                SizeF partSize = _g.MeasureString(sTest, font);
+                p.PrefixSize = partSize;
+                s.Width += partSize.Width;
+                if (s.Height < partSize.Height) s.Height = partSize.Height;
             }
             sTest = Text;
             if (!string.IsNullOrEmpty(sTest)) {
                 Font font =  Font;
-                SizeF s1 = _g.MeasureString(sTest, font);
-                p.TextSize = s1;
-                s.Width += s1.Width;
-                if (s.Height < s1.Height) s.Height = s1.Height;
+                SizeF partSize = _g.MeasureString(sTest, font);
+                p.TextSize = partSize;
+                s.Width += partSize.Width;
+                if (s.Height < partSize.Height) s.Height = partSize.Height;
             }
             sTest = Tail;
             if (!string.IsNullOrEmpty(sTest)) {
                 Font font = TailFont != null ? TailFont : Font;
-                SizeF s1 = _g.MeasureString(sTest, font);
-                p.TailSize = s1;
-                s.Width += s1.Width;
-                if (s.Height < s1.Height) s.Height = s1.Height;
+                SizeF partSize = _g.MeasureString(sTest, font);
+                p.TailSize = partSize;
+                s.Width += partSize.Width;
+                if (s.Height < partSize.Height) s.Height = partSize.Height;
             }
             p.Size = s;
             string sAlign = ContentAlign.ToString();
