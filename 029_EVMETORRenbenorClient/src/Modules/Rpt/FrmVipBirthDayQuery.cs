@@ -87,7 +87,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             SheetQueryParamsEntity sqlWhereCondition = new SheetQueryParamsEntity();
             string gbeginDate = "", gendDate = "", lbeginDate = "", lendDate = "";
             DateTime gsdt = DateTime.Now, gedt = DateTime.Now;
-            bool b2 = false;
+            bool conversionFailed = false;
 
             if (chkgl.Checked)
             {
@@ -156,18 +156,18 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
                     gsdt = Convert.ToDateTime(DateTime.Now.Year + "-" + m.ToString("00") + "-01");
                     ChineseCalendar dt = new ChineseCalendar(gsdt.Year, gsdt.Month, gsdt.Day, gsdt.Year / 4 == 0 ? true : false);//计算农历生日
                     gbeginDate = dt.Date.Month.ToString("00") + '-' + dt.Date.Day.ToString("00");
-                    ChineseCalendar dt1 = new ChineseCalendar(gsdt.Year, gsdt.Month, dt.MonthMaxDay, gsdt.Year / 4 == 0 ? true : false);//计算农历生日
-                    gendDate = dt1.Date.Month.ToString("00") + '-' + dt1.Date.Day.ToString("00");
+                    ChineseCalendar dtMonthEnd = new ChineseCalendar(gsdt.Year, gsdt.Month, dt.MonthMaxDay, gsdt.Year / 4 == 0 ? true : false);//计算农历生日
+                    gendDate = dtMonthEnd.Date.Month.ToString("00") + '-' + dtMonthEnd.Date.Day.ToString("00");
                 }
                 else if (rdoDate.Checked)
                 {
                     gsdt = Convert.ToDateTime(DateTime.Now.Year + "-" + dtDate.Text.Trim().Substring(0, 2) + "-" + dtDate.Text.Trim().Substring(3, 2));
                     ChineseCalendar dt = new ChineseCalendar(gsdt.Year, gsdt.Month, gsdt.Day, gsdt.Year / 4 == 0 ? true : false);//计算农历生日
-                    // A converted year of 1 is taken as a failed conversion. b2 then skips the
+                    // A converted year of 1 is taken as a failed conversion. conversionFailed then skips the
                     // end-date block, and all four bounds are sent as "00-00".
                     if (dt.Date.Year == 1)
                     {
-                        b2 = true;
+                        conversionFailed = true;
                     }
                     gbeginDate = dt.Date.Month.ToString("00") + '-' + dt.Date.Day.ToString("00");
                     gendDate = gbeginDate;
@@ -184,7 +184,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
 
                 }
                 //确定结束会员生日是公历还是农历
-                if (!b2)
+                if (!conversionFailed)
                 {
                     ChineseCalendar dtEnd;
                     // When the begin month is greater than the end month, the range crosses the
@@ -225,7 +225,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
                 }
             }
 
-            if (b2)
+            if (conversionFailed)
             {
                 sqlWhereCondition.gBeginDate = "00-00";
                 sqlWhereCondition.gEndDate = "00-00";
