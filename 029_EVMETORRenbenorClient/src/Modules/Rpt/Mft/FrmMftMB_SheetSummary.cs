@@ -63,12 +63,12 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt.Mft
             // is shown for it.
             DataTable dt = new DataTable();
             dt.Columns.AddRange(new DataColumn[] { new DataColumn("approve_flag"), new DataColumn("Text") });
-            DataRow dr1 = dt.NewRow();
-            DataRow dr2 = dt.NewRow();
-            dr1.ItemArray = new object[] { "0", "未审核" };
-            dr2.ItemArray = new object[] { "1", "已审核" };
-            dt.Rows.Add(dr1);
-            dt.Rows.Add(dr2);
+            DataRow drUnapproved = dt.NewRow();
+            DataRow drApproved = dt.NewRow();
+            drUnapproved.ItemArray = new object[] { "0", "未审核" };
+            drApproved.ItemArray = new object[] { "1", "已审核" };
+            dt.Rows.Add(drUnapproved);
+            dt.Rows.Add(drApproved);
             dgvSearch.RowNoVisible = true;
             List<DataColumnParm> columnParms = new List<DataColumnParm>();
 
