@@ -227,64 +227,64 @@ FROM    ( SELECT    '{0}' AS dt ,
                 sqlText = sqlText.Replace("ifnull", "coalesce");
             }
 
-            DataTable dt1 = _dataHelper.ExecuteQueryAsDataTable(sqlText, CommandType.Text, CreateDateRangeParameters(rptQueryParamsModel.BeginDate, rptQueryParamsModel.EndDate));
+            DataTable dtSlots = _dataHelper.ExecuteQueryAsDataTable(sqlText, CommandType.Text, CreateDateRangeParameters(rptQueryParamsModel.BeginDate, rptQueryParamsModel.EndDate));
 
             // An empty result returns null rather than an empty table, and callers must allow for
             // that.
-            if (dt1 == null || dt1.Rows.Count == 0)
+            if (dtSlots == null || dtSlots.Rows.Count == 0)
                 return null;
             // Column totals across all slots; each slot's share below is its value divided by
             // these. Compute returns DBNull when every value is null, and TryDec turns that into a
             // number.
-            decimal numpay = dt1.Compute("SUM(numpay) ", "").TryDec();
-            decimal numperson = dt1.Compute("SUM(numperson) ", "").TryDec();
-            decimal numbill = dt1.Compute("SUM(numbill) ", "").TryDec();
-            decimal num = dt1.Compute("SUM(num) ", "").TryDec();
-            decimal price = dt1.Compute("SUM(price) ", "").TryDec();
-            decimal paycount = dt1.Compute("SUM(paycount) ", "").TryDec();
-            decimal realamount = dt1.Compute("SUM(realamount) ", "").TryDec();
+            decimal numpay = dtSlots.Compute("SUM(numpay) ", "").TryDec();
+            decimal numperson = dtSlots.Compute("SUM(numperson) ", "").TryDec();
+            decimal numbill = dtSlots.Compute("SUM(numbill) ", "").TryDec();
+            decimal num = dtSlots.Compute("SUM(num) ", "").TryDec();
+            decimal price = dtSlots.Compute("SUM(price) ", "").TryDec();
+            decimal paycount = dtSlots.Compute("SUM(paycount) ", "").TryDec();
+            decimal realamount = dtSlots.Compute("SUM(realamount) ", "").TryDec();
 
             // The share columns are added untyped, so they hold strings; they are only added when
             // absent, so a repeated call on the same table does not throw.
-            if (!dt1.Columns.Contains("payper"))
+            if (!dtSlots.Columns.Contains("payper"))
             {
-                dt1.Columns.Add("payper");
+                dtSlots.Columns.Add("payper");
             }
 
-            if (!dt1.Columns.Contains("personper"))
+            if (!dtSlots.Columns.Contains("personper"))
             {
-                dt1.Columns.Add("personper");
+                dtSlots.Columns.Add("personper");
             }
-            if (!dt1.Columns.Contains("billper"))
+            if (!dtSlots.Columns.Contains("billper"))
             {
-                dt1.Columns.Add("billper");
-            }
-
-            if (!dt1.Columns.Contains("numper"))
-            {
-                dt1.Columns.Add("numper");
+                dtSlots.Columns.Add("billper");
             }
 
-            if (!dt1.Columns.Contains("priceper"))
+            if (!dtSlots.Columns.Contains("numper"))
             {
-                dt1.Columns.Add("priceper");
+                dtSlots.Columns.Add("numper");
             }
 
-            if (!dt1.Columns.Contains("paycountper"))
+            if (!dtSlots.Columns.Contains("priceper"))
             {
-                dt1.Columns.Add("paycountper");
+                dtSlots.Columns.Add("priceper");
             }
 
-            if (!dt1.Columns.Contains("realamountper"))
+            if (!dtSlots.Columns.Contains("paycountper"))
             {
-                dt1.Columns.Add("realamountper");
+                dtSlots.Columns.Add("paycountper");
+            }
+
+            if (!dtSlots.Columns.Contains("realamountper"))
+            {
+                dtSlots.Columns.Add("realamountper");
             }
 
 
             // Shares are stored as text with two decimals and a percent sign, e.g. 30 of 120
             // guests gives "25.00%". A zero total yields "0.00%" instead of a division by zero.
             // Because slots can overlap at boundaries, the shares may add up to more than 100%.
-            foreach (DataRow dr in dt1.Rows)
+            foreach (DataRow dr in dtSlots.Rows)
             {
                 if (numpay != Decimal.Zero)
                     dr["payper"] = (dr["numpay"].TryDec() * 100 / numpay).ToString("0.00") + "%";
@@ -317,7 +317,7 @@ FROM    ( SELECT    '{0}' AS dt ,
 
             }
 
-            return dt1;
+            return dtSlots;
         }
 
         /// <summary>
