@@ -262,11 +262,11 @@ namespace EVMETOR.Client.Common.KitchenProjectSet
                         if (p <= nameByteCount - 1 && (nameByteCount + a) <= maxByteCount && !(_Setting.IsDishPrice == "N" && (nameByteCount + qtyByteCount + b) > maxByteCount))
                         {
                             //在一行
-                            string str2 = PrintStrAlign(dishName, nameByteCount, ContentAlignment.MiddleLeft) + PrintStrAlign(qty_Str, qtyByteCount, ContentAlignment.MiddleLeft) + PrintStrAlign(amt, priceByteCount, ContentAlignment.MiddleRight);
+                            string dishLine = PrintStrAlign(dishName, nameByteCount, ContentAlignment.MiddleLeft) + PrintStrAlign(qty_Str, qtyByteCount, ContentAlignment.MiddleLeft) + PrintStrAlign(amt, priceByteCount, ContentAlignment.MiddleRight);
 
                             if (_Setting.IsDishPrice == "N")
                             {
-                                str2 = PrintStrAlign(dishName, nameByteCount, ContentAlignment.MiddleLeft) + PrintStrAlign(qty_Str, qtyByteCount + priceByteCount, ContentAlignment.MiddleLeft);
+                                dishLine = PrintStrAlign(dishName, nameByteCount, ContentAlignment.MiddleLeft) + PrintStrAlign(qty_Str, qtyByteCount + priceByteCount, ContentAlignment.MiddleLeft);
                             }
 
                             if (_Setting.DetailSize == "大号字")
@@ -274,14 +274,14 @@ namespace EVMETOR.Client.Common.KitchenProjectSet
                                 // In large font each character takes two columns, so the column
                                 // widths are halved and the price is padded by the bytes already
                                 // used.
-                                str2 = PrintStrAlign(dishName, nameByteCount / 2 - a, ContentAlignment.MiddleLeft) + qty_Str + PrintStrAlign(amt.PadLeft(qtyByteCount, ' '), priceByteCount - b, ContentAlignment.MiddleRight);
+                                dishLine = PrintStrAlign(dishName, nameByteCount / 2 - a, ContentAlignment.MiddleLeft) + qty_Str + PrintStrAlign(amt.PadLeft(qtyByteCount, ' '), priceByteCount - b, ContentAlignment.MiddleRight);
 
                                 if (_Setting.IsDishPrice == "N")
                                 {
-                                    str2 = PrintStrAlign(dishName, nameByteCount / 2, ContentAlignment.MiddleLeft) + PrintStrAlign(qty_Str, (qtyByteCount + priceByteCount) / 2, ContentAlignment.MiddleLeft);
+                                    dishLine = PrintStrAlign(dishName, nameByteCount / 2, ContentAlignment.MiddleLeft) + PrintStrAlign(qty_Str, (qtyByteCount + priceByteCount) / 2, ContentAlignment.MiddleLeft);
                                 }
                             }
-                            userOrder_dish.Add(new PirntCommands { Command = str2, CommandDesc = string.IsNullOrEmpty(_Setting.DetailSize) || _Setting.DetailSize == "小号字" ? "" : ";;;", IsContent = true, CommandStyle = GetSizeStyle(_Setting.DetailSize, str2, "") });
+                            userOrder_dish.Add(new PirntCommands { Command = dishLine, CommandDesc = string.IsNullOrEmpty(_Setting.DetailSize) || _Setting.DetailSize == "小号字" ? "" : ";;;", IsContent = true, CommandStyle = GetSizeStyle(_Setting.DetailSize, dishLine, "") });
                         }
                         else
                         {
@@ -300,48 +300,48 @@ namespace EVMETOR.Client.Common.KitchenProjectSet
                                 }
 
                                 //后两列
-                                string str3 = PrintStrAlign(qty_Str.PadLeft((nameByteCount + a), ' '), qtyByteCount + nameByteCount, ContentAlignment.MiddleLeft) + PrintStrAlign(amt, priceByteCount, ContentAlignment.MiddleRight);
+                                string qtyPriceLine = PrintStrAlign(qty_Str.PadLeft((nameByteCount + a), ' '), qtyByteCount + nameByteCount, ContentAlignment.MiddleLeft) + PrintStrAlign(amt, priceByteCount, ContentAlignment.MiddleRight);
 
                                 if (_Setting.IsDishPrice == "N")
                                 {
-                                    str3 = PrintStrAlign(qty_Str, maxByteCount, ContentAlignment.MiddleRight);
+                                    qtyPriceLine = PrintStrAlign(qty_Str, maxByteCount, ContentAlignment.MiddleRight);
                                 }
 
                                 if (_Setting.DetailSize == "大号字")
                                 {
-                                    str3 =  PrintStrAlign(qty_Str + " " + amt, maxByteCount / 2, ContentAlignment.MiddleRight);
+                                    qtyPriceLine =  PrintStrAlign(qty_Str + " " + amt, maxByteCount / 2, ContentAlignment.MiddleRight);
 
                                     if (_Setting.IsDishPrice == "N")
                                     {
-                                        str3 =    qty_Str.PadLeft(nameByteCount/2 - a  + qty_Str.Length*2,' '); }
+                                        qtyPriceLine =    qty_Str.PadLeft(nameByteCount/2 - a  + qty_Str.Length*2,' '); }
                                 }
-                                userOrder_dish.Add(new PirntCommands { Command = str3, CommandDesc = string.IsNullOrEmpty(_Setting.DetailSize) || _Setting.DetailSize == "小号字" ? "" : ";;;", IsContent = true, CommandStyle = GetSizeStyle(_Setting.DetailSize, str3, "") });
+                                userOrder_dish.Add(new PirntCommands { Command = qtyPriceLine, CommandDesc = string.IsNullOrEmpty(_Setting.DetailSize) || _Setting.DetailSize == "小号字" ? "" : ";;;", IsContent = true, CommandStyle = GetSizeStyle(_Setting.DetailSize, qtyPriceLine, "") });
                             }
                             else
                             {
                                 //没有超过,但是 数量超过了
                                 userOrder_dish.Add(new PirntCommands { Command = dishName, CommandDesc = string.IsNullOrEmpty(_Setting.DetailSize) || _Setting.DetailSize == "小号字" ? "" : ";;;", IsContent = true, CommandStyle = GetSizeStyle(_Setting.DetailSize, dishName, "") });
 
-                                string str4 = PrintStrAlign(qty_Str.PadLeft((nameByteCount + a), ' '), qtyByteCount + nameByteCount, ContentAlignment.MiddleLeft) + PrintStrAlign(amt, priceByteCount, ContentAlignment.MiddleRight);
+                                string qtyPriceLine = PrintStrAlign(qty_Str.PadLeft((nameByteCount + a), ' '), qtyByteCount + nameByteCount, ContentAlignment.MiddleLeft) + PrintStrAlign(amt, priceByteCount, ContentAlignment.MiddleRight);
 
                                 if (_Setting.IsDishPrice == "N")
                                 {
-                                    str4 = PrintStrAlign(qty_Str, maxByteCount, ContentAlignment.MiddleRight);
+                                    qtyPriceLine = PrintStrAlign(qty_Str, maxByteCount, ContentAlignment.MiddleRight);
                                 }
 
                                 if (_Setting.DetailSize == "大号字")
                                 {
-                                    str4 = PrintStrAlign(qty_Str + " " + amt, maxByteCount / 2, ContentAlignment.MiddleRight);
+                                    qtyPriceLine = PrintStrAlign(qty_Str + " " + amt, maxByteCount / 2, ContentAlignment.MiddleRight);
 
                                     if (_Setting.IsDishPrice == "N")
                                     {
-                                        str4 =
+                                        qtyPriceLine =
                                     qty_Str.PadLeft(nameByteCount/2 - a  + qty_Str.Length*2,' ');
                                     
                                     
                                     }
                                 }
-                                userOrder_dish.Add(new PirntCommands { Command = str4, CommandDesc = string.IsNullOrEmpty(_Setting.DetailSize) || _Setting.DetailSize == "小号字" ? "" : ";;;", IsContent = true, CommandStyle = GetSizeStyle(_Setting.DetailSize, str4, "") });
+                                userOrder_dish.Add(new PirntCommands { Command = qtyPriceLine, CommandDesc = string.IsNullOrEmpty(_Setting.DetailSize) || _Setting.DetailSize == "小号字" ? "" : ";;;", IsContent = true, CommandStyle = GetSizeStyle(_Setting.DetailSize, qtyPriceLine, "") });
                             }
                         }
 
