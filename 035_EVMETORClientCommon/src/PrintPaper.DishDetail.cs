@@ -642,8 +642,8 @@ namespace EVMETOR.Client.Common
                                     printStrList.AddRange(PrintString.GetPrintString(_billSetting.PrintPaperWidth, str, _billSetting.LastSize));
                                 }
                             }
-                            string member2 = GPosDevice.GetMemberString(czInfo.Memberno.Trim(), _billSetting);
-                            str = PrintString.PrintStrAlign("会员编号:" + member2, _billSetting.PrintPaperWidth, System.Drawing.ContentAlignment.MiddleLeft);
+                            string shownMemberNo = GPosDevice.GetMemberString(czInfo.Memberno.Trim(), _billSetting);
+                            str = PrintString.PrintStrAlign("会员编号:" + shownMemberNo, _billSetting.PrintPaperWidth, System.Drawing.ContentAlignment.MiddleLeft);
                             printStrList.AddRange(PrintString.GetPrintString(_billSetting.PrintPaperWidth, str, _billSetting.LastSize));
                             str = PrintString.PrintStrAlign("会员名称:" + GPosDevice.GetMemberNameString(czInfo.Member), _billSetting.PrintPaperWidth, System.Drawing.ContentAlignment.MiddleLeft);
                             printStrList.AddRange(PrintString.GetPrintString(_billSetting.PrintPaperWidth, str, _billSetting.LastSize));
@@ -735,7 +735,7 @@ namespace EVMETOR.Client.Common
                                 {
                                     strTmp = paymodel.Paymode + ":" + (checkDetail.Payamount).ToString(
                                         "0.00");
-                                    string s2 = string.Empty;
+                                    string changeText = string.Empty;
                                     // Foreign-currency change shares the pay line. RMB change
                                     // takes the second column only when there is no foreign
                                     // change; otherwise it goes on its own row.
@@ -747,20 +747,20 @@ namespace EVMETOR.Client.Common
                                     {
                                         if (checkDetail.Change > decimal.Zero)
                                         {
-                                            s2 = "原币找零:" + checkDetail.Change.ToString("0.00");
-                                            PrintHeaderDetail(printStrList, strTmp, s2, _billSetting.LastSize);
+                                            changeText = "原币找零:" + checkDetail.Change.ToString("0.00");
+                                            PrintHeaderDetail(printStrList, strTmp, changeText, _billSetting.LastSize);
                                         }
                                         if (checkDetail.ChangeRmb > decimal.Zero)
                                         {
-                                            if (string.IsNullOrEmpty(s2))
+                                            if (string.IsNullOrEmpty(changeText))
                                             {
-                                                s2 = "RMB找零:" + checkDetail.ChangeRmb.ToString("0.00");
-                                                PrintHeaderDetail(printStrList, strTmp, s2, _billSetting.LastSize);
+                                                changeText = "RMB找零:" + checkDetail.ChangeRmb.ToString("0.00");
+                                                PrintHeaderDetail(printStrList, strTmp, changeText, _billSetting.LastSize);
                                             }
                                             else
                                             {
-                                                s2 = "RMB找零:" + checkDetail.ChangeRmb.ToString("0.00");
-                                                PrintHeaderDetail(printStrList, s2, "", _billSetting.LastSize);
+                                                changeText = "RMB找零:" + checkDetail.ChangeRmb.ToString("0.00");
+                                                PrintHeaderDetail(printStrList, changeText, "", _billSetting.LastSize);
                                             }
                                         }
                                     }
