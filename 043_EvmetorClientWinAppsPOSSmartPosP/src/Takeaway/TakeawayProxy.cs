@@ -914,7 +914,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                         {
                             meituanproxy.DeliveringMeituanOrder(_order.OrderNo);
                         }
-                        catch (Exception ex1) { _result.ErrMessage = "配送单据失败，原因：" + ex1.Message; return _result; }
+                        catch (Exception deliveringEx) { _result.ErrMessage = "配送单据失败，原因：" + deliveringEx.Message; return _result; }
 
                         // The order's state changes in memory only after the platform call
                         // returned without throwing.
@@ -933,7 +933,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                             // leaves the state unchanged.
                             _order.State = OrderState.已完成;
                         }
-                        catch (Exception ex2) { _result.ErrMessage = "单据已送达失败，原因：" + ex2.Message; return _result; }
+                        catch (Exception deliveredEx) { _result.ErrMessage = "单据已送达失败，原因：" + deliveredEx.Message; return _result; }
 
                         _result.Data = "单据已送达";
                         #endregion
@@ -1263,7 +1263,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                                 return _result;
                             }
                         }
-                        catch (Exception ex1) { _result.ErrMessage = "配送单据失败，原因：" + ex1.Message; return _result; }
+                        catch (Exception deliveringEx) { _result.ErrMessage = "配送单据失败，原因：" + deliveringEx.Message; return _result; }
 
                         // State moves to delivering only when the platform call neither threw
                         // nor returned an error message.
@@ -1282,7 +1282,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                             _r1 = _TakeawayELMProxy.DeliveredElmOrder(_order);
                             _result.ErrMessage = _r1.ErrMessage;
                         }
-                        catch (Exception ex2) { _result.ErrMessage = "单据已送达失败，原因：" + ex2.Message; return _result; }
+                        catch (Exception deliveredEx) { _result.ErrMessage = "单据已送达失败，原因：" + deliveredEx.Message; return _result; }
 
                         _result.Data = "单据已送达";
                         #endregion
@@ -1700,7 +1700,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                                 return _result;
                             }
                         }
-                        catch (Exception ex1) { _result.ErrMessage = "配送单据失败，原因：" + ex1.Message; return _result; }
+                        catch (Exception deliveringEx) { _result.ErrMessage = "配送单据失败，原因：" + deliveringEx.Message; return _result; }
 
                         // As with ELM, an error returned in _r1 leaves the state unchanged.
                         _order.State = OrderState.配送中;
@@ -1716,7 +1716,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                             _r1 = _proxy.DeliveredOrder(_order);
                             _result.ErrMessage = _r1.ErrMessage;
                         }
-                        catch (Exception ex2) { _result.ErrMessage = "单据已送达失败，原因：" + ex2.Message; return _result; }
+                        catch (Exception deliveredEx) { _result.ErrMessage = "单据已送达失败，原因：" + deliveredEx.Message; return _result; }
 
                         _result.Data = "单据已送达";
                         #endregion
@@ -2048,7 +2048,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                             // public PrintOrder passes false.
                             PrintOrder_WTA(_order, true);
                         }
-                        catch (Exception ex1) { _result.ErrMessage = "配送单据失败，原因：" + ex1.Message; return _result; }
+                        catch (Exception deliveringEx) { _result.ErrMessage = "配送单据失败，原因：" + deliveringEx.Message; return _result; }
 
                         // The state is reset to not-accepted on purpose, per the note. A later
                         // delivery-complete notice and the cashier progress view rebuild their
@@ -2094,7 +2094,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
 
                             if (!string.IsNullOrEmpty(_result.ErrMessage)) return _result;
                         }
-                        catch (Exception ex1) { _result.ErrMessage = "取餐失败，原因：" + ex1.Message; return _result; }
+                        catch (Exception takeOrderEx) { _result.ErrMessage = "取餐失败，原因：" + takeOrderEx.Message; return _result; }
 
                         // The same reset as in dispatch, so that the pickup follows the same
                         // node-building path.
@@ -2181,9 +2181,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                                     }                                  
                                 }
                             }
-                            catch (Exception ex1)
+                            catch (Exception reminderEx)
                             {
-                                GLog.Instance.WriteLog("取餐提醒发送失败，原因：" + ex1.Message, GLogEnum.Error);
+                                GLog.Instance.WriteLog("取餐提醒发送失败，原因：" + reminderEx.Message, GLogEnum.Error);
                             }
 
                             _result.Data = "已发送取餐通知";
