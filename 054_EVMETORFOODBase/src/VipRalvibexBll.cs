@@ -141,19 +141,19 @@ namespace EVMETOR.FOOD.Base
             if (VipInfo.ralvibex_flag == "0" || ls_vipcard_type == string.Empty)
             {
                 _operDes = "会员卡[" + VipInfo.card_no + "]未设置积分规则，不积分！";
-                t_rm_vip_acclist acclist0 = new t_rm_vip_acclist();
-                acclist0.card_id = VipInfo.card_id;
-                acclist0.card_no = VipInfo.card_no;
-                acclist0.card_type = VipInfo.card_type;
-                acclist0.branch_no = _listSaleflow[0].branch_no;
-                acclist0.oper_type = "0";
-                acclist0.oper_id = _listSaleflow[0].oper_id;
-                acclist0.ope_date=DateTime.Now;
-                acclist0.flow_no = _listSaleflow[0].flow_no;
-                acclist0.consum_amt = _listPayflow[0].sale_amount;
-                acclist0.ralvibex_num = 0.0M;
-                acclist0.oper_des = _operDes;
-                return (Insert(acclist0,objTrans)>0);
+                t_rm_vip_acclist zeroPointEntry = new t_rm_vip_acclist();
+                zeroPointEntry.card_id = VipInfo.card_id;
+                zeroPointEntry.card_no = VipInfo.card_no;
+                zeroPointEntry.card_type = VipInfo.card_type;
+                zeroPointEntry.branch_no = _listSaleflow[0].branch_no;
+                zeroPointEntry.oper_type = "0";
+                zeroPointEntry.oper_id = _listSaleflow[0].oper_id;
+                zeroPointEntry.ope_date=DateTime.Now;
+                zeroPointEntry.flow_no = _listSaleflow[0].flow_no;
+                zeroPointEntry.consum_amt = _listPayflow[0].sale_amount;
+                zeroPointEntry.ralvibex_num = 0.0M;
+                zeroPointEntry.oper_des = _operDes;
+                return (Insert(zeroPointEntry,objTrans)>0);
             }
 
             _birthday= SIString.TryDateTime(VipInfo.birthday, Convert.ToDateTime("1900-01-01"));
@@ -257,19 +257,19 @@ namespace EVMETOR.FOOD.Base
             if (VipInfo.ralvibex_flag == "0" || ls_vipcard_type == string.Empty)
             {
                 _operDes = "会员卡[" + VipInfo.card_no + "]未设置积分规则，不积分！";
-                t_rm_vip_acclist acclist0 = new t_rm_vip_acclist();
-                acclist0.card_id = VipInfo.card_id;
-                acclist0.card_no = VipInfo.card_no;
-                acclist0.card_type = VipInfo.card_type;
-                acclist0.branch_no = _listSaleflow[0].branch_no;
-                acclist0.oper_type = "0";
-                acclist0.oper_id = _listSaleflow[0].oper_id;
-                acclist0.ope_date = DateTime.Now;
-                acclist0.flow_no = _listSaleflow[0].flow_no;
-                acclist0.consum_amt = _listPayflow[0].sale_amount;
-                acclist0.ralvibex_num = 0.0M;
-                acclist0.oper_des = _operDes;
-                return (Insert(acclist0, objTrans) > 0);
+                t_rm_vip_acclist zeroPointEntry = new t_rm_vip_acclist();
+                zeroPointEntry.card_id = VipInfo.card_id;
+                zeroPointEntry.card_no = VipInfo.card_no;
+                zeroPointEntry.card_type = VipInfo.card_type;
+                zeroPointEntry.branch_no = _listSaleflow[0].branch_no;
+                zeroPointEntry.oper_type = "0";
+                zeroPointEntry.oper_id = _listSaleflow[0].oper_id;
+                zeroPointEntry.ope_date = DateTime.Now;
+                zeroPointEntry.flow_no = _listSaleflow[0].flow_no;
+                zeroPointEntry.consum_amt = _listPayflow[0].sale_amount;
+                zeroPointEntry.ralvibex_num = 0.0M;
+                zeroPointEntry.oper_des = _operDes;
+                return (Insert(zeroPointEntry, objTrans) > 0);
             }
             _birthday = SIString.TryDateTime(VipInfo.birthday, Convert.ToDateTime("1900-01-01"));
             _bth_flag = SIString.TryStr(VipInfo.bth_flag);
@@ -1094,7 +1094,7 @@ namespace EVMETOR.FOOD.Base
         /// </summary>
         private decimal ComputerVipPiontTime()
         {
-            decimal j1;
+            decimal bestPoints;
             decimal mod_num = 0.0M;//余数
             decimal date_item, date_num,times_item,xw_times;//倍数            
             if (ls_ralvibex_int == "1")
@@ -1116,9 +1116,9 @@ namespace EVMETOR.FOOD.Base
             string matemultiple = SIString.TryStr(GetVipRefValue(_vipType, "pos_vip_multiple"), "0"); //参数格式  1/摸日/积分倍数/锁定积分
             if (matemultiple.IndexOf("/") > 0)
             {
-                string[] s1 = matemultiple.Split('/');
-                mod_num = SIString.TryDec(s1[1]);
-                date_num = SIString.TryDec(s1[2]);
+                string[] settingParts = matemultiple.Split('/');
+                mod_num = SIString.TryDec(settingParts[1]);
+                date_num = SIString.TryDec(settingParts[2]);
                 if (matemultiple.Substring(0, 1).Equals("1") && date_num > 1) //摸日计算
                 {
                     if (DateTime.Today.Day == Convert.ToInt32(mod_num))
@@ -1146,10 +1146,10 @@ namespace EVMETOR.FOOD.Base
 
             if (matemultiple.IndexOf("|") > 0)
             {
-                string[] s1 = matemultiple.Split('|');
-                string ls_flag = SIString.TryStr(s1[0]);
-                decimal dls_week = SIString.TryDec(s1[1]);
-                decimal ls_xw = SIString.TryDec(s1[2]);
+                string[] settingParts = matemultiple.Split('|');
+                string ls_flag = SIString.TryStr(settingParts[0]);
+                decimal dls_week = SIString.TryDec(settingParts[1]);
+                decimal ls_xw = SIString.TryDec(settingParts[2]);
                 // DayOfWeek counts Sunday as 0, so the configured week value is one above it. 1
                 // means Sunday and 2 means Monday. "1|2|3" triples points on Mondays.
                 if (ls_flag == "1" && (int)(dls_week) - 1 == (int)DateTime.Today.DayOfWeek && ls_xw > 1) //摸日计算
@@ -1170,11 +1170,11 @@ namespace EVMETOR.FOOD.Base
 
             if (matemultiple.IndexOf("|") > 0)
             {
-                string[] s1 = matemultiple.Split('|');
-                string ls_flag = SIString.TryStr(s1[0]);
-                string ls_begtime = SIString.TryStr(s1[1]);
-                string ls_endtime = SIString.TryStr(s1[2]);
-                decimal ls_xw = SIString.TryDec(s1[3]);
+                string[] settingParts = matemultiple.Split('|');
+                string ls_flag = SIString.TryStr(settingParts[0]);
+                string ls_begtime = SIString.TryStr(settingParts[1]);
+                string ls_endtime = SIString.TryStr(settingParts[2]);
+                decimal ls_xw = SIString.TryDec(settingParts[3]);
 
                 string nowtime = DateTime.Now.ToString("HH:mm:ss");
                 // These are ordinal-style string comparisons of fixed-width HH:mm:ss text, so both
@@ -1197,15 +1197,15 @@ namespace EVMETOR.FOOD.Base
             // absolute value is kept, and it replaces the current total only if it is larger in
             // magnitude. With 30 points, a 2x day and a 3x time, the result is 90, not 180.
             if (Math.Abs(date_item) > Math.Abs(times_item))
-                j1 = date_item;
+                bestPoints = date_item;
             else
-                j1 = times_item;//取绝对值最大的
+                bestPoints = times_item;//取绝对值最大的
 
-            if (Math.Abs(j1) < Math.Abs(xw_times))
-                j1 = xw_times;
+            if (Math.Abs(bestPoints) < Math.Abs(xw_times))
+                bestPoints = xw_times;
 
-            if (Math.Abs(j1) > Math.Abs(_totalPoints))
-                _totalPoints = j1;
+            if (Math.Abs(bestPoints) > Math.Abs(_totalPoints))
+                _totalPoints = bestPoints;
  
             
             //生日、月生日
