@@ -238,15 +238,15 @@ namespace EVMETOR.UnionPay
                     {
                         output.TransType = TransType.Cancel;
 
-                        DateTime dt1 = DateTime.Now.Date;
-                        DateTime dt2 = input.OperDate.Date;
-                        operdate = dt2.Year.ToString() + dt2.Month.ToString().PadLeft(2, '0') + dt2.Day.ToString().PadLeft(2, '0');
-                        nowtime = dt2.Year.ToString() + dt2.Month.ToString().PadLeft(2, '0') + dt2.Day.ToString().PadLeft(2, '0');
+                        DateTime today = DateTime.Now.Date;
+                        DateTime saleDate = input.OperDate.Date;
+                        operdate = saleDate.Year.ToString() + saleDate.Month.ToString().PadLeft(2, '0') + saleDate.Day.ToString().PadLeft(2, '0');
+                        nowtime = saleDate.Year.ToString() + saleDate.Month.ToString().PadLeft(2, '0') + saleDate.Day.ToString().PadLeft(2, '0');
 
-                        nowtime += dt2.Hour.ToString().PadLeft(2, '0') + dt2.Minute.ToString().PadLeft(2, '0') + dt2.Second.ToString().PadLeft(2, '0');
+                        nowtime += saleDate.Hour.ToString().PadLeft(2, '0') + saleDate.Minute.ToString().PadLeft(2, '0') + saleDate.Second.ToString().PadLeft(2, '0');
                         // Whole calendar days since the original sale. Only same-day transactions
                         // (step 0) are voids; anything older, or a future date, becomes a refund.
-                        int step = (dt1 - dt2).Days;
+                        int step = (today - saleDate).Days;
 
                         int intAmount = Convert.ToInt32(input.Amount * 100);
                         ls_txn_amt = intAmount.ToString().PadLeft(12, '0');
