@@ -287,18 +287,18 @@ namespace EVMETOR.UnionPay
                         data = mStr.txn_type + mStr.tr_amount + mStr.pos_client_no + mStr.oper_no + mStr.flow_no + mStr.ref_no + mStr.txn_date + mStr.termail_no + mStr.mis_trade_number + mStr.ApprovalCode + mStr.fenqi + mStr.qrcode + mStr.orderinfo;
                         string ls_buff = Util.Space(1024);//字符串空格处理
                         // Preloaded with 1024 spaces so the native call has room to write.
-                        StringBuilder sb2 = new StringBuilder();//定义StringBuilder
-                        sb2.Append(ls_buff);//Append方法
+                        StringBuilder retryReply = new StringBuilder();//定义StringBuilder
+                        retryReply.Append(ls_buff);//Append方法
                         GLog.WriteLog("补录信息" + data.ToString());
                         try
                         {
-                            MenuApp(data, sb2);
+                            MenuApp(data, retryReply);
                         }
                         catch (Exception ex)
                         {
                             GLog.WriteLog("银联接口异常:" + ex.Message);
                         }
-                        readHorData = sb2.ToString();
+                        readHorData = retryReply.ToString();
                         GLog.WriteLog("补录结果：" + readHorData.ToString());
                         // Checked without Trim, so a reply of only spaces is treated as a result
                         // and its first two characters are read as the code.
@@ -332,41 +332,41 @@ namespace EVMETOR.UnionPay
             byte[] bytes = utf8.GetBytes(readHorData);
             if (readHorData.Trim().Length >= 1)
             {
-                string s0 = utf8.GetString(bytes, 0, 2);//响应码
-                if (s0 == "00")
+                string responseCode = utf8.GetString(bytes, 0, 2);//响应码
+                if (responseCode == "00")
                 {
                     if (ls_transType == "C" || ls_transType == "D" || ls_transType == "R")
                     {
                         // Byte offsets into the GB2312 reply; when reference bytes 14–32 are
                         // blank, a fixed all-nines placeholder is used.
-                        string s3 = utf8.GetString(bytes, 14, 19).Trim();//检索参考号(银行卡返回的为检索参考号，微信支付宝可能返回内部订单号)
-                        if (s3.Length <= 0)
+                        string retrievalRefNo = utf8.GetString(bytes, 14, 19).Trim();//检索参考号(银行卡返回的为检索参考号，微信支付宝可能返回内部订单号)
+                        if (retrievalRefNo.Length <= 0)
                         {
-                            s3 = "9999999999999999999";
+                            retrievalRefNo = "9999999999999999999";
                         }
                         string srr = "";
                         string benjin = SISString.TryStr(Math.Round(SISString.TryDec(input.Amount), 2));
                         // Substring uses character positions, which match the byte offsets only
                         // while the earlier text is single-byte.
-                        string s4 = readHorData.Substring(33, 12).Trim();//用于交易撤销/退货时指定原交易的23域中部分信息
+                        string referenceNo = readHorData.Substring(33, 12).Trim();//用于交易撤销/退货时指定原交易的23域中部分信息
                         if (PayType == "扫码支付")
                         {
                             // For scan payments the order number is read from bytes 169–203 and
                             // stored in the memo, and strTemp[1] of a later refund reads it back.
-                            s4 = utf8.GetString(bytes, 133 + 36, 35).Trim();
+                            referenceNo = utf8.GetString(bytes, 133 + 36, 35).Trim();
                             // The memo "PayType/reference/amount" feeds the void-versus-refund
                             // check above through its amount part.
-                            srr = PayType + "/" + s4 + "/"+benjin;
+                            srr = PayType + "/" + referenceNo + "/"+benjin;
                         }
                         else
                         {
-                            srr = PayType + "/" + s4 + "/" + benjin;
+                            srr = PayType + "/" + referenceNo + "/" + benjin;
                         }
                         result.Response = 1;
-                        result.CardNo = s3;
+                        result.CardNo = retrievalRefNo;
 
                         result.Amount = input.Amount;
-                        result.ReferenceNo = s4;
+                        result.ReferenceNo = referenceNo;
                         result.PrintFile = ls_printfile;
                         result.OperID = input.OperID;
                         result.OperName = input.OperName;
@@ -389,8 +389,8 @@ namespace EVMETOR.UnionPay
                 else
                 {
                     result.Response = 0;
-                    string s1 = utf8.GetString(bytes, 119, 32).Trim().Replace(" ", "");
-                    result.MessageText = "交易失败，返回码:" + s0 + s1;
+                    string responseText = utf8.GetString(bytes, 119, 32).Trim().Replace(" ", "");
+                    result.MessageText = "交易失败，返回码:" + responseCode + responseText;
                 }
             }
 
