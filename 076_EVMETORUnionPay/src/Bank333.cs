@@ -292,8 +292,8 @@ namespace EVMETOR.UnionPay
                 }
                 // Field order and widths form the fixed-width request; changing either shifts
                 // every later field.
-                string data0 = mStr.posid + mStr.operid + mStr.trans + mStr.amount + mStr.old_date + mStr.old_time + mStr.old_reference + mStr.old_voucher + mStr.trk2 + mStr.trk3 + mStr.paycode + mStr.old_trace + mStr.old_auth + mStr.extend + mStr.lrc;
-                ls_in = data0;
+                string requestData = mStr.posid + mStr.operid + mStr.trans + mStr.amount + mStr.old_date + mStr.old_time + mStr.old_reference + mStr.old_voucher + mStr.trk2 + mStr.trk3 + mStr.paycode + mStr.old_trace + mStr.old_auth + mStr.extend + mStr.lrc;
+                ls_in = requestData;
 
                 try
                 {
@@ -327,10 +327,10 @@ namespace EVMETOR.UnionPay
                 Encoding utf8 = Encoding.GetEncoding("GB2312");
                 // Offsets 70, 126 and 243 count GB2312 bytes, not characters, so they stay valid
                 // when the reply contains Chinese text.
-                byte[] bytes1 = utf8.GetBytes(ls_value);
+                byte[] replyBytes = utf8.GetBytes(ls_value);
                 // Needs at least 283 reply bytes; the buffer is pre-filled with spaces, so a short
                 // reply is normally padded out.
-                string s5 = utf8.GetString(bytes1, 243, 40).Trim();
+                string s5 = utf8.GetString(replyBytes, 243, 40).Trim();
                 if (resultCode == "00")
                 {
                     if (ls_transType == "C" || ls_transType == "D" || ls_transType == "R")
@@ -343,16 +343,16 @@ namespace EVMETOR.UnionPay
                             carNo = "9999999999999999999";
                         }
 
-                        string s3 = utf8.GetString(bytes1, 70, 6).Trim();
-                        string s4 = utf8.GetString(bytes1, 126, 12).Trim();
+                        string voucherNo = utf8.GetString(replyBytes, 70, 6).Trim();
+                        string retrievalRefNo = utf8.GetString(replyBytes, 126, 12).Trim();
                         // The memo stored with the sale, "银联卡/reference/reference/paycode"; voids
                         // and refunds later read m[1], m[2] and the last three characters back
                         // from it.
-                        string AuthNo = "银联卡/" + s3 + "/" + s4 + "/" + confirmPayType;
+                        string AuthNo = "银联卡/" + voucherNo + "/" + retrievalRefNo + "/" + confirmPayType;
                         result.Response = 1;
                         result.CardNo = carNo;
                         result.Amount = input.Amount;
-                        result.ReferenceNo = s3;
+                        result.ReferenceNo = voucherNo;
                         result.PrintFile = ls_printfile;
                         result.OperID = input.OperID;
                         result.OperName = input.OperName;
@@ -447,9 +447,9 @@ namespace EVMETOR.UnionPay
                         result.MessageText = "没有此交易类型";
                         return result;
                 }
-                string data0 = mStr1.paytype + mStr1.authcode + mStr1.trxamt + mStr1.oldreqsn + mStr1.oldtrxid + mStr1.positive;
+                string requestData = mStr1.paytype + mStr1.authcode + mStr1.trxamt + mStr1.oldreqsn + mStr1.oldtrxid + mStr1.positive;
 
-                ls_in = data0;
+                ls_in = requestData;
 
                 try
                 {
@@ -473,11 +473,11 @@ namespace EVMETOR.UnionPay
                 ls_value = sb.ToString();
                 GLog.WriteLog("返回" + ls_value.ToString() );
                 Encoding utf8 = Encoding.GetEncoding("GB2312");
-                byte[] bytes1 = utf8.GetBytes(ls_value);
-                string returnCode = utf8.GetString(bytes1, 0, 4).Trim();
-                string resultMsg = utf8.GetString(bytes1, 145, 32).Trim();
-                string trxid = utf8.GetString(bytes1, 177, 32).Trim();
-                string hostTrxMsg = utf8.GetString(bytes1, 4, 100).Trim();
+                byte[] replyBytes = utf8.GetBytes(ls_value);
+                string returnCode = utf8.GetString(replyBytes, 0, 4).Trim();
+                string resultMsg = utf8.GetString(replyBytes, 145, 32).Trim();
+                string trxid = utf8.GetString(replyBytes, 177, 32).Trim();
+                string hostTrxMsg = utf8.GetString(replyBytes, 4, 100).Trim();
                 // On return code "3045" a follow-up request with type "003" is sent, reusing bytes
                 // 145–176 of the first reply as oldreqsn; later checks use the follow-up's reply.
                 if (returnCode == "3045")
@@ -485,10 +485,10 @@ namespace EVMETOR.UnionPay
                     // A fresh buffer stops leftover text from the first reply showing up in the
                     // second.
                     sb = new StringBuilder(Space(2024));
-                    mStr1.oldreqsn = utf8.GetString(bytes1, 145, 32);
-                    string data2 = "003" + mStr1.authcode + mStr1.trxamt + mStr1.oldreqsn + mStr1.oldtrxid + mStr1.positive;
+                    mStr1.oldreqsn = utf8.GetString(replyBytes, 145, 32);
+                    string queryRequestData = "003" + mStr1.authcode + mStr1.trxamt + mStr1.oldreqsn + mStr1.oldtrxid + mStr1.positive;
 
-                    ls_in = data2;
+                    ls_in = queryRequestData;
 
                     try
                     {
@@ -522,18 +522,18 @@ namespace EVMETOR.UnionPay
                     if (ls_transType == "C" || ls_transType == "D" || ls_transType == "R")
                     {
                         string carNo = "9999999999";
-                        string s3 = "";
+                        string walletName = "";
                         if (confirmPayType == "001")
                         {
-                            s3 = "微信";
+                            walletName = "微信";
                             carNo = "9999999999999999999";
                         }
                         if (confirmPayType == "002")
                         {
-                            s3 = "支付宝";
+                            walletName = "支付宝";
                             carNo = "9999999999999999999";
                         }
-                        string AuthNo = s3 + "/" + resultMsg + "/" + trxid + "/" + confirmPayType;
+                        string AuthNo = walletName + "/" + resultMsg + "/" + trxid + "/" + confirmPayType;
                         result.Response = 1;
                         result.CardNo = carNo;
                         result.Amount = input.Amount;
