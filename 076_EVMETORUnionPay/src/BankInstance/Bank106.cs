@@ -120,7 +120,7 @@ namespace EVMETOR.UnionPay.BankInstance
              byte[] input_str = new byte[2048];
             // Field separator byte 0x1C, decimal 28. The reply parser below splits on the same
             // value.
-            byte[] b4 = new byte[1] { 0x1C };
+            byte[] fieldSeparator = new byte[1] { 0x1C };
 
             string ls_transTypenew = string.Empty;
             string ls_transversion = string.Empty;
@@ -241,54 +241,54 @@ namespace EVMETOR.UnionPay.BankInstance
                             // flag "1", each followed by a separator. Bytes 7 and 8 are two empty
                             // fields, and bytes 9-20 hold the amount.
                             Array.Copy(byteData1, 0, input_str, 0, 2);
-                            Array.Copy(b4, 0, input_str, 2, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 2, 1);
 
                             Array.Copy(byteData2, 0, input_str, 3, 1);//3
-                            Array.Copy(b4, 0, input_str, 4, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 4, 1);
 
                             Array.Copy(byteData3, 0, input_str, 5, 1);
-                            Array.Copy(b4, 0, input_str, 6, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 6, 1);
                           
                            
-                            Array.Copy(b4, 0, input_str, 7, 1);//7
-                            Array.Copy(b4, 0, input_str, 8, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 7, 1);//7
+                            Array.Copy(fieldSeparator, 0, input_str, 8, 1);
                             Array.Copy(byteData5, 0, input_str, 9, 12);//9
                             
                             //字段13保留，为空
-                            Array.Copy(b4, 0, input_str, 21, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 21, 1);
                             //字段14保留，为空
-                            Array.Copy(b4, 0, input_str, 22, 1);
-                            Array.Copy(b4, 0, input_str, 23, 1);
-                            Array.Copy(b4, 0, input_str, 24, 1);
-                            Array.Copy(b4, 0, input_str, 25, 1);
-                            Array.Copy(b4, 0, input_str, 26, 1);
-                            Array.Copy(b4, 0, input_str, 27, 1);
-                            Array.Copy(b4, 0, input_str, 28, 1);
-                            Array.Copy(b4, 0, input_str, 29, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 22, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 23, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 24, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 25, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 26, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 27, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 28, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 29, 1);
                             // Cash and card payments end with two more empty fields after the
                             // reserved block.
                             if (ls_transTypenew == "01" ||ls_transTypenew=="77"|| ls_transTypenew == "78")
                             {
-                                Array.Copy(b4, 0, input_str, 30, 1);
-                                Array.Copy(b4, 0, input_str, 31, 1);
+                                Array.Copy(fieldSeparator, 0, input_str, 30, 1);
+                                Array.Copy(fieldSeparator, 0, input_str, 31, 1);
                             }
                             else if (ls_transTypenew == "86" || ls_transTypenew == "78")
                             {
                                 //二维码支付交易，以上字段均设置为0x1C
-                                Array.Copy(b4, 0, input_str, 30, 1);
-                                Array.Copy(b4, 0, input_str, 31, 1);
+                                Array.Copy(fieldSeparator, 0, input_str, 30, 1);
+                                Array.Copy(fieldSeparator, 0, input_str, 31, 1);
                             }
                             else if (ls_transTypenew == "74")
                             {
                                 //支付宝扫码交易
                                 Array.Copy(byteData12, 0, input_str, 30, byteData12.Length);
-                                Array.Copy(b4, 0, input_str, 30 + byteData12.Length, 1);
-                                Array.Copy(b4, 0, input_str, 30 + byteData12.Length + 1, 1);
+                                Array.Copy(fieldSeparator, 0, input_str, 30 + byteData12.Length, 1);
+                                Array.Copy(fieldSeparator, 0, input_str, 30 + byteData12.Length + 1, 1);
                             }
                             else if (ls_transTypenew == "81" || ls_transTypenew == "83" || ls_transTypenew == "84" || ls_transTypenew == "87")
                             {
-                                Array.Copy(b4, 0, input_str, 30, 1);
-                                Array.Copy(b4, 0, input_str, 31, 1);
+                                Array.Copy(fieldSeparator, 0, input_str, 30, 1);
+                                Array.Copy(fieldSeparator, 0, input_str, 31, 1);
 
 
                             }
@@ -370,29 +370,29 @@ namespace EVMETOR.UnionPay.BankInstance
                                     byte[] byteData22 = Encoding.ASCII.GetBytes(mpNo);
 
                                     Array.Copy(byteData1, 0, input_str, 0, 2);
-                                    Array.Copy(b4, 0, input_str, 2, 1);
+                                    Array.Copy(fieldSeparator, 0, input_str, 2, 1);
                                     Array.Copy(byteData2, 0, input_str, 3, 1);
-                                    Array.Copy(b4, 0, input_str, 4, 1);
+                                    Array.Copy(fieldSeparator, 0, input_str, 4, 1);
                                     Array.Copy(byteData3, 0, input_str, 5, 1);
-                                    Array.Copy(b4, 0, input_str, 6, 1);
-                                    Array.Copy(b4, 0, input_str, 7, 1);
-                                    Array.Copy(b4, 0, input_str, 8, 1);
+                                    Array.Copy(fieldSeparator, 0, input_str, 6, 1);
+                                    Array.Copy(fieldSeparator, 0, input_str, 7, 1);
+                                    Array.Copy(fieldSeparator, 0, input_str, 8, 1);
                                     Array.Copy(byteData5, 0, input_str, 9, 12);//9
                                   
-                                    Array.Copy(b4, 0, input_str, 21, 1);//B
+                                    Array.Copy(fieldSeparator, 0, input_str, 21, 1);//B
                                     // Copies exactly six bytes, so mpNo taken from the memo must
                                     // be at least six characters long.
                                     Array.Copy(byteData22, 0, input_str, 22, 6);//C
-                                    Array.Copy(b4, 0, input_str, 28, 1);//23
-                                    Array.Copy(b4, 0, input_str, 29, 1);//F
-                                    Array.Copy(b4, 0, input_str, 30, 1);//24
-                                    Array.Copy(b4, 0, input_str, 31, 1);
-                                    Array.Copy(b4, 0, input_str, 32, 1);//25
-                                    Array.Copy(b4, 0, input_str, 33, 1);
-                                    Array.Copy(b4, 0, input_str, 34, 1);//25
-                                    Array.Copy(b4, 0, input_str, 35, 1);
-                                    Array.Copy(b4, 0, input_str, 36, 1);
-                                    Array.Copy(b4, 0, input_str, 37, 1);
+                                    Array.Copy(fieldSeparator, 0, input_str, 28, 1);//23
+                                    Array.Copy(fieldSeparator, 0, input_str, 29, 1);//F
+                                    Array.Copy(fieldSeparator, 0, input_str, 30, 1);//24
+                                    Array.Copy(fieldSeparator, 0, input_str, 31, 1);
+                                    Array.Copy(fieldSeparator, 0, input_str, 32, 1);//25
+                                    Array.Copy(fieldSeparator, 0, input_str, 33, 1);
+                                    Array.Copy(fieldSeparator, 0, input_str, 34, 1);//25
+                                    Array.Copy(fieldSeparator, 0, input_str, 35, 1);
+                                    Array.Copy(fieldSeparator, 0, input_str, 36, 1);
+                                    Array.Copy(fieldSeparator, 0, input_str, 37, 1);
                                 }
                                 else if (oldPayMeth == "86" || oldPayMeth == "74")
                                 {
@@ -427,32 +427,32 @@ namespace EVMETOR.UnionPay.BankInstance
                                     byte[] byteData23 = Encoding.ASCII.GetBytes(oldterm);
                                     byte[] byteData25 = Encoding.ASCII.GetBytes(retinfo);
                                     Array.Copy(byteData1, 0, input_str, 0, 2);
-                                    Array.Copy(b4, 0, input_str, 2, 1);
+                                    Array.Copy(fieldSeparator, 0, input_str, 2, 1);
                                     Array.Copy(byteData2, 0, input_str, 3, 1);
-                                    Array.Copy(b4, 0, input_str, 4, 1);
+                                    Array.Copy(fieldSeparator, 0, input_str, 4, 1);
                                     Array.Copy(byteData3, 0, input_str, 5, 1);
-                                    Array.Copy(b4, 0, input_str, 6, 1);
-                                    Array.Copy(b4, 0, input_str, 7, 1);
-                                    Array.Copy(b4, 0, input_str, 8, 1);
+                                    Array.Copy(fieldSeparator, 0, input_str, 6, 1);
+                                    Array.Copy(fieldSeparator, 0, input_str, 7, 1);
+                                    Array.Copy(fieldSeparator, 0, input_str, 8, 1);
                                     Array.Copy(byteData5, 0, input_str, 9, 12);//9
                                   
-                                    Array.Copy(b4, 0, input_str, 21, 1);//B
-                                    Array.Copy(b4, 0, input_str, 22, 1);//C
-                                    Array.Copy(b4, 0, input_str, 23, 1);//23
+                                    Array.Copy(fieldSeparator, 0, input_str, 21, 1);//B
+                                    Array.Copy(fieldSeparator, 0, input_str, 22, 1);//C
+                                    Array.Copy(fieldSeparator, 0, input_str, 23, 1);//23
                                     // Original bill number at bytes 24-35 and original terminal at
                                     // bytes 38-45, with two empty fields between them. The QR data
                                     // starts at byte 50.
                                     Array.Copy(byteData22, 0, input_str, 24, 12);
-                                    Array.Copy(b4, 0, input_str, 36, 1);//F
-                                    Array.Copy(b4, 0, input_str, 37, 1);
+                                    Array.Copy(fieldSeparator, 0, input_str, 36, 1);//F
+                                    Array.Copy(fieldSeparator, 0, input_str, 37, 1);
                                     Array.Copy(byteData23, 0, input_str, 38, 8);//25 B
 
-                                    Array.Copy(b4, 0, input_str, 46, 1);
-                                    Array.Copy(b4, 0, input_str, 47, 1);
-                                    Array.Copy(b4, 0, input_str, 48, 1);
-                                    Array.Copy(b4, 0, input_str, 49, 1);
+                                    Array.Copy(fieldSeparator, 0, input_str, 46, 1);
+                                    Array.Copy(fieldSeparator, 0, input_str, 47, 1);
+                                    Array.Copy(fieldSeparator, 0, input_str, 48, 1);
+                                    Array.Copy(fieldSeparator, 0, input_str, 49, 1);
                                     Array.Copy(byteData25, 0, input_str, 50, byteData25.Length);
-                                    Array.Copy(b4, 0, input_str, 50 + byteData25.Length, 1);
+                                    Array.Copy(fieldSeparator, 0, input_str, 50 + byteData25.Length, 1);
                                 }
                                 else
                                 {
@@ -486,28 +486,28 @@ namespace EVMETOR.UnionPay.BankInstance
 
 
                                         Array.Copy(byteData1, 0, input_str, 0, 2);
-                                        Array.Copy(b4, 0, input_str, 2, 1);
+                                        Array.Copy(fieldSeparator, 0, input_str, 2, 1);
                                         Array.Copy(byteData2, 0, input_str, 3, 1);
-                                        Array.Copy(b4, 0, input_str, 4, 1);
+                                        Array.Copy(fieldSeparator, 0, input_str, 4, 1);
                                         Array.Copy(byteData3, 0, input_str, 5, 1);
-                                        Array.Copy(b4, 0, input_str, 6, 1);
-                                        Array.Copy(b4, 0, input_str, 7, 1);
-                                        Array.Copy(b4, 0, input_str, 8, 1);
+                                        Array.Copy(fieldSeparator, 0, input_str, 6, 1);
+                                        Array.Copy(fieldSeparator, 0, input_str, 7, 1);
+                                        Array.Copy(fieldSeparator, 0, input_str, 8, 1);
                                         Array.Copy(byteData5, 0, input_str, 9, 12);//9
 
-                                        Array.Copy(b4, 0, input_str, 21, 1);//B
-                                        Array.Copy(b4, 0, input_str, 22, 1);//C
-                                        Array.Copy(b4, 0, input_str, 23, 1);//23
+                                        Array.Copy(fieldSeparator, 0, input_str, 21, 1);//B
+                                        Array.Copy(fieldSeparator, 0, input_str, 22, 1);//C
+                                        Array.Copy(fieldSeparator, 0, input_str, 23, 1);//23
                                         Array.Copy(byteData22, 0, input_str, 24, 12);
-                                        Array.Copy(b4, 0, input_str, 36, 1);//F
-                                        Array.Copy(b4, 0, input_str, 37, 1);
+                                        Array.Copy(fieldSeparator, 0, input_str, 36, 1);//F
+                                        Array.Copy(fieldSeparator, 0, input_str, 37, 1);
                                         Array.Copy(byteData23, 0, input_str, 38, 8);//25 
 
-                                        Array.Copy(b4, 0, input_str, 46, 1);
-                                        Array.Copy(b4, 0, input_str, 47, 1);
-                                        Array.Copy(b4, 0, input_str, 48, 1);
-                                        Array.Copy(b4, 0, input_str, 49, 1);
-                                        Array.Copy(b4, 0, input_str, 50, 1);
+                                        Array.Copy(fieldSeparator, 0, input_str, 46, 1);
+                                        Array.Copy(fieldSeparator, 0, input_str, 47, 1);
+                                        Array.Copy(fieldSeparator, 0, input_str, 48, 1);
+                                        Array.Copy(fieldSeparator, 0, input_str, 49, 1);
+                                        Array.Copy(fieldSeparator, 0, input_str, 50, 1);
                                     }
                                     else if (oldPayMeth == "86" || oldPayMeth == "74")
                                     {
@@ -538,29 +538,29 @@ namespace EVMETOR.UnionPay.BankInstance
                                         byte[] byteData23 = Encoding.ASCII.GetBytes(oldterm);//25
                                         byte[] byteData25 = Encoding.ASCII.GetBytes(retinfo);//26
                                         Array.Copy(byteData1, 0, input_str, 0, 2);
-                                        Array.Copy(b4, 0, input_str, 2, 1);
+                                        Array.Copy(fieldSeparator, 0, input_str, 2, 1);
                                         Array.Copy(byteData2, 0, input_str, 3, 1);
-                                        Array.Copy(b4, 0, input_str, 4, 1);
+                                        Array.Copy(fieldSeparator, 0, input_str, 4, 1);
                                         Array.Copy(byteData3, 0, input_str, 5, 1);
-                                        Array.Copy(b4, 0, input_str, 6, 1);
-                                        Array.Copy(b4, 0, input_str, 7, 1);
-                                        Array.Copy(b4, 0, input_str, 8, 1);
+                                        Array.Copy(fieldSeparator, 0, input_str, 6, 1);
+                                        Array.Copy(fieldSeparator, 0, input_str, 7, 1);
+                                        Array.Copy(fieldSeparator, 0, input_str, 8, 1);
                                         Array.Copy(byteData5, 0, input_str, 9, 12);//9
                                       
-                                        Array.Copy(b4, 0, input_str, 21, 1);//B
-                                        Array.Copy(b4, 0, input_str, 22, 1);//C
-                                        Array.Copy(b4, 0, input_str, 23, 1);//23
+                                        Array.Copy(fieldSeparator, 0, input_str, 21, 1);//B
+                                        Array.Copy(fieldSeparator, 0, input_str, 22, 1);//C
+                                        Array.Copy(fieldSeparator, 0, input_str, 23, 1);//23
                                         Array.Copy(byteData22, 0, input_str, 24, 12);
-                                        Array.Copy(b4, 0, input_str, 36, 1);//F
-                                        Array.Copy(b4, 0, input_str, 37, 1);
+                                        Array.Copy(fieldSeparator, 0, input_str, 36, 1);//F
+                                        Array.Copy(fieldSeparator, 0, input_str, 37, 1);
                                         Array.Copy(byteData23, 0, input_str, 38, 8);//25 
 
-                                        Array.Copy(b4, 0, input_str, 46, 1);
-                                        Array.Copy(b4, 0, input_str, 47, 1);
-                                        Array.Copy(b4, 0, input_str, 48, 1);
-                                        Array.Copy(b4, 0, input_str, 49, 1);
+                                        Array.Copy(fieldSeparator, 0, input_str, 46, 1);
+                                        Array.Copy(fieldSeparator, 0, input_str, 47, 1);
+                                        Array.Copy(fieldSeparator, 0, input_str, 48, 1);
+                                        Array.Copy(fieldSeparator, 0, input_str, 49, 1);
                                         Array.Copy(byteData25, 0, input_str, 50, byteData25.Length);
-                                        Array.Copy(b4, 0, input_str, 50 + byteData25.Length, 1);
+                                        Array.Copy(fieldSeparator, 0, input_str, 50 + byteData25.Length, 1);
                                     }
                                     else
                                     {
@@ -601,24 +601,24 @@ namespace EVMETOR.UnionPay.BankInstance
                             byte[] byteData10 = Encoding.ASCII.GetBytes(mpNo);
 
                             Array.Copy(byteData1, 0, input_str, 0, 2);
-                            Array.Copy(b4, 0, input_str, 2, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 2, 1);
                             Array.Copy(byteData2, 0, input_str, 3, 1);
-                            Array.Copy(b4, 0, input_str, 4, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 4, 1);
                             Array.Copy(byteData3, 0, input_str, 5, 1);
-                            Array.Copy(b4, 0, input_str, 6, 1);
-                            Array.Copy(b4, 0, input_str, 7, 1);
-                            Array.Copy(b4, 0, input_str, 8, 1);
-                            Array.Copy(b4, 0, input_str, 9, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 6, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 7, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 8, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 9, 1);
                             Array.Copy(byteData10, 0, input_str, 10, 6);//10
-                            Array.Copy(b4, 0, input_str, 16, 1);
-                            Array.Copy(b4, 0, input_str, 17, 1);
-                            Array.Copy(b4, 0, input_str, 18, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 16, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 17, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 18, 1);
 
-                            Array.Copy(b4, 0, input_str, 19, 1);
-                            Array.Copy(b4, 0, input_str, 20, 1);
-                            Array.Copy(b4, 0, input_str, 21, 1);
-                            Array.Copy(b4, 0, input_str, 22, 1);
-                            Array.Copy(b4, 0, input_str, 23, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 19, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 20, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 21, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 22, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 23, 1);
                             break;
                         }
 
@@ -635,23 +635,23 @@ namespace EVMETOR.UnionPay.BankInstance
                             byte[] byteData3 = Encoding.ASCII.GetBytes(ls_signflag);
 
                             Array.Copy(byteData1, 0, input_str, 0, 2);
-                            Array.Copy(b4, 0, input_str, 2, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 2, 1);
                             Array.Copy(byteData2, 0, input_str, 3, 1);
-                            Array.Copy(b4, 0, input_str, 4, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 4, 1);
                             Array.Copy(byteData3, 0, input_str, 5, 1);
-                            Array.Copy(b4, 0, input_str, 6, 1);
-                            Array.Copy(b4, 0, input_str, 7, 1);
-                            Array.Copy(b4, 0, input_str, 8, 1);
-                            Array.Copy(b4, 0, input_str, 9, 1);
-                            Array.Copy(b4, 0, input_str, 10, 1);
-                            Array.Copy(b4, 0, input_str, 11, 1);
-                            Array.Copy(b4, 0, input_str, 12, 1);
-                            Array.Copy(b4, 0, input_str, 13, 1);
-                            Array.Copy(b4, 0, input_str, 14, 1);
-                            Array.Copy(b4, 0, input_str, 15, 1);
-                            Array.Copy(b4, 0, input_str, 16, 1);
-                            Array.Copy(b4, 0, input_str, 17, 1);
-                            Array.Copy(b4, 0, input_str, 18, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 6, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 7, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 8, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 9, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 10, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 11, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 12, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 13, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 14, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 15, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 16, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 17, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 18, 1);
                             break;
                         }
 
@@ -666,23 +666,23 @@ namespace EVMETOR.UnionPay.BankInstance
                             byte[] byteData3 = Encoding.ASCII.GetBytes(ls_signflag);
 
                             Array.Copy(byteData1, 0, input_str, 0, 2);
-                            Array.Copy(b4, 0, input_str, 2, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 2, 1);
                             Array.Copy(byteData2, 0, input_str, 3, 1);
-                            Array.Copy(b4, 0, input_str, 4, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 4, 1);
                             Array.Copy(byteData3, 0, input_str, 5, 1);
-                            Array.Copy(b4, 0, input_str, 6, 1);
-                            Array.Copy(b4, 0, input_str, 7, 1);
-                            Array.Copy(b4, 0, input_str, 8, 1);
-                            Array.Copy(b4, 0, input_str, 9, 1);
-                            Array.Copy(b4, 0, input_str, 10, 1);
-                            Array.Copy(b4, 0, input_str, 11, 1);
-                            Array.Copy(b4, 0, input_str, 12, 1);
-                            Array.Copy(b4, 0, input_str, 13, 1);
-                            Array.Copy(b4, 0, input_str, 14, 1);
-                            Array.Copy(b4, 0, input_str, 15, 1);
-                            Array.Copy(b4, 0, input_str, 16, 1);
-                            Array.Copy(b4, 0, input_str, 17, 1);
-                            Array.Copy(b4, 0, input_str, 18, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 6, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 7, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 8, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 9, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 10, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 11, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 12, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 13, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 14, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 15, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 16, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 17, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 18, 1);
 
                             break;
                         }
@@ -699,23 +699,23 @@ namespace EVMETOR.UnionPay.BankInstance
                             byte[] byteData3 = Encoding.ASCII.GetBytes(ls_signflag);
 
                             Array.Copy(byteData1, 0, input_str, 0, 2);
-                            Array.Copy(b4, 0, input_str, 2, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 2, 1);
                             Array.Copy(byteData2, 0, input_str, 3, 1);
-                            Array.Copy(b4, 0, input_str, 4, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 4, 1);
                             Array.Copy(byteData3, 0, input_str, 5, 1);
-                            Array.Copy(b4, 0, input_str, 6, 1);
-                            Array.Copy(b4, 0, input_str, 7, 1);
-                            Array.Copy(b4, 0, input_str, 8, 1);
-                            Array.Copy(b4, 0, input_str, 9, 1);
-                            Array.Copy(b4, 0, input_str, 10, 1);
-                            Array.Copy(b4, 0, input_str, 11, 1);
-                            Array.Copy(b4, 0, input_str, 12, 1);
-                            Array.Copy(b4, 0, input_str, 13, 1);
-                            Array.Copy(b4, 0, input_str, 14, 1);
-                            Array.Copy(b4, 0, input_str, 15, 1);
-                            Array.Copy(b4, 0, input_str, 16, 1);
-                            Array.Copy(b4, 0, input_str, 17, 1);
-                            Array.Copy(b4, 0, input_str, 18, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 6, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 7, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 8, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 9, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 10, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 11, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 12, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 13, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 14, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 15, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 16, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 17, 1);
+                            Array.Copy(fieldSeparator, 0, input_str, 18, 1);
 
                             break;
 
@@ -736,25 +736,25 @@ namespace EVMETOR.UnionPay.BankInstance
                     byte[] configfilebyte = Encoding.ASCII.GetBytes(configfile + "\0");
                     // Blocks until the terminal finishes. The dialogs above have already closed,
                     // and nothing below runs until this call returns.
-                    Int32 ret1 = ccbDoTradeSingle(configfilebyte, input_str, str_output);
+                    Int32 tradeReturnCode = ccbDoTradeSingle(configfilebyte, input_str, str_output);
                     
                     // A nonzero return means the terminal produced no usable reply. Response stays
                     // 0 and the code with its description goes to MessageText. On -999 the
                     // transaction may still have completed on the terminal, so the last
                     // transaction there must be checked before retrying.
-                    if (ret1 != 0)
+                    if (tradeReturnCode != 0)
                     {
                         string message = string.Empty;
-                        if (ret1 == 0x01) { message = "入参问题，参数解析失败，检查参数格式"; }
-                        else if (ret1 == 0x03) { message = "入参问题，参数为NULL"; }
-                        else if (ret1 == 0x05) { message = "初始化失败，检查文件路径或串口配置"; }
-                        else if (ret1 == -5) { message = "当笔交易未完成，不能进行下一笔交易"; }
-                        else if (ret1 == -201) { message = "串口初始化失败，检查串口配置"; }
-                        else if (ret1 == -901) { message = "握手失败"; }
-                        else if (ret1 == -999) { message = "交易超时，如果是交易过程中的超时，需检查POS中的末笔交易明细是否为当前交易，即确认当笔交易是否成功"; }
+                        if (tradeReturnCode == 0x01) { message = "入参问题，参数解析失败，检查参数格式"; }
+                        else if (tradeReturnCode == 0x03) { message = "入参问题，参数为NULL"; }
+                        else if (tradeReturnCode == 0x05) { message = "初始化失败，检查文件路径或串口配置"; }
+                        else if (tradeReturnCode == -5) { message = "当笔交易未完成，不能进行下一笔交易"; }
+                        else if (tradeReturnCode == -201) { message = "串口初始化失败，检查串口配置"; }
+                        else if (tradeReturnCode == -901) { message = "握手失败"; }
+                        else if (tradeReturnCode == -999) { message = "交易超时，如果是交易过程中的超时，需检查POS中的末笔交易明细是否为当前交易，即确认当笔交易是否成功"; }
                         else { message = "系统错误，保存comf.log日志文件，联系相关人员"; }
                           
-                       output.MessageText = "交易失败，响应码：" + ret1 + ": " + message;
+                       output.MessageText = "交易失败，响应码：" + tradeReturnCode + ": " + message;
                         return output;
                     }
                 }
