@@ -38,13 +38,13 @@ namespace EVMETOR.Renbenor.Client.Common
             GParam.IsPluBarWght = false;
 
             //条码是否带称重
-            string s1 = SIString.TryStr(_ht1["app_env_pos_plu_id_format"]); ;
-            if (s1.Length > 0)
+            string settingValue = SIString.TryStr(_ht1["app_env_pos_plu_id_format"]); ;
+            if (settingValue.Length > 0)
             {
                 // The format is "flag/length". Only a leading "1" with a second part turns on
                 // weight barcodes; for example "1/5" sets WeightLen to 5. Any other form leaves
                 // IsPluBarWght false and WeightLen unchanged.
-                string[] ss = s1.Split('/');
+                string[] ss = settingValue.Split('/');
                 if (ss.Length > 1)
                 {
                     if (ss[0] == "1")
@@ -56,10 +56,10 @@ namespace EVMETOR.Renbenor.Client.Common
             }
 
             //称重条码当中斤额位数
-            s1 = SIString.TryStr(_ht1["app_env_pos_plu_freshamt"]);
+            settingValue = SIString.TryStr(_ht1["app_env_pos_plu_freshamt"]);
             // The setting is a count of decimal places: 0 to 3 give divisors 1, 10, 100 and 1000,
             // and any other value falls back to 100.
-            switch (s1)
+            switch (settingValue)
             {
                 case "2":
                     GParam.PluFreshAmt = 100;
@@ -79,10 +79,10 @@ namespace EVMETOR.Renbenor.Client.Common
             }
 
             //称重条码当中斤量位数
-            s1 = SIString.TryStr(_ht1["app_env_pos_plu_freshqty"]);
+            settingValue = SIString.TryStr(_ht1["app_env_pos_plu_freshqty"]);
             // Decimal places for quantity: 0, 3 and 4 map to 1, 0.001 and 0.0001, and anything
             // else, including the default "2", gives 0.01.
-            switch (s1)
+            switch (settingValue)
             {
                 case "0":
                     GParam.WeightDec = 1.00M;
