@@ -360,26 +360,26 @@ namespace EVMETOR.Renbenor.Client.Modules
                                     Win32Uility.TPlu[] weigherData = new Win32Uility.TPlu[4];
 
                                     weigherData[0] = plu;
-                                    foreach (System.Data.DataRow dr2 in dataSource)
+                                    foreach (System.Data.DataRow itemRow in dataSource)
                                     {
                                         // The name is padded or cut to exactly 18 characters.
-                                        string name = dr2["item_name"].ToString().Trim().PadRight(18).Substring(0, 18);
+                                        string name = itemRow["item_name"].ToString().Trim().PadRight(18).Substring(0, 18);
                                         int lfcode = 0;
-                                        Int32.TryParse(dr2["item_no"].ToString().Trim(), out lfcode);
-                                        string code = dr2["item_no"].ToString().Trim();
+                                        Int32.TryParse(itemRow["item_no"].ToString().Trim(), out lfcode);
+                                        string code = itemRow["item_no"].ToString().Trim();
                                         int barcode = 0;
-                                        Int32.TryParse(dr2["bartype"].ToString().Trim(), out barcode);
+                                        Int32.TryParse(itemRow["bartype"].ToString().Trim(), out barcode);
                                         // The price is rounded to 2 places, halves going away from
                                         // zero, and then stored in cents. For example 12.345
                                         // becomes 12.35, which becomes 1235. A blank or
                                         // non-numeric sale_price makes decimal.Parse throw.
-                                        int unitprice = int.Parse((Math.Round(decimal.Parse(dr2["sale_price"].ToString().Trim()), 2, MidpointRounding.AwayFromZero) * 100).ToString("0"));
+                                        int unitprice = int.Parse((Math.Round(decimal.Parse(itemRow["sale_price"].ToString().Trim()), 2, MidpointRounding.AwayFromZero) * 100).ToString("0"));
                                         int weightunit;
                                         // The weight unit code depends on two things: whether the
                                         // item is counted ("2") or weighed, and whether the
                                         // bs_weight_unit parameter is "7". The four combinations
                                         // give 9, 10, 7 or 4.
-                                        if (dr2["weighing"].ToString().Trim() == "2")    //计数
+                                        if (itemRow["weighing"].ToString().Trim() == "2")    //计数
                                         {
                                             if (pricetype == "7")
                                             {
@@ -404,32 +404,32 @@ namespace EVMETOR.Renbenor.Client.Modules
 
 
                                         int deptment = 0;
-                                        Int32.TryParse(dr2["partno"].ToString().Trim(), out deptment);
+                                        Int32.TryParse(itemRow["partno"].ToString().Trim(), out deptment);
                                         int shleftime = 0;
-                                        Int32.TryParse(dr2["usedate"].ToString().Trim(), out shleftime);
+                                        Int32.TryParse(itemRow["usedate"].ToString().Trim(), out shleftime);
 
                                         int packagetype = 0;
-                                        Int32.TryParse(dr2["packtype"].ToString().Trim(), out packagetype);
+                                        Int32.TryParse(itemRow["packtype"].ToString().Trim(), out packagetype);
                                         double tare = 0;
-                                        Double.TryParse(dr2["tare"].ToString().Trim(), out tare);
+                                        Double.TryParse(itemRow["tare"].ToString().Trim(), out tare);
                                         int packageweight = 0;
-                                        Int32.TryParse(dr2["packweight"].ToString().Trim(), out packageweight);
+                                        Int32.TryParse(itemRow["packweight"].ToString().Trim(), out packageweight);
                                         // This overwrites the TryParse result above it, so a
                                         // decimal packweight such as "1.6" ends up as 2. A blank
                                         // or non-numeric value gives 0.
                                         decimal packweight;
-                                        decimal.TryParse(dr2["packweight"].ToString().Trim(), out packweight);
+                                        decimal.TryParse(itemRow["packweight"].ToString().Trim(), out packweight);
                                         packageweight = int.Parse(packweight.ToString("0"));
 
                                         byte message1 = 0;
                                         // PadRight(1) makes sure index 0 exists when the field is
                                         // empty. Only the first character is parsed, so "12" gives
                                         // 1 and a non-digit gives 0.
-                                        byte.TryParse(dr2["other1"].ToString().Trim().PadRight(1)[0].ToString(), out message1);
+                                        byte.TryParse(itemRow["other1"].ToString().Trim().PadRight(1)[0].ToString(), out message1);
                                         byte message2 = 0;
-                                        byte.TryParse(dr2["other2"].ToString().Trim().PadRight(1)[0].ToString(), out message2);
+                                        byte.TryParse(itemRow["other2"].ToString().Trim().PadRight(1)[0].ToString(), out message2);
                                         byte multilabel = 0;
-                                        byte.TryParse(dr2["other3"].ToString().Trim().PadRight(1)[0].ToString(), out multilabel);
+                                        byte.TryParse(itemRow["other3"].ToString().Trim().PadRight(1)[0].ToString(), out multilabel);
 
                                         plu.Name = name;
                                         plu.LFCode = lfcode;
@@ -455,15 +455,15 @@ namespace EVMETOR.Renbenor.Client.Modules
 
                                 if (GetLocalSysParam("app_env", "Aclas_down_msg", "0") == "1" && File.Exists(AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "AclasMsg.dbf"))
                                 {
-                                    DataTable dt3 = DBFUility.ReadTableFDBF(AppDomain.CurrentDomain.SetupInformation.ApplicationBase + @"AclasMsg.dbf");
-                                    if (dt3 == null || dt3.Rows.Count == 0)
+                                    DataTable messageTable = DBFUility.ReadTableFDBF(AppDomain.CurrentDomain.SetupInformation.ApplicationBase + @"AclasMsg.dbf");
+                                    if (messageTable == null || messageTable.Rows.Count == 0)
                                     {
                                         // An empty or unreadable message table sends no
                                         // messages, and the disconnect below still runs.
-                                        dt3 = new DataTable();
+                                        messageTable = new DataTable();
                                     }
 
-                                    foreach (DataRow mdr in dt3.Rows)
+                                    foreach (DataRow mdr in messageTable.Rows)
                                     {
                                         string stkey = mdr["m1"].TryStr().Trim();
                                         int intkey = 0;
@@ -666,12 +666,12 @@ namespace EVMETOR.Renbenor.Client.Modules
 
                                 for (int i = 0; i < dataSource.Length; i++)
                                 {
-                                    DataRow dr2 = dataSource[i];
+                                    DataRow itemRow = dataSource[i];
 
                                     PluFIle plu = new PluFIle();
                                     plu.Initialize();
 
-                                    string plucode = dr2["item_no"].ToString().Trim();
+                                    string plucode = itemRow["item_no"].ToString().Trim();
                                     // The item code is padded or cut to 5 characters, so "123"
                                     // becomes "00123" and "1234567" becomes "12345". A code that
                                     // is not numeric after this is skipped without a message.
@@ -681,10 +681,10 @@ namespace EVMETOR.Renbenor.Client.Modules
                                     {
                                         plu.PLUNo = intplucode;
 
-                                        plu.WeightUnit = dr2["weighing"].ToString().Trim().PadRight(1).Substring(0, 1) == "2" ? (byte)1 : (byte)0;
+                                        plu.WeightUnit = itemRow["weighing"].ToString().Trim().PadRight(1).Substring(0, 1) == "2" ? (byte)1 : (byte)0;
 
                                         plu.UPriceOverride = 0;
-                                        decimal price = decimal.Parse(dr2["sale_price"].ToString().Trim());
+                                        decimal price = decimal.Parse(itemRow["sale_price"].ToString().Trim());
                                         // The price in cents is truncated, not rounded, so 1.999
                                         // becomes 199.
                                         plu.UPrice = (int)(price * 100);
@@ -702,7 +702,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                                         }
                                         SetBytes(plu.EAN_Data.ItemCode, ean_data);
 
-                                        string UBDateStr = dr2["usedate"].ToString().Trim();
+                                        string UBDateStr = itemRow["usedate"].ToString().Trim();
                                         int UBDate = 0;
                                         Int32.TryParse(UBDateStr, out UBDate);
                                         plu.UBDate = UBDate;
@@ -711,7 +711,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                                         // combo entry, so "22: G1字体" gives 22. Empty text or text
                                         // with no colon makes this throw.
                                         plu.Commodity[0].TwsFontSize = int.Parse(cbBBarscale.Text.Substring(0, cbBBarscale.Text.IndexOf(":")));
-                                        SetBytes(plu.Commodity[0].TxtValue, dr2["item_name"].ToString().Trim());
+                                        SetBytes(plu.Commodity[0].TxtValue, itemRow["item_name"].ToString().Trim());
 
                                         plu.Commodity[1].TwsFontSize = int.Parse(cbBBarscale.Text.Substring(0, cbBBarscale.Text.IndexOf(":")));
 
