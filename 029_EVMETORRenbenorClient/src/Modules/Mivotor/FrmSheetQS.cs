@@ -363,8 +363,8 @@ namespace EVMETOR.Renbenor.Client.Modules.Mivotor
                     }
                     // The voucher is looked up by branch and by the ticket-in and ticket-out
                     // management flags. A lookup with no rows is treated as an unknown number.
-                    var dr1 = _bdGiftClsBll.GetGiftByCls(ucBranchNO.Value,"", _managerQI, _managerQO, giftcert_no);
-                    if (dr1 == null || dr1.Rows.Count < 1)
+                    var giftTable = _bdGiftClsBll.GetGiftByCls(ucBranchNO.Value,"", _managerQI, _managerQO, giftcert_no);
+                    if (giftTable == null || giftTable.Rows.Count < 1)
                     {
                         dr[col.Name] = this._backUpData.ToString();
                         MsgBox.Show("当前输入的卷号不存在！");
@@ -385,18 +385,18 @@ namespace EVMETOR.Renbenor.Client.Modules.Mivotor
                     }
                     // From, to and number all get the same voucher number, because each row stands
                     // for exactly one voucher (gift_num 1).
-                    dr["giftcert_no"] = SIString.TryStr(dr1.Rows[0]["giftcert_no"]);
-                    dr["gift_from"] = SIString.TryStr(dr1.Rows[0]["giftcert_no"]);
-                    dr["gift_to"] = SIString.TryStr(dr1.Rows[0]["giftcert_no"]);
-                    dr["face_amt"] = SIString.TryDec(dr1.Rows[0]["gift_money"]);
+                    dr["giftcert_no"] = SIString.TryStr(giftTable.Rows[0]["giftcert_no"]);
+                    dr["gift_from"] = SIString.TryStr(giftTable.Rows[0]["giftcert_no"]);
+                    dr["gift_to"] = SIString.TryStr(giftTable.Rows[0]["giftcert_no"]);
+                    dr["face_amt"] = SIString.TryDec(giftTable.Rows[0]["gift_money"]);
                     dr["gift_num"] = 1;
-                    dr["gift_type"] = SIString.TryStr(dr1.Rows[0]["gift_type"]);
-                    dr["gift_type_name"] = SIString.TryStr(dr1.Rows[0]["gift_type_name"]);
+                    dr["gift_type"] = SIString.TryStr(giftTable.Rows[0]["gift_type"]);
+                    dr["gift_type_name"] = SIString.TryStr(giftTable.Rows[0]["gift_type_name"]);
                     dr["discount"] = 1.00M;
                     // With the default discount of 1, the discounted amount equals the face value.
                     // Example: face 100 gives amount 100.
-                    dr["discount_amt"] = SIString.TryDec(dr1.Rows[0]["gift_money"]) * 1.00M;
-                    dr["oper_date"] = SIString.TryDateTime(SIString.TryStr(dr1.Rows[0]["oper_date"]));
+                    dr["discount_amt"] = SIString.TryDec(giftTable.Rows[0]["gift_money"]) * 1.00M;
+                    dr["oper_date"] = SIString.TryDateTime(SIString.TryStr(giftTable.Rows[0]["oper_date"]));
                     dr.EndEdit();
                     break;
                 case "discount":
@@ -662,8 +662,8 @@ namespace EVMETOR.Renbenor.Client.Modules.Mivotor
             // paths need a payment method.
             if (e is System.Windows.Forms.KeyEventArgs) 
             {
-                KeyEventArgs e1 = e as KeyEventArgs;
-                if (e1 != null && e1.KeyCode == Keys.Enter)
+                KeyEventArgs keyArgs = e as KeyEventArgs;
+                if (keyArgs != null && keyArgs.KeyCode == Keys.Enter)
                 {
                     if (String.IsNullOrEmpty(this.ucPayway.Value))
                     {
