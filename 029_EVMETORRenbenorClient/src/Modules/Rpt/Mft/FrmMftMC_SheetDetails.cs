@@ -276,17 +276,17 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt.Mft
 
             DataRow dr;
             dr = dt.NewRow();
-            DataRow dr1 = dt.NewRow();
-            DataRow dr2 = dt.NewRow();
+            DataRow approvedRow = dt.NewRow();
+            DataRow emptyRow = dt.NewRow();
 
             dr.ItemArray = new object[] { "0", "未审核" };
-            dr1.ItemArray = new object[] { "1", "已审核" };
+            approvedRow.ItemArray = new object[] { "1", "已审核" };
             // A DBNull row shows an empty cell for orders whose approve_flag is null instead of
             // leaving the value without a match in the lookup.
-            dr2.ItemArray = new object[] { DBNull.Value, "" };
+            emptyRow.ItemArray = new object[] { DBNull.Value, "" };
             dt.Rows.Add(dr);
-            dt.Rows.Add(dr1);
-            dt.Rows.Add(dr2);
+            dt.Rows.Add(approvedRow);
+            dt.Rows.Add(emptyRow);
 
             dgvSearch.RowNoVisible = true;
             List<DataColumnParm> list = new List<DataColumnParm>();
