@@ -764,9 +764,9 @@ namespace EVMETOR.Client.Common
                                         if (szdish > size)
                                         {
                                             List<string> strs = SplitDishName(dishstrname, size, "大号字".Equals(mKitchenPrintSetting.DetailSize));
-                                            foreach (var str1 in strs)
+                                            foreach (var nameLine in strs)
                                             {
-                                                order1.Add(new PirntCommands { Command = str1, CommandDesc = string.IsNullOrEmpty(mKitchenPrintSetting.DetailSize) || mKitchenPrintSetting.DetailSize == "小号字" ? "" : ";;;", IsContent = true, CommandStyle = GetSizeStyle(mKitchenPrintSetting.DetailSize, str1, "") });
+                                                order1.Add(new PirntCommands { Command = nameLine, CommandDesc = string.IsNullOrEmpty(mKitchenPrintSetting.DetailSize) || mKitchenPrintSetting.DetailSize == "小号字" ? "" : ";;;", IsContent = true, CommandStyle = GetSizeStyle(mKitchenPrintSetting.DetailSize, nameLine, "") });
                                             }
 
                                             var str = PrintStrAlign(dishstrnum.PadLeft(size1 + szNum, ' '), size2 + size1, ContentAlignment.MiddleLeft) + PrintStrAlign(dishstrPrice, size3, ContentAlignment.MiddleRight);
@@ -886,8 +886,8 @@ namespace EVMETOR.Client.Common
                                 // Dishes are marked as kitchen printed ("1") only after the
                                 // printer accepted the ticket. A failed mark is logged separately
                                 // from a failed print.
-                                var b1 = _kitchenPrintService.UpdateOrderDishKitchenPrintFlag(TableListDishes, "1");
-                                if (b1)
+                                var flagUpdated = _kitchenPrintService.UpdateOrderDishKitchenPrintFlag(TableListDishes, "1");
+                                if (flagUpdated)
                                 {
                                     string infoSucess = "厨打成功:" + string.Format("单号【{0}】", Order.Billno);
                                     if (TableListDishes != null && TableListDishes.Count > 0)
@@ -1022,9 +1022,9 @@ namespace EVMETOR.Client.Common
                                 if (szdish > size)
                                 {
                                     List<string> strs = SplitDishName(dishstrname, size, "大号字".Equals(mKitchenPrintSetting.DetailSize));
-                                    foreach (var str1 in strs)
+                                    foreach (var nameLine in strs)
                                     {
-                                        order12.Add(new PirntCommands { Command = str1, CommandDesc = string.IsNullOrEmpty(mKitchenPrintSetting.DetailSize) || mKitchenPrintSetting.DetailSize == "小号字" ? "" : ";;;", IsContent = true, CommandStyle = GetSizeStyle(mKitchenPrintSetting.DetailSize, str1, "") });
+                                        order12.Add(new PirntCommands { Command = nameLine, CommandDesc = string.IsNullOrEmpty(mKitchenPrintSetting.DetailSize) || mKitchenPrintSetting.DetailSize == "小号字" ? "" : ";;;", IsContent = true, CommandStyle = GetSizeStyle(mKitchenPrintSetting.DetailSize, nameLine, "") });
                                     }
 
                                     var str = PrintStrAlign(dishstrnum.PadLeft(size1 + szNum, ' '), size2 + size1, ContentAlignment.MiddleLeft) + PrintStrAlign(dishstrPrice, size3, ContentAlignment.MiddleRight);
@@ -1151,8 +1151,8 @@ namespace EVMETOR.Client.Common
                                 if (isPrint)
                                 {
                                     // Only this one dish is marked as printed.
-                                    var b1 = _kitchenPrintService.UpdateOrderDishKitchenPrintFlag(dish, "1");
-                                    if (b1)
+                                    var flagUpdated = _kitchenPrintService.UpdateOrderDishKitchenPrintFlag(dish, "1");
+                                    if (flagUpdated)
                                     {
                                         string infoSucess = "厨打成功:" + string.Format("单号【{0}】", Order.Billno);
                                         infoSucess += Environment.NewLine + "品项：" + dish.ChDishno;
@@ -1243,8 +1243,8 @@ namespace EVMETOR.Client.Common
                             if (isPrint)
                             {
                                 // All dishes of the table are marked with one call.
-                                var b1 = _kitchenPrintService.UpdateOrderDishKitchenPrintFlag(lplistDishes, "1");
-                                if (b1)
+                                var flagUpdated = _kitchenPrintService.UpdateOrderDishKitchenPrintFlag(lplistDishes, "1");
+                                if (flagUpdated)
                                 {
                                     string infoSucess = "厨打成功:" + string.Format("单号【{0}】", Order.Billno);
                                     if (lplistDishes != null && lplistDishes.Count > 0)
@@ -1666,9 +1666,9 @@ namespace EVMETOR.Client.Common
                                     if (szdish > size)
                                     {
                                         List<string> strs = SplitDishName(dishstrname, size, "大号字".Equals(mKitchenPrintSetting.DetailSize));
-                                        foreach (var str1 in strs)
+                                        foreach (var nameLine in strs)
                                         {
-                                            order1.Add(new PirntCommands { Command = str1, CommandDesc = string.IsNullOrEmpty(mKitchenPrintSetting.DetailSize) || mKitchenPrintSetting.DetailSize == "小号字" ? "" : ";;;", IsContent = true, CommandStyle = GetSizeStyle(mKitchenPrintSetting.DetailSize, str1, "") });
+                                            order1.Add(new PirntCommands { Command = nameLine, CommandDesc = string.IsNullOrEmpty(mKitchenPrintSetting.DetailSize) || mKitchenPrintSetting.DetailSize == "小号字" ? "" : ";;;", IsContent = true, CommandStyle = GetSizeStyle(mKitchenPrintSetting.DetailSize, nameLine, "") });
                                         }
 
                                         // In this layout the quantity starts at the name column
@@ -1879,9 +1879,9 @@ namespace EVMETOR.Client.Common
                             if (szdish > size)
                             {
                                 List<string> strs = SplitDishName(dishstrname, size, "大号字".Equals(mKitchenPrintSetting.DetailSize));
-                                foreach (var str1 in strs)
+                                foreach (var nameLine in strs)
                                 {
-                                    order12.Add(new PirntCommands { Command = str1, CommandDesc = string.IsNullOrEmpty(mKitchenPrintSetting.DetailSize) || mKitchenPrintSetting.DetailSize == "小号字" ? "" : ";;;", IsContent = true, CommandStyle = GetSizeStyle(mKitchenPrintSetting.DetailSize, str1, "") });
+                                    order12.Add(new PirntCommands { Command = nameLine, CommandDesc = string.IsNullOrEmpty(mKitchenPrintSetting.DetailSize) || mKitchenPrintSetting.DetailSize == "小号字" ? "" : ";;;", IsContent = true, CommandStyle = GetSizeStyle(mKitchenPrintSetting.DetailSize, nameLine, "") });
                                 }
 
                                 var str = dishstrnum.PadLeft(size1 + szNum, ' ') + dishstrPrice.PadLeft(size3 + size2 - szNum, ' ');
@@ -2051,18 +2051,18 @@ namespace EVMETOR.Client.Common
         /// <summary>
         /// 获取打印的方法
         /// </summary>
-        /// <param name="str1"></param>
-        /// <param name="str2"></param>
+        /// <param name="nameText"></param>
+        /// <param name="valueText"></param>
         /// <param name="intLen"></param>
         /// <returns></returns>
-        public string PrintStrAlignForSize(List<PirntCommands> list, string str1, string str2, int intLen, string size, string strPrice = "")
+        public string PrintStrAlignForSize(List<PirntCommands> list, string nameText, string valueText, int intLen, string size, string strPrice = "")
         {
             // Splits a name and its value over lines of intLen GB2312 bytes, doubled for large
             // print, and appends them to the list. The returned string is only the last combined
             // line, or empty when the value went on a line of its own.
             Encoding chareset = Encoding.GetEncoding("gb2312");
-            int b1 = chareset.GetByteCount(str1);
-            int b2 = chareset.GetByteCount(str2);
+            int nameBytes = chareset.GetByteCount(nameText);
+            int valueBytes = chareset.GetByteCount(valueText);
             int bs = 1;
             if (size == "大号字")
             {
@@ -2070,22 +2070,22 @@ namespace EVMETOR.Client.Common
             }
             string str = string.Empty;
 
-            if ((b1 + b2) * bs < intLen)
+            if ((nameBytes + valueBytes) * bs < intLen)
             {
                 // The spaces between name and value are the spare columns divided by the size
                 // multiplier. Example: 32 columns, large print, a 2-character name (4 bytes) and a
                 // 1-byte value take (4 + 1) * 2 = 10 columns, so (32 - 10) / 2 = 11 spaces go
                 // between them.
-                str = str1.PadRight(str1.Length + (intLen - (b1 + b2) * bs) / bs, ' ');
-                str += str2;
+                str = nameText.PadRight(nameText.Length + (intLen - (nameBytes + valueBytes) * bs) / bs, ' ');
+                str += valueText;
                 list.Add(new PirntCommands { Command = str, CommandDesc = string.IsNullOrEmpty(size) || size == "小号字" ? "" : ";;;", IsContent = true, CommandStyle = GetSizeStyle(size, str, "") });
             }
             else
             {
                 string strTemp = string.Empty;
-                for (int i = 0; i < str1.Length; i++)
+                for (int i = 0; i < nameText.Length; i++)
                 {
-                    char t = str1[i];
+                    char t = nameText[i];
                     if (chareset.GetByteCount(strTemp + t.ToString()) * bs > intLen)
                     {
                         list.Add(new PirntCommands { Command = strTemp, CommandDesc = string.IsNullOrEmpty(size) || size == "小号字" ? "" : ";;;", IsContent = true, CommandStyle = GetSizeStyle(size, strTemp, "") });
@@ -2098,20 +2098,20 @@ namespace EVMETOR.Client.Common
                         strTemp += t.ToString().Trim();
                     }
 
-                    if (i == str1.Length - 1)
+                    if (i == nameText.Length - 1)
                     {
                         // If the last piece leaves room for the value, both share a line;
                         // otherwise the value goes right-aligned on a line of its own.
-                        if (!((chareset.GetByteCount(strTemp) + b2) * bs > intLen))
+                        if (!((chareset.GetByteCount(strTemp) + valueBytes) * bs > intLen))
                         {
-                            str = strTemp.PadRight(strTemp.Length + (intLen - (chareset.GetByteCount(strTemp) + b2) * bs) / bs, ' ');
-                            str += str2;
+                            str = strTemp.PadRight(strTemp.Length + (intLen - (chareset.GetByteCount(strTemp) + valueBytes) * bs) / bs, ' ');
+                            str += valueText;
                             list.Add(new PirntCommands { Command = str, CommandDesc = string.IsNullOrEmpty(size) || size == "小号字" ? "" : ";;;", IsContent = true, CommandStyle = GetSizeStyle(size, str, "") });
                         }
                         else
                         {
                             list.Add(new PirntCommands { Command = strTemp, CommandDesc = string.IsNullOrEmpty(size) || size == "小号字" ? "" : ";;;", IsContent = true, CommandStyle = GetSizeStyle(size, strTemp, "") });
-                            list.Add(new PirntCommands { Command = str2.PadLeft(intLen / bs, ' '), CommandDesc = string.IsNullOrEmpty(size) || size == "小号字" ? "" : ";;;", IsContent = true, CommandStyle = GetSizeStyle(size, str2.PadLeft(intLen / bs, ' '), "") });
+                            list.Add(new PirntCommands { Command = valueText.PadLeft(intLen / bs, ' '), CommandDesc = string.IsNullOrEmpty(size) || size == "小号字" ? "" : ";;;", IsContent = true, CommandStyle = GetSizeStyle(size, valueText.PadLeft(intLen / bs, ' '), "") });
 
                         }
                     }
