@@ -262,28 +262,28 @@ namespace EVMETOR.FOOD.Client.FormCommon
                         }
                     }
 
-                    decimal tempVal1 = 0;
+                    decimal result = 0;
                     // Only the first formula row is used (break); AddRowToRight never lets more
                     // than one row exist. For a row with 箱数 = 4 and formula "箱数 * 3", the target
                     // column becomes 12.
                     foreach (DataGridViewRow dgvrExpr in this.dgvExpr.Rows)
                     {
-                        string col1 = dgvrExpr.Cells["colbName"].Value.ToString();
+                        string sourceColumn = dgvrExpr.Cells["colbName"].Value.ToString();
                         // A cell that does not parse as a number is taken through SIString.TryDec,
                         // so the row is still written, with whatever value that returns.
-                        decimal value1 = SIString.TryDec(dgvr.Cells[col1].Value);
-                        decimal value2 = SIString.TryDec(dgvrExpr.Cells["colbValue"].Value);
+                        decimal columnValue = SIString.TryDec(dgvr.Cells[sourceColumn].Value);
+                        decimal operand = SIString.TryDec(dgvrExpr.Cells["colbValue"].Value);
                         string oper = dgvrExpr.Cells["colbOper1"].Value.ToString();
 
-                        decimal tempVal2 = CalcRowResult(value1, oper, value2);
-                        dgvrExpr.Cells["colbResult"].Value = tempVal2;
-                        tempVal1 = tempVal2;
+                        decimal rowResult = CalcRowResult(columnValue, oper, operand);
+                        dgvrExpr.Cells["colbResult"].Value = rowResult;
+                        result = rowResult;
                         break;
                     }
 
                     // The target column can be the same as the source column, e.g. 数量 = 数量 * 2,
                     // because the source value is read before this write.
-                    dgvr.Cells[this.cbeEditCol.SelectedValue.ToString()].Value = tempVal1;
+                    dgvr.Cells[this.cbeEditCol.SelectedValue.ToString()].Value = result;
                 }
             }
             else if (this.rbeRangeSelRow.Checked)
@@ -315,21 +315,21 @@ namespace EVMETOR.FOOD.Client.FormCommon
                         }
                     }
 
-                    decimal tempVal1 = 0;
+                    decimal result = 0;
                     foreach (DataGridViewRow dgvrExpr in this.dgvExpr.Rows)
                     {
-                        string col1 = dgvrExpr.Cells["colbName"].Value.ToString();
-                        decimal value1 = SIString.TryDec(dgvr.Cells[col1].Value);
-                        decimal value2 = SIString.TryDec(dgvrExpr.Cells["colbValue"].Value);
+                        string sourceColumn = dgvrExpr.Cells["colbName"].Value.ToString();
+                        decimal columnValue = SIString.TryDec(dgvr.Cells[sourceColumn].Value);
+                        decimal operand = SIString.TryDec(dgvrExpr.Cells["colbValue"].Value);
                         string oper = dgvrExpr.Cells["colbOper1"].Value.ToString();
 
-                        decimal tempVal2 = CalcRowResult(value1, oper, value2);
-                        dgvrExpr.Cells["colbResult"].Value = tempVal2;
-                        tempVal1 = tempVal2;
+                        decimal rowResult = CalcRowResult(columnValue, oper, operand);
+                        dgvrExpr.Cells["colbResult"].Value = rowResult;
+                        result = rowResult;
                         break;
                     }
 
-                    dgvr.Cells[this.cbeEditCol.SelectedValue.ToString()].Value = tempVal1;
+                    dgvr.Cells[this.cbeEditCol.SelectedValue.ToString()].Value = result;
                 }
             }
             else if (this.rbeRangeCurRow.Checked)
@@ -343,21 +343,21 @@ namespace EVMETOR.FOOD.Client.FormCommon
                     }
                 }
 
-                decimal tempVal1 = 0;
+                decimal result = 0;
                 foreach (DataGridViewRow dgvrExpr in this.dgvExpr.Rows)
                 {
-                    string col1 = dgvrExpr.Cells["colbName"].Value.ToString();
-                    decimal value1 = SIString.TryDec(dgvr.Cells[col1].Value);
-                    decimal value2 = SIString.TryDec(dgvrExpr.Cells["colbValue"].Value);
+                    string sourceColumn = dgvrExpr.Cells["colbName"].Value.ToString();
+                    decimal columnValue = SIString.TryDec(dgvr.Cells[sourceColumn].Value);
+                    decimal operand = SIString.TryDec(dgvrExpr.Cells["colbValue"].Value);
                     string oper = dgvrExpr.Cells["colbOper1"].Value.ToString();
 
-                    decimal tempVal2 = CalcRowResult(value1, oper, value2);
-                    dgvrExpr.Cells["colbResult"].Value = tempVal2;
-                    tempVal1 = tempVal2;
+                    decimal rowResult = CalcRowResult(columnValue, oper, operand);
+                    dgvrExpr.Cells["colbResult"].Value = rowResult;
+                    result = rowResult;
                     break;
                 }
 
-                dgvr.Cells[this.cbeEditCol.SelectedValue.ToString()].Value = tempVal1;
+                dgvr.Cells[this.cbeEditCol.SelectedValue.ToString()].Value = result;
             }
 
             // Listeners receive the name of the column just written, for example to recompute
@@ -371,34 +371,34 @@ namespace EVMETOR.FOOD.Client.FormCommon
             return true;
         }
         /// <summary>
-        /// Returns 0 for an unknown operator or a zero divisor; "=" ignores value1 and returns the
+        /// Returns 0 for an unknown operator or a zero divisor; "=" ignores columnValue and returns the
         /// typed number. Example: 10 / 4 = 2.5.
         /// </summary>
-        private decimal CalcRowResult(decimal value1, string oper, decimal value2)
+        private decimal CalcRowResult(decimal columnValue, string oper, decimal operand)
         {
             decimal tempVal = 0;
             if (oper == "+")
             {
-                tempVal = value1 + value2;
+                tempVal = columnValue + operand;
             }
             else if (oper == "-")
             {
-                tempVal = value1 - value2;
+                tempVal = columnValue - operand;
             }
             else if (oper == "*")
             {
-                tempVal = value1 * value2;
+                tempVal = columnValue * operand;
             }
             else if (oper == "/")
             {
-                if (value2 != 0)
+                if (operand != 0)
                 {
-                    tempVal = value1 / value2;
+                    tempVal = columnValue / operand;
                 }
             }
             else if (oper == "=")
             {
-                tempVal = value2;
+                tempVal = operand;
             }
             return tempVal;
         }
