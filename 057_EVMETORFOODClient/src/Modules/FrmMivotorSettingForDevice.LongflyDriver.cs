@@ -31,8 +31,8 @@ namespace EVMETOR.FOOD.Client.Modules
         private string wirte_data_from_longfly1(string name, string sissli_port, long sissll_baud, int sissgi_pdj_sn, string initFile)
         {
             StringBuilder file = new StringBuilder();
-            StringBuilder file1 = new StringBuilder();
-            string str1 = "";
+            StringBuilder command = new StringBuilder();
+            string message = "";
 
             int Port;//端口
             // The trailing digits of the port name are parsed, so "COM1" gives 1 and "COM12"
@@ -45,9 +45,9 @@ namespace EVMETOR.FOOD.Client.Modules
             // An unmatched name leaves the command empty and it is still passed to EcrComm.
             switch (name)
             {
-                case "库存盘点": file1.Append("W-PDSTORE"); break;
-                case "入库盘点": file1.Append("W-PDIN"); break;
-                case "出库盘点": file1.Append("W-PDOUT"); break;
+                case "库存盘点": command.Append("W-PDSTORE"); break;
+                case "入库盘点": command.Append("W-PDIN"); break;
+                case "出库盘点": command.Append("W-PDOUT"); break;
             }
 
 
@@ -61,301 +61,301 @@ namespace EVMETOR.FOOD.Client.Modules
             {
                 // The port is not passed here, so the device session depends on the port and baud
                 // set by the SetBaud call just above.
-                result = Win32Uility.EcrComm((int)sissgi_pdj_sn, file1.ToString(), "MT100", 1, 0);
+                result = Win32Uility.EcrComm((int)sissgi_pdj_sn, command.ToString(), "MT100", 1, 0);
             }
             switch ((int)result)
             {
-                case -1: str1 = "用户中断退出"; break;
+                case -1: message = "用户中断退出"; break;
                 // On success the port is closed and the init file path is returned instead of the
                 // numeric code, so callers tell success apart by the returned string.
                 case 0://下传成功
-                    str1 = "通讯正常返回";
+                    message = "通讯正常返回";
                     // Success returns early, so this CloseCom is needed; every other path closes
                     // the port after the switch.
                     Win32Uility.CloseCom();
                     return file.ToString();
                 case 1://初始化不成功
-                    str1 = "初始化不成功";
+                    message = "初始化不成功";
                     break;
                 case 2://串口号超出范围
-                    str1 = "串口号超出范围";
+                    message = "串口号超出范围";
                     break;
                 case 3://不支持此波特率
-                    str1 = "不支持此波特率";
+                    message = "不支持此波特率";
                     break;
                 case 4://通讯命令有错
-                    str1 = "通讯命令错";
+                    message = "通讯命令错";
                     break;
                 case 5://该机型不支持此命令
-                    str1 = "该机型不支持此命令";
+                    message = "该机型不支持此命令";
                     break;
                 case 6://串口打开失败
-                    str1 = "串口打开失败";
+                    message = "串口打开失败";
                     break;
                 case 7:
-                    str1 = "打开或创建文件失败";
+                    message = "打开或创建文件失败";
                     break;
                 case 8://对方没有发送任何数据信息
-                    str1 = "对方没有发送任何数据信息";
+                    message = "对方没有发送任何数据信息";
                     break;
                 case 9://串口收数据“数据格式”错
-                    str1 = "数据格式错";
+                    message = "数据格式错";
                     break;
                 case 10://串口通讯超时
-                    str1 = "通讯超时";
+                    message = "通讯超时";
                     break;
                 case 11://串口通讯校验码错
-                    str1 = "通讯校验码错";
+                    message = "通讯校验码错";
                     break;
                 case 12:
-                    str1 = "对方机主动断开链接";
+                    message = "对方机主动断开链接";
                     break;
                 case 13:
-                    str1 = "通讯方式错误";
+                    message = "通讯方式错误";
                     break;
                 case 16://对方发送的数据不正确
-                    str1 = "对方发送的数据不正确";
+                    message = "对方发送的数据不正确";
                     break;
                 case 17://定位失败! 电子日记流水号定位失败
-                    str1 = "电子日记流水号定位失败";
+                    message = "电子日记流水号定位失败";
                     break;
                 case 34:
-                    str1 = "操作文件出错";
+                    message = "操作文件出错";
                     break;
                 case 31://文件类型错误
-                    str1 = "文件类型错误";
+                    message = "文件类型错误";
                     break;
                 case 32://非龙飞盘点机文件
-                    str1 = "非龙飞盘点机文件";
+                    message = "非龙飞盘点机文件";
                     break;
                 case 33://机号不匹配
-                    str1 = "机号不匹配";
+                    message = "机号不匹配";
                     break;
                 case 35://文件长度错
-                    str1 = "文件长度错";
+                    message = "文件长度错";
                     break;
                 case -4://通讯命令有错
-                    str1 = "通讯命令有错";
+                    message = "通讯命令有错";
                     break;
                 case -5://该机型不存在此命令
-                    str1 = "该机型不存在此命令";
+                    message = "该机型不存在此命令";
                     break;
                 case -9://数据格式错
-                    str1 = "数据格式错";
+                    message = "数据格式错";
                     break;
                 case -10://通讯超时出错
-                    str1 = "通讯超时出错";
+                    message = "通讯超时出错";
                     break;
                 case -11://帧序号出错(通讯校验码出错)
-                    str1 = "帧序号出错(通讯校验码出错)";
+                    message = "帧序号出错(通讯校验码出错)";
                     break;
                 // Several codes appear in both signs and share one message; the 10xxx values are
                 // TCP socket errors and the 1025 to 1076 range are device file system errors.
                 case -14:
                 case 14://没有收到任何数据
-                    str1 = "没有收到任何数据";
+                    message = "没有收到任何数据";
                     break;
                 case -15:
                 case 15://没有收到有效数据
-                    str1 = "没有收到有效数据";
+                    message = "没有收到有效数据";
                     break;
                 case -21:
                 case 21://通讯机号与IP地址不匹配
-                    str1 = "通讯机号与IP地址不匹配";
+                    message = "通讯机号与IP地址不匹配";
                     break;
                 case -23:
                 case 23://区域号有错
-                    str1 = "区域号有错";
+                    message = "区域号有错";
                     break;
                 case -301:
                 case -302:
-                    str1 = "保存数据出错";
+                    message = "保存数据出错";
                     break;
                 case -100://“未运行实时服务程序”！
-                    str1 = "没有运行实时服务程序";
+                    message = "没有运行实时服务程序";
                     break;
                 case -10000://内存不足
-                    str1 = "内存不足";
+                    message = "内存不足";
                     break;
                 case 10038:
-                    str1 = "TCP连接被已被对方关闭";
+                    message = "TCP连接被已被对方关闭";
                     break;
                 case 10049:
-                    str1 = "IP地址不合法";
+                    message = "IP地址不合法";
                     break;
                 case 10054:
-                    str1 = "TCP连接被对方强制关闭";
+                    message = "TCP连接被对方强制关闭";
                     break;
                 case 10061:
-                    str1 = "对方拒绝建立TCP连接";
+                    message = "对方拒绝建立TCP连接";
                     break;
                 case 10057:
-                    str1 = "建立ICP连接失败";
+                    message = "建立ICP连接失败";
                     break;
                 case 11001:
-                    str1 = "IP地址不规范, 请检查";
+                    message = "IP地址不规范, 请检查";
                     break;
                 case 1025://逻辑盘不存在
-                    str1 = "逻辑盘不存在";
+                    message = "逻辑盘不存在";
                     break;
                 case 1026://逻辑盘满
-                    str1 = "逻辑盘满";
+                    message = "逻辑盘满";
                     break;
                 case 1027://扇区没有被cache
-                    str1 = "扇区没有被cache";
+                    message = "扇区没有被cache";
                     break;
                 case 1028://没有空闲cache
-                    str1 = "没有空闲cache";
+                    message = "没有空闲cache";
                     break;
                 case 1029://读扇区错误
-                    str1 = "读扇区错误";
+                    message = "读扇区错误";
                     break;
                 case 1030://逻辑盘中没有此簇
-                    str1 = "逻辑盘中没有此簇";
+                    message = "逻辑盘中没有此簇";
                     break;
                 case 1031://没有发现文件（目录）
-                    str1 = "没有发现文件(目录)";
+                    message = "没有发现文件(目录)";
                     break;
                 case 1032://非FAT文件系统
-                    str1 = "非FAT文件系统";
+                    message = "非FAT文件系统";
                     break;
                 case 1033://FDT索引超出范围
-                    str1 = "FDT索引超出范围";
+                    message = "FDT索引超出范围";
                     break;
                 case 1034://文件（目录）已经存在
-                    str1 = "文件(目录)已经存在";
+                    message = "文件(目录)已经存在";
                     break;
                 case 1035://根目录满
-                    str1 = "根目录满";
+                    message = "根目录满";
                     break;
                 case 1036://目录空
-                    str1 = "目录空";
+                    message = "目录空";
                     break;
                 case 1037://目录不空
-                    str1 = "目录不空";
+                    message = "目录不空";
                     break;
                 case 1038://路径未找到
-                    str1 = "路径未找到";
+                    message = "路径未找到";
                     break;
                 case 1039://FAT表错误
-                    str1 = "FAT表错误";
+                    message = "FAT表错误";
                     break;
                 case 1040://文件（目录）名错误
-                    str1 = "文件(目录)名错误";
+                    message = "文件(目录)名错误";
                     break;
                 case 1041://文件结束
-                    str1 = "文件结束";
+                    message = "文件结束";
                     break;
                 case 1042://文件被锁定
-                    str1 = "文件被锁定";
+                    message = "文件被锁定";
                     break;
                 case 1043://文件不可读
-                    str1 = "文件不可读";
+                    message = "文件不可读";
                     break;
                 case 1044://文件不可写
-                    str1 = "文件不可写";
+                    message = "文件不可写";
                     break;
                 case 1045://没有发现指定文件
-                    str1 = "没有发现指定文件";
+                    message = "没有发现指定文件";
                     break;
                 case 1046://没有发现指定目录
-                    str1 = "没有发现指定目录";
+                    message = "没有发现指定目录";
                     break;
                 case 1047://文件不可COPY
-                    str1 = "文件不可COPY";
+                    message = "文件不可COPY";
                     break;
                 case 1048://逻辑盘空间不足
-                    str1 = "逻辑盘空间不足";
+                    message = "逻辑盘空间不足";
                     break;
                 case 1049://磁盘未被低格
-                    str1 = "磁盘未被低格";
+                    message = "磁盘未被低格";
                     break;
                 case 1050://文件位置指针溢出
-                    str1 = "文件位置指针溢出";
+                    message = "文件位置指针溢出";
                     break;
                 case 1051://无法识别FLASH
-                    str1 = "无法识别FLASH";
+                    message = "无法识别FLASH";
                     break;
                 case 1052://不是文件
-                    str1 = "不是文件";
+                    message = "不是文件";
                     break;
                 case 1054://处理坏簇失败
-                    str1 = "处理坏簇失败";
+                    message = "处理坏簇失败";
                     break;
                 case 1055://处理坏簇成功
-                    str1 = "处理坏簇成功";
+                    message = "处理坏簇成功";
                     break;
                 case 1056://U盘FDT表坏
-                    str1 = "U盘FDT表坏";
+                    message = "U盘FDT表坏";
                     break;
                 case 1057://U盘FAT表坏
-                    str1 = "U盘FAT表坏";
+                    message = "U盘FAT表坏";
                     break;
                 case 1058://路径簇链坏
-                    str1 = "路径簇链坏";
+                    message = "路径簇链坏";
                     break;
                 case 1059://U盘页面不标准
-                    str1 = "U盘页面不标准";
+                    message = "U盘页面不标准";
                     break;
                 case 1060://ch375初始化失败
-                    str1 = "ch375初始化失败";
+                    message = "ch375初始化失败";
                     break;
                 case 1061://U盘初始化失败
-                    str1 = "U盘初始化失败";
+                    message = "U盘初始化失败";
                     break;
                 case 1062://U盘准备失败
-                    str1 = "U盘准备失败";
+                    message = "U盘准备失败";
                     break;
                 case 1063://打开过多文件
-                    str1 = "打开过多文件";
+                    message = "打开过多文件";
                     break;
                 case 1064://文件已经被打开
-                    str1 = "文件已经被打开";
+                    message = "文件已经被打开";
                     break;
                 case 1065://flash页面是大页面
-                    str1 = "flash页面是大页面";
+                    message = "flash页面是大页面";
                     break;
                 case 1066://CACHE指针溢出
-                    str1 = "CACHE指针溢出";
+                    message = "CACHE指针溢出";
                     break;
                 case 1067://未使用的文件句柄
-                    str1 = "未使用的文件句柄";
+                    message = "未使用的文件句柄";
                     break;
                 case 1068://非同一驱动器
-                    str1 = "非同一驱动器";
+                    message = "非同一驱动器";
                     break;
                 case 1069://目标目录是源目录的子目录
-                    str1 = "目标目录是源目录的子目录";
+                    message = "目标目录是源目录的子目录";
                     break;
                 case 1070://目标目录不是源目录的子目录
-                    str1 = "目标目录不是源目录的子目录";
+                    message = "目标目录不是源目录的子目录";
                     break;
                 case 1071://目录是同一目录
-                    str1 = "目录是同一目录";
+                    message = "目录是同一目录";
                     break;
                 case 1072://BUFFER指针溢出
-                    str1 = "BUFFER指针溢出";
+                    message = "BUFFER指针溢出";
                     break;
                 case 1073://数据长度错
-                    str1 = "数据长度错";
+                    message = "数据长度错";
                     break;
                 case 1074://读取ECC失败
-                    str1 = "读取ECC失败";
+                    message = "读取ECC失败";
                     break;
                 case 1075://读出FLASH盘版本低
-                    str1 = "读出FLASH盘版本低";
+                    message = "读出FLASH盘版本低";
                     break;
                 case 1076://读出FLASH盘版本高
-                    str1 = "读出FLASH盘版本高";
+                    message = "读出FLASH盘版本高";
                     break;
                 case 1277://命令未执行
-                    str1 = "命令未执行";
+                    message = "命令未执行";
                     break;
                 case 1278://错误命令
-                    str1 = "错误命令";
+                    message = "错误命令";
                     break;
                 case 1279://非法参数
-                    str1 = "非法参数";
+                    message = "非法参数";
                     break;
                 // An unlisted code leaves the message empty, so an empty box is shown and the
                 // numeric code is still returned.
@@ -363,7 +363,7 @@ namespace EVMETOR.FOOD.Client.Modules
                     break;
             }
             Win32Uility.CloseCom();
-            MessageBox.Show(str1);
+            MessageBox.Show(message);
             return result.ToString();
         }
 
@@ -527,8 +527,8 @@ namespace EVMETOR.FOOD.Client.Modules
         private string wirte_data_from_longfly(string name, string sissli_port, long sissll_baud, int sissgi_pdj_sn, string initFile)
         {
             StringBuilder file = new StringBuilder();
-            StringBuilder file1 = new StringBuilder();
-            string str1 = "";
+            StringBuilder deviceFileName = new StringBuilder();
+            string message = "";
 
             int Port;//端口
             // The trailing number is made zero-based for ExFPut, so "COM1" becomes 0; a non-numeric ending
@@ -542,9 +542,9 @@ namespace EVMETOR.FOOD.Client.Modules
             // sends an empty target name.
             switch (name)
             {
-                case "库存盘点": file1.Append("pdd.dbf"); break;
-                case "入库盘点": file1.Append("rkd.dbf"); break;
-                case "出库盘点": file1.Append("chkd.dbf"); break;
+                case "库存盘点": deviceFileName.Append("pdd.dbf"); break;
+                case "入库盘点": deviceFileName.Append("rkd.dbf"); break;
+                case "出库盘点": deviceFileName.Append("chkd.dbf"); break;
             }
 
 
@@ -553,38 +553,38 @@ namespace EVMETOR.FOOD.Client.Modules
 
             // On success the init file path is returned, otherwise the numeric code as text after
             // a message box.
-            int result = Win32Uility.ExFPut(file, file1, (int)Port, (long)sissll_baud, (int)sissgi_pdj_sn);
+            int result = Win32Uility.ExFPut(file, deviceFileName, (int)Port, (long)sissll_baud, (int)sissgi_pdj_sn);
 
             switch (result)
             {
                 case 0://下传成功
-                    str1 = "下传成功！";
+                    message = "下传成功！";
                     return file.ToString();
                 case -1:
-                    str1 = "通讯超时！";
+                    message = "通讯超时！";
                     break;
                 case -2:
-                    str1 = "链路错误!";
+                    message = "链路错误!";
                     break;
                 case -3:
-                    str1 = "数据包过长!";
+                    message = "数据包过长!";
                     break;
                 case -4:
-                    str1 = "通讯口未打开!";
+                    message = "通讯口未打开!";
                     break;
                 case -5:
-                    str1 = "非法波特率！";
+                    message = "非法波特率！";
                     break;
                 case -6:
-                    str1 = "通讯被取消";
+                    message = "通讯被取消";
                     break;
                 // Codes not listed are shown with their number so the device error can still be
                 // traced.
                 default:
-                    str1 = "错误代码：" + result + "\n\n下传失败！";
+                    message = "错误代码：" + result + "\n\n下传失败！";
                     break;
             }
-            MessageBox.Show(str1);
+            MessageBox.Show(message);
             return result.ToString();
         }
 
