@@ -113,9 +113,9 @@ namespace EVMETOR.UnionPay
             string printFile = Application.StartupPath + "\\toprint.txt";
 
 
-            string str1 = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString().PadLeft(2, '0') + DateTime.Now.Day.ToString().PadLeft(2, '0');
+            string timestamp = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString().PadLeft(2, '0') + DateTime.Now.Day.ToString().PadLeft(2, '0');
             //过滤“-” ":"
-            str1 = str1 + DateTime.Now.Hour.ToString().PadLeft(2, '0') + DateTime.Now.Minute.ToString().PadLeft(2, '0') + DateTime.Now.Second.ToString().PadLeft(2, '0');
+            timestamp = timestamp + DateTime.Now.Hour.ToString().PadLeft(2, '0') + DateTime.Now.Minute.ToString().PadLeft(2, '0') + DateTime.Now.Second.ToString().PadLeft(2, '0');
 
             string filledString = "".PadRight(12, '0');
             string outputData = Util.Space(1024);
@@ -129,9 +129,9 @@ namespace EVMETOR.UnionPay
             {
                 case "C":
                     result.TransType = TransType.Pay;
-                    String tempString1 = Convert.ToInt32(input.Amount * 100).ToString();
+                    String amountCents = Convert.ToInt32(input.Amount * 100).ToString();
 
-                    lsAmount = tempString1.PadLeft(12, '0');
+                    lsAmount = amountCents.PadLeft(12, '0');
 
                     // 00 is sale, 02 is same-day void and 20 is refund. The receipt shows "消费"
                     // only when the reply starts with "00".
@@ -163,14 +163,14 @@ namespace EVMETOR.UnionPay
                 case "R":
                     result.TransType = TransType.Cancel;
                     //撤销需要把原交易信息传进去
-                    DateTime d1 = DateTime.Now.Date;
-                    DateTime d2 = input.OperDate.Date;
+                    DateTime today = DateTime.Now.Date;
+                    DateTime operDate = input.OperDate.Date;
                     //过滤“-” ":"
-                    str1 = d2.Year.ToString() + d2.Month.ToString().PadLeft(2, '0') + d2.Day.ToString().PadLeft(2, '0');
+                    timestamp = operDate.Year.ToString() + operDate.Month.ToString().PadLeft(2, '0') + operDate.Day.ToString().PadLeft(2, '0');
                     //过滤“-” ":"
-                    str1 = str1 + d2.Hour.ToString().PadLeft(2, '0') + d2.Minute.ToString().PadLeft(2, '0') + d2.Second.ToString().PadLeft(2, '0');
+                    timestamp = timestamp + operDate.Hour.ToString().PadLeft(2, '0') + operDate.Minute.ToString().PadLeft(2, '0') + operDate.Second.ToString().PadLeft(2, '0');
 
-                    int days = (d1 - d2).Days;
+                    int days = (today - operDate).Days;
 
                     //金额
                     lsAmount = Convert.ToInt32(input.Amount * 100).ToString().PadLeft(12, '0');
