@@ -164,30 +164,30 @@ namespace EVMETOR.UnionPay
                 {
                     trantype = "90";
                     MIS_POS_st.trans = "90";
-                    string[] forms2 = strbankseqno.Split('/');
-                    rsv = forms2[1];
+                    string[] choiceParts = strbankseqno.Split('/');
+                    rsv = choiceParts[1];
                     MIS_POS_st.szPrefer = rsv.PadRight(50, ' ');
                     pay_Type = "0";
                 }
                 else if (strbankseqno.Substring(0, 2) == "04" || strbankseqno.Substring(0, 2) == "06")//余额支付 和 预约充值
                 {
-                    string[] str0 = strbankseqno.Split('/');
-                    rsv = str0[1];
+                    string[] choiceParts = strbankseqno.Split('/');
+                    rsv = choiceParts[1];
                     // Balance payment and reserved top-up ask a second dialog for the wallet; its
                     // code "YL", "ZF" or "WX" picks trantype and pay type, and its data after "/"
                     // goes in the reserved field.
-                    FrmBankchoose204new payway2 = new FrmBankchoose204new();
-                    payway2.ShowDialog();
-                    string strbankseqno2 = payway2.bankNo;
-                    if (string.IsNullOrEmpty(strbankseqno2))
+                    FrmBankchoose204new walletDialog = new FrmBankchoose204new();
+                    walletDialog.ShowDialog();
+                    string walletChoice = walletDialog.bankNo;
+                    if (string.IsNullOrEmpty(walletChoice))
                     {
                         MessageBox.Show("未选择交易方式！");
                         return bankreturn;
                     }
-                    // strbankseqno2 must contain a "/", or str[1] throws.
-                    string[] str = strbankseqno2.Split('/');
+                    // walletChoice must contain a "/", or str[1] throws.
+                    string[] str = walletChoice.Split('/');
                     string pacc = str[1];
-                    if (strbankseqno2.Substring(0, 2) == "YL")
+                    if (walletChoice.Substring(0, 2) == "YL")
                     {
                         trantype = "94";
                         MIS_POS_st.trans = "94";
@@ -197,7 +197,7 @@ namespace EVMETOR.UnionPay
                         pay_Type = "3"; //银联余额支付
 
                     }
-                    if (strbankseqno2.Substring(0, 2) == "ZF")
+                    if (walletChoice.Substring(0, 2) == "ZF")
                     {
                         trantype = "91";
                         MIS_POS_st.trans = "91";
@@ -206,7 +206,7 @@ namespace EVMETOR.UnionPay
 
                         pay_Type = "1";//支付宝余额支付
                     }
-                    if (strbankseqno2.Substring(0, 2) == "WX")
+                    if (walletChoice.Substring(0, 2) == "WX")
                     {
                         trantype = "91";
                         MIS_POS_st.trans = "91";
@@ -220,8 +220,8 @@ namespace EVMETOR.UnionPay
                 {
                     trantype = "95";
                     MIS_POS_st.trans = "95";
-                    string[] str21 = strbankseqno.Split('/');
-                    rsv = str21[1];
+                    string[] choiceParts = strbankseqno.Split('/');
+                    rsv = choiceParts[1];
                     MIS_POS_st.szPrefer = rsv.PadRight(50, ' ');
                     pay_Type = "0";
                 }
@@ -241,10 +241,10 @@ namespace EVMETOR.UnionPay
                 case "D":
                 case "R":
                     bankreturn.TransType = TransType.Cancel;
-                    DateTime dt1, dt2;
-                    dt1 = DateTime.Now.Date;
-                    dt2 = input.OperDate.Date;
-                    int time_cha = (dt1 - dt2).Days;//获取两个系统时间之间相差几天；
+                    DateTime today, operDate;
+                    today = DateTime.Now.Date;
+                    operDate = input.OperDate.Date;
+                    int time_cha = (today - operDate).Days;//获取两个系统时间之间相差几天；
                     Intamount = Convert.ToInt32(input.Amount * 100);
                     amountstr = Intamount.ToString().PadLeft(12, '0');
                     // Coupon and balance trantypes 90, 91, 94 and 95 are refused before anything
