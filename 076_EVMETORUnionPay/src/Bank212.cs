@@ -130,27 +130,27 @@ namespace EVMETOR.UnionPay
             string dd = DateTime.Now.Day.ToString().PadLeft(2, '0');
             dateandtime = yy + mm + dd;
 
-            string dateandtime2 = dateandtime;
+            string datePart = dateandtime;
 
             string timel = DateTime.Now.Hour.ToString().PadLeft(2, '0');
             String fen = DateTime.Now.Minute.ToString().PadLeft(2, '0');
             String sec = DateTime.Now.Second.ToString().PadLeft(2, '0');
-            dateandtime = dateandtime2 + timel + fen + sec;
+            dateandtime = datePart + timel + fen + sec;
             
-            string str6 = "00";
-            Payinfo payinfo1 = new Payinfo();
+            string channelCode = "00";
+            Payinfo payinfo = new Payinfo();
 
-            string str8 = "";
+            string randomDigits = "";
             Random rd = new Random();
-            while (str8.Length < 6)
-                str8 = str8 + rd.Next(9).ToString();
+            while (randomDigits.Length < 6)
+                randomDigits = randomDigits + rd.Next(9).ToString();
             // The index is yyyyMMddHHmmss plus six random digits, 20 characters in all, e.g.
             // 20240105093007 + 418203. Next(9) yields only 0 to 8, so the digit 9 never appears in
             // the random part.
-            index = dateandtime + str8.Substring(0, 6);
+            index = dateandtime + randomDigits.Substring(0, 6);
 
-            payinfo1.bankId = "05";
-            payinfo1.index = index;
+            payinfo.bankId = "05";
+            payinfo.index = index;
             switch (ls_transType)
             {
                 case "C":
@@ -159,7 +159,7 @@ namespace EVMETOR.UnionPay
                     amt = Convert.ToInt32(input.Amount * 100).ToString();
 
                     ldecAmount = amt.ToString().PadLeft(12, '0');
-                    payinfo1.amount = ldecAmount;
+                    payinfo.amount = ldecAmount;
 
 
                     FrmBankchoose064 fcho = new FrmBankchoose064();
@@ -177,8 +177,8 @@ namespace EVMETOR.UnionPay
                     // still sent.
                     if (bankno == "银行卡01")
                     {
-                        str6 = "00";
-                        payinfo1.transId = "02";
+                        channelCode = "00";
+                        payinfo.transId = "02";
                     }
                     else  if (bankno.Substring(0, 3) == "POS")
                     {
@@ -201,24 +201,24 @@ namespace EVMETOR.UnionPay
 
                             if (newsstr == "支付宝")
                             {
-                                str6 = "02";
-                                payinfo1.transId = "07";
-                                payinfo1.payChannel = "02";
+                                channelCode = "02";
+                                payinfo.transId = "07";
+                                payinfo.payChannel = "02";
                             }
                             else if (newsstr == "微信")
                             {
-                                str6 = "01";
-                                payinfo1.transId = "07";
-                                payinfo1.payChannel = "01";
+                                channelCode = "01";
+                                payinfo.transId = "07";
+                                payinfo.payChannel = "01";
                             }
                             else
                             {
-                                str6 = "03";
-                                payinfo1.transId = "07";
-                                payinfo1.payChannel = "03";
+                                channelCode = "03";
+                                payinfo.transId = "07";
+                                payinfo.payChannel = "03";
                             }
 
-                            payinfo1.authPayCode = sstr.Trim();                   
+                            payinfo.authPayCode = sstr.Trim();                   
                     }
                     break;
                 case "D":
@@ -251,9 +251,9 @@ namespace EVMETOR.UnionPay
                     // Field 4 of the memo saved by the original payment is the channel code: "00"
                     // card, "01" WeChat, "02" Alipay, "03" bank QR. A memo with fewer than five
                     // '/'-separated parts throws IndexOutOfRangeException here.
-                    str6 = tt[4].Trim();
+                    channelCode = tt[4].Trim();
 
-                    payinfo1.amount = ldecAmount;
+                    payinfo.amount = ldecAmount;
 
                     
 
@@ -262,7 +262,7 @@ namespace EVMETOR.UnionPay
                     // QR cancels and returns identify the original by the code the operator
                     // enters, not by the trace, so an empty entry stops the request before
                     // anything is sent.
-                    if (str6 != "00")
+                    if (channelCode != "00")
                     {
                         FrmBankchooseretinput092 kk = new FrmBankchooseretinput092();
                         kk.ShowDialog();
@@ -281,61 +281,61 @@ namespace EVMETOR.UnionPay
                     if (day >= 0 && day < 1)
                     {
                         output.TransType = TransType.Cancel;
-                        if (str6 == "00")
+                        if (channelCode == "00")
                         {
                             // A same-day card cancel needs only the original trace number. A later
                             // card return (transId 04) also needs the refNo, date and time.
-                            payinfo1.transId = "03";
-                            payinfo1.oldTrace = tt[0].Trim();
+                            payinfo.transId = "03";
+                            payinfo.oldTrace = tt[0].Trim();
                         }
-                        else if (str6 == "01")
+                        else if (channelCode == "01")
                         {
-                            payinfo1.transId = "08";
-                            payinfo1.payChannel = "01";
-                            payinfo1.oldPayCodeNo = retbar;
+                            payinfo.transId = "08";
+                            payinfo.payChannel = "01";
+                            payinfo.oldPayCodeNo = retbar;
                         }
-                        else if (str6 == "02")
+                        else if (channelCode == "02")
                         {
-                            payinfo1.transId = "08";
-                            payinfo1.payChannel = "02";
-                            payinfo1.oldPayCodeNo = retbar;
+                            payinfo.transId = "08";
+                            payinfo.payChannel = "02";
+                            payinfo.oldPayCodeNo = retbar;
                         }
-                        else if (str6 == "03")
+                        else if (channelCode == "03")
                         {
-                            payinfo1.transId = "08";
-                            payinfo1.payChannel = "03";
-                            payinfo1.oldPayCodeNo = retbar;
+                            payinfo.transId = "08";
+                            payinfo.payChannel = "03";
+                            payinfo.oldPayCodeNo = retbar;
                         }
                     }
                     else
                     {
                         output.TransType = TransType.Return;
                         //退货
-                        if (str6 == "00")
+                        if (channelCode == "00")
                         {
-                            payinfo1.transId = "04";
-                            payinfo1.oldTrace = tt[0].Trim();
-                            payinfo1.oldRefNo = tt[1].Trim();
-                            payinfo1.oldDate = tt[2].Trim();
-                            payinfo1.oldTime = tt[3].Trim();
+                            payinfo.transId = "04";
+                            payinfo.oldTrace = tt[0].Trim();
+                            payinfo.oldRefNo = tt[1].Trim();
+                            payinfo.oldDate = tt[2].Trim();
+                            payinfo.oldTime = tt[3].Trim();
                         }
-                        else if (str6 == "01")
+                        else if (channelCode == "01")
                         {
-                            payinfo1.transId = "09";
-                            payinfo1.payChannel = "01";
-                            payinfo1.oldPayCodeNo = retbar;
+                            payinfo.transId = "09";
+                            payinfo.payChannel = "01";
+                            payinfo.oldPayCodeNo = retbar;
                         }
-                        else if (str6 == "02")
+                        else if (channelCode == "02")
                         {
-                            payinfo1.transId = "09";
-                            payinfo1.payChannel = "02";
-                            payinfo1.oldPayCodeNo = retbar;
+                            payinfo.transId = "09";
+                            payinfo.payChannel = "02";
+                            payinfo.oldPayCodeNo = retbar;
                         }
-                        else if (str6 == "03")
+                        else if (channelCode == "03")
                         {
-                            payinfo1.transId = "09";
-                            payinfo1.payChannel = "03";
-                            payinfo1.oldPayCodeNo = retbar;
+                            payinfo.transId = "09";
+                            payinfo.payChannel = "03";
+                            payinfo.oldPayCodeNo = retbar;
                         }
 
 
@@ -343,19 +343,19 @@ namespace EVMETOR.UnionPay
                     break;
                 case "I":
                     output.TransType = TransType.Query;//查询
-                    payinfo1.transId = "05";
+                    payinfo.transId = "05";
                     break;
                 case "0":
                     output.TransType = TransType.Settle;//结算
-                    payinfo1.transId = "06";
+                    payinfo.transId = "06";
                     break;
                 case "P":
                     output.TransType = TransType.PrintLast;//打印
-                    payinfo1.transId = "11";
+                    payinfo.transId = "11";
                     break;
                 case "A":
                     output.TransType = TransType.SignIn;//签到
-                    payinfo1.transId = "01";                   
+                    payinfo.transId = "01";                   
                     break;
                 default:
                     output.MessageText = "没有此交易类型";
@@ -372,7 +372,7 @@ namespace EVMETOR.UnionPay
                 }
 
 
-                string jsonstr = HttpClient.SerializeObject(payinfo1);
+                string jsonstr = HttpClient.SerializeObject(payinfo);
                 GLog.WriteLog("传入参数：" + jsonstr.ToString());
 
                 StringBuilder bb = new StringBuilder(jsonstr);
@@ -408,7 +408,7 @@ namespace EVMETOR.UnionPay
                     String ls_cardid = "";
                     // Only card payments (code "00") carry a card number; QR payments fall back to
                     // the fixed all-nines placeholder below, so CardNo is never empty on success.
-                    if (str6 == "00")
+                    if (channelCode == "00")
                     {
                         ls_cardid = rinfo.cardNo.Trim();
                     }
@@ -429,7 +429,7 @@ namespace EVMETOR.UnionPay
                     {
                         //获取返回参数
                         trace = rinfo.trace.Trim();
-                        if (str6 == "00")
+                        if (channelCode == "00")
                         {
                             refNo = rinfo.refNo.Trim();
                         }
@@ -446,7 +446,7 @@ namespace EVMETOR.UnionPay
                     // The memo is stored as trace/refNo/date/time/channel. Cancel and return later
                     // split it on '/' and read fields 0 to 4, so this order and field count must
                     // stay in step with that parsing.
-                    String oldtrace = trace + "/" + refNo + "/" + dates + "/" + times+"/"+str6;
+                    String oldtrace = trace + "/" + refNo + "/" + dates + "/" + times+"/"+channelCode;
 
                     output.Response = 1;
                     output.CardNo = ls_cardid;
