@@ -222,7 +222,7 @@ namespace EVMETOR.UnionPay
                         // input.Memo is expected in the "orderno/type/serial" form this class
                         // builds at the end. [0] is the original order number sent in field 48 and
                         // [1] is the payment type sent in field 59 and in the header.
-                        string[] chs2 = input.Memo.Split('/');                      
+                        string[] memoParts = input.Memo.Split('/');                      
 
                         try
                         {
@@ -270,7 +270,7 @@ namespace EVMETOR.UnionPay
                             // "8888888888" in the order slot means the original order number is
                             // not known. The cashier must scan the refund QR code, and an empty
                             // entry aborts.
-                            if (chs2[0] == "8888888888")
+                            if (memoParts[0] == "8888888888")
                             {
 
                                 MessageBox.Show("人工判断交易需录入退货二维码！");
@@ -283,7 +283,7 @@ namespace EVMETOR.UnionPay
                                     MessageBox.Show("二维码信息为空,不能退货！");
                                     return result;
                                 }
-                                chs2[0] = retquino;
+                                memoParts[0] = retquino;
 
                             }
 
@@ -309,10 +309,10 @@ namespace EVMETOR.UnionPay
                             package.SetNumber(22, 72); //服务点输入方式码
                           
                             package.SetString(41, termno);           //终端编号
-                            package.SetString(48, chs2[0]);   //原交易请求机构系统流水号
+                            package.SetString(48, memoParts[0]);   //原交易请求机构系统流水号
                             package.SetString(53, "0000000000000000");         //安全控制信
 
-                            package.SetString(59, chs2[1]);  //支付类型
+                            package.SetString(59, memoParts[1]);  //支付类型
 
                             // The working key is characters 40 to 71 (32 hex digits) of the
                             // sign-in reply, run through Encrypt3Des with the mainmac value from
@@ -322,13 +322,13 @@ namespace EVMETOR.UnionPay
                             string last64bit = "";
 
                             // //加密计算
-                            string cs1 = "0200 " + money.ToString().PadLeft(12, '0') + " " + orderno + " " + termno ;
+                            string macText = "0200 " + money.ToString().PadLeft(12, '0') + " " + orderno + " " + termno ;
                           
                             // The text's UTF-8 bytes are written as hex, two digits per byte, and
                             // 14 zeros are appended. With an 8-character terminal number the text
                             // is 33 bytes, giving 66 + 14 = 80 hex digits, or five 16-digit
                             // blocks.
-                            string hexstring = BitConverter.ToString(Encoding.UTF8.GetBytes(cs1)).Replace("-", "");
+                            string hexstring = BitConverter.ToString(Encoding.UTF8.GetBytes(macText)).Replace("-", "");
 
                             //补足16位的倍数
                             hexstring = hexstring + "00000000000000";
@@ -348,11 +348,11 @@ namespace EVMETOR.UnionPay
                                 {
                                     break;
                                 }
-                                string str1 = last64bit;
+                                string encryptedBlock = last64bit;
 
 
-                                string str2 = hexstring.Substring(i * 16 + 16, 16);
-                                str = HexStrXor(str1, str2);
+                                string nextBlock = hexstring.Substring(i * 16 + 16, 16);
+                                str = HexStrXor(encryptedBlock, nextBlock);
 
                               
 
@@ -385,8 +385,8 @@ namespace EVMETOR.UnionPay
                             // then the hex of the ASCII text areano + "0000" + payment type +
                             // "06". For example, a 100-byte body gives "0071". ToString("X2")
                             // grows past two digits once the sum reaches 256.
-                            string header1 = "00" + ((receivebuff.Length + 13).ToString("X2")) + BitConverter.ToString(Encoding.UTF8.GetBytes(areano + "0000" + chs2[1] + "06")).Replace("-", "");
-                            byte[] SendBufter = strToToHexByte(header1);
+                            string headerHex = "00" + ((receivebuff.Length + 13).ToString("X2")) + BitConverter.ToString(Encoding.UTF8.GetBytes(areano + "0000" + memoParts[1] + "06")).Replace("-", "");
+                            byte[] SendBufter = strToToHexByte(headerHex);
                             // The ISO body is appended after the header bytes to make the request
                             // body.
                             Array.Resize<byte>(ref SendBufter, SendBufter.Length + receivebuff.Length);
@@ -440,22 +440,22 @@ namespace EVMETOR.UnionPay
                             receiveIso.ParseBuffer(datatemp,true );
 
                             //返回码
-                            string s10 = receiveIso.GetString(39);
-                            string orderno1 = receiveIso.GetString(48);
+                            string responseCode = receiveIso.GetString(39);
+                            string returnedOrderNo = receiveIso.GetString(48);
 
                             // Success needs code 00 in field 39 and field 48 echoing the order
                             // number that was sent. Only then are jg, orderno, type and jyno
                             // written for the result block below.
-                            if (orderno1==chs2[0] &&  s10 == "00")
+                            if (returnedOrderNo==memoParts[0] &&  responseCode == "00")
                             {
-                                IniWriteValue("info", "jg", s10);
-                                IniWriteValue("info", "orderno", orderno1);
-                                IniWriteValue("info", "type", chs2[1]);
+                                IniWriteValue("info", "jg", responseCode);
+                                IniWriteValue("info", "orderno", returnedOrderNo);
+                                IniWriteValue("info", "type", memoParts[1]);
                                 IniWriteValue("info", "jyno", orderno);
                             }
                             else
                             {
-                                result.MessageText  = "交易失败，响应码：" + s10;
+                                result.MessageText  = "交易失败，响应码：" + responseCode;
                                 return result;
                             }
 
@@ -558,13 +558,13 @@ namespace EVMETOR.UnionPay
                         receiveIso.ParseBuffer(datatemp, true);
 
                         //返回码
-                        string s10 = receiveIso.GetString(39);
+                        string responseCode = receiveIso.GetString(39);
                         string ResultStr = receiveIso.GetString(48);
           
                         // The reply is stored as the new mac only on code 00 with at least 78
                         // characters. Writing date here is what makes later transactions pass the
                         // same-day check.
-                        if (File.Exists(Application.StartupPath + @"\bankinfos.ini")  &&  s10 == "00" && ResultStr.Length>=78)
+                        if (File.Exists(Application.StartupPath + @"\bankinfos.ini")  &&  responseCode == "00" && ResultStr.Length>=78)
                         {
                             IniWriteValue("info", "mac", ResultStr);
                             IniWriteValue("info", "date", date);
@@ -573,7 +573,7 @@ namespace EVMETOR.UnionPay
                         }
                         // Sign-in returns here on success, so it never reaches the jg-based result
                         // block below.
-                        if (s10 == "00" && (!string.IsNullOrEmpty(ResultStr)))
+                        if (responseCode == "00" && (!string.IsNullOrEmpty(ResultStr)))
                         {
                             
                             result.Response = 1;
@@ -592,9 +592,9 @@ namespace EVMETOR.UnionPay
 
                         else
                         {
-                            if (s10 != "00")
+                            if (responseCode != "00")
                             {
-                                MessageBox.Show("交易失败!" + s10 + ResultStr);
+                                MessageBox.Show("交易失败!" + responseCode + ResultStr);
                                 return result;
 
                             }
