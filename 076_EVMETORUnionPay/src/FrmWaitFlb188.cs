@@ -115,11 +115,11 @@ namespace EVMETOR.UnionPay
                     {
                         LinkIdStr0 += RndLink0.Next(9);
                     }
-                    string orderNo0 = DateTime.Now.ToString("yyyyMMddHHmmss") + LinkIdStr0;
+                    string queryOrderNo = DateTime.Now.ToString("yyyyMMddHHmmss") + LinkIdStr0;
 
-                    ret.orderNo_SX = orderNo0;
+                    ret.orderNo_SX = queryOrderNo;
                     ret.parCode = _payCode;
-                    input.FlowNo = orderNo0;
+                    input.FlowNo = queryOrderNo;
                     FrmWaitFlb188.QPay(_payCode, input, PayCallBack);
                     break;
                 case TransType.Return:
@@ -164,74 +164,74 @@ namespace EVMETOR.UnionPay
                     string subbranch = BankIniFileHelper.GetLocalSysParam("info", "subbranch", "", @"D:\ALLINPAY\bankinfos.ini");
 
 
-                    PayParam params1 = new PayParam();
-                    params1.appid = appid;
-                    params1.authcode = payCode;                    
-                    params1.cusid = cusid;
-                    params1.device = device;
-                    params1.reqsn = input.FlowNo;
-                    params1.trxamt = Convert.ToInt32(input.Amount * 100).ToString();
+                    PayParam payParam = new PayParam();
+                    payParam.appid = appid;
+                    payParam.authcode = payCode;                    
+                    payParam.cusid = cusid;
+                    payParam.device = device;
+                    payParam.reqsn = input.FlowNo;
+                    payParam.trxamt = Convert.ToInt32(input.Amount * 100).ToString();
 
 
                     if ((payCode.Substring(0, 2) == "10") || (payCode.Substring(0, 2) == "11") || (payCode.Substring(0, 2) == "12") || (payCode.Substring(0, 2) == "13") || (payCode.Substring(0, 2) == "14") || (payCode.Substring(0, 2) == "15"))
                     {
-                        params1.paytype = "W04";
+                        payParam.paytype = "W04";
                     }
                     else if (payCode.Substring(0, 2) == "28")
                     {
-                        params1.paytype = "A04";
+                        payParam.paytype = "A04";
                     }
                     else
                     {
-                        params1.paytype = "U04";
+                        payParam.paytype = "U04";
                     }
 
-                    params1.randomstr = input.FlowNo;
-                    Dictionary<string, string> sPara1 = new Dictionary<string, string>();
-                    sPara1.Add("appid", params1.appid);
-                    sPara1.Add("cusid", params1.cusid);
-                    sPara1.Add("body", "商品内容");
-                    sPara1.Add("remark", input.PosID + "|" + input.OperID);
-                    sPara1.Add("version", "11");
-                    sPara1.Add("paytype", params1.paytype);
-                    sPara1.Add("trxamt", params1.trxamt);
-                    sPara1.Add("reqsn", params1.reqsn);
-                    sPara1.Add("randomstr", params1.randomstr);
-                    sPara1.Add("authcode", params1.authcode);
-                    sPara1.Add("subbranch", subbranch);
-                    sPara1.Add("notify_url", "http://baidu.com");
-                    sPara1.Add("key", apiKey);
-                    params1.sign = createSign(sPara1);
-                    sPara1.Add("sign", params1.sign);
+                    payParam.randomstr = input.FlowNo;
+                    Dictionary<string, string> signParams = new Dictionary<string, string>();
+                    signParams.Add("appid", payParam.appid);
+                    signParams.Add("cusid", payParam.cusid);
+                    signParams.Add("body", "商品内容");
+                    signParams.Add("remark", input.PosID + "|" + input.OperID);
+                    signParams.Add("version", "11");
+                    signParams.Add("paytype", payParam.paytype);
+                    signParams.Add("trxamt", payParam.trxamt);
+                    signParams.Add("reqsn", payParam.reqsn);
+                    signParams.Add("randomstr", payParam.randomstr);
+                    signParams.Add("authcode", payParam.authcode);
+                    signParams.Add("subbranch", subbranch);
+                    signParams.Add("notify_url", "http://baidu.com");
+                    signParams.Add("key", apiKey);
+                    payParam.sign = createSign(signParams);
+                    signParams.Add("sign", payParam.sign);
 
-                    StringBuilder sb1 = new StringBuilder();
-                    sb1.Append("appid=").Append(params1.appid);
-                    sb1.Append("&cusid=").Append(params1.cusid);
-                    sb1.Append("&body=").Append("商品内容");
-                    sb1.Append("&remark=").Append(input.PosID + "|" + input.OperID);
-                    sb1.Append("&version=").Append("11");
-                    sb1.Append("&paytype=").Append(params1.paytype);
-                    sb1.Append("&trxamt=").Append(params1.trxamt);
-                    sb1.Append("&reqsn=").Append(params1.reqsn);
-                    sb1.Append("&randomstr=").Append(params1.randomstr);
-                    sb1.Append("&authcode=").Append(params1.authcode);
-                    sb1.Append("&subbranch=").Append(subbranch);
-                    sb1.Append("&notify_url=").Append("http://baidu.com");
-                    sb1.Append("&sign=").Append(params1.sign);
+                    StringBuilder requestBody = new StringBuilder();
+                    requestBody.Append("appid=").Append(payParam.appid);
+                    requestBody.Append("&cusid=").Append(payParam.cusid);
+                    requestBody.Append("&body=").Append("商品内容");
+                    requestBody.Append("&remark=").Append(input.PosID + "|" + input.OperID);
+                    requestBody.Append("&version=").Append("11");
+                    requestBody.Append("&paytype=").Append(payParam.paytype);
+                    requestBody.Append("&trxamt=").Append(payParam.trxamt);
+                    requestBody.Append("&reqsn=").Append(payParam.reqsn);
+                    requestBody.Append("&randomstr=").Append(payParam.randomstr);
+                    requestBody.Append("&authcode=").Append(payParam.authcode);
+                    requestBody.Append("&subbranch=").Append(subbranch);
+                    requestBody.Append("&notify_url=").Append("http://baidu.com");
+                    requestBody.Append("&sign=").Append(payParam.sign);
 
 
                     string url = merchantUrl + "/pay";
                     GLog.WriteLog("调用的接口地址：" + url);
-                    GLog.WriteLog("传入参数：" + sb1.ToString());
-                    string str1 = HttpClient.Post(url, sb1.ToString());
-                    RetInfo ret1 = HttpClient.DeserializeObject<RetInfo>(str1);
-                    GLog.WriteLog("传出参数" + str1);
-                    GLog.WriteLog("返回码：" + ret1.retcode + ",返回码说明：" + ret1.retmsg);
+                    GLog.WriteLog("传入参数：" + requestBody.ToString());
+                    string response = HttpClient.Post(url, requestBody.ToString());
+                    RetInfo retInfo = HttpClient.DeserializeObject<RetInfo>(response);
+                    GLog.WriteLog("传出参数" + response);
+                    GLog.WriteLog("返回码：" + retInfo.retcode + ",返回码说明：" + retInfo.retmsg);
 
 
-                    if (ret1.retcode == "SUCCESS")
+                    if (retInfo.retcode == "SUCCESS")
                     {
-                        if (ret1.trxstatus == "2000" || ret1.trxstatus == "2008")
+                        if (retInfo.trxstatus == "2000" || retInfo.trxstatus == "2008")
                         {
                             for (int i = 0; i < 12; i++)
                             {
@@ -256,49 +256,49 @@ namespace EVMETOR.UnionPay
                                 string queryurl = merchantUrl + "/query";
 
                                 Dictionary<string, string> querysPara = new Dictionary<string, string>();
-                                querysPara.Add("appid", params1.appid);
-                                querysPara.Add("cusid", params1.cusid);
-                                querysPara.Add("reqsn", params1.reqsn);
-                                querysPara.Add("randomstr", params1.randomstr);
+                                querysPara.Add("appid", payParam.appid);
+                                querysPara.Add("cusid", payParam.cusid);
+                                querysPara.Add("reqsn", payParam.reqsn);
+                                querysPara.Add("randomstr", payParam.randomstr);
                                 querysPara.Add("key", apiKey);
-                                params1.sign = createSign(querysPara);
-                                querysPara.Add("sign", params1.sign);
+                                payParam.sign = createSign(querysPara);
+                                querysPara.Add("sign", payParam.sign);
 
                                 StringBuilder queryPara = new StringBuilder();
-                                queryPara.Append("appid=").Append(params1.appid);
-                                queryPara.Append("&cusid=").Append(params1.cusid);
-                                queryPara.Append("&reqsn=").Append(params1.reqsn);
-                                queryPara.Append("&randomstr=").Append(params1.randomstr);
-                                queryPara.Append("&sign=").Append(params1.sign);
+                                queryPara.Append("appid=").Append(payParam.appid);
+                                queryPara.Append("&cusid=").Append(payParam.cusid);
+                                queryPara.Append("&reqsn=").Append(payParam.reqsn);
+                                queryPara.Append("&randomstr=").Append(payParam.randomstr);
+                                queryPara.Append("&sign=").Append(payParam.sign);
 
 
                                 GLog.WriteLog("调用的接口地址：" + queryurl);
                                 GLog.WriteLog("传入参数：" + queryPara.ToString());
-                                str1 = HttpClient.Post(queryurl, queryPara.ToString());
-                                ret1 = HttpClient.DeserializeObject<RetInfo>(str1);
-                                GLog.WriteLog("传出参数" + str1);
-                                GLog.WriteLog("返回码：" + ret1.retcode + ",返回码说明：" + ret1.retmsg);
+                                response = HttpClient.Post(queryurl, queryPara.ToString());
+                                retInfo = HttpClient.DeserializeObject<RetInfo>(response);
+                                GLog.WriteLog("传出参数" + response);
+                                GLog.WriteLog("返回码：" + retInfo.retcode + ",返回码说明：" + retInfo.retmsg);
 
-                                if (ret1.retcode == "SUCCESS")
+                                if (retInfo.retcode == "SUCCESS")
                                 {
-                                    switch (ret1.trxstatus)
+                                    switch (retInfo.trxstatus)
                                     {
                                         case "0000":
-                                            RetParam.trxidNo = ret1.trxid;
+                                            RetParam.trxidNo = retInfo.trxid;
                                             callBackAction(1, "交易成功！");
                                             return;
                                         case "2000":
                                         case "2008":
-                                            callBackAction(0, "待支付!" + ret1.retmsg);
+                                            callBackAction(0, "待支付!" + retInfo.retmsg);
                                             break;
                                         default:
-                                            callBackAction(2, "支付失败！" + ret1.retmsg);
+                                            callBackAction(2, "支付失败！" + retInfo.retmsg);
                                             return;
                                     }
                                 }
                                 else
                                 {
-                                    callBackAction(2, "支付失败！" + ret1.retmsg);
+                                    callBackAction(2, "支付失败！" + retInfo.retmsg);
                                     return;
                                 }
 
@@ -310,22 +310,22 @@ namespace EVMETOR.UnionPay
                                     return;
                                 }
                             }
-                            callBackAction(2, "支付超时！" + ret1.retmsg);
+                            callBackAction(2, "支付超时！" + retInfo.retmsg);
                         }
-                        else if (ret1.trxstatus == "0000")
+                        else if (retInfo.trxstatus == "0000")
                         {
-                            RetParam.trxidNo = ret1.trxid;
+                            RetParam.trxidNo = retInfo.trxid;
                             callBackAction(1, "交易成功！");
                         }
                         else
                         {
-                            callBackAction(2, "支付失败！" + ret1.retmsg);
+                            callBackAction(2, "支付失败！" + retInfo.retmsg);
                         }
                     }
                     else
                     {
-                        callBackAction(2, "付款失败！" + ret1.retmsg);
-                        GLog.WriteLog("付款失败！" + ret1.retmsg);
+                        callBackAction(2, "付款失败！" + retInfo.retmsg);
+                        GLog.WriteLog("付款失败！" + retInfo.retmsg);
                     }
                 }
                 catch (Exception ex)
@@ -352,13 +352,13 @@ namespace EVMETOR.UnionPay
                     string device = BankIniFileHelper.GetLocalSysParam("info", "device", "", @"D:\ALLINPAY\bankinfos.ini");
 
 
-                    PayParam params1 = new PayParam();
-                    params1.appid = appid;
-                    params1.authcode = payCode;
-                    params1.cusid = cusid;
-                    params1.device = device;
-                    params1.trxamt = Convert.ToInt32(input.Amount * 100).ToString();
-                    params1.randomstr = input.FlowNo;
+                    PayParam payParam = new PayParam();
+                    payParam.appid = appid;
+                    payParam.authcode = payCode;
+                    payParam.cusid = cusid;
+                    payParam.device = device;
+                    payParam.trxamt = Convert.ToInt32(input.Amount * 100).ToString();
+                    payParam.randomstr = input.FlowNo;
 
 
                     //查询
@@ -385,52 +385,52 @@ namespace EVMETOR.UnionPay
                         Dictionary<string, string> querysPara = new Dictionary<string, string>();
 
                         querysPara = new Dictionary<string, string>();
-                        querysPara.Add("appid", params1.appid);
-                        querysPara.Add("cusid", params1.cusid);
-                        querysPara.Add("trxid", params1.authcode);
-                        querysPara.Add("randomstr", params1.randomstr);
+                        querysPara.Add("appid", payParam.appid);
+                        querysPara.Add("cusid", payParam.cusid);
+                        querysPara.Add("trxid", payParam.authcode);
+                        querysPara.Add("randomstr", payParam.randomstr);
                         querysPara.Add("key", apiKey);
 
-                        params1.sign = createSign(querysPara);
-                        querysPara.Add("sign", params1.sign);
+                        payParam.sign = createSign(querysPara);
+                        querysPara.Add("sign", payParam.sign);
 
                         StringBuilder queryPara = new StringBuilder();
                         queryPara = new StringBuilder();
-                        queryPara.Append("appid=").Append(params1.appid);
-                        queryPara.Append("&cusid=").Append(params1.cusid);
-                        queryPara.Append("&trxid=").Append(params1.authcode);
-                        queryPara.Append("&randomstr=").Append(params1.randomstr);
-                        queryPara.Append("&sign=").Append(params1.sign);
+                        queryPara.Append("appid=").Append(payParam.appid);
+                        queryPara.Append("&cusid=").Append(payParam.cusid);
+                        queryPara.Append("&trxid=").Append(payParam.authcode);
+                        queryPara.Append("&randomstr=").Append(payParam.randomstr);
+                        queryPara.Append("&sign=").Append(payParam.sign);
 
                         GLog.WriteLog("调用的接口地址：" + queryurl);
                         GLog.WriteLog("传入参数：" + queryPara.ToString());
-                        string str1 = HttpClient.Post(queryurl, queryPara.ToString());
-                        RetInfo ret1 = HttpClient.DeserializeObject<RetInfo>(str1);
-                        GLog.WriteLog("传出参数" + str1);
-                        GLog.WriteLog("返回码：" + ret1.retcode + ",返回码说明：" + ret1.retmsg);
+                        string response = HttpClient.Post(queryurl, queryPara.ToString());
+                        RetInfo retInfo = HttpClient.DeserializeObject<RetInfo>(response);
+                        GLog.WriteLog("传出参数" + response);
+                        GLog.WriteLog("返回码：" + retInfo.retcode + ",返回码说明：" + retInfo.retmsg);
 
 
-                        if (ret1.retcode == "SUCCESS")
+                        if (retInfo.retcode == "SUCCESS")
                         {
-                            switch (ret1.trxstatus)
+                            switch (retInfo.trxstatus)
                             {
                                 case "0000":
-                                    RetParam.trxidNo = ret1.trxid;
-                                    RetParam.trxamt = ret1.trxamt;
+                                    RetParam.trxidNo = retInfo.trxid;
+                                    RetParam.trxamt = retInfo.trxamt;
                                     callBackAction(1, "交易成功！");
                                     return;
                                 case "2000":
                                 case "2008":
-                                    callBackAction(0, "待支付!" + ret1.retmsg);
+                                    callBackAction(0, "待支付!" + retInfo.retmsg);
                                     break;
                                 default:
-                                    callBackAction(2, "支付失败！" + ret1.retmsg);
+                                    callBackAction(2, "支付失败！" + retInfo.retmsg);
                                     return;
                             }
                         }
                         else
                         {
-                            callBackAction(2, "支付失败！" + ret1.retmsg);
+                            callBackAction(2, "支付失败！" + retInfo.retmsg);
                         }
                         System.Threading.Thread.Sleep(5000);
                         if (Config.IsCancelPay)
@@ -485,67 +485,67 @@ namespace EVMETOR.UnionPay
                     string cusid = BankIniFileHelper.GetLocalSysParam("info", "cusid", "", @"D:\ALLINPAY\bankinfos.ini");
                     string device = BankIniFileHelper.GetLocalSysParam("info", "device", "", @"D:\ALLINPAY\bankinfos.ini");
 
-                    RefParam params1 = new RefParam();
-                    params1.appid = appid;
-                    params1.cusid = cusid;
-                    params1.device = device;
-                    params1.reqsn = input.FlowNo;
-                    params1.trxamt = Convert.ToInt32(input.Amount * 100).ToString();
-                    params1.randomstr = input.FlowNo;
+                    RefParam payParam = new RefParam();
+                    payParam.appid = appid;
+                    payParam.cusid = cusid;
+                    payParam.device = device;
+                    payParam.reqsn = input.FlowNo;
+                    payParam.trxamt = Convert.ToInt32(input.Amount * 100).ToString();
+                    payParam.randomstr = input.FlowNo;
 
-                    Dictionary<string, string> sPara1 = new Dictionary<string, string>();
-                    sPara1.Add("appid", params1.appid);
-                    sPara1.Add("cusid", params1.cusid);
-                    sPara1.Add("trxamt", params1.trxamt);
-                    sPara1.Add("reqsn", params1.reqsn);
-                    sPara1.Add("oldreqsn", tFlowNo);
-                    sPara1.Add("oldtrxid", "");
-                    sPara1.Add("randomstr", params1.randomstr);
-                    sPara1.Add("key", apiKey);
-                    params1.sign = createSign(sPara1);
-                    sPara1.Add("sign", params1.sign);
+                    Dictionary<string, string> signParams = new Dictionary<string, string>();
+                    signParams.Add("appid", payParam.appid);
+                    signParams.Add("cusid", payParam.cusid);
+                    signParams.Add("trxamt", payParam.trxamt);
+                    signParams.Add("reqsn", payParam.reqsn);
+                    signParams.Add("oldreqsn", tFlowNo);
+                    signParams.Add("oldtrxid", "");
+                    signParams.Add("randomstr", payParam.randomstr);
+                    signParams.Add("key", apiKey);
+                    payParam.sign = createSign(signParams);
+                    signParams.Add("sign", payParam.sign);
 
-                    StringBuilder sb1 = new StringBuilder();
-                    sb1.Append("appid=").Append(params1.appid);
-                    sb1.Append("&cusid=").Append(params1.cusid);
-                    sb1.Append("&trxamt=").Append(params1.trxamt);
-                    sb1.Append("&reqsn=").Append(params1.reqsn);
-                    sb1.Append("&oldreqsn=").Append(tFlowNo);
-                    sb1.Append("&oldtrxid=").Append("");
-                    sb1.Append("&randomstr=").Append(params1.randomstr);
-                    sb1.Append("&sign=").Append(params1.sign);
+                    StringBuilder requestBody = new StringBuilder();
+                    requestBody.Append("appid=").Append(payParam.appid);
+                    requestBody.Append("&cusid=").Append(payParam.cusid);
+                    requestBody.Append("&trxamt=").Append(payParam.trxamt);
+                    requestBody.Append("&reqsn=").Append(payParam.reqsn);
+                    requestBody.Append("&oldreqsn=").Append(tFlowNo);
+                    requestBody.Append("&oldtrxid=").Append("");
+                    requestBody.Append("&randomstr=").Append(payParam.randomstr);
+                    requestBody.Append("&sign=").Append(payParam.sign);
 
 
                     string url = merchantUrl + "/cancel";
                     GLog.WriteLog("调用的接口地址：" + url);
-                    GLog.WriteLog("传入参数：" + sb1.ToString());
-                    string str1 = HttpClient.Post(url, sb1.ToString());
-                    RetInfo ret1 = HttpClient.DeserializeObject<RetInfo>(str1);
-                    GLog.WriteLog("传出参数" + str1);
-                    GLog.WriteLog("返回码：" + ret1.retcode + ",返回码说明：" + ret1.retmsg);
+                    GLog.WriteLog("传入参数：" + requestBody.ToString());
+                    string response = HttpClient.Post(url, requestBody.ToString());
+                    RetInfo retInfo = HttpClient.DeserializeObject<RetInfo>(response);
+                    GLog.WriteLog("传出参数" + response);
+                    GLog.WriteLog("返回码：" + retInfo.retcode + ",返回码说明：" + retInfo.retmsg);
 
 
-                    if (ret1.retcode == "SUCCESS")
+                    if (retInfo.retcode == "SUCCESS")
                     {
-                        switch (ret1.trxstatus)
+                        switch (retInfo.trxstatus)
                         {
                             case "0000":
-                                RetParam.trxidNo = ret1.trxid;
+                                RetParam.trxidNo = retInfo.trxid;
                                 callBackAction(1, "交易成功！");
                                 break;
                             case "2000":
                             case "2008":
-                                callBackAction(2, "退款处理中，请稍后查询！" + ret1.retmsg);
+                                callBackAction(2, "退款处理中，请稍后查询！" + retInfo.retmsg);
                                 break;
                             default:
-                                callBackAction(2, "退款失败！" + ret1.retmsg);
+                                callBackAction(2, "退款失败！" + retInfo.retmsg);
                                 break;
                         }
                     }
                     else
                     {
-                        callBackAction(2, "失败！" + ret1.retmsg);
-                        GLog.WriteLog("付款失败！" + ret1.retmsg);
+                        callBackAction(2, "失败！" + retInfo.retmsg);
+                        GLog.WriteLog("付款失败！" + retInfo.retmsg);
                     }
                 }
                 catch (Exception ex)
@@ -593,69 +593,69 @@ namespace EVMETOR.UnionPay
                     string device = BankIniFileHelper.GetLocalSysParam("info", "device", "", @"D:\ALLINPAY\bankinfos.ini");
 
 
-                    RefParam params1 = new RefParam();
-                    params1.appid = appid;
-                    params1.cusid = cusid;
-                    params1.device = device;
-                    params1.reqsn = input.FlowNo;
-                    params1.trxamt = Convert.ToInt32(input.Amount * 100).ToString();
-                    params1.randomstr = input.FlowNo;
+                    RefParam payParam = new RefParam();
+                    payParam.appid = appid;
+                    payParam.cusid = cusid;
+                    payParam.device = device;
+                    payParam.reqsn = input.FlowNo;
+                    payParam.trxamt = Convert.ToInt32(input.Amount * 100).ToString();
+                    payParam.randomstr = input.FlowNo;
 
-                    Dictionary<string, string> sPara1 = new Dictionary<string, string>();
-                    sPara1.Add("appid", params1.appid);
-                    sPara1.Add("cusid", params1.cusid);
-                    sPara1.Add("trxamt", params1.trxamt);
-                    sPara1.Add("reqsn", params1.reqsn);
-                    sPara1.Add("oldreqsn", tFlowNo);
-                    sPara1.Add("oldtrxid", "");
-                    sPara1.Add("remark", input.PosID + "|" + input.OperID);
-                    sPara1.Add("randomstr", params1.randomstr);
-                    sPara1.Add("key", apiKey);
-                    params1.sign = createSign(sPara1);
-                    sPara1.Add("sign", params1.sign);
+                    Dictionary<string, string> signParams = new Dictionary<string, string>();
+                    signParams.Add("appid", payParam.appid);
+                    signParams.Add("cusid", payParam.cusid);
+                    signParams.Add("trxamt", payParam.trxamt);
+                    signParams.Add("reqsn", payParam.reqsn);
+                    signParams.Add("oldreqsn", tFlowNo);
+                    signParams.Add("oldtrxid", "");
+                    signParams.Add("remark", input.PosID + "|" + input.OperID);
+                    signParams.Add("randomstr", payParam.randomstr);
+                    signParams.Add("key", apiKey);
+                    payParam.sign = createSign(signParams);
+                    signParams.Add("sign", payParam.sign);
 
-                    StringBuilder sb1 = new StringBuilder();
-                    sb1.Append("appid=").Append(params1.appid);
-                    sb1.Append("&cusid=").Append(params1.cusid);
-                    sb1.Append("&trxamt=").Append(params1.trxamt);
-                    sb1.Append("&reqsn=").Append(params1.reqsn);
-                    sb1.Append("&oldreqsn=").Append(tFlowNo);
-                    sb1.Append("&oldtrxid=").Append("");
-                    sb1.Append("&remark=").Append(input.PosID + "|" + input.OperID);
-                    sb1.Append("&randomstr=").Append(params1.randomstr);
-                    sb1.Append("&sign=").Append(params1.sign);
+                    StringBuilder requestBody = new StringBuilder();
+                    requestBody.Append("appid=").Append(payParam.appid);
+                    requestBody.Append("&cusid=").Append(payParam.cusid);
+                    requestBody.Append("&trxamt=").Append(payParam.trxamt);
+                    requestBody.Append("&reqsn=").Append(payParam.reqsn);
+                    requestBody.Append("&oldreqsn=").Append(tFlowNo);
+                    requestBody.Append("&oldtrxid=").Append("");
+                    requestBody.Append("&remark=").Append(input.PosID + "|" + input.OperID);
+                    requestBody.Append("&randomstr=").Append(payParam.randomstr);
+                    requestBody.Append("&sign=").Append(payParam.sign);
 
 
                     string url = merchantUrl + "/refund";
                     GLog.WriteLog("调用的接口地址：" + url);
-                    GLog.WriteLog("传入参数：" + sb1.ToString());
-                    string str1 = HttpClient.Post(url, sb1.ToString());
-                    RetInfo ret1 = HttpClient.DeserializeObject<RetInfo>(str1);
-                    GLog.WriteLog("传出参数" + str1);
-                    GLog.WriteLog("返回码：" + ret1.retcode + ",返回码说明：" + ret1.retmsg);
+                    GLog.WriteLog("传入参数：" + requestBody.ToString());
+                    string response = HttpClient.Post(url, requestBody.ToString());
+                    RetInfo retInfo = HttpClient.DeserializeObject<RetInfo>(response);
+                    GLog.WriteLog("传出参数" + response);
+                    GLog.WriteLog("返回码：" + retInfo.retcode + ",返回码说明：" + retInfo.retmsg);
 
 
-                    if (ret1.retcode == "SUCCESS")
+                    if (retInfo.retcode == "SUCCESS")
                     {
-                        switch (ret1.trxstatus)
+                        switch (retInfo.trxstatus)
                         {
                             case "0000":
-                                RetParam.trxidNo = ret1.trxid;
+                                RetParam.trxidNo = retInfo.trxid;
                                 callBackAction(1, "交易成功！");
                                 break;
                             case "2000":
                             case "2008":
-                                callBackAction(2, "退款处理中，请稍后查询！" + ret1.retmsg);
+                                callBackAction(2, "退款处理中，请稍后查询！" + retInfo.retmsg);
                                 break;
                             default:
-                                callBackAction(2, "退款失败！" + ret1.retmsg);
+                                callBackAction(2, "退款失败！" + retInfo.retmsg);
                                 break;
                         }
                     }
                     else
                     {
-                        callBackAction(2, "失败！" + ret1.retmsg);
-                        GLog.WriteLog("付款失败！" + ret1.retmsg);
+                        callBackAction(2, "失败！" + retInfo.retmsg);
+                        GLog.WriteLog("付款失败！" + retInfo.retmsg);
                     }
                 }
                 catch (Exception ex)
