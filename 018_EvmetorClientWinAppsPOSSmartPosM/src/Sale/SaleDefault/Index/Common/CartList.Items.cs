@@ -49,9 +49,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
                     // The loop exits after the first matching reward row in every path, so only
                     // one reward item is ever looked up. When the item has no spec property, or
                     // the spec id is not found, the view keeps the item fields without a spec.
-                    foreach (RegularData data2 in param)
+                    foreach (RegularData rewardRow in param)
                     {
-                        ItemData item = SystemParmProxy.itemDataList.Find(x => x.ItemId == data2.ItemId);
+                        ItemData item = SystemParmProxy.itemDataList.Find(x => x.ItemId == rewardRow.ItemId);
                         if (item == null)
                         {
                             break;
@@ -67,14 +67,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
                         {
                             break;
                         }
-                        AttachPropertyItemData data3 = item.AttachPropertyList.Where(x => x.PropertyCode == "spec").FirstOrDefault().Items.Where(g => g.PropertyItemId == data2.SpecId).FirstOrDefault();
-                        if (data3 == null)
+                        AttachPropertyItemData specItem = item.AttachPropertyList.Where(x => x.PropertyCode == "spec").FirstOrDefault().Items.Where(g => g.PropertyItemId == rewardRow.SpecId).FirstOrDefault();
+                        if (specItem == null)
                         {
                             break;
                         }
-                        dataView.Specid = data3.PropertyItemId;
-                        dataView.SpecCode = data3.PropertyCode;
-                        dataView.SpecName = data3.PropertyItemName;
+                        dataView.Specid = specItem.PropertyItemId;
+                        dataView.SpecCode = specItem.PropertyCode;
+                        dataView.SpecName = specItem.PropertyItemName;
                         break;
                     }
                     if (dataView != null)
@@ -93,30 +93,30 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
                         ItemData itemData = SystemParmProxy.itemDataList.Where(x => x.ItemId == dataView.ItemId).FirstOrDefault<ItemData>();
                         if (itemData != null)
                         {
-                            SaleItemData data4 = new SaleItemData();
-                            data4 = this.SetSpec(this.CreateSaleItem(itemData).Data, dataView);
-                            data4.SaleQuantity = rewardQuantity;
+                            SaleItemData rewardItem = new SaleItemData();
+                            rewardItem = this.SetSpec(this.CreateSaleItem(itemData).Data, dataView);
+                            rewardItem.SaleQuantity = rewardQuantity;
                             if ((_regularData.FullReductionType == FullReductionType.SaleAmountReduce) || (_regularData.FullReductionType == FullReductionType.CashForGoodsWithdraw))
                             {
                                 // Only CashForGoodsWithdraw can reach this branch, because the
                                 // outer check admits only MaintainPriceToWithdraw and
                                 // CashForGoodsWithdraw. MaintainPriceToWithdraw rewards therefore
                                 // always get a zero price here.
-                                data4.SalePrice = _regularData.AddPrice / _regularData.ReduceAmount;
+                                rewardItem.SalePrice = _regularData.AddPrice / _regularData.ReduceAmount;
                                 // The rate is the share of the original amount left after the
                                 // added price, taken from 100. Example: AddPrice 10, 4 units,
                                 // original 80 gives 10*4/80*100 = 50, so DiscountRate is 50.
-                                data4.DiscountRate = 100M - ((((_regularData.AddPrice * rewardQuantity) / (data4.OriginalRealAmount + data4.OriginalSpecPrice)) * 100));
+                                rewardItem.DiscountRate = 100M - ((((_regularData.AddPrice * rewardQuantity) / (rewardItem.OriginalRealAmount + rewardItem.OriginalSpecPrice)) * 100));
                             }
                             else
                             {
-                                data4.SalePrice = 0M;
-                                data4.DiscountRate = 0M;
+                                rewardItem.SalePrice = 0M;
+                                rewardItem.DiscountRate = 0M;
                             }
-                            data4.DiscountReason = DiscountReason.Present;
-                            data4.DiscountType = DiscountType.None;
-                            data4.ischeck = "1";
-                            this.mainForm.Bean.SaleProOrder.ItemList.Add(data4);
+                            rewardItem.DiscountReason = DiscountReason.Present;
+                            rewardItem.DiscountType = DiscountType.None;
+                            rewardItem.ischeck = "1";
+                            this.mainForm.Bean.SaleProOrder.ItemList.Add(rewardItem);
                         }
                     }
                 }
@@ -216,15 +216,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
             {
                 return;
             }
-            SaleItemData data1 = (this.dg.CurrentRow.DataBoundItem as SaleItemData);
+            SaleItemData saleItem = (this.dg.CurrentRow.DataBoundItem as SaleItemData);
             // A line with category id 0 cannot be gifted, and neither can a zero-price promotion
             // line.
-            if (((data1.DiscountReason == DiscountReason.Promotions) && (data1.SalePrice == 0M)) || (data1.ItemCategoryId == 0L))
+            if (((saleItem.DiscountReason == DiscountReason.Promotions) && (saleItem.SalePrice == 0M)) || (saleItem.ItemCategoryId == 0L))
             {
                 SysUIAssistor.ShowPrompt("提示", "已促销且销售价格0不允许赠送!");
                 return;
             }
-            if ((data1.DiscountType == DiscountType.OverflowPresent) || (data1.DiscountType == DiscountType.SatisfactionPresent))
+            if ((saleItem.DiscountType == DiscountType.OverflowPresent) || (saleItem.DiscountType == DiscountType.SatisfactionPresent))
             {
                 SysUIAssistor.ShowPrompt("提示", "满量或满赠促销不允许赠送!");
                 return;
@@ -241,22 +241,22 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
             // The same command toggles. A priced line that is not already a gift becomes free.
             // Anything else, including a zero-price line that was never gifted, is reset to its
             // original price and logged as an undone gift.
-            if ((data1.SalePrice > 0M) && (data1.DiscountType != DiscountType.FreeSingleDiscount) && (data1.DiscountReason != DiscountReason.Present))
+            if ((saleItem.SalePrice > 0M) && (saleItem.DiscountType != DiscountType.FreeSingleDiscount) && (saleItem.DiscountReason != DiscountReason.Present))
             {
-                SpecialOperLogService.WriteSpecialOperLog(string.Format("赠送菜品“{0}”，金额：{1}元", data1.ItemName, data1.OriginalRealAmount.ToString("0.##")), this.mainForm.Bean.SaleOrder?.OrderNo, LogAction.PresentGoods, "");
-                data1.SalePrice = 0M;
-                data1.DiscountType = DiscountType.FreeSingleDiscount;
-                data1.DiscountReason = DiscountReason.Present;
+                SpecialOperLogService.WriteSpecialOperLog(string.Format("赠送菜品“{0}”，金额：{1}元", saleItem.ItemName, saleItem.OriginalRealAmount.ToString("0.##")), this.mainForm.Bean.SaleOrder?.OrderNo, LogAction.PresentGoods, "");
+                saleItem.SalePrice = 0M;
+                saleItem.DiscountType = DiscountType.FreeSingleDiscount;
+                saleItem.DiscountReason = DiscountReason.Present;
             }
             else
             {
                 // Undoing restores the full price and a 100 rate, which drops any earlier discount
                 // on the line.
-                data1.DiscountReason =DiscountReason.None;
-                data1.DiscountType =DiscountType.None;
-                data1.SalePrice = data1.OriginalPrice;
-                data1.DiscountRate = 100M;
-                SpecialOperLogService.WriteSpecialOperLog(string.Format("撤赠菜品“{0}”，金额：{1}元", data1.ItemName, data1.OriginalRealAmount.ToString("0.##")), this.mainForm.Bean.SaleOrder?.OrderNo, LogAction.UndoPresentGoods, "");
+                saleItem.DiscountReason =DiscountReason.None;
+                saleItem.DiscountType =DiscountType.None;
+                saleItem.SalePrice = saleItem.OriginalPrice;
+                saleItem.DiscountRate = 100M;
+                SpecialOperLogService.WriteSpecialOperLog(string.Format("撤赠菜品“{0}”，金额：{1}元", saleItem.ItemName, saleItem.OriginalRealAmount.ToString("0.##")), this.mainForm.Bean.SaleOrder?.OrderNo, LogAction.UndoPresentGoods, "");
             }
             this.RefreshSummary();
             this.dg.Refresh();
@@ -454,11 +454,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
             {
                 decimal totalNum = _data.SaleQuantity;
                 _data.SaleQuantity = totalNum - 1;
-                foreach (SaleItemData data2 in _data.ChildItems)
+                foreach (SaleItemData childItem in _data.ChildItems)
                 {
                     // Removes one parent unit's share from the child. Example: child 6 at parent 3
                     // becomes parent 2, so 6 - 6/3 = 4.
-                    data2.SaleQuantity = data2.SaleQuantity - (data2.SaleQuantity / (_data.SaleQuantity + 1));
+                    childItem.SaleQuantity = childItem.SaleQuantity - (childItem.SaleQuantity / (_data.SaleQuantity + 1));
                 }
 
                 #region -------------购物车货品先删除自动促销,再重新计算----------------
