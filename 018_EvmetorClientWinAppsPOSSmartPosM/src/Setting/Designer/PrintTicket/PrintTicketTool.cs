@@ -650,7 +650,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.PrintTick
                 circle = count / mlen;
             }
            
-            string s1 = text, str = "";
+            string remaining = text, str = "";
             StringBuilder sb = new StringBuilder();
             if (string.IsNullOrEmpty(text))
             {
@@ -663,9 +663,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.PrintTick
                 if (fontsize == 0)
                 {
                     byte[] mybytes = new byte[mlen];
-                    if (_encoding.GetByteCount(s1) > mlen)
+                    if (_encoding.GetByteCount(remaining) > mlen)
                     {
-                        Array.Copy(_encoding.GetBytes(s1), 0, mybytes, 0, mlen);
+                        Array.Copy(_encoding.GetBytes(remaining), 0, mybytes, 0, mlen);
                         linestr = _encoding.GetString(mybytes);
                         //判断是否出现乱字符 就是中文
                         if (linestr.Substring(linestr.Length - 1) == "?")
@@ -673,18 +673,18 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.PrintTick
                             // A trailing "?" marks a two-byte character cut in half. The half is
                             // dropped and one character from the remaining text is appended in its place.
                             linestr = linestr.Substring(0, linestr.Length - 1);
-                            linestr += s1.Substring(linestr.Length, 1);
+                            linestr += remaining.Substring(linestr.Length, 1);
                         }
-                        s1 = s1.Substring(linestr.Length, (s1.Length - linestr.Length));
+                        remaining = remaining.Substring(linestr.Length, (remaining.Length - linestr.Length));
                         sb.Append(linestr + "\r\n");
                     }
                 }
                 else
                 {
-                    if(s1.Length > mlen)
+                    if(remaining.Length > mlen)
                     {
-                        linestr = s1.Substring(0, mlen);
-                        s1 = s1.Substring(linestr.Length, (s1.Length - linestr.Length));
+                        linestr = remaining.Substring(0, mlen);
+                        remaining = remaining.Substring(linestr.Length, (remaining.Length - linestr.Length));
                         sb.Append(linestr + "\r\n");
                     }
                 }
@@ -693,12 +693,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.PrintTick
             // the width less two bytes. When the padding would be negative, two is added back.
             if ((width + 2) == printProxy.PrinterByte)
             {
-                sb.Append(s1 + "\r\n");
+                sb.Append(remaining + "\r\n");
             }
             else
             {
-                int chinn = width - _encoding.GetByteCount(s1) - 2;
-                sb.Append(s1 + "".PadLeft(chinn < 0 ? (chinn + 2) : chinn));
+                int chinn = width - _encoding.GetByteCount(remaining) - 2;
+                sb.Append(remaining + "".PadLeft(chinn < 0 ? (chinn + 2) : chinn));
             }
             return sb.ToString();
         }
@@ -738,21 +738,21 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.PrintTick
             }
             else
             {
-                string s1 = str;
-                string s2 = "";
+                string remaining = str;
+                string line = "";
                 StringBuilder sb = new StringBuilder();
                 // Each pass cuts one line that fits totalRow and re-measures the rest. The loop
                 // stops once the rest fits, and that rest is then centred.
                 do
                 {
-                    s2 = CutString(s1, 0, totalRow);
-                    sb.Append(s2 + "\r\n");
-                    int strByteCount = _encoding.GetByteCount(s2);
-                    s1 = CutString(s1, s2.Length, (byteCount - strByteCount));
-                    byteCount = _encoding.GetByteCount(s1);
+                    line = CutString(remaining, 0, totalRow);
+                    sb.Append(line + "\r\n");
+                    int strByteCount = _encoding.GetByteCount(line);
+                    remaining = CutString(remaining, line.Length, (byteCount - strByteCount));
+                    byteCount = _encoding.GetByteCount(remaining);
                 }
                 while (byteCount > totalRow);
-                sb.Append("".PadLeft((totalRow - byteCount) / 2) + s1);
+                sb.Append("".PadLeft((totalRow - byteCount) / 2) + remaining);
                 str = sb.ToString();
             }
             return str;
