@@ -508,12 +508,12 @@ namespace EVMETOR.Renbenor.Device {
                 Int16 status = -1;
                 PrepareRwCard();
                 byte[] buffer = new byte[16]; //密码缓冲区
-                byte[] b16 = System.Text.Encoding.Default.GetBytes(cardId.Trim());
-                if (b16.Length > 16) //取前16位
+                byte[] cardIdBytes = System.Text.Encoding.Default.GetBytes(cardId.Trim());
+                if (cardIdBytes.Length > 16) //取前16位
                 {
-                    Array.Copy(b16, buffer, 16);
+                    Array.Copy(cardIdBytes, buffer, 16);
                 } else {
-                    Array.Copy(b16, buffer, b16.Length);
+                    Array.Copy(cardIdBytes, buffer, cardIdBytes.Length);
                 }
                 status = rf_write(this._hDev, 8, buffer);
                 if (status != 0) {
@@ -590,12 +590,12 @@ namespace EVMETOR.Renbenor.Device {
                     throw new ApplicationException("要写的卡号与卡的卡号不一致，不能修改余额!");
                 }
                 buffer = new byte[16]; //密码缓冲区
-                byte[] b16 = System.Text.Encoding.Default.GetBytes(password.Trim());
-                if (b16.Length > 16) //取前16位
+                byte[] passwordBytes = System.Text.Encoding.Default.GetBytes(password.Trim());
+                if (passwordBytes.Length > 16) //取前16位
                 {
-                    Array.Copy(b16, buffer, 16);
+                    Array.Copy(passwordBytes, buffer, 16);
                 } else {
-                    Array.Copy(b16, buffer, b16.Length);
+                    Array.Copy(passwordBytes, buffer, passwordBytes.Length);
                 }
                 status = rf_write(this._hDev, 10, buffer);
                 if (status != 0) {
