@@ -595,14 +595,14 @@ namespace EVMETOR.Client.Common.KitchenProjectSet
                                     {
                                         //菜品名称太长 按照小票宽度进行折行
                                         var dishNameList = SplitDishName(dishName, printWidth, "大号字".Equals(_Setting.DetailSize));
-                                        foreach (var item1 in dishNameList)
+                                        foreach (var dishNamePart in dishNameList)
                                         {
                                             kitchenPrintFiles.Add(new EVMETOR.Client.Common.KitchenPrintClass.Printer.PirntCommands()
                                             {
-                                                Command = item1,
+                                                Command = dishNamePart,
                                                 CommandDesc = (string.IsNullOrEmpty(_Setting.DetailSize) || _Setting.DetailSize == "小号字") ? "" : ";;;",
                                                 IsContent = true,
-                                                CommandStyle = GetSizeStyle(_Setting.DetailSize, item1),
+                                                CommandStyle = GetSizeStyle(_Setting.DetailSize, dishNamePart),
                                             });
                                         }
 
@@ -1068,14 +1068,14 @@ namespace EVMETOR.Client.Common.KitchenProjectSet
                                 {
                                     //菜品名称太长 按照小票宽度进行折行
                                     var dishNameList = SplitDishName(dishName, printWidth, "大号字".Equals(_Setting.DetailSize));
-                                    foreach (var item1 in dishNameList)
+                                    foreach (var dishNamePart in dishNameList)
                                     {
                                         dishCommands.Add(new EVMETOR.Client.Common.KitchenPrintClass.Printer.PirntCommands()
                                         {
-                                            Command = item1,
+                                            Command = dishNamePart,
                                             CommandDesc = (string.IsNullOrEmpty(_Setting.DetailSize) || _Setting.DetailSize == "小号字") ? "" : ";;;",
                                             IsContent = true,
-                                            CommandStyle = GetSizeStyle(_Setting.DetailSize, item1),
+                                            CommandStyle = GetSizeStyle(_Setting.DetailSize, dishNamePart),
                                         });
                                     }
 
@@ -1446,15 +1446,15 @@ namespace EVMETOR.Client.Common.KitchenProjectSet
 
                                     if (orderDish.Memo != null && orderDish.Memo.Count > 0)
                                     {
-                                        foreach (var item1 in orderDish.Memo)
+                                        foreach (var memoItem in orderDish.Memo)
                                         {
                                             //计量做法按份数平分
-                                            if (!string.IsNullOrWhiteSpace(item1.ChQtyflag) && (item1.ChQtyflag.Equals("Y", StringComparison.CurrentCultureIgnoreCase) || item1.ChQtyflag.Equals("B", StringComparison.CurrentCultureIgnoreCase)))
+                                            if (!string.IsNullOrWhiteSpace(memoItem.ChQtyflag) && (memoItem.ChQtyflag.Equals("Y", StringComparison.CurrentCultureIgnoreCase) || memoItem.ChQtyflag.Equals("B", StringComparison.CurrentCultureIgnoreCase)))
                                             {
                                                 // Measured methods are shared out evenly, e.g. 3
                                                 // units over 3 portions gives 1 each.
-                                                item1.NumNum = (item1.NumNum - item1.NumBack) / (numNum);
-                                                item1.NumBack = 0;
+                                                memoItem.NumNum = (memoItem.NumNum - memoItem.NumBack) / (numNum);
+                                                memoItem.NumBack = 0;
                                             }
                                             else
                                             {
@@ -1463,10 +1463,10 @@ namespace EVMETOR.Client.Common.KitchenProjectSet
                                                 if (i > 0)
                                                 {
                                                     //加价做法第2份起数量清零
-                                                    if (item1.NumPriceAdd > 0)
+                                                    if (memoItem.NumPriceAdd > 0)
                                                     {
-                                                        item1.NumNum = 0;
-                                                        item1.NumBack = 0;
+                                                        memoItem.NumNum = 0;
+                                                        memoItem.NumBack = 0;
                                                     }
                                                 }
                                             }
