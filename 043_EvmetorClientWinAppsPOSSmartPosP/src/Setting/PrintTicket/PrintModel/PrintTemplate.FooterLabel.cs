@@ -43,37 +43,37 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 var result = new List<PayItemData>();
                 foreach (var group in groups)
                 {
-                    var item1 = group.FirstOrDefault();
+                    var firstPay = group.FirstOrDefault();
                     PayItemData payItemData = new PayItemData()
                     {
-                        AuxData = item1.AuxData,
-                        AuxState = item1.AuxState,
-                        BranchCode = item1.BranchCode,
-                        BranchId = item1.BranchId,
+                        AuxData = firstPay.AuxData,
+                        AuxState = firstPay.AuxState,
+                        BranchCode = firstPay.BranchCode,
+                        BranchId = firstPay.BranchId,
 
-                        CouponId = item1.CouponId,
-                        PayAction = item1.PayAction,
-                        PayAmount = item1.PayAmount,
-                        PayCardNo = item1.PayCardNo,
-                        IsDeposit = item1.IsDeposit,
+                        CouponId = firstPay.CouponId,
+                        PayAction = firstPay.PayAction,
+                        PayAmount = firstPay.PayAmount,
+                        PayCardNo = firstPay.PayCardNo,
+                        IsDeposit = firstPay.IsDeposit,
 
-                        IsDisabled = item1.IsDisabled,
+                        IsDisabled = firstPay.IsDisabled,
 
-                        MemberId = item1.MemberId,
-                        Memo = item1.Memo,
-                        OrderNo = item1.OrderNo,
-                        OrderId = item1.OrderId,
-                        PayMode = item1.PayMode,
+                        MemberId = firstPay.MemberId,
+                        Memo = firstPay.Memo,
+                        OrderNo = firstPay.OrderNo,
+                        OrderId = firstPay.OrderId,
+                        PayMode = firstPay.PayMode,
 
-                        PayOrderNo = item1.PayOrderNo,
-                        PayId = item1.PayId,
-                        ReturnAmount = item1.ReturnAmount,
-                        PayScore = item1.PayScore,
+                        PayOrderNo = firstPay.PayOrderNo,
+                        PayId = firstPay.PayId,
+                        ReturnAmount = firstPay.ReturnAmount,
+                        PayScore = firstPay.PayScore,
 
-                        TenantId = item1.TenantId,
+                        TenantId = firstPay.TenantId,
 
-                        RewardAmount = item1.RewardAmount,
-                        MemberName = item1.MemberName
+                        RewardAmount = firstPay.RewardAmount,
+                        MemberName = firstPay.MemberName
                     };
                     // This overwrites the PayAmount copied from the first row, so the printed
                     // amount is the sum for the whole group.
