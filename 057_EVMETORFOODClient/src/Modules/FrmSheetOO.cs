@@ -663,9 +663,9 @@ namespace EVMETOR.FOOD.Client.Modules
                         if (dtItemSpilt != null && dtItemSpilt.Rows.Count > 0)
                         {
                             decimal totalQty = 0;
-                            foreach (DataRow dr0 in dtItemSpilt.Rows)
+                            foreach (DataRow partRow in dtItemSpilt.Rows)
                             {
-                                totalQty = totalQty + SIString.TryDec(dr0["item_qty"]);
+                                totalQty = totalQty + SIString.TryDec(partRow["item_qty"]);
                             }
                             // Price per component unit: the bundle price is spread evenly over the
                             // summed component quantities, whatever each component's own price.
@@ -679,30 +679,30 @@ namespace EVMETOR.FOOD.Client.Modules
                             {
                                 string singleItemNo = SIString.TryStr(drSplit["item_no"]);
                                 decimal singleItemQty = SIString.TryDec(drSplit["item_qty"]);
-                                DataTable dt0 = _itemInfoBll.GetSingleInfoByBas(GVar.BranchNo, singleItemNo, GPubClass.GetItemWhereModel());
-                                if (dt0 != null && dt0.Rows.Count > 0)
+                                DataTable dtSingleItem = _itemInfoBll.GetSingleInfoByBas(GVar.BranchNo, singleItemNo, GPubClass.GetItemWhereModel());
+                                if (dtSingleItem != null && dtSingleItem.Rows.Count > 0)
                                 {
-                                    DataRow itemInfo0 = dt0.Rows[0];
+                                    DataRow singleItemInfo = dtSingleItem.Rows[0];
                                     // Component quantity scales with the bundle quantity: 3
                                     // bundles of a part with item_qty 2 gives 6.
                                     decimal singleRealQty = realQty * singleItemQty;
-                                    decimal purchaseSpec = SIString.TryDec(itemInfo0["purchase_spec"]); //单品的进货计量系数
+                                    decimal purchaseSpec = SIString.TryDec(singleItemInfo["purchase_spec"]); //单品的进货计量系数
                                     if (purchaseSpec <= 0)
                                     {
                                         purchaseSpec = 1;
                                     }
-                                    DataRow dr0 = dtSingleCompItem.NewRow();
-                                    dr0["item_no"] = itemInfo0["item_no"];
-                                    dr0["item_subno"] = itemInfo0["item_subno"];
-                                    dr0["item_name"] = itemInfo0["item_name"];
-                                    dr0["unit_no"] = itemInfo0["unit_no"];
-                                    dr0["real_qty"] = singleRealQty;
-                                    dr0["valid_price"] = unitPrice;
-                                    dr0["sub_amt"] = singleRealQty * unitPrice;
-                                    dr0["sale_price"] = unitSalePrice;
-                                    dr0["sale_money"] = singleRealQty * unitSalePrice;
-                                    dr0["memo"] = remarks; //备注
-                                    dtSingleCompItem.Rows.Add(dr0);
+                                    DataRow drComponent = dtSingleCompItem.NewRow();
+                                    drComponent["item_no"] = singleItemInfo["item_no"];
+                                    drComponent["item_subno"] = singleItemInfo["item_subno"];
+                                    drComponent["item_name"] = singleItemInfo["item_name"];
+                                    drComponent["unit_no"] = singleItemInfo["unit_no"];
+                                    drComponent["real_qty"] = singleRealQty;
+                                    drComponent["valid_price"] = unitPrice;
+                                    drComponent["sub_amt"] = singleRealQty * unitPrice;
+                                    drComponent["sale_price"] = unitSalePrice;
+                                    drComponent["sale_money"] = singleRealQty * unitSalePrice;
+                                    drComponent["memo"] = remarks; //备注
+                                    dtSingleCompItem.Rows.Add(drComponent);
                                 }
                             }
                         } //捆绑商品无明细,则不显示该商品
@@ -722,9 +722,9 @@ namespace EVMETOR.FOOD.Client.Modules
                     // that have not been checked yet.
                     for (int i = dgvDetail.DtSource.Rows.Count - 1; i >= 0; i--)
                     {
-                        string itemNo0 = dgvDetail.DtSource.Rows[i]["item_no"].ToString().Trim();
+                        string rowItemNo = dgvDetail.DtSource.Rows[i]["item_no"].ToString().Trim();
                         // Bundle numbers were stored in lower case, so this match ignores case.
-                        if (dealedCombItemNos.Contains(itemNo0.ToLower()))
+                        if (dealedCombItemNos.Contains(rowItemNo.ToLower()))
                         {
                             dgvDetail.DtSource.Rows.RemoveAt(i);
                         }
@@ -732,17 +732,17 @@ namespace EVMETOR.FOOD.Client.Modules
                     dgvDetail.DtSource.AcceptChanges();
                 }
 
-                foreach (DataRow dr0 in dtSingleCompItem.Rows)
+                foreach (DataRow drComponent in dtSingleCompItem.Rows)
                 {
-                    string itemNo0 = dr0["item_no"].ToString();
+                    string componentItemNo = drComponent["item_no"].ToString();
 
-                    DataRow[] drs = dgvDetail.DtSource.Select(string.Format("item_no='{0}'", itemNo0.Replace("'", "''")));
+                    DataRow[] drs = dgvDetail.DtSource.Select(string.Format("item_no='{0}'", componentItemNo.Replace("'", "''")));
                     if (drs != null && drs.Length > 0)
                     {
                         // A component that is already on the sheet, or that comes from more than
                         // one bundle, is merged into one row. real_qty is added, and sub_amt
                         // and sale_money are recomputed from the row's prices.
-                        decimal totalQty = SIString.TryDec(drs[0]["real_qty"]) + SIString.TryDec(dr0["real_qty"]);
+                        decimal totalQty = SIString.TryDec(drs[0]["real_qty"]) + SIString.TryDec(drComponent["real_qty"]);
                         drs[0]["real_qty"] = totalQty; //数量相加
                         drs[0]["sub_amt"] = totalQty * SIString.TryDec(drs[0]["valid_price"]);
                         drs[0]["sale_money"] = totalQty * SIString.TryDec(drs[0]["sale_price"]);
@@ -750,16 +750,16 @@ namespace EVMETOR.FOOD.Client.Modules
                     else
                     {
                         DataRow dr = dgvDetail.DtSource.NewRow();
-                        dr["item_no"] = dr0["item_no"];
-                        dr["item_subno"] = dr0["item_subno"];
-                        dr["item_name"] = dr0["item_name"];
-                        dr["unit_no"] = dr0["unit_no"];
-                        dr["real_qty"] = dr0["real_qty"];
-                        dr["valid_price"] = dr0["valid_price"];
-                        dr["sub_amt"] = dr0["sub_amt"];
-                        dr["sale_price"] = dr0["sale_price"];
-                        dr["sale_money"] = dr0["sale_money"];
-                        dr["memo"] = dr0["memo"];
+                        dr["item_no"] = drComponent["item_no"];
+                        dr["item_subno"] = drComponent["item_subno"];
+                        dr["item_name"] = drComponent["item_name"];
+                        dr["unit_no"] = drComponent["unit_no"];
+                        dr["real_qty"] = drComponent["real_qty"];
+                        dr["valid_price"] = drComponent["valid_price"];
+                        dr["sub_amt"] = drComponent["sub_amt"];
+                        dr["sale_price"] = drComponent["sale_price"];
+                        dr["sale_money"] = drComponent["sale_money"];
+                        dr["memo"] = drComponent["memo"];
                         dgvDetail.DtSource.Rows.Add(dr);
                     }
                 }
@@ -877,8 +877,8 @@ namespace EVMETOR.FOOD.Client.Modules
                 string itemStock = e.DataGridViewRows[i].Cells["item_stock"].Value.ToString();
 
 
-                string mainItemNo0 = string.Empty;
-                string mainItemNo = GCommonBll.GetAutoItemNo(itemNo, out mainItemNo0);
+                string mainItemSaleFlag = string.Empty;
+                string mainItemNo = GCommonBll.GetAutoItemNo(itemNo, out mainItemSaleFlag);
                 if (!string.IsNullOrEmpty(mainItemNo))
                 {
                     // The main number goes into the filter without escaping its quotes.
@@ -891,7 +891,7 @@ namespace EVMETOR.FOOD.Client.Modules
 
                     // GetAutoItemNo returns the main item's sale flag in the ref argument. A value
                     // of "2" marks it as discontinued.
-                    if (mainItemNo0.Trim() == "2")
+                    if (mainItemSaleFlag.Trim() == "2")
                     {
                         MsgBox.Show(string.Format("编码为[{0}]的商品对应的的主商品[{1}]已淘汰，禁止发生业务！", itemNo, mainItemNo));
                         continue;
