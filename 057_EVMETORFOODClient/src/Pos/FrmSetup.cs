@@ -104,27 +104,27 @@ namespace EVMETOR.FOOD.Client.Pos
             // matching. The entry "   收银日志管理    " becomes "收银日志管理". Editing an item's text means
             // editing the matching comparison below too.
             string str = SIString.TryStr(this.lbxDisplay.SelectedItem.ToString());
-            string str2 = str.Replace(" ", string.Empty).Trim();
-            if ((str2 != null) && (str2 != ""))
+            string itemText = str.Replace(" ", string.Empty).Trim();
+            if ((itemText != null) && (itemText != ""))
             {
-                if (!(str2 == "收银参数设置"))
+                if (!(itemText == "收银参数设置"))
                 {
-                    if (str2 == "小票打印设置")
+                    if (itemText == "小票打印设置")
                     {
                         this.PrintParm();
                         return;
                     }
-                    if (str2 == "外设参数设置")
+                    if (itemText == "外设参数设置")
                     {
                         this.DeviceParm();
                         return;
                     }
-                    if (str2 == "收银日志管理")
+                    if (itemText == "收银日志管理")
                     {
                         this.SaleLogParm();
                         return;
                     }
-                    if (str2 == "小票打印日志")
+                    if (itemText == "小票打印日志")
                     {
                         this.PrintLogParm();
                     }
