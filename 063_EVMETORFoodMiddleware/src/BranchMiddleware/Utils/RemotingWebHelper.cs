@@ -26,8 +26,8 @@ namespace EVMETOR.Food.Middleware.BranchMiddleware.Utils
             // Only types implementing System.IConvertible (numbers, strings, enums, DateTime and
             // the like) are written as plain text. Everything else becomes JSON. The arg parameter
             // must not be null, because GetType throws on null.
-            Type[] typeArray1 = arg.GetType().FindInterfaces(new TypeFilter(RemotingWebHelper.MyInterfaceFilter), "System.IConvertible");
-            if (typeArray1.Length > 0)
+            Type[] convertibleInterfaces = arg.GetType().FindInterfaces(new TypeFilter(RemotingWebHelper.MyInterfaceFilter), "System.IConvertible");
+            if (convertibleInterfaces.Length > 0)
             {
                 if (typeof(DateTime) == arg.GetType())
                 {
@@ -42,9 +42,9 @@ namespace EVMETOR.Food.Middleware.BranchMiddleware.Utils
             }
             else
             {
-                Newtonsoft.Json.JsonConverter[] converterArray1 = new Newtonsoft.Json.JsonConverter[] { new Newtonsoft.Json.Converters.IsoDateTimeConverter { DateTimeFormat = "yyyy-MM-dd HH:mm:ss" } };
+                Newtonsoft.Json.JsonConverter[] converters = new Newtonsoft.Json.JsonConverter[] { new Newtonsoft.Json.Converters.IsoDateTimeConverter { DateTimeFormat = "yyyy-MM-dd HH:mm:ss" } };
 
-                str = Newtonsoft.Json.JsonConvert.SerializeObject(arg, converterArray1);
+                str = Newtonsoft.Json.JsonConvert.SerializeObject(arg, converters);
             }
             return str;
         }
@@ -78,22 +78,22 @@ namespace EVMETOR.Food.Middleware.BranchMiddleware.Utils
             {
                 return "";
             }
-            DataContractJsonSerializer serializer1 = new DataContractJsonSerializer(obj.GetType());
-            using (MemoryStream stream1 = new MemoryStream())
+            DataContractJsonSerializer serializer = new DataContractJsonSerializer(obj.GetType());
+            using (MemoryStream stream = new MemoryStream())
             {
-                serializer1.WriteObject(stream1, obj);
-                stream1.Flush();
-                string str1 = Encoding.UTF8.GetString(stream1.ToArray(), 0, (int) stream1.Length);
-                MatchEvaluator evaluator1 = new MatchEvaluator(RemotingWebHelper.GetDatetimeString2);
+                serializer.WriteObject(stream, obj);
+                stream.Flush();
+                string json = Encoding.UTF8.GetString(stream.ToArray(), 0, (int) stream.Length);
+                MatchEvaluator evaluator = new MatchEvaluator(RemotingWebHelper.GetDatetimeString2);
 
                 // Matches the escaped text \/Date(digits)\/ as DataContractJsonSerializer writes
                 // it, with an optional +hhmm or -hhmm offset after the digits. Any other text
                 // inside Date( ) is left unconverted.
                 string pattern = "\\\\/Date\\((\\d+)([+-]\\d{4})?\\)\\\\/";
-                Regex regex1 = new Regex(pattern);
-                str1 = regex1.Replace(str1, evaluator1);
+                Regex regex = new Regex(pattern);
+                json = regex.Replace(json, evaluator);
                 // Other escapes in the text are kept as written by the serializer.
-                return str1;
+                return json;
             }
         }
         /// <summary>
@@ -106,20 +106,20 @@ namespace EVMETOR.Food.Middleware.BranchMiddleware.Utils
             string s = "";
             try
             {
-                string str2 = m.Groups[1].Value;
-                str2 = str2.Replace("\\/Date(", "");
-                str2 = str2.Replace(")\\/", "");
+                string milliseconds = m.Groups[1].Value;
+                milliseconds = milliseconds.Replace("\\/Date(", "");
+                milliseconds = milliseconds.Replace(")\\/", "");
                 // The digits are milliseconds from 1970-01-01. For example, Date(0) gives
                 // 1970-01-01 00:00:00 before the next step.
-                DateTime time1 = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-                time1 = time1.AddMilliseconds((double) long.Parse(str2));
+                DateTime time = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+                time = time.AddMilliseconds((double) long.Parse(milliseconds));
                 // A token with an offset came from a local or unspecified-kind value, so it is
                 // shown in the machine's local time. A token without an offset stays in UTC.
                 if (m.Groups[2].Success)
                 {
-                    time1 = time1.ToLocalTime();
+                    time = time.ToLocalTime();
                 }
-                s = time1.ToString("yyyy-MM-dd HH:mm:ss");
+                s = time.ToString("yyyy-MM-dd HH:mm:ss");
             }
             catch
             {
@@ -139,9 +139,9 @@ namespace EVMETOR.Food.Middleware.BranchMiddleware.Utils
         {
             // The obj parameter only supplies the target type. Its contents are not read, and a
             // new instance is returned.
-            DataContractJsonSerializer serializer1 = new DataContractJsonSerializer(obj.GetType());
-            MemoryStream stream1 = new MemoryStream(Encoding.UTF8.GetBytes(jsonString));
-            return serializer1.ReadObject(stream1);
+            DataContractJsonSerializer serializer = new DataContractJsonSerializer(obj.GetType());
+            MemoryStream stream = new MemoryStream(Encoding.UTF8.GetBytes(jsonString));
+            return serializer.ReadObject(stream);
         }
 
         /// <summary>
@@ -157,54 +157,53 @@ namespace EVMETOR.Food.Middleware.BranchMiddleware.Utils
             byte[] requestBytes = Encoding.UTF8.GetBytes(requestString);
 
 
-            string url2 = url;
             
-            HttpWebRequest request1 = WebRequest.Create(url2) as HttpWebRequest;
-            request1.Method = method;
+            HttpWebRequest request = WebRequest.Create(url) as HttpWebRequest;
+            request.Method = method;
 
-            request1.KeepAlive = true;
-            request1.Headers.Add("ContentLength", requestBytes.Length.ToString());
+            request.KeepAlive = true;
+            request.Headers.Add("ContentLength", requestBytes.Length.ToString());
             // The method check ignores case. GET sends no body.
             if (method.ToLower() == "get")
             {
-                request1.ContentType = "application/text";
+                request.ContentType = "application/text";
             }
             else
             {
-                request1.ContentType = "application/text";
+                request.ContentType = "application/text";
                 // Opening the request stream is outside the try block, so a failure here goes to
                 // the caller instead of being logged.
-                Stream stream1 = request1.GetRequestStream();
-                using (StreamWriter writer1 = new StreamWriter(stream1))
+                Stream requestStream = request.GetRequestStream();
+                using (StreamWriter writer = new StreamWriter(requestStream))
                 {
-                    writer1.Write(requestString);
+                    writer.Write(requestString);
                 }
             }
 
             try
             {
-                HttpWebResponse response1 = request1.GetResponse() as HttpWebResponse;
-                Stream stream2 = response1.GetResponseStream();
-                string str2 = "";
-                using (StreamReader reader1 = new StreamReader(stream2))
+                HttpWebResponse response = request.GetResponse() as HttpWebResponse;
+                Stream responseStream = response.GetResponseStream();
+                string responseText = "";
+                using (StreamReader reader = new StreamReader(responseStream))
                 {
-                    str2 = reader1.ReadToEnd();
+                    responseText = reader.ReadToEnd();
                 }
                 // This unwraps a string-encoded reply. The raw body "{\"a\":1}" is decoded as a
                 // JSON string, which leaves {"a":1}.
-                if (str2.Length > 1 && str2.StartsWith("\"") && str2.EndsWith("\""))
+                if (responseText.Length > 1 && responseText.StartsWith("\"") && responseText.EndsWith("\""))
                 {
-                    str2 = Newtonsoft.Json.JsonConvert.DeserializeObject<string>(str2);
+                    responseText = Newtonsoft.Json.JsonConvert.DeserializeObject<string>(responseText);
                 }
-                if (str2.StartsWith("\""))
+                if (responseText.StartsWith("\""))
                 {
-                    str2 = str2.Substring(1);
+                    responseText = responseText.Substring(1);
                 }
-                if (str2.EndsWith("\""))
+                if (responseText.EndsWith("\""))
                 {
-                    str2 = str2.Substring(0, str2.Length - 1);
+                    responseText = responseText.Substring(0, responseText.Length - 1);
                 }
-                return str2;
+                return responseText;
             }
             catch (Exception ex)
             {
@@ -229,50 +228,49 @@ namespace EVMETOR.Food.Middleware.BranchMiddleware.Utils
             byte[] requestBytes = Encoding.UTF8.GetBytes(requestString);
 
 
-            string url2 = url;
             
-            HttpWebRequest request1 = WebRequest.Create(url2) as HttpWebRequest;
-            request1.Method = method;
+            HttpWebRequest request = WebRequest.Create(url) as HttpWebRequest;
+            request.Method = method;
 
-            request1.KeepAlive = true;
-            request1.Headers.Add("ContentLength", requestBytes.Length.ToString());
+            request.KeepAlive = true;
+            request.Headers.Add("ContentLength", requestBytes.Length.ToString());
             if (method.ToLower() == "get")
             {
-                request1.ContentType = "application/text";
+                request.ContentType = "application/text";
             }
             else
             {
                 // Same as InovkeQuery, except that a non-GET body is declared as application/json.
-                request1.ContentType = "application/json";
-                Stream stream1 = request1.GetRequestStream();
-                using (StreamWriter writer1 = new StreamWriter(stream1))
+                request.ContentType = "application/json";
+                Stream requestStream = request.GetRequestStream();
+                using (StreamWriter writer = new StreamWriter(requestStream))
                 {
-                    writer1.Write(requestString);
+                    writer.Write(requestString);
                 }
             }
 
             try
             {
-                HttpWebResponse response1 = request1.GetResponse() as HttpWebResponse;
-                Stream stream2 = response1.GetResponseStream();
-                string str2 = "";
-                using (StreamReader reader1 = new StreamReader(stream2))
+                HttpWebResponse response = request.GetResponse() as HttpWebResponse;
+                Stream responseStream = response.GetResponseStream();
+                string responseText = "";
+                using (StreamReader reader = new StreamReader(responseStream))
                 {
-                    str2 = reader1.ReadToEnd();
+                    responseText = reader.ReadToEnd();
                 }
-                if (str2.Length > 1 && str2.StartsWith("\"") && str2.EndsWith("\""))
+                if (responseText.Length > 1 && responseText.StartsWith("\"") && responseText.EndsWith("\""))
                 {
-                    str2 = Newtonsoft.Json.JsonConvert.DeserializeObject<string>(str2);
+                    responseText = Newtonsoft.Json.JsonConvert.DeserializeObject<string>(responseText);
                 }
-                if (str2.StartsWith("\""))
+                if (responseText.StartsWith("\""))
                 {
-                    str2 = str2.Substring(1);
+                    responseText = responseText.Substring(1);
                 }
-                if (str2.EndsWith("\""))
+                if (responseText.EndsWith("\""))
                 {
-                    str2 = str2.Substring(0, str2.Length - 1);
+                    responseText = responseText.Substring(0, responseText.Length - 1);
                 }
-                return str2;
+                return responseText;
             }
             catch (Exception ex)
             {
