@@ -168,9 +168,9 @@ namespace EVMETOR.UnionPay
             //傳入数据信息a)交易金额：tr_amount；TradeAmount=12“0” +金额+“0”，例：TradeAmount=000000001200  （12数字；交易金额含小数点）
             in_str.tr_amount = "000000000000";
 
-            string str1 = DateTime.Now.Year + DateTime.Now.Month.ToString().PadLeft(2, '0') + DateTime.Now.Day.ToString().PadLeft(2, '0');
+            string timestamp = DateTime.Now.Year + DateTime.Now.Month.ToString().PadLeft(2, '0') + DateTime.Now.Day.ToString().PadLeft(2, '0');
             //过滤"-" ":"
-            str1 = str1 + DateTime.Now.Hour.ToString().PadLeft(2, '0') + DateTime.Now.Minute.ToString().PadLeft(2, '0') + DateTime.Now.Second.ToString().PadLeft(2, '0');
+            timestamp = timestamp + DateTime.Now.Hour.ToString().PadLeft(2, '0') + DateTime.Now.Minute.ToString().PadLeft(2, '0') + DateTime.Now.Second.ToString().PadLeft(2, '0');
 
             string filledString = "".PadRight(12, '0');
 
@@ -181,8 +181,8 @@ namespace EVMETOR.UnionPay
                     // Amount in cents: 12.00 becomes 1200, then "000000001200". Convert.ToInt32
                     // rounds half to even, so 0.125 becomes 12 cents, not 13. Amounts above
                     // 21474836.47 overflow Int32.
-                    string tempString1 = Convert.ToInt32(input.Amount * 100).ToString();
-                    ls_tr_amount = tempString1.PadLeft(12, '0');
+                    string centsText = Convert.ToInt32(input.Amount * 100).ToString();
+                    ls_tr_amount = centsText.PadLeft(12, '0');
                     in_str.txn_type = "2";
                     in_str.tr_amount = ls_tr_amount;
 
@@ -195,17 +195,17 @@ namespace EVMETOR.UnionPay
                 case "R":
                     result.TransType = TransType.Cancel;
                     //撤销需要把原交易信息传进去
-                    DateTime d1 = DateTime.Now.Date;
-                    DateTime d2 = input.OperDate.Date;
+                    DateTime today = DateTime.Now.Date;
+                    DateTime operDate = input.OperDate.Date;
                     //过滤"-" ":"
-                    str1 = d2.Year + d2.Month.ToString().PadLeft(2, '0') + d2.Day.ToString().PadLeft(2, '0');
+                    timestamp = operDate.Year + operDate.Month.ToString().PadLeft(2, '0') + operDate.Day.ToString().PadLeft(2, '0');
                     // Refunds send the original date as MMDD only. For example, an OperDate of 2
                     // March gives "0302".
-                    string txn_date = d2.Month.ToString().PadLeft(2, '0') + d2.Day.ToString().PadLeft(2, '0');
+                    string txn_date = operDate.Month.ToString().PadLeft(2, '0') + operDate.Day.ToString().PadLeft(2, '0');
                     //过滤"-" ":"
-                    str1 = str1 + d2.Hour.ToString().PadLeft(2, '0') + d2.Minute.ToString().PadLeft(2, '0') + d2.Second.ToString().PadLeft(2, '0');
+                    timestamp = timestamp + operDate.Hour.ToString().PadLeft(2, '0') + operDate.Minute.ToString().PadLeft(2, '0') + operDate.Second.ToString().PadLeft(2, '0');
                    
-                    int days = (d1 - d2).Days;
+                    int days = (today - operDate).Days;
 
                     //  tr_amount//  TradeAmount=12“0” +金额+“0”，例：TradeAmount=000000001200  （12数字；交易金额含小数点）
 
