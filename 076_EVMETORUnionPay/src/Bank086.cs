@@ -294,7 +294,7 @@ namespace EVMETOR.UnionPay
                     // Memo layout from a successful payment:
                     // posTrace/posRef/transDate/oderNumber/checktype. Indexes 0 to 3 depend on
                     // that order.
-                    string[] array1 = input.Memo.Split('/');
+                    string[] memoParts = input.Memo.Split('/');
                     if (checktype == "1")
                     {
                         if (i < 0 || i >= 1)
@@ -303,8 +303,8 @@ namespace EVMETOR.UnionPay
                             dic.Add("transName", "BankRefundTran");
                             dic.Add("cashRegisterNo", terminal_num);
                             dic.Add("cashRegisterTrace", ls_num2);
-                            dic.Add("posRef", array1[1].Trim());
-                            dic.Add("transDate", array1[2].Trim());
+                            dic.Add("posRef", memoParts[1].Trim());
+                            dic.Add("transDate", memoParts[2].Trim());
                             dic.Add("amount", amount_str);
                         }
                         else
@@ -313,7 +313,7 @@ namespace EVMETOR.UnionPay
                             dic.Add("transName", "BankCancelTran");
                             dic.Add("cashRegisterNo", terminal_num);
                             dic.Add("cashRegisterTrace", ls_num2);
-                            dic.Add("posTrace", array1[0].Trim());
+                            dic.Add("posTrace", memoParts[0].Trim());
                         }
                         break;
                     }
@@ -323,7 +323,7 @@ namespace EVMETOR.UnionPay
                         dic.Add("cashRegisterNo", terminal_num);
                         dic.Add("cashRegisterTrace", ls_num2);
                         dic.Add("amount", amount_str);
-                        dic.Add("oderNumber", array1[3].Trim());
+                        dic.Add("oderNumber", memoParts[3].Trim());
                         break;
                     }
                     else if (checktype == "3")
@@ -333,7 +333,7 @@ namespace EVMETOR.UnionPay
                         dic.Add("cashRegisterNo", terminal_num);
                         dic.Add("cashRegisterTrace", ls_num2);
                         dic.Add("amount", amount_str);
-                        dic.Add("oderNumber", array1[3].Trim());
+                        dic.Add("oderNumber", memoParts[3].Trim());
                         break;
 
                     }
@@ -384,12 +384,12 @@ namespace EVMETOR.UnionPay
                 // Hex of the byte count plus 11, split as "00 65". It is computed but not sent.
                 string send_len1 = (CurrentConn.Length + 11).ToString("X4");
                 send_len1 = send_len1.Substring(0, 2) + " " + send_len1.Substring(2, 2);
-                String outtxtstr1 = "";
-                outtxtstr1 = builder1.ToString();
+                String sentHex = "";
+                sentHex = builder1.ToString();
 
                 //发送数据到EPOS
                 client.SendMessage(CurrentConn);
-                GLog.WriteLog("向服务发送消息：" + outtxtstr1);
+                GLog.WriteLog("向服务发送消息：" + sentHex);
                 ll = 0;
                 try
                 {
@@ -406,13 +406,13 @@ namespace EVMETOR.UnionPay
                     // seconds pass. With TIMEOUT 45, the wait is about 45 seconds.
                     while (!data_1_catched && ll != this.timeout)
                     {
-                        String outtxtstr2 = "";
+                        String receivedText = "";
                         result = client.serverMessage;
                         if (result.Length > 0)
                         {
 
-                            outtxtstr2 = result;
-                            GLog.WriteLog("接收服务消息：" + outtxtstr2);
+                            receivedText = result;
+                            GLog.WriteLog("接收服务消息：" + receivedText);
                             data_1_catched = true;
                             break;
                         }
