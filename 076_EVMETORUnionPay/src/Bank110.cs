@@ -172,18 +172,18 @@ namespace EVMETOR.UnionPay
                 case "R":   // 退货交易
                     {
                         output.TransType = TransType.Cancel;
-                        DateTime dt1 = DateTime.Now.Date;
-                        DateTime dt2 = input.OperDate.Date;
+                        DateTime today = DateTime.Now.Date;
+                        DateTime originalDate = input.OperDate.Date;
                         // The original date is sent as MMDD only, so the year is dropped.
-                        operdate = dt2.Month.ToString().PadLeft(2, '0') + dt2.Day.ToString().PadLeft(2, '0');
-                        int step = (dt1 - dt2).Days;
+                        operdate = originalDate.Month.ToString().PadLeft(2, '0') + originalDate.Day.ToString().PadLeft(2, '0');
+                        int step = (today - originalDate).Days;
 
                         int intAmount = Convert.ToInt32(input.Amount * 100);
                         ls_txn_amt = intAmount.ToString().PadLeft(12, '0');
 
                         // Memo here is "apprno/date/time" from an earlier successful sale. A Memo
                         // with fewer than three parts throws when a refund is built.
-                        string[] str1 = input.Memo.Split('/');
+                        string[] memoParts = input.Memo.Split('/');
 
                         if (step >= 0 && step < 1)
                         {
@@ -196,7 +196,7 @@ namespace EVMETOR.UnionPay
                             inputdata = stru_mis_pos.tratype + stru_mis_pos.pinflag +
                                         Space(149) +
                                         stru_mis_pos.amount + stru_mis_pos.counter + stru_mis_pos.casher +
-                           str1[0] +
+                           memoParts[0] +
                                         Space(77);
                         }
                         else//前一日后退
@@ -210,10 +210,10 @@ namespace EVMETOR.UnionPay
                             inputdata = stru_mis_pos.tratype + stru_mis_pos.pinflag +
                                        Space(149) +
                                        stru_mis_pos.amount + stru_mis_pos.counter + stru_mis_pos.casher +
-                          str1[0] +
+                          memoParts[0] +
                                        Space(12) +
-                          str1[1] +
-                          str1[2] +
+                          memoParts[1] +
+                          memoParts[2] +
                           null +
                                     Space(49);
                         }
