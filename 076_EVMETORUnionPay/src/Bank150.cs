@@ -99,8 +99,8 @@ namespace EVMETOR.UnionPay
             string lsPosId = input.PosID.Trim() + Space(10 - input.PosID.Trim().Length);
             string lsOperId = input.OperID.Trim() + Space(10 - input.OperID.Trim().Length);
             string printFile = @"bank\Receipt.txt";
-            string s1 = String.Format("{0}{1}{2}", DateTime.Now.Year.ToString(), DateTime.Now.Month.ToString().PadLeft(2, '0'), DateTime.Now.Day.ToString().PadLeft(2, '0'));
-            s1 = s1 + DateTime.Now.Hour.ToString().PadLeft(2, '0') + DateTime.Now.Minute.ToString().PadLeft(2, '0') + DateTime.Now.Second.ToString().PadLeft(2, '0');
+            string timestamp = String.Format("{0}{1}{2}", DateTime.Now.Year.ToString(), DateTime.Now.Month.ToString().PadLeft(2, '0'), DateTime.Now.Day.ToString().PadLeft(2, '0'));
+            timestamp = timestamp + DateTime.Now.Hour.ToString().PadLeft(2, '0') + DateTime.Now.Minute.ToString().PadLeft(2, '0') + DateTime.Now.Second.ToString().PadLeft(2, '0');
             string lsTelnum = "".PadRight(12, '0');
             string str_input;
             string res = Util.Space(1024);
@@ -179,9 +179,9 @@ namespace EVMETOR.UnionPay
                     // aborts before anything is sent.
                     if (bankTypeno == "02")
                     {
-                        FrmBankchooseretinput092 fm2 = new FrmBankchooseretinput092();
-                        fm2.ShowDialog();
-                        ori_url = fm2.retinfo;
+                        FrmBankchooseretinput092 retInputForm = new FrmBankchooseretinput092();
+                        retInputForm.ShowDialog();
+                        ori_url = retInputForm.retinfo;
                         if (string.IsNullOrEmpty(ori_url))
                         {
                             MessageBox.Show("二维码信息为空,不能退货！");
@@ -280,10 +280,10 @@ namespace EVMETOR.UnionPay
                 case "F":
                     result.TransType = TransType.Query;
                     lsTelnum = (Convert.ToInt32(input.Amount * 100)).ToString().PadLeft(12, '0');
-                    FrmBankchoose150 fm150 = new FrmBankchoose150();
-                    fm150.ShowDialog();
-                    string Type150 = fm150.selType;
-                    if (string.IsNullOrEmpty(Type150))
+                    FrmBankchoose150 chooseForm = new FrmBankchoose150();
+                    chooseForm.ShowDialog();
+                    string selType = chooseForm.selType;
+                    if (string.IsNullOrEmpty(selType))
                     {
                         MessageBox.Show("查询信息为空！");
                         return result;
@@ -291,17 +291,17 @@ namespace EVMETOR.UnionPay
                     // selType must contain '/'. "支付" sends "48" with no amount; any other choice
                     // sends "63" with the amount. Both put the part after '/' in the last 256
                     // characters.
-                    string[] str150 = Type150.Split('/');
-                    if (str150[0] == "支付")
+                    string[] selTypeParts = selType.Split('/');
+                    if (selTypeParts[0] == "支付")
                     {
                         lsTranCode = "48";
-                        str_input = lsTranCode + Space(12) + Space(55) + "H" + input.FlowNo.PadRight(76, ' ') + str150[1].PadRight(256, ' ');
+                        str_input = lsTranCode + Space(12) + Space(55) + "H" + input.FlowNo.PadRight(76, ' ') + selTypeParts[1].PadRight(256, ' ');
                         break;
                     }
                     else
                     {
                         lsTranCode = "63";
-                        str_input = lsTranCode + lsTelnum + Space(55) + "H" + input.FlowNo.PadRight(76, ' ') + str150[1].PadRight(256, ' ');
+                        str_input = lsTranCode + lsTelnum + Space(55) + "H" + input.FlowNo.PadRight(76, ' ') + selTypeParts[1].PadRight(256, ' ');
                         break;
                     }
                 default:
