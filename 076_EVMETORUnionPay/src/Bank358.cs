@@ -71,9 +71,9 @@ namespace EVMETOR.UnionPay
             // cancels the sale, and choosing the bank card clears the pay code.
             if (ls_transType == "C" && input.AutoFlag == "2")
             {
-                var f1 = new FrmBankchoose146(ls_transType == "C");
-                f1.ShowDialog();
-                bankType = f1.bankNo;
+                var chooseForm = new FrmBankchoose146(ls_transType == "C");
+                chooseForm.ShowDialog();
+                bankType = chooseForm.bankNo;
                 if (string.IsNullOrEmpty(bankType))
                 {
                     ret.MessageText = "收银员取消交易!";
@@ -86,7 +86,7 @@ namespace EVMETOR.UnionPay
                 }
                 else
                 {
-                    input.PayCode = f1.QrCode;
+                    input.PayCode = chooseForm.QrCode;
                 }
 
             }
@@ -159,14 +159,14 @@ namespace EVMETOR.UnionPay
                 // placeholders, so refunds rely on Memo being "type/message".
                 case "C":
                     {
-                        var f1 = new FrmManager_in(input);
+                        var managerForm = new FrmManager_in(input);
 
-                        f1.ShowDialog();
+                        managerForm.ShowDialog();
 
-                        _optMsg = f1.Ret;
+                        _optMsg = managerForm.Ret;
                         if (_optMsg.status == "02")
                         {
-                            var s1 = SISString.TryStr(Math.Round(SISString.TryDec(input.Amount), 2));
+                            var roundedAmount = SISString.TryStr(Math.Round(SISString.TryDec(input.Amount), 2));
                             ret.Response = 1;
                             ret.OperDate = input.OperDate;
                             ret.Amount = input.Amount;
@@ -196,12 +196,12 @@ namespace EVMETOR.UnionPay
                             payType = memo[0];
                             ret.TransType = TransType.Return;
                             input.TransType = TransType.Return;
-                            var f1 = new FrmManager_in(input);
-                            f1.ShowDialog();
-                            _optMsg = f1.Ret;
+                            var managerForm = new FrmManager_in(input);
+                            managerForm.ShowDialog();
+                            _optMsg = managerForm.Ret;
                             if (_optMsg.status == "02")
                             {
-                                var s1 = SISString.TryStr(Math.Round(SISString.TryDec(input.Amount), 2));
+                                var roundedAmount = SISString.TryStr(Math.Round(SISString.TryDec(input.Amount), 2));
                                 ret.Response = 1;
                                 ret.OperDate = input.OperDate;
                                 ret.Amount = input.Amount;
@@ -232,12 +232,12 @@ namespace EVMETOR.UnionPay
                     {
                         ret.TransType = TransType.Query;
                         input.TransType = TransType.Query;
-                        var f1 = new FrmManager_in(input);
-                        f1.ShowDialog();
-                        _optMsg = f1.Ret;
+                        var managerForm = new FrmManager_in(input);
+                        managerForm.ShowDialog();
+                        _optMsg = managerForm.Ret;
                         if (_optMsg.status == "02")
                         {
-                            var s1 = SISString.TryStr(Math.Round(SISString.TryDec(input.Amount), 2));
+                            var roundedAmount = SISString.TryStr(Math.Round(SISString.TryDec(input.Amount), 2));
                             ret.Response = 1;
                             ret.OperDate = input.OperDate;
                             ret.Amount = input.Amount;
@@ -273,43 +273,43 @@ namespace EVMETOR.UnionPay
 
             if (File.Exists("BankPrint.txt"))
                 File.Delete("BankPrint.txt");
-            var s1 = new StringBuilder();
-            s1.Append("\r\n\r\n");
-            s1.Append("          签购单           \r\n");
-            s1.Append("------------------------------\r\n");
+            var slip = new StringBuilder();
+            slip.Append("\r\n\r\n");
+            slip.Append("          签购单           \r\n");
+            slip.Append("------------------------------\r\n");
 
-            s1.Append("商户编号(TERMINAL NAME)：\r\n");
-            s1.Append("　　" + input.MerchantNo + "\r\n");
+            slip.Append("商户编号(TERMINAL NAME)：\r\n");
+            slip.Append("　　" + input.MerchantNo + "\r\n");
 
-            s1.Append("操作员号(OPERATOR NO)：\r\n");
-            s1.Append("　　" + input.OperID + "\r\n");
-            s1.Append("交易类型(TRANS TYPE)：\r\n");
+            slip.Append("操作员号(OPERATOR NO)：\r\n");
+            slip.Append("　　" + input.OperID + "\r\n");
+            slip.Append("交易类型(TRANS TYPE)：\r\n");
 
-            if (input.TransType == TransType.Pay) s1.Append("　　消费付款" + "\r\n");
-            else if (input.TransType == TransType.Cancel) s1.Append("　　取消交易" + "\r\n");
-            else if (input.TransType == TransType.Return) s1.Append("　　退款交易" + "\r\n");
-            else if (input.TransType == TransType.Query) s1.Append("　　交易查询" + "\r\n");
-            else s1.Append("　　其它交易" + "\r\n");
+            if (input.TransType == TransType.Pay) slip.Append("　　消费付款" + "\r\n");
+            else if (input.TransType == TransType.Cancel) slip.Append("　　取消交易" + "\r\n");
+            else if (input.TransType == TransType.Return) slip.Append("　　退款交易" + "\r\n");
+            else if (input.TransType == TransType.Query) slip.Append("　　交易查询" + "\r\n");
+            else slip.Append("　　其它交易" + "\r\n");
 
-            s1.Append("交易流水号(VOUCHER NO)：\r\n");
-            s1.Append("　　" + input.ReferenceNo + "\r\n");
+            slip.Append("交易流水号(VOUCHER NO)：\r\n");
+            slip.Append("　　" + input.ReferenceNo + "\r\n");
 
-            s1.Append("日期时间(DATE/TIME)：\r\n");
-            s1.Append("　　" + input.OperDate + "\r\n");
+            slip.Append("日期时间(DATE/TIME)：\r\n");
+            slip.Append("　　" + input.OperDate + "\r\n");
 
-            s1.Append("金额(AMOUNT)：\r\n");
-            s1.Append("　　" + input.Amount.ToString("0.00") + "\r\n");
+            slip.Append("金额(AMOUNT)：\r\n");
+            slip.Append("　　" + input.Amount.ToString("0.00") + "\r\n");
 
-            s1.Append("备注(REFERENCE)：\r\n");
-            s1.Append(input.Memo + "\r\n");
+            slip.Append("备注(REFERENCE)：\r\n");
+            slip.Append(input.Memo + "\r\n");
 
-            s1.Append("------------------------------\r\n");
-            s1.Append("\r\n");
+            slip.Append("------------------------------\r\n");
+            slip.Append("\r\n");
 
             try
             {
                 FileStream fs = File.Open("BankPrint.txt", FileMode.Create);
-                byte[] data = Encoding.GetEncoding("GB2312").GetBytes(s1.ToString());
+                byte[] data = Encoding.GetEncoding("GB2312").GetBytes(slip.ToString());
                 fs.Write(data, 0, data.Length);
                 fs.Flush();
                 fs.Close();
