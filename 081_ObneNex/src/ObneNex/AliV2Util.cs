@@ -22,7 +22,7 @@ namespace ObneNex
         public static AlipayV2PayInfo V2MakeModel(AlipayV2PayInfo payinfo, f_req_rsp_model frrm, MyTradeType tradeType)
         {
             JsonSerializerSettings jlevel = new JsonSerializerSettings { DefaultValueHandling = DefaultValueHandling.Ignore };
-            AlipayV2PayInfo s2 = payinfo.ShallowCopy();
+            AlipayV2PayInfo payinfoCopy = payinfo.ShallowCopy();
             req_rsa_model keyModel = new req_rsa_model { k = frrm.k, v = frrm.v, r = frrm.r };
             req_aes_model data = new req_aes_model
             {
@@ -31,19 +31,19 @@ namespace ObneNex
             };
             if (tradeType == MyTradeType.pay)
             {
-                data.auth_code = s2.auth_code;
-                data.total_amount = s2.total_amount;
-                data.app_id = s2.app_id;
-                data.out_trade_no = s2.out_trade_no;
-                s2.auth_code = null;
-                s2.total_amount = null;
-                s2.app_id = null;
-                s2.out_trade_no = null;
+                data.auth_code = payinfoCopy.auth_code;
+                data.total_amount = payinfoCopy.total_amount;
+                data.app_id = payinfoCopy.app_id;
+                data.out_trade_no = payinfoCopy.out_trade_no;
+                payinfoCopy.auth_code = null;
+                payinfoCopy.total_amount = null;
+                payinfoCopy.app_id = null;
+                payinfoCopy.out_trade_no = null;
             }
-            s2.req_rsa_index = V2RsaHelper.GetRsaIndex();
-            s2.req_rsa_data = V2RsaHelper.RSAEncrypt(JsonConvert.SerializeObject(keyModel, jlevel));
-            s2.req_aes_data = SPayApply_AES.Encrypt(JsonConvert.SerializeObject(data, jlevel), keyModel.k, keyModel.v);
-            return s2;
+            payinfoCopy.req_rsa_index = V2RsaHelper.GetRsaIndex();
+            payinfoCopy.req_rsa_data = V2RsaHelper.RSAEncrypt(JsonConvert.SerializeObject(keyModel, jlevel));
+            payinfoCopy.req_aes_data = SPayApply_AES.Encrypt(JsonConvert.SerializeObject(data, jlevel), keyModel.k, keyModel.v);
+            return payinfoCopy;
         }
 
         /// <summary>明文请求（二维码、关闭）：由支付窗口的 MakeModel 生成</summary>
