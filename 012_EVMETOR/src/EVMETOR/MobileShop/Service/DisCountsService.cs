@@ -577,14 +577,14 @@ namespace EVMETOR.MobileShop.Service
             string md;
             try
             {
-                DateTime d1 = DateTime.Parse(beginTime);
-                TimeSpan dt1 = d1.TimeOfDay;
-                beginTime = dt1.ToString();
-                DateTime d2 = DateTime.Parse(endTime);
-                TimeSpan dt2 = d2.TimeOfDay;
-                endTime = dt2.ToString();
-                DateTime d3 = System.DateTime.Now;
-                md = System.DateTime.Parse(d3.ToShortTimeString()).TimeOfDay.ToString();
+                DateTime beginDateTime = DateTime.Parse(beginTime);
+                TimeSpan beginTimeOfDay = beginDateTime.TimeOfDay;
+                beginTime = beginTimeOfDay.ToString();
+                DateTime endDateTime = DateTime.Parse(endTime);
+                TimeSpan endTimeOfDay = endDateTime.TimeOfDay;
+                endTime = endTimeOfDay.ToString();
+                DateTime now = System.DateTime.Now;
+                md = System.DateTime.Parse(now.ToShortTimeString()).TimeOfDay.ToString();
             }
             catch
             {
