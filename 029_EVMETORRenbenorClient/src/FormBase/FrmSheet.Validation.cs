@@ -304,29 +304,29 @@ namespace EVMETOR.Renbenor.Client.FormBase
 
         protected virtual void LoadToolBar()
         {
-            ToolStripItem item3;
+            ToolStripItem toolItem;
             // FP82 sheets get only Print, Receipt print and Exit. The Name values matter because
             // SetSheetControlsState finds the buttons by these names.
             if (this._transNo != EVMETOR.Renbenor.Model.SheetTransNo.FP82)
             {
-                (item3 = this.tlMain.Items.Add("新建(&N)", Resources.sheet_master_new, new EventHandler(this.tlMain_NewSheet))).TextImageRelation = TextImageRelation.ImageAboveText;
-                item3.Name = "tliNew";
-                (item3 = this.tlMain.Items.Add("保存(&S)", Resources.sheet_master_save, new EventHandler(this.tlMain_SaveData))).TextImageRelation = TextImageRelation.ImageAboveText;
-                item3.Name = "tliSave";
-                (item3 = this.tlMain.Items.Add("审核(&V)", Resources.sheet_master_approve, new EventHandler(this.tlMain_Approve))).TextImageRelation = TextImageRelation.ImageAboveText;
-                item3.Name = "tliApprove";
+                (toolItem = this.tlMain.Items.Add("新建(&N)", Resources.sheet_master_new, new EventHandler(this.tlMain_NewSheet))).TextImageRelation = TextImageRelation.ImageAboveText;
+                toolItem.Name = "tliNew";
+                (toolItem = this.tlMain.Items.Add("保存(&S)", Resources.sheet_master_save, new EventHandler(this.tlMain_SaveData))).TextImageRelation = TextImageRelation.ImageAboveText;
+                toolItem.Name = "tliSave";
+                (toolItem = this.tlMain.Items.Add("审核(&V)", Resources.sheet_master_approve, new EventHandler(this.tlMain_Approve))).TextImageRelation = TextImageRelation.ImageAboveText;
+                toolItem.Name = "tliApprove";
                 this.tlMain.Items.Add(new ToolStripSeparator());
-                (item3 = this.tlMain.Items.Add("删除单据(&D)", Resources.sheet_master_delete, new EventHandler(this.tlMain_DelSheet))).TextImageRelation = TextImageRelation.ImageAboveText;
-                item3.Name = "tliDel";
+                (toolItem = this.tlMain.Items.Add("删除单据(&D)", Resources.sheet_master_delete, new EventHandler(this.tlMain_DelSheet))).TextImageRelation = TextImageRelation.ImageAboveText;
+                toolItem.Name = "tliDel";
                 this.tlMain.Items.Add(new ToolStripSeparator());
             }
-            (item3 = this.tlMain.Items.Add("打印(&P)", Resources.sheet_master_print, new EventHandler(this.tlMain_Print))).TextImageRelation = TextImageRelation.ImageAboveText;
-            item3.Name = "tliPrint";
-            (item3 = this.tlMain.Items.Add("小票打印(&K)", Resources.sheet_master_posprint, new EventHandler(this.tlMain_PosPrint))).TextImageRelation = TextImageRelation.ImageAboveText;
-            item3.Name = "tliPosPrint";
-            (item3 = this.tlMain.Items.Add("退出(Esc)", Resources.sheet_master_exit, new EventHandler(this.btnClose_Click))).TextImageRelation = TextImageRelation.ImageAboveText;
-            item3.Name = "btnClose";
-            item3.Alignment = ToolStripItemAlignment.Right;
+            (toolItem = this.tlMain.Items.Add("打印(&P)", Resources.sheet_master_print, new EventHandler(this.tlMain_Print))).TextImageRelation = TextImageRelation.ImageAboveText;
+            toolItem.Name = "tliPrint";
+            (toolItem = this.tlMain.Items.Add("小票打印(&K)", Resources.sheet_master_posprint, new EventHandler(this.tlMain_PosPrint))).TextImageRelation = TextImageRelation.ImageAboveText;
+            toolItem.Name = "tliPosPrint";
+            (toolItem = this.tlMain.Items.Add("退出(Esc)", Resources.sheet_master_exit, new EventHandler(this.btnClose_Click))).TextImageRelation = TextImageRelation.ImageAboveText;
+            toolItem.Name = "btnClose";
+            toolItem.Alignment = ToolStripItemAlignment.Right;
         }
 
         protected virtual void SetSheetControlsState()
