@@ -674,8 +674,8 @@ namespace EVMETOR.Renbenor.Client
                         model.Grant_amt = Convert.ToDecimal(dt.Rows[0]["grant_amt"]);
                         model.Grant_type = dt.Rows[0]["Grant_type"].ToString().Trim();
                         var dtimenow = GCommonBll.GetServerTime();
-                        DateTime d1 = dtimenow;//开始日期
-                        DateTime d2 = dtimenow;//结束日期
+                        DateTime beginDate = dtimenow;//开始日期
+                        DateTime endDate = dtimenow;//结束日期
                         // Grant_type picks the period the recharge total is summed over: "y" is
                         // the calendar year, "s" the calendar quarter, and "m" the calendar month.
                         // Each period ends at 23:59:59 on its last day. For example, on May 10
@@ -684,39 +684,39 @@ namespace EVMETOR.Renbenor.Client
                         switch (model.Grant_type)
                         {
                             case "y":
-                                d1 = new DateTime(dtimenow.Year, 1, 1);
-                                d2 = new DateTime(dtimenow.Year, 12, 31).AddHours(23).AddMinutes(59).AddSeconds(59);
+                                beginDate = new DateTime(dtimenow.Year, 1, 1);
+                                endDate = new DateTime(dtimenow.Year, 12, 31).AddHours(23).AddMinutes(59).AddSeconds(59);
                                 break;
                             case "s":
                                 if (dtimenow.Month <= 3)
                                 {
-                                    d1 = new DateTime(dtimenow.Year, 1, 1);
-                                    d2 = new DateTime(dtimenow.Year, 3, 31).AddHours(23).AddMinutes(59).AddSeconds(59);
+                                    beginDate = new DateTime(dtimenow.Year, 1, 1);
+                                    endDate = new DateTime(dtimenow.Year, 3, 31).AddHours(23).AddMinutes(59).AddSeconds(59);
                                 }
                                 else if (dtimenow.Month <= 6)
                                 {
-                                    d1 = new DateTime(dtimenow.Year, 4, 1);
-                                    d2 = new DateTime(dtimenow.Year, 6, 30).AddHours(23).AddMinutes(59).AddSeconds(59);
+                                    beginDate = new DateTime(dtimenow.Year, 4, 1);
+                                    endDate = new DateTime(dtimenow.Year, 6, 30).AddHours(23).AddMinutes(59).AddSeconds(59);
                                 }
                                 else if (dtimenow.Month <= 9)
                                 {
-                                    d1 = new DateTime(dtimenow.Year, 7, 1);
-                                    d2 = new DateTime(dtimenow.Year, 9, 30).AddHours(23).AddMinutes(59).AddSeconds(59);
+                                    beginDate = new DateTime(dtimenow.Year, 7, 1);
+                                    endDate = new DateTime(dtimenow.Year, 9, 30).AddHours(23).AddMinutes(59).AddSeconds(59);
                                 }
                                 else if (dtimenow.Month <= 12)
                                 {
-                                    d1 = new DateTime(dtimenow.Year, 10, 1);
-                                    d2 = new DateTime(dtimenow.Year, 12, 31).AddHours(23).AddMinutes(59).AddSeconds(59);
+                                    beginDate = new DateTime(dtimenow.Year, 10, 1);
+                                    endDate = new DateTime(dtimenow.Year, 12, 31).AddHours(23).AddMinutes(59).AddSeconds(59);
                                 }
                                 break;
                             case "m":
-                                d1 = new DateTime(dtimenow.Year, dtimenow.Month, 1);
+                                beginDate = new DateTime(dtimenow.Year, dtimenow.Month, 1);
                                 // First of the month, plus one month, minus one day, gives the
                                 // last day. For example, February 1 gives February 28 or 29.
-                                d2 = d1.AddMonths(1).AddDays(-1).AddHours(23).AddMinutes(59).AddSeconds(59);
+                                endDate = beginDate.AddMonths(1).AddDays(-1).AddHours(23).AddMinutes(59).AddSeconds(59);
                                 break;
                         }
-                        DataTable times = sav.GetSavAmt(GVar.BranchNo, d1, d2);
+                        DataTable times = sav.GetSavAmt(GVar.BranchNo, beginDate, endDate);
                         decimal times_all = 0;
                         if (times.Rows.Count > 0)
                         {
