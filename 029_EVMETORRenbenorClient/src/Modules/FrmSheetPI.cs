@@ -1008,11 +1008,11 @@ namespace EVMETOR.Renbenor.Client.Modules
 
                 ListParams para = new ListParams();
                 para.Add("item_no", ComparOperators.Equal, item_no);
-                DataTable dt1 = _itemInfoBll.Select(para);
-                if (dt1 != null && dt1.Rows.Count > 0)
+                DataTable itemTable = _itemInfoBll.Select(para);
+                if (itemTable != null && itemTable.Rows.Count > 0)
                 {
-                    DataRow dr1 = dt1.Rows[0];
-                    string combine_sta = dr1["combine_sta"].TryStr();
+                    DataRow itemRow = itemTable.Rows[0];
+                    string combine_sta = itemRow["combine_sta"].TryStr();
                     if (combine_sta == "1")//捆绑商品
                     {
                         canConv = true;
@@ -1022,13 +1022,13 @@ namespace EVMETOR.Renbenor.Client.Modules
                         BDItemCombsplitBll bllCombsp = new BDItemCombsplitBll();
                         ListParams para2 = new ListParams();
                         para2.Add("comb_item_no", ComparOperators.Equal, item_no);
-                        DataTable dt2 = bllCombsp.Select(para2);
-                        if (dt2 != null && dt2.Rows.Count > 0)
+                        DataTable splitTable = bllCombsp.Select(para2);
+                        if (splitTable != null && splitTable.Rows.Count > 0)
                         {
                             decimal qty_sum = 0;
-                            foreach (DataRow dr2 in dt2.Rows)//取比例
+                            foreach (DataRow splitRow in splitTable.Rows)//取比例
                             {
-                                qty_sum += dr2["item_qty"].TryDec();
+                                qty_sum += splitRow["item_qty"].TryDec();
                             }
                             // A bundle's price is split evenly over the total component count, not
                             // by component value. Example: bundle price 30.00 with components of
@@ -1037,21 +1037,21 @@ namespace EVMETOR.Renbenor.Client.Modules
                             // decimal division throws.
                             decimal new_valid_price = valid_price / qty_sum;//捆绑价转服份价
 
-                            foreach (DataRow dr3 in dt2.Rows)
+                            foreach (DataRow splitRow in splitTable.Rows)
                             {
-                                string cb_item_no = dr3["item_no"].TryStr();
-                                decimal cb_item_qty = dr3["item_qty"].TryDec();
-                                DataTable dt4 = _itemInfoBll.GetSingleInfoByBas(GVar.BranchNo, cb_item_no, GPubClass.GetItemWhereModel());
-                                if (dt4 != null && dt4.Rows.Count > 0)
+                                string cb_item_no = splitRow["item_no"].TryStr();
+                                decimal cb_item_qty = splitRow["item_qty"].TryDec();
+                                DataTable componentTable = _itemInfoBll.GetSingleInfoByBas(GVar.BranchNo, cb_item_no, GPubClass.GetItemWhereModel());
+                                if (componentTable != null && componentTable.Rows.Count > 0)
                                 {
-                                    DataRow dr4 = dt4.Rows[0];
+                                    DataRow componentInfo = componentTable.Rows[0];
                                     // Component quantities scale with the bundle quantity.
                                     // Example: 5 bundles with item_qty 2 and 1 become 10 and 5
                                     // units, priced at 100.00 and 50.00, which again totals the
                                     // bundle's 150.00.
                                     decimal xfreal_qty = real_qty1 * cb_item_qty;
                                     decimal xfsend_qty = send_qty1 * cb_item_qty;
-                                    decimal xfSpec = dr4["purchase_spec"].TryDec();
+                                    decimal xfSpec = componentInfo["purchase_spec"].TryDec();
                                     if (xfSpec <= 0)
                                     {
                                         xfSpec = 1;                                 //默认为一
@@ -1062,28 +1062,28 @@ namespace EVMETOR.Renbenor.Client.Modules
                                     // removal, so the sheet ends with one line per component. The
                                     // quote doubling keeps an item number with an apostrophe from
                                     // breaking the filter.
-                                    DataRow[] dr5 = this.dgvDetail.DtSource.Select(string.Format("item_no='{0}'", cb_item_no.Replace("'", "''")));
-                                    if (dr5 != null && dr5.Length > 0)
+                                    DataRow[] existingRows = this.dgvDetail.DtSource.Select(string.Format("item_no='{0}'", cb_item_no.Replace("'", "''")));
+                                    if (existingRows != null && existingRows.Length > 0)
                                     {
                                         lst.Add(cb_item_no.ToLower());
-                                        xfreal_qty = dr5[0]["real_qty"].TryDec() + xfreal_qty;
+                                        xfreal_qty = existingRows[0]["real_qty"].TryDec() + xfreal_qty;
                                     }
-                                    DataRow row1 = dt.NewRow();
-                                    row1["item_no"] = dr4["item_no"];
-                                    row1["item_subno"] = dr4["item_subno"];
-                                    row1["item_rem"] = dr4["item_rem"];
-                                    row1["item_name"] = dr4["item_name"];
-                                    row1["unit_no"] = dr4["unit_no"];
-                                    row1["item_size"] = dr4["item_size"];
-                                    row1["item_clsname"] = dr4["item_clsname"];
-                                    row1["real_qty"] = xfreal_qty;
-                                    row1["large_qty"] = xfreal_qty / xfSpec;
-                                    row1["send_qty"] = xfsend_qty;
-                                    row1["valid_price"] = new_valid_price;
-                                    row1["sub_amt"] = xfreal_qty * new_valid_price;
-                                    row1["sale_price"] = dr4["sale_price"];
-                                    row1["tax"] = dr4["purchase_tax"];
-                                    dt.Rows.Add(row1);
+                                    DataRow componentRow = dt.NewRow();
+                                    componentRow["item_no"] = componentInfo["item_no"];
+                                    componentRow["item_subno"] = componentInfo["item_subno"];
+                                    componentRow["item_rem"] = componentInfo["item_rem"];
+                                    componentRow["item_name"] = componentInfo["item_name"];
+                                    componentRow["unit_no"] = componentInfo["unit_no"];
+                                    componentRow["item_size"] = componentInfo["item_size"];
+                                    componentRow["item_clsname"] = componentInfo["item_clsname"];
+                                    componentRow["real_qty"] = xfreal_qty;
+                                    componentRow["large_qty"] = xfreal_qty / xfSpec;
+                                    componentRow["send_qty"] = xfsend_qty;
+                                    componentRow["valid_price"] = new_valid_price;
+                                    componentRow["sub_amt"] = xfreal_qty * new_valid_price;
+                                    componentRow["sale_price"] = componentInfo["sale_price"];
+                                    componentRow["tax"] = componentInfo["purchase_tax"];
+                                    dt.Rows.Add(componentRow);
                                 }
                             }
                         }
@@ -1108,23 +1108,23 @@ namespace EVMETOR.Renbenor.Client.Modules
                     }
                     dgvDetail.DtSource.AcceptChanges();
                 }
-                foreach (DataRow row1 in dt.Rows)
+                foreach (DataRow componentRow in dt.Rows)
                 {
                     DataRow row = this.dgvDetail.DtSource.NewRow();
-                    row["item_no"] = row1["item_no"];
-                    row["item_subno"] = row1["item_subno"];
-                    row["item_rem"] = row1["item_rem"];
-                    row["item_name"] = row1["item_name"];
-                    row["unit_no"] = row1["unit_no"];
-                    row["item_size"] = row1["item_size"];
-                    row["item_clsname"] = row1["item_clsname"];
-                    row["real_qty"] = row1["real_qty"];
-                    row["large_qty"] = row1["large_qty"];
-                    row["send_qty"] = row1["send_qty"];
-                    row["valid_price"] = row1["valid_price"];
-                    row["sub_amt"] = row1["sub_amt"];
-                    row["sale_price"] = row1["sale_price"];
-                    row["tax"] = row1["tax"];
+                    row["item_no"] = componentRow["item_no"];
+                    row["item_subno"] = componentRow["item_subno"];
+                    row["item_rem"] = componentRow["item_rem"];
+                    row["item_name"] = componentRow["item_name"];
+                    row["unit_no"] = componentRow["unit_no"];
+                    row["item_size"] = componentRow["item_size"];
+                    row["item_clsname"] = componentRow["item_clsname"];
+                    row["real_qty"] = componentRow["real_qty"];
+                    row["large_qty"] = componentRow["large_qty"];
+                    row["send_qty"] = componentRow["send_qty"];
+                    row["valid_price"] = componentRow["valid_price"];
+                    row["sub_amt"] = componentRow["sub_amt"];
+                    row["sale_price"] = componentRow["sale_price"];
+                    row["tax"] = componentRow["tax"];
                     this.dgvDetail.DtSource.Rows.Add(row);
                 }
                 dgvDetail.DtSource.AcceptChanges();
@@ -1521,25 +1521,25 @@ namespace EVMETOR.Renbenor.Client.Modules
                     }
                 }
 
-                DataRow[] r1 = _DtPreItem.Select(string.Format("item_no='{0}'", item_no));
+                DataRow[] itemRows = _DtPreItem.Select(string.Format("item_no='{0}'", item_no));
                 //在商品表中找到
-                if (r1 != null && r1.Length > 0)
+                if (itemRows != null && itemRows.Length > 0)
                 {
-                    string sup_flag = r1[0]["item_sup_flag"].ToString().Trim();
+                    string sup_flag = itemRows[0]["item_sup_flag"].ToString().Trim();
                     if (sup_flag.ToUpper() == "C")
                     {
                         _DtNotImport.Rows.Add(new object[] { item_no, "商品为联营商品,不允许发生业务!" });
                         continue;
                     }
 
-                    string status = r1[0]["status"].ToString().Trim();
+                    string status = itemRows[0]["status"].ToString().Trim();
                     if (status == "2")
                     {
                         _DtNotImport.Rows.Add(new object[] { item_no, "商品为淘汰商品!" });
                         continue;
                     }
 
-                    string sta = r1[0]["item_stock"].ToString().Trim();
+                    string sta = itemRows[0]["item_stock"].ToString().Trim();
                     if (sta == "1")
                     {
                         _DtNotImport.Rows.Add(new object[] { item_no, "商品不管理库存,不允许发生业务!" });
@@ -1547,7 +1547,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                     }
 
 
-                    if (r1[0]["status"].ToString().Trim() == "0")
+                    if (itemRows[0]["status"].ToString().Trim() == "0")
                     {
                         _DtNotImport.Rows.Add(new object[] { item_no, "商品为停购商品,不允许发生业务!" });
                         continue;
@@ -1555,31 +1555,31 @@ namespace EVMETOR.Renbenor.Client.Modules
 
 
                     // purchase_spec 0 falls back to 1, as in manual entry.
-                    if (r1[0]["purchase_spec"].TryDec() != 0)
+                    if (itemRows[0]["purchase_spec"].TryDec() != 0)
                     {
-                        realSpec = r1[0]["purchase_spec"].TryDec();
+                        realSpec = itemRows[0]["purchase_spec"].TryDec();
                     }
 
-                    DataRow row1 = _DtImprot.NewRow();
-                    row1["item_no"] = r1[0]["item_no"].ToString().Trim();
-                    row1["item_name"] = r1[0]["item_name"].ToString().Trim();
-                    row1["item_rem"] = r1[0]["item_rem"].ToString().Trim();
-                    row1["unit_no"] = r1[0]["unit_no"];
-                    row1["item_size"] = r1[0]["item_size"];
-                    row1["item_subno"] = r1[0]["item_subno"];
-                    row1["purchase_spec"] = r1[0]["purchase_spec"];
-                    row1["item_clsname"] = r1[0]["item_clsname"];
-                    row1["sale_price"] = r1[0]["sale_price"];
-                    row1["orgi_price"] = r1[0]["price"];
-                    row1["valid_price"] = r1[0]["price"];
-                    row1["real_qty"] = real_qty;
-                    row1["send_qty"] = 0;
-                    row1["large_qty"] = real_qty / realSpec;
-                    row1["tax"] = r1[0]["purchase_tax"];
-                    row1["sub_amt"] = real_qty * row1["valid_price"].TryDec();
-                    row1["memo"] = string.Empty;
-                    row1["valid_days"] = GCommonBll.GetItemValidDays(r1[0]["item_no"].ToString().Trim());
-                    _DtImprot.Rows.Add(row1);
+                    DataRow importRow = _DtImprot.NewRow();
+                    importRow["item_no"] = itemRows[0]["item_no"].ToString().Trim();
+                    importRow["item_name"] = itemRows[0]["item_name"].ToString().Trim();
+                    importRow["item_rem"] = itemRows[0]["item_rem"].ToString().Trim();
+                    importRow["unit_no"] = itemRows[0]["unit_no"];
+                    importRow["item_size"] = itemRows[0]["item_size"];
+                    importRow["item_subno"] = itemRows[0]["item_subno"];
+                    importRow["purchase_spec"] = itemRows[0]["purchase_spec"];
+                    importRow["item_clsname"] = itemRows[0]["item_clsname"];
+                    importRow["sale_price"] = itemRows[0]["sale_price"];
+                    importRow["orgi_price"] = itemRows[0]["price"];
+                    importRow["valid_price"] = itemRows[0]["price"];
+                    importRow["real_qty"] = real_qty;
+                    importRow["send_qty"] = 0;
+                    importRow["large_qty"] = real_qty / realSpec;
+                    importRow["tax"] = itemRows[0]["purchase_tax"];
+                    importRow["sub_amt"] = real_qty * importRow["valid_price"].TryDec();
+                    importRow["memo"] = string.Empty;
+                    importRow["valid_days"] = GCommonBll.GetItemValidDays(itemRows[0]["item_no"].ToString().Trim());
+                    _DtImprot.Rows.Add(importRow);
                 }
                 else//未在商品表中找到
                 {
