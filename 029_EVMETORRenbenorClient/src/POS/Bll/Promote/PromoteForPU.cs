@@ -112,11 +112,11 @@ namespace EVMETOR.Renbenor.Client.POS.Bll.Promote
                     // The lowest discount factor wins. On a tie the offer found first is kept. An
                     // empty vip_type applies to everyone, "N" only to customers with no card, and
                     // "Y" to any cardholder. Any other value must equal the customer's card_type.
-                    foreach (var item1 in drSpc ?? new List<t_rm_spec_price>())
+                    foreach (var categoryOffer in drSpc ?? new List<t_rm_spec_price>())
                     {
-                        if (!item1.vip_type.Equals(string.Empty))
+                        if (!categoryOffer.vip_type.Equals(string.Empty))
                         {
-                            if (item1.vip_type == "N")
+                            if (categoryOffer.vip_type == "N")
                             {
                                 // Having no vipInfo and having a blank card_id both count as a
                                 // non-member.
@@ -124,39 +124,39 @@ namespace EVMETOR.Renbenor.Client.POS.Bll.Promote
                                 {
                                     if (objSpecPrice == null)
                                     {
-                                        objSpecPrice = item1;
+                                        objSpecPrice = categoryOffer;
                                     }
-                                    else if (objSpecPrice.discount > item1.discount)
+                                    else if (objSpecPrice.discount > categoryOffer.discount)
                                     {
-                                        objSpecPrice = item1;
+                                        objSpecPrice = categoryOffer;
                                     }
                                 }
                             }
-                            else if (item1.vip_type == "Y")
+                            else if (categoryOffer.vip_type == "Y")
                             {
                                 if (vipInfo != null && !string.IsNullOrEmpty(vipInfo.card_id.Trim()))
                                 {
                                     if (objSpecPrice == null)
                                     {
-                                        objSpecPrice = item1;
+                                        objSpecPrice = categoryOffer;
                                     }
-                                    else if (objSpecPrice.discount > item1.discount)
+                                    else if (objSpecPrice.discount > categoryOffer.discount)
                                     {
-                                        objSpecPrice = item1;
+                                        objSpecPrice = categoryOffer;
                                     }
                                 }
                             }
                             else
                             {
-                                if ( vipInfo !=null && vipInfo.card_type == item1.vip_type)
+                                if ( vipInfo !=null && vipInfo.card_type == categoryOffer.vip_type)
                                 {
                                     if (objSpecPrice == null)
                                     {
-                                        objSpecPrice = item1;
+                                        objSpecPrice = categoryOffer;
                                     }
-                                    else if (objSpecPrice.discount > item1.discount)
+                                    else if (objSpecPrice.discount > categoryOffer.discount)
                                     {
-                                        objSpecPrice = item1;
+                                        objSpecPrice = categoryOffer;
                                     }
                                 }
                             }
@@ -165,59 +165,59 @@ namespace EVMETOR.Renbenor.Client.POS.Bll.Promote
                         {
                             if (objSpecPrice == null)
                             {
-                                objSpecPrice = item1;
+                                objSpecPrice = categoryOffer;
                             }
-                            else if (objSpecPrice.discount > item1.discount)
+                            else if (objSpecPrice.discount > categoryOffer.discount)
                             {
-                                objSpecPrice = item1;
+                                objSpecPrice = categoryOffer;
                             }
                         }
                     }
                     // Brand offers use the same qualification and lowest-discount rules as the
                     // category offers.
-                    foreach (var item2 in drBrand)
+                    foreach (var brandOffer in drBrand)
                     {
-                        if (!item2.vip_type.Equals(string.Empty))
+                        if (!brandOffer.vip_type.Equals(string.Empty))
                         {
-                            if (item2.vip_type == "N")
+                            if (brandOffer.vip_type == "N")
                             {
                                 if ((vipInfo == null) || vipInfo.card_id.Trim().Length <= 0)
                                 {
                                     if (objBrandPrice == null)
                                     {
-                                        objBrandPrice = item2;
+                                        objBrandPrice = brandOffer;
                                     }
-                                    else if (objBrandPrice.discount > item2.discount)
+                                    else if (objBrandPrice.discount > brandOffer.discount)
                                     {
-                                        objBrandPrice = item2;
+                                        objBrandPrice = brandOffer;
                                     }
                                 }
                             }
-                            else if (item2.vip_type == "Y")
+                            else if (brandOffer.vip_type == "Y")
                             {
                                 if (vipInfo != null && !String.IsNullOrEmpty( vipInfo.card_id.Trim()))
                                 {
                                     if (objBrandPrice == null)
                                     {
-                                        objBrandPrice = item2;
+                                        objBrandPrice = brandOffer;
                                     }
-                                    else if (objBrandPrice.discount > item2.discount)
+                                    else if (objBrandPrice.discount > brandOffer.discount)
                                     {
-                                        objBrandPrice = item2;
+                                        objBrandPrice = brandOffer;
                                     }
                                 }
                             }
                             else
                             {
-                                if (vipInfo != null && vipInfo.card_type == item2.vip_type)
+                                if (vipInfo != null && vipInfo.card_type == brandOffer.vip_type)
                                 {
                                     if (objBrandPrice == null)
                                     {
-                                        objBrandPrice = item2;
+                                        objBrandPrice = brandOffer;
                                     }
-                                    else if (objBrandPrice.discount > item2.discount)
+                                    else if (objBrandPrice.discount > brandOffer.discount)
                                     {
-                                        objBrandPrice = item2;
+                                        objBrandPrice = brandOffer;
                                     }
                                 }
                             }
@@ -226,11 +226,11 @@ namespace EVMETOR.Renbenor.Client.POS.Bll.Promote
                         {
                             if (objBrandPrice == null)
                             {
-                                objBrandPrice = item2;
+                                objBrandPrice = brandOffer;
                             }
-                            else if (objBrandPrice.discount > item2.discount)
+                            else if (objBrandPrice.discount > brandOffer.discount)
                             {
-                                objBrandPrice = item2;
+                                objBrandPrice = brandOffer;
                             }
                         }
                     }
