@@ -1398,35 +1398,35 @@ namespace EVMETOR.Renbenor.Device
         public List<PrintString> PrintFooter(bool isHzPrinter)
         {
             List<PrintString> result = new List<PrintString>();
-            string str2 = GetRealString(PrintInfo.Footer);                 
-            if (!string.IsNullOrEmpty(str2))
+            string footerText = GetRealString(PrintInfo.Footer);                 
+            if (!string.IsNullOrEmpty(footerText))
             {
-                result.Add(new PrintString(str2, PrintInfo.PrtLen, GetTextAlign(PrintInfo.Footer)));
+                result.Add(new PrintString(footerText, PrintInfo.PrtLen, GetTextAlign(PrintInfo.Footer)));
             }
-            str2 = GetRealString(PrintInfo.Footer2);
-            if (!string.IsNullOrEmpty(str2))
+            footerText = GetRealString(PrintInfo.Footer2);
+            if (!string.IsNullOrEmpty(footerText))
             {
-                result.Add(new PrintString(str2, PrintInfo.PrtLen, GetTextAlign(PrintInfo.Footer2)));
+                result.Add(new PrintString(footerText, PrintInfo.PrtLen, GetTextAlign(PrintInfo.Footer2)));
             }
-            str2 = GetRealString(PrintInfo.Footer3);
-            if (!string.IsNullOrEmpty(str2))
+            footerText = GetRealString(PrintInfo.Footer3);
+            if (!string.IsNullOrEmpty(footerText))
             {
-                result.Add(new PrintString(str2, PrintInfo.PrtLen, GetTextAlign(PrintInfo.Footer3)));
+                result.Add(new PrintString(footerText, PrintInfo.PrtLen, GetTextAlign(PrintInfo.Footer3)));
             }
-            str2 = GetRealString(PrintInfo.Footer4);
-            if (!string.IsNullOrEmpty(str2))
+            footerText = GetRealString(PrintInfo.Footer4);
+            if (!string.IsNullOrEmpty(footerText))
             {
-                result.Add(new PrintString(str2, PrintInfo.PrtLen, GetTextAlign(PrintInfo.Footer4)));
+                result.Add(new PrintString(footerText, PrintInfo.PrtLen, GetTextAlign(PrintInfo.Footer4)));
             }
-            str2 = GetRealString(PrintInfo.Footer5);
-            if (!string.IsNullOrEmpty(str2))
+            footerText = GetRealString(PrintInfo.Footer5);
+            if (!string.IsNullOrEmpty(footerText))
             {
-                result.Add(new PrintString(str2, PrintInfo.PrtLen, GetTextAlign(PrintInfo.Footer5)));
+                result.Add(new PrintString(footerText, PrintInfo.PrtLen, GetTextAlign(PrintInfo.Footer5)));
             }
-            str2 = GetRealString(PrintInfo.Footer6);
-            if (!string.IsNullOrEmpty(str2))
+            footerText = GetRealString(PrintInfo.Footer6);
+            if (!string.IsNullOrEmpty(footerText))
             {
-                result.Add(new PrintString(str2, PrintInfo.PrtLen, GetTextAlign(PrintInfo.Footer6)));
+                result.Add(new PrintString(footerText, PrintInfo.PrtLen, GetTextAlign(PrintInfo.Footer6)));
             }
             if (PrintInfo.PrtEVMETOR)
             {
