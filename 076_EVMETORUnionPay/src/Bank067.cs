@@ -220,7 +220,7 @@ namespace EVMETOR.UnionPay
                     output.TransType = TransType.Cancel; //交易类型
                     DateTime TEdate = DateTime.Now.Date;
                     DateTime OPDate = input.OperDate.Date;
-                    string str1 = OPDate.Year + OPDate.Month.ToString().PadLeft(2, '0') +
+                    string operDateText = OPDate.Year + OPDate.Month.ToString().PadLeft(2, '0') +
                                   OPDate.Day.ToString().PadLeft(2, '0');
                     ls_Serial_Number = OPDate.Year + OPDate.Month.ToString().PadLeft(2, '0') +
                                   OPDate.Day.ToString().PadLeft(2, '0') + OPDate.Hour.ToString().PadLeft(2, '0') +
@@ -239,12 +239,12 @@ namespace EVMETOR.UnionPay
                         ls_StructIn.txn_type = "001";
 
                         // Memo must hold "<trade number>/<reference>". With no '/', reading
-                        // array1[1] throws IndexOutOfRangeException.
-                        string[] array1 = input.Memo.Split(new Char[] { '/' });//传入的参数memo包含凭证号和客户检索参考号
+                        // memoParts[1] throws IndexOutOfRangeException.
+                        string[] memoParts = input.Memo.Split(new Char[] { '/' });//传入的参数memo包含凭证号和客户检索参考号
 
-                        ls_StructIn.mis_trade_number = array1[0].ToString();
+                        ls_StructIn.mis_trade_number = memoParts[0].ToString();
 
-                        ls_StructIn.ref_no = array1[1].ToString();
+                        ls_StructIn.ref_no = memoParts[1].ToString();
 
                         ls_StructIn.tr_amount = TransAmt;//交易金额
                         // A void sends the original trade number in the 6-char slot and leaves the
@@ -263,7 +263,7 @@ namespace EVMETOR.UnionPay
                         ls_StructIn.ref_no = array[1].ToString();//客户检索参考号
 
                         ls_StructIn.tr_amount = TransAmt;//交易金额
-                        ls_StructIn.txn_date = str1;//日期
+                        ls_StructIn.txn_date = operDateText;//日期
                         // A refund sends the original date as yyyyMMdd plus the reference number,
                         // and leaves the trade number slot blank.
                         ls_POS_STR = ls_StructIn.pos_client_no + ls_StructIn.oper_no + ls_StructIn.txn_type +
