@@ -201,12 +201,12 @@ namespace EVMETOR.UnionPay
                 case "D":
                 case "R":
                     output.TransType = ls_transType == "D" ? TransType.Cancel : TransType.Return;
-                    DateTime dt1 = System.DateTime.Now.Date;
-                    DateTime dt2 = input.OperDate.Date;
-                    string ls_TxnDate = dt2.Year + dt2.Month.ToString().PadLeft(2, '0') + dt2.Day.ToString().PadLeft(2, '0');
-                    ls_OperDate = dt2.Year + dt2.Month.ToString().PadLeft(2, '0') + dt2.Day.ToString().PadLeft(2, '0');
-                    ls_OperDate = ls_OperDate + dt2.Hour.ToString().PadLeft(2, '0') + dt2.Minute.ToString().PadLeft(2, '0') + dt2.Second.ToString().PadLeft(2, '0');
-                    int ll_Temp = (dt1 - dt2).Days;
+                    DateTime today = System.DateTime.Now.Date;
+                    DateTime operDate = input.OperDate.Date;
+                    string ls_TxnDate = operDate.Year + operDate.Month.ToString().PadLeft(2, '0') + operDate.Day.ToString().PadLeft(2, '0');
+                    ls_OperDate = operDate.Year + operDate.Month.ToString().PadLeft(2, '0') + operDate.Day.ToString().PadLeft(2, '0');
+                    ls_OperDate = ls_OperDate + operDate.Hour.ToString().PadLeft(2, '0') + operDate.Minute.ToString().PadLeft(2, '0') + operDate.Second.ToString().PadLeft(2, '0');
+                    int ll_Temp = (today - operDate).Days;
                     le_TradeAmount = Convert.ToInt32(input.Amount * 100).ToString().PadLeft(12, '0');
                     if (ls_QRCodes == "00")
                     {
