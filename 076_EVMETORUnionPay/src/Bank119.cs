@@ -77,11 +77,11 @@ namespace EVMETOR.UnionPay
                         // passed on; the form receives the decimal amount.
                         int money = Convert.ToInt32(input.Amount * 100);
                         string amount = money.ToString().PadLeft(12, '0');
-                        FrmPayFlb1 fvp1 = new FrmPayFlb1(input.Amount);
+                        FrmPayFlb1 payForm = new FrmPayFlb1(input.Amount);
 
 
-                        fvp1.ShowDialog();
-                        fvp1.Dispose();
+                        payForm.ShowDialog();
+                        payForm.Dispose();
                         break;
                     }
                 case "D":
@@ -91,7 +91,7 @@ namespace EVMETOR.UnionPay
                         DateTime OperDate = input.OperDate.Date;
 
                         // Memo is expected as "type/orderno/refundno". The branch below reads
-                        // s1[2] only when Memo has at least three parts.
+                        // memoParts[2] only when Memo has at least three parts.
                         // A null Memo throws at Split.
                         var orderDate = OperDate.Year + OperDate.Month.ToString().PadLeft(2, '0') + OperDate.Day.ToString().PadLeft(2, '0');
                         //退货日期小于等于当天日期
@@ -103,14 +103,14 @@ namespace EVMETOR.UnionPay
                         int money = Convert.ToInt32(input.Amount * 100);
                         string amount = money.ToString().PadLeft(12, '0');
 
-                        string[] s1 = input.Memo.Split('/');
+                        string[] memoParts = input.Memo.Split('/');
                         // refundtype stays "0" unless Memo has enough parts. It becomes "1" for a
                         // same-day refund and "2" for any other day, including a future OperDate
                         // that gives negative days.
                         BankIniFileHelper.SetLocalSysParam("info", "refundtype", "0", _inipath);
-                        if (s1.Length >= 3)
+                        if (memoParts.Length >= 3)
                         {
-                            BankIniFileHelper.SetLocalSysParam("info", "refundno", s1[2], _inipath);
+                            BankIniFileHelper.SetLocalSysParam("info", "refundno", memoParts[2], _inipath);
                             if (days >= 0 && days < 1)
                             {
                                 BankIniFileHelper.SetLocalSysParam("info", "refundtype", "1", _inipath);
@@ -121,14 +121,14 @@ namespace EVMETOR.UnionPay
                             }
                         }
                         // The form gets a negative amount for a void, e.g. 50.00 becomes -50.00.
-                        FrmPayFlb1 cvp1 = new FrmPayFlb1(0 - input.Amount);
+                        FrmPayFlb1 payForm = new FrmPayFlb1(0 - input.Amount);
 
-                        cvp1.ShowDialog();
+                        payForm.ShowDialog();
 
                         // This overwrites the "type" the form just wrote with the type taken from
                         // the original Memo. That value is then read back as reType and ends up in
                         // the receipt's payment-method line.
-                        BankIniFileHelper.SetLocalSysParam("info", "type", s1[0], _inipath);
+                        BankIniFileHelper.SetLocalSysParam("info", "type", memoParts[0], _inipath);
                         break;
                     }
                 case "R":
@@ -149,11 +149,11 @@ namespace EVMETOR.UnionPay
                         int money = Convert.ToInt32(input.Amount * 100);
                         string amount = money.ToString().PadLeft(12, '0');
 
-                        string[] s1 = input.Memo.Split('/');
+                        string[] memoParts = input.Memo.Split('/');
                         BankIniFileHelper.SetLocalSysParam("info", "refundtype", "0", _inipath);
-                        if (s1.Length >= 3)
+                        if (memoParts.Length >= 3)
                         {
-                            BankIniFileHelper.SetLocalSysParam("info", "refundno", s1[2], _inipath);
+                            BankIniFileHelper.SetLocalSysParam("info", "refundno", memoParts[2], _inipath);
                             if (days >= 0 && days < 1)
                             {
                                 BankIniFileHelper.SetLocalSysParam("info", "refundtype", "1", _inipath);
@@ -163,10 +163,10 @@ namespace EVMETOR.UnionPay
                                 BankIniFileHelper.SetLocalSysParam("info", "refundtype", "2", _inipath);
                             }
                         }
-                        FrmPayFlb1 cvp1 = new FrmPayFlb1(0 - input.Amount);
+                        FrmPayFlb1 payForm = new FrmPayFlb1(0 - input.Amount);
 
-                        cvp1.ShowDialog();
-                        BankIniFileHelper.SetLocalSysParam("info", "type", s1[0], _inipath);
+                        payForm.ShowDialog();
+                        BankIniFileHelper.SetLocalSysParam("info", "type", memoParts[0], _inipath);
                         break;
                     }
 
