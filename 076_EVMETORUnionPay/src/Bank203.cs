@@ -59,8 +59,8 @@ namespace EVMETOR.UnionPay
         {
             // This pads str on the right with spaces up to len characters. A longer string is
             // returned unshortened, so the array can exceed the SizeConst of the target field.
-            String str1 = str.PadRight(len, ' ');
-            return str1.ToCharArray();
+            String padded = str.PadRight(len, ' ');
+            return padded.ToCharArray();
         }
 
 
@@ -340,50 +340,50 @@ namespace EVMETOR.UnionPay
             string RETURN_MESSAGE, Response_Code, ls_cardNo, ls_amount1, ls_referenceNo, ls_date, ls_terminalId,qrcardNo1;
 
 
-            String str1 = new String(str_output.RspMessage);
+            String rspMessage = new String(str_output.RspMessage);
             // The native buffers are fixed-size and padded with NUL. TrimEnd(new char[1]) strips
             // the trailing '\0' characters before the spaces are trimmed, so the comparison
             // against "00" works.
-            RETURN_MESSAGE = str1.TrimEnd(new char[1]).Trim();
+            RETURN_MESSAGE = rspMessage.TrimEnd(new char[1]).Trim();
             GLog.WriteLog(RETURN_MESSAGE.ToString());
-            String str2 = new String(str_output.RspCode);
-            Response_Code = str2.TrimEnd(new char[1]).Trim();
+            String rspCode = new String(str_output.RspCode);
+            Response_Code = rspCode.TrimEnd(new char[1]).Trim();
 
 
             if (Response_Code == "00")
             {
 
 
-                string str3 = new String(str_output.CardNo);
-                ls_cardNo = str3.TrimEnd(new char[1]).Trim();
+                string cardNo = new String(str_output.CardNo);
+                ls_cardNo = cardNo.TrimEnd(new char[1]).Trim();
 
                 // The amount is read back from the request struct, not the reply. For query,
                 // sign-in, settle and print, transAmount was never set. new String(null) then
                 // gives "", so line 308 substitutes twelve zeros.
-                string str4 = new String(str_input.transAmount);
-                ls_amount1 = str4.TrimEnd(new char[1]).Trim();
+                string transAmount = new String(str_input.transAmount);
+                ls_amount1 = transAmount.TrimEnd(new char[1]).Trim();
                 if (ls_amount1.Trim() == "")
                 {
                     ls_amount1 = "000000000000";
                 }
 
-                string str5 = new String(str_output.ReferNo);
+                string referNo = new String(str_output.ReferNo);
                 // Padding guarantees at least 8 characters. Line 253 takes Substring(0, 8) of a
                 // reference passed back in, which throws on anything shorter.
-                ls_referenceNo = str5.TrimEnd(new char[1]).Trim().PadRight(8, '0');
+                ls_referenceNo = referNo.TrimEnd(new char[1]).Trim().PadRight(8, '0');
 
 
-                string str6 = new String(str_output.transdate);
-                ls_date = str6.TrimEnd(new char[1]).Trim();
+                string transDate = new String(str_output.transdate);
+                ls_date = transDate.TrimEnd(new char[1]).Trim();
 
-                string str7 = new String(str_output.TerminalId);
-                ls_terminalId = str7.TrimEnd(new char[1]).Trim();
+                string terminalId = new String(str_output.TerminalId);
+                ls_terminalId = terminalId.TrimEnd(new char[1]).Trim();
 
 
-                string str8 = new String(str_output.QRCardNo);
+                string qrCardNo = new String(str_output.QRCardNo);
                 // Only the last 4 characters of the QR card number are kept, and only for the log.
                 // For example, "6222000012341234" becomes "1234".
-                qrcardNo1 = GetLastStr(str8.TrimEnd(new char[1]), 4);
+                qrcardNo1 = GetLastStr(qrCardNo.TrimEnd(new char[1]), 4);
 
 
 
@@ -400,27 +400,27 @@ namespace EVMETOR.UnionPay
             else
             {
 
-                string str3 = new String(str_output.CardNo);
-                ls_cardNo = str3.TrimEnd(new char[1]).Trim();
+                string cardNo = new String(str_output.CardNo);
+                ls_cardNo = cardNo.TrimEnd(new char[1]).Trim();
 
-                string str4 = new String(str_input.transAmount);
-                ls_amount1 = str4.TrimEnd(new char[1]).Trim();
+                string transAmount = new String(str_input.transAmount);
+                ls_amount1 = transAmount.TrimEnd(new char[1]).Trim();
 
-                string str5 = new String(str_output.ReferNo);
-                ls_referenceNo = str5.TrimEnd(new char[1]).Trim().PadRight(8, '0');
-
-
-                string str6 = new String(str_output.transdate);
-                ls_date = str6.TrimEnd(new char[1]).Trim();
+                string referNo = new String(str_output.ReferNo);
+                ls_referenceNo = referNo.TrimEnd(new char[1]).Trim().PadRight(8, '0');
 
 
+                string transDate = new String(str_output.transdate);
+                ls_date = transDate.TrimEnd(new char[1]).Trim();
 
-                string str7 = new String(str_output.TerminalId);
-                ls_terminalId = str7.TrimEnd(new char[1]).Trim();
 
 
-                string str8 = new String(str_output.QRCardNo);
-                qrcardNo1 = GetLastStr(str8.TrimEnd(new char[1]), 4);
+                string terminalId = new String(str_output.TerminalId);
+                ls_terminalId = terminalId.TrimEnd(new char[1]).Trim();
+
+
+                string qrCardNo = new String(str_output.QRCardNo);
+                qrcardNo1 = GetLastStr(qrCardNo.TrimEnd(new char[1]), 4);
 
 
                 GLog.WriteLog(
@@ -453,22 +453,22 @@ namespace EVMETOR.UnionPay
 
                 if (ls_transType == "C" || ls_transType == "D" || ls_transType == "R")
                 {
-                    string str3 = new String(str_output.CardNo);
-                    ls_cardNo = str3.TrimEnd(new char[1]).Trim();
+                    string cardNo = new String(str_output.CardNo);
+                    ls_cardNo = cardNo.TrimEnd(new char[1]).Trim();
 
-                    string str4 = new String(str_input.transAmount);
-                    ls_amount1 = str4.TrimEnd(new char[1]).Trim();
+                    string transAmount = new String(str_input.transAmount);
+                    ls_amount1 = transAmount.TrimEnd(new char[1]).Trim();
                     if (ls_amount1.Trim() == "")
                     {
                         ls_amount1 = "000000000000";
                     }
 
-                    string str5 = new String(str_output.ReferNo);
-                    ls_referenceNo = str5.TrimEnd(new char[1]).Trim().PadRight(8, '0');
+                    string referNo = new String(str_output.ReferNo);
+                    ls_referenceNo = referNo.TrimEnd(new char[1]).Trim().PadRight(8, '0');
 
 
-                    string str6 = new String(str_output.transdate);
-                    ls_date = str6.TrimEnd(new char[1]).Trim();
+                    string transDate = new String(str_output.transdate);
+                    ls_date = transDate.TrimEnd(new char[1]).Trim();
 
                     // When the terminal returns no card number, as can happen for QR payments, the
                     // till still gets a non-empty placeholder card number.
@@ -476,11 +476,11 @@ namespace EVMETOR.UnionPay
                     {
                         ls_cardNo = "9999999999999999999";
                     }
-                    string str7 = new String(str_output.TerminalId);
-                    ls_terminalId = str7.TrimEnd(new char[1]).Trim();
+                    string terminalId = new String(str_output.TerminalId);
+                    ls_terminalId = terminalId.TrimEnd(new char[1]).Trim();
 
 
-                    string str8 = new String(str_output.QRCardNo);
+                    string qrCardNo = new String(str_output.QRCardNo);
 
 
                     decimal ss = Math.Round(Convert.ToDecimal(ls_amount1) / 100, 2);
