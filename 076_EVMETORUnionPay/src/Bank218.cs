@@ -319,53 +319,53 @@ namespace EVMETOR.UnionPay
         //打印文件
         public bool WritePrintFiles(BankParm input, string strPrint )
         {
-            string str2 = "\r\n\r\n";
+            string receiptText = "\r\n\r\n";
             string printway = "";          
             // strPrint must have at least two '/' parts, because strOutdata[1] is read below.
             string[] strOutdata = strPrint.Split('/');
             //写入打印机的数据
-            str2 += "          银联签购单           \r\n";
-            str2 += "------------------------------\r\n";
-            str2 += "商户编号(TERMINAL NAME)：\r\n";
+            receiptText += "          银联签购单           \r\n";
+            receiptText += "------------------------------\r\n";
+            receiptText += "商户编号(TERMINAL NAME)：\r\n";
             // The merchant number comes from the "sysid" key, read from the ini path that CallMeth
             // set.
-            str2 += "　　" + IniReadValue("info", "sysid", inifilepath) + "\r\n";
-            str2 += "操作员号(OPERATOR NO)：\r\n";
-            str2 += "　　" + input.OperID + "\r\n";
-            str2 += "交易类型(TRANS TYPE)：\r\n";
+            receiptText += "　　" + IniReadValue("info", "sysid", inifilepath) + "\r\n";
+            receiptText += "操作员号(OPERATOR NO)：\r\n";
+            receiptText += "　　" + input.OperID + "\r\n";
+            receiptText += "交易类型(TRANS TYPE)：\r\n";
 
             if (input.TransType == TransType.Pay)
             {
-                str2 += "　　消费付款\r\n";
+                receiptText += "　　消费付款\r\n";
             }
             else if (input.TransType == TransType.Cancel || input.TransType == TransType.Return)
             {
-                str2 += "　　取消付款\r\n";
+                receiptText += "　　取消付款\r\n";
             }
             else
             {
-                str2 += "　　其它交易\r\n";
+                receiptText += "　　其它交易\r\n";
             }
 
-            str2 += "交易流水号(VOUCHER NO)：\r\n";
-            str2 += "　　" + strOutdata[1] + "\r\n";
-            str2 += "日期时间(DATE/TIME)：\r\n";
-            str2 += "　　" + input.OperDate + "\r\n";
-            str2 += "金额(AMOUNT)：\r\n";
-            str2 += "　　" + input.Amount.ToString("0.00") + "\r\n";
-            str2 += "备注(REFERENCE)：\r\n";
-            str2 += "　　" + printway + "\r\n";
-            str2 += "------------------------------\r\n";
+            receiptText += "交易流水号(VOUCHER NO)：\r\n";
+            receiptText += "　　" + strOutdata[1] + "\r\n";
+            receiptText += "日期时间(DATE/TIME)：\r\n";
+            receiptText += "　　" + input.OperDate + "\r\n";
+            receiptText += "金额(AMOUNT)：\r\n";
+            receiptText += "　　" + input.Amount.ToString("0.00") + "\r\n";
+            receiptText += "备注(REFERENCE)：\r\n";
+            receiptText += "　　" + printway + "\r\n";
+            receiptText += "------------------------------\r\n";
             
             
-            str2 += "\r\n";
+            receiptText += "\r\n";
             FileStream stream;
             try
             {
                 stream = File.Open("BankPrint.txt", FileMode.Create);
                 // GB2312 bytes are written so the receipt text can be printed. The file path is
                 // relative, so it follows the current directory.
-                byte[] buffer = Encoding.GetEncoding("GB2312").GetBytes(str2);
+                byte[] buffer = Encoding.GetEncoding("GB2312").GetBytes(receiptText);
 
                 stream.Write(buffer, 0, buffer.Length);
                 stream.Flush();
