@@ -562,19 +562,19 @@ namespace EVMETOR.UnionPay
                                 client.SendTimeout = 1000;
 
                                 ss.Write(tr, 0, tr.Length);
-                                byte[] bytes1 = new byte[1024]; //返回响应数据
+                                byte[] readBuffer = new byte[1024]; //返回响应数据
 
                                 // Up to 1024 bytes are read per call, each waiting up to 10
                                 // seconds, until the closing </TX> tag arrives or the gateway closes.
                                 ss1.ReadTimeout = 10000;
-                                MemoryStream ms1 = new MemoryStream();
-                                String str1 = String.Empty;
-                                int i1;
-                                while ((i1 = ss1.Read(bytes1, 0, 1024)) > 0)
+                                MemoryStream responseBytes = new MemoryStream();
+                                String responseText = String.Empty;
+                                int bytesRead;
+                                while ((bytesRead = ss1.Read(readBuffer, 0, 1024)) > 0)
                                 {
-                                    ms1.Write(bytes1, 0, i1);
-                                    str1 = Encoding.GetEncoding("GB2312").GetString(ms1.ToArray());
-                                    if (str1.Contains("</TX>"))
+                                    responseBytes.Write(readBuffer, 0, bytesRead);
+                                    responseText = Encoding.GetEncoding("GB2312").GetString(responseBytes.ToArray());
+                                    if (responseText.Contains("</TX>"))
                                     {
                                         break;
                                     }
@@ -582,22 +582,22 @@ namespace EVMETOR.UnionPay
 
                                 client.Close();
 
-                                GLog.WriteLog("服务响应数据：" + str1);
+                                GLog.WriteLog("服务响应数据：" + responseText);
 
-                                XmlDocument xml1 = new XmlDocument();
+                                XmlDocument responseXml = new XmlDocument();
 
-                                xml1.LoadXml(str1);
+                                responseXml.LoadXml(responseText);
 
                                 XmlNode tx_code;
 
 
-                                tx_code = xml1.SelectSingleNode("TX/RETURN_CODE");
+                                tx_code = responseXml.SelectSingleNode("TX/RETURN_CODE");
 
                                 // "000000" in RETURN_CODE means success. Any other code is
                                 // reported with the gateway's RETURN_MSG text.
                                 if (!tx_code.InnerText.Equals("000000"))
                                 {
-                                    tx_code = xml1.SelectSingleNode("TX/RETURN_MSG");
+                                    tx_code = responseXml.SelectSingleNode("TX/RETURN_MSG");
                                     GLog.WriteLog("单笔退款失败，原因：" + tx_code.InnerText);
 
                                     result.MessageText = "单笔退款失败，原因：" + tx_code.InnerText;
@@ -606,7 +606,7 @@ namespace EVMETOR.UnionPay
                                 }
                                 // The refund's own order number from the gateway replaces the
                                 // original one in the reference and memo.
-                                tx_code = xml1.SelectSingleNode("TX/TX_INFO/ORDER_NUM");
+                                tx_code = responseXml.SelectSingleNode("TX/TX_INFO/ORDER_NUM");
                                 orderno = tx_code.InnerText;
 
 
@@ -905,7 +905,7 @@ namespace EVMETOR.UnionPay
 
 
 
-            StringBuilder sb1 = new StringBuilder();
+            StringBuilder splitReply = new StringBuilder();
             byte[] bytesreturn = bufferreturn;
             Encoding encod = Encoding.GetEncoding("GB2312");
 
@@ -915,11 +915,11 @@ namespace EVMETOR.UnionPay
             {
                 if (varaa == 28)
                 {
-                    sb1.Append('|');
+                    splitReply.Append('|');
                 }
                 else
                 {
-                    sb1.Append(this.fun_tran(varaa));
+                    splitReply.Append(this.fun_tran(varaa));
                 }
             }
 
@@ -928,7 +928,7 @@ namespace EVMETOR.UnionPay
             // Fields are numbered from zero in the order the terminal sends them. The unused tail
             // of the 2048-byte buffer is zeros, so it only adds characters to the last field and
             // never adds more fields.
-            String[] str = sb1.ToString().Split('|');
+            String[] str = splitReply.ToString().Split('|');
 
             if (str.Length == 0)
             {
@@ -937,7 +937,7 @@ namespace EVMETOR.UnionPay
 
             }
 
-            GLog.WriteLog("返回" + sb1.ToString());
+            GLog.WriteLog("返回" + splitReply.ToString());
 
             // Both dump files are rewritten on every terminal trade. returnbank.txt holds the raw
             // GB2312 text, and returnbank1.txt holds the '|' split text.
@@ -946,12 +946,12 @@ namespace EVMETOR.UnionPay
                 File.Delete(System.Windows.Forms.Application.StartupPath + "\\returnbank.txt");
                 File.WriteAllText(System.Windows.Forms.Application.StartupPath + "\\returnbank.txt", d + "----建行百富MISPOS测试日志");
                 File.Delete(System.Windows.Forms.Application.StartupPath + "\\returnbank1.txt");
-                File.WriteAllText(System.Windows.Forms.Application.StartupPath + "\\returnbank1.txt", sb1.ToString() + "----建行百富MISPOS测试日志");
+                File.WriteAllText(System.Windows.Forms.Application.StartupPath + "\\returnbank1.txt", splitReply.ToString() + "----建行百富MISPOS测试日志");
             }
             else
             {
                 File.WriteAllText(System.Windows.Forms.Application.StartupPath + "\\returnbank.txt", d + "----建行百富MISPOS测试日志");
-                File.WriteAllText(System.Windows.Forms.Application.StartupPath + "\\returnbank1.txt", sb1.ToString() + "----建行百富MISPOS测试日志");
+                File.WriteAllText(System.Windows.Forms.Application.StartupPath + "\\returnbank1.txt", splitReply.ToString() + "----建行百富MISPOS测试日志");
             }
             // "00" in the first field is the terminal's success code. Any other value is reported
             // to the cashier as it stands.
