@@ -135,28 +135,28 @@ namespace EVMETOR.UnionPay.BankInstance
                 case "D":
                 case "R":
                     request.TransType = TransType.Cancel;
-                    DateTime date1 = DateTime.Now;
-					DateTime date2 = input.OperDate.Date;
-                    DateTime dt1 = date1.Date;
-                    DateTime dt2 = date2.Date;
-                    orderTime = date2.Year.ToString() + date2.Month.ToString().PadLeft(2, '0') + date2.Day.ToString().PadLeft(2, '0');
-                    orderTime = orderTime + date2.Hour.ToString().PadLeft(2, '0') + date2.Minute.ToString().PadLeft(2, '0') + date2.Second.ToString().PadLeft(2, '0');
-                    TimeSpan ts1 = dt1 - dt2;
-                    int ts = ts1.Days;
+                    DateTime now = DateTime.Now;
+					DateTime operDate = input.OperDate.Date;
+                    DateTime today = now.Date;
+                    DateTime operDay = operDate.Date;
+                    orderTime = operDate.Year.ToString() + operDate.Month.ToString().PadLeft(2, '0') + operDate.Day.ToString().PadLeft(2, '0');
+                    orderTime = orderTime + operDate.Hour.ToString().PadLeft(2, '0') + operDate.Minute.ToString().PadLeft(2, '0') + operDate.Second.ToString().PadLeft(2, '0');
+                    TimeSpan dayGap = today - operDay;
+                    int ts = dayGap.Days;
 					payAmount = Convert.ToInt32(input.Amount * 100);
                     payTime = payAmount.ToString().PadLeft(12, '0');
 					// Memo is the string this class stored on the original payment:
 					// ref/date/terminal/tradeType/channel. A memo with fewer than four parts
 					// returns the refund-information error.
-					string[] str4 = input.Memo.Split('/');
-					if (str4.Length < 4)
+					string[] memoParts = input.Memo.Split('/');
+					if (memoParts.Length < 4)
 					{
 						request.MessageText = "退款信息有误!";
 						return request;
 					}
 					// The original trade type decides the route: "02" refunds through the
 					// scan-to-pay manager form, and anything else goes to the terminal.
-					tradeType = str4[3].Trim();
+					tradeType = memoParts[3].Trim();
 					if (tradeType == "02") {
 						request.TransType = TransType.Return;
 						string[] refInfo = input.Memo.Split('/');
@@ -212,8 +212,8 @@ namespace EVMETOR.UnionPay.BankInstance
 								// 8-char date and the separators, so it is rejected.
 								if (input.Memo.Length > 18 && input.Memo.Split('/').Length >= 2)
 								{
-									str_input.ReferNo = fun(8, str4[0].ToString());
-									str_input.TransDate = fun(8, str4[1].ToString());
+									str_input.ReferNo = fun(8, memoParts[0].ToString());
+									str_input.TransDate = fun(8, memoParts[1].ToString());
 								}
 								else
 								{
@@ -227,9 +227,9 @@ namespace EVMETOR.UnionPay.BankInstance
 								str_input.transAmount = fun(12, payTime);
 								if (input.Memo.Length > 18 && input.Memo.Split('/').Length >= 3)
 								{
-									str_input.ReferNo = fun(8, str4[0].ToString());
-									str_input.TransDate = fun(8, str4[1].ToString());
-									str_input.TerminalId = fun(15, str4[2].ToString());
+									str_input.ReferNo = fun(8, memoParts[0].ToString());
+									str_input.TransDate = fun(8, memoParts[1].ToString());
+									str_input.TerminalId = fun(15, memoParts[2].ToString());
 								}
 								else
 								{
