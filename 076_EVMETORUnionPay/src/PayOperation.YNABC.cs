@@ -51,13 +51,13 @@ namespace EVMETOR.UnionPay
 
                          string encryptstr = BankIniFileHelper.GetLocalSysParam("info", "encryptstr", "", Application.StartupPath + "\\YNABC.ini");
 
-                        string str3 = CreateNonceDigits(0x12);
+                        string randomPart = CreateNonceDigits(0x12);
 
-                        string str2 = DateTime.Now.ToString("yyyyMMddHHmmss");
+                        string timePart = DateTime.Now.ToString("yyyyMMddHHmmss");
                          // The nonce is the 14 digit local time followed by 18 random digits, 32
                          // digits in all, so two requests in the same second still differ in their
                          // random part.
-                         string nonce_str = str2 + str3;
+                         string nonce_str = timePart + randomPart;
 
                          GLog.WriteLog("交易开始:");
                         bank376PayParam param = new bank376PayParam();
@@ -148,9 +148,9 @@ namespace EVMETOR.UnionPay
 
                                 #region 查询订单
                                 //组装查询支付数据
-                                str3 = CreateNonceDigits(0x12);
-                                str2 = DateTime.Now.ToString("yyyyMMddHHmmss");
-                                nonce_str = str2 + str3;
+                                randomPart = CreateNonceDigits(0x12);
+                                timePart = DateTime.Now.ToString("yyyyMMddHHmmss");
+                                nonce_str = timePart + randomPart;
 
                                 bank376PayParam param_find = new bank376PayParam();
                                 param_find.Func = "GetStatus";
@@ -276,9 +276,9 @@ namespace EVMETOR.UnionPay
                         GLog.WriteLog("需要进行第" + (num + 1) + "次轮询，开始组装查询接口数据");
                            num++;
                         //组装查询支付数据
-                        string str3 = CreateNonceDigits(0x12);
-                        string str2 = DateTime.Now.ToString("yyyyMMddHHmmss");
-                        string nonce_str = str2 + str3;
+                        string randomPart = CreateNonceDigits(0x12);
+                        string timePart = DateTime.Now.ToString("yyyyMMddHHmmss");
+                        string nonce_str = timePart + randomPart;
 
                         bank376PayParam param_find = new bank376PayParam();
                         param_find.Func = "GetStatus";
@@ -378,10 +378,10 @@ namespace EVMETOR.UnionPay
                     string encryptstr = BankIniFileHelper.GetLocalSysParam("info", "encryptstr", "", Application.StartupPath + "\\YNABC.ini");
                     string refundurl = BankIniFileHelper.GetLocalSysParam("info", "refundurl", "", Application.StartupPath + "\\YNABC.ini");
 
-                    string str3 = CreateNonceDigits(0x12);
+                    string randomPart = CreateNonceDigits(0x12);
 
-                    string str2 = DateTime.Now.ToString("yyyyMMddHHmmss");
-                    string nonce_str = str2 + str3;
+                    string timePart = DateTime.Now.ToString("yyyyMMddHHmmss");
+                    string nonce_str = timePart + randomPart;
 
                     GLog.WriteLog("开始组装退款接口数据！");
                     string[] arrMemo = input.Memo.Split('/');
