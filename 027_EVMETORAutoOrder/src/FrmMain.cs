@@ -102,11 +102,11 @@ namespace EVMETOR.AutoOrder
                                 // later, gives the average over that interval.
                                 cpuCounter.NextValue();
                                 System.Threading.Thread.Sleep(10000);
-                                float cpu1 = cpuCounter.NextValue();
-                                string s1 = String.Format("{0:f2} %", cpu1);
+                                float cpuUsage = cpuCounter.NextValue();
+                                string cpuText = String.Format("{0:f2} %", cpuUsage);
                                 float ram = ramCounter.NextValue();
-                                string s2 = String.Format("{0} MB", ram);
-                                Logger.ComputerUseInfoLog(string.Format("【监控 #001】系统----CPU、内存：CPU:{0}; RAM:{1}", s1, s2));
+                                string ramText = String.Format("{0} MB", ram);
+                                Logger.ComputerUseInfoLog(string.Format("【监控 #001】系统----CPU、内存：CPU:{0}; RAM:{1}", cpuText, ramText));
                             }
                         }
                         catch (Exception ex)
@@ -130,14 +130,14 @@ namespace EVMETOR.AutoOrder
                             {
                                 cuProcessCpuCounter.NextValue();
                                 System.Threading.Thread.Sleep(10000);
-                                float cuProcessCpu1 = cuProcessCpuCounter.NextValue();
-                                string s1 = String.Format("{0:f2} %", cuProcessCpu1);
+                                float processCpuUsage = cuProcessCpuCounter.NextValue();
+                                string cpuText = String.Format("{0:f2} %", processCpuUsage);
                                 float ram = cuProcessRamCounter.NextValue();
                                 // "Working Set" is in bytes and is scaled to MB here, e.g.
                                 // 157286400 / 1024 / 1024 = 150. "Available MBytes" above is
                                 // already in MB, so it is logged unscaled.
-                                string s2 = String.Format("{0} MB", ram / 1024 / 1024);
-                                Logger.ComputerUseInfoLog(string.Format("【监控 #002】{2}----监控CPU、内存：CPU:{0}; RAM:{1}", s1, s2, curProcessName));
+                                string ramText = String.Format("{0} MB", ram / 1024 / 1024);
+                                Logger.ComputerUseInfoLog(string.Format("【监控 #002】{2}----监控CPU、内存：CPU:{0}; RAM:{1}", cpuText, ramText, curProcessName));
                             }
                         }
                         catch (Exception ex)
