@@ -250,28 +250,28 @@ namespace EVMETOR.Renbenor.Client.FormCommon
         /// <summary>
         /// 计算编辑列的值
         /// </summary>
-        /// <param name="value1"></param>
+        /// <param name="curColValue"></param>
         /// <param name="oper"></param>
-        /// <param name="value2"></param>
+        /// <param name="inputValue"></param>
         /// <returns></returns>
-        private decimal CalcRowResult(decimal value1, string oper, decimal value2)
+        private decimal CalcRowResult(decimal curColValue, string oper, decimal inputValue)
         {
             // An unknown operator yields 0. Example: 12 "/" 4 gives 3, 12 "=" 4 gives 4 regardless
             // of the source.
             decimal result = 0;
             if (oper == "+")       //加法
-                result = value1 + value2;
+                result = curColValue + inputValue;
             else if (oper == "-")       //减法
-                result = value1 - value2;
+                result = curColValue - inputValue;
             else if (oper == "*")       //乘法
-                result = value1 * value2;
+                result = curColValue * inputValue;
             else if (oper == "/")       //除法
             {
-                if (value2 != 0)
-                    result = value1 / value2;
+                if (inputValue != 0)
+                    result = curColValue / inputValue;
             }
             else if (oper == "=")       //赋值
-                result = value2;
+                result = inputValue;
 
             return result;
         }
