@@ -735,20 +735,20 @@ namespace EVMETOR.Renbenor.Client.Modules
                     // created here is never matched by ExceptComb and removed in the same pass.
                     foreach (DataRow newRow in tmpTable.Rows)
                     {
-                        DataRow dr2 = dgvDetail.DtSource.NewRow();
-                        dr2["item_no"] = newRow["item_no"];
-                        dr2["item_subno"] = newRow["item_subno"];
-                        dr2["item_name"] = newRow["item_name"];
-                        dr2["unit_no"] = newRow["unit_no"];
-                        dr2["purchase_spec"] = newRow["purchase_spec"];
-                        dr2["real_qty"] = newRow["real_qty"];
-                        dr2["large_qty"] = newRow["large_qty"];
-                        dr2["valid_price"] = newRow["valid_price"];
+                        DataRow detailRow = dgvDetail.DtSource.NewRow();
+                        detailRow["item_no"] = newRow["item_no"];
+                        detailRow["item_subno"] = newRow["item_subno"];
+                        detailRow["item_name"] = newRow["item_name"];
+                        detailRow["unit_no"] = newRow["unit_no"];
+                        detailRow["purchase_spec"] = newRow["purchase_spec"];
+                        detailRow["real_qty"] = newRow["real_qty"];
+                        detailRow["large_qty"] = newRow["large_qty"];
+                        detailRow["valid_price"] = newRow["valid_price"];
 
-                        dr2["sub_amt"] = newRow["sub_amt"];
-                        dr2["orgi_price"] = newRow["orgi_price"];
-                        dr2["memo"] =newRow["memo"];
-                        dgvDetail.DtSource.Rows.Add(dr2);
+                        detailRow["sub_amt"] = newRow["sub_amt"];
+                        detailRow["orgi_price"] = newRow["orgi_price"];
+                        detailRow["memo"] =newRow["memo"];
+                        dgvDetail.DtSource.Rows.Add(detailRow);
                     }
                     dgvDetail.DtSource.AcceptChanges();
                 }
