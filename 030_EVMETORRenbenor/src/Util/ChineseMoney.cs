@@ -16,80 +16,80 @@ namespace EVMETOR.Renbenor.Util
         {
             string zhengshu = "零壹贰叁肆伍陆柒捌玖";             //汉字整数,数字zhengshu[i]为大写汉字数字
             string danwei = "万仟佰拾亿仟佰拾万仟佰拾元角分";    //声明汉字位置单位
-            string str1 = "";       //匹配整数
-            string str2 = "";       //求模辅因子
-            string str3 = "";       //生成大写金额
+            string digits = "";       //匹配整数
+            string digit = "";       //求模辅因子
+            string upperMoney = "";       //生成大写金额
             int i, j;               //循环变数
-            string str4 = "";       //数字转出来的汉字
-            string str5 = "";       //金额已处理掉整数的权位UT
+            string digitText = "";       //数字转出来的汉字
+            string unitText = "";       //金额已处理掉整数的权位UT
             int p = 0;              //连续为"0"数次    
             // The sign is dropped, so -5 and 5 give the same text. Math.Round rounds half away from zero here,
             // so 2.345 becomes 2.35.
             D_Mstr_theMoney = Math.Round(Math.Abs(D_Mstr_theMoney), 2, MidpointRounding.AwayFromZero);   //四舍五入 保留小数点后两位
             // The amount is handled in fen, so 1234.56 becomes "123456". More than 15 digits
             // returns 溢出.
-            str1 = ((long)(D_Mstr_theMoney * 100)).ToString();              //将小写金额转换成整数字符串
-            j = str1.Length;                                                //求出小写金额的整数字符串长度
+            digits = ((long)(D_Mstr_theMoney * 100)).ToString();              //将小写金额转换成整数字符串
+            j = digits.Length;                                                //求出小写金额的整数字符串长度
             if (j > 15) return "溢出";  //超过1万亿
             //汉字大写金额权位侧边对齐
             danwei = danwei.Substring(15 - j);
             //设置一个循环变数,依次处理每一位小写金额
             for (i = 0; i < j; i++)
             {
-                str2 = str1.Substring(i, 1);   //取出小写金额的首位字符,做为数字型字符
-                int num = Convert.ToInt32(str2);   //将数字字符转为数值
+                digit = digits.Substring(i, 1);   //取出小写金额的首位字符,做为数字型字符
+                int num = Convert.ToInt32(digit);   //将数字字符转为数值
                 //取出小写金额首位字符的权位
                 //当i=j-3,或j-7,或j-11,或j-15时,小写金额每一万位的首位用作区分万，元，亿的字符
                 if (i != (j - 3) && i != (j - 7) && i != (j - 11) && i != (j - 15))
                 {
-                    if (str2 == "0")        //如果小写金额某位字符为零
+                    if (digit == "0")        //如果小写金额某位字符为零
                     {
-                        str4 = "";          //那么大写金额这位字符置空
-                        str5 = "";
+                        digitText = "";          //那么大写金额这位字符置空
+                        unitText = "";
                         p = p + 1;          //连续零的数量增加
                     }
-                    else if (str2 != "0" && p != 0)  //先非零，再连续为零
+                    else if (digit != "0" && p != 0)  //先非零，再连续为零
                     {
-                        str4 = "零" + zhengshu.Substring(num, 1);
-                        str5 = danwei.Substring(i, 1);
+                        digitText = "零" + zhengshu.Substring(num, 1);
+                        unitText = danwei.Substring(i, 1);
                         p = 0;
                     }
                     else
                     {
-                        str4 = zhengshu.Substring(num, 1);
-                        str5 = danwei.Substring(i, 1);
+                        digitText = zhengshu.Substring(num, 1);
+                        unitText = danwei.Substring(i, 1);
                         p = 0;
                     }
                 }
                 else        //当i=j-3,或j-7,或j-11,或j-15时
                 {
-                    if (str2 != "0" && p != 0)
+                    if (digit != "0" && p != 0)
                     {
-                        str4 = "零" + zhengshu.Substring(num, 1);
-                        str5 = danwei.Substring(i, 1);
+                        digitText = "零" + zhengshu.Substring(num, 1);
+                        unitText = danwei.Substring(i, 1);
                         p = 0;
                     }
-                    else if (str2 != "0" && p == 0)
+                    else if (digit != "0" && p == 0)
                     {
-                        str4 = zhengshu.Substring(num, 1);
-                        str5 = danwei.Substring(i, 1);
+                        digitText = zhengshu.Substring(num, 1);
+                        unitText = danwei.Substring(i, 1);
                         p = 0;
                     }
-                    else if (str2 == "0" && p >= 3)  //小写金额万位全为零字符时
+                    else if (digit == "0" && p >= 3)  //小写金额万位全为零字符时
                     {
-                        str4 = "";
-                        str5 = "";
+                        digitText = "";
+                        unitText = "";
                         p = p + 1;
                     }
                     else if (j >= 11)   //超过亿位
                     {
-                        str4 = "";    //万位置空，因为亿位已有"亿"字
+                        digitText = "";    //万位置空，因为亿位已有"亿"字
                         p = p + 1;
                     }
                     else                //万位不全为零时,万位置空，但保留"万"字
                     {
-                        str4 = "";
-                        str5 = danwei.Substring(i, 1);
+                        digitText = "";
+                        unitText = danwei.Substring(i, 1);
                         p = p + 1;
                     }
                 }
@@ -97,23 +97,23 @@ namespace EVMETOR.Renbenor.Util
                 {
                     //把大写金额权位设置为"亿"或"万",因为原来的字符串长度都是从15开始算起,如果小写金额加整数部分不够15位,
                     //则不够部分用空字符串替代,所以原有的权位设置变数不能用,同时考虑小写金额尾数的连续零问题
-                    str5 = danwei.Substring(i, 1);
+                    unitText = danwei.Substring(i, 1);
                 }
                 // Example: 1234.56 builds 壹仟贰佰叁拾肆元伍角陆分. 100.00 builds 壹佰元 followed by 整, because
                 // the zeros after 壹佰 add only the 元 unit.
-                str3 = str3 + str4 + str5;     //循环一次将生成的大写金额字符串连接一次,直到循环结束
-                if ((i == j - 1) && (str2 == "0"))  //当小写金额最后一位值为零时,全部
+                upperMoney = upperMoney + digitText + unitText;     //循环一次将生成的大写金额字符串连接一次,直到循环结束
+                if ((i == j - 1) && (digit == "0"))  //当小写金额最后一位值为零时,全部
                 {
-                    str3 = str3 + '整';            //大写金额的权位都将被替换,添加"整"字
+                    upperMoney = upperMoney + '整';            //大写金额的权位都将被替换,添加"整"字
                 }
             }
             // Without this, zero would come out as just 整, since its single digit is a zero in the
             // 分 position.
             if (D_Mstr_theMoney == 0)
             {
-                str3 = "零元整";
+                upperMoney = "零元整";
             }
-            return str3;
+            return upperMoney;
         }
     }
 }
