@@ -421,8 +421,8 @@ selrofen_u_checkout_master.ch_billno = @p2
             // Pay numbers are inlined as quoted SQL literals, with embedded quotes doubled.
             // Aggregate throws on an empty sequence, so the guard above must stay ahead of this
             // line. A null PayNo becomes '' and matches no rows.
-            var paynos = sheets.Select(s => "'" + (s.PayNo ?? string.Empty).Replace("'", "''") + "'").Aggregate((s1, s2) => { return s1.Trim() + "," + s2.Trim(); });
-            var billnos = sheets.Select(s => "'" + (s.OrderNo ?? string.Empty).Replace("'", "''") + "'").Aggregate((s1, s2) => { return s1.Trim() + "," + s2.Trim(); });
+            var paynos = sheets.Select(s => "'" + (s.PayNo ?? string.Empty).Replace("'", "''") + "'").Aggregate((joined, next) => { return joined.Trim() + "," + next.Trim(); });
+            var billnos = sheets.Select(s => "'" + (s.OrderNo ?? string.Empty).Replace("'", "''") + "'").Aggregate((joined, next) => { return joined.Trim() + "," + next.Trim(); });
             // Dish names are matched on trimmed dish numbers because the stored codes may carry
             // padding. Operator id '0000' is shown as "system" and is not looked up in the
             // employee table.
@@ -494,7 +494,7 @@ selrofen_u_checkout_master.ch_billno = @p2
                 {
                     // Several cooking notes for one line are joined with commas in the order the
                     // query returned them.
-                    item.MakePractice = temp.Select(m => m.VchPrintMemo).Aggregate((s1, s2) => { return s1 + "," + s2; });
+                    item.MakePractice = temp.Select(m => m.VchPrintMemo).Aggregate((joined, next) => { return joined + "," + next; });
                 }
             }
             foreach (var sheet in sheets)
