@@ -67,10 +67,10 @@ namespace EVMETOR.ElectronicScale
 				try
 				{
 					this.waiting1.Visible = true;
-					string filepath1 = AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "DhPluDownload.exe";
-					string filepath2 = AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "dhip.ini";
-					string filepath3 = AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "dhplupathname.ini";
-					string filepath4 = AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "dhpluversion.ini";
+					string dhDownloadExePath = AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "DhPluDownload.exe";
+					string dhIpIniPath = AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "dhip.ini";
+					string dhPluPathIniPath = AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "dhplupathname.ini";
+					string dhVersionIniPath = AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "dhpluversion.ini";
 					// Scales are grouped by the whole type_id string, while the switch uses only
 					// the part before ':'. Two type_ids that share a prefix therefore form
 					// separate groups, and each group regenerates the transfer file.
@@ -124,26 +124,26 @@ namespace EVMETOR.ElectronicScale
 								try
 								{
 									StringBuilder stringBuilder = new StringBuilder();
-									StringBuilder stringBuilder2 = new StringBuilder();
-									StringBuilder stringBuilder21 = new StringBuilder();
-									StringBuilder stringBuilder3 = new StringBuilder();
+									StringBuilder cfgPathBuilder = new StringBuilder();
+									StringBuilder ipBuilder = new StringBuilder();
+									StringBuilder messageBuilder = new StringBuilder();
 									stringBuilder.Append(this.txtPath.Text.TrimEnd(new char[]
 									{
 										'\\'
 									}) + "\\lfzk.dat");
-									stringBuilder2.Append(this.txtPath.Text.TrimEnd(new char[]
+									cfgPathBuilder.Append(this.txtPath.Text.TrimEnd(new char[]
 									{
 										'\\'
 									}) + "\\system.cfg");
 									// If the configured folder has no system.cfg, both files are
 									// taken from the application folder instead, even when
 									// lfzk.dat exists in the configured folder.
-									if (!File.Exists(stringBuilder2.ToString()))
+									if (!File.Exists(cfgPathBuilder.ToString()))
 									{
 										stringBuilder.Remove(0, stringBuilder.Length);
-										stringBuilder2.Remove(0, stringBuilder2.Length);
+										cfgPathBuilder.Remove(0, cfgPathBuilder.Length);
 										stringBuilder.Append(AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "lfzk.dat");
-										stringBuilder2.Append(AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "system.cfg");
+										cfgPathBuilder.Append(AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "system.cfg");
 									}
 
 									string textBarType = this.txtBarType.Text;
@@ -153,12 +153,12 @@ namespace EVMETOR.ElectronicScale
 									string RXWeightunitconfig = this.GetLocalSysParam("app_env", "bs_weight_unit", "");
 									foreach (Model.ScaleInfoDTO Item in curCountScaleInfo)
 									{
-										stringBuilder21.Remove(0, stringBuilder21.Length);
-										stringBuilder21.Append(Item.ip.ToString().Trim());
+										ipBuilder.Remove(0, ipBuilder.Length);
+										ipBuilder.Append(Item.ip.ToString().Trim());
 										// The library reads the two file paths and the IP from
-										// StringBuilders. stringBuilder21 is cleared and refilled
+										// StringBuilders. ipBuilder is cleared and refilled
 										// for each scale.
-										int conn = Win32Uility.PBusConnectEx(stringBuilder, stringBuilder2, stringBuilder21);
+										int conn = Win32Uility.PBusConnectEx(stringBuilder, cfgPathBuilder, ipBuilder);
 										if (conn < 0)
 										{
 											faillist.AppendLine(string.Format("秤IP:【{0}】连接失败!", Item.ip));
@@ -177,9 +177,9 @@ namespace EVMETOR.ElectronicScale
 												// exactly 18 characters. For example, "Apple"
 												// becomes "Apple" followed by 13 spaces.
 												item.Name = Row["item_name"].ToString().Trim().PadRight(18).Substring(0, 18);
-												int result2 = 0;
-												int.TryParse(Row["item_no"].ToString().Trim(), out result2);
-												item.LFCode = result2;
+												int lfCode = 0;
+												int.TryParse(Row["item_no"].ToString().Trim(), out lfCode);
+												item.LFCode = lfCode;
 												item.code = Row["item_no"].ToString().Trim();
 												item.barcode = barType;
 												// The price is rounded to cents and then scaled to
@@ -221,9 +221,9 @@ namespace EVMETOR.ElectronicScale
 												bool pluShelfUseDate = (this.GetParmValue("app_env", "pos_plu_Usedate", "0") == "1");
 												if (!pluShelfUseDate)
 												{
-													int result3 = 0;
-													int.TryParse(Row["usedate"].ToString().Trim(), out result3);
-													item.shleftime = result3;
+													int shelfLife = 0;
+													int.TryParse(Row["usedate"].ToString().Trim(), out shelfLife);
+													item.shleftime = shelfLife;
 												}
 												int pkType = 0;
 												int.TryParse(Row["packtype"].ToString().Trim(), out pkType);
@@ -231,32 +231,32 @@ namespace EVMETOR.ElectronicScale
 												double v = 0.0;
 												double.TryParse(Row["tare"].ToString().Trim(), out v);
 												item.tare = v;
-												int result4 = 0;
-												int.TryParse(Row["packweight"].ToString().Trim(), out result4);
+												int packWeight = 0;
+												int.TryParse(Row["packweight"].ToString().Trim(), out packWeight);
 												// A blank or non-numeric pack weight gives 0.
 												decimal.TryParse(Row["packweight"].ToString().Trim(), out p);
 												item.packageweight = int.Parse(p.ToString("0"));
-												byte result5 = 0;
+												byte message1 = 0;
 												// PadRight(1) makes an empty field a single space so
 												// that [0] cannot go out of range. A space fails to
 												// parse and leaves 0.
 												char smsgChar = Row["other1"].ToString().Trim().PadRight(1)[0];
-												Byte.TryParse(smsgChar.ToString(), out result5);
-												item.message1 = result5;
-												byte result6 = 0;
+												Byte.TryParse(smsgChar.ToString(), out message1);
+												item.message1 = message1;
+												byte message2 = 0;
 												smsgChar = Row["other2"].ToString().Trim().PadRight(1)[0];
-												byte.TryParse(smsgChar.ToString(), out result6);
-												item.message2 = result6;
-												byte result7 = 0;
+												byte.TryParse(smsgChar.ToString(), out message2);
+												item.message2 = message2;
+												byte message3 = 0;
 												smsgChar = Row["other3"].ToString().Trim().PadRight(1)[0];
-												byte.TryParse(smsgChar.ToString(), out result7);
+												byte.TryParse(smsgChar.ToString(), out message3);
 												item.multilabel = 0;
 												plus[0] = item;
 												int pBusTransferPLUCluster = Win32Uility.PBusTransferPLUCluster(plus);
 												if (pBusTransferPLUCluster < 0)
 												{
-													faillist.AppendLine(string.Format("秤IP:【{0}】下传失败!", stringBuilder21));
-													GLog.WriteLog(string.Format("秤IP:【{0}】下传失败!返回结果：{1}", stringBuilder21, pBusTransferPLUCluster));
+													faillist.AppendLine(string.Format("秤IP:【{0}】下传失败!", ipBuilder));
+													GLog.WriteLog(string.Format("秤IP:【{0}】下传失败!返回结果：{1}", ipBuilder, pBusTransferPLUCluster));
 												}
 											}
 										}
@@ -300,10 +300,10 @@ namespace EVMETOR.ElectronicScale
 														}
 														if (msg.Length > 0)
 														{
-															stringBuilder3.Remove(0, stringBuilder3.Length);
-															stringBuilder3.Append(msg);
-															int xRes = Win32Uility.PBusTransferMessage(idx, stringBuilder3, stringBuilder3.Length);
-															GLog.WriteLog(string.Format("PBusTransferMessage【scaleType={0}】【ip={1}】【{2}】【{3}】【res={4}】", scaleType, stringBuilder21, idx, stringBuilder3.ToString(), xRes));
+															messageBuilder.Remove(0, messageBuilder.Length);
+															messageBuilder.Append(msg);
+															int xRes = Win32Uility.PBusTransferMessage(idx, messageBuilder, messageBuilder.Length);
+															GLog.WriteLog(string.Format("PBusTransferMessage【scaleType={0}】【ip={1}】【{2}】【{3}】【res={4}】", scaleType, ipBuilder, idx, messageBuilder.ToString(), xRes));
 														}
 													}
 												}
@@ -311,14 +311,14 @@ namespace EVMETOR.ElectronicScale
 										}
 										// The disconnect also runs after a failed product
 										// transfer, because failures only add to faillist.
-										int dRes = Win32Uility.PBusDisConnectEx(stringBuilder21);
-										GLog.WriteLog(string.Format("PBusDisConnectEx【scaleType={0}】【ip={1}】【res={2}】", scaleType, stringBuilder21, dRes));
+										int dRes = Win32Uility.PBusDisConnectEx(ipBuilder);
+										GLog.WriteLog(string.Format("PBusDisConnectEx【scaleType={0}】【ip={1}】【res={2}】", scaleType, ipBuilder, dRes));
 									}
 								}
-								catch (Exception ex1)
+								catch (Exception ex)
 								{
-									faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex1.Message));
-									GLog.WriteLog(ex1, string.Format("秤类型【{0}】", scaleType));
+									faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex.Message));
+									GLog.WriteLog(ex, string.Format("秤类型【{0}】", scaleType));
 								}
 								break;
 
@@ -334,8 +334,8 @@ namespace EVMETOR.ElectronicScale
 										return;
 									}
 									int scaleCount = 0;
-									List<Model.ScaleInfoDTO> data3 = Enumerable.ToList(Enumerable.Distinct(curCountScaleInfo));
-									if (data3 != null && data3.Count > 0)
+									List<Model.ScaleInfoDTO> distinctScales = Enumerable.ToList(Enumerable.Distinct(curCountScaleInfo));
+									if (distinctScales != null && distinctScales.Count > 0)
 									{
 										// The helper file has this layout: the first line is the
 										// generated data file name, followed by one scale id per
@@ -345,14 +345,14 @@ namespace EVMETOR.ElectronicScale
 											using (StreamWriter streamWriter = new StreamWriter(fileStream, Encoding.GetEncoding("gb2312")))
 											{
 												streamWriter.WriteLine(this.filename);
-												foreach (Model.ScaleInfoDTO Item in data3)
+												foreach (Model.ScaleInfoDTO Item in distinctScales)
 												{
 													scaleCount++;
 													streamWriter.WriteLine(Item.id);
 												}
 											}
 										}
-										// This cannot be 0 here, because data3 was checked to be
+										// This cannot be 0 here, because distinctScales was checked to be
 										// non-empty.
 										if (scaleCount == 0)
 										{
@@ -370,17 +370,17 @@ namespace EVMETOR.ElectronicScale
 										}
 									}
 								}
-								catch (Exception ex3)
+								catch (Exception ex)
 								{
-									faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex3.Message));
-									GLog.WriteLog(ex3, string.Format("秤类型【{0}】", scaleType));
+									faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex.Message));
+									GLog.WriteLog(ex, string.Format("秤类型【{0}】", scaleType));
 								}
 								break;
 
 							case "7":
 								try
 								{
-									string filename3 = AppDomain.CurrentDomain.SetupInformation.ApplicationBase + this.filename;
+									string dataFilePath = AppDomain.CurrentDomain.SetupInformation.ApplicationBase + this.filename;
 									foreach (Model.ScaleInfoDTO Item in curCountScaleInfo)
 									{
 										int weighScaleType = Item.id;
@@ -392,7 +392,7 @@ namespace EVMETOR.ElectronicScale
 											// Incremental mode is decided per scale id and sends
 											// only changes. The full mode below replaces the
 											// scale's whole list.
-											res = Win32Uility.addprice(this.Handle.ToInt32(), Item.ip.ToString().Trim(), filename3);
+											res = Win32Uility.addprice(this.Handle.ToInt32(), Item.ip.ToString().Trim(), dataFilePath);
 										}
 										else
 										{
@@ -402,7 +402,7 @@ namespace EVMETOR.ElectronicScale
 												faillist.AppendLine(string.Format("秤IP:【{0}】太航(非增量)下传至少选择2个商品!", Item.ip.ToString().Trim()));
 												continue;
 											}
-											res = Win32Uility.dnallprice(this.Handle.ToInt32(), Item.ip.ToString().Trim(), filename3);
+											res = Win32Uility.dnallprice(this.Handle.ToInt32(), Item.ip.ToString().Trim(), dataFilePath);
 										}
 										// Codes -1 to -10 are turned into messages. Any other
 										// return value, including non-negative ones, counts as
@@ -442,10 +442,10 @@ namespace EVMETOR.ElectronicScale
 										}
 									}
 								}
-								catch (Exception ex5)
+								catch (Exception ex)
 								{
-									faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex5.Message));
-									GLog.WriteLog(ex5, string.Format("秤类型【{0}】", scaleType));
+									faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex.Message));
+									GLog.WriteLog(ex, string.Format("秤类型【{0}】", scaleType));
 								}
 								break;
 
@@ -546,10 +546,10 @@ namespace EVMETOR.ElectronicScale
 													}
 												}
 											}
-											catch (Exception ex4)
+											catch (Exception ex)
 											{
-												faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex4.Message));
-												GLog.WriteLog(ex4, string.Format("秤类型【{0}】", scaleType));
+												faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex.Message));
+												GLog.WriteLog(ex, string.Format("秤类型【{0}】", scaleType));
 											}
 										}
 										finally
@@ -596,10 +596,10 @@ namespace EVMETOR.ElectronicScale
 										}
 									}
 								}
-								catch (Exception ex6)
+								catch (Exception ex)
 								{
-									faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex6.Message));
-									GLog.WriteLog(ex6, string.Format("秤类型【{0}】", scaleType));
+									faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex.Message));
+									GLog.WriteLog(ex, string.Format("秤类型【{0}】", scaleType));
 								}
 								break;
 
@@ -610,21 +610,21 @@ namespace EVMETOR.ElectronicScale
 									{
 										// A return of 1 means the transfer failed and 2 means a
 										// file error. Any other value is treated as success.
-										int o2 = Win32Uility.JHScale_TxDevice(Encoding.ASCII.GetBytes(Item.ip.ToString().Trim()), Encoding.ASCII.GetBytes("JHPlu.txt"));
-										if (o2 == 1)
+										int txResult = Win32Uility.JHScale_TxDevice(Encoding.ASCII.GetBytes(Item.ip.ToString().Trim()), Encoding.ASCII.GetBytes("JHPlu.txt"));
+										if (txResult == 1)
 										{
 											faillist.AppendLine(string.Format("秤IP:【{0}】下传失败!", Item.ip.ToString().Trim()));
 										}
-										else if (o2 == 2)
+										else if (txResult == 2)
 										{
 											faillist.AppendLine(string.Format("秤IP:【{0}】JHPlu文件错误!", Item.ip.ToString().Trim()));
 										}
 									}
 								}
-								catch (Exception ex7)
+								catch (Exception ex)
 								{
-									faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex7.Message));
-									GLog.WriteLog(ex7, string.Format("秤类型【{0}】", scaleType));
+									faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex.Message));
+									GLog.WriteLog(ex, string.Format("秤类型【{0}】", scaleType));
 								}
 								break;
 
@@ -634,31 +634,31 @@ namespace EVMETOR.ElectronicScale
 									foreach (Model.ScaleInfoDTO Item in curCountScaleInfo)
 									{
 										string conn = string.IsNullOrEmpty(SIString.TryStr(Item.port)) ? "" : (":" + SIString.TryStr(Item.port));
-										int o3 = Win32Uility.JHScale_TxDevice(Encoding.ASCII.GetBytes(Item.ip.ToString().Trim() + conn), Encoding.ASCII.GetBytes("JHPlu.txt"));
-										if (o3 == 1)
+										int txResult = Win32Uility.JHScale_TxDevice(Encoding.ASCII.GetBytes(Item.ip.ToString().Trim() + conn), Encoding.ASCII.GetBytes("JHPlu.txt"));
+										if (txResult == 1)
 										{
 											faillist.AppendLine(string.Format("秤IP:【{0}】下传失败!", Item.ip.ToString().Trim()));
 										}
-										else if (o3 == 2)
+										else if (txResult == 2)
 										{
 											faillist.AppendLine(string.Format("秤IP:【{0}】JHPlu文件错误!", Item.ip.ToString().Trim()));
 										}
 									}
 								}
-								catch (Exception ex8)
+								catch (Exception ex)
 								{
-									faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex8.Message));
-									GLog.WriteLog(ex8, string.Format("秤类型【{0}】", scaleType));
+									faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex.Message));
+									GLog.WriteLog(ex, string.Format("秤类型【{0}】", scaleType));
 								}
 								break;
 
 							case "A":
 								try
 								{
-									string filename3 = AppDomain.CurrentDomain.SetupInformation.ApplicationBase + this.filename;
+									string dataFilePath = AppDomain.CurrentDomain.SetupInformation.ApplicationBase + this.filename;
 									// A missing data file ends the whole handler, not just this
 									// branch.
-									if (!File.Exists(filename3))
+									if (!File.Exists(dataFilePath))
 									{
 										return;
 									}
@@ -675,16 +675,16 @@ namespace EVMETOR.ElectronicScale
 										}
 										else
 										{
-											StringBuilder stringBuilder5 = new StringBuilder();
-											FileStream fileStream = new FileStream(filename3, FileMode.Open, FileAccess.Read);
+											StringBuilder pluText = new StringBuilder();
+											FileStream fileStream = new FileStream(dataFilePath, FileMode.Open, FileAccess.Read);
 											StreamReader streamReader = new StreamReader(fileStream, Encoding.GetEncoding("gb2312"));
 											// Every line is followed by "\n". For example, the
 											// lines "A" and "B" give "A\nB\n".
 											string strLine = streamReader.ReadLine();
 											while (strLine != null)
 											{
-												stringBuilder5.Append(strLine);
-												stringBuilder5.Append("\n");
+												pluText.Append(strLine);
+												pluText.Append("\n");
 												strLine = streamReader.ReadLine();
 											}
 											// The reader is closed before the send, so an
@@ -692,7 +692,7 @@ namespace EVMETOR.ElectronicScale
 											// open.
 											streamReader.Close();
 											fileStream.Close();
-											connectRe = Win32Uility.scSendPluAstra(stringBuilder5.ToString(), Item.ip.ToString().Trim(), port);
+											connectRe = Win32Uility.scSendPluAstra(pluText.ToString(), Item.ip.ToString().Trim(), port);
 											if (connectRe < 0.0)
 											{
 												faillist.AppendLine(string.Format("秤IP:【{0}】下传失败!", Item.ip.ToString().Trim()));
@@ -700,19 +700,19 @@ namespace EVMETOR.ElectronicScale
 										}
 									}
 								}
-								catch (Exception ex10)
+								catch (Exception ex)
 								{
-									faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex10.Message));
-									GLog.WriteLog(ex10, string.Format("秤类型【{0}】", scaleType));
+									faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex.Message));
+									GLog.WriteLog(ex, string.Format("秤类型【{0}】", scaleType));
 								}
 								break;
 
 							case "B":
 								try
 								{
-									string filename3 = AppDomain.CurrentDomain.SetupInformation.ApplicationBase + this.filename;
-									double port2 = 0.0;
-									string text = File.ReadAllText(filename3, Encoding.GetEncoding("gb2312"));
+									string dataFilePath = AppDomain.CurrentDomain.SetupInformation.ApplicationBase + this.filename;
+									double port = 0.0;
+									string text = File.ReadAllText(dataFilePath, Encoding.GetEncoding("gb2312"));
 									if (text.Length == 0)
 									{
 										return;
@@ -722,29 +722,29 @@ namespace EVMETOR.ElectronicScale
 									text = text.Replace("\r", " ");
 									foreach (Model.ScaleInfoDTO Item in curCountScaleInfo)
 									{
-										double.TryParse(Item.port.ToString(), out port2);
-										if (port2 == 0.0)
+										double.TryParse(Item.port.ToString(), out port);
+										if (port == 0.0)
 										{
 											// The default port 7061 is also written back into the
 											// DTO.
 											Item.port = "7061";
-											port2 = 7061.0;
+											port = 7061.0;
 										}
 										// An empty file already returned above. This check guards
 										// the loop, but the earlier ReadAllText would have thrown
 										// if the file were missing.
-										if (!File.Exists(filename3))
+										if (!File.Exists(dataFilePath))
 										{
 											return;
 										}
-										double connectRe = Win32Uility.scTestConnectAstra(Item.ip.ToString().Trim(), port2);
+										double connectRe = Win32Uility.scTestConnectAstra(Item.ip.ToString().Trim(), port);
 										if (connectRe < 0.0)
 										{
 											faillist.AppendLine(string.Format("秤IP:【{0}】连接失败!", Item.ip.ToString().Trim()));
 										}
 										else
 										{
-											connectRe = Win32Uility.scSendPluAstra(text, Item.ip.ToString().Trim(), port2);
+											connectRe = Win32Uility.scSendPluAstra(text, Item.ip.ToString().Trim(), port);
 											if (connectRe < 0.0)
 											{
 												faillist.AppendLine(string.Format("秤IP:【{0}】下传失败!", Item.ip.ToString().Trim()));
@@ -752,10 +752,10 @@ namespace EVMETOR.ElectronicScale
 										}
 									}
 								}
-								catch (Exception ex11)
+								catch (Exception ex)
 								{
-									faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex11.Message));
-									GLog.WriteLog(ex11, string.Format("秤类型【{0}】", scaleType));
+									faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex.Message));
+									GLog.WriteLog(ex, string.Format("秤类型【{0}】", scaleType));
 								}
 								break;
 
@@ -777,7 +777,7 @@ namespace EVMETOR.ElectronicScale
 							case "E":
 								try
 								{
-									using (FileStream fileStream = new FileStream(filepath2, FileMode.Create, FileAccess.Write))
+									using (FileStream fileStream = new FileStream(dhIpIniPath, FileMode.Create, FileAccess.Write))
 									{
 										using (StreamWriter streamWriter = new StreamWriter(fileStream, Encoding.GetEncoding("gb2312")))
 										{
@@ -791,7 +791,7 @@ namespace EVMETOR.ElectronicScale
 											}
 										}
 									}
-									using (FileStream fileStream2 = new FileStream(filepath3, FileMode.Create, FileAccess.Write))
+									using (FileStream fileStream2 = new FileStream(dhPluPathIniPath, FileMode.Create, FileAccess.Write))
 									{
 										using (StreamWriter streamWriter2 = new StreamWriter(fileStream2, Encoding.GetEncoding("gb2312")))
 										{
@@ -801,7 +801,7 @@ namespace EVMETOR.ElectronicScale
 											streamWriter2.WriteLine(str);
 										}
 									}
-									using (FileStream fileStream3 = new FileStream(filepath4, FileMode.Create, FileAccess.Write))
+									using (FileStream fileStream3 = new FileStream(dhVersionIniPath, FileMode.Create, FileAccess.Write))
 									{
 										using (StreamWriter streamWriter3 = new StreamWriter(fileStream3, Encoding.GetEncoding("gb2312")))
 										{
@@ -810,7 +810,7 @@ namespace EVMETOR.ElectronicScale
 										}
 									}
 
-									if (!File.Exists(filepath1))
+									if (!File.Exists(dhDownloadExePath))
 									{
 										faillist.AppendLine(string.Format("秤类型:【{0}】DhPluDownload.exe不存在，请将该程序从厂家自带传秤软件安装目录下复制到本软件安装根目录!", scaleType));
 									}
@@ -818,13 +818,13 @@ namespace EVMETOR.ElectronicScale
 									{
 										// The helper is not waited for, so its failures are not
 										// collected.
-										Process.Start(filepath1);
+										Process.Start(dhDownloadExePath);
 									}
 								}
-								catch (Exception ex14)
+								catch (Exception ex)
 								{
-									faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex14.Message));
-									GLog.WriteLog(ex14, string.Format("秤类型【{0}】", scaleType));
+									faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex.Message));
+									GLog.WriteLog(ex, string.Format("秤类型【{0}】", scaleType));
 								}
 								break;
 
@@ -871,10 +871,10 @@ namespace EVMETOR.ElectronicScale
 										Process.Start(filepath);
 									}
 								}
-								catch (Exception ex15)
+								catch (Exception ex)
 								{
-									faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex15.Message));
-									GLog.WriteLog(ex15, string.Format("秤类型【{0}】", scaleType));
+									faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex.Message));
+									GLog.WriteLog(ex, string.Format("秤类型【{0}】", scaleType));
 								}
 								break;
 
@@ -911,10 +911,10 @@ namespace EVMETOR.ElectronicScale
 									// This branch only records failures through exceptions.
 									Win32Uility.ExecuteTaskInFile(Guid.NewGuid().ToString("D"), System.IO.Path.Combine(taskPath, "Task.xml"), System.IO.Path.Combine(taskPath, "TaskResult.xml"), false);
 								}
-								catch (Exception ex16)
+								catch (Exception ex)
 								{
-									faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex16.Message));
-									GLog.WriteLog(ex16, string.Format("秤类型【{0}】", scaleType));
+									faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex.Message));
+									GLog.WriteLog(ex, string.Format("秤类型【{0}】", scaleType));
 								}
 								break;
 
@@ -962,10 +962,10 @@ namespace EVMETOR.ElectronicScale
 										faillist.AppendLine(string.Format("秤类型:【{0}】JHScale_Win.exe不存在，请将该程序从厂家自带传秤软件安装目录下复制到本软件安装根目录!", scaleType));
 									}
 								}
-								catch (Exception ex17)
+								catch (Exception ex)
 								{
-									faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex17.Message));
-									GLog.WriteLog(ex17, string.Format("秤类型【{0}】", scaleType));
+									faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex.Message));
+									GLog.WriteLog(ex, string.Format("秤类型【{0}】", scaleType));
 								}
 								break;
 
@@ -1022,10 +1022,10 @@ namespace EVMETOR.ElectronicScale
 											break;
 									}
 								}
-								catch (Exception ex18)
+								catch (Exception ex)
 								{
-									faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex18.Message));
-									GLog.WriteLog(ex18, string.Format("秤类型【{0}】", scaleType));
+									faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex.Message));
+									GLog.WriteLog(ex, string.Format("秤类型【{0}】", scaleType));
 								}
 								break;
 
@@ -1054,10 +1054,10 @@ namespace EVMETOR.ElectronicScale
 										break;
 									}
 								}
-								catch (Exception ex19)
+								catch (Exception ex)
 								{
-									faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex19.Message));
-									GLog.WriteLog(ex19, string.Format("秤类型【{0}】", scaleType));
+									faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex.Message));
+									GLog.WriteLog(ex, string.Format("秤类型【{0}】", scaleType));
 								}
 								break;
 
@@ -1080,10 +1080,10 @@ namespace EVMETOR.ElectronicScale
 										}
 									}
 								}
-								catch (Exception ex20)
+								catch (Exception ex)
 								{
-									faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex20.Message));
-									GLog.WriteLog(ex20, string.Format("秤类型【{0}】", scaleType));
+									faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex.Message));
+									GLog.WriteLog(ex, string.Format("秤类型【{0}】", scaleType));
 								}
 								break;
 
@@ -1162,17 +1162,17 @@ namespace EVMETOR.ElectronicScale
 										}
 									}
 								}
-								catch (Exception ex21)
+								catch (Exception ex)
 								{
-									faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex21.Message));
-									GLog.WriteLog(ex21, string.Format("秤类型【{0}】", scaleType));
+									faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex.Message));
+									GLog.WriteLog(ex, string.Format("秤类型【{0}】", scaleType));
 								}
 								break;
 
 							case "T":
 								try
 								{
-									using (FileStream fileStream = new FileStream(filepath2, FileMode.Create, FileAccess.Write))
+									using (FileStream fileStream = new FileStream(dhIpIniPath, FileMode.Create, FileAccess.Write))
 									{
 										using (StreamWriter streamWriter = new StreamWriter(fileStream, Encoding.GetEncoding("gb2312")))
 										{
@@ -1183,7 +1183,7 @@ namespace EVMETOR.ElectronicScale
 											}
 										}
 									}
-									using (FileStream fileStream2 = new FileStream(filepath3, FileMode.Create, FileAccess.Write))
+									using (FileStream fileStream2 = new FileStream(dhPluPathIniPath, FileMode.Create, FileAccess.Write))
 									{
 										using (StreamWriter streamWriter2 = new StreamWriter(fileStream2, Encoding.GetEncoding("gb2312")))
 										{
@@ -1191,7 +1191,7 @@ namespace EVMETOR.ElectronicScale
 											streamWriter2.WriteLine(str);
 										}
 									}
-									using (FileStream fileStream3 = new FileStream(filepath4, FileMode.Create, FileAccess.Write))
+									using (FileStream fileStream3 = new FileStream(dhVersionIniPath, FileMode.Create, FileAccess.Write))
 									{
 										using (StreamWriter streamWriter3 = new StreamWriter(fileStream3, Encoding.GetEncoding("gb2312")))
 										{
@@ -1228,10 +1228,10 @@ namespace EVMETOR.ElectronicScale
 										}
 									}
 								}
-								catch (Exception ex22)
+								catch (Exception ex)
 								{
-									faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex22.Message));
-									GLog.WriteLog(ex22, string.Format("秤类型【{0}】", scaleType));
+									faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex.Message));
+									GLog.WriteLog(ex, string.Format("秤类型【{0}】", scaleType));
 								}
 								break;
 
@@ -1281,10 +1281,10 @@ namespace EVMETOR.ElectronicScale
 														faillist.AppendLine(string.Format("秤IP:【{0}】下传失败!", scaleIp));
 													}
 												}
-												catch (Exception ex23)
+												catch (Exception ex)
 												{
-													faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex23.Message));
-													GLog.WriteLog(ex23, string.Format("秤类型【{0}】", scaleType));
+													faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex.Message));
+													GLog.WriteLog(ex, string.Format("秤类型【{0}】", scaleType));
 												}
 											}
 											finally
@@ -1466,9 +1466,9 @@ namespace EVMETOR.ElectronicScale
 												pluRecords.Add(record);
 											}
 										}
-										catch (Exception ex24)
+										catch (Exception ex)
 										{
-											faillist.AppendLine(string.Format("秤类型:【{0}】组装下传数据时发生异常，{1}", scaleType, ex24.Message));
+											faillist.AppendLine(string.Format("秤类型:【{0}】组装下传数据时发生异常，{1}", scaleType, ex.Message));
 											return;
 										}
 										foreach (DataGridViewRow dgvRow in this.dgv1.SelectedRows)
@@ -1574,10 +1574,10 @@ namespace EVMETOR.ElectronicScale
 										}
 									}
 								}
-								catch (Exception ex25)
+								catch (Exception ex)
 								{
-									faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex25.Message));
-									GLog.WriteLog(ex25, string.Format("秤类型【{0}】", scaleType));
+									faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex.Message));
+									GLog.WriteLog(ex, string.Format("秤类型【{0}】", scaleType));
 								}
 								break;
 
@@ -1603,10 +1603,10 @@ namespace EVMETOR.ElectronicScale
 										}
 									}
 								}
-								catch (Exception ex26)
+								catch (Exception ex)
 								{
-									faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex26.Message));
-									GLog.WriteLog(ex26, string.Format("秤类型【{0}】", scaleType));
+									faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex.Message));
+									GLog.WriteLog(ex, string.Format("秤类型【{0}】", scaleType));
 								}
 								break;
 
@@ -1758,9 +1758,9 @@ namespace EVMETOR.ElectronicScale
 											}
 										}
 									}
-									catch (Exception ex27)
+									catch (Exception ex)
 									{
-										faillist.AppendLine(string.Format("秤类型:【{0}】组装下传数据时发生异常，{1}", scaleType, ex27.Message));
+										faillist.AppendLine(string.Format("秤类型:【{0}】组装下传数据时发生异常，{1}", scaleType, ex.Message));
 										return;
 									}
 									foreach (Model.ScaleInfoDTO Item in curCountScaleInfo)
@@ -1804,10 +1804,10 @@ namespace EVMETOR.ElectronicScale
 										}
 									}
 								}
-								catch (Exception ex28)
+								catch (Exception ex)
 								{
-									faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex28.Message));
-									GLog.WriteLog(ex28, string.Format("秤类型【{0}】", scaleType));
+									faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex.Message));
+									GLog.WriteLog(ex, string.Format("秤类型【{0}】", scaleType));
 								}
 								break;
 
@@ -1848,10 +1848,10 @@ namespace EVMETOR.ElectronicScale
 													faillist.AppendLine(string.Format("秤IP:【{0}】下传失败!", scaleIp));
 												}
 											}
-											catch (Exception ex29)
+											catch (Exception ex)
 											{
-												faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex29.Message));
-												GLog.WriteLog(ex29, string.Format("秤类型【{0}】,IP:[{1}]", scaleType, scaleIp));
+												faillist.AppendLine(string.Format("秤类型:【{0}】接口异常，{1}", scaleType, ex.Message));
+												GLog.WriteLog(ex, string.Format("秤类型【{0}】,IP:[{1}]", scaleType, scaleIp));
 											}
 										}
 										finally
@@ -1870,9 +1870,9 @@ namespace EVMETOR.ElectronicScale
 						}
 					}
 				}
-				catch (Exception ex30)
+				catch (Exception ex)
 				{
-					GLog.WriteLog(ex30.Message);
+					GLog.WriteLog(ex.Message);
 				}
 				finally
 				{
