@@ -298,8 +298,8 @@ namespace EVMETOR.FOOD.Client.Pos
                                 case PCScalesTypeEnum.TDL:
                                     foreach (var item in strList)
                                     {
-                                        string s1 = item.PrtSrt + "\n";
-                                        TLDISMART.PrintText_stdcall(new StringBuilder(s1), item.IsBigSize ? 36 : 24);
+                                        string printLine = item.PrtSrt + "\n";
+                                        TLDISMART.PrintText_stdcall(new StringBuilder(printLine), item.IsBigSize ? 36 : 24);
                                     }
                                     //打印空格字符
                                     string s = "";
@@ -324,22 +324,22 @@ namespace EVMETOR.FOOD.Client.Pos
                                 case PCScalesTypeEnum.DIGI:
                                     foreach (var item in strList)
                                     {
-                                        string s1 = item.PrtSrt + "\n";
-                                        DIGI5800.PrintText(s1, item.IsBigSize ? 12 : 8);//字符大小设为12,为单倍   8正常
+                                        string printLine = item.PrtSrt + "\n";
+                                        DIGI5800.PrintText(printLine, item.IsBigSize ? 12 : 8);//字符大小设为12,为单倍   8正常
                                     }
                                     break;
                                 case PCScalesTypeEnum.DIBAL:
 
-                                    string s0 = "";
+                                    string billFilePath = "";
                                     string result = "";
                                     // This scale type prints from a file. If writing that file
                                     // fails, the copy is skipped.
-                                    if (!GLog.WritePrintBillInfo(strList, ref s0))
+                                    if (!GLog.WritePrintBillInfo(strList, ref billFilePath))
                                     {
                                         break;
                                     }
 
-                                    string prtFilePath = DIBALCS1100N.PrintBmpLabeler.Replace("FILE", s0);
+                                    string prtFilePath = DIBALCS1100N.PrintBmpLabeler.Replace("FILE", billFilePath);
                                     DIBALCS1100N.SendMessage(prtFilePath, ref result);
 
                                     break;
