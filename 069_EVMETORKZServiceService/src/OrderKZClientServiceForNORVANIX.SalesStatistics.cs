@@ -193,15 +193,15 @@ FROM selrofen_bt_table a
             List<SalesStatistics> list = new List<SalesStatistics>();
             // Each figure set is added only when its query succeeded, so the list holds zero, one
             // or two entries.
-            var result1 = GetSalesStatisticsDetail("1", beginDate, endDate);//当天营业数据
-            if (result1 != null)
+            var calendarDayStatistics = GetSalesStatisticsDetail("1", beginDate, endDate);//当天营业数据
+            if (calendarDayStatistics != null)
             {
-                list.Add(result1);
+                list.Add(calendarDayStatistics);
             }
-            var result2 = GetSalesStatisticsDetail("2", beginDate, endDate);//营业数据
-            if (result2 != null)
+            var businessDayStatistics = GetSalesStatisticsDetail("2", beginDate, endDate);//营业数据
+            if (businessDayStatistics != null)
             {
-                list.Add(result2);
+                list.Add(businessDayStatistics);
             }
             return list;
 
@@ -310,22 +310,22 @@ FROM selrofen_bt_table a
 	                                      and	c.ch_busmode = '1'
 	                                      and b.ch_state = 'Y' 
 	                                      and	b.dt_operdate between '{0}' and '{1}'", beginTime, endTime);
-                    DataTable dt1 = sqlHelper.ExecuteQueryAsDataTable(sql, CommandType.Text);
-                    if (dt1 != null)
+                    DataTable dtRoomPersons = sqlHelper.ExecuteQueryAsDataTable(sql, CommandType.Text);
+                    if (dtRoomPersons != null)
                     {
-                        if (dt1.Rows.Count > 0)
+                        if (dtRoomPersons.Rows.Count > 0)
                         {
-                            decAllPersons = Convert.ToDecimal(GetValueToCla(dt1.Rows[0]["persons"]));
-                            decAllPlatform = Convert.ToDecimal(GetValueToCla(dt1.Rows[0]["platforms"]));
+                            decAllPersons = Convert.ToDecimal(GetValueToCla(dtRoomPersons.Rows[0]["persons"]));
+                            decAllPlatform = Convert.ToDecimal(GetValueToCla(dtRoomPersons.Rows[0]["platforms"]));
                         }
                     }
                     //现在桌数（当前所有开过台的桌台）
                     decimal decNowPlatform = 0;
                     sql = string.Format(@"select COUNT(a.ch_tableno) as platforms_current from selrofen_bt_table a where COALESCE(ch_billno, '') != ''");
-                    DataTable dt2 = sqlHelper.ExecuteQueryAsDataTable(sql, CommandType.Text);
-                    if (dt2 != null && dt2.Rows.Count > 0)
+                    DataTable dtNowPlatform = sqlHelper.ExecuteQueryAsDataTable(sql, CommandType.Text);
+                    if (dtNowPlatform != null && dtNowPlatform.Rows.Count > 0)
                     {
-                        decNowPlatform = Convert.ToDecimal(GetValueToCla(dt2.Rows[0]["platforms_current"]));
+                        decNowPlatform = Convert.ToDecimal(GetValueToCla(dtNowPlatform.Rows[0]["platforms_current"]));
                     }
 
                     //----------------------------------------------------------- 上座率 end 2022-1-27 ---------------------------------------------
@@ -343,11 +343,11 @@ FROM selrofen_bt_table a
 	                 	where ch_state = 'Y' 
 	                 	and dt_operdate between '{0}' and '{1}'
 	                 )t1", beginTime, endTime);
-                    DataTable dt3 = sqlHelper.ExecuteQueryAsDataTable(sql, CommandType.Text);
-                    if (dt3 != null && dt3.Rows.Count > 0)
+                    DataTable dtIncome = sqlHelper.ExecuteQueryAsDataTable(sql, CommandType.Text);
+                    if (dtIncome != null && dtIncome.Rows.Count > 0)
                     {
-                        decAverageIncome = Convert.ToDecimal(GetValueToCla(dt3.Rows[0]["incomecount"]));
-                        decTotalCost = Convert.ToDecimal(GetValueToCla(dt3.Rows[0]["cost"]));
+                        decAverageIncome = Convert.ToDecimal(GetValueToCla(dtIncome.Rows[0]["incomecount"]));
+                        decTotalCost = Convert.ToDecimal(GetValueToCla(dtIncome.Rows[0]["cost"]));
                     }
 
                     //订单数
@@ -365,14 +365,14 @@ FROM selrofen_bt_table a
 	                                    where a.ch_state = 'Y'
 	                                    and a.dt_operdate between '{0}' and '{1}'", beginTime, endTime);
 
-                    DataTable dt4 = sqlHelper.ExecuteQueryAsDataTable(sql, CommandType.Text);
-                    if (dt4 != null)
+                    DataTable dtOrderCount = sqlHelper.ExecuteQueryAsDataTable(sql, CommandType.Text);
+                    if (dtOrderCount != null)
                     {
-                        if (dt4.Rows.Count > 0)
+                        if (dtOrderCount.Rows.Count > 0)
                         {
-                            decKZOrderCount = Convert.ToDecimal(GetValueToCla(dt4.Rows[0]["ordercount"]));
-                            decTakeOut = Convert.ToDecimal(GetValueToCla(dt4.Rows[0]["takeouts"]));
-                            decTangShi = Convert.ToDecimal(GetValueToCla(dt4.Rows[0]["tangshis"]));
+                            decKZOrderCount = Convert.ToDecimal(GetValueToCla(dtOrderCount.Rows[0]["ordercount"]));
+                            decTakeOut = Convert.ToDecimal(GetValueToCla(dtOrderCount.Rows[0]["takeouts"]));
+                            decTangShi = Convert.ToDecimal(GetValueToCla(dtOrderCount.Rows[0]["tangshis"]));
                         }
                     }
 
@@ -428,10 +428,10 @@ FROM selrofen_bt_table a
 	                                       where exists(select 1 from selrofen_u_checkout_master b where b.dt_operdate between '{beginTime}' and '{endTime}' and b.ch_state = 'Y' and a.ch_payno = b.ch_payno)
                                            and (left(a.vch_computer,2)='餐易' or left(a.vch_computer,2)='客至')";
 
-                    DataTable dt7 = sqlHelper.ExecuteQueryAsDataTable(sql, CommandType.Text);
-                    if (dt7 != null && dt7.Rows.Count > 0)
+                    DataTable dtKZIncome = sqlHelper.ExecuteQueryAsDataTable(sql, CommandType.Text);
+                    if (dtKZIncome != null && dtKZIncome.Rows.Count > 0)
                     {
-                        decKZIncomeAmount = Convert.ToDecimal(GetValueToCla(dt7.Rows[0]["ldec_amt_zk"]));
+                        decKZIncomeAmount = Convert.ToDecimal(GetValueToCla(dtKZIncome.Rows[0]["ldec_amt_zk"]));
 
                     }
 
@@ -447,11 +447,11 @@ FROM selrofen_bt_table a
 	                  exists(select 1 from selrofen_u_checkout_master b where b.dt_operdate between '{beginTime}' and '{endTime}' and b.ch_state = 'Y'
 		              and ccd.ch_payno = b.ch_payno )";//今日实际收入消费金额
 
-                    DataTable dt9 = sqlHelper.ExecuteQueryAsDataTable(sql, CommandType.Text);
-                    if (dt9 != null && dt9.Rows.Count > 0)
+                    DataTable dtTodayAmount = sqlHelper.ExecuteQueryAsDataTable(sql, CommandType.Text);
+                    if (dtTodayAmount != null && dtTodayAmount.Rows.Count > 0)
                     {
-                        decTodayTotalAmount = Convert.ToDecimal(GetValueToCla(dt9.Rows[0]["num_realamount"]));
-                        decNoIncomeTodayAmount = Convert.ToDecimal(GetValueToCla(dt9.Rows[0]["not_income"]));
+                        decTodayTotalAmount = Convert.ToDecimal(GetValueToCla(dtTodayAmount.Rows[0]["num_realamount"]));
+                        decNoIncomeTodayAmount = Convert.ToDecimal(GetValueToCla(dtTodayAmount.Rows[0]["not_income"]));
                     }
 
 
