@@ -340,20 +340,20 @@ namespace EVMETOR.UnionPay
             }
             // The library fills fixed-size char fields, so results are read by trimming trailing
             // NULs and then spaces.
-            string s1 = new string(restr.RspMessage);
-            string s2 = s1.TrimEnd(new char[] { '\0' }).Trim();
-            GLog.WriteLog(s2.ToString());
+            string rawRspMessage = new string(restr.RspMessage);
+            string rspMessage = rawRspMessage.TrimEnd(new char[] { '\0' }).Trim();
+            GLog.WriteLog(rspMessage.ToString());
             string ls_resCode = new string(restr.RspCode);
             string ls_resqq = ls_resCode.TrimEnd(new char[] { '\0' }).Trim();
             //添加交易回馈信息试验成功日志
             if (System.IO.File.Exists(Application.StartupPath + "\\returnbank.txt"))
             {
                 System.IO.File.Delete(Application.StartupPath + "\\returnbank.txt");
-                System.IO.File.WriteAllText(Application.StartupPath + "\\returnbank.txt", s2 + "----北京捷文科技建行测试日志");
+                System.IO.File.WriteAllText(Application.StartupPath + "\\returnbank.txt", rspMessage + "----北京捷文科技建行测试日志");
             }
             else
             {
-                System.IO.File.WriteAllText(Application.StartupPath + "\\returnbank.txt", s2 + "----北京捷文科技建行测试日志");
+                System.IO.File.WriteAllText(Application.StartupPath + "\\returnbank.txt", rspMessage + "----北京捷文科技建行测试日志");
             }
             // Only "00" counts as success. Any other code, including an empty one, leaves Response
             // at 0 and puts the code and message in MessageText.
@@ -417,7 +417,7 @@ namespace EVMETOR.UnionPay
             }
             else
             {
-                output.MessageText = "交易失败，响应码：" + ls_resqq + s2;
+                output.MessageText = "交易失败，响应码：" + ls_resqq + rspMessage;
             }
             return output;
         }
