@@ -212,8 +212,8 @@ namespace EVMETOR.UnionPay
                         // channel name and part 1 the original POS trace number.
                         if (input.Memo.Length > 0)
                         {
-                            string[] s1 = input.Memo.Split('/');
-                            if (s1.Length <= 1)
+                            string[] memoParts = input.Memo.Split('/');
+                            if (memoParts.Length <= 1)
                             {
 
                                 reData.Response = 0;
@@ -234,8 +234,8 @@ namespace EVMETOR.UnionPay
                     {
                         if (input.Memo.Length > 0)
                         {
-                            string[] s1 = input.Memo.Split('/');
-                            if (s1.Length <= 1)
+                            string[] memoParts = input.Memo.Split('/');
+                            if (memoParts.Length <= 1)
                             {
 
                                 reData.Response = 0;
@@ -331,31 +331,31 @@ namespace EVMETOR.UnionPay
             }
             else if (ls_transType == "D")
             {
-                string[] s1 = input.Memo.Split('/');
+                string[] memoParts = input.Memo.Split('/');
                 // Only a Memo channel of exactly "银联" is voided as a card ("02"); every other
                 // channel is voided as a QR payment ("F1"). Both the "D" and "R" codes report back
                 // as Cancel.
-                if (s1[0] == "银联")
+                if (memoParts[0] == "银联")
                     inMisPos.TransType = Util.fun(3, "02", ' ', true);
                 else
                     inMisPos.TransType = Util.fun(3, "F1", ' ', true);
                 int money = Convert.ToInt32(input.Amount * 100);
                 inMisPos.TransAmount = Util.fun(13, money.ToString(), '0', true);  //12
-                inMisPos.OldPostrace = Util.fun(7, s1[1], ' ', true);
+                inMisPos.OldPostrace = Util.fun(7, memoParts[1], ' ', true);
                 inMisPos.CashPcNum = Util.fun(16, input.PosID, ' ', false);
                 inMisPos.CashierNum = Util.fun(16, input.OperID, ' ', false);
                 reData.TransType = TransType.Cancel;
             }
             else if (ls_transType == "R")
             {
-                string[] s1 = input.Memo.Split('/');
-                if (s1[0] == "银联")
+                string[] memoParts = input.Memo.Split('/');
+                if (memoParts[0] == "银联")
                     inMisPos.TransType = Util.fun(3, "02", ' ', true);
                 else
                     inMisPos.TransType = Util.fun(3, "F1", ' ', true);
                 int money = Convert.ToInt32(input.Amount * 100);
                 inMisPos.TransAmount = Util.fun(13, money.ToString(), '0', true);  //12
-                inMisPos.OldPostrace = Util.fun(7, s1[1], ' ', true);
+                inMisPos.OldPostrace = Util.fun(7, memoParts[1], ' ', true);
                 inMisPos.CashPcNum = Util.fun(16, input.PosID, ' ', false);
                 inMisPos.CashierNum = Util.fun(16, input.OperID, ' ', false);
                 reData.TransType = TransType.Cancel;
