@@ -225,7 +225,7 @@ namespace EVMETOR.UnionPay.BankInstance
             tradeDate += DateTime.Now.Minute.ToString().PadLeft(2, '0');
             tradeDate += DateTime.Now.Second.ToString().PadLeft(2, '0');
             string t = string.Empty;
-            string m02 = "".PadRight(12, '0');
+            string amountText = "".PadRight(12, '0');
             // "00" stays in the memo source slot for non-payment types. A card payment sets "01".
             ls_source = "00";
             switch (ls_transType)
@@ -235,51 +235,50 @@ namespace EVMETOR.UnionPay.BankInstance
                     // The amount is sent in cents as 12 zero-padded digits. For example, 12.50
                     // becomes "000000001250". Amounts whose cent value exceeds Int32 range make
                     // the conversion throw before the terminal is called.
-                    m02 = Convert.ToInt32(input.Amount * 100).ToString().PadLeft(12, '0');
+                    amountText = Convert.ToInt32(input.Amount * 100).ToString().PadLeft(12, '0');
                     tmpMisIn.transType = fun(2, "05");
-                    tmpMisIn.transAmount = fun(12, m02);
-                    FrmBankchoose029 form02 = new FrmBankchoose029();
-                    form02.ShowDialog();
-                    String s030 = form02.bankNo;
-                    form02.Dispose();
+                    tmpMisIn.transAmount = fun(12, amountText);
+                    FrmBankchoose029 bankChooseForm = new FrmBankchoose029();
+                    bankChooseForm.ShowDialog();
+                    String chosenBankNo = bankChooseForm.bankNo;
+                    bankChooseForm.Dispose();
                     // Closing the selection dialog without a choice returns with Response 0 and no
                     // terminal call.
-                    if (string.IsNullOrEmpty(s030))
+                    if (string.IsNullOrEmpty(chosenBankNo))
                     {
                         MessageBox.Show("未选择交易方式！");
                         return output;
                     }
-                    if (s030 == "普通支付01")
+                    if (chosenBankNo == "普通支付01")
                     {
                         ls_source = "01";
                         tmpMisIn.transType = fun(2, "05");
                         break;
                     }
                     ls_source = "02";//扫码支付
-                    string s009 = s030;
                     string[] stringSeparators2 = new string[] { "/" };
-                    string[] sSplit9 = s009.Split(stringSeparators2,StringSplitOptions.None);
+                    string[] chosenParts = chosenBankNo.Split(stringSeparators2,StringSplitOptions.None);
                     // The chosen option is expected to be "label/code", with the scanned code
                     // after the first "/". A value with no "/" throws here, outside the try block.
-                    t = sSplit9[1];
+                    t = chosenParts[1];
                     // The code is space-padded to the full 50 characters of QRCardNo.
                     tmpMisIn.QRCardNo = fun(50, t.Trim() + Space(50 - t.Trim().Length));
                     tmpMisIn.transType =fun(2, "46");
                     // The wallet detected from the scanned code picks the source code stored in
                     // the memo: 02, 03 or 04, or 05 for anything unrecognised. Refunds later
                     // branch on this value.
-                    string s011 = Util.confirmPayType(t);
-                    if (s011 == "支付宝")
+                    string payType = Util.confirmPayType(t);
+                    if (payType == "支付宝")
                     {
                         ls_source = "02";
                         break;
                     }
-                    else if (s011 == "微信")
+                    else if (payType == "微信")
                     {
                         ls_source = "03";
                         break;
                     }
-                    else if (s011 == "银联码")
+                    else if (payType == "银联码")
                     {
                         ls_source = "04";
                         break;
@@ -295,7 +294,7 @@ namespace EVMETOR.UnionPay.BankInstance
                     // "D" and "R" share one path. The final TransType (Cancel or Return) is
                     // decided below from the memo and the date.
                     output.TransType = TransType.Cancel;
-                    DateTime DT05 = DateTime.Now.Date;
+                    DateTime today = DateTime.Now.Date;
                     DateTime fdt_opdate = input.OperDate.Date;
 
                     tradeDate = fdt_opdate.Year.ToString();
@@ -304,9 +303,9 @@ namespace EVMETOR.UnionPay.BankInstance
                     tradeDate += fdt_opdate.Hour.ToString().PadLeft(2, '0');
                     tradeDate += fdt_opdate.Minute.ToString().PadLeft(2, '0');
                     tradeDate += fdt_opdate.Second.ToString().PadLeft(2, '0');
-                    TimeSpan SP05 = (DT05 - fdt_opdate);
-                    int li_days = SP05.Days;
-                    m02 = Convert.ToInt32(input.Amount * 100).ToString().PadLeft(12, '0');
+                    TimeSpan elapsed = (today - fdt_opdate);
+                    int li_days = elapsed.Days;
+                    amountText = Convert.ToInt32(input.Amount * 100).ToString().PadLeft(12, '0');
                 string[] stringSeparators3 = new string[] { "/" };
                 string[] sSplit = input.Memo.Split(stringSeparators3,StringSplitOptions.None);
                 if (sSplit.Length < 4)
@@ -323,11 +322,11 @@ namespace EVMETOR.UnionPay.BankInstance
                     {
                         output.TransType = TransType.Cancel;
                         //接口传值问题，现获取退款所需要的参数
-                        FrmBankchooseretinput029 form450 = new FrmBankchooseretinput029();
+                        FrmBankchooseretinput029 retInputForm = new FrmBankchooseretinput029();
                         // The QR refund needs the original QR card number and order number, which
                         // are not in the stored memo, so they are entered here.
-                        form450.ShowDialog();
-                        string ls_retinfo = form450.retinfo;
+                        retInputForm.ShowDialog();
+                        string ls_retinfo = retInputForm.retinfo;
                         // An empty entry aborts the refund with Response 0.
                         if (string.IsNullOrEmpty(ls_retinfo))
                         {
@@ -336,16 +335,16 @@ namespace EVMETOR.UnionPay.BankInstance
                         }
                         // The refund dialog is expected to return "qrCardNo/qrOrderNo"; index 0
                         // and index 1 fill the two QR fields.
-                        string[] sSplit8 = ls_retinfo.Split('/');
-                        if (sSplit8.Length < 2)
+                        string[] retInfoParts = ls_retinfo.Split('/');
+                        if (retInfoParts.Length < 2)
                         {
                             MessageBox.Show("请确认您是否输入有误!");
                             return output;
                         }
                         tmpMisIn.transType = fun(2, "47");
-                        tmpMisIn.QRCardNo = fun(50, sSplit8[0]);
-                        tmpMisIn.QROrderNo = fun(50, sSplit8[1]);
-                        tmpMisIn.transAmount = fun(12, m02);
+                        tmpMisIn.QRCardNo = fun(50, retInfoParts[0]);
+                        tmpMisIn.QROrderNo = fun(50, retInfoParts[1]);
+                        tmpMisIn.transAmount = fun(12, amountText);
                     }
                     else
                     {
@@ -357,7 +356,7 @@ namespace EVMETOR.UnionPay.BankInstance
                         if (li_days >= 0 && li_days < 1)  //取消交易
                         {
                             output.TransType = TransType.Cancel;
-                            tmpMisIn.transAmount = fun(12, m02);
+                            tmpMisIn.transAmount = fun(12, amountText);
                             // The reference number (8) plus "/", then the date (8) plus "/", is 18
                             // characters. A memo of 18 or fewer characters cannot hold the fields
                             // read below, so it is rejected.
@@ -376,7 +375,7 @@ namespace EVMETOR.UnionPay.BankInstance
                         else  //退货
                         {
                             output.TransType = TransType.Return;
-                            tmpMisIn.transAmount = fun(12, m02);
+                            tmpMisIn.transAmount = fun(12, amountText);
                             if (input.Memo.Length > 18 && input.Memo.Split('/').Length >= 3)
                             {
                                 tmpMisIn.ReferNo = fun(8, sSplit[0].ToString());
