@@ -494,8 +494,8 @@ namespace EVMETOR.UnionPay
                     // The amount returned is taken from the request that was sent, not from the
                     // reply. An all-NUL field, such as a void with an unmatched method, becomes
                     // zero.
-                    string s1 = new string(str_input.szAmount);
-                    string s_app1 = s1.TrimEnd('\0');
+                    string rawAmount = new string(str_input.szAmount);
+                    string s_app1 = rawAmount.TrimEnd('\0');
                     if (s_app1.Trim() == "")
                     {
                         s_app1 = "000000000000";
@@ -507,23 +507,23 @@ namespace EVMETOR.UnionPay
                         card_no = "99999999999999999999";
                     }
                     //流水号
-                    string s4 = new string(str_output.szSeqNo);
-                    string trans_seqno = s4.TrimEnd('\0');
+                    string rawSeqNo = new string(str_output.szSeqNo);
+                    string trans_seqno = rawSeqNo.TrimEnd('\0');
                     //凭证号
-                    string s5 = new string(str_output.szTraceNo);
-                    string trace_no = s5.TrimEnd('\0');
+                    string rawTraceNo = new string(str_output.szTraceNo);
+                    string trace_no = rawTraceNo.TrimEnd('\0');
                     //授权
-                    string s6 = new string(str_output.szAuthId);
-                    string auth_id = s6.TrimEnd('\0');
+                    string rawAuthId = new string(str_output.szAuthId);
+                    string auth_id = rawAuthId.TrimEnd('\0');
                     //交易期和日期
-                    string s7 = new string(str_output.szChargeDateTime);
-                    string trans_date_time = s7.TrimEnd('\0');
+                    string rawChargeDateTime = new string(str_output.szChargeDateTime);
+                    string trans_date_time = rawChargeDateTime.TrimEnd('\0');
                     //额外返回信息
-                    string s8 = new string(str_output.szAppend1);
-                    string app_append1 = s8.TrimEnd('\0');
+                    string rawAppend1 = new string(str_output.szAppend1);
+                    string app_append1 = rawAppend1.TrimEnd('\0');
                     //0 拒绝 1 成功 2 疑问 3 支付宝交易号
-                    string s9 = new string(str_output.szTranFlag);
-                    string app_tran_flag = s9.TrimEnd('\0');
+                    string rawTranFlag = new string(str_output.szTranFlag);
+                    string app_tran_flag = rawTranFlag.TrimEnd('\0');
                     // A tran flag of "0" is stored as "1".
                     if (app_tran_flag == "0")
                     {
