@@ -473,10 +473,10 @@ namespace EVMETOR.UnionPay
                     callBackAction.Invoke(2, "操作员取消了付款,请让顾客取消付款！");
                     return;
                 }
-                catch (Exception ex1)
+                catch (Exception ex)
                 {
-                    callBackAction.Invoke(2, "付款失败！" + ex1.Message);
-                    GLog.WriteLog("执行[PayOperation.JLZFQPay]时出错," + ex1.Message);
+                    callBackAction.Invoke(2, "付款失败！" + ex.Message);
+                    GLog.WriteLog("执行[PayOperation.JLZFQPay]时出错," + ex.Message);
                 }
             };
             action.BeginInvoke("", null, null);
@@ -552,12 +552,12 @@ namespace EVMETOR.UnionPay
                         return;
                     }
                 }
-                catch (Exception ex1)
+                catch (Exception ex)
                 {
                     // An exception can happen after the refund request was sent, so the message
                     // asks the operator to confirm the result with the customer.
-                    callBackAction.Invoke(2, "退款失败！" + ex1.Message + "请和顾客核实是否退款成功！");
-                    GLog.WriteLog("执行[PayOperation.JLZFPayrefund]时出错," + ex1.Message + "请和顾客核实是否退款成功！");
+                    callBackAction.Invoke(2, "退款失败！" + ex.Message + "请和顾客核实是否退款成功！");
+                    GLog.WriteLog("执行[PayOperation.JLZFPayrefund]时出错," + ex.Message + "请和顾客核实是否退款成功！");
                 }
             };
             action.BeginInvoke("", null, null);
