@@ -578,46 +578,46 @@ namespace EVMETOR.WCTServiceExtensions.Service
                 {
                     // Business periods come from selrofen_bt_bustype ordered by start time. Period n
                     // starts at row n and ends where row n+1 starts.
-                    object d1 = data.ExecuteQueryAsSingle("SELECT  a.dt_begin FROM  ( SELECT * FROM  selrofen_bt_bustype order by dt_begin asc) a limit 1", CommandType.Text);
-                    if (d1 != null && !string.IsNullOrEmpty(d1.ToString()))
+                    object firstBegin = data.ExecuteQueryAsSingle("SELECT  a.dt_begin FROM  ( SELECT * FROM  selrofen_bt_bustype order by dt_begin asc) a limit 1", CommandType.Text);
+                    if (firstBegin != null && !string.IsNullOrEmpty(firstBegin.ToString()))
                     {
-                        branchInfo.beginTime1 = Convert.ToDateTime(d1.ToString());
+                        branchInfo.beginTime1 = Convert.ToDateTime(firstBegin.ToString());
                     }
 
-                    object d2 = data.ExecuteQueryAsSingle("SELECT a.dt_begin FROM (SELECT ROW_NUMBER() OVER ( ORDER BY dt_begin ASC ) rownum ,*FROM selrofen_bt_bustype) a WHERE a.rownum = 2", CommandType.Text);
-                    if (d2 != null && !string.IsNullOrEmpty(d2.ToString()))
+                    object firstEnd = data.ExecuteQueryAsSingle("SELECT a.dt_begin FROM (SELECT ROW_NUMBER() OVER ( ORDER BY dt_begin ASC ) rownum ,*FROM selrofen_bt_bustype) a WHERE a.rownum = 2", CommandType.Text);
+                    if (firstEnd != null && !string.IsNullOrEmpty(firstEnd.ToString()))
                     {
-                        branchInfo.EndTime1 = Convert.ToDateTime(d2.ToString());
+                        branchInfo.EndTime1 = Convert.ToDateTime(firstEnd.ToString());
                     }
                     // Each period begins where the previous one ended, so the periods stay
                     // contiguous.
                     branchInfo.beginTime2 = branchInfo.EndTime1;
-                    object d3 = data.ExecuteQueryAsSingle("SELECT a.dt_begin FROM (SELECT ROW_NUMBER() OVER ( ORDER BY dt_begin ASC ) rownum ,*FROM selrofen_bt_bustype) a WHERE a.rownum = 3", CommandType.Text);
-                    if (d3 != null && !string.IsNullOrEmpty(d3.ToString()))
+                    object secondEnd = data.ExecuteQueryAsSingle("SELECT a.dt_begin FROM (SELECT ROW_NUMBER() OVER ( ORDER BY dt_begin ASC ) rownum ,*FROM selrofen_bt_bustype) a WHERE a.rownum = 3", CommandType.Text);
+                    if (secondEnd != null && !string.IsNullOrEmpty(secondEnd.ToString()))
                     {
-                        branchInfo.EndTime2 = Convert.ToDateTime(d3.ToString());
+                        branchInfo.EndTime2 = Convert.ToDateTime(secondEnd.ToString());
                     }
 
                     branchInfo.beginTime3 = branchInfo.EndTime2;
 
-                    object d4 = data.ExecuteQueryAsSingle("SELECT a.dt_begin FROM (SELECT ROW_NUMBER() OVER ( ORDER BY dt_begin ASC ) rownum ,*FROM selrofen_bt_bustype) a WHERE a.rownum = 4", CommandType.Text);
+                    object thirdEnd = data.ExecuteQueryAsSingle("SELECT a.dt_begin FROM (SELECT ROW_NUMBER() OVER ( ORDER BY dt_begin ASC ) rownum ,*FROM selrofen_bt_bustype) a WHERE a.rownum = 4", CommandType.Text);
                     // A null from the fourth-row query means there is no fourth row. A fourth row
                     // with an empty value leaves EndTime3 unset.
-                    if (d4 != null)
+                    if (thirdEnd != null)
                     {
-                        if (!string.IsNullOrEmpty(d4.ToString()))
+                        if (!string.IsNullOrEmpty(thirdEnd.ToString()))
                         {
-                            branchInfo.EndTime3 = Convert.ToDateTime(d4.ToString());
+                            branchInfo.EndTime3 = Convert.ToDateTime(thirdEnd.ToString());
                         }
                     }
                     else
                     {//没有第四个时间段,则time3取表中第一个结束时间
                         // With only three periods, the third one wraps round and ends at the first
                         // period's start time.
-                        d4 = data.ExecuteQueryAsSingle("SELECT a.dt_begin FROM (SELECT ROW_NUMBER() OVER ( ORDER BY dt_begin ASC ) rownum ,*FROM selrofen_bt_bustype) a WHERE a.rownum = 1", CommandType.Text);
-                        if (d4 != null && !string.IsNullOrEmpty(d4.ToString()))
+                        thirdEnd = data.ExecuteQueryAsSingle("SELECT a.dt_begin FROM (SELECT ROW_NUMBER() OVER ( ORDER BY dt_begin ASC ) rownum ,*FROM selrofen_bt_bustype) a WHERE a.rownum = 1", CommandType.Text);
+                        if (thirdEnd != null && !string.IsNullOrEmpty(thirdEnd.ToString()))
                         {
-                            branchInfo.EndTime3 = Convert.ToDateTime(d4.ToString());
+                            branchInfo.EndTime3 = Convert.ToDateTime(thirdEnd.ToString());
                         }
                     }
 
@@ -1185,11 +1185,11 @@ namespace EVMETOR.WCTServiceExtensions.Service
         /// <returns></returns>
         public bool CompanyDate(string dateStr1, string dateStr2)
         {
-            DateTime date1 = Convert.ToDateTime(dateStr1);
-            DateTime String2 = Convert.ToDateTime(dateStr2);
+            DateTime firstDate = Convert.ToDateTime(dateStr1);
+            DateTime secondDate = Convert.ToDateTime(dateStr2);
 
             // Returns true only when the first date is strictly later. Equal dates return false.
-            if (DateTime.Compare(date1, String2) > 0)
+            if (DateTime.Compare(firstDate, secondDate) > 0)
             {
                 return true;
             }
