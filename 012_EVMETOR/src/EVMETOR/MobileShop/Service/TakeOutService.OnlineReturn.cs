@@ -222,32 +222,32 @@ namespace EVMETOR.MobileShop.Service
             string normalLinkMemo = string.Empty;
             SysSettingModel.GeneralSettingModel.GetGeneralSetting(ClientConfig.Current.PosNo);
             OrderMasterModel om = string.IsNullOrEmpty(billno) ? null : _orderMasterService.GetOrderMasterModelByPayNo(billno.Trim(),operModel.Payno.Trim());
-            CheckoutMasterModel cm3 = _orderMasterService.GetCheckOutMaster(operModel.Payno.Trim());
-            if (om == null || cm3 == null)
+            CheckoutMasterModel originalCheckout = _orderMasterService.GetCheckOutMaster(operModel.Payno.Trim());
+            if (om == null || originalCheckout == null)
             {
                 return new APIResult() { State = false, Msg = "付款数据获取失败,请退出重新进入！" };
             }
             // A refund already saved for this Payno is reported as success, so repeating the
             // request writes nothing and returns no error.
-            bool result = _orderMasterService.HasReturnOrder(cm3.Payno);
+            bool result = _orderMasterService.HasReturnOrder(originalCheckout.Payno);
             if (result)
             {
-                string failString = $"原单号：{cm3.Payno}已执行过退单，不再处理门店数据";
-                CommonService.SaveSystemLog("前台营业日志", "手动同意退单", failString, "消费单", cm3.Billno, operId, operId);
+                string failString = $"原单号：{originalCheckout.Payno}已执行过退单，不再处理门店数据";
+                CommonService.SaveSystemLog("前台营业日志", "手动同意退单", failString, "消费单", originalCheckout.Billno, operId, operId);
                 return new APIResult() { State = true, Msg = failString };
             }
 
             IHandoverService _handoverService = ServiceProxy.Create<IHandoverService>();
             DateTime? dt = _handoverService.GetHandoverTime(operModel.Operid);
             // A checkout dated at or before the operator's last handover cannot be refunded.
-            if (dt != null && cm3.DtOperdate <= dt.Value)
+            if (dt != null && originalCheckout.DtOperdate <= dt.Value)
             {
                 return new APIResult() { State = false, Msg = "指定结算单已经交班，不能" + operStr + "！" };
             }
             //检测结账日
             ILocalSettlementService s = ServiceProxy.Create<ILocalSettlementService>();
             // A checkout date that falls in a settled day cannot be refunded.
-            bool checkSettime = s.CheckSettime(cm3.DtOperdate);
+            bool checkSettime = s.CheckSettime(originalCheckout.DtOperdate);
             if (checkSettime)
             {
                 return new APIResult() { State = false, Msg = "指定结算单已经日结，不能" + operStr + "！" };
@@ -260,18 +260,18 @@ namespace EVMETOR.MobileShop.Service
             if (ClientConfig.Current.IsOpenKZ)
             {
                 KzBusinessService kzBus = new KzBusinessService();
-                string kzOrderNo = kzBus.GetKZCheckoutOrderno(cm3.Billno, cm3.Payno);
+                string kzOrderNo = kzBus.GetKZCheckoutOrderno(originalCheckout.Billno, originalCheckout.Payno);
                 if (!string.IsNullOrEmpty(kzOrderNo))
                 {
-                    Logger.KZLog($"查询到本单[{cm3.Billno}]关联了客至[{kzOrderNo}]，进行线上处理{operStr}");
-                    var unPayNo = cm3.Billno;
+                    Logger.KZLog($"查询到本单[{originalCheckout.Billno}]关联了客至[{kzOrderNo}]，进行线上处理{operStr}");
+                    var unPayNo = originalCheckout.Billno;
                     // operStr is fixed to a refund here, so the operation type sent is always "7".
                     var kzOperType = operStr.Contains("反结账") ? "5" : "7";
                     var stateMsg = string.Empty;
                     // A detail line whose Computer contains the online payment marker means the
                     // order is handled online; when the online refund succeeds nothing is changed
                     // locally.
-                    string onlyOnlineStr = cm3.Details.ToList().Exists(x => x.Computer != null && x.Computer.Contains("餐易")) ? "1" : "0";
+                    string onlyOnlineStr = originalCheckout.Details.ToList().Exists(x => x.Computer != null && x.Computer.Contains("餐易")) ? "1" : "0";
                     var taskResult = kzBus.KzReturn(kzOrderNo, unPayNo, kzOperType, onlyOnlineStr, out stateMsg);
                     Logger.KZLog($"客至订单{kzOrderNo} 反结账/退单：{stateMsg}");
                     if (!taskResult)
@@ -288,16 +288,15 @@ namespace EVMETOR.MobileShop.Service
             {
                 // Without the online link, orders paid through that channel cannot be refunded at
                 // the till at all.
-                if (cm3.Details.ToList().Exists(x => x.Computer != null && x.Computer.Contains("餐易")))
+                if (originalCheckout.Details.ToList().Exists(x => x.Computer != null && x.Computer.Contains("餐易")))
                 {
                     return new APIResult() { State = false, Msg = "该单使用了餐易付款，必须开启客至之后才能进行线下退单/反结账！" };
                 }
             }
 
             #region 处理反结账线下后续
-            OrderMasterModel om2 = om;
             List<OrderDishModel> lstOrderDish = new List<OrderDishModel>();
-            om2.Tables.ToList().ForEach(x => { lstOrderDish.AddRange(x.OrderDishes); });
+            om.Tables.ToList().ForEach(x => { lstOrderDish.AddRange(x.OrderDishes); });
             foreach (OrderDishModel item in lstOrderDish)
             {
                 //单品退货，套菜退货明细同步修改主单 //套菜只处理件数和总费用
@@ -351,17 +350,17 @@ namespace EVMETOR.MobileShop.Service
 
             #region 处理结算主信息
             //处理结账主表
-            CheckoutMasterModel cm = cm3;
+            CheckoutMasterModel cm = originalCheckout;
             // Unpayno keeps the original Payno so the saved reversal row points back to the
             // checkout it cancels.
-            cm.Unpayno = cm3.Payno;
+            cm.Unpayno = originalCheckout.Payno;
             // The reversal reuses the loaded checkout object and negates its totals, so the same
             // Payno carries equal and opposite amounts once saved.
-            cm.Discount = -cm3.Discount;
-            cm.Cost = -cm3.Cost;
-            cm.Present = -cm3.Present;
-            cm.PayDiscount = -cm3.PayDiscount;
-            cm.Allowance = -cm3.Allowance;
+            cm.Discount = -originalCheckout.Discount;
+            cm.Cost = -originalCheckout.Cost;
+            cm.Present = -originalCheckout.Present;
+            cm.PayDiscount = -originalCheckout.PayDiscount;
+            cm.Allowance = -originalCheckout.Allowance;
             cm.State = "T";
             cm.Upflag = "N";
             cm.OperID = Singleton<OperatorModel>.Instance.VchOperID;
@@ -401,8 +400,8 @@ namespace EVMETOR.MobileShop.Service
             }
             #endregion
             #region 记录营业日志
-            string operLogMemo = $"原单号：{cm3.Payno}";
-            CommonService.SaveSystemLog("前台营业日志", operStr, operLogMemo, "消费单", cm3.Billno, operId, operId);
+            string operLogMemo = $"原单号：{originalCheckout.Payno}";
+            CommonService.SaveSystemLog("前台营业日志", operStr, operLogMemo, "消费单", originalCheckout.Billno, operId, operId);
             #endregion
 
             //外卖退单厨打
@@ -431,28 +430,28 @@ namespace EVMETOR.MobileShop.Service
             var data = _togoService.FilterSourceListTogo(states, "", "", true);
             if (data != null)
             {
-                data.ToList().ForEach(item2 =>
+                data.ToList().ForEach(togo =>
                 {
                     // The amount shown prefers ReceivableAmt over the order cost, the same choice
                     // made at checkout.
-                    decimal tmpFace = item2.ReceivableAmt != null ? item2.ReceivableAmt.Value : item2.NumCost;
+                    decimal tmpFace = togo.ReceivableAmt != null ? togo.ReceivableAmt.Value : togo.NumCost;
                     String bankurl = string.Empty;
                     bool alipayBalance = false;
                     // A payment page link is returned only for a BD bill paid by WP; other orders
                     // get an empty link.
-                    if (item2.ChBillno.StartsWith("BD") && item2.Chpaymodeno == "WP")
+                    if (togo.ChBillno.StartsWith("BD") && togo.Chpaymodeno == "WP")
                     {
                         bankurl = Evmetor.Client.WinApps.POS.Common.SysConfig.GetKeyValue("web3ZfbPayUrl") + "?timestamp=" + EVMETOR.SelviRio.Globle.GetTimeStamp();
                     }
                     var resultData = new
                     {
-                        CostMoney = item2.NumCost,
-                        payno = item2.ChBillno.Trim(),
+                        CostMoney = togo.NumCost,
+                        payno = togo.ChBillno.Trim(),
                         IsOrderVoucher = false,
-                        Chpaymodeno = item2.Chpaymodeno,
-                        ReceivableAmt = item2.ReceivableAmt,
+                        Chpaymodeno = togo.Chpaymodeno,
+                        ReceivableAmt = togo.ReceivableAmt,
                         BankpayUrl = bankurl,
-                        IsDispatchMoney = item2.IsDispatchMoney,
+                        IsDispatchMoney = togo.IsDispatchMoney,
                         Alipaybalance = alipayBalance
                     };
                     resultList.Add(resultData);
