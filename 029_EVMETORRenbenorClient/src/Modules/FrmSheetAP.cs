@@ -966,11 +966,11 @@ namespace EVMETOR.Renbenor.Client.Modules
                     }
                 }
 
-                DataRow[] dr2 = _DtPreItem.Select(string.Format("item_no='{0}'", itemNo));
+                DataRow[] drPreItem = _DtPreItem.Select(string.Format("item_no='{0}'", itemNo));
 
-                if (dr2 != null && dr2.Length > 0)
+                if (drPreItem != null && drPreItem.Length > 0)
                 {
-                    string sItemStatus = dr2[0]["sale_flag"].ToString().Trim();
+                    string sItemStatus = drPreItem[0]["sale_flag"].ToString().Trim();
                     // Any sale_flag other than "0" rejects the line, and it is listed with its
                     // reason.
                     if (sItemStatus != "0")
@@ -978,26 +978,26 @@ namespace EVMETOR.Renbenor.Client.Modules
                         _DtNotImport.Rows.Add(new object[] { itemNo, "商品为淘汰或停售商品!" });
                         continue;
                     }
-                    if (SIString.TryDec(dr2[0]["purchase_spec"]) != 0)
-                        tPurchaseSpec = SIString.TryDec(dr2[0]["purchase_spec"]);
+                    if (SIString.TryDec(drPreItem[0]["purchase_spec"]) != 0)
+                        tPurchaseSpec = SIString.TryDec(drPreItem[0]["purchase_spec"]);
 
                     DataRow drItem = this._DtImprot.NewRow();
-                    drItem["item_no"] = dr2[0]["item_no"];
-                    drItem["item_subno"] = dr2[0]["item_subno"];
-                    drItem["item_name"] = dr2[0]["item_name"];
-                    drItem["unit_no"] = dr2[0]["unit_no"];
-                    drItem["purchase_spec"] = dr2[0]["purchase_spec"];
-                    drItem["item_size"] = dr2[0]["item_size"];
+                    drItem["item_no"] = drPreItem[0]["item_no"];
+                    drItem["item_subno"] = drPreItem[0]["item_subno"];
+                    drItem["item_name"] = drPreItem[0]["item_name"];
+                    drItem["unit_no"] = drPreItem[0]["unit_no"];
+                    drItem["purchase_spec"] = drPreItem[0]["purchase_spec"];
+                    drItem["item_size"] = drPreItem[0]["item_size"];
                     drItem["real_qty"] = dQty;
                     // For example, an imported quantity of 36 with a spec of 12 gives 3 cases, and
                     // the amount is the quantity times the price.
                     drItem["large_qty"] = dQty / tPurchaseSpec;
-                    drItem["valid_price"] = dr2[0]["valid_price"];
+                    drItem["valid_price"] = drPreItem[0]["valid_price"];
                     drItem["sub_amt"] = dQty * SIString.TryDec(drItem["valid_price"]);
-                    drItem["orgi_price"] = dr2[0]["scheme_price"];
+                    drItem["orgi_price"] = drPreItem[0]["scheme_price"];
                     drItem["memo"] = string.Empty;
-                    drItem["sale_price"] = dr2[0]["sale_price"];
-                    drItem["stock_qty"] = dr2[0]["stock_qty"];
+                    drItem["sale_price"] = drPreItem[0]["sale_price"];
+                    drItem["stock_qty"] = drPreItem[0]["stock_qty"];
                     this._DtImprot.Rows.Add(drItem);
                 }
                 else
