@@ -69,20 +69,20 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
                 // before its time is set.
                 this.ucdtEnd.EndDate = false;
                 int index = sp_val.IndexOf('至');
-                string str1 = sp_val.Substring(0,index).Trim(); //开始时间
-                string str2 = sp_val.Substring(index+1,sp_val.Length - index - 1).Trim(); //结束时间
+                string startPart = sp_val.Substring(0,index).Trim(); //开始时间
+                string endPart = sp_val.Substring(index+1,sp_val.Length - index - 1).Trim(); //结束时间
                 // The first two characters of each part are a day number, and their difference
                 // shifts the start date. For example, a start "00 08:00:00" and an end beginning
                 // "01" give days = -1, so the start is yesterday at 08:00:00.
-                int days = Convert.ToInt32(str1.Substring(0,2)) - Convert.ToInt32(str2.Substring(0,2));
+                int days = Convert.ToInt32(startPart.Substring(0,2)) - Convert.ToInt32(endPart.Substring(0,2));
                 // The start part is read at fixed offsets: hours at 3, minutes at 6, seconds at 9.
                 // Each field must be two digits, or Convert.ToInt32 or Substring throws.
-                this.ucdtStart.DateValue  = DateTime.Today.Date.AddDays(days).AddHours(Convert.ToInt32(str1.Substring(3, 2)))
-                        .AddMinutes(Convert.ToInt32(str1.Substring(6, 2))).AddSeconds(Convert.ToInt32(str1.Substring(9, 2)));
+                this.ucdtStart.DateValue  = DateTime.Today.Date.AddDays(days).AddHours(Convert.ToInt32(startPart.Substring(3, 2)))
+                        .AddMinutes(Convert.ToInt32(startPart.Substring(6, 2))).AddSeconds(Convert.ToInt32(startPart.Substring(9, 2)));
                 // The end part is read at offsets 3, 6 and 9, so its layout must match those
                 // positions exactly.
-                this.ucdtEnd.DateValue = DateTime.Today.Date.AddHours(Convert.ToInt32(str2.Substring(3, 2)))
-                        .AddMinutes(Convert.ToInt32(str2.Substring(6, 2))).AddSeconds(Convert.ToInt32(str2.Substring(9, 2)));
+                this.ucdtEnd.DateValue = DateTime.Today.Date.AddHours(Convert.ToInt32(endPart.Substring(3, 2)))
+                        .AddMinutes(Convert.ToInt32(endPart.Substring(6, 2))).AddSeconds(Convert.ToInt32(endPart.Substring(9, 2)));
             }
             else
             {
