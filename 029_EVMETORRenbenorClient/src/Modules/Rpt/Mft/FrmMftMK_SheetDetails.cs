@@ -67,12 +67,12 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt.Mft
             // unapproved and approved text.
             DataTable dt = new DataTable();//单据状态
             dt.Columns.AddRange(new DataColumn[] { new DataColumn("approve_flag"), new DataColumn("Text") });
-            DataRow dr1 = dt.NewRow();
-            DataRow dr2 = dt.NewRow();
-            dr1.ItemArray = new object[] { "0", "未审核" };
-            dr2.ItemArray = new object[] { "1", "已审核" };
-            dt.Rows.Add(dr1);
-            dt.Rows.Add(dr2);
+            DataRow drUnapproved = dt.NewRow();
+            DataRow drApproved = dt.NewRow();
+            drUnapproved.ItemArray = new object[] { "0", "未审核" };
+            drApproved.ItemArray = new object[] { "1", "已审核" };
+            dt.Rows.Add(drUnapproved);
+            dt.Rows.Add(drApproved);
             // Row numbers are shown in the result grid.
             dgvSearch.RowNoVisible = true;//是否显示行号
             List<DataColumnParm> listColumn = new List<DataColumnParm>();//添加列信息
