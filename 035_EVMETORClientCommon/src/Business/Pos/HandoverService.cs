@@ -1315,17 +1315,17 @@ namespace EVMETOR.Client.Common.Business.Pos
             //获取电子券数量
             if (dt != null)
             {
-                foreach (DataRow dr2 in dt.Rows)
+                foreach (DataRow voucherRow in dt.Rows)
                 {
                     HandoverPrintDetailModel tmpDetailItem = new HandoverPrintDetailModel();
                     // TryInt keeps a bad count from throwing. The amount conversions below still
                     // throw on DBNull.
-                    tmpDetailItem.PayNum = dr2["int_count"].ToString().TryInt();
-                    tmpDetailItem.RealAmount = Convert.ToDouble(dr2["num_realamount"]);
-                    tmpDetailItem.FaceAmt = Convert.ToDouble(dr2["num_face"]);
+                    tmpDetailItem.PayNum = voucherRow["int_count"].ToString().TryInt();
+                    tmpDetailItem.RealAmount = Convert.ToDouble(voucherRow["num_realamount"]);
+                    tmpDetailItem.FaceAmt = Convert.ToDouble(voucherRow["num_face"]);
                     // The voucher's remaining value is stored in AmountDiff for these rows.
-                    tmpDetailItem.AmountDiff = Convert.ToDouble(dr2["num_card_remain"]);
-                    tmpDetailItem.PayName = dr2["vch_vouchername"].ToString();
+                    tmpDetailItem.AmountDiff = Convert.ToDouble(voucherRow["num_card_remain"]);
+                    tmpDetailItem.PayName = voucherRow["vch_vouchername"].ToString();
                     _handoverPrintData.VoucherDetails.Add(tmpDetailItem);
                 }
             }
@@ -1365,14 +1365,14 @@ SELECT '临时菜' AS SeriseName,
             // This query is two SELECT statements in one batch, so Tables[0] holds the per-series
             // totals and Tables[1] holds the single ad-hoc-dish row. Reordering or merging the
             // statements shifts the table indexes used below.
-            var dr1 = _handoverRepository.DatabaseHelper.ExecuteQueryAsDataSet(sql, CommandType.Text);
-            var _HandoverStatisticsDetail = dr1.Tables[0].ToList<HandoverStatisticsDetailModel>();
+            var statisticsTables = _handoverRepository.DatabaseHelper.ExecuteQueryAsDataSet(sql, CommandType.Text);
+            var _HandoverStatisticsDetail = statisticsTables.Tables[0].ToList<HandoverStatisticsDetailModel>();
             // The second result set always has exactly one row, because its aggregates are wrapped
             // in ifnull. The row is added only when its quantity is positive, so a shift with no
             // ad-hoc dishes gets no empty summary row.
-            if (dr1.Tables[1].Rows[0]["Num"].TryDec() > 0) //有临时菜
+            if (statisticsTables.Tables[1].Rows[0]["Num"].TryDec() > 0) //有临时菜
             {
-                _HandoverStatisticsDetail.Add(dr1.Tables[1].ToList<HandoverStatisticsDetailModel>().FirstOrDefault());
+                _HandoverStatisticsDetail.Add(statisticsTables.Tables[1].ToList<HandoverStatisticsDetailModel>().FirstOrDefault());
             }
 
             _handoverPrintData.HandoverStatisticsDetail = _HandoverStatisticsDetail;
@@ -2243,9 +2243,9 @@ FROM    ( SELECT     a.int_flowID,ch_dishno ,
                 iRow = iRow + 1;
             }
             //免单、跑单、抹零金额
-            var totalBut3 = _handoverPrintData.Details.Where(d => d.PayNo.Equals("YY")).Sum(d => d.RmbAmt);
+            var freeBillTotal = _handoverPrintData.Details.Where(d => d.PayNo.Equals("YY")).Sum(d => d.RmbAmt);
             var totalNull = _handoverPrintData.Details.Where(d => d.PayNo.Equals("ZZ")).Sum(d => d.RmbAmt);
-            var total2 = _handoverPrintData.Details.Where(d => d.PayNo.Equals("XX")).Sum(d => d.RmbAmt);
+            var roundingTotal = _handoverPrintData.Details.Where(d => d.PayNo.Equals("XX")).Sum(d => d.RmbAmt);
             if (_handoverPrintData.OrgAmt != 0 || _handoverPrintData.CostAmt != 0)
             {
                 sql = string.Format(@"INSERT INTO selrofen_u_handover_total  
@@ -2278,7 +2278,7 @@ FROM    ( SELECT     a.int_flowID,ch_dishno ,
             if (!(_handoverPrintData.OrgAmt - _handoverPrintData.CostAmt == 0 &&
                 _handoverPrintData.DiscountAmt == 0 &&
                 _handoverPrintData.PresentAmt == 0 &&
-                _handoverPrintData.AllowanceAmt == 0 && total2 == 0) || totalBut3 != 0)
+                _handoverPrintData.AllowanceAmt == 0 && roundingTotal == 0) || freeBillTotal != 0)
             {
                 sql = string.Format(@"INSERT INTO selrofen_u_handover_total  
 				( int_id,int_row,vch_item,num_amount,UUID,vch_computer )  
@@ -2351,21 +2351,21 @@ FROM    ( SELECT     a.int_flowID,ch_dishno ,
                 iRow = iRow + 1;
             }
             // This row is also written when only rounding-off amounts exist.
-            if (total2 != 0 || totalBut3 > 0 || totalNull > 0)
+            if (roundingTotal != 0 || freeBillTotal > 0 || totalNull > 0)
             {
                 sql = string.Format(@"INSERT INTO selrofen_u_handover_total  
 				( int_id,int_row,vch_item,num_amount,vch_item2,num_amount2,UUID,vch_computer)  
 				VALUES ( {0},{1},'{2}','{3}','{4}','{5}','{6}','{7}')", iMaxId_0,
                                             iRow,
                                             "抹零金额:",
-                                            total2.ToString("0.0000"),
+                                            roundingTotal.ToString("0.0000"),
                                             "免单金额:",
-                                            totalBut3.ToString("0.0000"), guid, ClientConfig.Current.PosNo);
+                                            freeBillTotal.ToString("0.0000"), guid, ClientConfig.Current.PosNo);
                 sqlParamsDic.Add(sql, null);
 
                 iRow = iRow + 1;
             }
-            if (totalBut3 > 0 || totalNull > 0)
+            if (freeBillTotal > 0 || totalNull > 0)
             {
                 sql = string.Format(@"INSERT INTO selrofen_u_handover_total  
 				( int_id,int_row,vch_item,num_amount,UUID ,vch_computer)  
