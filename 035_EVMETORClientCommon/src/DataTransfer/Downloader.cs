@@ -291,16 +291,16 @@ namespace EVMETOR.Client.Common.DataTransfer
                     {
                         if (ClientConfig.Current.ClientType == "0")
                         {
-                            object objExists1 = _itemHelper.ExecuteQueryAsSingle("select count(1) from sqlite_master where type = 'table' and name = 'selrofen_bt_dish_packaged_cost'");
-                            if (Convert.ToInt32(objExists1) == 0)
+                            object tableCount = _itemHelper.ExecuteQueryAsSingle("select count(1) from sqlite_master where type = 'table' and name = 'selrofen_bt_dish_packaged_cost'");
+                            if (Convert.ToInt32(tableCount) == 0)
                             {
                                 continue;
                             }
                         }
                         else
                         {
-                            object objExists1 = _itemHelper.ExecuteQueryAsSingle("select count(1) from pg_class where relname = 'selrofen_bt_dish_packaged_cost'");
-                            if (Convert.ToInt32(objExists1) == 0)
+                            object tableCount = _itemHelper.ExecuteQueryAsSingle("select count(1) from pg_class where relname = 'selrofen_bt_dish_packaged_cost'");
+                            if (Convert.ToInt32(tableCount) == 0)
                             {
                                 continue;
                             }
@@ -446,7 +446,7 @@ namespace EVMETOR.Client.Common.DataTransfer
             }
             IDictionary<string, DbParameter[]> cmds = new Dictionary<string, DbParameter[]>();
             string maxSumUpDate = Convert.ToDateTime(dtSumUpList.Rows[0]["dt_date"].ToString()).ToString("yyyy-MM-dd");
-            string sql2 = string.Empty;
+            string updateSql = string.Empty;
             for (int i = 0; i < dtSumUpList.Rows.Count; i++)
             {
                 DataRow dr = dtSumUpList.Rows[i];
@@ -454,15 +454,15 @@ namespace EVMETOR.Client.Common.DataTransfer
                 string begindate = Convert.ToDateTime(dr["dt_begin"].ToString()).ToString("yyyy-MM-dd HH:mm:ss");
                 string endDate = Convert.ToDateTime(dr["dt_end"].ToString()).ToString("yyyy-MM-dd HH:mm:ss");
 
-                sql2 = string.Format("update selrofen_u_checkout_master set dt_date = '{0}' where (dt_operdate between '{1}' and '{2}')", sumUpDate, begindate, endDate);
-                cmds.Add(sql2, null);
+                updateSql = string.Format("update selrofen_u_checkout_master set dt_date = '{0}' where (dt_operdate between '{1}' and '{2}')", sumUpDate, begindate, endDate);
+                cmds.Add(updateSql, null);
 
                 if (i == 0)
                 {
                     DateTime updatetime = DateTime.Parse(sumUpDate).AddDays(1);
 
-                    sql2 = string.Format("update selrofen_u_checkout_master set dt_date ='{0}' where dt_operdate > '{1}' or dt_date is null ", updatetime.ToString("yyyy-MM-dd 00:00:00"), endDate);
-                    cmds.Add(sql2, null);
+                    updateSql = string.Format("update selrofen_u_checkout_master set dt_date ='{0}' where dt_operdate > '{1}' or dt_date is null ", updatetime.ToString("yyyy-MM-dd 00:00:00"), endDate);
+                    cmds.Add(updateSql, null);
                 }
             }
             _itemHelper.ExecuteNonQuery(cmds);
@@ -531,9 +531,9 @@ namespace EVMETOR.Client.Common.DataTransfer
                 int spaceNum = 0;
                 foreach (DataRow row in dt.Rows)
                 {
-                    string where = pKeys.Select(name => string.Format("{0}{1}{2} = '{3}'", (dt.Columns[name].DataType == typeof(string) ? "trim(" : ""), name, (dt.Columns[name].DataType == typeof(string) ? ")" : ""), row[name].ToString().Trim().Replace("'", "''"))).Aggregate((s1, s2) =>
+                    string where = pKeys.Select(name => string.Format("{0}{1}{2} = '{3}'", (dt.Columns[name].DataType == typeof(string) ? "trim(" : ""), name, (dt.Columns[name].DataType == typeof(string) ? ")" : ""), row[name].ToString().Trim().Replace("'", "''"))).Aggregate((joined, condition) =>
                     {
-                        return s1 + " AND " + s2;
+                        return joined + " AND " + condition;
                     });
                     string sqlDelete = string.Format("".PadLeft(spaceNum, ' ') + "DELETE FROM {0} WHERE {1}", item.TableName, where);
                     cmdDic.Add(sqlDelete, null);
@@ -569,9 +569,9 @@ namespace EVMETOR.Client.Common.DataTransfer
                 return;
             }
             var temRowStr = new ArrayList();
-            string columnString = columnsNames.Aggregate((c1, c2) =>
+            string columnString = columnsNames.Aggregate((joined, column) =>
               {
-                  return c1 + "," + c2;
+                  return joined + "," + column;
               });
             int spaceNum = 0;
             foreach (DataRow row in dt.Rows)
@@ -726,9 +726,9 @@ namespace EVMETOR.Client.Common.DataTransfer
                 int spaceNum = 0;
 
                 var columnsNames = dt.Columns.OfType<DataColumn>().Where(c => _itemHelper.HasColumnExists(dt.TableName, c.ColumnName)).Select(c => c.ColumnName).ToArray();
-                string columnString = columnsNames.Aggregate((c1, c2) =>
+                string columnString = columnsNames.Aggregate((joined, column) =>
                {
-                   return c1 + "," + c2;
+                   return joined + "," + column;
                });
                 List<string> dishnoList = new List<string>();
                 foreach (var row in listRenbenor)
@@ -737,8 +737,8 @@ namespace EVMETOR.Client.Common.DataTransfer
                     {
                         //判断重新分配品项时重新增加之后又删除了，这种情况也应该第一判断是否数据存在下发中
                         string sql = string.Format("select * from t_hq_dish_download where trim(ch_dishno)='{0}'", EscapeSqlText(row["ch_dishno"].ToString().Trim()));
-                        DataTable dt2 = _itemHelper.ExecuteQueryAsDataTable(sql);
-                        if (dt2 == null || dt2.Rows.Count == 0)
+                        DataTable dtPendingDownload = _itemHelper.ExecuteQueryAsDataTable(sql);
+                        if (dtPendingDownload == null || dtPendingDownload.Rows.Count == 0)
                         {
                             if (list.Contains(row["ch_dishno"].ToString().Trim()))
                             {
@@ -772,12 +772,12 @@ namespace EVMETOR.Client.Common.DataTransfer
                                 string sql = string.Format(@"SELECT ch_dishno, ch_cpmode
                                                                         FROM  selrofen_cp_dish_print
                                                                         WHERE trim(ch_dishno) = '{0}' and  ch_kind = '1' ", EscapeSqlText(row["ch_dishno"].ToString().Trim()));
-                                DataTable dt2 = _itemHelper.ExecuteQueryAsDataTable(sql);
-                                if (dt2 != null && dt2.Rows.Count > 0)
+                                DataTable dtCpPrint = _itemHelper.ExecuteQueryAsDataTable(sql);
+                                if (dtCpPrint != null && dtCpPrint.Rows.Count > 0)
                                 {
-                                    if (dt2.Rows[0] != null)
+                                    if (dtCpPrint.Rows[0] != null)
                                     {
-                                        cpDishNo = dt2.Rows[0]["ch_dishno"].ToString().Trim();
+                                        cpDishNo = dtCpPrint.Rows[0]["ch_dishno"].ToString().Trim();
                                     }
                                 }
                                 if (!string.IsNullOrEmpty(cpDishNo))
@@ -790,7 +790,7 @@ namespace EVMETOR.Client.Common.DataTransfer
                                     spaceNum++;
                                     continue;
                                 }
-                                string sql2 = string.Format("".PadLeft(spaceNum, ' ') + @"INSERT INTO selrofen_cp_dish_print
+                                string cpPrintInsertSql = string.Format("".PadLeft(spaceNum, ' ') + @"INSERT INTO selrofen_cp_dish_print
                                                                             ( ch_dishno ,
                                                                               ch_kind ,
                                                                               ch_cpmode ,
@@ -811,7 +811,7 @@ namespace EVMETOR.Client.Common.DataTransfer
                                                                               '0' ,  --vch_outMachineNo -varchar(20) 出品机器编号
                                                                               '0'    --vch_outMachineNo2 -varchar(20) 出品机器编号
                                                                             )", EscapeSqlText(row["ch_dishno"].ToString().Trim()), '1', '1', int.Parse(dtIntId.Rows[0]["int_id"].ToString().Trim()));
-                                cmdDic.Add(sql2, null);
+                                cmdDic.Add(cpPrintInsertSql, null);
                                 dishnoList.Add(row["ch_dishno"].ToString().Trim());
                             }
                         }
@@ -863,8 +863,8 @@ namespace EVMETOR.Client.Common.DataTransfer
                             });
                             values = values.Trim(',');
 
-                            string sql3 = string.Format("".PadLeft(spaceNum, ' ') + "INSERT  INTO {0}({1}) VALUES({2})" + "".PadLeft(spaceNum + 2, ' '), dt.TableName, columnString, values);
-                            cmdDic.Add(sql3, null);
+                            string insertSql = string.Format("".PadLeft(spaceNum, ' ') + "INSERT  INTO {0}({1}) VALUES({2})" + "".PadLeft(spaceNum + 2, ' '), dt.TableName, columnString, values);
+                            cmdDic.Add(insertSql, null);
 
                             var dtIntId = _itemHelper.ExecuteQueryAsDataTable(string.Format(@"SELECT b.int_id
                                                                                 FROM    selrofen_bt_dish a,
@@ -878,12 +878,12 @@ namespace EVMETOR.Client.Common.DataTransfer
                                 string sqlcheck = string.Format(@"SELECT ch_dishno, ch_cpmode
                                                                         FROM  selrofen_cp_dish_print
                                                                         WHERE trim(ch_dishno) = '{0}' and  ch_kind = '1' ", EscapeSqlText(row["ch_dishno"].ToString().Trim()));
-                                DataTable dt2 = _itemHelper.ExecuteQueryAsDataTable(sqlcheck);
-                                if (dt2 != null && dt2.Rows.Count > 0)
+                                DataTable dtCpPrint = _itemHelper.ExecuteQueryAsDataTable(sqlcheck);
+                                if (dtCpPrint != null && dtCpPrint.Rows.Count > 0)
                                 {
-                                    if (dt2.Rows[0] != null)
+                                    if (dtCpPrint.Rows[0] != null)
                                     {
-                                        cpDishNo = dt2.Rows[0]["ch_dishno"].ToString().Trim();
+                                        cpDishNo = dtCpPrint.Rows[0]["ch_dishno"].ToString().Trim();
                                     }
                                 }
                                 if (!string.IsNullOrEmpty(cpDishNo))
@@ -896,7 +896,7 @@ namespace EVMETOR.Client.Common.DataTransfer
                                     spaceNum++;
                                     continue;
                                 }
-                                string sql2 = string.Format("".PadLeft(spaceNum, ' ') + @"INSERT INTO selrofen_cp_dish_print
+                                string cpPrintInsertSql = string.Format("".PadLeft(spaceNum, ' ') + @"INSERT INTO selrofen_cp_dish_print
                                                                             ( ch_dishno ,
                                                                               ch_kind ,
                                                                               ch_cpmode ,
@@ -917,7 +917,7 @@ namespace EVMETOR.Client.Common.DataTransfer
                                                                              '0' ,  --vch_outMachineNo：0，默认不出品 -varchar(20)
                                                                             '0'    --vch_outMachineNo2：0，默认不出品 -varchar(20)
                                                                             )", EscapeSqlText(row["ch_dishno"].ToString().Trim()), '1', '1', int.Parse(dtIntId.Rows[0]["int_id"].ToString().Trim()));
-                                cmdDic.Add(sql2, null);
+                                cmdDic.Add(cpPrintInsertSql, null);
                                 dishnoList.Add(row["ch_dishno"].ToString().Trim());
                             }
                         }
@@ -932,10 +932,10 @@ namespace EVMETOR.Client.Common.DataTransfer
             var dtRows = dt.Select("vch_tablename = 'selrofen_bt_dish'", "dt_operdate");
             if (dtRows.Length > 0)
             {
-                var rowsTable1 = dtRows.CopyToDataTable();
-                rowsTable1.TableName = dt.TableName;
-                CreateDelete(item, rowsTable1, cmdDic);
-                CreateInsert(item, rowsTable1, cmdDic);
+                var dishRowsTable = dtRows.CopyToDataTable();
+                dishRowsTable.TableName = dt.TableName;
+                CreateDelete(item, dishRowsTable, cmdDic);
+                CreateInsert(item, dishRowsTable, cmdDic);
             }
 
         }
@@ -993,10 +993,10 @@ namespace EVMETOR.Client.Common.DataTransfer
                 if (table.Rows.Count > 0)
                 {
                     string sql = "select * from selrofen_bt_dish where rtrim(ch_dishno) in('LSC99','DIS0000','DIS0001','DIS0002','88888','lsc99')";
-                    DataTable table2 = _itemHelper.ExecuteQueryAsDataTable(sql);
+                    DataTable localDishTable = _itemHelper.ExecuteQueryAsDataTable(sql);
                     foreach (DataRow item in table.Rows)
                     {
-                        DataRow dr = table2.AsEnumerable().FirstOrDefault(o => o.Field<string>("ch_dishno").Trim().ToUpper() == item["ch_dishno"].ToString().Trim().ToUpper());
+                        DataRow dr = localDishTable.AsEnumerable().FirstOrDefault(o => o.Field<string>("ch_dishno").Trim().ToUpper() == item["ch_dishno"].ToString().Trim().ToUpper());
                         if (dr != null)
                         {
                             //判断品项大类或小类不对
