@@ -230,11 +230,11 @@ namespace EVMETOR.Client.Common.KitchenProjectSet
             return str;
         }
 
-        public static string PrintStrAlignForSize(List<EVMETOR.Client.Common.KitchenPrintClass.Printer.PirntCommands> list, string str1, string str2, int intLen, string size, string strPrice = "")
+        public static string PrintStrAlignForSize(List<EVMETOR.Client.Common.KitchenPrintClass.Printer.PirntCommands> list, string dishName, string quantity, int intLen, string size, string strPrice = "")
         {
             System.Text.Encoding enc = System.Text.Encoding.GetEncoding("gb2312");
-            int strByte1 = enc.GetByteCount(str1);
-            int strByte2 = enc.GetByteCount(str2);
+            int nameByteCount = enc.GetByteCount(dishName);
+            int quantityByteCount = enc.GetByteCount(quantity);
             // beishu is the width multiplier. Only 大号字 doubles character width, so each byte then
             // takes two columns of intLen.
             int beishu = 1;
@@ -246,13 +246,13 @@ namespace EVMETOR.Client.Common.KitchenProjectSet
             // If name and quantity fit on one line together they share it; otherwise the name is
             // wrapped first and the quantity is placed on the last line of the name or on a line
             // of its own.
-            if ((strByte1 + strByte2) * beishu < intLen)
+            if ((nameByteCount + quantityByteCount) * beishu < intLen)
             {
                 // The padding is counted in columns, so it is divided by beishu to get characters.
-                // For example, intLen 32, str1 "鱼香肉丝" (8 bytes), str2 "x2" (2 bytes), large font:
+                // For example, intLen 32, dishName "鱼香肉丝" (8 bytes), quantity "x2" (2 bytes), large font:
                 // (8+2)*2=20 columns, so (32-20)/2=6 spaces are added after the name.
-                ss = str1.PadRight(str1.Length + (intLen - ((strByte1 + strByte2) * beishu)) / beishu, ' ');
-                ss += str2;
+                ss = dishName.PadRight(dishName.Length + (intLen - ((nameByteCount + quantityByteCount) * beishu)) / beishu, ' ');
+                ss += quantity;
                 list.Add(new EVMETOR.Client.Common.KitchenPrintClass.Printer.PirntCommands
                 {
                     Command = ss,
@@ -264,9 +264,9 @@ namespace EVMETOR.Client.Common.KitchenProjectSet
             else
             {
                 string s = string.Empty;
-                for (int i = 0; i < str1.Length; i++)
+                for (int i = 0; i < dishName.Length; i++)
                 {
-                    char str = str1[i];
+                    char str = dishName[i];
                     if (enc.GetByteCount(s + str) * beishu > intLen)
                     {
                         list.Add(new EVMETOR.Client.Common.KitchenPrintClass.Printer.PirntCommands
@@ -284,11 +284,11 @@ namespace EVMETOR.Client.Common.KitchenProjectSet
                         // starts a new line (line 246) is kept.
                         s += str.ToString().Trim();
                     }
-                    if (i == str1.Length - 1)
+                    if (i == dishName.Length - 1)
                     {
                         // The quantity has to fit on the last name line as well; if it does not,
                         // it goes on its own line, right-aligned to intLen / beishu characters.
-                        if ((enc.GetByteCount(s) + strByte2) * beishu > intLen)
+                        if ((enc.GetByteCount(s) + quantityByteCount) * beishu > intLen)
                         {//当一行 不能放置数量的时候 另起一行 
                             list.Add(new EVMETOR.Client.Common.KitchenPrintClass.Printer.PirntCommands
                             {
@@ -299,16 +299,16 @@ namespace EVMETOR.Client.Common.KitchenProjectSet
                             });
                             list.Add(new EVMETOR.Client.Common.KitchenPrintClass.Printer.PirntCommands
                             {
-                                Command = str2.PadLeft(intLen / beishu, ' '),
+                                Command = quantity.PadLeft(intLen / beishu, ' '),
                                 CommandDesc = !string.IsNullOrEmpty(size) && size != "小号字" ? ";;;" : "",
                                 IsContent = true,
-                                CommandStyle = GetSizeStyle(size, (str2.PadLeft(intLen / beishu, ' ')), "")
+                                CommandStyle = GetSizeStyle(size, (quantity.PadLeft(intLen / beishu, ' ')), "")
                             });
                         }
                         else
                         {
-                            ss = s.PadRight(s.Length + (intLen - ((enc.GetByteCount(s) + strByte2) * beishu)) / beishu, ' ');
-                            ss += str2;
+                            ss = s.PadRight(s.Length + (intLen - ((enc.GetByteCount(s) + quantityByteCount) * beishu)) / beishu, ' ');
+                            ss += quantity;
                             list.Add(new EVMETOR.Client.Common.KitchenPrintClass.Printer.PirntCommands
                             {
                                 Command = ss,
@@ -389,8 +389,8 @@ namespace EVMETOR.Client.Common.KitchenProjectSet
                 string s = string.Empty;
                 for (int i = 0; i < str.Length; i++)
                 {
-                    char str1 = str[i];
-                    if (enc.GetByteCount(s + str1) * beishu > maxByteCount)
+                    char ch = str[i];
+                    if (enc.GetByteCount(s + ch) * beishu > maxByteCount)
                     {
                         list.Add(new EVMETOR.Client.Common.KitchenPrintClass.Printer.PirntCommands
                         {
@@ -399,11 +399,11 @@ namespace EVMETOR.Client.Common.KitchenProjectSet
                             IsContent = true,
                             CommandStyle = GetSizeStyle(size, s, "")
                         });
-                        s = str1.ToString();
+                        s = ch.ToString();
                     }
                     else
                     {
-                        s += str1;
+                        s += ch;
                     }
                     if (i == str.Length - 1)
                     {
