@@ -1009,11 +1009,11 @@ namespace Evmetor.Client.WinApps.POS.Common
                             }
                             if(item is DataGridViewRichLabelColumnEx columnEx)
                             {
-                                foreach (var item1 in columnEx.Items)
+                                foreach (var labelItem in columnEx.Items)
                                 {
-                                    if(item1?.Font!=null)
+                                    if(labelItem?.Font!=null)
                                     {
-                                        item1.Font = new Font(EasyConfig.EasyConfigCy.Instance.Config.environmentConfig.SystemFont, item1.Font.Size, item1.Font.Style, item1.Font.Unit);
+                                        labelItem.Font = new Font(EasyConfig.EasyConfigCy.Instance.Config.environmentConfig.SystemFont, labelItem.Font.Size, labelItem.Font.Style, labelItem.Font.Unit);
                                     }
                                 }
                             }
@@ -1037,11 +1037,11 @@ namespace Evmetor.Client.WinApps.POS.Common
                 }
                 if (control?.Controls != null)
                 {
-                    foreach (Control control1 in control.Controls)
+                    foreach (Control childControl in control.Controls)
                     {
-                        if (control1 != null)
+                        if (childControl != null)
                         {
-                            SetFontStyle(control1);
+                            SetFontStyle(childControl);
                         }
                     }
                 }
@@ -1060,11 +1060,11 @@ namespace Evmetor.Client.WinApps.POS.Common
                 return;
             }
 
-            foreach (var item1 in ex.Items)
+            foreach (var labelItem in ex.Items)
             {
-                if (item1.Font != null)
+                if (labelItem.Font != null)
                 {
-                    item1.Font = new Font(EasyConfig.EasyConfigCy.Instance.Config.environmentConfig.SystemFont, item1.Font.Size, item1.Font.Style, item1.Font.Unit);
+                    labelItem.Font = new Font(EasyConfig.EasyConfigCy.Instance.Config.environmentConfig.SystemFont, labelItem.Font.Size, labelItem.Font.Style, labelItem.Font.Unit);
                 }
             }
         }
@@ -1255,22 +1255,22 @@ namespace Evmetor.Client.WinApps.POS.Common
             {
                 cutWidth = cutWidth - 2;
             }
-            string str1 = "-";
+            string dash = "-";
 
             var f = new Font("宋体", 9);
             //-
             Graphics g = System.Drawing.Graphics.FromHwnd(IntPtr.Zero);
             g.PageUnit = GraphicsUnit.Millimeter;
             //字符mm长
-            SizeF size = g.MeasureString(str1, font);
+            SizeF size = g.MeasureString(dash, font);
             //9号字体mm长
-            SizeF size2 = g.MeasureString(str1, f);
+            SizeF referenceSize = g.MeasureString(dash, f);
             //总大小
             if (size.Width == 0)
             {
                 size.Width = 1;
             }
-            float on = size2.Width / size.Width;
+            float on = referenceSize.Width / size.Width;
             cutWidth = (int)((float)cutWidth * (float)on);
             //
             List<string> newstrnum = new List<string>();
