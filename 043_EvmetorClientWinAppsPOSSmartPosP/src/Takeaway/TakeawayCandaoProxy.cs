@@ -1135,15 +1135,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                 }
                 else
                 {
-                    var orderlist2 = orderlist.Where(f => f.TakeawayType == TakeawayType.Traditional).ToList();
-                    if (orderlist2.Count() > 0)
+                    var traditionalOrders = orderlist.Where(f => f.TakeawayType == TakeawayType.Traditional).ToList();
+                    if (traditionalOrders.Count() > 0)
                     {
                         // Order numbers are quoted in place on the list items, so orderNo holds
                         // the quoted text after this point.
-                        orderlist2.ForEach(f => { f.orderNo = QuoteSqlLiteral(f.orderNo); });
-                        string tmpOderNo = string.Join(",", orderlist2.Select(f => f.orderNo));
+                        traditionalOrders.ForEach(f => { f.orderNo = QuoteSqlLiteral(f.orderNo); });
+                        string tmpOderNo = string.Join(",", traditionalOrders.Select(f => f.orderNo));
                         List<SaleOrderData> datalist = new WctTakeAwayProxy()
-                                    .Select_OffLineOrder(orderlist2, tmpOderNo);
+                                    .Select_OffLineOrder(traditionalOrders, tmpOderNo);
                         data.AddRange(datalist);
                     }
                 }
