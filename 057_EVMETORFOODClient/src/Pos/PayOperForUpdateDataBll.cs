@@ -389,7 +389,7 @@ namespace EVMETOR.FOOD.Client.Pos
                                     GLog.WriteFlowUpdateLog(strUpdateLogFlow);
                                 }
                             }
-                            catch (Exception ex2)
+                            catch (Exception)
                             { }
 
                             return true;
@@ -415,7 +415,7 @@ namespace EVMETOR.FOOD.Client.Pos
                                         GLog.WriteFlowUpdateLog(strUpdateLogFlow);
                                     }
                                 }
-                                catch (Exception ex2)
+                                catch (Exception)
                                 { }
 
                                 continue;  //continue跳回过程实际保存数据库
@@ -430,7 +430,7 @@ namespace EVMETOR.FOOD.Client.Pos
                                         GLog.WriteFlowUpdateLog(strUpdateLogFlow);
                                     }
                                 }
-                                catch (Exception ex2)
+                                catch (Exception)
                                 { }
 
                                 string strMessage = string.Empty;
@@ -1048,7 +1048,7 @@ namespace EVMETOR.FOOD.Client.Pos
                                 if (result)
                                 {
                                     //保存到本地sqlite
-                                    IDbTransaction itrans2 = CommBll.BeginSqliteTrans();
+                                    IDbTransaction sqliteTrans = CommBll.BeginSqliteTrans();
                                     try
                                     {
                                         try
@@ -1063,7 +1063,7 @@ namespace EVMETOR.FOOD.Client.Pos
                                         catch (Exception)
                                         { }
 
-                                        _billBll.SavePosBill(false, _frmMain.ListSaleFlow, _frmPay.ListPayFlow, itrans2);
+                                        _billBll.SavePosBill(false, _frmMain.ListSaleFlow, _frmPay.ListPayFlow, sqliteTrans);
 
                                         if (_frmMain.VipSaleState)
                                         {
@@ -1084,7 +1084,7 @@ namespace EVMETOR.FOOD.Client.Pos
                                             GConn.ChangeToLocal();
                                             t_rm_vip_acclist retRalvibexList = null;
                                             VipRalvibexBll bll = new VipRalvibexBll(_frmMain.ListSaleFlow, _frmPay.ListPayFlow, _frmMain.VipLessSalePrice);
-                                            bll.ComputerVipPiontForWcf(_frmMain.VipInfo, ref retRalvibexList, itrans2);
+                                            bll.ComputerVipPiontForWcf(_frmMain.VipInfo, ref retRalvibexList, sqliteTrans);
                                             if (retRalvibexList == null)
                                             {
                                                 _frmPay.RalvibexList = null;
@@ -1096,11 +1096,11 @@ namespace EVMETOR.FOOD.Client.Pos
                                             GConn.ChangeToServer();
                                         }
 
-                                        itrans2.Commit();
+                                        sqliteTrans.Commit();
                                     }
                                     catch (Exception ex)
                                     {
-                                        itrans2.Rollback();
+                                        sqliteTrans.Rollback();
                                         GConn.ChangeToServer();
                                         try
                                         {
@@ -1136,13 +1136,13 @@ namespace EVMETOR.FOOD.Client.Pos
                                 // only logged.
                                 lostbll.DeleteTempData(EVMETOR.FOOD.Base.Model.DeleteModel.DeleteByFlowNo);
                             }
-                            catch (Exception ex1)//发生错误，按提示处理
+                            catch (Exception ex)//发生错误，按提示处理
                             {
                                 try
                                 {
                                     if (GLog.IsRecordFlowUpdateLog)
                                     {
-                                        flowlog += DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + "    流水保存中：UpdateData() ->连网状态 " + SIString.TryStr(flowNo + " 清除掉电保护数据 catch" + ex1.Message) + Environment.NewLine;
+                                        flowlog += DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + "    流水保存中：UpdateData() ->连网状态 " + SIString.TryStr(flowNo + " 清除掉电保护数据 catch" + ex.Message) + Environment.NewLine;
                                     }
                                 }
                                 catch (Exception)
@@ -1166,13 +1166,13 @@ namespace EVMETOR.FOOD.Client.Pos
                                     certificatebll.InsertGiftRandcode(_frmPay.List_rand_code);
                                 }
                             }
-                            catch (Exception ex1)//发生错误，按提示处理
+                            catch (Exception ex)//发生错误，按提示处理
                             {
                                 try
                                 {
                                     if (GLog.IsRecordFlowUpdateLog)
                                     {
-                                        flowlog += DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + "    流水保存中：UpdateData() ->连网状态 " + SIString.TryStr(flowNo + " 促销买满赠券保存券号随机码到本地 catch" + ex1.Message) + Environment.NewLine;
+                                        flowlog += DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + "    流水保存中：UpdateData() ->连网状态 " + SIString.TryStr(flowNo + " 促销买满赠券保存券号随机码到本地 catch" + ex.Message) + Environment.NewLine;
                                     }
                                 }
                                 catch (Exception)
@@ -1194,13 +1194,13 @@ namespace EVMETOR.FOOD.Client.Pos
                                 // then hit the duplicate index path.
                                 GFunc.SetFlowNo();
                             }
-                            catch (Exception ex1)//发生错误，按提示处理
+                            catch (Exception ex)//发生错误，按提示处理
                             {
                                 try
                                 {
                                     if (GLog.IsRecordFlowUpdateLog)
                                     {
-                                        flowlog += DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + "    流水保存中：UpdateData() ->连网状态 " + SIString.TryStr(flowNo + " 设置单号序号 catch" + ex1.Message) + Environment.NewLine;
+                                        flowlog += DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + "    流水保存中：UpdateData() ->连网状态 " + SIString.TryStr(flowNo + " 设置单号序号 catch" + ex.Message) + Environment.NewLine;
                                     }
                                 }
                                 catch (Exception)
@@ -1484,9 +1484,9 @@ namespace EVMETOR.FOOD.Client.Pos
                 {
                     lostbll.DeleteTempData(EVMETOR.FOOD.Base.Model.DeleteModel.DeleteByFlowNo);
                 }
-                catch (Exception ex1)
+                catch (Exception ex)
                 {
-                    GLog.WriteErrorLog("清除掉电保护数据异常," + ex1.Message);
+                    GLog.WriteErrorLog("清除掉电保护数据异常," + ex.Message);
                 }
                 #endregion
 
@@ -1512,13 +1512,13 @@ namespace EVMETOR.FOOD.Client.Pos
                         certificatebll.InsertGiftRandcode(_frmPay.List_rand_code);
                     }
                 }
-                catch (Exception ex1)//发生错误，按提示处理
+                catch (Exception ex)//发生错误，按提示处理
                 {
                     try
                     {
                         if (GLog.IsRecordFlowUpdateLog)
                         {
-                            flowlog += DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + "    流水保存中：UpdateData() ->断网状态 " + SIString.TryStr(flowNo + " 促销买满赠券保存券号随机码到本地 catch" + ex1.Message) + Environment.NewLine;
+                            flowlog += DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + "    流水保存中：UpdateData() ->断网状态 " + SIString.TryStr(flowNo + " 促销买满赠券保存券号随机码到本地 catch" + ex.Message) + Environment.NewLine;
                         }
                     }
                     catch (Exception)
