@@ -54,38 +54,38 @@ namespace EVMETOR.UnionPay
             string str = @"c:\gmc\xyprint.txt";
             BankParm parm = new BankParm();
             MIS_IN mis_in = new MIS_IN();
-            string str2 = "";
-            string str3 = "";
-            string str4 = DateTime.Now.Year + DateTime.Now.Month.ToString().PadLeft(2, '0') + DateTime.Now.Day.ToString().PadLeft(2, '0');
-            str4 = str4 + DateTime.Now.Hour.ToString().PadLeft(2, '0') + DateTime.Now.Minute.ToString().PadLeft(2, '0') + DateTime.Now.Second.ToString().PadLeft(2, '0');
-            string str5 = "";
+            string bankChoice = "";
+            string qrPayCode = "";
+            string timeStamp = DateTime.Now.Year + DateTime.Now.Month.ToString().PadLeft(2, '0') + DateTime.Now.Day.ToString().PadLeft(2, '0');
+            timeStamp = timeStamp + DateTime.Now.Hour.ToString().PadLeft(2, '0') + DateTime.Now.Minute.ToString().PadLeft(2, '0') + DateTime.Now.Second.ToString().PadLeft(2, '0');
+            string randomDigits = "";
             // A new Random is seeded from the clock, so two calls within the same tick can produce
             // the same six digits. The seconds suffix does not separate them either.
             Random random = new Random();
-            while (str5.Length < 6)
+            while (randomDigits.Length < 6)
             {
                 // Random.Next(9) returns 0 to 8, so each digit is one character and the loop stops
                 // at exactly six digits. The Substring is then a no-op.
-                str5 = str5 + random.Next(9);
+                randomDigits = randomDigits + random.Next(9);
             }
             // The trace number is built from 14 digits of local date and time, 6 random digits and
             // 10 digits of seconds since midnight, for 30 characters in all, which fits the
             // 31-byte CashTraceNum field with room for the terminator. For example, 13:05:09 gives
             // 13*3600+5*60+9 = 47109, padded to 0000047109.
-            string str6 = str4 + str5.Substring(0, 6);
+            string traceNum = timeStamp + randomDigits.Substring(0, 6);
             int num = 0;
             num += ((DateTime.Now.Hour * 0xe10) + (DateTime.Now.Minute * 60)) + DateTime.Now.Second;
-            string str7 = num.ToString().PadLeft(10, '0');
-            str6 = str6 + str7;
-            mis_in.CashTraceNum = str6;
+            string secondsOfDay = num.ToString().PadLeft(10, '0');
+            traceNum = traceNum + secondsOfDay;
+            mis_in.CashTraceNum = traceNum;
             switch (ls_transType)
             {
                 case "C":
                 {
                     dotNetPOS.FrmBankchoose029 choose = new dotNetPOS.FrmBankchoose029();
                     choose.ShowDialog();
-                    str2 = choose.bankNo;
-                    if (string.IsNullOrEmpty(str2))
+                    bankChoice = choose.bankNo;
+                    if (string.IsNullOrEmpty(bankChoice))
                     {
                         MessageBox.Show("收银员取消交易！");
                         return parm;
@@ -93,16 +93,16 @@ namespace EVMETOR.UnionPay
                     // The chooser returns either this exact plain-card label or a "name/code"
                     // string. For a QR method, the part after the slash goes into QRPay, and a
                     // string without a slash throws on bankArray[1].
-                    if (str2 == "普通支付01")
+                    if (bankChoice == "普通支付01")
                     {
                         mis_in.TransType = Util.fun(3, "01");
                     }
                     else
                     {
-                        string[] bankArray = str2.Split(new char[] { '/' });
-                        str3 = bankArray[1].Trim();
+                        string[] bankArray = bankChoice.Split(new char[] { '/' });
+                        qrPayCode = bankArray[1].Trim();
                         mis_in.TransType = Util.fun(3, "F0");
-                        mis_in.QRPay = Util.fun(0x3d, str3, ' ', false);
+                        mis_in.QRPay = Util.fun(0x3d, qrPayCode, ' ', false);
                     }
                     // The amount is sent in cents, left-padded with '0' to 13 characters. For
                     // example, 12.34 becomes 1234 and then 0000000001234. Convert.ToInt32 rounds
@@ -210,49 +210,49 @@ namespace EVMETOR.UnionPay
             // RspCode is a fixed-width ByValTStr field, so trailing NUL characters are stripped
             // before comparing; "00" is the only success code, and anything else returns Response
             // false with the terminal's message.
-            string str8 = mis_out.RspCode.Trim(new char[1]);
-            if (str8.Trim() == "00")
+            string rspCode = mis_out.RspCode.Trim(new char[1]);
+            if (rspCode.Trim() == "00")
             {
                 if (((ls_transType == "C") || (ls_transType == "D")) || (ls_transType == "R"))
                 {
-                    string str9 = mis_out.CardNum.Trim(new char[1]);
+                    string cardNo = mis_out.CardNum.Trim(new char[1]);
                     // An empty card number, as returned by QR payments, is replaced by a fixed
                     // placeholder, and longer values are cut to 20 characters for the sale record.
-                    if (str9.Trim().Length == 0)
+                    if (cardNo.Trim().Length == 0)
                     {
-                        str9 = "9999999999999999999";
+                        cardNo = "9999999999999999999";
                     }
-                    if (str9.Trim().Length >= 20)
+                    if (cardNo.Trim().Length >= 20)
                     {
-                        str9 = str9.Trim().Substring(0, 20);
+                        cardNo = cardNo.Trim().Substring(0, 20);
                     }
-                    string str12 = mis_out.PosTraceNum.Trim(new char[1]);
-                    string str13 = mis_out.QrType.Trim(new char[1]);
+                    string posTraceNum = mis_out.PosTraceNum.Trim(new char[1]);
+                    string payMethod = mis_out.QrType.Trim(new char[1]);
                     // QrType codes that are not listed pass through unchanged into the Memo
                     // prefix. A later cancel then treats them as non-"银联".
-                    switch (str13)
+                    switch (payMethod)
                     {
                         case "0":
-                            str13 = "银联";
+                            payMethod = "银联";
                             break;
 
                         case "1":
-                            str13 = "微信";
+                            payMethod = "微信";
                             break;
 
                         case "2":
-                            str13 = "支付宝";
+                            payMethod = "支付宝";
                             break;
 
                         case "4":
-                            str13 = "云闪付";
+                            payMethod = "云闪付";
                             break;
                     }
                     // This Memo is the exact input that a later cancel or return parses back, so
                     // its "method/trace" format must stay in step with the split above.
-                    string str14 = str13 + "/" + str12.Trim();
+                    string memo = payMethod + "/" + posTraceNum.Trim();
                     parm.Response = 1;
-                    parm.CardNo = str9.Trim();
+                    parm.CardNo = cardNo.Trim();
                     parm.TerminalNo = mis_out.TerminalNum.Trim(new char[1]);
                     parm.MerchantNo = mis_out.MerchantNum.Trim(new char[1]);
                     parm.Amount = input.Amount;
@@ -262,7 +262,7 @@ namespace EVMETOR.UnionPay
                     parm.PrintFile = str;
                     parm.OperID = input.OperID;
                     parm.OperName = input.OperName;
-                    parm.Memo = str14;
+                    parm.Memo = memo;
                     parm.MessageText = "";
                     return parm;
                 }
