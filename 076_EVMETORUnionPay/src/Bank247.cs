@@ -92,13 +92,13 @@ namespace EVMETOR.UnionPay
             string str_in_operid = string.Empty;
             string str_in_memo = string.Empty;
             bool blCode = false;
-            string str1 = string.Empty;
-            string str2 = string.Empty;
-            string str3 = string.Empty;
-            string str4 = string.Empty;
-            string str5 = string.Empty;
-            string str6 = string.Empty;
-            string str7 = string.Empty;
+            string payTypeName = string.Empty;
+            string billNo = string.Empty;
+            string cardNo = string.Empty;
+            string tradeTime = string.Empty;
+            string authCode = string.Empty;
+            string slipNo = string.Empty;
+            string referenceNo = string.Empty;
 
             try
             {
@@ -129,21 +129,21 @@ namespace EVMETOR.UnionPay
                         // The label chosen here becomes the first Memo field of a successful sale.
                         // Void and refund later branch on that label, so these three names and
                         // "银联卡" must stay in step with the cases below.
-                        string str_type1 = Util.confirmPayType(str_in_memo);
-                        if (str_type1 == "支付宝")
-                            str1 = "支付宝";
-                        else if (str_type1 == "微信")
-                            str1 = "微信";
+                        string confirmedType = Util.confirmPayType(str_in_memo);
+                        if (confirmedType == "支付宝")
+                            payTypeName = "支付宝";
+                        else if (confirmedType == "微信")
+                            payTypeName = "微信";
                         else
-                            str1 = "银联二维码";
+                            payTypeName = "银联二维码";
                     }
                     else
                     {
                         str_in_memo = "";
-                        str1 = "银联卡";
+                        payTypeName = "银联卡";
                     }
 
-                    LogWriter.WriteLog("选择功能:" + str1 + str_in_memo, false);
+                    LogWriter.WriteLog("选择功能:" + payTypeName + str_in_memo, false);
 
                 }
                 #endregion
@@ -215,7 +215,7 @@ namespace EVMETOR.UnionPay
                         // long becomes empty, and a shorter one is kept whole.
                         piaojuhao = (piaojuhao.Length >= 5) ? piaojuhao.Substring(5, piaojuhao.Length-5) : piaojuhao;       
                         string rq = amt[5].ToString().Trim();        //日期
-                        LogWriter.WriteLog("交易方式：" + type_pay + " |授权号：" + sqh + " |流水号：" + xph + " |票据号：" + str2 + " |付款凭证号" + piaojuhao + " |交易日期" + rq, false);
+                        LogWriter.WriteLog("交易方式：" + type_pay + " |授权号：" + sqh + " |流水号：" + xph + " |票据号：" + billNo + " |付款凭证号" + piaojuhao + " |交易日期" + rq, false);
                         str_in_transcode = "01";
                         string opje = Convert.ToInt32(input.Amount * 100).ToString().PadLeft(12, '0');
                         str_in_amount = opje;
@@ -317,9 +317,9 @@ namespace EVMETOR.UnionPay
                         // Reprint sends the first 6 characters of ReferenceNo, or "000000" when it
                         // is empty. A reference of 1 to 5 characters throws and is reported by the
                         // outer catch.
-                        str2 = (input.ReferenceNo.Length > 0) ? input.ReferenceNo.Substring(0, 6) : "000000";
+                        billNo = (input.ReferenceNo.Length > 0) ? input.ReferenceNo.Substring(0, 6) : "000000";
                         //请求交易数据
-                        str_in = str_in_transcode + str_in_amount + Space(23) + str2 + Space(32) + str_in_posid + str_in_operid + Space(97);
+                        str_in = str_in_transcode + str_in_amount + Space(23) + billNo + Space(32) + str_in_posid + str_in_operid + Space(97);
                         break;
                     #endregion
 
@@ -396,17 +396,17 @@ namespace EVMETOR.UnionPay
                     if (ls_transType == "C" || ls_transType == "D" || ls_transType == "R")
                     {
                         #region 消费，员工消费，撤消，撤消预授权
-                        str3 = encod.GetString(encoding, 44, 19).Trim();          //卡号
+                        cardNo = encod.GetString(encoding, 44, 19).Trim();          //卡号
                         // A QR payment carries no card number, so 19 nines stand in to keep CardNo
                         // non-empty.
-                        if (str3.Length == 0) str3 = "9999999999999999999";
-                        str4 = encod.GetString(encoding, 142, 14).Trim();     //交易时间
-                        str5 = encod.GetString(encoding, 168, 6).Trim();      //授权码
-                        str6 = encod.GetString(encoding, 174, 6).Trim();      //小票号
-                        str2 = encod.GetString(encoding, 180, 6).Trim();      //票据号
-                        str7 = encod.GetString(encoding, 234, 48).Trim();     //参考号
+                        if (cardNo.Length == 0) cardNo = "9999999999999999999";
+                        tradeTime = encod.GetString(encoding, 142, 14).Trim();     //交易时间
+                        authCode = encod.GetString(encoding, 168, 6).Trim();      //授权码
+                        slipNo = encod.GetString(encoding, 174, 6).Trim();      //小票号
+                        billNo = encod.GetString(encoding, 180, 6).Trim();      //票据号
+                        referenceNo = encod.GetString(encoding, 234, 48).Trim();     //参考号
                         bpm.Response = 1;
-                        bpm.CardNo = str3;
+                        bpm.CardNo = cardNo;
                         bpm.Amount = input.Amount;
                         bpm.ReferenceNo = "123456";
                         bpm.PrintFile = str_filename;
@@ -415,7 +415,7 @@ namespace EVMETOR.UnionPay
                         // This is the field order that void and refund split on '/'. Changing the
                         // order or the separator breaks later refunds of this sale. The last field
                         // is the 12-digit cent amount checked for same-day voids.
-                        bpm.Memo = str1 + "/" + str5 + "/" + str6 + "/" + str2 + "/" + str7 + "/" + str4 + "/" + str_in_amount;
+                        bpm.Memo = payTypeName + "/" + authCode + "/" + slipNo + "/" + billNo + "/" + referenceNo + "/" + tradeTime + "/" + str_in_amount;
                         bpm.MessageText = "";
                         #endregion
                     }
