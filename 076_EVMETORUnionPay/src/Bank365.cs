@@ -73,13 +73,13 @@ namespace EVMETOR.UnionPay
             // PayCode, so the scan check below rejects it unless a code is entered later.
             if (ls_transType == "C" && input.AutoFlag == "2")
             {
-                var f1 = new FrmBankchoose146(ls_transType == "C");
-                f1.ShowDialog();
-                bankType = f1.bankNo;
+                var bankChooser = new FrmBankchoose146(ls_transType == "C");
+                bankChooser.ShowDialog();
+                bankType = bankChooser.bankNo;
                 if (string.IsNullOrEmpty(bankType))
                 {
                     ret.MessageText = "收银员取消交易!";
-                    f1.Dispose();
+                    bankChooser.Dispose();
                     return ret;
                 }
                 if (bankType == "银行卡")
@@ -89,9 +89,9 @@ namespace EVMETOR.UnionPay
                 }
                 else
                 {
-                    input.PayCode = f1.QrCode;
+                    input.PayCode = bankChooser.QrCode;
                 }
-                f1.Dispose();
+                bankChooser.Dispose();
 
             }
             // A pay code of exactly "11" does not pay. It opens recovery of an earlier order from
@@ -179,15 +179,15 @@ namespace EVMETOR.UnionPay
                 // transaction-specific data handed back.
                 case "C":
                     {
-                        var f1 = new FrmManager_in(input);
+                        var managerForm = new FrmManager_in(input);
 
-                        f1.ShowDialog();
+                        managerForm.ShowDialog();
 
-                        _optMsg = f1.Ret;
-                        f1.Dispose();
+                        _optMsg = managerForm.Ret;
+                        managerForm.Dispose();
                         if (_optMsg.status == "02")
                         {
-                            var s1 = SISString.TryStr(Math.Round(SISString.TryDec(input.Amount), 2));
+                            var roundedAmount = SISString.TryStr(Math.Round(SISString.TryDec(input.Amount), 2));
                             ret.Response = 1;
                             ret.OperDate = input.OperDate;
                             ret.Amount = input.Amount;
@@ -218,13 +218,13 @@ namespace EVMETOR.UnionPay
                             payType = memo[0];
                             ret.TransType = TransType.Return;
                             input.TransType = TransType.Return;
-                            var f1 = new FrmManager_in(input);
-                            f1.ShowDialog();
-                            _optMsg = f1.Ret;
-                            f1.Dispose();
+                            var managerForm = new FrmManager_in(input);
+                            managerForm.ShowDialog();
+                            _optMsg = managerForm.Ret;
+                            managerForm.Dispose();
                             if (_optMsg.status == "02")
                             {
-                                var s1 = SISString.TryStr(Math.Round(SISString.TryDec(input.Amount), 2));
+                                var roundedAmount = SISString.TryStr(Math.Round(SISString.TryDec(input.Amount), 2));
                                 ret.Response = 1;
                                 ret.OperDate = input.OperDate;
                                 ret.Amount = input.Amount;
@@ -254,13 +254,13 @@ namespace EVMETOR.UnionPay
                     {
                         ret.TransType = TransType.Query;
                         input.TransType = TransType.Query;
-                        var f1 = new FrmManager_in(input);
-                        f1.ShowDialog();
-                        _optMsg = f1.Ret;
-                        f1.Dispose();
+                        var managerForm = new FrmManager_in(input);
+                        managerForm.ShowDialog();
+                        _optMsg = managerForm.Ret;
+                        managerForm.Dispose();
                         if (_optMsg.status == "02")
                         {
-                            var s1 = SISString.TryStr(Math.Round(SISString.TryDec(input.Amount), 2));
+                            var roundedAmount = SISString.TryStr(Math.Round(SISString.TryDec(input.Amount), 2));
                             ret.Response = 1;
                             ret.OperDate = input.OperDate;
                             ret.Amount = input.Amount;
@@ -297,45 +297,45 @@ namespace EVMETOR.UnionPay
 
             if (File.Exists("BankPrint.txt"))
                 File.Delete("BankPrint.txt");
-            var s1 = new StringBuilder();
-            s1.Append("\r\n\r\n");
-            s1.Append("          签购单           \r\n");
-            s1.Append("------------------------------\r\n");
+            var slip = new StringBuilder();
+            slip.Append("\r\n\r\n");
+            slip.Append("          签购单           \r\n");
+            slip.Append("------------------------------\r\n");
 
-            s1.Append("商户编号(TERMINAL NAME)：\r\n");
-            s1.Append("　　" + input.MerchantNo + "\r\n");
+            slip.Append("商户编号(TERMINAL NAME)：\r\n");
+            slip.Append("　　" + input.MerchantNo + "\r\n");
 
-            s1.Append("操作员号(OPERATOR NO)：\r\n");
-            s1.Append("　　" + input.OperID + "\r\n");
-            s1.Append("交易类型(TRANS TYPE)：\r\n");
+            slip.Append("操作员号(OPERATOR NO)：\r\n");
+            slip.Append("　　" + input.OperID + "\r\n");
+            slip.Append("交易类型(TRANS TYPE)：\r\n");
 
-            if (input.TransType == TransType.Pay) s1.Append("　　消费付款" + "\r\n");
-            else if (input.TransType == TransType.Cancel) s1.Append("　　取消交易" + "\r\n");
-            else if (input.TransType == TransType.Return) s1.Append("　　退款交易" + "\r\n");
-            else if (input.TransType == TransType.Query) s1.Append("　　交易查询" + "\r\n");
-            else s1.Append("　　其它交易" + "\r\n");
+            if (input.TransType == TransType.Pay) slip.Append("　　消费付款" + "\r\n");
+            else if (input.TransType == TransType.Cancel) slip.Append("　　取消交易" + "\r\n");
+            else if (input.TransType == TransType.Return) slip.Append("　　退款交易" + "\r\n");
+            else if (input.TransType == TransType.Query) slip.Append("　　交易查询" + "\r\n");
+            else slip.Append("　　其它交易" + "\r\n");
 
-            s1.Append("交易流水号(VOUCHER NO)：\r\n");
-            s1.Append("　　" + input.ReferenceNo + "\r\n");
+            slip.Append("交易流水号(VOUCHER NO)：\r\n");
+            slip.Append("　　" + input.ReferenceNo + "\r\n");
 
-            s1.Append("日期时间(DATE/TIME)：\r\n");
-            s1.Append("　　" + input.OperDate + "\r\n");
+            slip.Append("日期时间(DATE/TIME)：\r\n");
+            slip.Append("　　" + input.OperDate + "\r\n");
 
-            s1.Append("金额(AMOUNT)：\r\n");
-            s1.Append("　　" + input.Amount.ToString("0.00") + "\r\n");
+            slip.Append("金额(AMOUNT)：\r\n");
+            slip.Append("　　" + input.Amount.ToString("0.00") + "\r\n");
 
-            s1.Append("备注(REFERENCE)：\r\n");
+            slip.Append("备注(REFERENCE)：\r\n");
             // Memo is printed without the leading indent, as the only line that may hold the
             // bank's free text.
-            s1.Append(input.Memo + "\r\n");
+            slip.Append(input.Memo + "\r\n");
 
-            s1.Append("------------------------------\r\n");
-            s1.Append("\r\n");
+            slip.Append("------------------------------\r\n");
+            slip.Append("\r\n");
 
             try
             {
                 FileStream fs = File.Open("BankPrint.txt", FileMode.Create);
-                byte[] data = Encoding.GetEncoding("GB2312").GetBytes(s1.ToString());
+                byte[] data = Encoding.GetEncoding("GB2312").GetBytes(slip.ToString());
                 fs.Write(data, 0, data.Length);
                 fs.Flush();
                 fs.Close();
