@@ -29,7 +29,7 @@ namespace ZalreNo
             }
             // Gives 12 digits down to the second, e.g. 2021-06-22 14:05:09 becomes "210622140509".
             // Two calls in the same second differ only by the random tail.
-            string s1 = System.DateTime.Now.ToString("yyMMddHHmmss");
+            string timePart = System.DateTime.Now.ToString("yyMMddHHmmss");
             string rNo = string.Empty;
             Random rx = new Random(Guid.NewGuid().GetHashCode());
             for (int i = 1; i <= GParam._randomNoLen; i++)
@@ -40,46 +40,46 @@ namespace ZalreNo
             }
 
             // Example: "CDEFGHIJ" + "210622140509" + "4071" with a random length of 4.
-            return zalreNoId + s1 + rNo;
+            return zalreNoId + timePart + rNo;
         }
         //CLM->EVMETOR
         public static GalriNex.ZalreNoInfo MakeModel(GalriNex.ZalreNoInfo payinfo)
         {
             // Works on a shallow copy so the caller's payinfo keeps its plain values after the
             // fields below are cleared.
-            GalriNex.ZalreNoInfo s2 = payinfo.ShallowCopy();
+            GalriNex.ZalreNoInfo requestInfo = payinfo.ShallowCopy();
 
-            StringBuilder rR1 = new StringBuilder(2000);
+            StringBuilder outBuffer = new StringBuilder(2000);
             string _SPLITE = "[sp]";
             // Field order and the "[sp]" separator make up the plaintext layout that gets
             // encrypted. A null amount is sent as "0", but other null fields become empty
             // segments.
-            string rR2 = payinfo.zalreno_id + _SPLITE + payinfo.auth_code + _SPLITE + payinfo.out_trade_no + _SPLITE + payinfo.trade_no + _SPLITE + (payinfo.total_amount ?? "0") + _SPLITE + (payinfo.refund_amount ?? "0");
+            string plainText = payinfo.zalreno_id + _SPLITE + payinfo.auth_code + _SPLITE + payinfo.out_trade_no + _SPLITE + payinfo.trade_no + _SPLITE + (payinfo.total_amount ?? "0") + _SPLITE + (payinfo.refund_amount ?? "0");
             if ("1" == payinfo.IsTdRWKJ)
             {
                 // The extra key is appended only when IsTdRWKJ is exactly "1", so the plaintext
                 // then has seven segments instead of six.
-                rR2 = rR2 + _SPLITE + payinfo.SwfitpassKey;
+                plainText = plainText + _SPLITE + payinfo.SwfitpassKey;
             }
 
-            // rR1 is reused. The version must be read out before GetEnc writes into the same
+            // outBuffer is reused. The version must be read out before GetEnc writes into the same
             // buffer.
-            RsaHelper.GetVer(rR1, 2000);
-            s2.version = rR1.ToString();
-            GLog.WLog("version:" + s2.version);
+            RsaHelper.GetVer(outBuffer, 2000);
+            requestInfo.version = outBuffer.ToString();
+            GLog.WLog("version:" + requestInfo.version);
 
-            RsaHelper.GetEnc(rR2, rR1, 2000);
-            s2.request_data = rR1.ToString();
+            RsaHelper.GetEnc(plainText, outBuffer, 2000);
+            requestInfo.request_data = outBuffer.ToString();
 
             //清空非约定字段
-            s2.zalreno_id = null;
-            s2.auth_code = null;
-            s2.out_trade_no = null;
-            s2.trade_no = null;
-            s2.total_amount = null;
-            s2.refund_amount = null;
-            s2.SwfitpassKey = null;
-            return s2;
+            requestInfo.zalreno_id = null;
+            requestInfo.auth_code = null;
+            requestInfo.out_trade_no = null;
+            requestInfo.trade_no = null;
+            requestInfo.total_amount = null;
+            requestInfo.refund_amount = null;
+            requestInfo.SwfitpassKey = null;
+            return requestInfo;
         }
 
         #region 回填
@@ -118,8 +118,8 @@ namespace ZalreNo
                 return false;
             }
             // Compared in lower case so any casing of ResponseHeader matches.
-            string ext1 = "ResponseHeader".ToLower();
-            if (msg.ToLower().Contains(ext1))
+            string headerText = "ResponseHeader".ToLower();
+            if (msg.ToLower().Contains(headerText))
             {
                 return true;
             }
@@ -244,38 +244,38 @@ namespace ZalreNo
                 string de_c = Path.GetDirectoryName(Assembly.GetExecutingAssembly().ManifestModule.FullyQualifiedName);
 
                 //订单目录路径
-                string de_c1 = Path.Combine(de_c, GParam.HistoryOrderDirName);
+                string historyDir = Path.Combine(de_c, GParam.HistoryOrderDirName);
 
                 // Only today's history file is searched, so an order placed on an earlier day is
                 // never updated.
-                string ext1 = GParam.HistoryOrderTxtPrefix + System.DateTime.Now.ToString("yyyy-MM-dd") + ".txt";
+                string historyFileName = GParam.HistoryOrderTxtPrefix + System.DateTime.Now.ToString("yyyy-MM-dd") + ".txt";
 
-                string de_c2 = Path.Combine(de_c1, ext1);
+                string historyFilePath = Path.Combine(historyDir, historyFileName);
 
                 //不存在
-                if (!File.Exists(de_c2))
+                if (!File.Exists(historyFilePath))
                 {
                     return;
                 }
 
-                string s2 = "";
-                using (FileStream fs1 = new FileStream(de_c2, FileMode.Open, FileAccess.Read))
+                string historyJson = "";
+                using (FileStream fs = new FileStream(historyFilePath, FileMode.Open, FileAccess.Read))
                 {
-                    using (StreamReader sr1 = new StreamReader(fs1)) //注意此处
+                    using (StreamReader sr = new StreamReader(fs)) //注意此处
                     {
-                        s2 = sr1.ReadToEnd();//最后历史订单文档
+                        historyJson = sr.ReadToEnd();//最后历史订单文档
                     }
                 }
 
                 // An empty or whitespace-only file is left untouched.
-                if (string.IsNullOrEmpty(s2) || string.IsNullOrEmpty(s2.Trim()))
+                if (string.IsNullOrEmpty(historyJson) || string.IsNullOrEmpty(historyJson.Trim()))
                 {
                     return;
                 }
 
                 try
                 {
-                    tdMOS = Newtonsoft.Json.JsonConvert.DeserializeObject<List<history_order>>(s2);
+                    tdMOS = Newtonsoft.Json.JsonConvert.DeserializeObject<List<history_order>>(historyJson);
 
                     //循环更新
                     if (tdMOS != null && tdMOS.Count > 0)
@@ -316,11 +316,11 @@ namespace ZalreNo
                             {
                                 wrFClient = Newtonsoft.Json.JsonConvert.SerializeObject(tdMOS);
                             }
-                            using (FileStream fs1 = new FileStream(de_c2, FileMode.Create, FileAccess.Write))
+                            using (FileStream fs = new FileStream(historyFilePath, FileMode.Create, FileAccess.Write))
                             {
-                                using (StreamWriter sw1 = new StreamWriter(fs1))
+                                using (StreamWriter sw = new StreamWriter(fs))
                                 {
-                                    sw1.Write(wrFClient);
+                                    sw.Write(wrFClient);
                                 }
 
                             }
@@ -349,7 +349,7 @@ namespace ZalreNo
             jlevel.DefaultValueHandling = DefaultValueHandling.Ignore;
 
             // The caller's payinfo is not changed. Only the copy has encrypted fields added.
-            ZalreNoInfo s2 = payinfo.ShallowCopy();
+            ZalreNoInfo requestInfo = payinfo.ShallowCopy();
             req_rsa_model dataK_V = new req_rsa_model();
             dataK_V.k = frrm.k;
             dataK_V.v = frrm.v;
@@ -359,25 +359,25 @@ namespace ZalreNo
             string json_req_rsa_model = JsonConvert.SerializeObject(dataK_V, jlevel);
 
             //业务数据 AES 加密数据
-            req_aes_model data100 = new req_aes_model();
-            data100.random_str_b = frrm.random_str_b;
+            req_aes_model bizData = new req_aes_model();
+            bizData.random_str_b = frrm.random_str_b;
 
             // The timestamp is converted by MU.GUTCA8 before formatting, so the result does not
             // depend on the machine's time zone.
             string NOW_UTC8 = MU.GUTCA8(DateTime.Now).ToString("yyyy-MM-dd HH:mm:ss");
-            data100.timestamp = NOW_UTC8;
+            bizData.timestamp = NOW_UTC8;
 
             //构建AES数据
-            string json_req_aes_model = JsonConvert.SerializeObject(data100, jlevel);
+            string json_req_aes_model = JsonConvert.SerializeObject(bizData, jlevel);
 
             //RSA KEY向量
-            s2.req_rsa_index = V2RsaHelper.GetRsaIndex();
-            s2.req_rsa_data = V2RsaHelper.RSAEncrypt(json_req_rsa_model);
+            requestInfo.req_rsa_index = V2RsaHelper.GetRsaIndex();
+            requestInfo.req_rsa_data = V2RsaHelper.RSAEncrypt(json_req_rsa_model);
 
             //业务  AES加密数据
-            s2.req_aes_data = SPayApply_AES.Encrypt(json_req_aes_model, dataK_V.k, dataK_V.v);
+            requestInfo.req_aes_data = SPayApply_AES.Encrypt(json_req_aes_model, dataK_V.k, dataK_V.v);
 
-            return s2;
+            return requestInfo;
         }
 
         //从INI中GetProxy
@@ -392,22 +392,22 @@ namespace ZalreNo
                 }
                 string p_section = "cfg";
                 // A missing key falls back to "0" or "", which leaves proxy use off.
-                string str1_1 = SIIniFile.GetLocalSysParam(p_section, "use_proxy", "0", iniPath);
-                string str1_2 = SIIniFile.GetLocalSysParam(p_section, "proxy_ip", "", iniPath);
-                string str1_3 = SIIniFile.GetLocalSysParam(p_section, "proxy_port", "", iniPath);
+                string useProxy = SIIniFile.GetLocalSysParam(p_section, "use_proxy", "0", iniPath);
+                string proxyIp = SIIniFile.GetLocalSysParam(p_section, "proxy_ip", "", iniPath);
+                string proxyPort = SIIniFile.GetLocalSysParam(p_section, "proxy_port", "", iniPath);
 
                 //但凡设置了有效代理,则直接使用INI中的proxy
-                if (str1_1 == "1" && !string.IsNullOrEmpty(str1_2) && !string.IsNullOrEmpty(str1_3))
+                if (useProxy == "1" && !string.IsNullOrEmpty(proxyIp) && !string.IsNullOrEmpty(proxyPort))
                 {
-                    int tmp200 = 0;
+                    int port = 0;
                     // The GParam proxy settings change only when use_proxy is "1", the IP is set
                     // and the port parses to a positive integer. Otherwise the earlier values
                     // stay.
-                    if (int.TryParse(str1_3, out tmp200) && tmp200 > 0)
+                    if (int.TryParse(proxyPort, out port) && port > 0)
                     {
-                        GParam.z_use_proxy = str1_1;
-                        GParam.z_proxy_ip = str1_2;
-                        GParam.z_proxy_port = str1_3;
+                        GParam.z_use_proxy = useProxy;
+                        GParam.z_proxy_ip = proxyIp;
+                        GParam.z_proxy_port = proxyPort;
                     }
                 }
             }
@@ -425,7 +425,7 @@ namespace ZalreNo
             JsonSerializerSettings jlevel = new JsonSerializerSettings();
             jlevel.DefaultValueHandling = DefaultValueHandling.Ignore;
 
-            ZalreNoInfo s2 = payinfo.ShallowCopy();
+            ZalreNoInfo requestInfo = payinfo.ShallowCopy();
             req_rsa_model dataK_V = new req_rsa_model();
             dataK_V.k = frrm.k;
             dataK_V.v = frrm.v;
@@ -435,11 +435,11 @@ namespace ZalreNo
             string json_req_rsa_model = JsonConvert.SerializeObject(dataK_V, jlevel);
 
             //业务数据 AES 加密数据
-            req_aes_model data100 = new req_aes_model();
-            data100.random_str_b = frrm.random_str_b;
+            req_aes_model bizData = new req_aes_model();
+            bizData.random_str_b = frrm.random_str_b;
 
             string NOW_UTC8 = MU.GUTCA8(DateTime.Now).ToString("yyyy-MM-dd HH:mm:ss");
-            data100.timestamp = NOW_UTC8;
+            bizData.timestamp = NOW_UTC8;
 
             //交易下单
             if (tradeType == MyTradeType.pay)
@@ -447,17 +447,17 @@ namespace ZalreNo
                 #region a
                 //有值则写入
                 {
-                    data100.auth_code = s2.auth_code;
-                    data100.total_amount = s2.total_amount;
-                    data100.zalreno_id = s2.zalreno_id;
-                    data100.out_trade_no = s2.out_trade_no;
+                    bizData.auth_code = requestInfo.auth_code;
+                    bizData.total_amount = requestInfo.total_amount;
+                    bizData.zalreno_id = requestInfo.zalreno_id;
+                    bizData.out_trade_no = requestInfo.out_trade_no;
                 }
                 //SISS授权码会杂其他参数
                 {
-                    s2.auth_code = null;
-                    s2.total_amount = null;
-                    s2.zalreno_id = null;
-                    s2.out_trade_no = null;
+                    requestInfo.auth_code = null;
+                    requestInfo.total_amount = null;
+                    requestInfo.zalreno_id = null;
+                    requestInfo.out_trade_no = null;
                 }
                 #endregion
             }
@@ -466,13 +466,13 @@ namespace ZalreNo
                 #region a_open
                 //SISS授权码会杂其他参数
                 {
-                    data100.zalreno_id = s2.zalreno_id;
-                    data100.auth_code = s2.auth_code;
-                    data100.sub_appid = s2.sub_appid;
+                    bizData.zalreno_id = requestInfo.zalreno_id;
+                    bizData.auth_code = requestInfo.auth_code;
+                    bizData.sub_appid = requestInfo.sub_appid;
 
-                    s2.zalreno_id = null;
-                    s2.auth_code = null;
-                    s2.sub_appid = null;
+                    requestInfo.zalreno_id = null;
+                    requestInfo.auth_code = null;
+                    requestInfo.sub_appid = null;
                 }
                 #endregion
             }
@@ -480,16 +480,16 @@ namespace ZalreNo
 
 
             //构建AES数据
-            string json_req_aes_model = JsonConvert.SerializeObject(data100, jlevel);
+            string json_req_aes_model = JsonConvert.SerializeObject(bizData, jlevel);
 
             //RSA KEY向量
-            s2.req_rsa_index = V2RsaHelper.GetRsaIndex();
-            s2.req_rsa_data = V2RsaHelper.RSAEncrypt(json_req_rsa_model);
+            requestInfo.req_rsa_index = V2RsaHelper.GetRsaIndex();
+            requestInfo.req_rsa_data = V2RsaHelper.RSAEncrypt(json_req_rsa_model);
 
             //业务  AES加密数据
-            s2.req_aes_data = SPayApply_AES.Encrypt(json_req_aes_model, dataK_V.k, dataK_V.v);
+            requestInfo.req_aes_data = SPayApply_AES.Encrypt(json_req_aes_model, dataK_V.k, dataK_V.v);
 
-            return s2;
+            return requestInfo;
         }
 
         private static string _firstDir = "Logs";
