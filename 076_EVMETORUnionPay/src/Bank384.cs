@@ -227,8 +227,8 @@ namespace EVMETOR.UnionPay
 
         /// <summary>
         /// Runs one terminal or QR transaction and returns the result in a new BankParm. Response
-        /// is 1 on success and 0 otherwise, and MessageText gives the reason for a failure. channel
-        /// selects the channel: "01" sends the request to the card terminal through misposTrans,
+        /// is 1 on success and 0 otherwise, and MessageText gives the reason for a failure. The local
+        /// channel picks the route: "01" sends the request to the card terminal through misposTrans,
         /// and any other value sends it to the QR client through QrCodeTranMain. For a card payment
         /// or refund, channel is also written as the fourth "/"-separated field of the returned Memo.
         /// </summary>
