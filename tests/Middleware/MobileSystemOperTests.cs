@@ -68,6 +68,19 @@ namespace Enterprise.Tests.Middleware
             Assert.Contains("允许访问", result.Msg);
         }
 
+        // A new pad, not yet in the device list, registers while access control is on: it goes on
+        // to the licence check like any pad and is refused there, not answered as registered.
+        [Fact]
+        public void NewDeviceUnderAccessControlIsCheckedForTheLicence()
+        {
+            MobileCofingContext.Current.MobileConfig.DownloadSetting.EnableAccessControl = true;
+
+            var result = ServiceFactory.CreateService<ISystemOperServices>().Regist(new Request<DefaultRequest> { DeviceId = "pad-3", DeviceType = "ipad", DeviceName = "pad" });
+
+            Assert.False(result.State);
+            Assert.Contains("试用期", result.Msg);
+        }
+
         // The operator's password is read through the lock; with no lock no login passes.
         [Fact]
         public void LoginWithoutLockIsRefused()

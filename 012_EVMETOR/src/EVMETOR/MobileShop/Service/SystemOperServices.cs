@@ -110,7 +110,7 @@ namespace EVMETOR.MobileShop.Service
                 if (!string.IsNullOrWhiteSpace(param.DeviceId))
                 {
                     var device = MobileCofingContext.Current.MobileConfig.DriveInfoList.FirstOrDefault(o => o.DeviceId.Trim() == param.DeviceId);
-                    if (MobileCofingContext.Current.MobileConfig.DownloadSetting.EnableAccessControl && device.IsAccess.ToUpper() != "Y")
+                    if (MobileCofingContext.Current.MobileConfig.DownloadSetting.EnableAccessControl && device != null && device.IsAccess.ToUpper() != "Y")
                     {
                         result.State = false;
                         result.Msg = "没有勾选允许访问权限，请去门店服务端勾选！";
@@ -224,6 +224,7 @@ namespace EVMETOR.MobileShop.Service
             catch (Exception ex)
             {
                 Logger.WriteMobileShopLog("设备注册", ex);
+                result = new APIResult { State = false, Msg = ex.Message };
             }
             return result;
         }
