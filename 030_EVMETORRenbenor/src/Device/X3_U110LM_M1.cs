@@ -443,6 +443,7 @@ namespace EVMETOR.Renbenor.Device {
             for (int i = 0; i < 6; i++) {
                 key[i] = 0xff;
             }
+            Array.Copy(keyPass ?? this._DevRwPass ?? key, key, 6);
             //进行寻卡成功后，进行验卡密码    
             Int16 nState = rf_authentication_key(this._hDev, 0, 8, key);
             if (nState != 0) {
