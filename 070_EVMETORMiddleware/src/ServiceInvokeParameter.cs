@@ -34,7 +34,7 @@ namespace EVMETOR.Middleware
 
             if (this._argumentType == null)
             {
-                this._argumentType = SerializationHelper.DeserializeObjectFromBytes<Type>(ArgumentType);              
+                this._argumentType = SerializationHelper.DeserializeTypeFromBytes(ArgumentType);              
             }
             if (this._argumentType.IsByRef && this._argumentType.HasElementType)
             {
@@ -92,7 +92,7 @@ namespace EVMETOR.Middleware
 
             if (this._seviceType == null)
             {             
-                this._seviceType = SerializationHelper.DeserializeObjectFromBytes<Type>(TypeData);
+                this._seviceType = SerializationHelper.DeserializeTypeFromBytes(TypeData);
             }           
             return this._seviceType;
         }      

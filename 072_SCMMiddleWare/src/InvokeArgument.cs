@@ -23,7 +23,7 @@ namespace SCM.MiddleWare
 
             if (_argumentType == null)
             {
-                _argumentType = SerializationHelper.DeserializeObjectFromBytes<Type>(ArgumentType);
+                _argumentType = SerializationHelper.DeserializeTypeFromBytes(ArgumentType);
             }
 
             if (_argumentType.IsByRef && _argumentType.HasElementType)

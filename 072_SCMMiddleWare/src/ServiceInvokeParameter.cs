@@ -44,7 +44,7 @@ namespace SCM.MiddleWare
                 return null;
             if (_seviceType == null)
             {
-                _seviceType = SerializationHelper.DeserializeObjectFromBytes<Type>(TypeData);
+                _seviceType = SerializationHelper.DeserializeTypeFromBytes(TypeData);
             }
             return _seviceType;
         }

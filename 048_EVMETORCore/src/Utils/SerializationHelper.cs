@@ -1,4 +1,6 @@
+using System;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
 using System.Xml;
@@ -30,6 +32,28 @@ namespace EVMETOR.Core.Utils
             using (var stream = new MemoryStream(data))
             {
                 return (T)new BinaryFormatter().Deserialize(stream);
+            }
+        }
+
+        /// <summary>
+        /// 二进制反序列化一个类型(Type):流中只接受类型的序列化信息,其它对象不被创建
+        /// </summary>
+        public static Type DeserializeTypeFromBytes(byte[] data)
+        {
+            if (data == null || data.Length == 0) return null;
+            using (var stream = new MemoryStream(data))
+            {
+                return (Type)new BinaryFormatter { Binder = new TypeOnlyBinder() }.Deserialize(stream);
+            }
+        }
+
+        private sealed class TypeOnlyBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                if (typeName == "System.UnitySerializationHolder" && assemblyName.StartsWith("mscorlib,", StringComparison.Ordinal))
+                    return null;
+                throw new SerializationException("不接受的序列化类型: " + typeName);
             }
         }
 
