@@ -449,8 +449,8 @@ namespace EVMETOR.Renbenor.DAL
             try
             {
                 // Totals are per salesperson and three-character branch prefix. The @rate override
-                // applies here in the same way as in the item reports. No grant condition is
-                // appended, so this summary is filtered only by branch, salesperson and date.
+                // applies here in the same way as in the item reports. The grant condition on the
+                // item table c keeps out items outside the user's categories or brands.
                 string strSQL = @"  SELECT a.branch_no,
                                      b.branch_name,
 			                         a.sale_id as sale_id,   
@@ -471,7 +471,10 @@ namespace EVMETOR.Renbenor.DAL
                                      ( a.branch_no = b.branch_no ) and
                                         (a.branch_no  like @branchNo	) and
                                      ( a.sale_id LIKE @saleman ) and
-                                     ( a.oper_date between @beginDate and @endDate )
+                                     ( a.oper_date between @beginDate and @endDate )";
+                // 2.权限DIY
+                strSQL += GetGrantSQL(null, "c", "c", model);
+                strSQL += @"
                             GROUP BY a.branch_no,
                                      b.branch_name,
 			                            a.sale_id ";

@@ -445,7 +445,15 @@ namespace EVMETOR.FOOD.DAL
                        WHERE ( sale_id like @saleman ) AND  
                              ( oper_date between @beginDate and @endDate ) and
                                 (branch_no  like @branchNo) 
-		                    and (branch_no not in(select branch_no from t_bd_branch_info where trade_type = '5'))  
+		                    and (branch_no not in(select branch_no from t_bd_branch_info where trade_type = '5'))  ";
+                // The day summary has no item table of its own, so the operator's category or
+                // brand grant is applied through the items it lets through.
+                string grantSql = GetGrantSQL(null, "t_bd_item_info", "t_bd_item_info", model);
+                if (!string.IsNullOrEmpty(grantSql))
+                {
+                    strSql += " and (item_no in (select item_no from t_bd_item_info where 1 = 1" + grantSql + "))";
+                }
+                strSql += @"
                     GROUP BY t_da_saleman_daysum.branch_no,   
                              t_da_saleman_daysum.sale_id 
                     ) t

@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using EVMETOR.Renbenor.Client.FormBase;
 using EVMETOR.Renbenor.Client.Modules.Rpt;
 using EVMETOR.Renbenor.Common.Global;
 using EVMETOR.Renbenor.DAL;
@@ -71,6 +72,65 @@ namespace Enterprise.Tests.Bakery
             Assert.Equal("1001", row["oper_id"]);
             Assert.Equal("张三", row["oper_name"]);
             Assert.Equal("采购入库单", row["model_name"]);
+        }
+
+        [Fact]
+        public void SalerCommissionSummaryCountsOnlyTheOperatorsGrantedCategory()
+        {
+            Assert.True(fixture.Connected);
+            DBHelper.ExecuteSql("create table t_bd_item_info (item_no varchar(20), item_name nvarchar(40), item_clsno varchar(10), item_brand varchar(10), dpfm_type char(1), return_rate decimal(16,4))");
+            DBHelper.ExecuteSql("create table t_da_saleman_daysum (branch_no varchar(6), sale_id varchar(10), item_no varchar(20), oper_date datetime, pos_qty decimal(16,4), pos_ret_qty decimal(16,4), " +
+                "pos_send_qty decimal(16,4), pos_amt decimal(16,4), pos_ret_amt decimal(16,4), sale_rate decimal(16,4), cost_price decimal(16,4))");
+            DBHelper.ExecuteSql("create table t_bd_branch_info (branch_no varchar(6), branch_name nvarchar(20))");
+            DBHelper.ExecuteSql("create table t_rm_saleman (branch_no varchar(6), sale_id varchar(10), sale_name nvarchar(20))");
+            DBHelper.ExecuteSql("insert into t_bd_item_info (item_no, item_name, item_clsno, item_brand, dpfm_type, return_rate) values " +
+                "('100001', '面包', '0101', '01', '0', 0), ('200001', '牛奶', '0201', '02', '0', 0)");
+            DBHelper.ExecuteSql("insert into t_bd_branch_info (branch_no, branch_name) values ('001', '总店')");
+            DBHelper.ExecuteSql("insert into t_rm_saleman (branch_no, sale_id, sale_name) values ('001', '01', '王五')");
+            string day = DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd");
+            DBHelper.ExecuteSql("insert into t_da_saleman_daysum (branch_no, sale_id, item_no, oper_date, pos_qty, pos_ret_qty, pos_send_qty, pos_amt, pos_ret_amt, sale_rate, cost_price) values " +
+                "('001', '01', '100001', '" + day + "', 10, 0, 0, 100, 0, 0.1, 6), ('001', '01', '200001', '" + day + "', 5, 0, 0, 50, 0, 0.1, 4)");
+            GVar.BranchNo = "001";
+            // An operator whose data grant lets only category 01 through, as the login sets it.
+            string grantType = GOper.DataGrantType, clsGrant = GOper.ItemClsDataGrant;
+            GOper.DataGrantType = "0";
+            GOper.ItemClsDataGrant = "'01'";
+            DataTable rows = null;
+            try
+            {
+                FrmMivotorSalerCommSummary form = new FrmMivotorSalerCommSummary { InvokeMethodName = "GetMivotorSalerCommSummary", SubReportName = "FrmMivotorSalerCommSummary" };
+                Control search = (Control)typeof(FrmRptQuery).GetField("btnSearch", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                DataGridView grid = (DataGridView)typeof(FrmRptQuery).GetField("dgvSearch", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                Stopwatch wait = Stopwatch.StartNew();
+                Timer timer = new Timer { Interval = 200 };
+                timer.Tick += (s, e) =>
+                {
+                    if ((search.Enabled && grid.DataSource is DataTable) || wait.Elapsed > TimeSpan.FromSeconds(20))
+                    {
+                        timer.Stop();
+                        rows = grid.DataSource as DataTable;
+                        form.Close();
+                    }
+                };
+                form.Shown += (s, e) =>
+                {
+                    typeof(FrmRptQuery).GetMethod("btnSearch_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { search, EventArgs.Empty });
+                    timer.Start();
+                };
+                Application.Run(form);
+                timer.Dispose();
+            }
+            finally
+            {
+                GOper.DataGrantType = grantType;
+                GOper.ItemClsDataGrant = clsGrant;
+            }
+
+            Assert.NotNull(rows);
+            DataRow row = Assert.Single(rows.Rows.Cast<DataRow>());
+            Assert.Equal("01", row["sale_id"]);
+            Assert.Equal(100m, Convert.ToDecimal(row["sale_money"]));
+            Assert.Equal(10m, Convert.ToDecimal(row["dpfm_amt"]));
         }
     }
 }
