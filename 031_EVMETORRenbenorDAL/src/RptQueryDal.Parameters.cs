@@ -53,7 +53,7 @@ namespace EVMETOR.Renbenor.DAL
                                                               new SqlParameter("@lEndDate",SqlDbType.VarChar,10),
                                                               new SqlParameter("@QueryselfVip",SqlDbType.VarChar,10),
                                                               new SqlParameter("@mobile",SqlDbType.VarChar,20),
-                                                              new SqlParameter("@rate",SqlDbType.Int)
+                                                              new SqlParameter("@rate",SqlDbType.Decimal)
                                                             };
             #region
             // A missing start date widens the range back to 1900-01-01.

@@ -75,7 +75,7 @@ namespace Enterprise.Tests.Bakery
         }
 
         [Fact]
-        public void SalerCommissionSummaryCountsOnlyTheOperatorsGrantedCategory()
+        public void SalerCommissionSummaryCountsOnlyTheOperatorsGrantedCategoryAtTheTypedRate()
         {
             Assert.True(fixture.Connected);
             DBHelper.ExecuteSql("create table t_bd_item_info (item_no varchar(20), item_name nvarchar(40), item_clsno varchar(10), item_brand varchar(10), dpfm_type char(1), return_rate decimal(16,4))");
@@ -114,6 +114,8 @@ namespace Enterprise.Tests.Bakery
                 };
                 form.Shown += (s, e) =>
                 {
+                    // A flat rate of 5% typed in 提成比率, then 查询 pressed.
+                    ((Control)typeof(FrmMivotorSalerCommSummary).GetField("txtRate", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).Text = "0.05";
                     typeof(FrmRptQuery).GetMethod("btnSearch_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { search, EventArgs.Empty });
                     timer.Start();
                 };
@@ -130,7 +132,7 @@ namespace Enterprise.Tests.Bakery
             DataRow row = Assert.Single(rows.Rows.Cast<DataRow>());
             Assert.Equal("01", row["sale_id"]);
             Assert.Equal(100m, Convert.ToDecimal(row["sale_money"]));
-            Assert.Equal(10m, Convert.ToDecimal(row["dpfm_amt"]));
+            Assert.Equal(5m, Convert.ToDecimal(row["dpfm_amt"]));
         }
     }
 }
