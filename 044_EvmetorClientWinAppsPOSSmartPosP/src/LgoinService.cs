@@ -767,6 +767,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL
                         return result;
                     }
                 }
+                result.Data = true;
             }
             catch (Exception ex)
             {

@@ -15,6 +15,7 @@ namespace Enterprise.Tests.Pos
     /// <summary>
     /// 018's lock screen: the logged-in operator unlocks with the password kept in the till's own
     /// PostgreSQL tables (036 SysCreateDb) on this machine; a wrong one keeps the screen locked.
+    /// The account summary's password dialog checks the last signed-in operator the same way.
     /// The till runs in its own app domain with the appSettings SysNpgsqlInit reads.
     /// </summary>
     public class LockScreenTests : IClassFixture<BranchDatabaseFixture>
@@ -33,23 +34,9 @@ namespace Enterprise.Tests.Pos
         {
             public string[] Unlock(string _connectionString, string _wrong, string _right)
             {
-                if (!SysCreateDb.TestNpgsql())
-                    return new[] { "no database: " + SysNpgsqlInit.Instance.ConnectionStr };
-                SysCreateDb.CreateTables();
-                string hash = BitConverter.ToString(MD5.Create().ComputeHash(Encoding.UTF8.GetBytes("1234<password-salt>"))).Replace("-", "");
-                using (var conn = new NpgsqlConnection(_connectionString))
-                {
-                    conn.Open();
-                    var cmd = new NpgsqlCommand(@"insert into Operators (Id, TenantId, TenantCode, BranchId, Code, Name, Password, EmployeeId, Status, IsCashier, PosGrant, DiscountLimit, DiscountAmount)
-                        values (1, 7, 'T7', 3, '001', 'Cashier', @pwd, 1, 'Y', 'Y', 0, 100, 0);
-                        insert into LoginLogs (OperId, LoginType, Account, LastNetLinkTime, LastLoginTime, TenantId, TenantCode, TenantName, BranchId, BranchCode, BranchName, ClientIP, ClientGuid)
-                        values (1, 'DL', '001', now(), now(), 7, 'T7', '', 3, '', '', '127.0.0.1', @guid)", conn);
-                    cmd.Parameters.AddWithValue("pwd", hash);
-                    cmd.Parameters.AddWithValue("guid", SysTool.GetClientGuid());
-                    cmd.ExecuteNonQuery();
-                }
-                SysEnvironment.LoginData.OperatorData.UserCode = "001";
-                SysEnvironment.LoginData.OperatorData.TenantCode = "T7";
+                string error = Prepare(_connectionString);
+                if (error != null)
+                    return new[] { error };
 
                 try
                 {
@@ -69,10 +56,67 @@ namespace Enterprise.Tests.Pos
                     ((System.Data.Common.DbConnection)typeof(SysCreateDb).GetField("_connectstring", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Close();
                 }
             }
+
+            /// <summary>
+            /// The check the account summary's password dialog (FrmPassword) makes before it opens the
+            /// back office: the password of the operator last signed in on this till.
+            /// </summary>
+            public string[] CheckLastOperator(string _connectionString, string _wrong, string _right)
+            {
+                string error = Prepare(_connectionString);
+                if (error != null)
+                    return new[] { error };
+
+                try
+                {
+                    var proxy = new Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Login.LoginProxy();
+                    var wrong = proxy.ValidatePassword(_wrong);
+                    var right = proxy.ValidatePassword(_right);
+                    return new[] { wrong.Data + " " + wrong.ErrMessage, right.Data + " " + right.ErrMessage };
+                }
+                finally
+                {
+                    ((System.Data.Common.DbConnection)typeof(SysCreateDb).GetField("_connectstring", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Close();
+                }
+            }
+
+            private static string Prepare(string _connectionString)
+            {
+                if (!SysCreateDb.TestNpgsql())
+                    return "no database: " + SysNpgsqlInit.Instance.ConnectionStr;
+                SysCreateDb.CreateTables();
+                string hash = BitConverter.ToString(MD5.Create().ComputeHash(Encoding.UTF8.GetBytes("1234<password-salt>"))).Replace("-", "");
+                using (var conn = new NpgsqlConnection(_connectionString))
+                {
+                    conn.Open();
+                    var cmd = new NpgsqlCommand(@"delete from Operators; delete from LoginLogs;
+                        insert into Operators (Id, TenantId, TenantCode, BranchId, Code, Name, Password, EmployeeId, Status, IsCashier, PosGrant, DiscountLimit, DiscountAmount)
+                        values (1, 7, 'T7', 3, '001', 'Cashier', @pwd, 1, 'Y', 'Y', 0, 100, 0);
+                        insert into LoginLogs (OperId, LoginType, Account, LastNetLinkTime, LastLoginTime, TenantId, TenantCode, TenantName, BranchId, BranchCode, BranchName, ClientIP, ClientGuid)
+                        values (1, 'DL', '001', now(), now(), 7, 'T7', '', 3, '', '', '127.0.0.1', @guid)", conn);
+                    cmd.Parameters.AddWithValue("pwd", hash);
+                    cmd.Parameters.AddWithValue("guid", SysTool.GetClientGuid());
+                    cmd.ExecuteNonQuery();
+                }
+                SysEnvironment.LoginData.OperatorData.UserCode = "001";
+                SysEnvironment.LoginData.OperatorData.TenantCode = "T7";
+                return null;
+            }
         }
 
         [Fact]
         public void RightPasswordUnlocksWrongOneKeepsLocked()
+        {
+            Assert.Equal(new[] { "True 密码错误，请重新输入！", "OK" }, Run(till => till.Unlock(fixture.ConnectionString, "9999", "1234")));
+        }
+
+        [Fact]
+        public void LastOperatorsRightPasswordPassesTheCheckWrongOneFails()
+        {
+            Assert.Equal(new[] { "False 密码错误，请重新输入！", "True " }, Run(till => till.CheckLastOperator(fixture.ConnectionString, "9999", "1234")));
+        }
+
+        private string[] Run(Func<Till, string[]> _call)
         {
             string config = Path.Combine(Path.GetTempPath(), fixture.DatabaseName + ".config");
             // Not pooled, so the fixture can drop the database once the till's connections close.
@@ -83,10 +127,7 @@ namespace Enterprise.Tests.Pos
             AppDomain domain = AppDomain.CreateDomain("till", null, new AppDomainSetup() { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
             try
             {
-                var till = (Till)domain.CreateInstanceAndUnwrap(typeof(Till).Assembly.FullName, typeof(Till).FullName);
-                string[] result = till.Unlock(fixture.ConnectionString, "9999", "1234");
-
-                Assert.Equal(new[] { "True 密码错误，请重新输入！", "OK" }, result);
+                return _call((Till)domain.CreateInstanceAndUnwrap(typeof(Till).Assembly.FullName, typeof(Till).FullName));
             }
             finally
             {
