@@ -220,7 +220,7 @@ namespace EVMETOR.FOOD.Client
                     {
                         GOper.PriceRight = GOper.PriceRight.PadRight(10, '0');
                     }
-                    GOper.DataGrantType = SIString.TryStr(dr["grant_type_data"], "0").Trim();
+                    GOper.DataGrantType = SIString.TryStr(dr["grant_type"], "0").Trim();
                     if (GOper.DataGrantType == "1")
                     {
                         GOper.ItemClsDataGrant = "";

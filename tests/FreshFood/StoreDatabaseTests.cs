@@ -127,5 +127,54 @@ namespace Enterprise.Tests.FreshFood
                 }
             }
         }
+
+        [Fact]
+        public void OperatorSignsInWithTheBrandGrantsOfTheirGrantType()
+        {
+            // FrmBackground after the dongle check: the store's settings, then FrmLogin
+            typeof(AppInfo).GetField("_branchNo", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, "001006");
+            typeof(AppInfo).GetField("_branchType", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, "1");
+            using (var background = new FrmBackground())
+            {
+                Assert.True((bool)typeof(FrmBackground).GetMethod("SetSysInfo", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(background, null));
+            }
+            // a clerk of every branch whose data grants are by brand (grant_type 1), with one brand
+            DBHelper.ExecuteSql(@"insert into t_sys_operator (oper_id, oper_name, oper_pw, oper_status, branch_no, charge, price_grant, grant_type, area_manager, limit_discount)
+                values ('0002', N'李四', @pw, N'正常', N'全部', '1', '1111111111', '1', '0', 1)", new System.Data.SqlClient.SqlParameter("@pw", SIEncrypt.Encrypt("1234")));
+            DBHelper.ExecuteSql("insert into t_sys_oper_data_grant (oper_id, item_no, grant_type) values ('0002', 'B01', '1')");
+            // what the sign-in of 0002 changes, given back to the later tests' operator
+            string operName = GOper.OperName, grantType = GOper.DataGrantType, clsGrant = GOper.ItemClsDataGrant, brandGrant = GOper.ItemBrandDataGrant;
+            decimal discount = GOper.RightDiscountRate;
+            try
+            {
+                Form menu = null;
+                using (var login = new FrmLogin())
+                {
+                    Field<TextBox>(login, "txtUser").Text = "0002";
+                    Field<TextBox>(login, "txtPwd").Text = "1234";
+                    string boxes = Bakery.NewStoreTests.Boxes(() => typeof(FrmLogin).GetMethod("LoginProcess", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(login, null),
+                        f => f is FrmMenu, f => { menu = f; f.Close(); });
+                    // a dialog ended by Close is not disposed, so the menu is disposed here
+                    if (menu != null) menu.Dispose();
+                    Assert.True(menu != null, boxes);
+                }
+                Assert.Equal("0002", GOper.OperId);
+                Assert.Equal("1", GOper.DataGrantType);
+                Assert.Equal("'B01'", GOper.ItemBrandDataGrant);
+                Assert.Equal("", GOper.ItemClsDataGrant);
+            }
+            finally
+            {
+                DBHelper.ExecuteSql("delete from t_sys_oper_data_grant where oper_id = '0002'");
+                DBHelper.ExecuteSql("delete from t_sys_operator where oper_id = '0002'");
+                GOper.OperId = "1001";
+                GOper.FuncGrantData = null;
+                GOper.OperName = operName;
+                GOper.DataGrantType = grantType;
+                GOper.ItemClsDataGrant = clsGrant;
+                GOper.ItemBrandDataGrant = brandGrant;
+                GOper.RightDiscountRate = discount;
+            }
+        }
     }
 }
