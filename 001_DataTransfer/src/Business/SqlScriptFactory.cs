@@ -70,14 +70,14 @@ namespace DataTransfer.Business
                     }
                     else if (type == TransferType.增量)
                     {
-                       // Same latest-change-per-item selection as the item query, limited to this
-                       // store's branch_no.
+                       // The latest change per item and branch, as in the item query, limited to
+                       // this store's branch_no.
                        sql = string.Format(@"SELECT a.change_type,a.item_no, b.branch_no, b.price, b.base_price, b.sale_price, b.vip_price, b.com_flag, b.scheme_price, b.vip_price2, b.vip_price3, b.vip_price4, b.vip_price5, b.sale_flag FROM t_pc_branch_price_breakpoint  a
-                            LEFT JOIN dbo.t_pc_branch_price b ON a.item_no = b.item_no 
+                            LEFT JOIN dbo.t_pc_branch_price b ON a.item_no = b.item_no AND a.branch_no = b.branch_no 
                             WHERE a.com_no IN(
                             SELECT MAX(com_no) FROM t_pc_branch_price_breakpoint
                             WHERE update_date > {0}
-                            GROUP BY item_no) AND b.branch_no = '{1}'", BEGIN_DATE_ARGUMENT_NAME, EscapeSqlLiteral(AppGlobal.BranchNo));
+                            GROUP BY item_no,branch_no) AND b.branch_no = '{1}'", BEGIN_DATE_ARGUMENT_NAME, EscapeSqlLiteral(AppGlobal.BranchNo));
                     }
                     break;
                 case "t_bd_item_cls":
@@ -114,7 +114,7 @@ namespace DataTransfer.Business
                             WHERE a.com_no IN(
                             SELECT MAX(com_no) FROM t_bd_item_combsplit_breakpoint
                             WHERE update_date > {0}
-                            GROUP BY comb_item_no)", BEGIN_DATE_ARGUMENT_NAME);
+                            GROUP BY comb_item_no,item_no)", BEGIN_DATE_ARGUMENT_NAME);
                     }
                     break;
                 case "t_bd_payment_info":
