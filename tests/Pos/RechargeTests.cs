@@ -9,6 +9,7 @@ using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.PayMode;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.StoredValue;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.DataExchange;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.MemberPromotion;
 using Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment.Recharge;
@@ -97,6 +98,28 @@ namespace Enterprise.Tests.Pos
                     child.lstRule.Items.CopyTo(items, 0);
                     return items;
                 }
+            }
+
+            public string[] SavingGiftTwice(string _connectionString)
+            {
+                if (!SysCreateDb.TestNpgsql())
+                    return new[] { "no database: " + SysNpgsqlInit.Instance.ConnectionStr };
+                SysCreateDb.CreateTables();
+                using (var conn = new NpgsqlConnection(_connectionString))
+                {
+                    conn.Open();
+                    new NpgsqlCommand(@"insert into SavingGiftSheets (Id, TenantId, Name, MemberCategoryId, Week, Status, GiftType, IsMultiple, SavingAmount, GiftMoney, GiftScore, PlanType, GiftCoupon)
+                        values (31, 9, 'Tea', 0, -1, 0, 0, 1, 100, 0, 0, 0, '[{""CouponId"":4,""CouponName"":""Tea"",""CouponNum"":2}]')", conn).ExecuteNonQuery();
+                }
+                var member = new MemberData { MemberId = 23, TenantId = 9, MemberTypeId = 1, MemberCode = "M23", MemberName = "Ma", RechargeData = new StoredValueData { RealAmount = 300 } };
+                var calculator = new SavingGiftCalculator();
+                var rewards = new List<string>();
+                for (int i = 0; i < 2; i++)
+                {
+                    var result = calculator.Calculate(member, new MemberParameter());
+                    rewards.Add(result.ErrMessage ?? member.RechargeData.RewardCoupon);
+                }
+                return rewards.ToArray();
             }
         }
 
@@ -208,6 +231,32 @@ namespace Enterprise.Tests.Pos
             {
                 var till = (Till)domain.CreateInstanceAndUnwrap(typeof(Till).Assembly.FullName, typeof(Till).FullName);
                 Assert.Equal(new[] { "Gold  充200 送30 积分10", "自定义金额" }, till.StoredTickets(fixture.ConnectionString));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+                File.Delete(config);
+            }
+        }
+
+        /// <summary>
+        /// A top-up of 300 on a rule that gives 2 coupons per 100, calculated twice by one
+        /// calculator (within its 10-second rule cache), gives 6 coupons both times.
+        /// </summary>
+        [Fact]
+        public void RepeatedSavingGiftCalculationKeepsTheCouponCount()
+        {
+            string config = Path.Combine(Path.GetTempPath(), fixture.DatabaseName + "sg.config");
+            File.WriteAllText(config, "<configuration><appSettings>"
+                + "<add key=\"PgServerIP\" value=\"127.0.0.1\" /><add key=\"PgDatabase\" value=\"" + fixture.DatabaseName + "\" />"
+                + "<add key=\"PgUser\" value=\"issfoodv6\" /><add key=\"PgPassword\" value=\"&lt;password&gt;;Pooling=false\" />"
+                + "</appSettings></configuration>");
+            AppDomain domain = AppDomain.CreateDomain("till", null, new AppDomainSetup() { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
+            try
+            {
+                var till = (Till)domain.CreateInstanceAndUnwrap(typeof(Till).Assembly.FullName, typeof(Till).FullName);
+                string six = "[{\"CouponId\":4,\"CouponName\":\"Tea\",\"CouponNum\":6}]";
+                Assert.Equal(new[] { six, six }, till.SavingGiftTwice(fixture.ConnectionString));
             }
             finally
             {

@@ -169,12 +169,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.MemberPromotion
             applyResult.SavingAmount = savingAmount;
             applyResult.RewardAmount = _regular.GiftMoney * multiple;
             applyResult.RewardScore = _regular.GiftScore * multiple;
+            applyResult.RewardCoupon = _regular.GiftCoupon;
+            applyResult.RewardCouponStr = _regular.GiftCouponStr;
+            applyResult.RewardCouponShortStr = _regular.GiftCouponShortStr;
             //礼券列表，要处理一下数量，乘以数量
             if (!string.IsNullOrEmpty(_regular.GiftCoupon))
             {
                 // Coupon counts are rebuilt only when they change or when rule-only mode needs the
-                // display strings. The scaled JSON and strings are written back onto the rule
-                // object itself, and the result then copies them from there.
+                // display strings. The scaled JSON and strings replace the rule's own values on
+                // the result only, so the cached rule keeps its configured counts.
                 if (multiple > 1 || _referParameters.onlyRule)
                 {
                     var coupons = JsonConvert.DeserializeObject<List<GiftCoupon>>(_regular.GiftCoupon);
@@ -185,14 +188,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.MemberPromotion
                         // coupons.
                         f.CouponNum = f.CouponNum * multiple;
                     }
-                    _regular.GiftCoupon = JsonConvert.SerializeObject(coupons);
-                    _regular.GiftCouponStr = string.Join(",", coupons.Select(f => $"{f.CouponName}({f.CouponNum}张)"));
-                    _regular.GiftCouponShortStr = $"券{coupons.Select(f => f.CouponNum).Sum()}张";
+                    applyResult.RewardCoupon = JsonConvert.SerializeObject(coupons);
+                    applyResult.RewardCouponStr = string.Join(",", coupons.Select(f => $"{f.CouponName}({f.CouponNum}张)"));
+                    applyResult.RewardCouponShortStr = $"券{coupons.Select(f => f.CouponNum).Sum()}张";
                 }
             }
-            applyResult.RewardCoupon = _regular.GiftCoupon;
-            applyResult.RewardCouponStr = _regular.GiftCouponStr;
-            applyResult.RewardCouponShortStr = _regular.GiftCouponShortStr;
             (memberData.Tag as List<MemberApplyData<SavingGiftData>>).Add(applyResult);
         }
 
@@ -226,6 +226,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.MemberPromotion
             applyResult.ReguarData = _regular;
             applyResult.Source = "SavingGift";
             applyResult.SavingAmount = savingAmount;
+            applyResult.RewardCoupon = _regular.GiftCoupon;
+            applyResult.RewardCouponStr = _regular.GiftCouponStr;
+            applyResult.RewardCouponShortStr = _regular.GiftCouponShortStr;
             //礼券列表，要处理一下数量，乘以数量
             if (!string.IsNullOrEmpty(_regular.GiftCoupon))
             {
@@ -236,9 +239,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.MemberPromotion
                     {
                         f.CouponNum = f.CouponNum * multiple;
                     }
-                    _regular.GiftCoupon = JsonConvert.SerializeObject(coupons);
-                    _regular.GiftCouponStr = string.Join(",", coupons.Select(f => $"{f.CouponName}({f.CouponNum}张)"));
-                    _regular.GiftCouponShortStr = $"券{coupons.Select(f => f.CouponNum).Sum()}张";
+                    applyResult.RewardCoupon = JsonConvert.SerializeObject(coupons);
+                    applyResult.RewardCouponStr = string.Join(",", coupons.Select(f => $"{f.CouponName}({f.CouponNum}张)"));
+                    applyResult.RewardCouponShortStr = $"券{coupons.Select(f => f.CouponNum).Sum()}张";
                 }
             }
             // GiftMoney is a percentage here. For example, 500 * (5 / 100) = 25. The amount
@@ -246,9 +249,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.MemberPromotion
             // multiple.
             applyResult.RewardAmount = savingAmount * (_regular.GiftMoney/100);
             applyResult.RewardScore = _regular.GiftScore * multiple;
-            applyResult.RewardCoupon = _regular.GiftCoupon;
-            applyResult.RewardCouponStr = _regular.GiftCouponStr;
-            applyResult.RewardCouponShortStr = _regular.GiftCouponShortStr;
             (memberData.Tag as List<MemberApplyData<SavingGiftData>>).Add(applyResult);
         }
         #endregion
