@@ -2,7 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 using Enterprise.Tests.Middleware;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.DCB.Serivce;
@@ -25,6 +30,8 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.MakeOut.PrintModel;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.MakeOut.Setting;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrintNew;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.PrintModel;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm.SQLite;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -234,6 +241,61 @@ namespace Enterprise.Tests.Pos
                     Close();
                 }
             }
+
+            /// <summary>Prints the delivery bill of a takeaway order whose one line was fully returned to a
+            /// receipt printer on 127.0.0.1; answers the line's quantity afterwards and its printed row.</summary>
+            public string[] PrintAnEleBillWithAReturnedLine()
+            {
+                if (!SysCreateDb.TestNpgsql())
+                    return new[] { "no database: " + SysNpgsqlInit.Instance.ConnectionStr };
+                Start();
+                Evmetor.Client.WinApps.POS.Common.SQLite.SQLiteCreateDb.CreateTables();
+                Evmetor.Client.WinApps.POS.Common.SQLite.SQLiteCreateDb.UpdateSql();
+                var keys = new[] { "PrinterOpened", "UsePrinter", "PrinterTcpIP", "PrinterTcpPort", "WinPrintType", "PrinterNoteCount" };
+                var query = new Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.SystemParme.SystemParmQuery { TenantId = 7, KeyIds = string.Join(",", keys) };
+                var before = new SQLiteSystemParmProxy().Select(query).Data;
+                var listener = new TcpListener(IPAddress.Loopback, 0);
+                listener.Start();
+                try
+                {
+                    var values = new[] { "Y", "1", "127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port.ToString(), "1", "1" };
+                    for (int i = 0; i < keys.Length; i++)
+                        SQLiteSystemParmProxy.SetValue(keys[i], values[i]);
+                    Task<byte[]> received = Task.Run(() =>
+                    {
+                        using (TcpClient client = listener.AcceptTcpClient())
+                        using (MemoryStream ms = new MemoryStream())
+                        {
+                            client.ReceiveTimeout = 2000; // under Mono the driver may leave the connection open
+                            try { client.GetStream().CopyTo(ms); } catch (IOException) { }
+                            return ms.ToArray();
+                        }
+                    });
+                    var order = new SaleOrderData { OrderNo = "W0001", FlowNo = "8", TenantId = 7, BranchId = 3, SaleType = OrderType.SALE, FromType = OrderFromType.Desk, OrderDeliverType = OrderDeliverType.TakeOut, SaleAmount = 18 };
+                    order.CustomerInfo.CustomerName = "Li";
+                    order.CustomerInfo.ArriveAddress = "Road 1";
+                    order.ItemList.Add(new SaleItemData { OrderNo = "W0001", RowNo = 1, ItemCode = "1003", ItemData = new ItemData { ItemCode = "1003", ItemName = "Tea" }, SaleQuantity = 0, ReturnSaleQty = 1, SalePrice = 18 });
+                    order.ItemList.Add(new SaleItemData { OrderNo = "W0001", RowNo = 2, ItemCode = "1002", ItemData = new ItemData { ItemCode = "1002", ItemName = "Rice" }, SaleQuantity = 1, SalePrice = 18, SaleAmount = 18 });
+                    new PrintTemplate().PrinteEleBill(order);
+                    if (!received.Wait(10000))
+                        return new[] { "nothing printed" };
+                    string text = Encoding.GetEncoding("GB2312").GetString(received.Result);
+                    return new[] { order.ItemList[0].SaleQuantity.ToString("0.###"), Regex.Match(text, @"\(已退\)Tea[^0-9]*[0-9.]+").Value.Replace(" ", "") };
+                }
+                finally
+                {
+                    listener.Stop();
+                    using (var conn = SysConnection.GetSQLiteConnectionSQL())
+                    using (var cmd = conn.CreateCommand())
+                    {
+                        cmd.CommandText = "delete from SysParms where TenantId = 7 and KeyId in ('" + string.Join("','", keys) + "')";
+                        cmd.ExecuteNonQuery();
+                    }
+                    foreach (var kept in before)
+                        SQLiteSystemParmProxy.SetValue(kept.Key, kept.Value);
+                    Close();
+                }
+            }
         }
 
         private string[] RunTill(Func<Till, string[]> _call)
@@ -294,6 +356,17 @@ namespace Enterprise.Tests.Pos
         public void ADishWithAnUncodedFlavourIsStillSentToTheKitchen()
         {
             Assert.Equal(new[] { "", "True " }, RunTill(till => till.ServeADishWithAnUncodedFlavour()));
+        }
+
+        /// <summary>
+        /// A takeaway's delivery bill shows a fully returned line as (已退) with its returned
+        /// quantity, and leaves the order's line at the quantity sold (0), as the kitchen tickets and
+        /// labels printed next from the same order read it.
+        /// </summary>
+        [Fact]
+        public void TheDeliveryBillPrintsAReturnedLineWithoutSellingItAgain()
+        {
+            Assert.Equal(new[] { "0", "(已退)Tea1" }, RunTill(till => till.PrintAnEleBillWithAReturnedLine()));
         }
     }
 }

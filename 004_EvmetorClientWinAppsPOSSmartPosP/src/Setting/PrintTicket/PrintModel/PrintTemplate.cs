@@ -282,6 +282,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.PrintTicket.PrintMod
                 {
                     if (this.IsPrintReceipt(itemData))
                     {
+                        decimal printQty = itemData.SaleQuantity;
                         // A zero-total order prefixes every line with 免.
                         if (_saleOrderData.SaleAmount == 0.00M)
                         {
@@ -290,10 +291,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.PrintTicket.PrintMod
                         else if (itemData.SaleQuantity == 0 && itemData.ReturnSaleQty > 0)
                         {
                             itemName = "(已退)" + itemData.ItemName;
-                            // The returned quantity overwrites SaleQuantity on the caller's own
-                            // item, because this method works on the order's list without copying
-                            // it.
-                            itemData.SaleQuantity = itemData.ReturnSaleQty;
+                            // A fully returned line prints its returned quantity; the item itself
+                            // is not changed.
+                            printQty = itemData.ReturnSaleQty;
                         }
                         else
                         {
@@ -305,7 +305,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.PrintTicket.PrintMod
                         printerDriver.ColumnPrint(itemName, _contentFont[0], _contentFont[1], false, this.printTicketProxy.PrinterByte / 2, -1, false);
                         // The columns are half, a sixth and a third of the width. On 48-byte paper
                         // that is 24, 8 and 16.
-                        printerDriver.ColumnPrint(itemData.SaleQuantity.ToString("0.###"), _contentFont[0], _contentFont[1], false, this.printTicketProxy.PrinterByte / 6, 0, false);
+                        printerDriver.ColumnPrint(printQty.ToString("0.###"), _contentFont[0], _contentFont[1], false, this.printTicketProxy.PrinterByte / 6, 0, false);
                         decimal _saleAmounts = itemData.SaleRealAmount + itemData.AttachAmount + itemData.ChildAttachAmount + itemData.ChildddPriceAmount;
                         printerDriver.ColumnPrint(_saleAmounts.ToString("#0.###"), _contentFont[0], _contentFont[1], false, this.printTicketProxy.PrinterByte / 3, 1);
                         foreach (SaleItemData childItem in itemData.ChildItems)

@@ -541,17 +541,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                     // components.
                     if (this.IsPrintReceipt(_orderItem))
                     {
-
+                        decimal printQty = _orderItem.SaleQuantity;
                         if (_saleOrderData.SaleAmount == 0)
                             itemDes = "(免)" + _orderItem.PrintItemName;
                         else if (_orderItem.SaleQuantity == 0 && _orderItem.ReturnSaleQty > 0)
                         {
                             itemDes = "(已退)" + _orderItem.ItemName;
-                            // This overwrites SaleQuantity on the caller's SaleItemData, so a
-                            // returned line leaves here showing its returned quantity, and any
-                            // later use of the same order sees that change. The merged list from
-                            // MergeSameSaleItemData may hold other objects.
-                            _orderItem.SaleQuantity = _orderItem.ReturnSaleQty;
+                            // A fully returned line prints its returned quantity; the item itself
+                            // is not changed.
+                            printQty = _orderItem.ReturnSaleQty;
                         }
                         else
                             itemDes = _orderItem.PrintItemName;
@@ -560,7 +558,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                         //品名
                         m_printerDriver.ColumnPrint(itemDes, m_ContentFontSize[0], m_ContentFontSize[1], ddy, this.printTicketProxy.PrinterByte / 2, -1);
                         //份数
-                        m_printerDriver.ColumnPrint(_orderItem.SaleQuantity.ToString("0.###"), m_ContentFontSize[0], m_ContentFontSize[1], ddy, this.printTicketProxy.PrinterByte / 6, 0);
+                        m_printerDriver.ColumnPrint(printQty.ToString("0.###"), m_ContentFontSize[0], m_ContentFontSize[1], ddy, this.printTicketProxy.PrinterByte / 6, 0);
                         //金额
                         // 现在还有类似换菜的订单存在，这样的订单多个菜品进入同一订单，而金额保存在换菜品项上面，取以下金额作为显示
                         decimal chargeAmount = _orderItem.SaleRealAmount + _orderItem.AttachAmount + _orderItem.ChildAttachAmount + _orderItem.ChildddPriceAmount;
