@@ -27,14 +27,16 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.PricingScale.Scale
 
         public override bool GetData(ref decimal decValue, ref string retmsg, ref bool durableFlag)
         {
-            durableFlag = true;
-            // Before Init succeeds the weight is left unchanged, yet the call still reports
-            // success and a stable reading.
+            durableFlag = false;
+            // Before Init succeeds the weight is left unchanged and the call reports failure and
+            // no stable reading.
             if (scal != null && scal.IsInit)
             {
                 decValue = scal.GetCurrentWeight();
+                durableFlag = true;
+                return true;
             }
-            return true;
+            return false;
         }
 
         /// <summary>
