@@ -8,6 +8,8 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Offline;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway;
+using Newtonsoft.Json.Linq;
 using Npgsql;
 using Xunit;
 
@@ -80,6 +82,34 @@ namespace Enterprise.Tests.Pos
                 }
             }
 
+            /// <summary>
+            /// Converts one Meituan order with a discount twice, as its kitchen and label prints do;
+            /// answers the lines of each sale and the order's own detail rows after.
+            /// </summary>
+            public string[] ConvertMeituanOrderTwice()
+            {
+                if (!SysCreateDb.TestNpgsql())
+                    return new[] { "no database: " + SysNpgsqlInit.Instance.ConnectionStr };
+                SysCreateDb.CreateTables();
+                try
+                {
+                    JObject order = JObject.Parse(@"{ ""orderIdView"": ""M1"", ""ctime"": ""2024/1/1 12:00:00"", ""daySeq"": ""3"", ""recipientName"": ""Wang"",
+                        ""recipientPhone"": ""13800000000"", ""recipientAddress"": ""Road 1"", ""poiReceiveDetail"": """", ""deliveryTime"": ""now"",
+                        ""shippingFee"": 3, ""total"": 12, ""status"": 2, ""payType"": 2, ""caution"": """",
+                        ""orderDetail"": [ { ""app_food_code"": 0, ""food_name"": ""Noodles"", ""quantity"": 1, ""price"": 14, ""box_num"": 0, ""box_price"": 0,
+                            ""unit"": """", ""spec"": """", ""food_discount"": 1, ""food_property"": """" } ],
+                        ""orderExtras"": [ { ""reduce_fee"": 2, ""mt_charge"": 0, ""poi_charge"": 2, ""remark"": ""2 off"" } ] }");
+                    var proxy = new TakeawayMtProxy();
+                    var kitchen = proxy.ConvertToSaleOrderData(order, false);
+                    var label = proxy.ConvertToSaleOrderData(order, false);
+                    return new[] { kitchen.ItemList.Count + " " + label.ItemList.Count, ((JArray)order["orderDetail"]).Count.ToString() };
+                }
+                finally
+                {
+                    ((System.Data.Common.DbConnection)typeof(SysCreateDb).GetField("_connectstring", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Close();
+                }
+            }
+
             /// <summary>Builds an order for bill _billNo, which is not stored yet; answers the message and the order's number.</summary>
             public string[] CreateByOrderNo(string _billNo)
             {
@@ -116,6 +146,16 @@ namespace Enterprise.Tests.Pos
         public void OrderIsBuiltForABillNumberNotStoredYet()
         {
             Assert.Equal(new[] { "", "MP0107" }, RunTill(till => till.CreateByOrderNo("0107")));
+        }
+
+        /// <summary>
+        /// Converting the same Meituan order again (the kitchen and label prints each do) gives
+        /// the same lines, and the order itself keeps its one dish row.
+        /// </summary>
+        [Fact]
+        public void MeituanOrderConvertedTwiceGivesTheSameLines()
+        {
+            Assert.Equal(new[] { "2 2", "1" }, RunTill(till => till.ConvertMeituanOrderTwice()));
         }
 
         /// <summary>Runs one call on a till in its own domain, configured for the test database.</summary>

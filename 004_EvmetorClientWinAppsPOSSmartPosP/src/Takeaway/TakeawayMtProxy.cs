@@ -1318,9 +1318,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Takeaway
         /// <returns></returns>
         public SaleOrderData ConvertToSaleOrderData(JObject order,  bool IsAddshippingFee  = true)
         {
-            // Builds a restaurant sale from a platform order. Rows are added to orderDetail in
-            // place, so the caller's JObject is changed, and a second conversion of the same
-            // object adds the fee and extra rows again.
+            // Builds a restaurant sale from a platform order. The fee and extra rows are added to
+            // a copy, so the caller's JObject stays as it was and the print tasks that convert
+            // it at the same time each get the rows once.
+            order = (JObject)order.DeepClone();
             SaleOrderData _data = new SaleOrderData();
             _data.BillDate = order["ctime"].ToString();
             // The platform's display id becomes the local order number, and it is the key later

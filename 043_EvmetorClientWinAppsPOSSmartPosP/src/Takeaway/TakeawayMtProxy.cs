@@ -1089,6 +1089,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
         }
         public SaleOrderData ConvertToSaleOrderData(JObject order,bool IsAddshippingFee = true)
         {
+            order = (JObject)order.DeepClone();//fee and extra rows go to a copy; the caller's order stays as it was
             SaleOrderData saleOrder = new SaleOrderData();
             saleOrder.BillDate = order["ctime"].ToString();
             saleOrder.OrderNo = order["orderIdView"].ToString();
