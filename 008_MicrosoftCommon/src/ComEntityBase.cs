@@ -3373,7 +3373,7 @@ namespace Microsoft.Common {
             bool isExist = false;
             try
             {
-                if (ComEntitySQL.Select(string.Format("select top 1 * from {0} where {1}", _tableName, _trans), _trans).Row != null)
+                if (ComEntitySQL.Select(string.Format("select top 1 * from {0}", _tableName), _trans).Row != null)
                 {
                     isExist = true;
                 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Data.Common;
+using System.Data.SqlClient;
 using System.Data.SQLite;
 using System.IO;
 using Microsoft.AjaxJsonEx;
@@ -36,6 +37,34 @@ namespace Enterprise.Tests.SharedLibs
             Assert.Equal(3, data.Table.Rows.Count);
             Assert.Equal("Soup", data.Table.Rows[0]["item_name"]);
             Assert.Equal("t_item", data.Table.TableName);
+        }
+
+        /// <summary>IsExist with a transaction tells whether the table holds a row (on the SQL Server stand-in).</summary>
+        [Fact]
+        public void IsExistInATransactionTellsWhetherTheTableHasRows()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "isexist_" + Path.GetRandomFileName());
+            try
+            {
+                using (var server = new SqlServerStandIn.TdsServer(0, folder))
+                {
+                    server.Start();
+                    using (var conn = new SqlConnection("Data Source=127.0.0.1," + server.Port + ";Initial Catalog=isexist;User ID=sa;Password=sa;Pooling=false"))
+                    {
+                        conn.Open();
+                        new SqlCommand("create table t_full (id int); create table t_empty (id int); insert into t_full (id) values (1)", conn).ExecuteNonQuery();
+                        using (DbTransaction trans = conn.BeginTransaction())
+                        {
+                            Assert.True(ComEntityBase.IsExist("t_full", trans));
+                            Assert.False(ComEntityBase.IsExist("t_empty", trans));
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                try { Directory.Delete(folder, true); } catch (IOException) { }
+            }
         }
 
         [Fact]
