@@ -11,6 +11,7 @@ using Microsoft.WinControls.Common;
 using Microsoft.WinControls.Default.Buttons;
 using Microsoft.WinControls.Default.DropDownIcon;
 using Microsoft.WinControls.Default.KeyBoard;
+using Microsoft.WinControls.Default.MenuBars;
 using Microsoft.WinControls.Default.Numeric;
 using Microsoft.WinControls.Default.PictureBrowser;
 using Microsoft.WinControls.Default.ScrollNavigate;
@@ -111,6 +112,26 @@ namespace Enterprise.Tests.WinControls
 
                 Click(icon);
                 Assert.False(popup.Visible);
+            }
+        }
+
+        /// <summary>A click on an icon's caption in the menu bar reaches the bar's IconClick.</summary>
+        [Fact]
+        public void MenuBarReportsAClickOnAnIconsCaption()
+        {
+            using (Form form = new Form { Size = new Size(400, 120) })
+            {
+                MenuIcon icon = new MenuIcon { Caption = "Orders" };
+                MenuBar bar = new MenuBar { Dock = DockStyle.Fill };
+                bar.Items.Add(icon);
+                List<object> clicked = new List<object>();
+                bar.IconClick = (s, e) => clicked.Add(s);
+                form.Controls.Add(bar);
+                form.Show();
+
+                Enterprise.Tests.Pos.TillModuleSession.Click(icon.Controls.Find("lblText", false).Single());
+
+                Assert.Equal(new object[] { icon }, clicked.ToArray());
             }
         }
 

@@ -46,9 +46,11 @@ namespace Microsoft.WinControls.Default.MenuBars
                 var mst = sender1 as MenuIcon;
                 this.Controls.Add(mst);
                 mst.Dock = DockStyle.Left;
-                // Attaches IconClick as it stands at load time. Handlers added to it afterwards do
-                // not reach icons that are already wired.
+                // Attaches IconClick as it stands at load time, to clicks on the icon's image and
+                // caption (CustomClick) and on its background (Click). Handlers added to it
+                // afterwards do not reach icons that are already wired.
                 mst.Click += this.IconClick;
+                mst.CustomClick += this.IconClick;
                 mst.BringToFront();
             }
         }
