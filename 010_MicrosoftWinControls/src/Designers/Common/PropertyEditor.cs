@@ -256,10 +256,11 @@ namespace Microsoft.WinControls.Designers.Common
 
             config.Text = fc.Text;
             config.Bold = (fc.Bold==Element.PropertyEditor.DefaultFace.EnumBoolEx.是?true:false);
-            // A new Font is built from the edited size and bold flag. The family and unit come
-            // from the old font, and any other style (such as italic) is replaced by Bold or
-            // Regular.
-            config.Font = new System.Drawing.Font(config.Font.FontFamily, (float)fc.FontSize, fc.Bold==Element.PropertyEditor.DefaultFace.EnumBoolEx.是?FontStyle.Bold:FontStyle.Regular, config.Font.Unit);
+            // A new Font is built from the edited size and bold flag. The family, unit and other
+            // styles (such as italic) come from the old font, and so does the size while the
+            // shown whole size is not changed, so 10.5 stays 10.5 when another property is edited.
+            config.Font = new System.Drawing.Font(config.Font.FontFamily, fc.FontSize == (int)config.Font.Size ? config.Font.Size : fc.FontSize,
+                (config.Font.Style & ~FontStyle.Bold) | (fc.Bold==Element.PropertyEditor.DefaultFace.EnumBoolEx.是?FontStyle.Bold:FontStyle.Regular), config.Font.Unit);
             config.TextLength = (int)fc.TextLength;
             config.Image = fc.Image;
             config.FieldName = fc.FieldName;
