@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -6,8 +7,10 @@ using System.Text;
 using System.Threading;
 using EVMETOR.Client.Common;
 using EVMETOR.Middleware;
+using EVMETOR.Middleware.Models.Stm;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.MobileShop.Service;
+using JalviNo.Dinner.MobileShop.NetworkMiddleware.Model;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -84,6 +87,27 @@ namespace Enterprise.Tests.Middleware
 
             Assert.False(result.State);
             Assert.Equal("库存不足", result.Msg);
+        }
+
+        // Two selected dishes that use the same material give one row with both dishes' amounts.
+        [Fact]
+        public void SharedMaterialOfTwoDishesAddsEachDishAmountOnce()
+        {
+            answer = (name, args) => name == "GetMaterialModelByNo"
+                ? new object[] { new[] { new { MaterialNo = "M1", MaterialName = "Flour", outUnitQty = 2m, Qty = 5m } }, null }
+                : new object[] { 1m, null };
+            var dishes = new List<PosDishModel>
+            {
+                new PosDishModel { ChDishno = "D1", CheckNum = 1, IntSpecRate = "100" },
+                new PosDishModel { ChDishno = "D2", CheckNum = 1, IntSpecRate = "100" }
+            };
+
+            var result = new StockServices().GetItemSelectedMaterial(dishes);
+
+            Assert.True(result.State);
+            var rows = (List<ChainDetailModel>)result.Data;
+            Assert.Single(rows);
+            Assert.Equal(4m, rows[0].DistributionQty);
         }
     }
 }

@@ -1789,7 +1789,6 @@ namespace EVMETOR.MobileShop.Service
                                 valueIsExist[0].DistributionQty += detail.outUnitQty;
                                 valueIsExist[0].Inventory = detail.StockQty;
                                 valueIsExist[0].UnitRate = detail.MaterialUnitRate == null ? 1 : detail.MaterialUnitRate.Value;
-                                valueIsExist[0].DistributionQty += detail.Qty;
                                 valueIsExist[0].ConsultPrice = _chainService.GetDcmInConsultPrice(ClientConfig.Current.BranchNo, detail.MaterialNo);
                             }
 
