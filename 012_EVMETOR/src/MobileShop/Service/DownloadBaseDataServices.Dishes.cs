@@ -316,6 +316,15 @@ namespace MobileShop.Service
                     }
                 }
 
+                // The discount header heads the list before it is cut into pages, so page 1 carries it.
+                resultDishListNew.Insert(0, new PageDishModel()
+                {
+                    ID = "topDiscount",
+                    Name = "优惠",
+                    Type = "",
+                    category = "2"
+                });
+
                 // When the full category-grouped list holds more entries than pages 1 through
                 // PageIndex cover, code is "notend" so the device asks for the next page. With 200
                 // per page, 450 entries and PageIndex 2, 450 > 400 gives "notend"; at PageIndex 3
@@ -329,13 +338,6 @@ namespace MobileShop.Service
                 // LINQ treats as zero.
                 var pageDishList = resultDishListNew.Skip((param.PageIndex - 1) * pageNum).Take(pageNum).ToList();
 
-                resultDishListNew.Insert(0, new PageDishModel()
-                {
-                    ID = "topDiscount",
-                    Name = "优惠",
-                    Type = "",
-                    category = "2"
-                });
                 result.Code = code;
 
                 //是否先录入数量在添加菜品
