@@ -100,10 +100,10 @@ namespace MobileShop.Service
                     if (CheckMobileDevice(param.DeviceId))
                     {
                         AddMobileDevice(param.DeviceId, param.DeviceType, param.DeviceName);
-                        // The cache is reloaded after every add so the access-control check below
-                        // sees the device just written.
-                        MobileShopContext.Current.RegistedDevices = MobileShopContext.Current.GetMobileDevices();
                     }
+                    // The cache is reloaded whether or not a device was added, so the access-control
+                    // check below sees the device as the database holds it.
+                    MobileShopContext.Current.RegistedDevices = MobileShopContext.Current.GetMobileDevices();
                 }
                 else
                 {
