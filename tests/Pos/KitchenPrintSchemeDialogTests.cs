@@ -1,6 +1,8 @@
 using System.Reflection;
 using System.Windows.Forms;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPrint;
+using Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPrintNew.Detail.Child.LeftArea;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.KitchenPrintNew.Detail;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.PrintKitchen;
 using Xunit;
@@ -10,7 +12,8 @@ namespace Enterprise.Tests.Pos
     /// <summary>
     /// 018's kitchen-print scheme dialog (FrmEditt_KitchenPrint, opened from the kitchen-print
     /// page's grid): confirming writes the groups back into the scheme the page holds; a network
-    /// printer whose address is no IP keeps the dialog open and the scheme as it was.
+    /// printer whose address is no IP keeps the dialog open and the scheme as it was. The
+    /// kitchen ticket preview lays its lines out across the page width it is given.
     /// </summary>
     public class KitchenPrintSchemeDialogTests
     {
@@ -59,6 +62,26 @@ namespace Enterprise.Tests.Pos
                 Confirm(frm);
                 Assert.Equal("IP地址不正确", frm.Controls.Find("lblNotise", true)[0].Text);
                 Assert.Null(scheme.KitData1);
+            }
+        }
+
+        [Fact]
+        public void ThePreviewWrapsLinesAtThePageWidth()
+        {
+            var content = new PrintContentData { Width = 200 };
+            var line = new PrintLineData();
+            line.PrintBlockDataList.Add(new PrintBlockData { Text = "测试打印" });
+            content.printLineDataList.Add(line);
+            using (var frm = new Form())
+            {
+                var preview = new PrintPreView();
+                frm.Controls.Add(preview);
+                frm.Show();
+                preview.ReLoad(content);
+                preview.Refresh();
+                Application.DoEvents();
+                Assert.Equal(200f, content.RealWidth);
+                Assert.Equal(200f, line.LineWidth);
             }
         }
     }

@@ -65,15 +65,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPr
 
             if (data.Width > -1)
             {
-                this.pbDrawingBoard.Height = (int)(data.Width * data.UnitRate);
-                data.RealHeight = pbDrawingBoard.Height - top;
+                this.pbDrawingBoard.Width = (int)(data.Width * data.UnitRate);
+                // RealWidth is the board width less the left margin, and PaintLine uses it as
+                // every line's wrap width.
+                data.RealWidth = pbDrawingBoard.Width - left;
             }
             if (data.Height > -1)
             {
                 pbDrawingBoard.Height = (int)(data.Height * data.UnitRate);
-                // RealWidth is the board width less the left margin, and PaintLine uses it as
-                // every line's wrap width.
-                data.RealWidth = pbDrawingBoard.Width - left;
+                data.RealHeight = pbDrawingBoard.Height - top;
             }
             PaintLine(gh, data);
         }
