@@ -804,11 +804,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPr
         private void ShowDetail()
         {
             FrmDetail frmKitchenPrint = new FrmDetail();
-            frmKitchenPrint.BringToFront();
 
             // Each call creates a new FrmDetail and hosts it inside this form's Controls rather
             // than as a separate window.
             this.Controls.Add(frmKitchenPrint);
+            frmKitchenPrint.BringToFront();
 
             frmKitchenPrint.Show();
         }
