@@ -31,7 +31,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.ReturnItemLog
         /// <summary>
         /// 品项名称
         /// </summary>
-        private decimal m_itemName;
+        private string m_itemName;
         /// <summary>
         /// 正数，这样才能对应orddetail的price,实际退款额= price
         /// </summary>
@@ -99,7 +99,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.ReturnItemLog
         /// <summary>
         /// 品项名称
         /// </summary>
-        public decimal ItemName
+        public string ItemName
         {
             get { return m_itemName; }
             set { m_itemName = value; }

@@ -266,7 +266,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.ReturnItemLo
         /// <summary>
         /// 商品名称
         /// </summary>
-        private decimal m_itemName;
+        private string m_itemName;
         /// <summary>
         /// 商品价格
         /// </summary>
@@ -359,11 +359,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.ReturnItemLo
         /// <summary>
         /// 商品名称
         /// </summary>
-        public decimal ItemName
+        public string ItemName
         {
 
-            // Declared as decimal although the data model's ItemName is a string; the two are not
-            // interchangeable.
             get { return m_itemName; }
             set { m_itemName = value; }
         }
