@@ -380,7 +380,7 @@ namespace EVMETOR.AutoOrder.UCControl
         {
             if (_autoSetting == null)
             {
-                _autoSetting = ClientConfig.Current.GetLocalSetting(_autoSetting.LocalSettingName) as AutoSetting;
+                _autoSetting = ClientConfig.Current.GetLocalSetting(new AutoSetting().LocalSettingName) as AutoSetting;
             }
             #region 菜品分类过滤
             // DishPosition 0 shows top-level categories (no ParentNo), optionally limited by
