@@ -395,7 +395,7 @@ namespace EVMETOR.AutoOrder.Forms
 
                     // A reply mentioning "已支付" means the cancel was refused because the buyer had
                     // already paid, so the status is queried again with interface_type 3 and the
-                    // result is left in _rt.
+                    // result is left in _rt; a paid result closes the dialog with OK, as a poll would.
                     if (_rt.msg != null && _rt.msg.Contains("已支付"))
                     {
                         _payInfo.interface_type = 3;
@@ -403,6 +403,11 @@ namespace EVMETOR.AutoOrder.Forms
                         _rt = payMain.Main(_payInfo);
                         Logger.AutoOrderLog("取消交易失败，再次查询付款状态："+JsonConvert.SerializeObject(_payInfo));
                         Logger.AutoOrderLog("查询付款状态结果：" + JsonConvert.SerializeObject(_rt));
+                        if (_rt.tradeflag == 1)
+                        {
+                            _trade_status = TradeStatusEnum.TRADE_SUCCESS;
+                            this.DialogResult = System.Windows.Forms.DialogResult.OK;
+                        }
                     }
                 }                
 

@@ -134,14 +134,26 @@ namespace EVMETOR.AutoOrder.UCControl
                             Logger.AutoOrderLog("取消结果：" + JsonConvert.SerializeObject(_rt));
 
                             // If the cancel reply says the order is already paid, the payment
-                            // status is queried with interface_type 3. That result is only logged
-                            // here; the screen still goes back to the order view.
+                            // status is queried with interface_type 3. When that query reports it
+                            // paid, the order is recorded as the status poll would record it and
+                            // the screen stays on the payment view.
                             if (_rt.msg != null && _rt.msg.Contains("已支付"))
                             {
                                 zalrenoInfo.interface_type = 3;
                                 _rt = new PayMain().Main(zalrenoInfo);
                                 Logger.AutoOrderLog("取消交易失败，再次查询付款状态：" + JsonConvert.SerializeObject(zalrenoInfo));
                                 Logger.AutoOrderLog("查询付款状态结果：" + JsonConvert.SerializeObject(_rt));
+                                if (_rt.tradeflag == 1)
+                                {
+                                    // The poll may have seen the payment first and recorded it already.
+                                    if (_CurrentTradeStatus != TradeStatusEnum.TRADE_SUCCESS)
+                                    {
+                                        _CurrentTradeStatus = TradeStatusEnum.TRADE_SUCCESS;
+                                        lbPayMsg.Text = "付款成功";
+                                        ZalreNoSubmit(_rt, this._dCurAmt, this._allPayMode.ToList(), this._checkout, this._currentOrder, this._zalreNoWay, this._ListCurrentOrderDish.ToList());
+                                    }
+                                    return;
+                                }
                             }
                         }
                     }
