@@ -105,10 +105,11 @@ namespace EVMETOR.Renbenor.BLL
                             }
                             else
                             {
-                                // Adding the month before shifting the day matters; the other
-                                // order could land in the wrong month.
+                                // The day is shifted from the date a month on, as AddMonths
+                                // clamps to month end: 31 January with check-out day 15 gives
+                                // 28 February, then 15 February.
                                 result = result.AddMonths(1);
-                                result = result.AddDays(SIString.TryLong(entity.check_out_date) - DateTime.Now.Day);
+                                result = result.AddDays(SIString.TryLong(entity.check_out_date) - result.Day);
                             }
                         }
                     }

@@ -158,9 +158,10 @@ namespace EVMETOR.FOOD.BLL
                         {
                             // The day is today or already passed, so move one month and then shift
                             // to that day. For example, check_out_date 15 on 20 March gives 20
-                            // April, then -5 days, 15 April.
+                            // April, then -5 days, 15 April; on 31 January, 28 February, then 15
+                            // February, as AddMonths clamps to month end.
                             dt = dt.AddMonths(1);
-                            dt = dt.AddDays(SIString.TryLong( info.check_out_date) - DateTime.Now.Day);
+                            dt = dt.AddDays(SIString.TryLong( info.check_out_date) - dt.Day);
                         }
                     }
                     break;
