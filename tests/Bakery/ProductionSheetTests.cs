@@ -155,6 +155,19 @@ namespace Enterprise.Tests.Bakery
             });
         }
 
+        /// <summary>The department box of the production sheets (cbxDept) lists a department by the start of its
+        /// name as well as of its code.</summary>
+        [Fact]
+        public void DepartmentLookUpFindsADepartmentByItsName()
+        {
+            new NewStoreTests(fixture).InMainWindow(main =>
+            {
+                new EVMETOR.Renbenor.BLL.BDBaseCodeBll().Insert(new EVMETOR.Renbenor.Model.t_bd_base_code { type_no = "DP", code_id = "91", code_name = "裱花间" });
+                var found = new EVMETOR.Renbenor.Client.Filter.DepartmentFilter().FilterData("裱花").Cast<EVMETOR.Renbenor.Model.t_bd_base_code>();
+                Assert.Equal(new[] { "91" }, found.Select(d => d.code_id.Trim()));
+            });
+        }
+
         /// <summary>Fills a look-up box as a user does: opens its list with ▼ and double-clicks the row of the code
         /// (text typed into the box is gone under Mono once its list shows: the box loses the focus and clears it).</summary>
         private static string Pick(ComplexCombox box, string code)

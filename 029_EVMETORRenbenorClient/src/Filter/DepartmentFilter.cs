@@ -19,7 +19,7 @@ namespace EVMETOR.Renbenor.Client.Filter
         {
             // Trimming type_no lets padded type values still match "DP", so only department rows
             // are listed.
-            List<t_bd_base_code> lst = _deptRepository.Table.Where(d => d.type_no.Trim().Equals("DP") && (d.code_id.StartsWith(condition) || d.code_id.StartsWith(condition))).ToList();
+            List<t_bd_base_code> lst = _deptRepository.Table.Where(d => d.type_no.Trim().Equals("DP") && (d.code_id.StartsWith(condition) || d.code_name.StartsWith(condition))).ToList();
             return lst;
         }
         public object FindTargetByKey(object value)
