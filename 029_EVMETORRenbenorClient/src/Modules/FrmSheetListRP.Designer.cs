@@ -167,7 +167,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.ucCustom.Location = new System.Drawing.Point(430, 35);
             this.ucCustom.MuteChoose = false;
             this.ucCustom.Name = "ucCustom";
-            this.ucCustom.SearchFlag = EVMETOR.Renbenor.Model.SearchCodeFlag.SupplierList;
+            this.ucCustom.SearchFlag = EVMETOR.Renbenor.Model.SearchCodeFlag.Customer;
             this.ucCustom.ShowName = false;
             this.ucCustom.Size = new System.Drawing.Size(211, 23);
             this.ucCustom.TabIndex = 117;
