@@ -207,6 +207,79 @@ namespace Enterprise.Tests.Bakery
             return ((ToolStrip)TillModuleSession.Field(form, strip)).Items[name];
         }
 
+        /// <summary>Opens the menu's list of a kind, as a flow diagram's tile does.</summary>
+        private static FrmSheetList OpenList(FrmMainEx main, string kind)
+        {
+            var menu = NewStoreTests.Field<Dictionary<string, FuncMode>>(main, "_dicCurFuncsList");
+            var tabs = NewStoreTests.Field<TabControl>(main, "tpMain");
+            FuncMode row = menu.Values.First(m => string.Equals(m.FuncFrm, "frmsheet", StringComparison.OrdinalIgnoreCase) && m.FuncParam == "TransNo=" + kind);
+            FrmSheetList list = null;
+            foreach (string flow in new[] { "" }.Concat(typeof(FrmMainEx).Assembly.GetTypes().Where(t => t.Name.StartsWith("UCFlowFor")).Select(t => t.Name.Replace("UCFlowFor", ""))).Distinct())
+            {
+                CloseDialogs(() => NewStoreTests.Call(main, "OpenFunction", row, flow));
+                list = tabs.TabPages.Cast<TabPage>().SelectMany(p => p.Controls.OfType<FrmSheetList>()).FirstOrDefault();
+                if (list != null) break;
+            }
+            return list;
+        }
+
+        /// <summary>客户结算单's list: its 客户 box lists the customer file, where a customer is picked.</summary>
+        [Fact]
+        public void SettlementListPicksItsCustomerFromTheCustomerFile()
+        {
+            new NewStoreTests(fixture).InMainWindow(main =>
+            {
+                NewStoreTests.HeadOfficeItems();   // the supplier S001
+                EVMETOR.Renbenor.DAL.DBHelper.ExecuteSql("insert into t_bd_supcust_info (supcust_no, supcust_flag, sup_name, display_flag, branch_no, pay_flag) values ('C091', 'C', N'结算客户', '1', '000', '0')");
+                var box = TillModuleSession.Field(OpenList(main, "RP"), "ucCustom");
+                string listed = string.Empty;
+                string shown = NewStoreTests.Boxes(() => TillModuleSession.Click((Control)TillModuleSession.Field(box, "btnShow")),
+                    f => f is EVMETOR.Renbenor.Client.FormCommon.FrmSearchCode && f.Visible, f =>
+                    {
+                        var found = (DataGridView)TillModuleSession.Field(f, "dgv");
+                        TillModuleSession.PumpUntil(() => found.Rows.Count > 0);
+                        listed = string.Join(",", found.Rows.Cast<DataGridViewRow>().Select(r => ("" + r.Cells["supcust_no"].Value).Trim()));
+                        var c091 = found.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => ("" + r.Cells["supcust_no"].Value).Trim() == "C091");
+                        if (c091 != null)
+                            TillModuleSession.ClickCell(found, c091.Cells.Cast<DataGridViewCell>().First(c => c.Visible));
+                        TillModuleSession.Click((Control)TillModuleSession.Field(f, c091 != null ? "btnOk" : "btnCancel"), null, false);
+                    });
+                Assert.True(((Control)TillModuleSession.Field(box, "txtValue")).Text.Trim() == "C091", listed + " " + shown);
+            });
+        }
+
+        /// <summary>客户结算单 of a customer the store owes (a return's 50.00 still open): 20 typed as received
+        /// is refused, and the return's line takes nothing.</summary>
+        [Fact]
+        public void SettlementRefusesAnAmountReceivedFromACustomerTheStoreOwes()
+        {
+            new NewStoreTests(fixture).InMainWindow(main =>
+            {
+                EVMETOR.Renbenor.DAL.DBHelper.ExecuteSql("insert into t_bd_supcust_info (supcust_no, supcust_flag, sup_name, display_flag, branch_no, pay_flag) values ('C092', 'C', N'退货客户', '1', '000', '0')");
+                EVMETOR.Renbenor.DAL.DBHelper.ExecuteSql("insert into t_bd_payment_info (pay_way, pay_flag, pay_name, rate) values ('CS2', '2', N'现金二', 1)");
+                EVMETOR.Renbenor.DAL.DBHelper.ExecuteSql("insert into t_fm_recpay_flow (flow_id, voucher_no, trans_no, should_amt, already_amt, other_amt, supcust_no, branch_no, oper_date, ralvibex_date)"
+                    + " values (1, 'RI00026121500092', 'RI', -50, 0, 0, 'C092', '001', getdate(), getdate())");
+                string shown = Press(Item(OpenList(main, "RP"), "tlMain", "tliNew"));
+                FrmSheet sheet = NewStoreTests.Field<TabControl>(main, "tpMain").SelectedTab.Controls.OfType<FrmSheet>().First();
+                foreach (var master in new[] { new[] { "ucCustom", "C092" }, new[] { "ucPayWay", "CS2" } })
+                {
+                    shown += Press(TillModuleSession.Field(TillModuleSession.Field(sheet, master[0]), "txtValue"));
+                    TillModuleSession.Type(master[1]);
+                }
+                shown += Press(TillModuleSession.Field(sheet, "txtAmt"));
+                var grid = sheet.dgvDetail;
+                shown += CloseDialogs(() =>
+                {
+                    TillModuleSession.Press("End");
+                    for (int i = 0; i < 8; i++)
+                        TillModuleSession.Press("BackSpace");
+                    TillModuleSession.Type("20\r");
+                });
+                Assert.True(grid.Rows.Count == 1 && shown.Contains("应向客户付款"), shown);
+                Assert.Equal(0m, Convert.ToDecimal(grid["sheet_amt", 0].Value));
+            });
+        }
+
         [Fact]
         public void EverySheetKindSavesAndApprovesTwoItemsTypedIntoItsGrid()
         {

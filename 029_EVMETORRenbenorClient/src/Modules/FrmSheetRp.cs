@@ -682,7 +682,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             else if (amt > 0 && sumNotAmt < sumRemitAmt)
             {
                 MsgBox.Show(string.Format("本期所有单据金额应向客户付款(输入的金额为负数),请输入正确的金额！", new object[0]));
-                result = true;
+                result = false;
             }
             else if (amt > sumNotAmt - sumRemitAmt && amt > 0)
             {
