@@ -376,9 +376,9 @@ namespace EVMETOR.Renbenor.Client.FormCommon
                 // QueryData does not see it.
                 parm.SheetTransNo = _transNo.ToString();
 
-                // Only GVar.StockNo, gift_Type and the two manager flags reach the query. parm
-                // itself, Stock_no and the keyword text do not change which rows come back.
-                dtDataRows = this._giftClsBll.GetGiftByCls(GVar.StockNo, gift_Type, _managerQI, _managerQO, string.Empty);
+                // Stock_no, gift_Type, the two manager flags and the keyword text (a certificate
+                // number prefix) reach the query.
+                dtDataRows = this._giftClsBll.GetGiftByCls(_stock_no, gift_Type, _managerQI, _managerQO, parm.StrWhere);
 
                 w.Stop();
                 dtDataRows.Clone();
