@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Enterprise.Tests.Middleware;
+using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Member.Add;
 using Xunit;
 using MemberMain = Evmetor.Client.WinApps.POS.SmartPos.Modules.Member.FrmMain;
@@ -38,10 +39,10 @@ namespace Enterprise.Tests.Pos
 
         /// <summary>
         /// Clicks _button of the member screen and, in the FrmAdd it opens, clicks each field, types
-        /// its text and clicks 保存; the dialog is closed (and noted) if it is still open 10 seconds
+        /// its text and clicks 保存 (after _beforeSave, if given); the dialog is closed (and noted) if it is still open 10 seconds
         /// after it showed. The clicks run from the dialog's loop (the click on _button waits in it).
         /// </summary>
-        private static void Save(MemberMain _member, string _button, Dictionary<string, string> _fields, List<string> _seen)
+        private static void Save(MemberMain _member, string _button, Dictionary<string, string> _fields, List<string> _seen, Action _beforeSave = null)
         {
             bool started = false;
             DateTime until = DateTime.MaxValue;
@@ -65,6 +66,7 @@ namespace Enterprise.Tests.Pos
                                 TillModuleSession.Click(add.Controls.Find(field.Key, true)[0]);
                                 TillModuleSession.Type(field.Value);
                             }
+                            _beforeSave?.Invoke();
                             // 保存 closes the dialog: its click is left to the dialog's own loop.
                             TillModuleSession.Click(add.btnConfirm, null, false);
                         }
@@ -96,6 +98,22 @@ namespace Enterprise.Tests.Pos
             _seen.Add(Search(_member, "8001"));
         }
 
+        /// <summary>修改资料 of 8001: 男 clicked and a memo typed in, and the cloud drops the till's sign-in (未登录或登录已失效) before 保存; signed in again, the member looked up.</summary>
+        private static void EditMemberSignedOut(MemberMain _member, List<string> _seen)
+        {
+            Search(_member, "8001");
+            string session = CloudUtil.RequestSessionKey();
+            try
+            {
+                Save(_member, "btnEdit", new Dictionary<string, string> { { "radioman", "" }, { "txtMemo", "vip" } }, _seen, () => CloudUtil.SetCheckCode("lapsed"));
+            }
+            finally
+            {
+                CloudUtil.SetCheckCode(session);
+            }
+            _seen.Add(Search(_member, "8001"));
+        }
+
         [Fact]
         public void NewMemberIsMadeOnTheCloud()
         {
@@ -106,6 +124,14 @@ namespace Enterprise.Tests.Pos
         public void EditedMemberIsSavedOnTheCloud()
         {
             Assert.Equal(new[] { "prompt FrmPrompt 操作成功！ 确定 取消", "8001 王芳 男 13800000001 vip 50.00" }, TillModuleSession.Start(fixture, "member", typeof(MemberTests), nameof(EditMember), true));
+        }
+
+        [Fact]
+        public void EditRefusedByTheCloudIsNotReportedAsSaved()
+        {
+            // The refusal is shown and the dialog stays open with the edit (closed after by the session, its texts left out).
+            Assert.Equal(new[] { "prompt FrmPrompt 编辑异常 未登录或登录已失效 确定 取消", "prompt FrmAdd", "8001 王芳 女 13800000001  50.00" },
+                TillModuleSession.Start(fixture, "member", typeof(MemberTests), nameof(EditMemberSignedOut), true).Select(s => s.StartsWith("prompt FrmAdd ") ? "prompt FrmAdd" : s));
         }
 
         [Fact]

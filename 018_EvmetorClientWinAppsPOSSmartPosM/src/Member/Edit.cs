@@ -186,6 +186,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Member
             var resultTemp = _Proxy.Insert(Data);
             if (!string.IsNullOrEmpty(resultTemp.ErrMessage)) {
                 SysUIAssistor.ShowPrompt("编辑异常", resultTemp.ErrMessage);
+                return;
             }
 
 			SysUIAssistor.ShowPrompt("操作成功！", resultTemp.ErrMessage);
