@@ -258,6 +258,32 @@ namespace Enterprise.Tests.Pos
             TillModuleSession.Pump(5000);
         }
 
+        private static void ReturnAMobileOrder(DeskMain _desks, List<string> _seen)
+        {
+            var role = new SQLiteSyncSaleProxy();
+            role.SyncSaleType = SyncSaleType.Server;
+            try
+            {
+                OpenTable(_desks, "A2", _seen);
+                // The table's order came from the mobile ordering (FromType 155); the cashier picks the table again.
+                Query("update BillInfo set FromType = 155");
+                var grid = _desks.defaultView.deskList.dg;
+                ClickCell(grid, Tile(grid, "A2"));
+                // 整单退菜 with the reason typed: the mobile side's rejection fails (no mobile server here) and its retry is not taken.
+                var handled = new HashSet<Form>();
+                TillModuleSession.OnModal = f => Confirm(f, _seen, handled);
+                ClickAction(_desks, "btnReturn");
+                TillModuleSession.Pump(1000);
+                TillModuleSession.OnModal = null;
+                _seen.Add("whole " + Query("select count(*) from BillInfo") + " open, flows " + Query("select string_agg(ItemName || ' ' || coalesce(ReturnSaleQty, 0)::numeric(9,0) || ' ' || ProgressState, ',' order by RowNo) from SaleFlows"));
+                TillModuleSession.Pump(5000);
+            }
+            finally
+            {
+                role.SyncSaleType = SyncSaleType.Client;
+            }
+        }
+
         private static void MergeTables(DeskMain _desks, List<string> _seen)
         {
             // A2's order is moved to A3 (转桌), then A1 is joined to it (并桌).
@@ -349,6 +375,14 @@ namespace Enterprise.Tests.Pos
                 "footer 数量:1  原价:28.00  优惠:0.00  应收:28.00", "flows 宫保鸡丁 1 0 2 28.00,米饭 0 1 6 0.00", "bill 28.00", "log 米饭 1.00",
                 "asked 请输入退菜理由：", "whole 0 open, flows ", "log 宫保鸡丁 1.00 1,米饭 1.00 2,米饭 0.00 1", "in use " },
                 TillModuleSession.Start(fixture, "saleDesk", typeof(TableSaleTests), nameof(ReturnADish)));
+        }
+
+        [Fact]
+        public void AMobileOrderWhoseRejectionIsNotMadeStaysOpen()
+        {
+            NoOrders();
+            Assert.Equal(new[] { "A1,A2,A3,A4", "open A2", Cart, "asked 请输入退菜理由：", "prompt MessageBoxForm Yes No", "whole 1 open, flows 宫保鸡丁 0 2,米饭 0 2" },
+                TillModuleSession.Start(fixture, "saleDesk", typeof(TableSaleTests), nameof(ReturnAMobileOrder)));
         }
 
         [Fact]

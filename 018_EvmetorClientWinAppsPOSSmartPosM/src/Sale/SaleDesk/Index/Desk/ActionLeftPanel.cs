@@ -525,18 +525,23 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Desk
             // desk send -1.
             orderData.AssistDeskId = deskData.OrderList.Count == 1 ? deskData.DeskId : -1; //如果是亲友台，退单的时候传-1，否则传真实桌台ID
 
-            // Mobile orders are rejected on the mobile side first. Whatever that outcome, the
-            // local return below still runs.
+            // Mobile orders are rejected on the mobile side first, and the rejection returns the
+            // order locally itself; a rejection that fails or is cancelled leaves the order as it is.
             if (orderData.FromType == OrderFromType.MobileOrder)
             {
-                RejectOrder();
+                if (!RejectOrder())
+                {
+                    return;
+                }
             }
-
-            var sqlresult = this.orderProxy.ReturnOrder(orderData);
-            if (!string.IsNullOrEmpty(sqlresult.ErrMessage))
+            else
             {
-                MessageBox.Show(sqlresult.ErrMessage, "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                return;
+                var sqlresult = this.orderProxy.ReturnOrder(orderData);
+                if (!string.IsNullOrEmpty(sqlresult.ErrMessage))
+                {
+                    MessageBox.Show(sqlresult.ErrMessage, "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    return;
+                }
             }
 
             // Stock is given back only for lines with CategoryId above 0. The sold quantity is
@@ -1244,13 +1249,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Desk
         }
 
         //手机拒单
-        private void RejectOrder()
+        private bool RejectOrder()
         {
             // Nothing is done for a missing order or a blank OrderNo.
             SaleOrderData orderData = mainForm.Bean.OrderData;
             if (orderData == null || string.IsNullOrEmpty(orderData.OrderNo))
             {
-                return;
+                return false;
             }
 
             // Only fully paid orders ask for confirmation first, because rejecting them sends the
@@ -1259,7 +1264,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Desk
             {
                 if (MessageBox.Show("是否拒单，拒单金额将直接原路退回?", "系统错误", MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
                 {
-                    return;
+                    return false;
                 }
             }
 
@@ -1307,13 +1312,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Desk
                         }
                         else
                         {
-                            return;
+                            return false;
                         }
                     }
                     catch (Exception e)
                     {
                         MessageBox.Show(e.Message);
-                        return;
+                        return false;
                     }
 
                 } while (!rejectStatus);
@@ -1330,8 +1335,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Desk
                 if (!string.IsNullOrEmpty(sqlrest.ErrMessage))
                 {
                     MessageBox.Show(sqlrest.ErrMessage, "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    return false;
                 }
             }
+            return rejectStatus;
         }
 
         #endregion
