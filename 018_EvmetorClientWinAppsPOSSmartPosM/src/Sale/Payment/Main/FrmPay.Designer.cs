@@ -655,7 +655,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Payment.Main
                             var OrderSql = _saleOrderProxy.SelectByOrderNo(item.Replace("'", ""));
                             if (string.IsNullOrEmpty(OrderSql.ErrMessage))
                             {
-                                OrderSql.Data.PayList = _order.PayList;//支付方式是已经加载好的会员卡或者是组合支付
+                                OrderSql.Data.PayList = tempOrderList.Count == 0 ? _order.PayList : new List<PayItemData>();//支付方式是已经加载好的会员卡或者是组合支付，只随第一单并入合并单一次
                                 tempOrderList.Add(OrderSql.Data);
                             }
                             else
