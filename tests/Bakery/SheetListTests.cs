@@ -223,6 +223,18 @@ namespace Enterprise.Tests.Bakery
             return list;
         }
 
+        /// <summary>总部商品买赠方案执行单's new sheet holds each of its boxes once: the one its code reads.</summary>
+        [Fact]
+        public void GiftSheetHoldsEachOfItsBoxesOnce()
+        {
+            new NewStoreTests(fixture).InMainWindow(main =>
+            {
+                string shown = Press(Item(OpenList(main, "QB"), "tlMain", "tliNew"));
+                FrmSheet sheet = NewStoreTests.Field<TabControl>(main, "tpMain").SelectedTab.Controls.OfType<FrmSheet>().First();
+                Assert.True(sheet.Controls.Find("ucOrder", true).Length == 1 && sheet.Controls.Find("ucOrder", true)[0] == TillModuleSession.Field(sheet, "ucOrder"), shown);
+            });
+        }
+
         /// <summary>客户结算单's list: its 客户 box lists the customer file, where a customer is picked.</summary>
         [Fact]
         public void SettlementListPicksItsCustomerFromTheCustomerFile()

@@ -36,8 +36,6 @@ namespace EVMETOR.Renbenor.Client.Modules.Mivotor
             : base()
         {
             InitializeComponent();
-
-            InitializeComponent();
             _transNo = SheetTransNo.QB;
             _domainModel = new t_rm_gift_sheet_master();
             _baseSheetBll = _qBSheetMasterBll;
