@@ -82,7 +82,9 @@ namespace EVMETOR.FOOD.Client.Modules {
                 EndDate = ucdtEnd.DateValue.ToString("yyyy-MM-dd 23:59:59.997"),
                 BranchNo = ucBranchNO.Value.Trim(),
                 D_branchNo = ucDBranchNO.Value.Trim(),
+                ItemNo = ucItemNO.Value.Trim(),
                 ItemClsNo = ucClsNO.Value.Trim(),
+                BrandNo = ucBrandNO.Value.Trim(),
             };
         }
 

@@ -333,7 +333,9 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             // Empty code values are passed through as empty strings rather than null.
             sqlParams.BranchNo = ucBranchNO.Value.Trim();
             sqlParams.D_branchNo = ucDBranchNO.Value.Trim();
+            sqlParams.ItemNo = ucItemNO.Value.Trim();
             sqlParams.ItemClsNo = ucClsNO.Value.Trim();
+            sqlParams.BrandNo = ucBrandNO.Value.Trim();
             // Direction is matched on the displayed item text, so these literals must stay
             // identical to the combo items; "全部" leaves TransNo unset, meaning no direction
             // filter.
