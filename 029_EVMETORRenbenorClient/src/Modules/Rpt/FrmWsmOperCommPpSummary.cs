@@ -245,7 +245,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.txtRate.Size = new System.Drawing.Size(70, 21);
             this.txtRate.TabIndex = 117;
             this.txtRate.Text = "0.00";
-            this.txtRate.TextType = EVMETOR.Renbenor.ExControls.InputType.IntegerNumber;
+            this.txtRate.TextType = EVMETOR.Renbenor.ExControls.InputType.DecimalNumber;
             // 
             // labelEx1
             // 
