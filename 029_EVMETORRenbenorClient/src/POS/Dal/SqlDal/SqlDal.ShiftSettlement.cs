@@ -593,7 +593,7 @@ namespace EVMETOR.Renbenor.Client.POS.Dal.SqlDal
             IDbTransaction trans = null;
             try
             {
-                using (SqlTransaction sqlTrans = DBHelper.BeginSQLTrans())
+                SqlTransaction sqlTrans = DBHelper.BeginSQLTrans();
                 {
                     trans = sqlTrans;
                     DBHelper.ExecuteSql(sqlString, new SqlParameter[]{new SqlParameter("@branchNo",branchNo),
