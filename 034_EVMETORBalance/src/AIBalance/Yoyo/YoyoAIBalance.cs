@@ -31,10 +31,10 @@ namespace EVMETOR.Balance.AIBalance.Yoyo
         #endregion
 
         /// <summary>
-        /// Shared by every instance and by the timer thread. Data is created once here, and it and
-        /// its item list are cleared in place rather than replaced.
+        /// Shared by every instance and by the timer thread. The timer thread puts a new, whole
+        /// result here rather than changing the one a caller already holds.
         /// </summary>
-        private static AIBalacnceResult<RecorgnizeItems> recoItemCache = new AIBalacnceResult<RecorgnizeItems>()
+        private static volatile AIBalacnceResult<RecorgnizeItems> recoItemCache = new AIBalacnceResult<RecorgnizeItems>()
                                                                                 {
                                                                                     Data = new RecorgnizeItems()
                                                                                 };
@@ -223,9 +223,7 @@ namespace EVMETOR.Balance.AIBalance.Yoyo
             decimal net = EvmetorBalanceFatory.WeightData._net;
             if (net <= 0)
             {
-                recoItemCache.IsSuccess = false;
-                recoItemCache.Message = "";
-                recoItemCache.Data.itemlist.Clear();
+                recoItemCache = new AIBalacnceResult<RecorgnizeItems>() { IsSuccess = false, Message = "", Data = new RecorgnizeItems() };
                 EvmetorBalanceFatory.AILastWeightNet = net;
             }
             else if (net >= EvmetorBalanceFatory.AILastWeightNet + (decimal)0.02)
@@ -234,9 +232,7 @@ namespace EVMETOR.Balance.AIBalance.Yoyo
                 EvmetorBalanceFatory.AILastWeightNet = net;
                 WriteLog(msg);
 
-                recoItemCache.IsSuccess = false;
-                recoItemCache.Message = "";
-                recoItemCache.Data.itemlist.Clear();
+                recoItemCache = new AIBalacnceResult<RecorgnizeItems>() { IsSuccess = false, Message = "", Data = new RecorgnizeItems() };
 
                 if (EvmetorBalanceFatory.AICamera != null && EvmetorBalanceFatory.AICamera.IsRunning)
                 {
@@ -317,24 +313,27 @@ namespace EVMETOR.Balance.AIBalance.Yoyo
                                         blnCapture = true;
                                     }
 
-                                    // The cache is filled only once a result is accepted. Until
-                                    // then, RecoItem sees IsSuccess false and an empty list.
+                                    // The result is built whole once it is accepted and only then
+                                    // put in the cache. Until then, RecoItem sees IsSuccess false
+                                    // and an empty list.
                                     if (blnCapture)
                                     {
-                                        recoItemCache.IsSuccess = true;
-                                        recoItemCache.Message = string.Empty;
-                                        recoItemCache.Data.uid = reco_result.Data.image_md5;
+                                        AIBalacnceResult<RecorgnizeItems> recoItem = new AIBalacnceResult<RecorgnizeItems>() { Data = new RecorgnizeItems() };
+                                        recoItem.IsSuccess = true;
+                                        recoItem.Message = string.Empty;
+                                        recoItem.Data.uid = reco_result.Data.image_md5;
                                         if (reco_result.Data.items != null && reco_result.Data.items.Count > 0)
                                         {
                                             foreach (var item in reco_result.Data.items)
                                             {
-                                                recoItemCache.Data.itemlist.Add(new ItemInfo()
+                                                recoItem.Data.itemlist.Add(new ItemInfo()
                                                 {
                                                     //识别返回SKU, POS是PLU
                                                     itemNo = item.sku_code.Substring(1)
                                                 });
                                             }
                                         }
+                                        recoItemCache = recoItem;
                                     }
                                 }
                                 else
@@ -620,8 +619,8 @@ namespace EVMETOR.Balance.AIBalance.Yoyo
             if (!recoItemCache.IsSuccess && EvmetorBalanceFatory.WeightData._net > (decimal)0.02)
                 System.Threading.Thread.Sleep(150);
 
-            // The same static instance is returned every time and is also changed by the timer
-            // thread. Callers see later updates through this reference.
+            // The cached result is returned as it stands. The timer thread replaces it rather than
+            // changing it, so the result a caller holds stays as it was returned.
             return recoItemCache;
         }
 
