@@ -56,18 +56,18 @@ namespace EVMETOR.Client.Common.Business.Pos
         var result = service.SaveMemberConsume(ref memberConsumeParametes, ref error);
         if (result)
         {
-          var content = "会员：" + memberConsumeParametes.ConsumeMember.Memberno + "结算会员回滚成功";
+          var content = "会员：" + memberConsumeParametes.ConsumeMember?.Memberno + "结算会员回滚成功";
           CommonService.SaveSystemLog("前台营业日志", "结算回滚", content, "消费单", memberConsumeParametes.Checkout.Billno, Singleton<OperatorModel>.Instance.VchOperID, Singleton<OperatorModel>.Instance.VchOperID);
         }
         else
         {
-          var content = "会员：" + memberConsumeParametes.ConsumeMember.Memberno + "结算会员失败：" + error;
+          var content = "会员：" + memberConsumeParametes.ConsumeMember?.Memberno + "结算会员失败：" + error;
           CommonService.SaveSystemLog("前台营业日志", "结算回滚", content, "消费单", memberConsumeParametes.Checkout.Billno, Singleton<OperatorModel>.Instance.VchOperID, Singleton<OperatorModel>.Instance.VchOperID);
         }
       }
       catch
       {
-        var content = "会员：" + memberConsumeParametes.ConsumeMember.Memberno + "结算会员失败：" + error;
+        var content = "会员：" + memberConsumeParametes.ConsumeMember?.Memberno + "结算会员失败：" + error;
         CommonService.SaveSystemLog("前台营业日志", "结算回滚", content, "消费单", memberConsumeParametes.Checkout.Billno, Singleton<OperatorModel>.Instance.VchOperID, Singleton<OperatorModel>.Instance.VchOperID);
       }
       return true;

@@ -289,15 +289,14 @@ namespace EVMETOR.Client.Common.Business.Pos
                     // own start to the next period's start.
                     var endtuple = busyTypes[i == busyTypes.Count - 1 ? 0 : i + 1];
                     // On the wrap, one second comes off the first period's start so the wrapped
-                    // range stops just short of it. This writes to the shared BusyType object, so
-                    // the first period's start moves back one more second for every bill in the
-                    // list.
+                    // range stops just short of it.
+                    var endBegin = endtuple.Begin;
                     if (i == busyTypes.Count - 1)
-                        endtuple.Begin = endtuple.Begin.AddSeconds(-1);
+                        endBegin = endtuple.Begin.AddSeconds(-1);
                     // Periods are tried in table order and the first match wins, so a checkout
                     // time that lies on a shared boundary takes the earlier period. A bill that
                     // matches no period keeps whatever BusTypeText the mapper gave it.
-                    if (item.CheckoutTime.IsBetweenTime(begintuple.Begin, endtuple.Begin))
+                    if (item.CheckoutTime.IsBetweenTime(begintuple.Begin, endBegin))
                     {
                         item.BusTypeText = begintuple.Name;
                         break;

@@ -428,6 +428,7 @@ namespace EVMETOR.Client.Common.Business.Pos
                     else
                     {
                         Logger.LogCheckout(string.Format("线下数据保存发生异常"));
+                        RollBackMemberCheckout(order, checkout, backModel);
                         errMsg = "Sql执行异常";
                         flagresult = false;
                         Logger.LogCheckout(string.Format("结账返回结果：{0}", flagresult));

@@ -171,8 +171,8 @@ namespace EVMETOR.Client.Common.Business.Pos
                             // Each note's remaining quantity uses the same original-minus-moved
                             // rule as the dish itself.
                             sqlDictionary.Add(string.Format(("").PadLeft(rowIndex, ' ') + @"update selrofen_u_tmp_orderdish_memo set num_num = {0}, num_back = {1} 
-                                                                                  WHERE ch_billno = '{2}' AND ch_tableno = '{3}' and int_id = {4}  ",
-                              dishMemoNumTurn, 0, fromBillnoLiteral, fromTablenoLiteral, dishModel.IntOldid), null);
+                                                                                  WHERE ch_billno = '{2}' AND ch_tableno = '{3}' and int_id = {4} and int_pm_id = {5}  ",
+                              dishMemoNumTurn, 0, fromBillnoLiteral, fromTablenoLiteral, dishModel.IntOldid, memo.IntPmId), null);
 
                             // A note with ChQtyflag "N" carries no quantity. Any other note gets a
                             // count appended, such as "spicy,2;". The source slip shows the
