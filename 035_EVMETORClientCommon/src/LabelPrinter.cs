@@ -296,7 +296,7 @@ namespace EVMETOR.Client.Common
         [DllImport("WINPPLA.dll")]
         protected static extern int A_GetUSBBufferLen();
         [DllImport("WINPPLA.dll")]
-        protected static extern Int32 A_EnumUSB(string buf);
+        protected static extern Int32 A_EnumUSB(System.Text.StringBuilder buf);
         [DllImport("WINPPLA.dll")]
         protected static extern Int32 A_Set_Sensor_Mode(char chrType, Int32 continuous);
 

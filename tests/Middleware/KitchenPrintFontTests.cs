@@ -40,5 +40,22 @@ namespace Enterprise.Tests.Middleware
                 if (Directory.GetFileSystemEntries(dir).Length == 0) Directory.Delete(dir);
             }
         }
+
+        // A kitchen printer set up on the parallel-port path but named for a serial port ("COM1")
+        // opens that serial port.
+        [Fact]
+        public void PrinterOnASerialPortNameOpens()
+        {
+            Printer printer = PrinterFactory.CreateLPTPrinter("", "COM1", "Kitchen", "1");
+            printer.Open();
+            try
+            {
+                Assert.True(printer.IsOpen());
+            }
+            finally
+            {
+                printer.Close();
+            }
+        }
     }
 }

@@ -13,8 +13,8 @@ using static EVMETOR.Hardware.Printer.PosPrint;
 namespace EVMETOR.Client.Common.KitchenPrintClass
 {
     /// <summary>
-    /// Prints to a local port named like "COM1" or "LPT1". Open, Close, IsOpen and Print all use
-    /// the LPT port object, so they need a port name that starts with "LPT".
+    /// Prints to a local port named like "COM1" or "LPT1". Open, Close, IsOpen and Print use the
+    /// serial port object for a "COM" name and the LPT port object otherwise.
     /// </summary>
     public class LptPrinter:Printer
     {
@@ -70,16 +70,16 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
         public override void Open()
         {
             // A failed open is ignored here; the failure only shows when Write returns false.
-            if (!_lpt.Open(_sPort)) return;
+            if (_com != null ? !_com.Open(Convert.ToInt32(_sPort.Substring(3))) : !_lpt.Open(_sPort)) return;
         }
 
         public override void Close()
         {
-            _lpt.Close();
+            if (_com != null) _com.Close(); else _lpt.Close();
         }
         public override bool IsOpen()
         {
-            return _lpt.PrintOpened;
+            return _com != null ? _com.Opened : _lpt.PrintOpened;
         }
         /// <summary>
         /// A parallel port gives no status, so the printer is always treated as ready.
@@ -200,7 +200,7 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
                     // Each command item is written to the port as soon as it is built, not
                     // batched. On any failed write the port is closed and the job stops, leaving a
                     // partial print.
-                    var var = _lpt.Write(byteArr.ToArray());
+                    var var = _com != null ? _com.Write(byteArr.ToArray()) > 0 : _lpt.Write(byteArr.ToArray());
                     if (!var)
                     {
                         Close();
@@ -214,7 +214,7 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
                 // A short pause before closing, after the last write, then the port is closed at
                 // the end of every job; the next job must call Open again.
                 if (_CutCmd != null)
-                    _lpt.Write(_CutCmd);
+                    if (_com != null) _com.Write(_CutCmd); else _lpt.Write(_CutCmd);
                 System.Threading.Thread.Sleep(200);
                 Close();
             }

@@ -142,7 +142,7 @@ namespace EVMETOR.FOOD.Device.Printer.LabelPrinter
         [DllImport("WINPPLA.dll")]
         protected extern static int A_GetUSBBufferLen();
         [DllImport("WINPPLA.dll")]
-        protected extern static int A_EnumUSB(string buf);
+        protected extern static int A_EnumUSB(System.Text.StringBuilder buf);
         [DllImport("WINPPLA.dll")]
         protected extern static int A_Set_Sensor_Mode(Char chrType, Int32 continuous);
         /// <summary>
