@@ -166,7 +166,7 @@ namespace Evmetor.Client.WinApps.POS.Common
                     SysEnvironment.IsBreakNetwork = true;
                 }
             }
-            return true;
+            return !SysEnvironment.IsBreakNetwork;
         }
 
         /// <summary>
