@@ -191,9 +191,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL
             DbConnection _conn = SysConnection.GetSQLiteConnectionSQL();
             try
             {
-                // This reads the TableLocks table, while the lock-setting path in Locked reads and
-                // writes MainLocks.
-                DataRow row = ComEntitySQL.Select(@"select Locked_State, Locked_Reason,Locked_LockedTime,Locked_User,Locked_OperCode,Locked_IP from TableLocks where Type ="
+                DataRow row = ComEntitySQL.Select(@"select Locked_State, Locked_Reason,Locked_LockedTime,Locked_User,Locked_OperCode,Locked_IP from MainLocks where Type ="
                     + (int)type + " and  Mark = '" + EscapeSqlValue(mark) + "'", _conn).Row;
 
                 result.Data = Table.ConvertRowToData<SQLiteLockedData>(row, m_tablelock_lockedMapping, null);
@@ -302,9 +300,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL
                 {
                     try
                     {
-                        // The update has no WHERE clause, so every row in TableLocks is set to
+                        // The update has no WHERE clause, so every row in MainLocks is set to
                         // Unlock.
-                        ComEntityBase.Execute(@"update TableLocks set Locked_State =" + (int)TableLockType.None, _trans);
+                        ComEntityBase.Execute(@"update MainLocks set Locked_State =" + (int)TableLockType.None, _trans);
 
                         _trans.Commit();
                         result.Data = true;
@@ -446,7 +444,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL
 
         private DataRow CreateTableLockRow(SQLiteMainLockData tableLockData, DbTransaction _trans)
         {
-            DataRow row = ComEntityBase.CreateRow("TableLocks", _trans);
+            DataRow row = ComEntityBase.CreateRow("MainLocks", _trans);
 
             Table.SetValue(row, "TenantId", tableLockData.TenantId);
             Table.SetValue(row, "BranchId", tableLockData.BranchId);

@@ -10,10 +10,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway.Candao
         /// password printed on the card face.
         /// </summary>
         private string m_id;
-        /// <summary>
-        /// type is an int, so the value sent is numeric.
-        /// </summary>
-        private int m_type;
+        private string m_type;
         private string m_code;
         private string m_exchangeCode;
         /// <summary>
@@ -32,7 +29,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway.Candao
         /// <summary>
         /// 优惠类型，coupon–优惠券，voucher–营销发放的券
         /// </summary>
-        public int type
+        public string type
         {
             get
             {

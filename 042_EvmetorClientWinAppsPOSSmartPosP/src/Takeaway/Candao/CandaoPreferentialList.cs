@@ -6,10 +6,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway.Candao
     public class CandaoPreferentialList
     {
         /// <summary>
-        /// One verification result per discount code. type is held as an int, so the incoming JSON
-        /// value must be numeric for it to bind.
+        /// One verification result per discount code.
         /// </summary>
-        private int m_type;
+        private string m_type;
         private string m_code;//优惠码
         /// <summary>
         /// When result is not SUCCESS, message carries the reason.
@@ -20,7 +19,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway.Candao
         /// <summary>
         /// 优惠码类型，coupon–优惠券，voucher–营销发放的券
         /// </summary>
-        public int type
+        public string type
         {
             get
             {
