@@ -128,6 +128,34 @@ namespace Enterprise.Tests.Pos
                     ((System.Data.Common.DbConnection)typeof(SysCreateDb).GetField("_connectstring", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Close();
                 }
             }
+
+            /// <summary>Saves a new offline order (OrderId 0) for bill _billNo through OfflineOrderProxy.Save; answers the message and the bill read back.</summary>
+            public string[] SaveNewOfflineOrder(string _billNo)
+            {
+                if (!SysCreateDb.TestNpgsql())
+                    return new[] { "no database: " + SysNpgsqlInit.Instance.ConnectionStr };
+                SysCreateDb.CreateTables();
+                SysEnvironment.LoginData.OperatorData.TenantId = 7;
+                SysEnvironment.LoginData.OperatorData.BranchId = 3;
+                try
+                {
+                    var proxy = new Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Offline.OfflineOrderProxy();
+                    var saved = proxy.Save(new OfflineOrderData { TenantId = 7, BranchId = 3, OrderNo = _billNo, SaleType = OrderType.SALE, SaleAmount = 12 });
+                    var read = proxy.SelectById(new OfflineOrderQuery { TenantId = 7, BranchId = 3, BillNo = _billNo });
+                    return new[] { saved.ErrMessage ?? "", read.Data == null ? "none" : read.Data.OrderNo + " " + read.Data.SaleAmount.ToString("0.##") };
+                }
+                finally
+                {
+                    ((System.Data.Common.DbConnection)typeof(SysCreateDb).GetField("_connectstring", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Close();
+                }
+            }
+        }
+
+        /// <summary>A new offline order (no id yet) saved through OfflineOrderProxy.Save is stored.</summary>
+        [Fact]
+        public void NewOfflineOrderSavedThroughTheProxyIsStored()
+        {
+            Assert.Equal(new[] { "", "F0002 12" }, RunTill(till => till.SaveNewOfflineOrder("F0002")));
         }
 
         [Fact]

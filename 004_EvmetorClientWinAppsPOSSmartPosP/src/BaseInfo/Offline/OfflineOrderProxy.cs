@@ -143,15 +143,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.BaseInfo.Offline
         {
             OfflineOrderDao _OfflineOrderDao = new OfflineOrderDao();
             SQLResult<OfflineOrderData> _SQLResult;
-            // An OrderId above zero goes to Insert, and zero or a negative id goes to Update, so
-            // callers must set the id to match the branch they need.
+            // An OrderId above zero (a stored order) goes to Update, and zero or a negative id
+            // goes to Insert.
             if (_OfflineOrderData.OrderId > 0)
             {
-                _SQLResult = _OfflineOrderDao.Insert(_OfflineOrderData);
+                _SQLResult = _OfflineOrderDao.Update(_OfflineOrderData);
             }
             else
             {
-                _SQLResult = _OfflineOrderDao.Update(_OfflineOrderData);
+                _SQLResult = _OfflineOrderDao.Insert(_OfflineOrderData);
             }
             return _SQLResult;
         }

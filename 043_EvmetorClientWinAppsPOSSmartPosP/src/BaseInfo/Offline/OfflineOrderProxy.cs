@@ -149,15 +149,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Offline
         {
             OfflineOrderDao offlineOrderDao = new OfflineOrderDao();
             SQLResult<OfflineOrderData> _sqlResult;
-            // An OrderId above zero goes to Insert and any other value goes to Update. Callers
-            // choosing between save paths rely on this branch as written.
+            // An OrderId above zero (a stored order) goes to Update and any other value goes to
+            // Insert.
             if (_OfflineOrderData.OrderId > 0)
             {
-                _sqlResult = offlineOrderDao.Insert(_OfflineOrderData);
+                _sqlResult = offlineOrderDao.Update(_OfflineOrderData);
             }
             else
             {
-                _sqlResult = offlineOrderDao.Update(_OfflineOrderData);
+                _sqlResult = offlineOrderDao.Insert(_OfflineOrderData);
             }
             return _sqlResult;
         }
