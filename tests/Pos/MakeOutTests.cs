@@ -15,11 +15,14 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.AttachProperty;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.PayMode;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.MakeOut;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.MakeOut.ItemSummaryOut;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.MakeOut.Set;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.MakeOut.Setting;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.MemberType;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Desk;
@@ -296,6 +299,63 @@ namespace Enterprise.Tests.Pos
                     Close();
                 }
             }
+
+            /// <summary>Prints the 结账单 of an order with flow number 8, in two copies, to a receipt printer on
+            /// 127.0.0.1; its book-up member (balance 100) pays 30 by stored value and 20 on account. Answers the printed text.</summary>
+            public string[] PrintAMemberSaleReceiptTwice()
+            {
+                if (!SysCreateDb.TestNpgsql())
+                    return new[] { "no database: " + SysNpgsqlInit.Instance.ConnectionStr };
+                Start();
+                Evmetor.Client.WinApps.POS.Common.SQLite.SQLiteCreateDb.CreateTables();
+                Evmetor.Client.WinApps.POS.Common.SQLite.SQLiteCreateDb.UpdateSql();
+                var keys = new[] { "PrinterOpened", "UsePrinter", "PrinterTcpIP", "PrinterTcpPort", "WinPrintType", "PrinterNoteCount", "PrinterNoteSleep", "xp_prt_op" };
+                var query = new Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.SystemParme.SystemParmQuery { TenantId = 7, KeyIds = string.Join(",", keys) };
+                var before = new SQLiteSystemParmProxy().Select(query).Data;
+                var listener = new TcpListener(IPAddress.Loopback, 0);
+                listener.Start();
+                try
+                {
+                    var values = new[] { "Y", "1", "127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port.ToString(), "1", "2", "0", "111111111111" };
+                    for (int i = 0; i < keys.Length; i++)
+                        SQLiteSystemParmProxy.SetValue(keys[i], values[i]);
+                    Task<byte[]> received = Task.Run(() =>
+                    {
+                        using (MemoryStream ms = new MemoryStream())
+                        {
+                            for (int copy = 0; copy < 2; copy++)
+                                using (TcpClient client = listener.AcceptTcpClient())
+                                {
+                                    client.ReceiveTimeout = 2000; // under Mono the driver may leave the connection open
+                                    try { client.GetStream().CopyTo(ms); } catch (IOException) { }
+                                }
+                            return ms.ToArray();
+                        }
+                    });
+                    var member = new MemberData { MemberId = 5, MemberCode = "8001", MemberName = "Li", RemainAmount = 200, BookUpAmount = 100, MemberTypeData = new MemberTypeData { IsSaving = "1", IsBookOpen = 1 } };
+                    var order = new SaleOrderData { OrderNo = "S0001", FlowNo = "8", TenantId = 7, BranchId = 3, SaleType = OrderType.SALE, FromType = OrderFromType.Fast, SaleAmount = 50, MemberInfo = member };
+                    order.ItemList.Add(new SaleItemData { OrderNo = "S0001", RowNo = 1, ItemCode = "1002", ItemData = new ItemData { ItemCode = "1002", ItemName = "Rice" }, SaleQuantity = 1, SalePrice = 50, SaleAmount = 50 });
+                    order.PayList.Add(new PayItemData { MemberId = 5, PayMode = new PayModeData { PayModeCode = "SAV" }, PayAmount = 30 });
+                    order.PayList.Add(new PayItemData { MemberId = 5, PayMode = new PayModeData { PayModeCode = "BT" }, PayAmount = 20 });
+                    new PrintTemplate().SaleReceipt(order, order.ItemList);
+                    if (!received.Wait(15000))
+                        return new[] { "nothing printed" };
+                    return new[] { Encoding.GetEncoding("GB2312").GetString(received.Result) };
+                }
+                finally
+                {
+                    listener.Stop();
+                    using (var conn = SysConnection.GetSQLiteConnectionSQL())
+                    using (var cmd = conn.CreateCommand())
+                    {
+                        cmd.CommandText = "delete from SysParms where TenantId = 7 and KeyId in ('" + string.Join("','", keys) + "')";
+                        cmd.ExecuteNonQuery();
+                    }
+                    foreach (var kept in before)
+                        SQLiteSystemParmProxy.SetValue(kept.Key, kept.Value);
+                    Close();
+                }
+            }
         }
 
         private string[] RunTill(Func<Till, string[]> _call)
@@ -367,6 +427,22 @@ namespace Enterprise.Tests.Pos
         public void TheDeliveryBillPrintsAReturnedLineWithoutSellingItAgain()
         {
             Assert.Equal(new[] { "0", "(已退)Tea1" }, RunTill(till => till.PrintAnEleBillWithAReturnedLine()));
+        }
+
+        /// <summary>Every copy of a receipt shows the flow number once in its title.</summary>
+        [Fact]
+        public void EachReceiptCopyShowsTheFlowNumberOnce()
+        {
+            string text = RunTill(till => till.PrintAMemberSaleReceiptTwice())[0];
+            Assert.Equal(new[] { "#8结账单", "#8结账单" }, Regex.Matches(text, @"(#8)+结账单").Cast<Match>().Select(m => m.Value));
+        }
+
+        /// <summary>The receipt's book-up balance takes off only what the member paid on account, not the stored-value payment.</summary>
+        [Fact]
+        public void BookUpBalanceTakesOffOnlyTheBookUpPayment()
+        {
+            string text = RunTill(till => till.PrintAMemberSaleReceiptTwice())[0];
+            Assert.Equal("挂账余额：80", Regex.Match(text, @"挂账余额：[0-9.]+").Value);
         }
     }
 }

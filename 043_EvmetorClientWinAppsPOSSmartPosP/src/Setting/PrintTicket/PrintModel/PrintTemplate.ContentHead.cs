@@ -353,9 +353,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                             if (memberInfo.MemberTypeData != null && memberInfo.MemberTypeData.IsBookOpen == 1)
                             {
                                 decimal bookUpAmount = memberInfo.BookUpAmount;
-                                // Sums every payment of this member, not only book-up ones, and
-                                // subtracts it from the book-up balance.
-                                decimal payBookUpAmount = _saleOrderData.PayList.Where(m => m.MemberId == memberInfo.MemberId).Sum(m => m.PayAmount);
+                                // Sums this member's book-up payments and subtracts them from
+                                // the book-up balance.
+                                decimal payBookUpAmount = _saleOrderData.PayList.Where(m => m.PayMode != null && m.PayMode.PayModeCode == "BT" && m.MemberId == memberInfo.MemberId).Sum(m => m.PayAmount);
                                 var bookup = _saleOrderData.PayList.Where(m => m.PayMode != null && m.PayMode.PayModeCode == "BT" && m.MemberId == memberInfo.MemberId).FirstOrDefault();
                                 if (bookup != null && bookup.MemberBookUpAmount > 0)
                                 {

@@ -378,9 +378,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
 
             SQLResult<string> result = new SQLResult<string>();
             //处理配料 快递商品 说明功能的改造对象信息
+            List<SaleItemData> labelItemDatas = Serial.Copy(_orisaleItemDatas) as List<SaleItemData>;
             if (_orisaleItemDatas != null && _orisaleItemDatas.Any())
             {
-                foreach (var item in (Serial.Copy(_orisaleItemDatas)) as List<SaleItemData>)
+                foreach (var item in labelItemDatas)
                 {
                     if (item.AttachPositionItemList != null &&
                         item.AttachPositionItemList.Any())//获取到了 配料、说明、器皿等数据
@@ -493,13 +494,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 if (SQLiteSystemParmProxy.GetValue("LabelPrinterWay", "N", -1L) == "Y")
                 {
                     var printer = new LabelPrinter();
-                    printer.Print(_orisaleOrderData, _orisaleItemDatas, this.printLabelProxy, this.printTicketProxy);
+                    printer.Print(_orisaleOrderData, labelItemDatas, this.printLabelProxy, this.printTicketProxy);
                     return result;
                 }
 
                 //调用程序直接打印标签
                 SaleOrderData orisaleOrderData = SaleOrderTool.CopySaleOrderData(_orisaleOrderData);//销售单主表，传入的参数;
-                List<SaleItemData> orisaleItemDatas = Serial.Copy(_orisaleItemDatas) as List<SaleItemData>;//销售明细
+                List<SaleItemData> orisaleItemDatas = Serial.Copy(labelItemDatas) as List<SaleItemData>;//销售明细
 
                 PrinterDriver driver = new PrinterDriver(new ChannelInitParam { PrinterType = PrinterTypeEnum.WIN, PrinterName = this.printLabelProxy.PrintName }, printLabelProxy.CharSize);
                 driver.TopMargin = this.printLabelProxy.TopMargin;

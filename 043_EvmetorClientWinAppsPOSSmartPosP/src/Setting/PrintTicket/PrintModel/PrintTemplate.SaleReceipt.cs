@@ -284,9 +284,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                         }
                     }
                     //如果为翻台流水号模式,判断如果是反结账单则不显示翻台流水号
+                    string printTitle = _title;
                     if (!string.IsNullOrEmpty(saleOrderData.FlowNo) && saleOrderData.FromType != OrderFromType.ReverseCheckout)
-                        _title = $"#{saleOrderData.FlowNo}{_title}";
-                    _printDriver.ColumnPrint(_title, 2, 2, true, printTicketProxy.PrinterByte, 0, true, false, false);
+                        printTitle = $"#{saleOrderData.FlowNo}{_title}";
+                    _printDriver.ColumnPrint(printTitle, 2, 2, true, printTicketProxy.PrinterByte, 0, true, false, false);
 
                     if (!string.IsNullOrEmpty(printTicketProxy.ReceiptHeadModel.BillHeadTitle))//打印抬头
                     {
