@@ -36,9 +36,10 @@ for attempt in 1 2; do
   # The runner writes its XML when every test has run; threads that the code under test leaves
   # behind (reconnect loops, heartbeats) may keep Mono from exiting after that, so it gets a
   # short grace period and is then stopped.
-  # A run that has not ended in an hour hangs: Mono prints every thread's stack (SIGQUIT), then the
-  # runner is stopped and the run fails.
-  for _ in $(seq 1 3600); do kill -0 "$runner_pid" 2>/dev/null && [ ! -s "$result" ] || break; sleep 1; done
+  # The whole suite takes about an hour under Mono on two cores; a run that has not ended in two
+  # hours hangs: Mono prints every thread's stack (SIGQUIT), then the runner is stopped and the run
+  # fails.
+  for _ in $(seq 1 7200); do kill -0 "$runner_pid" 2>/dev/null && [ ! -s "$result" ] || break; sleep 1; done
   if [ ! -s "$result" ] && kill -0 "$runner_pid" 2>/dev/null; then
     pkill -QUIT -f "^mono $runner " 2>/dev/null || true
     sleep 5
