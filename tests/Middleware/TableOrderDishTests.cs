@@ -46,6 +46,7 @@ namespace Enterprise.Tests.Middleware
             Assert.Equal(new[] { "D3" }, service.GetOrderDishesInfoByBillnoAndTableno("B900", "T2").Select(d => d.ChDishno.Trim()).ToArray());
             Assert.Equal(0, service.GetMaxIntIdByBillnoAndTableno("B900", "T9"));
         }
+
         [Fact]
         public void PartMoveLeavesEachNoteItsOwnQuantity()
         {
